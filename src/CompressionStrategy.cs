@@ -1,0 +1,9 @@
+/// <summary>
+/// Explicit values keep stored settings stable.
+/// </summary>
+public enum CompressionStrategy
+{
+    Default = 0,
+    Filtered = 1,
+    HuffmanOnly = 2,
+}

@@ -1,0 +1,8 @@
+public enum DeviceOrientation
+{
+	/// <summary>
+	/// HorizontalScreen 0, VerticalScreen 1.
+	/// </summary>
+	HorizontalScreen,
+	VerticalScreen
+}

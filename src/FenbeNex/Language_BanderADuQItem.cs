@@ -1,0 +1,134 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace FenbeNex
+{
+	/// <summary>
+	/// Only three languages. Here enValue is field 2, not 3 as in LanguageItem, so these rows
+	/// cannot be read with that contract.
+	/// </summary>
+	[Serializable]
+	[ProtoContract(Name = "Language_BanderADuQItem")]
+	public class Language_BanderADuQItem : IExtensible
+	{
+		private int _mID;
+
+		/// <summary>
+		/// Starts as "" so a missing translation reads as empty, not null.
+		/// </summary>
+		private string _enValue = string.Empty;
+
+		private string _thValue = string.Empty;
+
+		private string _inValue = string.Empty;
+
+		private IExtension extensionObject;
+
+		[ProtoMember(1, IsRequired = false, Name = "mID", DataFormat = DataFormat.TwosComplement)]
+		[DefaultValue(0)]
+		public int mID
+		{
+			get
+			{
+				return _mID;
+			}
+			set
+			{
+				_mID = value;
+			}
+		}
+
+		[ProtoMember(2, IsRequired = false, Name = "enValue", DataFormat = DataFormat.Default)]
+		[DefaultValue("")]
+		public string enValue
+		{
+			get
+			{
+				return _enValue;
+			}
+			set
+			{
+				_enValue = value;
+			}
+		}
+
+		[ProtoMember(3, IsRequired = false, Name = "thValue", DataFormat = DataFormat.Default)]
+		[DefaultValue("")]
+		public string thValue
+		{
+			get
+			{
+				return _thValue;
+			}
+			set
+			{
+				_thValue = value;
+			}
+		}
+
+		[ProtoMember(4, IsRequired = false, Name = "inValue", DataFormat = DataFormat.Default)]
+		[DefaultValue("")]
+		public string inValue
+		{
+			get
+			{
+				return _inValue;
+			}
+			set
+			{
+				_inValue = value;
+			}
+		}
+
+		/// <summary>
+		/// Same fields as the properties, with no checks.
+		/// </summary>
+		public int GetRawId()
+		{
+			return _mID;
+		}
+
+		public void SetRawId(int value)
+		{
+			_mID = value;
+		}
+
+		public string GetRawEnValue()
+		{
+			return _enValue;
+		}
+
+		public void SetRawEnValue(string value)
+		{
+			_enValue = value;
+		}
+
+		public string GetRawThValue()
+		{
+			return _thValue;
+		}
+
+		public void SetRawThValue(string value)
+		{
+			_thValue = value;
+		}
+
+		public string GetRawInValue()
+		{
+			return _inValue;
+		}
+
+		public void SetRawInValue(string value)
+		{
+			_inValue = value;
+		}
+		/// <summary>
+		/// Keeps unknown fields across a read and write.
+		/// </summary>
+		IExtension IExtensible.GetExtensionObject(bool a)
+		{
+			return Extensible.GetExtensionObject(ref extensionObject, a);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+public interface IPlayerOpeningHandler
+{
+	/// <summary>
+	/// Invoked with no arguments.
+	/// </summary>
+	void OnPlayerOpening();
+}

@@ -1,0 +1,7 @@
+public interface IPlayerPlayingHandler
+{
+	/// <summary>
+	/// Invoked with no arguments.
+	/// </summary>
+	void OnPlayerPlaying();
+}

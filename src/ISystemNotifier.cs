@@ -1,0 +1,7 @@
+public interface ISystemNotifier
+{
+	/// <summary>
+	/// isMust is passed along with the title.
+	/// </summary>
+	void ApplyStatus(string title, bool isMust);
+}

@@ -1,0 +1,81 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+internal partial class LobbyLoadState : IGameState
+{
+    public const string HomeStateName = "CStateHome";
+
+    public const string LobbySceneName = "Lobby";
+
+    private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+    {
+    }
+
+    public void OnTimeout()
+    {
+    }
+
+    public void OnStateFixedUpdate()
+    {
+    }
+
+    public void OnStateDraw()
+    {
+    }
+
+    public void OnStateUpdate()
+    {
+    }
+
+    public void OnPause()
+    {
+    }
+
+    public void OnStateEnter()
+    {
+        Resources.UnloadUnusedAssets();
+        // Handlers are hooked before the load starts so they see the lobby's load and the current
+        // scenes' unload; each call adds another subscription.
+        SceneManager.sceneLoaded += this.OnSceneLoaded;
+        SceneManager.sceneUnloaded += this.OnSceneUnloaded;
+        // Default single mode replaces every open scene with the lobby.
+        SceneManager.LoadSceneAsync(LobbyLoadState.LobbySceneName);
+    }
+
+    public void OnReset()
+    {
+    }
+
+    public void OnNetworkMessage()
+    {
+    }
+
+    public void OnStateDestroy()
+    {
+    }
+
+    public void OnQuit()
+    {
+    }
+
+    public void ReloadLobby()
+    {
+        // Same steps as entering the state.
+        Resources.UnloadUnusedAssets();
+        SceneManager.sceneLoaded += this.OnSceneLoaded;
+        SceneManager.sceneUnloaded += this.OnSceneUnloaded;
+        SceneManager.LoadSceneAsync(LobbyLoadState.LobbySceneName);
+    }
+
+    public void OnGameFocus()
+    {
+    }
+
+    public void OnStateLeave()
+    {
+    }
+
+    public void OnStateRefresh()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+public enum MediaTrackType
+{
+	/// <summary>
+	/// None is 0.
+	/// </summary>
+	None,
+	Audio,
+	Video
+}
