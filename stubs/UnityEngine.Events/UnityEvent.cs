@@ -1,0 +1,34 @@
+// Stand-in for the engine's UnityEvent and UnityAction: listeners added in code, called in order by Invoke.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
+    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
+
+    public abstract class UnityEventBase
+    {
+        public int GetPersistentEventCount() => 0;
+        public abstract void RemoveAllListeners();
+        internal abstract int Count { get; }
+    }
+
+    public class ListenerList<D> : UnityEventBase where D : Delegate
+    {
+        readonly List<D> listeners = new List<D>();
+        public void AddListener(D call) { if (call != null) listeners.Add(call); }
+        public void RemoveListener(D call) { int i = listeners.LastIndexOf(call); if (i >= 0) listeners.RemoveAt(i); }
+        public override void RemoveAllListeners() => listeners.Clear();
+        internal override int Count => listeners.Count;
+        protected D[] Snapshot() => listeners.ToArray();
+    }
+
+    [Serializable] public class UnityEvent : ListenerList<UnityAction> { public void Invoke() { foreach (var l in Snapshot()) l(); } }
+    [Serializable] public class UnityEvent<T0> : ListenerList<UnityAction<T0>> { public void Invoke(T0 a) { foreach (var l in Snapshot()) l(a); } }
+    [Serializable] public class UnityEvent<T0, T1> : ListenerList<UnityAction<T0, T1>> { public void Invoke(T0 a, T1 b) { foreach (var l in Snapshot()) l(a, b); } }
+    [Serializable] public class UnityEvent<T0, T1, T2> : ListenerList<UnityAction<T0, T1, T2>> { public void Invoke(T0 a, T1 b, T2 c) { foreach (var l in Snapshot()) l(a, b, c); } }
+}

@@ -1,0 +1,130 @@
+// Stand-in for the engine's scene loading: a load destroys what is not kept across loads, creates the scene's root
+// objects from the host's table (EngineLoop.Scenes) and raises sceneLoaded. Engine scenes themselves are not written.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Events;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public partial struct Scene
+    {
+        internal int handle;
+        internal string sceneName;
+        public string name => sceneName ?? "";
+        public int buildIndex => handle - 1;
+        public bool isLoaded { get { int h = handle; return h != 0 && SceneManager.loaded.Any(s => s.handle == h); } }
+        public bool IsValid() => handle != 0;
+        public string path => "Assets/Scenes/" + name + ".unity";
+        public GameObject[] GetRootGameObjects() { int h = handle; return EngineLoop.SceneObjects().Where(g => g.transform.parent == null && g.ownerScene.handle == h).ToArray(); }
+        public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
+        public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
+        public override bool Equals(object o) => o is Scene s && s.handle == handle;
+        public override int GetHashCode() => handle;
+    }
+
+    public static partial class SceneManager
+    {
+        static int nextHandle = 1;
+        internal static readonly List<Scene> loaded = new List<Scene>();
+        static Scene active;
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+        public static event UnityAction<Scene> sceneUnloaded;
+        public static event UnityAction<Scene, Scene> activeSceneChanged;
+
+        public static int sceneCount => loaded.Count;
+        public static int sceneCountInBuildSettings => EngineLoop.Scenes.Count;
+        public static Scene GetActiveScene() => active;
+        public static Scene GetSceneAt(int index) => loaded[index];
+        public static Scene GetSceneByName(string name) => loaded.FirstOrDefault(s => s.name == name);
+        public static bool SetActiveScene(Scene scene) { var old = active; active = scene; activeSceneChanged?.Invoke(old, scene); return true; }
+
+        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
+        public static void LoadScene(int sceneBuildIndex) => LoadScene(NameOf(sceneBuildIndex), LoadSceneMode.Single);
+        public static void LoadScene(string sceneName, LoadSceneMode mode) => EngineLoop.pendingLoads.Add(() => Load(sceneName, mode, null));
+        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => LoadSceneAsync(NameOf(sceneBuildIndex), LoadSceneMode.Single);
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            var op = new AsyncOperation();
+            EngineLoop.pendingLoads.Add(() => Load(sceneName, mode, op));
+            return op;
+        }
+        public static AsyncOperation UnloadSceneAsync(string sceneName)
+        {
+            var op = new AsyncOperation();
+            var s = GetSceneByName(sceneName);
+            if (s.IsValid()) Unload(s);
+            op.Finish();
+            return op;
+        }
+        public static AsyncOperation UnloadSceneAsync(Scene scene) => UnloadSceneAsync(scene.name);
+
+        static string NameOf(int index) => EngineLoop.Scenes.Keys.ElementAtOrDefault(index) ?? index.ToString();
+
+        static void Unload(Scene s)
+        {
+            foreach (var go in EngineLoop.SceneObjects().Where(g => g.transform.parent == null && g.ownerScene.handle == s.handle && !g.keptAcrossLoads).ToArray())
+                go.DestroyNow();
+            loaded.Remove(s);
+            sceneUnloaded?.Invoke(s);
+        }
+
+        static void Load(string sceneName, LoadSceneMode mode, AsyncOperation op)
+        {
+            if (!EngineLoop.Scenes.ContainsKey(sceneName))
+            {
+                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
+                op?.Finish();
+                return;
+            }
+            if (mode == LoadSceneMode.Single)
+            {
+                EngineLoop.FlushDestroys();
+                foreach (var s in loaded.ToArray()) Unload(s);
+                foreach (var go in EngineLoop.SceneObjects().Where(g => g.transform.parent == null && !g.keptAcrossLoads).ToArray()) go.DestroyNow();
+            }
+            var scene = new Scene { handle = nextHandle++, sceneName = sceneName };
+            loaded.Add(scene);
+            if (mode == LoadSceneMode.Single || !active.IsValid()) { var old = active; active = scene; activeSceneChanged?.Invoke(old, scene); }
+            Time.levelLoadTime = Time.time;
+            var roots = new List<GameObject>();
+            Life.suspended = true;
+            try
+            {
+                foreach (var (path, components) in EngineLoop.Scenes[sceneName])
+                {
+                    Transform parent = null;
+                    var parts = path.Split('/');
+                    for (int i = 0; i < parts.Length - 1; i++)
+                    {
+                        var existing = parent == null ? roots.FirstOrDefault(r => r.name == parts[i])?.transform : parent.Find(parts[i]);
+                        if (existing == null)
+                        {
+                            var made = Cloner.Build(parts[i], Type.EmptyTypes, parent, false);
+                            made.ownerScene = scene;
+                            if (parent == null) roots.Add(made);
+                            existing = made.transform;
+                        }
+                        parent = existing;
+                    }
+                    var go = Cloner.Build(parts[parts.Length - 1], components, parent, false);
+                    go.ownerScene = scene;
+                    if (parent == null) roots.Add(go);
+                }
+                foreach (var r in roots) foreach (var g in r.transform.Walk(true).ToArray()) Cloner.Fill(g, 3);
+            }
+            finally { Life.suspended = false; }
+            foreach (var r in roots) Life.HierarchyActiveChanged(r, true);
+            sceneLoaded?.Invoke(scene, mode);
+            op?.Finish();
+        }
+
+        internal static void Reset()
+        {
+            loaded.Clear(); active = default; sceneLoaded = null; sceneUnloaded = null; activeSceneChanged = null;
+        }
+    }
+}

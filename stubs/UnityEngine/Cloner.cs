@@ -1,0 +1,141 @@
+// Stand-in for the engine's object copy (Instantiate) and for what a scene or prefab would hold: objects are built
+// from the host's tables as blank objects carrying the named components, with empty serialized fields filled.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    internal static class Cloner
+    {
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        static IEnumerable<FieldInfo> Fields(Type t)
+        {
+            for (; t != null && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
+                foreach (var f in t.GetFields(All | BindingFlags.DeclaredOnly)) yield return f;
+        }
+
+        static bool Serialized(FieldInfo f) =>
+            !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized &&
+            (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), true);
+
+        /// <summary>Copies a whole hierarchy; references inside it are pointed at the copies, the rest kept.</summary>
+        public static GameObject CloneObject(GameObject original, Transform parent)
+        {
+            var map = new Dictionary<Object, Object>();
+            Life.suspended = true;
+            GameObject root;
+            try
+            {
+                root = CopyTree(original, parent, map);
+                root.name = original.name + "(Clone)";
+                foreach (var pair in map.ToArray())
+                    if (pair.Value is Component c && !(c is Transform)) Remap(c, map);
+            }
+            finally { Life.suspended = false; }
+            if (root.activeInHierarchy) Life.HierarchyActiveChanged(root, true);
+            return root;
+        }
+
+        static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
+        {
+            var go = new GameObject(src.name, false, src.transform is RectTransform);
+            go.activeSelfFlag = src.activeSelfFlag;
+            go.tag = src.tag; go.layer = src.layer;
+            map[src] = go;
+            var t = go.transform; var st = src.transform;
+            map[st] = t;
+            t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
+            if (st is RectTransform sr && t is RectTransform tr)
+            {
+                tr.anchorMin = sr.anchorMin; tr.anchorMax = sr.anchorMax; tr.pivot = sr.pivot; tr.sizeDelta = sr.sizeDelta;
+            }
+            if (parent != null) t.SetParentInternal(parent);
+            foreach (var c in src.components)
+            {
+                if (c is Transform || c.destroyed) continue;
+                var copy = (Component)c.MemberwiseCloneInternal();
+                copy.gameObjectRef = go;
+                copy.GiveNewId();
+                go.components.Add(copy);
+                map[c] = copy;
+            }
+            foreach (var child in st.children.ToArray()) CopyTree(child.gameObject, t, map);
+            return go;
+        }
+
+        static void Remap(Component c, Dictionary<Object, Object> map)
+        {
+            foreach (var f in Fields(c.GetType()))
+            {
+                var v = f.GetValue(c);
+                if (v is Object o && map.TryGetValue(o, out var n)) f.SetValue(c, n);
+                else if (v is Object[] arr && arr.Any(x => x != null && map.ContainsKey(x)))
+                {
+                    var copy = (Array)arr.Clone();
+                    for (int i = 0; i < copy.Length; i++) if (copy.GetValue(i) is Object x && map.TryGetValue(x, out var y)) copy.SetValue(y, i);
+                    f.SetValue(c, copy);
+                }
+                else if (v is IList list && !(v is Array) && f.FieldType.IsGenericType && typeof(Object).IsAssignableFrom(f.FieldType.GetGenericArguments()[0]))
+                {
+                    var copy = (IList)Activator.CreateInstance(f.FieldType);
+                    foreach (var x in list) copy.Add(x is Object ox && map.TryGetValue(ox, out var y) ? y : x);
+                    f.SetValue(c, copy);
+                }
+            }
+        }
+
+        /// <summary>A new object built from component types, inactive life until the whole tree stands.</summary>
+        public static GameObject Build(string name, Type[] components, Transform parent, bool asset)
+        {
+            bool rect = components.Any(t => typeof(UI.Graphic).IsAssignableFrom(t) || t.Namespace == "UnityEngine.UI" || t == typeof(RectTransform) || typeof(EventSystems.UIBehaviour).IsAssignableFrom(t));
+            var go = new GameObject(name, asset, rect || parent is RectTransform);
+            if (parent != null) go.transform.SetParentInternal(parent);
+            foreach (var t in components)
+            {
+                if (typeof(Transform).IsAssignableFrom(t)) { if (t == typeof(RectTransform)) go.EnsureRectTransform(); continue; }
+                foreach (RequireComponent req in t.GetCustomAttributes(typeof(RequireComponent), true))
+                    foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                        if (rt != null && !typeof(Transform).IsAssignableFrom(rt) && go.GetComponent(rt) == null) go.AddComponentInternal(rt, false);
+                if (go.GetComponent(t) == null) go.AddComponentInternal(t, false);
+            }
+            return go;
+        }
+
+        /// <summary>Fills each empty serialized field of a component type with a blank child carrying it; arrays and lists empty.</summary>
+        public static void Fill(GameObject go, int depth)
+        {
+            foreach (var c in go.components.ToArray())
+            {
+                if (c is Transform) continue;
+                foreach (var f in Fields(c.GetType()))
+                {
+                    if (!Serialized(f) || f.GetValue(c) != null) continue;
+                    var ft = f.FieldType;
+                    if (ft.IsArray) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+                    if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
+                    if (depth <= 0) continue;
+                    if (ft == typeof(GameObject))
+                    {
+                        var child = Build(f.Name, Type.EmptyTypes, go.transform, go.isAsset);
+                        f.SetValue(c, child);
+                    }
+                    else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !ft.IsInterface && ft.GetConstructor(All, null, Type.EmptyTypes, null) != null)
+                    {
+                        var child = Build(f.Name, new[] { ft }, go.transform, go.isAsset);
+                        f.SetValue(c, typeof(Transform).IsAssignableFrom(ft) ? (object)child.transform : child.GetComponent(ft));
+                        Fill(child, depth - 1);
+                    }
+                }
+            }
+        }
+    }
+
+    public partial class Object
+    {
+        internal object MemberwiseCloneInternal() => MemberwiseClone();
+    }
+}

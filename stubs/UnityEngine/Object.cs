@@ -1,0 +1,502 @@
+// Stand-in for the engine's object model (UnityEngine.Object, GameObject, Component, Behaviour, MonoBehaviour):
+// components on objects, the life messages found by name, activation, destruction at the end of the frame.
+// No rendering, physics or audio output.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public partial class Object
+    {
+        static int nextId;
+        readonly int instanceId = ++nextId;
+        string objectName = "";
+        internal bool destroyed;
+        public HideFlags hideFlags;
+
+        public virtual string name { get => objectName; set => objectName = value ?? ""; }
+        public int GetInstanceID() => instanceId;
+        public override string ToString() => name + " (" + GetType().Name + ")";
+        public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
+        public override int GetHashCode() => instanceId;
+
+        internal static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            if (an || bn) return an && bn;
+            return ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public static implicit operator bool(Object o) => !IsNull(o);
+
+        public static void Destroy(Object obj) => Destroy(obj, 0f);
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNull(obj)) return;
+            if (t > 0f) { EngineLoop.Schedule(Time.time + t, () => Destroy(obj)); return; }
+            EngineLoop.QueueDestroy(obj);
+        }
+        public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+        {
+            if (IsNull(obj)) return;
+            obj.DestroyNow();
+        }
+        internal virtual void DestroyNow() { destroyed = true; }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            if (go == null) return;
+            go.transform.root.gameObject.keptAcrossLoads = true;
+        }
+
+        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
+        public static Object Instantiate(Object original) => Instantiate(original, null, false);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate(original, position, rotation, null);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
+        {
+            var o = Instantiate(original, parent, false);
+            var t = (o as GameObject)?.transform ?? (o as Component)?.transform;
+            if (t != null) { t.position = position; t.rotation = rotation; }
+            return o;
+        }
+        public static Object Instantiate(Object original, Transform parent) => Instantiate(original, parent, false);
+        public static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
+        {
+            if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            if (original is GameObject go) return Cloner.CloneObject(go, parent);
+            if (original is Component c)
+            {
+                var clone = Cloner.CloneObject(c.gameObject, parent);
+                return clone.GetComponent(c.GetType());
+            }
+            var copy = (Object)original.MemberwiseClone();
+            copy.GiveNewId();
+            copy.name = original.name + "(Clone)";
+            return copy;
+        }
+        internal void GiveNewId() { Unsafe.SetId(this, ++nextId); }
+
+        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+        public static T FindObjectOfType<T>(bool includeInactive) where T : Object => (T)FindObjectOfType(typeof(T), includeInactive);
+        public static Object FindObjectOfType(Type type) => FindObjectOfType(type, false);
+        public static Object FindObjectOfType(Type type, bool includeInactive) => FindObjectsOfType(type, includeInactive).FirstOrDefault();
+        public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object => FindObjectsOfType(typeof(T), includeInactive).Cast<T>().ToArray();
+        public static Object[] FindObjectsOfType(Type type) => FindObjectsOfType(type, false);
+        public static Object[] FindObjectsOfType(Type type, bool includeInactive)
+        {
+            var found = new List<Object>();
+            foreach (var go in EngineLoop.SceneObjects())
+            {
+                if (!includeInactive && !go.activeInHierarchy) continue;
+                if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
+                foreach (var c in go.components)
+                    if (!IsNull(c) && type.IsInstanceOfType(c) && (includeInactive || !(c is Behaviour b) || b.enabled)) found.Add(c);
+            }
+            return found.ToArray();
+        }
+
+        static class Unsafe
+        {
+            static readonly FieldInfo idField = typeof(Object).GetField(nameof(instanceId), BindingFlags.Instance | BindingFlags.NonPublic);
+            public static void SetId(Object o, int id) => idField.SetValue(o, id);
+        }
+    }
+
+    [Flags] public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
+
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+    public partial class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool activeSelfFlag = true;
+        internal bool keptAcrossLoads;
+        internal bool isAsset;
+        internal SceneManagement.Scene ownerScene;
+        public string tag = "Untagged";
+        public int layer;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, Type.EmptyTypes) { }
+        public GameObject(string name, params Type[] components)
+        {
+            this.name = name;
+            ownerScene = SceneManagement.SceneManager.GetActiveScene();
+            AddComponentInternal(typeof(Transform), false);
+            EngineLoop.Register(this);
+            foreach (var t in components) AddComponent(t);
+        }
+        internal GameObject(string name, bool asset, bool rect)
+        {
+            this.name = name;
+            isAsset = asset;
+            AddComponentInternal(rect ? typeof(RectTransform) : typeof(Transform), false);
+            if (!asset) { ownerScene = SceneManagement.SceneManager.GetActiveScene(); EngineLoop.Register(this); }
+        }
+
+        public GameObject gameObject => this;
+        public Transform transform => (Transform)components[0];
+        public bool activeSelf => activeSelfFlag;
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (destroyed || isAsset) return false;
+                for (var t = transform; t != null; t = t.parentInternal)
+                    if (!t.gameObject.activeSelfFlag) return false;
+                return true;
+            }
+        }
+        public bool isStatic { get; set; }
+        public SceneManagement.Scene scene => ownerScene;
+
+        public void SetActive(bool value)
+        {
+            if (destroyed || activeSelfFlag == value) return;
+            bool was = activeInHierarchy;
+            activeSelfFlag = value;
+            bool now = activeInHierarchy;
+            if (was != now) Life.HierarchyActiveChanged(this, now);
+        }
+        public bool CompareTag(string t) => tag == t;
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+        public Component AddComponent(Type type)
+        {
+            if (type == typeof(Transform)) return transform;
+            if (type == typeof(RectTransform)) return EnsureRectTransform();
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                    if (rt != null && GetComponent(rt) == null) AddComponent(rt);
+            return AddComponentInternal(type, true);
+        }
+        internal RectTransform EnsureRectTransform()
+        {
+            if (components[0] is RectTransform r) return r;
+            var old = transform;
+            var rect = new RectTransform();
+            rect.CopyFrom(old);
+            rect.gameObjectRef = this;
+            components[0] = rect;
+            old.destroyed = true;
+            return rect;
+        }
+        internal Component AddComponentInternal(Type type, bool runLife)
+        {
+            var c = (Component)Activator.CreateInstance(type, true);
+            c.gameObjectRef = this;
+            components.Add(c);
+            if (runLife && !isAsset) Life.Added(c);
+            return c;
+        }
+
+        public T GetComponent<T>() { var c = GetComponent(typeof(T)); return c == null ? default : (T)(object)c; }
+        public Component GetComponent(Type type)
+        {
+            foreach (var c in components) if (!IsNull(c) && type.IsInstanceOfType(c)) return c;
+            return null;
+        }
+        public Component GetComponent(string type)
+        {
+            foreach (var c in components) if (!IsNull(c) && c.GetType().Name == type) return c;
+            return null;
+        }
+        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
+        public T[] GetComponents<T>() => components.Where(c => !IsNull(c) && c is T).Cast<T>().ToArray();
+        public Component[] GetComponents(Type type) => components.Where(c => !IsNull(c) && type.IsInstanceOfType(c)).ToArray();
+        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
+
+        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
+        public T GetComponentInChildren<T>(bool includeInactive) { var c = GetComponentInChildren(typeof(T), includeInactive); return c == null ? default : (T)(object)c; }
+        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            foreach (var go in transform.Walk(includeInactive)) { var c = go.GetComponent(type); if (c != null) return c; }
+            return null;
+        }
+        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => transform.Walk(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
+        public void GetComponentsInChildren<T>(List<T> results) { results.Clear(); results.AddRange(GetComponentsInChildren<T>()); }
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(GetComponentsInChildren<T>(includeInactive)); }
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => transform.Walk(includeInactive).SelectMany(g => g.GetComponents(type)).ToArray();
+        public T GetComponentInParent<T>() { var c = GetComponentInParent(typeof(T)); return c == null ? default : (T)(object)c; }
+        public T GetComponentInParent<T>(bool includeInactive) => GetComponentInParent<T>();
+        public Component GetComponentInParent(Type type)
+        {
+            for (var t = transform; t != null; t = t.parentInternal) { var c = t.gameObject.GetComponent(type); if (c != null) return c; }
+            return null;
+        }
+        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        {
+            var l = new List<T>();
+            for (var t = transform; t != null; t = t.parentInternal) l.AddRange(t.gameObject.GetComponents<T>());
+            return l.ToArray();
+        }
+
+        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            bool any = false;
+            foreach (var c in components.ToArray()) if (!IsNull(c)) any |= Life.Call(c, methodName, value);
+            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            foreach (var go in transform.Walk(false)) go.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
+        }
+        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            for (var t = transform; t != null; t = t.parentInternal) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+        }
+
+        public static GameObject Find(string name)
+        {
+            bool path = name.Contains('/');
+            foreach (var go in EngineLoop.SceneObjects())
+            {
+                if (!go.activeInHierarchy) continue;
+                if (!path ? go.name == name : go.transform.PathEndsWith(name.TrimStart('/'), name.StartsWith("/"))) return go;
+            }
+            return null;
+        }
+        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+        public static GameObject FindGameObjectWithTag(string tag) => EngineLoop.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
+        public static GameObject[] FindGameObjectsWithTag(string tag) => EngineLoop.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+
+        internal override void DestroyNow()
+        {
+            if (destroyed) return;
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
+            foreach (var c in components.ToArray()) if (!(c is Transform)) c.DestroyNow();
+            transform.SetParentInternal(null);
+            transform.destroyed = true;
+            destroyed = true;
+            EngineLoop.Unregister(this);
+        }
+    }
+
+    public partial class Component : Object
+    {
+        internal GameObject gameObjectRef;
+        public GameObject gameObject => gameObjectRef;
+        public Transform transform => gameObjectRef?.transform;
+        public override string name { get => gameObjectRef != null ? gameObjectRef.name : base.name; set { if (gameObjectRef != null) gameObjectRef.name = value; else base.name = value; } }
+        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public bool CompareTag(string t) => gameObject.tag == t;
+        public T GetComponent<T>() => gameObject.GetComponent<T>();
+        public Component GetComponent(Type type) => gameObject.GetComponent(type);
+        public Component GetComponent(string type) => gameObject.GetComponent(type);
+        public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
+        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
+        public Component[] GetComponents(Type type) => gameObject.GetComponents(type);
+        public void GetComponents<T>(List<T> results) => gameObject.GetComponents(results);
+        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+        public T GetComponentInChildren<T>(bool includeInactive) => gameObject.GetComponentInChildren<T>(includeInactive);
+        public Component GetComponentInChildren(Type type) => gameObject.GetComponentInChildren(type);
+        public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.GetComponentsInChildren<T>(includeInactive);
+        public void GetComponentsInChildren<T>(List<T> results) => gameObject.GetComponentsInChildren(results);
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) => gameObject.GetComponentsInChildren(includeInactive, results);
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => gameObject.GetComponentsInChildren(type, includeInactive);
+        public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
+        public T[] GetComponentsInParent<T>(bool includeInactive = false) => gameObject.GetComponentsInParent<T>(includeInactive);
+        public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
+        public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
+        public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
+        public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, options);
+        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => gameObject.BroadcastMessage(methodName, parameter, options);
+        internal override void DestroyNow()
+        {
+            if (destroyed) return;
+            if (this is Transform) { gameObject?.DestroyNow(); return; }
+            Life.Removed(this);
+            destroyed = true;
+            gameObjectRef?.components.Remove(this);
+        }
+    }
+
+    public partial class Behaviour : Component
+    {
+        bool enabledFlag = true;
+        public bool enabled
+        {
+            get => enabledFlag;
+            set
+            {
+                if (enabledFlag == value) return;
+                enabledFlag = value;
+                if (!destroyed && gameObject != null && gameObject.activeInHierarchy) Life.EnabledChanged(this, value);
+            }
+        }
+        public bool isActiveAndEnabled => enabledFlag && gameObject != null && gameObject.activeInHierarchy;
+    }
+
+    public partial class MonoBehaviour : Behaviour
+    {
+        public bool useGUILayout = true;
+        public static void print(object message) => Debug.Log(message);
+
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (routine == null) throw new NullReferenceException("routine is null");
+            if (!isActiveAndEnabled)
+            {
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+                return null;
+            }
+            return EngineLoop.StartCoroutine(this, routine, null);
+        }
+        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            var m = Life.Find(GetType(), methodName, value == null ? 0 : 1);
+            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) return null;
+            var e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+            return isActiveAndEnabled ? EngineLoop.StartCoroutine(this, e, methodName) : null;
+        }
+        public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutines(this, c => c.Root == routine);
+        public void StopCoroutine(Coroutine routine) { if (routine != null) EngineLoop.StopCoroutines(this, c => c == routine); }
+        public void StopCoroutine(string methodName) => EngineLoop.StopCoroutines(this, c => c.MethodName == methodName);
+        public void StopAllCoroutines() => EngineLoop.StopCoroutines(this, c => true);
+
+        public void Invoke(string methodName, float time) => EngineLoop.AddInvoke(this, methodName, time, -1f);
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineLoop.AddInvoke(this, methodName, time, repeatRate);
+        public void CancelInvoke() => EngineLoop.CancelInvokes(this, null);
+        public void CancelInvoke(string methodName) => EngineLoop.CancelInvokes(this, methodName);
+        public bool IsInvoking() => EngineLoop.IsInvoking(this, null);
+        public bool IsInvoking(string methodName) => EngineLoop.IsInvoking(this, methodName);
+    }
+
+    /// <summary>Calls the life messages (Awake, OnEnable, Start, OnDisable, OnDestroy) by name, as the engine does.</summary>
+    internal static class Life
+    {
+        static readonly Dictionary<(Type, string, int), MethodInfo> cache = new Dictionary<(Type, string, int), MethodInfo>();
+        internal static readonly HashSet<Component> awoken = new HashSet<Component>();
+        internal static readonly HashSet<Component> started = new HashSet<Component>();
+        internal static readonly List<Component> startPending = new List<Component>();
+        internal static bool suspended;
+
+        public static MethodInfo Find(Type type, string name, int args = -1)
+        {
+            var key = (type, name, args);
+            if (cache.TryGetValue(key, out var found)) return found;
+            MethodInfo m = null;
+            for (var t = type; t != null && m == null && t != typeof(MonoBehaviour); t = t.BaseType)
+                m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                     .FirstOrDefault(x => x.Name == name && (args < 0 || x.GetParameters().Length == args || (args == 1 && x.GetParameters().Length == 0)));
+            cache[key] = m;
+            return m;
+        }
+
+        public static bool Call(Component c, string name, object arg = null, bool hasArg = false)
+        {
+            var m = Find(c.GetType(), name, hasArg || arg != null ? 1 : 0);
+            if (m == null) return false;
+            try
+            {
+                var ps = m.GetParameters();
+                object[] args = ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
+                var result = m.Invoke(c, args);
+                if (result is IEnumerator e && c is MonoBehaviour mb && mb.isActiveAndEnabled) EngineLoop.StartCoroutine(mb, e, name);
+            }
+            catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); }
+            return true;
+        }
+
+        static bool Lives(Component c) => c is MonoBehaviour;
+
+        public static void Added(Component c)
+        {
+            if (suspended || !Lives(c) || !c.gameObject.activeInHierarchy) return;
+            Awake(c);
+            if (!c.destroyed && ((Behaviour)c).enabled) Enable(c);
+        }
+
+        static void Awake(Component c)
+        {
+            if (!awoken.Add(c)) return;
+            Call(c, "Awake");
+        }
+
+        static void Enable(Component c)
+        {
+            Call(c, "OnEnable");
+            if (!started.Contains(c) && !startPending.Contains(c)) startPending.Add(c);
+        }
+
+        public static void EnabledChanged(Behaviour b, bool on)
+        {
+            if (!Lives(b)) return;
+            if (on) { Awake(b); Enable(b); }
+            else Disable(b);
+        }
+
+        static void Disable(Component c)
+        {
+            Call(c, "OnDisable");
+            if (c is MonoBehaviour mb) EngineLoop.StopCoroutines(mb, x => true);
+        }
+
+        /// <summary>An object and its children became active or inactive in the hierarchy.</summary>
+        public static void HierarchyActiveChanged(GameObject go, bool active, bool recurseInactive = true)
+        {
+            if (suspended) return;
+            var list = new List<GameObject>();
+            Collect(go, list);
+            if (active)
+            {
+                foreach (var g in list) foreach (var c in g.components.ToArray()) if (Lives(c) && !c.destroyed && g.activeInHierarchy) Awake(c);
+                foreach (var g in list) foreach (var c in g.components.ToArray()) if (Lives(c) && !c.destroyed && g.activeInHierarchy && ((Behaviour)c).enabled) Enable(c);
+            }
+            else
+                foreach (var g in list) foreach (var c in g.components.ToArray()) if (Lives(c) && !c.destroyed && ((Behaviour)c).enabled && awoken.Contains(c)) Disable(c);
+        }
+
+        static void Collect(GameObject go, List<GameObject> list)
+        {
+            list.Add(go);
+            foreach (var child in go.transform.children.ToArray())
+                if (child.gameObject.activeSelfFlag) Collect(child.gameObject, list);
+        }
+
+        public static void Removed(Component c)
+        {
+            if (!Lives(c)) return;
+            if (awoken.Contains(c))
+            {
+                if (((Behaviour)c).enabled && c.gameObject.activeInHierarchy) Disable(c);
+                Call(c, "OnDestroy");
+            }
+            awoken.Remove(c); started.Remove(c); startPending.Remove(c);
+            EngineLoop.StopCoroutines((MonoBehaviour)c, x => true);
+            EngineLoop.CancelInvokes((MonoBehaviour)c, null);
+        }
+
+        public static void RunStarts()
+        {
+            while (startPending.Count > 0)
+            {
+                var batch = startPending.ToArray();
+                startPending.Clear();
+                foreach (var c in batch)
+                {
+                    if (c.destroyed || !((Behaviour)c).isActiveAndEnabled || !started.Add(c)) continue;
+                    Call(c, "Start");
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,76 @@
+// Stand-in for the engine's Resources: a blank placeholder for art (sprite, texture, clip, material), the host's
+// table for prefabs, and data files (TextAsset) read from the project's Resources folder.
+using System;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static partial class Resources
+    {
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+        public static Object Load(string path, Type type)
+        {
+            if (path == null) return null;
+            if (EngineLoop.Prefabs.TryGetValue(path, out var components) && (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+            {
+                var prefab = Prefab(path, components);
+                return typeof(Component).IsAssignableFrom(type) ? prefab.GetComponent(type) : prefab;
+            }
+            if (type == typeof(TextAsset) || type == typeof(Object))
+            {
+                var file = DataFile(path);
+                if (file != null) return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
+                if (type == typeof(TextAsset)) return null;
+            }
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type == typeof(Object)) return null;
+            return Placeholder(type, Path.GetFileName(path));
+        }
+        public static T[] LoadAll<T>(string path) where T : Object => new T[0];
+        public static Object[] LoadAll(string path) => new Object[0];
+        public static Object[] LoadAll(string path, Type type) => (Object[])Array.CreateInstance(type, 0);
+        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
+        public static ResourceRequest LoadAsync(string path, Type type) { var r = new ResourceRequest { asset = Load(path, type) }; r.Finish(); return r; }
+        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
+        public static void UnloadAsset(Object assetToUnload) { }
+
+        static readonly System.Collections.Generic.Dictionary<string, GameObject> prefabs = new System.Collections.Generic.Dictionary<string, GameObject>();
+        static GameObject Prefab(string path, Type[] components)
+        {
+            if (prefabs.TryGetValue(path, out var p) && p != null) return p;
+            p = Cloner.Build(Path.GetFileName(path), components, null, true);
+            Cloner.Fill(p, 3);
+            return prefabs[path] = p;
+        }
+
+        static string DataFile(string path)
+        {
+            var dir = Path.Combine(EngineLoop.ResourcesFolder, Path.GetDirectoryName(path) ?? "");
+            if (!Directory.Exists(dir)) return null;
+            var name = Path.GetFileName(path);
+            return Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == name || Path.GetFileName(f) == name);
+        }
+
+        internal static Object Placeholder(Type type, string name)
+        {
+            if (type == typeof(Object) || type.IsAbstract) type = typeof(Sprite);
+            var o = (Object)Activator.CreateInstance(type, true);
+            o.name = name;
+            return o;
+        }
+    }
+
+    public partial class ResourceRequest : AsyncOperation { public Object asset { get; internal set; } }
+
+    public partial class TextAsset : Object
+    {
+        readonly byte[] data;
+        public TextAsset() : this(new byte[0]) { }
+        public TextAsset(string text) : this(System.Text.Encoding.UTF8.GetBytes(text ?? "")) { }
+        internal TextAsset(byte[] data) { this.data = data; }
+        public string text => System.Text.Encoding.UTF8.GetString(data);
+        public byte[] bytes => data;
+    }
+}
