@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using FenbeNex;
-using LM;
 using DG.Tweening;
 
 public class CardTypeJudge

@@ -1,3 +1,5 @@
+namespace Game13
+{
 public enum DeviceOrientation
 {
 	/// <summary>
@@ -5,4 +7,5 @@ public enum DeviceOrientation
 	/// </summary>
 	HorizontalScreen,
 	VerticalScreen
+}
 }

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Config;
 using LotteryProto;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,4 @@
 using ClientProto;
-using FenbeNex.Net;
-using LMLogger;
-using LMWidget;
 using UnityEngine;
 using System.Collections.Generic;
 

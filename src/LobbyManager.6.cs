@@ -1,22 +1,12 @@
 using Big2Proto;
 using ClientProto;
-using CommLib.Event;
-using Common.Net;
-using Common.Poker;
-using CommonProto;
 using DominoProto;
-using Drags5Proto;
-using FreeCoinProto;
-using LHGameLogic.DDS;
-using LHGameLogic.Numbers;
 using PRISALIXProto;
 using RouletteProto;
 using System.Collections.Generic;
-using Unity.LHLobby.NN;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
-using QuaberenLobbyProto;
 
 public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 {

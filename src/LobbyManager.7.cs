@@ -3,11 +3,8 @@ using System;
 using System.Collections;
 
 using System.Collections.Generic;
-using com.velveren.user;
 using UI;
 using UnityEngine.UI;
-using uGUI;
-using ProtoDll;
 
 public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 {

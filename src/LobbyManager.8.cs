@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using ClientProto;
-using Global;
 using DG.Tweening;
 using FenbeNex;
 

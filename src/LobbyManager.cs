@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using FenbeNex;
 using ClientProto;
 using SAKONGProto;
-using PokerTipProto;
 using DaduProto;
 
 public partial class LobbyManager : LMMonoSingleton<LobbyManager>

@@ -1,6 +1,5 @@
 using DominoProto;
 using DG.Tweening;
-using NetWork;
 using PointGame;
 using System;
 using System.Collections;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 using DG.Tweening;
 using UnityEngine.Events;
 

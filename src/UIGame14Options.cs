@@ -1,4 +1,3 @@
-using Base.Ui;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;

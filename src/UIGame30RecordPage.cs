@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SollaLor;
 using UnityEngine;
 using UnityEngine.UI;
 using System;

@@ -1,4 +1,3 @@
-using Common.NewNet.Model;
 using UnityEngine.Serialization;
 
 namespace Dragons5Proto

@@ -1,4 +1,3 @@
-using com.lanraria.daldanex.tools;
 using Dragons5Proto;
 using System;
 using UnityEngine;

@@ -1,6 +1,3 @@
-using ClientLibrary;
-using Engine.Utility;
-using Shared;
 using SICBOProto;
 using System;
 using UnityEngine;

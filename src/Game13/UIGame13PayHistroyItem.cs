@@ -1,12 +1,7 @@
-using Effect.Tools;
-using LoadCenter;
 using RouletteProto;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Effect;
-using Season.MianFei;
-using Season.MianFei.UIComponent;
 using Game7;
 namespace Game13
 {

@@ -1,4 +1,3 @@
-using GameCommon;
 using PRISALIXProto;
 using Poker7Proto;
 using RouletteProto;

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using teaSDK;
 using UnityEngine;
 using UnityEngine.UI;
 

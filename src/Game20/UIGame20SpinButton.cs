@@ -1,9 +1,7 @@
-using valnerex;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using framework;
 
 namespace Game20
 {

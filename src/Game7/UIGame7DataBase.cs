@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using BaseFunctionModule;
-using I2.Loc;
 
 namespace Game7
 {

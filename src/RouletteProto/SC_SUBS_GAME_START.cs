@@ -1,4 +1,3 @@
-using Common.NewNet.Model;
 
 namespace RouletteProto
 {

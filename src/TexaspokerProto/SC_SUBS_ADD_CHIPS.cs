@@ -1,5 +1,4 @@
 using System;
-using ClientBase;
 using UnityEngine;
 using ClientProto;
 using TexaspokerProto;
