@@ -1,0 +1,49 @@
+// Stand-in for the Spine runtime (Spine, Spine.Unity): the animation state keeps the animation set on each
+// track and its loop flag; nothing is drawn or timed, so Complete is never raised.
+using System;
+using System.Collections.Generic;
+
+namespace Spine
+{
+    public partial class TrackEntry
+    {
+        public string AnimationName { get; internal set; }
+        public bool Loop { get; internal set; }
+    }
+
+    public partial class AnimationState
+    {
+        public delegate void TrackEntryDelegate(TrackEntry trackEntry);
+
+        readonly Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
+        public float TimeScale { get; set; } = 1f;
+        public event TrackEntryDelegate Complete;
+
+        public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
+        {
+            var entry = new TrackEntry { AnimationName = animationName, Loop = loop };
+            tracks[trackIndex] = entry;
+            return entry;
+        }
+        public TrackEntry GetCurrent(int trackIndex) => tracks.TryGetValue(trackIndex, out var e) ? e : null;
+        public void ClearTracks() => tracks.Clear();
+    }
+}
+
+namespace Spine.Unity
+{
+    public partial class SkeletonGraphic : UnityEngine.UI.Graphic
+    {
+        AnimationState state;
+        SkeletonGraphic stateOwner;
+        /// <summary>Each object has its own state; a copy made by Instantiate gets a new one.</summary>
+        public AnimationState AnimationState
+        {
+            get
+            {
+                if (stateOwner != this) { state = new AnimationState(); stateOwner = this; }
+                return state;
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+namespace Game.Tests
+{
+    /// <summary>A new engine stand-in state for each test: no objects, time zero, prefs in a new temp folder.</summary>
+    public abstract class EngineTest : IDisposable
+    {
+        protected EngineTest()
+        {
+            EngineLoop.Reset();
+            Debug.Quiet = true;
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        }
+
+        protected static void Frames(int n, float seconds = 0.1f) => EngineLoop.Step(seconds, n);
+
+        public virtual void Dispose() => EngineLoop.Reset();
+    }
+}
