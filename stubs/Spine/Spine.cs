@@ -34,16 +34,7 @@ namespace Spine.Unity
 {
     public partial class SkeletonGraphic : UnityEngine.UI.Graphic
     {
-        AnimationState state;
-        SkeletonGraphic stateOwner;
-        /// <summary>Each object has its own state; a copy made by Instantiate gets a new one.</summary>
-        public AnimationState AnimationState
-        {
-            get
-            {
-                if (stateOwner != this) { state = new AnimationState(); stateOwner = this; }
-                return state;
-            }
-        }
+        readonly AnimationState state = new AnimationState();
+        public AnimationState AnimationState => state;
     }
 }

@@ -3,25 +3,12 @@ namespace UnityEngine.EventSystems
 {
     public abstract partial class UIBehaviour : MonoBehaviour
     {
-        int ownerId;
-        protected UIBehaviour() { ownerId = GetInstanceID(); }
-
         protected virtual void Awake() { }
         protected virtual void OnEnable() { }
         protected virtual void Start() { }
         protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
         public virtual bool IsActive() => isActiveAndEnabled;
-
-        /// <summary>Instantiate copies fields as they are, so a copy first shares the original's events and lists;
-        /// the copy makes its own (empty events, as a fresh instance has) the first time it uses them.</summary>
-        protected void OwnState()
-        {
-            if (ownerId == GetInstanceID()) return;
-            ownerId = GetInstanceID();
-            OnCopied();
-        }
-        protected virtual void OnCopied() { }
     }
 }
 

@@ -11,8 +11,7 @@ namespace UnityEngine.UI
     {
         public class ScrollRectEvent : UnityEvent<Vector2> { }
         ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
-        public ScrollRectEvent onValueChanged { get { OwnState(); return m_OnValueChanged; } set { OwnState(); m_OnValueChanged = value; } }
-        protected override void OnCopied() { base.OnCopied(); m_OnValueChanged = new ScrollRectEvent(); }
+        public ScrollRectEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
 
         [SerializeField] RectTransform m_Content;
         [SerializeField] bool m_Horizontal = true;

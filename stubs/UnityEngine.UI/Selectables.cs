@@ -23,8 +23,7 @@ namespace UnityEngine.UI
     {
         public class ButtonClickedEvent : UnityEvent { }
         ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-        public ButtonClickedEvent onClick { get { OwnState(); return m_OnClick; } set { OwnState(); m_OnClick = value; } }
-        protected override void OnCopied() { base.OnCopied(); m_OnClick = new ButtonClickedEvent(); }
+        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
 
         /// <summary>A left click on an active, interactable button raises onClick.</summary>
         public virtual void OnPointerClick(PointerEventData eventData)
@@ -37,8 +36,7 @@ namespace UnityEngine.UI
     {
         public class ToggleEvent : UnityEvent<bool> { }
         ToggleEvent m_OnValueChanged = new ToggleEvent();
-        public ToggleEvent onValueChanged { get { OwnState(); return m_OnValueChanged; } set { OwnState(); m_OnValueChanged = value; } }
-        protected override void OnCopied() { base.OnCopied(); m_OnValueChanged = new ToggleEvent(); }
+        public ToggleEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
 
         ToggleGroup m_Group;
         public ToggleGroup group
@@ -92,9 +90,8 @@ namespace UnityEngine.UI
         public class SubmitEvent : UnityEvent<string> { }
         OnChangeEvent m_OnValueChanged = new OnChangeEvent();
         SubmitEvent m_OnEndEdit = new SubmitEvent();
-        public OnChangeEvent onValueChanged { get { OwnState(); return m_OnValueChanged; } set { OwnState(); m_OnValueChanged = value; } }
-        public SubmitEvent onEndEdit { get { OwnState(); return m_OnEndEdit; } set { OwnState(); m_OnEndEdit = value; } }
-        protected override void OnCopied() { base.OnCopied(); m_OnValueChanged = new OnChangeEvent(); m_OnEndEdit = new SubmitEvent(); }
+        public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+        public SubmitEvent onEndEdit { get => m_OnEndEdit; set => m_OnEndEdit = value; }
 
         string m_Text = "";
         /// <summary>A change raises onValueChanged with the new text.</summary>
@@ -115,6 +112,7 @@ namespace UnityEngine.UI
 
     public partial class Dropdown : Selectable
     {
+        [System.Serializable]
         public class OptionData
         {
             public OptionData() { }
@@ -124,14 +122,8 @@ namespace UnityEngine.UI
         public class DropdownEvent : UnityEvent<int> { }
         DropdownEvent m_OnValueChanged = new DropdownEvent();
         List<OptionData> m_Options = new List<OptionData>();
-        public DropdownEvent onValueChanged { get { OwnState(); return m_OnValueChanged; } set { OwnState(); m_OnValueChanged = value; } }
-        public List<OptionData> options { get { OwnState(); return m_Options; } set { OwnState(); m_Options = value; } }
-        protected override void OnCopied()
-        {
-            base.OnCopied();
-            m_OnValueChanged = new DropdownEvent();
-            m_Options = m_Options.Select(o => new OptionData(o.text)).ToList();
-        }
+        public DropdownEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+        public List<OptionData> options { get => m_Options; set => m_Options = value; }
 
         int m_Value;
         /// <summary>Kept within the options when there are some; a change raises onValueChanged with the new index.</summary>
@@ -152,8 +144,7 @@ namespace UnityEngine.UI
     {
         public class ScrollEvent : UnityEvent<float> { }
         ScrollEvent m_OnValueChanged = new ScrollEvent();
-        public ScrollEvent onValueChanged { get { OwnState(); return m_OnValueChanged; } set { OwnState(); m_OnValueChanged = value; } }
-        protected override void OnCopied() { base.OnCopied(); m_OnValueChanged = new ScrollEvent(); }
+        public ScrollEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
 
         float m_Value;
         /// <summary>Kept within 0..1; a change raises onValueChanged with the new value.</summary>

@@ -22,7 +22,9 @@ namespace UnityEngine
             !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized &&
             (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), true);
 
-        /// <summary>Copies a whole hierarchy; references inside it are pointed at the copies, the rest kept.</summary>
+        /// <summary>Copies a whole hierarchy as the engine does: each component is made anew and its serialized data
+        /// copied (lists, arrays and serializable classes deeply; references inside the hierarchy pointed at the copies,
+        /// the rest kept); what is not serialized keeps the new component's own initial value.</summary>
         public static GameObject CloneObject(GameObject original, Transform parent)
         {
             var map = new Dictionary<Object, Object>();
@@ -33,7 +35,7 @@ namespace UnityEngine
                 root = CopyTree(original, parent, map);
                 root.name = original.name + "(Clone)";
                 foreach (var pair in map.ToArray())
-                    if (pair.Value is Component c && !(c is Transform)) Remap(c, map);
+                    if (pair.Key is Component src && !(src is Transform)) CopyFields(src, (Component)pair.Value, map);
             }
             finally { Life.suspended = false; }
             if (root.activeInHierarchy) Life.HierarchyActiveChanged(root, true);
@@ -57,9 +59,8 @@ namespace UnityEngine
             foreach (var c in src.components)
             {
                 if (c is Transform || c.destroyed) continue;
-                var copy = (Component)c.MemberwiseCloneInternal();
+                var copy = (Component)Activator.CreateInstance(c.GetType(), true);
                 copy.gameObjectRef = go;
-                copy.GiveNewId();
                 go.components.Add(copy);
                 map[c] = copy;
             }
@@ -67,25 +68,48 @@ namespace UnityEngine
             return go;
         }
 
-        static void Remap(Component c, Dictionary<Object, Object> map)
+        static bool EngineType(Type t) => t.Assembly == typeof(Object).Assembly;
+
+        static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth = 0)
         {
-            foreach (var f in Fields(c.GetType()))
+            for (var t = src.GetType(); t != null && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(All | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                    if (!EngineType(t) && !Serialized(f)) continue;
+                    if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType)) continue;
+                    var v = f.GetValue(src);
+                    if (Copy(v, map, depth, out var copied)) f.SetValue(dst, copied);
+                }
+        }
+
+        /// <summary>The copy of a serialized value; false where the engine would not copy it (the new value stays).</summary>
+        static bool Copy(object v, Dictionary<Object, Object> map, int depth, out object copied)
+        {
+            copied = v;
+            switch (v)
             {
-                var v = f.GetValue(c);
-                if (v is Object o && map.TryGetValue(o, out var n)) f.SetValue(c, n);
-                else if (v is Object[] arr && arr.Any(x => x != null && map.ContainsKey(x)))
-                {
-                    var copy = (Array)arr.Clone();
-                    for (int i = 0; i < copy.Length; i++) if (copy.GetValue(i) is Object x && map.TryGetValue(x, out var y)) copy.SetValue(y, i);
-                    f.SetValue(c, copy);
-                }
-                else if (v is IList list && !(v is Array) && f.FieldType.IsGenericType && typeof(Object).IsAssignableFrom(f.FieldType.GetGenericArguments()[0]))
-                {
-                    var copy = (IList)Activator.CreateInstance(f.FieldType);
-                    foreach (var x in list) copy.Add(x is Object ox && map.TryGetValue(ox, out var y) ? y : x);
-                    f.SetValue(c, copy);
-                }
+                case null: return true;
+                case Object o: copied = map.TryGetValue(o, out var n) ? n : o; return true;
+                case string _: return true;
+                case Events.UnityEventBase _: return false;
+                case Array arr:
+                    var a = (Array)arr.Clone();
+                    for (int i = 0; i < a.Length; i++) if (Copy(a.GetValue(i), map, depth + 1, out var e)) a.SetValue(e, i);
+                    copied = a; return true;
+                case IList list when v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>):
+                    var l = (IList)Activator.CreateInstance(v.GetType());
+                    foreach (var x in list) l.Add(Copy(x, map, depth + 1, out var e2) ? e2 : null);
+                    copied = l; return true;
             }
+            var type = v.GetType();
+            if (type.IsPrimitive || type.IsEnum || type.IsValueType) return true;
+            if (!type.IsDefined(typeof(SerializableAttribute), false) || depth > 7 || typeof(Delegate).IsAssignableFrom(type)) return false;
+            var ctor = type.GetConstructor(All, null, Type.EmptyTypes, null);
+            var made = ctor != null ? ctor.Invoke(null) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            CopyFields(v, made, map, depth + 1);
+            copied = made;
+            return true;
         }
 
         /// <summary>A new object built from component types, inactive life until the whole tree stands.</summary>
@@ -134,8 +158,4 @@ namespace UnityEngine
         }
     }
 
-    public partial class Object
-    {
-        internal object MemberwiseCloneInternal() => MemberwiseClone();
-    }
 }
