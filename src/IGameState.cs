@@ -3,17 +3,17 @@ public interface IGameState
 	/// <summary>
 	/// Implementers must provide all seven callbacks, even if some are left empty.
 	/// </summary>
-	void OnStateLeave();
+	void Initialize();
 
-	void OnStateUpdate();
+	void Release();
 
-	void OnStateDraw();
+	void OnUpdate();
 
 	void OnStateEnter();
 
-	void OnNetworkMessage();
+	void OnStateExit();
 
-	void OnTimeout();
+	void OnPause();
 
-	void OnReset();
+	void OnResume();
 }

@@ -19,11 +19,11 @@ internal partial class LobbyLoadState : IGameState
     {
     }
 
-    public void OnStateDraw()
+    public void OnUpdate()
     {
     }
 
-    public void OnStateUpdate()
+    public void Release()
     {
     }
 
@@ -42,11 +42,11 @@ internal partial class LobbyLoadState : IGameState
         SceneManager.LoadSceneAsync(LobbyLoadState.LobbySceneName);
     }
 
-    public void OnReset()
+    public void OnResume()
     {
     }
 
-    public void OnNetworkMessage()
+    public void OnStateExit()
     {
     }
 
@@ -71,7 +71,7 @@ internal partial class LobbyLoadState : IGameState
     {
     }
 
-    public void OnStateLeave()
+    public void Initialize()
     {
     }
 

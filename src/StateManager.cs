@@ -33,7 +33,7 @@ public class StateManager
 		IGameState state = StateManager.GetCurrentState();
 		if (state != null)
 		{
-			state.OnStateDraw();
+			state.OnUpdate();
 		}
 	}
 
@@ -84,7 +84,7 @@ public class StateManager
 		}
 	}
 
-	private static void RegisterState(string stateName, IGameState state)
+	public static void RegisterState(string stateName, IGameState state)
 	{
 		if (stateName == null || state == null)
 		{
@@ -95,7 +95,7 @@ public class StateManager
 		{
 			return;
 		}
-		state.OnStateLeave();
+		state.Initialize();
 		StateManager.registeredStates.Add(stateName, state);
 	}
 
@@ -111,7 +111,7 @@ public class StateManager
 			return null;
 		}
 		// The state is notified before it leaves the dictionary. Names not registered return null.
-		result.OnStateUpdate();
+		result.Release();
 		StateManager.registeredStates.Remove(stateName);
 		return result;
 	}
@@ -125,7 +125,7 @@ public class StateManager
 		// The state below is notified before the new state is pushed on top of it.
 		if (StateManager.stateStack.Count > 0)
 		{
-			StateManager.stateStack.Peek().OnTimeout();
+			StateManager.stateStack.Peek().OnPause();
 		}
 		StateManager.stateStack.Push(state);
 		state.OnStateEnter();
@@ -153,10 +153,10 @@ public class StateManager
 		}
 		IGameState state = StateManager.stateStack.Pop();
 		// The popped state is notified before the newly exposed top state.
-		state.OnNetworkMessage();
+		state.OnStateExit();
 		if (StateManager.stateStack.Count > 0)
 		{
-			StateManager.stateStack.Peek().OnReset();
+			StateManager.stateStack.Peek().OnResume();
 		}
 		return state;
 	}
@@ -174,7 +174,7 @@ public class StateManager
 	{
 		while (StateManager.stateStack.Count > 0)
 		{
-			StateManager.stateStack.Pop().OnNetworkMessage();
+			StateManager.stateStack.Pop().OnStateExit();
 		}
 	}
 

@@ -6,7 +6,7 @@ namespace u
 	/// <summary>
 	/// State that loads the Download scene.
 	/// </summary>
-	internal class CStateDownload : GameState
+	internal class CStateDownload : IGameState
 	{
 		public const string StateName = "CStateDownload";
 

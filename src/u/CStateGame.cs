@@ -6,7 +6,7 @@ namespace u
 	/// <summary>
 	/// State that loads the scene named by the current room's game id.
 	/// </summary>
-	public class CStateGame : GameState
+	public class CStateGame : IGameState
 	{
 		public const string StateName = "CStateGame";
 

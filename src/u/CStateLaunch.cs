@@ -6,7 +6,7 @@ namespace u
 	/// <summary>
 	/// Entry state that only forwards to the logo state.
 	/// </summary>
-	public class CStateLaunch : GameState
+	public class CStateLaunch : IGameState
 	{
 		public const string StateName = "CStateLaunch";
 

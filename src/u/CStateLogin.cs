@@ -6,7 +6,7 @@ namespace u
 	/// <summary>
 	/// State that loads the Login scene.
 	/// </summary>
-	internal class CStateLogin : GameState
+	internal class CStateLogin : IGameState
 	{
 		public const string StateName = "CStateLogin";
 

@@ -4,9 +4,9 @@ using UnityEngine.SceneManagement;
 namespace u
 {
 	/// <summary>
-	/// State that loads the Logo scene and tracks when it has finished loading.
+	/// State that loads the Logo scene and goes on to the login state once it has finished loading.
 	/// </summary>
-	public class CStateLogo : GameState
+	public class CStateLogo : IGameState
 	{
 		public const string StateName = "CStateLogo";
 
@@ -35,6 +35,10 @@ namespace u
 
 		public void OnUpdate()
 		{
+			if (this.isSceneLoaded)
+			{
+				StateManager.SwitchState(CStateLogin.StateName, false);
+			}
 		}
 
 		/// <summary>
