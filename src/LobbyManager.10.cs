@@ -18,7 +18,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// The sequence is checked before the event goes out, so listeners see the updated
 			// logic sequence.
 			CheckLogicSeq(mMessageInfo.logicSeq);
-			GlobalEventNotify.GetInstance().SendMessage(9, msg);
+			GlobalEventNotify.GetInstance().SendEvent(9, msg);
 		}
 	}
 
@@ -30,7 +30,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_WIN_NUMBER_LOTTERY loterryMessage = a.Parse<ClientProto.SC_WIN_NUMBER_LOTTERY>();
 			if (loterryMessage != null)
 			{
-				GlobalEventNotify.GetInstance().SendMessage(42, loterryMessage);
+				GlobalEventNotify.GetInstance().SendEvent(42, loterryMessage);
 			}
 		}
 	}
@@ -45,7 +45,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			msg.headType = 11;
 			msg.addChips = addChip;
 			CheckLogicSeq(addChip.logicSeq);
-			GlobalEventNotify.GetInstance().SendMessage(9, msg);
+			GlobalEventNotify.GetInstance().SendEvent(9, msg);
 		}
 	}
 
@@ -95,7 +95,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SuperDragonDeluxeEvent msg = new SuperDragonDeluxeEvent();
 			msg.headType = 15;
 			msg.autoTimes = mMessageInfo;
-			GlobalEventNotify.GetInstance().SendMessage(9, msg);
+			GlobalEventNotify.GetInstance().SendEvent(9, msg);
 		}
 	}
 
@@ -110,7 +110,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_QUERY_TRANS_WINLOSE transDetailMessage = a.Parse<ClientProto.SC_CMD_QUERY_TRANS_WINLOSE>();
 			TransAllEvent msg = new TransAllEvent();
 			msg.transWinLose = transDetailMessage;
-			GlobalEventNotify.GetInstance().SendMessage(23, msg);
+			GlobalEventNotify.GetInstance().SendEvent(23, msg);
 		}
 	}
 
@@ -132,7 +132,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				for (int i = 0; i < loterryMessage.body.hisList.Length; i++) {
 					msg.gameHistory.Add(loterryMessage.body.hisList[i]);
 				}
-				GlobalEventNotify.GetInstance().SendMessage(11, msg);
+				GlobalEventNotify.GetInstance().SendEvent(11, msg);
 			}
 		}
 	}
@@ -146,7 +146,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			TelriVexProto.SC_SUBS_QUERY_ROOMLIST mMessageInfo = JsonUtility.FromJson<TelriVexProto.SC_SUBS_QUERY_ROOMLIST>(message.body.privatedata);
 			TelriVexRoomListEvent msg = new TelriVexRoomListEvent();
 			msg.roomList = mMessageInfo;
-			GlobalEventNotify.GetInstance().SendMessage(38, msg);
+			GlobalEventNotify.GetInstance().SendEvent(38, msg);
 		}
 	}
 	//--------------格式化喜钱跑马灯---------------------
@@ -584,7 +584,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			msg.headType = 7;
 			msg.gameStart = gameMessage;
 			CheckLogicSeq(msg.gameStart.logicSeq);
-			GlobalEventNotify.GetInstance().SendMessage(9, msg);
+			GlobalEventNotify.GetInstance().SendEvent(9, msg);
 		}
 	}
 	void HandlePrisalixBet(JsonEnvelope a)
@@ -596,7 +596,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			PrisalixEvent2 msg = new PrisalixEvent2();
 			msg.headType = 1;
 			msg.prisalixBet = gameMessage;
-			GlobalEventNotify.GetInstance().SendMessage(9, msg);
+			GlobalEventNotify.GetInstance().SendEvent(9, msg);
 		}
 	}
 	public FenbeNex.ChatEmojItem GetChatEmoji(int Index)
@@ -622,7 +622,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			msg.headType = 5;
 			msg.compareCards = gameMessage;
 			CheckLogicSeq(gameMessage.logicSeq);
-			GlobalEventNotify.GetInstance().SendMessage(9, msg);
+			GlobalEventNotify.GetInstance().SendEvent(9, msg);
 
 		}
 	}
@@ -635,7 +635,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Dragons5Event msg = new Dragons5Event();
 			msg.headType = 3;
 			msg.jackpotPool = gameMesage;
-			GlobalEventNotify.GetInstance().SendMessage(9, msg);
+			GlobalEventNotify.GetInstance().SendEvent(9, msg);
 		}
 	}
 
@@ -658,7 +658,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				NotifyRoomSitdown(-1, null);
 			}
 		}
-		GlobalEventNotify.GetInstance().SendMessage(8, null);
+		GlobalEventNotify.GetInstance().SendEvent(8, null);
 	}
 	//-------------------------------邮件功能--------------------------
 	public void SendMail2(string title, string message)

@@ -334,7 +334,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             };
             // All game handlers share the HandPrivateGameMsg event. Listeners distinguish them by
             // the event's runtime type and SubCmd.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrivateGameMsg, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
 
@@ -349,7 +349,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // sees the same value the server used.
             e.SubCmd = 10;
             e.UpdatePreselection = sc_send_game_data;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrivateGameMsg, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
 
@@ -387,7 +387,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_QUERY_TRANS_WINLOSE sc_query_trans = packet.Parse<ClientProto.SC_CMD_QUERY_TRANS_WINLOSE>();
             TransAllEvent e = new TransAllEvent();
             e.TransWinLose = sc_query_trans;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandQueryBankTransWinLoseEvent, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandQueryBankTransWinLoseEvent, e);
         }
     }
 
@@ -403,7 +403,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SakongEvent e = new SakongEvent();
             e.SubCmd = 8;
             e.GameStatus = sc_send_game_data;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrivateGameMsg, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
 
@@ -426,7 +426,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         };
         // Unlike room lists, room detail is dispatched on HandExternalGameMsg rather than a
         // dedicated room event.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandExternalGameMsg, e);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandExternalGameMsg, e);
     }
 
     /// <summary>
@@ -444,7 +444,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // CheckLogicSeq runs before the event is dispatched. Any sequence handling it does
             // therefore happens before listeners see this comp-cards result.
             CheckLogicSeq(sc_send_game_data.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrivateGameMsg, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
 
@@ -467,7 +467,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 SubCmd = 3,
                 SendBetUndo = sc_send_game_data
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrivateGameMsg, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
 
@@ -485,7 +485,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 SubCmd = 6,
                 SendBet2x = sc_send_game_data
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrivateGameMsg, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
 
@@ -519,7 +519,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BandarQEvent e = new BandarQEvent();
             e.SubCmd = 13;
             e.ShowCard = sc_send_game_data;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrivateGameMsg, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
 
@@ -549,7 +549,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_QUERY_BANK sc_query_bank = packet.Parse<ClientProto.SC_CMD_QUERY_BANK>();
             BankStatusEvent e = new BankStatusEvent();
             e.QueryBank = sc_query_bank;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandQueryBankEvent, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandQueryBankEvent, e);
         }
     }
 
@@ -569,7 +569,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // logicSeq. Handlers without the call, such as the sicbo and prisalix bet handlers, pass
             // their payload on unchecked.
             CheckLogicSeq(sc_send_game_data.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrivateGameMsg, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
 
@@ -586,7 +586,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.SubCmd = 1;
             e.SendHandCard = sc_send_game_data;
             CheckLogicSeq(sc_send_game_data.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrivateGameMsg, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
 
@@ -601,7 +601,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_QUERY_BANK_WITHDRAW sc_query_withdraw = packet.Parse<ClientProto.SC_CMD_QUERY_BANK_WITHDRAW>();
             BankStatusEvent e = new BankStatusEvent();
             e.QueryBankWithdraw = sc_query_withdraw;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandQueryBankEvent, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandQueryBankEvent, e);
         }
     }
 
@@ -640,7 +640,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The logicSeq is checked ahead of the Poker7 comp-cards dispatch, the same order used
             // by the Domino and BandarQ card handlers.
             CheckLogicSeq(sc_send_game_data.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrivateGameMsg, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
 
@@ -671,7 +671,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_LOBBY_QUERY_SOLTINFO sc_slot_info = packet.Parse<ClientProto.SC_CMD_LOBBY_QUERY_SOLTINFO>();
             SlotInfoData e = new SlotInfoData() { SlotList = sc_slot_info.body.soltList };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandSlotInfoEvent, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandSlotInfoEvent, e);
         }
     }
 
@@ -687,7 +687,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE sc_game_message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Big2Proto.SC_SUBS_QUERY_ROOMLIST sc_room_list = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOMLIST>(sc_game_message.body.privatedata);
             Big2RoomEvent e = new Big2RoomEvent() { RoomList = sc_room_list };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandBig2RoomListEvent, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandBig2RoomListEvent, e);
         }
     }
 
@@ -715,7 +715,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Listeners of HandHeadIconChanged then read the updated value from LoginManager.
             accountInfo.icon = sc_change_head.body.headicon;
             // The event carries no payload; listeners must fetch the icon themselves.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandHeadIconChanged, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandHeadIconChanged, null);
         }
     }
 
@@ -731,7 +731,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Same parse, sub-command and sequence check as HandleSendHandCard2. This method is
             // the one registered for BandarQ sub-command 1.
             CheckLogicSeq(sc_send_game_data.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrivateGameMsg, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
 
@@ -748,7 +748,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE sc_game_message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             PRISALIXProto.SC_SUBS_QUERY_ROOMLIST sc_room_list = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_QUERY_ROOMLIST>(sc_game_message.body.privatedata);
             PrisalixRoomListEvent e = new PrisalixRoomListEvent() { RoomList = sc_room_list };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrisalixRoomListEvent, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrisalixRoomListEvent, e);
         }
     }
 
@@ -784,7 +784,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 SameGame = sc_send_game_data
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrivateGameMsg, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
 
@@ -806,7 +806,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 SendBet2x = sc_send_game_data
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Dispatch(GlobalEvent.HandPrivateGameMsg, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
 }

@@ -95,7 +95,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectDragon = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(rsp.body.privatedata);
 
             Dragons5Event logicData = new Dragons5Event() { Id = 6, SelectDragon = selectDragon };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -118,7 +118,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // CheckLogicSeq runs before FireEvent in every handler that calls it, so the sequence
             // check sees a message before any listener reacts to it.
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -137,7 +137,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 11;
             logicData.AddChips = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -160,7 +160,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 5;
             logicData.WillStandup = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -180,7 +180,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 5;
             logicData.WillStandup = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -197,7 +197,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 4;
             logicData.WillLobby = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -219,7 +219,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 7;
             logicData.Big2WillLobby = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -237,7 +237,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.GameStart = resp;
             // The sequence is read back through the event, which holds the same object as resp.
             this.CheckLogicSeq(logicData.GameStart.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -253,7 +253,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_GAME_START resp = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_GAME_START>(rsp.body.privatedata);
 
             PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 8, StartGame = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -292,7 +292,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData = new DominoEvent();
             logicData.Id = 8;
             logicData.GameStatus = resp;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -309,7 +309,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 1;
             logicData.HandCard = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -328,7 +328,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 6;
             logicData.HandCard = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -344,7 +344,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_GAME_START_JACKPOT resp = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(rsp.body.privatedata);
 
             Dragons5Event logicData = new Dragons5Event() { Id = 4, GameStartJackpot = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -361,7 +361,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 9;
             logicData.GameStart = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -381,7 +381,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 6;
             logicData.CompCardsRes = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -398,7 +398,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 7;
             logicData.CompCardsRes = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -411,7 +411,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_SEND_BET_UNDO resp = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_BET_UNDO>(rsp.body.privatedata);
 
             PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 3, BetUndo = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -436,7 +436,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     logicData.HisList.Add(rsp.body.hisList[i]);
 
                 }
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.GameHistory, logicData);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.GameHistory, logicData);
             }
         }
     }
@@ -453,7 +453,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_SEND_SAME_GAME resp = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_SAME_GAME>(rsp.body.privatedata);
 
             SicboEvent logicData = new SicboEvent() { Id = 5, SameGame = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -469,7 +469,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_CONFIRM resp = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CONFIRM>(rsp.body.privatedata);
 
             RouletteEvent logicData = new RouletteEvent() { Id = 2, BetConfirm = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -483,7 +483,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_SEND_BET_CONFIRM resp = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_CONFIRM>(rsp.body.privatedata);
 
             SicboEvent logicData = new SicboEvent() { Id = 2, BetConfirm = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -503,7 +503,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 4;
             logicData.SendBet = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -520,7 +520,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 2;
             logicData.CallIn = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -557,7 +557,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 14;
             logicData.AddChips = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -573,7 +573,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_ROOM_BACKLOBBY resp = JsonUtility.FromJson<RouletteProto.SC_SUBS_ROOM_BACKLOBBY>(rsp.body.privatedata);
 
             RouletteEvent logicData = new RouletteEvent() { Id = 12, BackLobby = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -586,7 +586,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_CLEAR resp = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CLEAR>(rsp.body.privatedata);
 
             RouletteEvent logicData = new RouletteEvent() { Id = 4, BetClear = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -599,7 +599,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_2X resp = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_2X>(rsp.body.privatedata);
 
             RouletteEvent logicData = new RouletteEvent() { Id = 6, Bet2x = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -615,7 +615,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_HISTORY resp = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY>(rsp.body.privatedata);
 
             RouletteEvent logicData = new RouletteEvent() { Id = 13, QueryHistory = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -718,7 +718,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET resp = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(rsp.body.privatedata);
 
             Dragons5Event logicData = new Dragons5Event() { Id = 10, BroadChangeBet = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -735,7 +735,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // the event.
             logicData.GameStart = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(rsp.body.privatedata);
             this.CheckLogicSeq(logicData.GameStart.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -755,7 +755,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 9;
             logicData.StopBet = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -771,7 +771,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonProto.SC_SUBS_GAME_START resp = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_GAME_START>(rsp.body.privatedata);
 
             SuperDragonEvent2 logicData = new SuperDragonEvent2() { Id = 1, StartGame = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -789,7 +789,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Proto.SC_SUBS_QUERY_ROOMLIST resp = JsonUtility.FromJson<Poker7Proto.SC_SUBS_QUERY_ROOMLIST>(rsp.body.privatedata);
 
             Poker7RoomListEvent logicData = new Poker7RoomListEvent() { RoomList = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.Poker7RoomList, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.Poker7RoomList, logicData);
         }
     }
 
@@ -806,7 +806,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TransAllEvent logicData;
             logicData = new TransAllEvent();
             logicData.TransAll = rsp;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.TransAll, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.TransAll, logicData);
         }
     }
 
@@ -822,7 +822,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BankStatusEvent logicData;
             logicData = new BankStatusEvent();
             logicData.BankStatus = rsp;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.BankInfo, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.BankInfo, logicData);
         }
     }
 
@@ -836,7 +836,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_SUBS_QUERY_MAIL_ISREAD rsp = msg.Parse<ClientProto.SC_SUBS_QUERY_MAIL_ISREAD>();
 
             MailReadEvent logicData = new MailReadEvent() { MailIsRead = rsp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.MailIsRead, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.MailIsRead, logicData);
         }
     }
 
@@ -852,7 +852,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET resp = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(rsp.body.privatedata);
 
             Dragons5Event logicData = new Dragons5Event() { Id = 10, BroadChangeBet = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -868,7 +868,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeProto.SC_SUBS_LEAVE resp = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_LEAVE>(rsp.body.privatedata);
 
             SuperDragonDeluxeEvent logicData = new SuperDragonDeluxeEvent() { Id = 8, LeaveData = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -884,7 +884,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_REFRESH_BALANCE resp = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_REFRESH_BALANCE>(rsp.body.privatedata);
 
             Dragons5Event logicData = new Dragons5Event() { Id = 18, RefreshBalance = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -900,7 +900,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             JackpotEvent logicData;
             logicData = new JackpotEvent();
             logicData.JackpotPush = rsp;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.JackpotPush, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.JackpotPush, logicData);
         }
     }
 
@@ -917,7 +917,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BankStatusEvent logicData;
             logicData = new BankStatusEvent();
             logicData.BankBonus = rsp;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.BankInfo, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.BankInfo, logicData);
         }
     }
 
@@ -930,7 +930,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (msg != null)
         {
             TelriVexEvent logicData = new TelriVexEvent() { Id = 18 };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -946,7 +946,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_BET_ERROR resp = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_BET_ERROR>(rsp.body.privatedata);
 
             PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 16, BetError = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 
@@ -962,7 +962,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_GAME_RESULET resp = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_GAME_RESULET>(rsp.body.privatedata);
 
             PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 7, GameResult = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().FireEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
 }

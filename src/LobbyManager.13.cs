@@ -23,7 +23,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Listeners on channel 9 tell games and sub-messages apart by the event class and its
             // cmd. Here cmd 15 on a RouletteEvent carries the history detail.
             RouletteEvent pData = new RouletteEvent() { cmd = 15, gameHisDetail = sRecodePro };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -40,7 +40,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 cmd = 15,
                 TELRIVEX_SC_SUBS_SET_AUTO_TIMES = sRecodePro
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -55,7 +55,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TransAllEvent eventData = new TransAllEvent();
             eventData.mInfo = sQueryAccountInfo;
             // The win/lose query reply goes out unwrapped as mInfo on channel 23.
-            GlobalEventNotify.GetInstance().notifyEvent(23, eventData);
+            GlobalEventNotify.GetInstance().SendEvent(23, eventData);
         }
     }
 
@@ -74,7 +74,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 // Only a non-null parse is sent. The parsed proto itself is the payload on channel
                 // 42.
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(42, scWinNumLottery);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(42, scWinNumLottery);
             }
         }
     }
@@ -89,7 +89,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY leaveNumber = message.Parse<ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY>();
             LeaveEventData pData = new LeaveEventData { scSubsLeaveNumbergameLobby = leaveNumber };
             // The leave notice goes out on channel 30, not on the shared game channel 9.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(30, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(30, pData);
         }
     }
 
@@ -108,7 +108,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The sequence is checked before listeners run, so the bet is seen by CheckLogicSeq
             // before any game screen acts on it.
             CheckLogicSeq(subBetRet.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -127,7 +127,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The sequence is checked before the event goes out, so listeners only act on a
             // message that CheckLogicSeq has already seen.
             CheckLogicSeq(subAddChips.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -145,7 +145,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             pData.ADUQ_SC_SUBS_WILL_SAME_GAME = subSameGame;
             // The sequence is checked before the same-game event is sent.
             CheckLogicSeq(subSameGame.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -160,7 +160,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_QUERY_BALL_LIST scQueryBallList = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_QUERY_BALL_LIST>(packet.body.privatedata);
             PrisalixEvent2 pData = new PrisalixEvent2() { cmd = 13, qBallList = scQueryBallList };
             // The ball history goes out as Prisalix cmd 13 and is not checked against the sequence.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -196,7 +196,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // envelope is never parsed.
             TelriVexEvent pData = new TelriVexEvent();
             pData.cmd = 18;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -211,7 +211,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_GAME_RESULET scGameResult = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_GAME_RESULET>(packet.body.privatedata);
             // The round result goes out as Prisalix cmd 7.
             PrisalixEvent2 pData = new PrisalixEvent2() {cmd = 7, gResult = scGameResult };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9,pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9,pData);
         }
     }
 
@@ -227,7 +227,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The jackpot amount goes out as Dragons5 cmd 3 and is not checked against the
             // sequence.
             Dragons5Event pData = new Dragons5Event() {cmd = 3, dJackPot = scJackPot };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
 
         }
     }
@@ -254,7 +254,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     pData.msgHistory.Add(packet.body.hisList[i]);
                 }
                 
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(11, pData);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, pData);
             }
         }
     }
@@ -293,7 +293,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_ROOM_BACKLOBBY subBackLobby = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_ROOM_BACKLOBBY>(packet.body.privatedata);
             // Back-to-lobby goes out as Prisalix cmd 12.
             PrisalixEvent2 pData = new PrisalixEvent2() { cmd = 12, backLobby = subBackLobby };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -313,7 +313,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             
             JokerRoomListEvent pData = new JokerRoomListEvent() { scSubsQueryroomlist = subQueryRoom };
             // The room list goes out on channel 41 rather than on the game channel.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(41, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(41, pData);
         }
     }
 
@@ -331,7 +331,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             pData.BIG2_SC_SUBS_SEND_HAND_CARD = subHCard;
             // Hand cards are checked against the sequence before listeners get them.
             CheckLogicSeq(subHCard.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -345,7 +345,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_QUERY_HISTORY_Detail sRecodePro = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>(packet.body.privatedata);
             PrisalixEvent2 pData = new PrisalixEvent2() { cmd = 15, gameHisDetail = sRecodePro };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -360,7 +360,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_BET_ERROR subBetError = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_BET_ERROR>(packet.body.privatedata);
             // The bet error goes out as Prisalix cmd 16.
             PrisalixEvent2 pData = new PrisalixEvent2() { cmd = 16, betError = subBetError };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -378,7 +378,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             pData.BANDARQ_SC_SUBS_SEND_BET = subBetRet;
             // The sequence is checked before the BandarQ bet event is sent.
             CheckLogicSeq(subBetRet.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -396,7 +396,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             pData.DADU_SC_SUBS_WILL_LOBBY = subBetRet;
             // The sequence is checked before the Dadu return-to-lobby event is sent.
             CheckLogicSeq(subBetRet.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -413,7 +413,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             pData.cmd = 10;
             pData.Roulette_SC_SUBS_GAME_DEALING = subBetRet;
             // Dealing goes out as Roulette cmd 10 without a sequence check.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -431,7 +431,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             pData.POKER7_SC_SUBS_SEND_BET = subBetRet;
             // The sequence is checked before the Poker7 bet event is sent.
             CheckLogicSeq(subBetRet.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -446,7 +446,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_GAME_STOP_BET scGaneStopBet = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_GAME_STOP_BET>(packet.body.privatedata);
             // Stop-bet goes out as Prisalix cmd 9.
             PrisalixEvent2 pData = new PrisalixEvent2() { cmd = 9, gStopBet = scGaneStopBet };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -464,7 +464,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             pData.Texaspoker_SC_SUBS_SEND_PUBLIC_CARDS = subDeCards;
             // Public cards are checked against the sequence before listeners get them.
             CheckLogicSeq(subDeCards.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -482,7 +482,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             pData.SAKONG_SC_SUBS_WILL_SAME_GAME = subAddChips;
             // The sequence is checked before the Sakong same-game event is sent.
             CheckLogicSeq(subAddChips.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }        
     }
 
@@ -501,7 +501,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             pData.SAKONG_SC_SUBS_WILL_STANDUP = subWillStandup;
             // The sequence is checked before the Sakong stand-up event is sent.
             CheckLogicSeq(subWillStandup.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -516,7 +516,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_GAME_STOP_BET subBetRet = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_STOP_BET>(packet.body.privatedata);
             // Stop-bet goes out as Sicbo cmd 9.
             SicboEvent pData = new SicboEvent() { cmd = 9, SICBO_SC_SUBS_GAME_STOP_BET = subBetRet };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -540,12 +540,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 {
                     JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG postPlayerList = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG>(packet.body.subMsg);
                     JokerEventData pData = new JokerEventData() { cmd = 20, scSubsQueryroomhistrotylog = postPlayerList };
-                    LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+                    LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
                 }
                 else
                 {
                     JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL gameDetailHis = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>(packet.body.subMsg);
-                    LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(11, gameDetailHis);
+                    LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, gameDetailHis);
                 }
 
                     
@@ -563,7 +563,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_ROOM_BACKLOBBY subBackLobby = JsonUtility.FromJson<SICBOProto.SC_SUBS_ROOM_BACKLOBBY>(packet.body.privatedata);
             SicboEvent pData = new SicboEvent() { cmd = 12, SICBO_SC_SUBS_ROOM_BACKLOBBY = subBackLobby };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -577,7 +577,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_QUERY_HISTORY scQueryBallList = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_HISTORY>(packet.body.privatedata);
             SicboEvent pData = new SicboEvent() { cmd = 13, SICBO_SC_SUBS_QUERY_HISTORY = scQueryBallList};
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -591,7 +591,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_QUERY_BALL_HISTORY scQueryBallList = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_BALL_HISTORY>(packet.body.privatedata);
             SicboEvent pData = new SicboEvent() { cmd = 16, SICBO_SC_SUBS_QUERY_BALL_HISTORY = scQueryBallList };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -607,7 +607,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BankRuleEvent eventData = new BankRuleEvent();
             eventData.mInfo = bankRuleCMD;
             // Bank rules go out unwrapped as mInfo on channel 28.
-            GlobalEventNotify.GetInstance().notifyEvent(28, eventData);
+            GlobalEventNotify.GetInstance().SendEvent(28, eventData);
         }
     }
 
@@ -624,7 +624,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             pData.cmd = 8;
             pData.ADUQ_SC_SUBS_GAME_STATUS = subGameStatus;
             // Game status goes out as AduQ cmd 8 without a sequence check.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -643,7 +643,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             pData.BANDARQ_SC_SUBS_WILL_STANDUP = subWillStandup;
             // The sequence is checked before the BandarQ stand-up event is sent.
             CheckLogicSeq(subWillStandup.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -659,7 +659,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             // The small game start goes out as TelriVex cmd 2.
             TelriVexEvent pData = new TelriVexEvent() { cmd = 2, TELRIVEX_SC_GAME_SMALLGAME_START = scStart };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -685,7 +685,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON sMiniResultPro = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(packet.body.privatedata);
             Dragons5Event pData = new Dragons5Event() { cmd = 6, MINIGAME_SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON = sMiniResultPro };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -702,7 +702,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_ROOMLIST subQueryRoom = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROOMLIST>(packet.body.privatedata);
             RouletteRoomListEvent pData = new RouletteRoomListEvent() { scSubsQueryroomlist = subQueryRoom };
             // The roulette room list goes out on channel 29.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(29, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(29, pData);
         }
     }
 
@@ -721,7 +721,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The sequence is read through the event field, which holds the same object as
             // subStart.
             CheckLogicSeq(pData.ADUQ_SC_SUBS_GAME_START.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -739,7 +739,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             pData.Texaspoker_SC_SUBS_NOTICE_BET = subStart;
             // The sequence is checked before the bet notice is sent.
             CheckLogicSeq(subStart.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 
@@ -764,7 +764,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     pData.msgHistory.Add(packet.body.hisList[i]);
                 }
                 
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(11, pData);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, pData);
             }
         }
     }
@@ -817,7 +817,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BankEventData eventData = new BankEventData();
             eventData.mInfo = sDoingBankWithdraw;
             // Withdraw order status goes out on channel 21.
-            GlobalEventNotify.GetInstance().notifyEvent(21, eventData);
+            GlobalEventNotify.GetInstance().SendEvent(21, eventData);
         }
     }
 
@@ -854,7 +854,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 // read the account see the new nickname.
                 ClientProto.AccountBaseInfo acBI = LMMonoSingleton<LoginManager>.GetInstance().getAccountBaseInfo();
                 acBI.name = resMsg.body.nickName;
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(3, null);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(3, null);
             } else {
                 // A failed rename shows the duplicate nickname tip for 1 second. Each step checks
                 // for null, so a missing popup or a missing component skips the tip without
@@ -888,7 +888,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 // Countdown data goes out on channel 10 with its logicSeq. isCancel tells
                 // listeners to stop the timer instead of starting it.
                 pData.logicSeq = packetMsg.body.logicSeq;
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(10, pData);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(10, pData);
             }
         }
     }
@@ -906,7 +906,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_GAME_STOP_BET subBetRet = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_STOP_BET>(packet.body.privatedata);
             SicboEvent pData = new SicboEvent() { cmd = 9, SICBO_SC_SUBS_GAME_STOP_BET = subBetRet };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().notifyEvent(9, pData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
 

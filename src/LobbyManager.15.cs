@@ -18,7 +18,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// </summary>
     private static void HandleServerExit(MessageBoxResult result)
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(18, null);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(18, null);
         PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
     }
 
@@ -42,7 +42,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // stand-up pushes do this, while the balance, result and roulette pushes here skip the
             // check.
             CheckLogicSeq(hand.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, evt);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, evt);
         }
     }
 
@@ -77,7 +77,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 AccountBaseInfo accountRoot = LoginManager.GetInstance().GetGlobalAccountAvatarInfo();
                 accountRoot.name = resp.body.nickName;
                 //通知页面
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(3, null);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(3, null);
             }
             else
             {
@@ -138,7 +138,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             cash.cmdType = 2;
             cash.publicCards = publicCard;
             CheckLogicSeq(publicCard.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, cash);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, cash);
         }
     }
 
@@ -153,7 +153,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Event ev = new Poker7Event();
             ev.cmdType = 15;
             ev.body = sinJack;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, ev);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
 
@@ -167,7 +167,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             Dragons5Event ev = new Dragons5Event();
             ev.cmdType = 19;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, ev);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
 
@@ -199,7 +199,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             cash.cmdType = 1;
             cash.body = hand;
             CheckLogicSeq(hand.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, cash);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, cash);
         }
     }
 
@@ -251,7 +251,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
         // Event 6 fires after the new array is stored, so listeners that read roomEnterBody see
         // the updated members.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(6, null);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(6, null);
     }
 
     /// <summary>
@@ -269,7 +269,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             evt.cmdType = 8;
             evt.standCause = hand;
             CheckLogicSeq(hand.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, evt);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, evt);
         }
     }
     private void OnSicboGameResult(JsonEnvelope msg)
@@ -283,7 +283,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SicboEvent ev = new SicboEvent();
             ev.cmdType = 7;
             ev.body = sinJack;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, ev);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
 
@@ -318,7 +318,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeEvent ev = new SuperDragonDeluxeEvent();
             ev.cmdType = 1;
             ev.gameBegin = hand;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, ev);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
 
@@ -336,7 +336,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Event ev = new Dragons5Event();
             ev.cmdType = 8;
             ev.leaveInfo = hand;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, ev);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
 
@@ -355,7 +355,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             evt.cmdType = 4;
             evt.finalRes = res;
             CheckLogicSeq(res.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, evt);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, evt);
         }
     }
 
@@ -374,7 +374,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TexasEvent sb = new TexasEvent();
             sb.cmdType = 9;
             sb.preSelection = ddzJ;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, sb);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, sb);
         }
     }
     /// <summary>
@@ -391,7 +391,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             GameCommand lot = new GameCommand();
             lot.cmdType = 11;
             lot.userResult = ddzJ;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, lot);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, lot);
         }
     }
     /// <summary>
@@ -431,7 +431,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteEvent evt = new RouletteEvent();
             evt.cmdType = 3;
             evt.sendResp = hand;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, evt);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, evt);
         }
     }
 
@@ -456,7 +456,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteEvent evt = new RouletteEvent();
             evt.cmdType = 8;
             evt.gameStart = hand;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, evt);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, evt);
         }
     }
 
@@ -474,7 +474,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Event ev = new Dragons5Event();
             ev.cmdType = 5;
             ev.jackpotInfo = dealer;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, ev);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
 
@@ -524,7 +524,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeEvent ev = new SuperDragonDeluxeEvent();
             ev.cmdType = 10;
             ev.mulResult = change;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(9, ev);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
 
@@ -541,7 +541,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 m_data = data
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(25, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(25, e);
         }
     }
 
@@ -562,7 +562,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             RoomListEventData rank = new RoomListEventData();
             rank.roomListResult = rooms;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(32, rank);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(32, rank);
         }
     }
 
@@ -582,7 +582,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         StandUpEventArgs evt = new StandUpEventArgs();
         evt.chair = chair;
         evt.body = msg;
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().TriggerEvent(13, evt);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(13, evt);
     }
 
     /// <summary>

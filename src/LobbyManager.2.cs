@@ -440,7 +440,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             // Game events are broadcast on notify channel 9. Screens tell games apart by the event
             // type and its msgID.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Notify(9, (object)msgData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)msgData);
         }
     }
 
@@ -484,7 +484,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         // read RoomEnterBody again.
         roomEnterBody.memberlist = list.ToArray();
         // 更新房间人员变动消息
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().Notify(6, null);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(6, null);
     }
 
     /// <summary>
@@ -503,7 +503,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                 refreshBalance = recMsg
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Notify(9, (object)ssMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)ssMsg);
         }
     }
 
@@ -522,7 +522,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             // 设置客户端是否接受下注数据
             CheckLogicSeq(recMsg.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Notify(9, (object)ssMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)ssMsg);
         }
     }
 
@@ -541,7 +541,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             // 设置客户端是否接受下注数据
             CheckLogicSeq(packet.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Notify(9, (object)msgData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)msgData);
         }
     }
 
@@ -567,10 +567,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                     JokerEventData histroyMsg = new JokerEventData();
                     histroyMsg.msgID = 20;
                     histroyMsg.roomGameLog = recvMsg;
-                    LMMonoSingleton<GlobalEventNotify>.GetInstance().Notify(9, (object)histroyMsg);
+                    LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)histroyMsg);
                 } else {
                     JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL msg = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>(recMsg.body.subMsg);
-                    LMMonoSingleton<GlobalEventNotify>.GetInstance().Notify(11, msg);
+                    LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, msg);
                 }
             }
         }
@@ -610,7 +610,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             JokerEventData gmMessage = new JokerEventData();
             gmMessage.msgID = 16;
             gmMessage.gmMessage = recMsg;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Notify(9, (object)gmMessage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)gmMessage);
         }
     }
 
@@ -626,7 +626,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             JokerEventData histroyMsg = new JokerEventData();
             histroyMsg.msgID = 20;
             histroyMsg.roomGameLog = recvMsg;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Notify(9, (object)histroyMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)histroyMsg);
         }
     }
 
@@ -642,7 +642,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             Dragons5Event leaveMsg = new Dragons5Event();
             leaveMsg.msgID = 8;
             leaveMsg.leaveInfo = recMsg;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Notify(9, (object)leaveMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)leaveMsg);
         }
     }
 
@@ -657,7 +657,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             // ended.
             JokerEventData tyMsg = new JokerEventData();
             tyMsg.msgID = 14;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().Notify(9, (object)tyMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)tyMsg);
         }
     }
 
@@ -672,7 +672,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         msg.msgID = 14;
         msg.subMsg = null;
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().Notify(9, (object)msg);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)msg);
     }
 
     private void OnDestroy() {

@@ -400,7 +400,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// it to know which field of the event is filled.
 			result.Id = 14;
 			result.RowHistory = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 
 	}
@@ -441,7 +441,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			result.RoomList = row;
 			// Room lists go out on SC_OPEN_ALL_ROOM rather than the game-submessage channel, so
 			// lobby room views listen there.
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.SC_OPEN_ALL_ROOM, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.SC_OPEN_ALL_ROOM, result);
 		}
 	}
 
@@ -463,7 +463,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// reacts.
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
 
@@ -484,7 +484,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				// The stored body must be set before notifying, because listeners read it during
 				// the notification.
 				SetQuickSeatInfoBody(ret.body);
-				LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_QUICKSEAT, null);
+				LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_QUICKSEAT, null);
 			}
 		}
 	}
@@ -498,7 +498,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		result.TableNo = wTableNo;
 		result.SitdownInfo = a;
 
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_TABLEUSERINFO, result);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_TABLEUSERINFO, result);
 	}
 
 	/// <summary>
@@ -517,7 +517,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// The head icon is applied before the success event so that listeners redraw with the
 			// new value.
 			info.icon = ret.body.headicon;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.SC_CHANGE_HEAD_SUCCESSFULL, null);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.SC_CHANGE_HEAD_SUCCESSFULL, null);
 
 		}
 	}
@@ -536,7 +536,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// Sequence is checked before publishing, as in the other card-game handlers.
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 
 		}
 	}
@@ -555,7 +555,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// just above.
 			CheckLogicSeq(result.GameStart.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
 
@@ -581,7 +581,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 					result.Records.Add(recv.body.hisList[i]);
 				}
 				// History results go out on ACK_HISTORY, separate from the per-game channel.
-				LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_HISTORY, result);
+				LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_HISTORY, result);
 			}
 
 		}
@@ -623,7 +623,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// Id 8 matches the leave sub-id used for the TelriVex key in the slot tables.
 			result.Id = 8;
 			result.Leave = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 
 
@@ -640,7 +640,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			TelriVexEvent result = new TelriVexEvent();
 			result.Id = 17;
 			result.RefreshBalance = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
 
@@ -683,7 +683,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			LoginManager.GetInstance().SetAsset(ret.body.balance);
 			Debug.LogError("balanceGet:"+ret.body.balance);
 			//帳戶餘額回复
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ASK_QUERY_BALANCE, null);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ASK_QUERY_BALANCE, null);
 		}
 	}
 
@@ -701,7 +701,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// The sequence is checked before the event reaches listeners.
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
 
@@ -719,7 +719,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// Pot updates carry a logicSeq that is checked before UI sees them.
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
 
@@ -735,7 +735,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// Id 1 marks game start for SuperDragonEvent2 listeners.
 			result.Id = 1;
 			result.GameStart = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
 
@@ -750,7 +750,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SuperDragonEvent2 result = new SuperDragonEvent2();
 			result.Id = 19;
 			result.HoldReel = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
 
@@ -768,7 +768,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
 
@@ -786,7 +786,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// The sequence is checked before chip changes are shown.
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
 
@@ -801,7 +801,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Big2Event result = new Big2Event();
 			result.Id = 6;
 			result.GameStatus = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
 
@@ -816,7 +816,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SicboEvent result = new SicboEvent();
 			result.Id = 7;
 			result.GameResult = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
 
@@ -835,7 +835,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// The sequence is checked before listeners apply the bet.
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().QueryNotify(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
 }

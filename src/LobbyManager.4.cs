@@ -21,7 +21,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// updated sequence state. The same order is kept in every handler that calls
 			// CheckLogicSeq.
 			CheckLogicSeq(sC_SUBS_COMP_CARDS_RES.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -35,7 +35,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.type = 3;
 			globalEventMsg.scSubsSendBet = sC_SUBS_SEND_BET;
 			CheckLogicSeq(sC_SUBS_SEND_BET.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -71,7 +71,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.scSubsQueryRowHistory = sC_SUBS_QUERY_ROW_HISTORY;
 			// Row history is not sequence-checked, unlike the round-flow messages such as game
 			// start, dealing and compare cards.
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -150,7 +150,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT sC_CMD_QUERY_ROOM_PLAYER_COUNT = data.Parse<ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT>();
 			RoomPlayerCountEvent globalEventMsg = new RoomPlayerCountEvent();
 			globalEventMsg.SC_CMD_QUERY_ROOM_PLAYER_COUNT = sC_CMD_QUERY_ROOM_PLAYER_COUNT;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(17, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(17, globalEventMsg);
 		}
 	}
 
@@ -188,7 +188,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_QUERY_JACKPOT_WINLIST sC_CMD_QUERY_JACKPOT_WINLIST = data.Parse<ClientProto.SC_CMD_QUERY_JACKPOT_WINLIST>();
 			JackpotWinListEvent globalEventMsg = new JackpotWinListEvent();
 			globalEventMsg.SC_CMD_QUERY_JACKPOT_WINLIST = sC_CMD_QUERY_JACKPOT_WINLIST;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(15, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(15, globalEventMsg);
 		}
 	}
 
@@ -203,7 +203,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SicboEvent globalEventMsg = new SicboEvent();
 			globalEventMsg.type = 15;
 			globalEventMsg.scSubsQueryHistoryDetail = sC_SUBS_QUERY_HISTORY_Detail;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -217,7 +217,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.type = 7;
 			globalEventMsg.scSubsGameStart = sC_SUBS_GAME_START;
 			CheckLogicSeq(sC_SUBS_GAME_START.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -230,7 +230,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			DominoEvent globalEventMsg = new DominoEvent();
 			globalEventMsg.type = 8;
 			globalEventMsg.scSubsGameStatus = sC_SUBS_GAME_STATUS;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -255,7 +255,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.type = 3;
 			globalEventMsg.scSubsWillSameGame = sC_SUBS_WILL_SAME_GAME;
 			CheckLogicSeq(sC_SUBS_WILL_SAME_GAME.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -267,7 +267,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		RoomSitdownEvent globalEventMsg = new RoomSitdownEvent();
 		globalEventMsg.sit = curSit;
 		globalEventMsg.scroom_SITDOWN_Body = scroomSitdownBody;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(12, globalEventMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(12, globalEventMsg);
 	}
 
 	private void HandlePoker7CompCards(JsonEnvelope data)
@@ -280,7 +280,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.type = 8;
 			globalEventMsg.scSubsCompCardsRes = sC_SUBS_COMP_CARDS_RES;
 			CheckLogicSeq(sC_SUBS_COMP_CARDS_RES.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -293,7 +293,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			JokerEventData globalEventMsg = new JokerEventData();
 			globalEventMsg.type = 13;
 			globalEventMsg.scSubsGambleSelect = sC_SUBS_GAMBLE_SELECT;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -321,7 +321,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.type = 5;
 			globalEventMsg.scSubsCompCardsRes = sC_SUBS_COMP_CARDS_RES;
 			CheckLogicSeq(sC_SUBS_COMP_CARDS_RES.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -333,7 +333,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			JokerEventData globalEventMsg = new JokerEventData();
 			globalEventMsg.type = 14;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -347,7 +347,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.type = 10;
 			globalEventMsg.scSubsGameDealing = sC_SUBS_GAME_DEALING;
 			CheckLogicSeq(sC_SUBS_GAME_DEALING.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -360,7 +360,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SuperDragonDeluxeEvent globalEventMsg = new SuperDragonDeluxeEvent();
 			globalEventMsg.type = 1;
 			globalEventMsg.fRUITSCSubsGameStart = sC_SUBS_GAME_START;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -374,7 +374,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.type = 1;
 			globalEventMsg.scGameStart = sC_SUBS_GAME_START;
 			CheckLogicSeq(globalEventMsg.scGameStart.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -404,7 +404,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.type = 7;
 			globalEventMsg.scSubsGameStart = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(message.body.privatedata);
 			CheckLogicSeq(globalEventMsg.scSubsGameStart.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -416,7 +416,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			RouletteEvent globalEventMsg = new RouletteEvent();
 			globalEventMsg.type = 1;
 			globalEventMsg.scSubsSendBet = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET>(message.body.privatedata);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -429,7 +429,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			TelriVexEvent globalEventMsg = new TelriVexEvent();
 			globalEventMsg.type = 2;
 			globalEventMsg.SC_SUBS_GAME_SMALLGAME_START = sC_SUBS_GAME_SMALLGAME_START;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -442,7 +442,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			PrisalixEvent2 globalEventMsg = new PrisalixEvent2();
 			globalEventMsg.type = 14;
 			globalEventMsg.scSubsQueryRowHistory = hist;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -456,7 +456,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.type = 10;
 			globalEventMsg.scSubsGameDealing = sC_SUBS_GAME_DEALING;
 			CheckLogicSeq(sC_SUBS_GAME_DEALING.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -470,7 +470,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			TelriVexProto.SC_SUBS_QUERY_ROOMLIST sC_SUBS_QUERY_ROOMLIST = JsonUtility.FromJson<TelriVexProto.SC_SUBS_QUERY_ROOMLIST>(message.body.privatedata);
 			TelriVexRoomListEvent globalEventMsg = new TelriVexRoomListEvent();
 			globalEventMsg.scSubsQueryRoomList = sC_SUBS_QUERY_ROOMLIST;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(38, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(38, globalEventMsg);
 		}
 	}
 
@@ -504,7 +504,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.type = 7;
 			globalEventMsg.scGameStart = sC_SUBS_GAME_START;
 			CheckLogicSeq(globalEventMsg.scGameStart.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -517,7 +517,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			JokerEventData globalEventMsg = new JokerEventData();
 			globalEventMsg.type = 8;
 			globalEventMsg.scSubsLeave = sC_SUBS_LEAVE;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -557,7 +557,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			RouletteEvent globalEventMsg = new RouletteEvent();
 			globalEventMsg.type = 2;
 			globalEventMsg.scSubsSendBetConfirm = sC_SUBS_SEND_BET_CONFIRM;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -570,7 +570,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			RouletteEvent globalEventMsg = new RouletteEvent();
 			globalEventMsg.type = 7;
 			globalEventMsg.scSubsGameResult = sC_SUBS_GAME_RESULET;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -581,7 +581,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// The parse result is discarded. Listeners on channel 16 get a null payload and must
 			// not dereference it.
 			data.Parse<ClientProto.SC_CMD_JACKPOT_BUY_FALSE>();
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(16, null);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(16, null);
 		}
 	}
 
@@ -594,7 +594,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			RouletteEvent globalEventMsg = new RouletteEvent();
 			globalEventMsg.type = 9;
 			globalEventMsg.scSubsGameStopBet = sC_SUBS_GAME_STOP_BET;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -608,7 +608,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.type = 10;
 			globalEventMsg.scSubsGameDealing = sC_SUBS_GAME_DEALING;
 			CheckLogicSeq(sC_SUBS_GAME_DEALING.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -621,7 +621,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			RouletteProto.SC_SUBS_QUERY_ROOMLIST sC_SUBS_QUERY_ROOMLIST = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROOMLIST>(message.body.privatedata);
 			RouletteRoomListEvent globalEventMsg = new RouletteRoomListEvent();
 			globalEventMsg.scSubsQueryRoomList = sC_SUBS_QUERY_ROOMLIST;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(29, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(29, globalEventMsg);
 		}
 	}
 
@@ -634,7 +634,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			BandarQEvent globalEventMsg = new BandarQEvent();
 			globalEventMsg.type = 13;
 			globalEventMsg.scSubsShowCard = sC_SUBS_SHOW_CARD;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -670,7 +670,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.type = 5;
 			globalEventMsg.scSubsWillStandup = sC_SUBS_WILL_STANDUP;
 			CheckLogicSeq(sC_SUBS_WILL_STANDUP.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -683,7 +683,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			RouletteEvent globalEventMsg = new RouletteEvent();
 			globalEventMsg.type = 7;
 			globalEventMsg.scSubsGameResult = sC_SUBS_GAME_RESULET;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -697,7 +697,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.type = 3;
 			globalEventMsg.scSubsSetFull = sC_SUBS_SET_FULL;
 			CheckLogicSeq(sC_SUBS_SET_FULL.logicSeq);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -710,7 +710,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			RouletteEvent globalEventMsg = new RouletteEvent();
 			globalEventMsg.type = 3;
 			globalEventMsg.scSubsSendBetUndo = sC_SUBS_SEND_BET_UNDO;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -725,7 +725,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SuperDragonEvent2 globalEventMsg = new SuperDragonEvent2();
 			globalEventMsg.type = 10;
 			globalEventMsg.scSubsBroadChangeBet = sC_SUBS_BROAD_CHANGE_BET;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -736,7 +736,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_QUERY_JACKPOT_WINLIST sC_CMD_QUERY_JACKPOT_WINLIST = data.Parse<ClientProto.SC_CMD_QUERY_JACKPOT_WINLIST>();
 			JackpotWinListEvent globalEventMsg = new JackpotWinListEvent();
 			globalEventMsg.SC_CMD_QUERY_JACKPOT_WINLIST = sC_CMD_QUERY_JACKPOT_WINLIST;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(15, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(15, globalEventMsg);
 		}
 	}
 
@@ -748,7 +748,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			PrisalixEvent2 globalEventMsg = new PrisalixEvent2();
 			globalEventMsg.type = 4;
 			globalEventMsg.scSubsSendBetClear = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_BET_CLEAR>(message.body.privatedata);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -769,7 +769,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Debug.LogError("balanceGet:" + sC_CMD_CHECK_BALANCE.body.balance);
 			// The balance is stored through LoginManager before channel 18 fires. Listeners get a
 			// null payload and have to read coins from LoginManager.
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(18, null);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(18, null);
 		}
 	}
 
@@ -788,7 +788,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			globalEventMsg.SC_CMD_QUERY_JACKPOT.body = new ClientProto.SC_CMD_JACKPOT_PUSH_body();
 			globalEventMsg.SC_CMD_QUERY_JACKPOT.body.coin = sC_CMD_QUERY_JACKPOT.body.jackpot;
 			globalEventMsg.SC_CMD_QUERY_JACKPOT.body.name = sC_CMD_QUERY_JACKPOT.body.name;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(4, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(4, globalEventMsg);
 		}
 	}
 
@@ -800,7 +800,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			PrisalixEvent2 globalEventMsg = new PrisalixEvent2();
 			globalEventMsg.type = 5;
 			globalEventMsg.scSubsSendSameGame = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_SAME_GAME>(message.body.privatedata);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(9, globalEventMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
 
@@ -834,7 +834,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				{
 					globalEventMsg.ListHis.Add(body.body.hisList[i]);
 				}
-				LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(11, globalEventMsg);
+				LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, globalEventMsg);
 			}
 		}
 	}
@@ -865,7 +865,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				{
 					globalEventMsg.betList.Add(body.betList[i]);
 				}
-				LMMonoSingleton<GlobalEventNotify>.GetInstance().ActionNotify(11, globalEventMsg);
+				LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, globalEventMsg);
 			}
 		}
 	}

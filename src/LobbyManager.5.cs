@@ -20,7 +20,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 3,
                 betUndo = body,
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
 
@@ -39,7 +39,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     _time = time,
                     logicSeq = LVar.body.logicSeq,
                 };
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(10, customData);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(10, customData);
             }
         }
     }
@@ -55,7 +55,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 14,
                 rowHistory = body
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
 
         }
     }
@@ -73,7 +73,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             };
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
 
@@ -90,7 +90,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             };
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
     //词云db
@@ -100,7 +100,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             var lWordData = inetCMD.Parse<SC_CMD_LOBBY_WORD_GAME>();
             var body = lWordData.body;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(26, body);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(26, body);
         }
     }
 
@@ -113,7 +113,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             SlotInfoData lCostBetRet = new SlotInfoData();
             lCostBetRet.soltList = body.soltList;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(35, lCostBetRet);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(35, lCostBetRet);
         }
     }
     //游戏消息
@@ -128,7 +128,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 8,
                 gameStatus = body
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
 
         }
     }
@@ -149,7 +149,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 5,
                 sameGame = body,
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
     //同同翻倍
@@ -164,7 +164,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 6,
                 bet2X = body,
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
     //上局开奖命中历史
@@ -184,7 +184,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 {
                     customData.bigSmallList.Add(LVar.body.hisList[i]);
                 }
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(11, customData);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, customData);
             }
         }
     }
@@ -200,7 +200,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 8,
                 gameStart = body
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
 
         }
     }
@@ -217,7 +217,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 15,
                 historyDetail = body
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
 
         }
     }
@@ -233,7 +233,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 roomList = body
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(40, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(40, customData);
         }
     }
 
@@ -249,7 +249,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 10,
                 dealing = body
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
 
         }
     }
@@ -265,7 +265,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 8,
                 leave = body,
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
 
@@ -307,7 +307,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             }
         }
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(7, null);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(7, null);
     }
 
     private void OnDaduGameStatus(JsonEnvelope inetCMD)
@@ -321,7 +321,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 8,
                 gameStatus = body
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
 
@@ -333,7 +333,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_QUERY_ROOMLIST LVar = inetCMD.Parse<SC_CMD_QUERY_ROOMLIST>();
             RoomListData data = new RoomListData();
             data.roomList = LVar;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(1, data);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(1, data);
         }
     }
 
@@ -349,7 +349,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 noticeBet = body
             };
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
 
@@ -364,7 +364,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 roomDetail = body
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(33, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(33, customData);
         }
     }
 
@@ -379,7 +379,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 2,
                 holdCard = body
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
 
@@ -395,7 +395,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 sendBet = body
             };
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
 
@@ -428,7 +428,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 NotifyRoomSitdown(-1, null);
             }
         }
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(8, null);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(8, null);
     }
 
 
@@ -445,7 +445,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
                 refreshBalance = body
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
 
@@ -462,7 +462,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 16,
                 ballHistory = body
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
 
         }
     }
@@ -474,7 +474,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             SC_CMD_JACKPOT_BUY_FALSE LVar = inetCMD.Parse<SC_CMD_JACKPOT_BUY_FALSE>();
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(16, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(16, null);
         }
     }
     //这个是大小历史
@@ -494,7 +494,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 {
                     customData.bigSmallList.Add(LVar.body.hisList[i]);
                 }
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(11, customData);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, customData);
             }
         }
     }
@@ -510,7 +510,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 13,
                 roomBackLobby = body,
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
 
@@ -527,7 +527,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 noticeBet = body
             };
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
 
@@ -549,7 +549,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             }
         }
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(7, null);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(7, null);
     }
 
     private void OnChangePasswd(JsonEnvelope inetCMD)
@@ -584,7 +584,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_QUERY_BANK_NAME_LENGTH LVar = inetCMD.Parse<SC_CMD_QUERY_BANK_NAME_LENGTH>();
             BankStatusEvent data = new BankStatusEvent();
             data.bankNameLength = LVar;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(20, data);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(20, data);
         }
     }
 
@@ -600,7 +600,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 compCards = body
             };
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
 
@@ -617,7 +617,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 sendHandCard = body
             };
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().sendEventNotify(9, customData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
     }
 }

@@ -354,7 +354,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 oi = body
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
         }
     }
 
@@ -383,7 +383,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.nr = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
         }
     }
     void OnLeave(JsonEnvelope rdr)
@@ -398,7 +398,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.Id = 8;
             e.ot = body;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
         }
     }
     void OnPrisalixQueryBallList(JsonEnvelope rdr)
@@ -415,7 +415,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 ob = body
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
         }
     }
     void OnAutoSitdown(JsonEnvelope rdr)
@@ -439,7 +439,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Debug.LogError("TIME:" + System.DateTime.Now.Second + ":" + System.DateTime.Now.Millisecond);
             PageManager.ClosePopupByKey(PageManager.NetTipsPagePrefab);
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(8, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(8, null);
 
             var gameMessage = rdr.Parse<ClientProto.SC_CMD_ROOM_ENTER>();
 
@@ -503,7 +503,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 if (StateManager.GetLastStateName() == "CStateGame")
                 {
                     Debug.LogError("reEnter:" + rdr);
-                    LMMonoSingleton<GlobalEventNotify>.GetInstance().te(14, default(RoomReenterEvent));
+                    LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(14, default(RoomReenterEvent));
                 }
                 else if (StateManager.GetLastStateName() != "CStateLogin")
                 {
@@ -549,7 +549,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             notify.nn = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
     }
     void OnQueryGameHistory2(JsonEnvelope rdr)
@@ -571,7 +571,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     notify.nb.Add(recv.body.hisList[i]);
                 }
 
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().te(11, notify);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, notify);
             }
 
         }
@@ -589,7 +589,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             notify.nd = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
 
     }
@@ -620,7 +620,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 nt = body
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
     }
 
@@ -638,7 +638,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             notify.ns = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
     }
 
@@ -655,7 +655,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 pi = body
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
     }
 
@@ -688,7 +688,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.ok = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
         }
     }
 
@@ -705,7 +705,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             notify.ns = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
     }
 
@@ -735,7 +735,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             notify.nf = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
 
     }
@@ -753,7 +753,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             notify.nh = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
 
     }
@@ -775,7 +775,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 pp = body
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(37, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(37, e);
         }
     }
 
@@ -792,7 +792,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 nv = body
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
 
         }
     }
@@ -810,7 +810,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             notify.nh = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
     }
 
@@ -828,7 +828,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 ph = body
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
     }
 
@@ -853,7 +853,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             notify.nm = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
     }
 
@@ -871,7 +871,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             notify.ol = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
     }
 
@@ -889,7 +889,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 nu = body
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
         }
     }
 
@@ -914,7 +914,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 og = body
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
         }
     }
 
@@ -940,7 +940,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     notify.nb.Add(recv.betList[i]);
                 }
 
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().te(11, notify);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, notify);
             }
         }
     }
@@ -959,7 +959,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.ng = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
         }
     }
 
@@ -977,7 +977,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.op = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
         }
     }
 
@@ -995,7 +995,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 pk = body
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
     }
 
@@ -1013,7 +1013,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             notify.ng = body;
 
             CheckLogicSeq(body.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().te(9, notify);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
         }
     }
 

@@ -62,7 +62,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The parse result is not null-checked; a null InsertBank is passed on to listeners as
             // is.
             e.InsertBank = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.BankOtherRet, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.BankOtherRet, e);
         }
     }
     void HandleInsertBankReply(JsonEnvelope msg)
@@ -72,7 +72,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_INSERT_BANK info = msg.Parse<SC_CMD_INSERT_BANK>();
             BankEventData e = new BankEventData();
             e.InsertBank = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.BankOtherRet, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.BankOtherRet, e);
         }
     }
 
@@ -87,7 +87,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_QUERY_BANK_NAME_LENGTH info = msg.Parse<SC_CMD_QUERY_BANK_NAME_LENGTH>();
             BankStatusEvent e = new BankStatusEvent();
             e.BankNameLength = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.BankQueryRet, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.BankQueryRet, e);
         }
     }
 
@@ -138,7 +138,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // this game.
             e.SubCmd = 12;
             e.BackLobby = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -154,7 +154,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // CheckLogicSeq runs before Notify, so the sequence is checked before any screen sees
             // the state change.
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 
         }
     }
@@ -168,7 +168,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TelriVexEvent e = new TelriVexEvent();
             e.SubCmd = 15;
             e.AutoTimes = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -181,7 +181,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TelriVexEvent e = new TelriVexEvent();
             e.SubCmd = 17;
             e.RefreshBalance = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -193,7 +193,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_QUERY_BANK_WITHDRAW info = msg.Parse<SC_CMD_QUERY_BANK_WITHDRAW>();
             BankStatusEvent e = new BankStatusEvent();
             e.BankWithdraw = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.BankQueryRet, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.BankQueryRet, e);
         }
     }
 
@@ -258,7 +258,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Dadu stop-bet, standup and dealing all check logicSeq; the game status handler below
             // does not.
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -271,7 +271,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.LeaveLobby = info;
             // Leaving the number-game lobby is published as UpdateRoomData, not as a game status
             // change.
-            GlobalEventNotify.GetInstance().Notify(GameEventType.UpdateRoomData, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.UpdateRoomData, e);
         }
     }
 
@@ -286,7 +286,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.SubCmd = 6;
             e.CompCardsRes = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -300,7 +300,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.SubCmd = 3;
             e.WillSameGame = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -313,7 +313,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SicboEvent e = new SicboEvent();
             e.SubCmd = 10;
             e.GameDealing = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -326,7 +326,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TexasEvent e = new TexasEvent();
             e.SubCmd = 8;
             e.GameStatus = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -335,7 +335,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         StandUpEventArgs args = new StandUpEventArgs();
         args.SeatId = seatID;
         args.StandUpInfo = info;
-        GlobalEventNotify.GetInstance().Notify(GameEventType.StandUp, args);
+        GlobalEventNotify.GetInstance().SendEvent(GameEventType.StandUp, args);
     }
 
     void HandleRoomBackLobbyResult(JsonEnvelope msg)
@@ -380,7 +380,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BandarQEvent e = new BandarQEvent();
             e.SubCmd = 8;
             e.GameStatus = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -396,7 +396,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             JokerEventData e = new JokerEventData();
             e.SubCmd = 18;
             e.RefreshBalance = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -413,7 +413,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_QUERY_ROOMLIST info = UnityEngine.JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_ROOMLIST>(recvTable.body.privatedata);
             RoomListEventData e = new RoomListEventData();
             e.RoomList = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.QUERY_ROOMLIST_OK, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.QUERY_ROOMLIST_OK, e);
         }
     }
 
@@ -424,7 +424,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_DOING_BANK_DEPOSIT info = msg.Parse<SC_CMD_DOING_BANK_DEPOSIT>();
             BankEventData e = new BankEventData();
             e.DoingDeposit = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.BankOtherRet, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.BankOtherRet, e);
         }
     }
 
@@ -478,7 +478,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SakongEvent e = new SakongEvent();
             e.SubCmd = 8;
             e.GameStatus = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -491,7 +491,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             JokerEventData e = new JokerEventData();
             e.SubCmd = 13;
             e.GambleSelect = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -504,7 +504,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonEvent2 e = new SuperDragonEvent2();
             e.SubCmd = 15;
             e.AutoTimes = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -517,7 +517,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DaduEvent e = new DaduEvent();
             e.SubCmd = 8;
             e.GameStatus = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -531,7 +531,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // forwarded.
             if (winnerLottery != null)
             {
-                GlobalEventNotify.GetInstance().Notify(GameEventType.NoticeLotteryWinningInfo, winnerLottery);
+                GlobalEventNotify.GetInstance().SendEvent(GameEventType.NoticeLotteryWinningInfo, winnerLottery);
             }
         }
     }
@@ -546,7 +546,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.SubCmd = 11;
             e.AddChips = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -560,7 +560,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.SubCmd = 4;
             e.SendBet = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -577,7 +577,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteEvent e = new RouletteEvent();
             e.SubCmd = 9;
             e.GameStopBet = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -592,7 +592,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.SubCmd = 5;
             e.WillStandup = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -606,7 +606,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.SubCmd = 9;
             e.GameStopBet = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
     void HandleDaduDealing(JsonEnvelope msg)
@@ -619,7 +619,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.SubCmd = 10;
             e.GameDealing = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -640,7 +640,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TexasEvent e = new TexasEvent();
             e.SubCmd = 8;
             e.GameStatus = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -654,7 +654,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeEvent e = new SuperDragonDeluxeEvent();
             e.SubCmd = 19;
             e.HoldReel = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -667,7 +667,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeEvent e = new SuperDragonDeluxeEvent();
             e.SubCmd = 8;
             e.Leave = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -680,7 +680,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             JokerEventData e = new JokerEventData();
             e.SubCmd = 19;
             e.QueryJackpot = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -690,7 +690,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             SC_SUBS_LOBBY_WORD_7POKER info = msg.Parse<SC_SUBS_LOBBY_WORD_7POKER>();
             string val = info.word;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.NoticeMsg, val);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.NoticeMsg, val);
         }
     }
 
@@ -705,7 +705,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.SubCmd = 6;
             e.SendHandCard = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -718,7 +718,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Event e = new Dragons5Event();
             e.SubCmd = 13;
             e.GambleSelect = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -739,7 +739,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     e.HistoryList.Add(info.body.hisList[i]);
                 }
 
-                GlobalEventNotify.GetInstance().Notify(GameEventType.UpdateGameResult, e);
+                GlobalEventNotify.GetInstance().SendEvent(GameEventType.UpdateGameResult, e);
             }
         }
     }
@@ -753,7 +753,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PrisalixEvent2 e = new PrisalixEvent2();
             e.SubCmd = 10;
             e.GameDealing = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
     void HandleTelriVexGameStart(JsonEnvelope msg)
@@ -765,7 +765,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TelriVexEvent e = new TelriVexEvent();
             e.SubCmd = 1;
             e.GameStart = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -783,7 +783,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.GameStart = info;
             // Reads logicSeq through the event rather than info; both point to the same object.
             CheckLogicSeq(e.GameStart.logicSeq);
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -801,7 +801,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SicboEvent e = new SicboEvent();
             e.SubCmd = 17;
             e.BetError = info;
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -850,7 +850,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         Dragons5Event args = new Dragons5Event();
         args.SubCmd = 14;
         args.GambleSelect = null;
-        GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, args);
+        GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, args);
     }
 
 
@@ -864,7 +864,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.SubCmd = 1;
             e.SendHandCard = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().Notify(GameEventType.GameStatusChange, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 }

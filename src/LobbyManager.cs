@@ -30,7 +30,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Event 9 is the shared in-game channel. Listeners tell the games apart by the event
             // class and its eventtype number, so those numbers must stay in sync with the
             // receiving game code.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -77,7 +77,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             resgamestart.willStandup = cbet;
 
             CheckLogicSeq(cbet.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
     void OnCallInNotify(JsonEnvelope message)
@@ -94,7 +94,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             resgamestart.callIn = cbet;
 
             CheckLogicSeq(cbet.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -112,7 +112,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The sequence is read from the field just assigned to the event, which holds the same
             // object that was parsed.
             CheckLogicSeq(resgamestart.gameStart.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -131,7 +131,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 startData = startcardsvalue
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -151,7 +151,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 gambleSelectStart = startcardsvalue
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -170,7 +170,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				startData = startcardsvalue
 			};
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
 		}
 	}
 
@@ -189,7 +189,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 queryHistory = startcardsvalue
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -208,7 +208,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 startData = startcardsvalue
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -237,7 +237,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 betClear = startcardsvalue
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -256,7 +256,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             };
             // The Joker game start is the only Joker handler here that checks the sequence.
             CheckLogicSeq(resgamestart.gameStart.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -274,7 +274,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 gameStart = JsonUtility.FromJson<DominoProto.SC_SUBS_GAME_START>(scgamemessage.body.privatedata)
             };
             CheckLogicSeq(resgamestart.gameStart.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
     /// <summary>
@@ -330,7 +330,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// </summary>
     static void OnPurchaseConfirmed(MessageBoxResult a)
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(18,null);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(18,null);
         PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
         
     }
@@ -356,7 +356,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 cmd_query_trans = resp
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(23, v1);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(23, v1);
 
         }
     }
@@ -385,7 +385,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             };
 
             CheckLogicSeq(startcardsvalue.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -418,7 +418,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 eventtype = 5,
                 jackpotTurnover = startcardsvalue
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -433,7 +433,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (a != null)
         {
             JokerEventData resgamestart = new JokerEventData(){eventtype = 17};
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
     void OnTexasPreselectionUpdate(JsonEnvelope message)
@@ -448,7 +448,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 eventtype =10,
                 updatePreselection = startcardsvalue
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -463,7 +463,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 eventtype =14,
                 historydata = startcardsvalue
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -482,7 +482,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 eventtype = 12,
                 gambleSelectStart = startcardsvalue
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -500,7 +500,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 eventtype =1,
                 startData = startcardsvalue
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -522,7 +522,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 lastCard = startcardsvalue
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -539,7 +539,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 cmd_query_bank_param_comprehensive = resp
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(20, v1);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(20, v1);
         }
     }
     /// <summary>
@@ -558,7 +558,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 csddSCSUBSQUERYROOMLIST = query_roomlist
             };
             // The room list goes out on channel 40, not channel 9.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(40, v1);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(40, v1);
         }
     }
 
@@ -574,7 +574,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             resgamestart.handCard = cbet;
             CheckLogicSeq(cbet.logicSeq);
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -591,7 +591,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 eventtype =12,
                 gambleStart = startcardsvalue
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -609,7 +609,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 updataAfter = startcardsvalue
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -626,7 +626,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Event 43 fires only when parsing yields a non-null result.
             if (resp != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(43, resp);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(43, resp);
             }
         }
     }
@@ -649,7 +649,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
 
     }
@@ -711,7 +711,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             };
 
             CheckLogicSeq(cbet.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
     /// <summary>
@@ -745,7 +745,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 eventtype = 2,
                 smallGameStart = startcardsvalue
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
 
@@ -772,7 +772,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 cmd_query_bank_param = resp
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(20, v1);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(20, v1);
 
         }
     }
@@ -794,7 +794,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 eventtype =12,
                 backLobby = resgamestart
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().fireEvent(9, resgamestartlottery);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestartlottery);
         }
     }
 }

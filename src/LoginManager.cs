@@ -621,7 +621,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         loginReq.body.password = _password;
         loginReq.body.version = version;
         loginReq.body.isLoginTwice = _IsLoginTwice;
-        loginReq.body.deviceToken = Boot.sb().rz();
+        loginReq.body.deviceToken = Boot.GetInstance().GetDeviceToken();
         loginReq.body.appId = Application.platform == RuntimePlatform.WindowsPlayer ? NORMAL_APP_ID[0] : Application.identifier;
         loginReq.body.website = isDownLoadFromWebSite;
         loginReq.body.media = "android";

@@ -724,16 +724,16 @@ public partial class RootForPointGame : MonoBehaviour
         mPublicPokerList.Clear();
 
         //调度事件
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_SHOW_SC_GAMEINFO, HandleShowRoomInfoEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_SC_GAME_ALLCARDS_RESULT, HandleGameResultEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_STOP, HandleBackStressEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_ROOM_CUR_STATUS_RSP, HandleSitDown);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_SHOWLASTCARD, HandleStandUpEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_SHOW_SC_GAMEINFO, HandleShowRoomInfoEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_SC_GAME_ALLCARDS_RESULT, HandleGameResultEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_STOP, HandleBackStressEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_ROOM_CUR_STATUS_RSP, HandleSitDown);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_SHOWLASTCARD, HandleStandUpEvent);
         // Every registration here must have a matching removal in OnDestroy, or the singleton
         // keeps calling into a destroyed table.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_Game_POINT_ABANDON_CARD, OnRoomReset);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_RSP, OnJackpotPush2);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_SELF_RSP, OnJackpotPush2);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_Game_POINT_ABANDON_CARD, OnRoomReset);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_RSP, OnJackpotPush2);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_SELF_RSP, OnJackpotPush2);
 
         mGameResultControl.OnShowPlayerCard += ShowPlayerCardHand;
         mGameResultControl.OnShowPot += ShowPotChangeHand;
@@ -827,14 +827,14 @@ public partial class RootForPointGame : MonoBehaviour
         // Without creating it, an already destroyed notifier is not rebuilt during teardown.
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_SHOW_SC_GAMEINFO, HandleShowRoomInfoEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_SC_GAME_ALLCARDS_RESULT, HandleGameResultEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_STOP, HandleBackStressEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_ROOM_CUR_STATUS_RSP, HandleSitDown);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_SHOWLASTCARD, HandleStandUpEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_Game_POINT_ABANDON_CARD, OnRoomReset);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_RSP, OnJackpotPush2);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterEvent(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_SELF_RSP, OnJackpotPush2);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_SHOW_SC_GAMEINFO, HandleShowRoomInfoEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_SC_GAME_ALLCARDS_RESULT, HandleGameResultEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_STOP, HandleBackStressEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_ROOM_CUR_STATUS_RSP, HandleSitDown);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_GAME_POINT_SHOWLASTCARD, HandleStandUpEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_Game_POINT_ABANDON_CARD, OnRoomReset);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_RSP, OnJackpotPush2);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_SELF_RSP, OnJackpotPush2);
         }
 
 

@@ -3,8 +3,8 @@ using UnityEngine;
 
 public static partial class SocketManager
 {
-    public delegate void LocKeys(bool bSuccess);
-    private static event LocKeys Connected;
+    public delegate void ConnectedEventHandler(bool bSuccess);
+    private static event ConnectedEventHandler Connected;
 
     public delegate void DisconnectedEventHandler(string reason);
     private static event DisconnectedEventHandler Disconnected;
@@ -45,12 +45,12 @@ public static partial class SocketManager
     /// add event response function when connect success
     /// </summary>
     /// <param name="e">Function handle response</param>
-    public static void AddConnectStateHandler(LocKeys e)
+    public static void AddConnectStateHandler(ConnectedEventHandler e)
     {
         Connected += e;
     }
 
-    public static void RemoveConnectStateListener(LocKeys e)
+    public static void RemoveConnectStateListener(ConnectedEventHandler e)
     {
         Connected -= e;
     }

@@ -133,8 +133,8 @@ public class UIGame40HisTrans : MonoBehaviour
 
         // Removing before adding keeps only one handler for event 11 when the history is requested
         // more than once.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventType(11, onHisTransGet);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventType(11, onHisTransGet);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(11, onHisTransGet);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(11, onHisTransGet);
     }
 
     public void OpenHistory()
@@ -144,7 +144,7 @@ public class UIGame40HisTrans : MonoBehaviour
 
     private void OnDestroy()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventType(11, onHisTransGet);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(11, onHisTransGet);
     }
 
     private void getHisData()

@@ -47,7 +47,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     private void OnDestroy()
     {
         // Drops the event 43 handler so the server response can't reach a destroyed popup.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().Unregister(43, this.OnSC_WIN_WINNER_LOTTERY);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(43, this.OnSC_WIN_WINNER_LOTTERY);
     }
     private void OnDisable()
     {
@@ -79,8 +79,8 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
 
         // Unregistering before registering keeps one handler, even when the request is sent more
         // than once.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().Unregister(43, this.OnSC_WIN_WINNER_LOTTERY);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().Register(43, this.OnSC_WIN_WINNER_LOTTERY);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(43, this.OnSC_WIN_WINNER_LOTTERY);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(43, this.OnSC_WIN_WINNER_LOTTERY);
     }
 
 

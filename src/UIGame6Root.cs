@@ -311,9 +311,9 @@ public class UIGame6Root : MonoBehaviour
         LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_GAME_IN));
 
         //注册事件
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(6, new GlobalEventHandler(light));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(9, new GlobalEventHandler(lightv2));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(14, new GlobalEventHandler(lightv3));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(6, new GlobalEventHandler(light));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(lightv2));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(lightv3));
         RegClickListener();
         //////////////////结算栏////////////////////////////////////////////////////////////////////////////////////////////
         mGameResulet.mMurniWin = new Game6.UIGame6ResultControl.MurniDelegate(SetResultMurin);
@@ -391,9 +391,9 @@ public class UIGame6Root : MonoBehaviour
         }
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().td(6, new GlobalEventHandler(light));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().td(9, new GlobalEventHandler(lightv2));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().td(14, new GlobalEventHandler(lightv3));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(6, new GlobalEventHandler(light));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, new GlobalEventHandler(lightv2));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(14, new GlobalEventHandler(lightv3));
         }
         RemoveClickListener();
         ClearTexts();

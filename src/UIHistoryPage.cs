@@ -69,8 +69,8 @@ public class UIHistoryPage : MonoBehaviour
         mLeftRoot.SetActive(false);
         mRightRoot.SetActive(false);
         // Unsubscribing first keeps repeated opens from registering the handler twice.
-        GlobalEventNotify.GetInstance().UnSubscribeEvent(ShowHistoryNotifyId, HandleQueryHistoryEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent(ShowHistoryNotifyId, HandleQueryHistoryEvent);
+        GlobalEventNotify.GetInstance().RemoveEventListener(ShowHistoryNotifyId, HandleQueryHistoryEvent);
+        GlobalEventNotify.GetInstance().AddEventListener(ShowHistoryNotifyId, HandleQueryHistoryEvent);
 
         PageManager.OpenPopupByKey(PageManager.NetTipsPagePrefab, false);
         CS_CMD_QUERY_GAMEHISTORY noticeData= new CS_CMD_QUERY_GAMEHISTORY()
@@ -234,7 +234,7 @@ public class UIHistoryPage : MonoBehaviour
         // unsubscribe.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(ShowHistoryNotifyId, HandleQueryHistoryEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(ShowHistoryNotifyId, HandleQueryHistoryEvent);
         }
         mBackButton = null;
        mPublicPokerArray =null;

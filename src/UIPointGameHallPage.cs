@@ -105,9 +105,9 @@ public class UIPointGameHallPage : MonoBehaviour
 
         // Removing before registering keeps Start from leaving a second copy of each handler.
         LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_LIST, HandleRoomInfoEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEventListener(EVENT_ROOM_LIST, HandleRoomInfoEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_ROOM_LIST, HandleRoomInfoEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_PLAYER_COUNT, HandleClickCountEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEventListener(EVENT_ROOM_PLAYER_COUNT, HandleClickCountEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_ROOM_PLAYER_COUNT, HandleClickCountEvent);
 
         // The cashier appears only in try-play mode or for proxy accounts.
         if (LMMonoSingleton<LoginManager>.GetInstance().IsInTryPlayMode())
@@ -869,7 +869,7 @@ public class UIPointGameHallPage : MonoBehaviour
 
             LMMonoSingleton<LoginManager>.GetInstance().setOutterSourceCoin(objRoomList.body.allCoin);
             // Tells other screens the outer coin balance has changed.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().DispatchGlobalEvent(EVENT_UPDATE_GAME_OPTION_COIN, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EVENT_UPDATE_GAME_OPTION_COIN, null);
         }
         else
         {

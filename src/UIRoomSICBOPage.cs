@@ -165,8 +165,8 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 		mTableBtnV.onClick.AddListener(OnTableButtonClick);
 		// Unregistering first keeps a second Start or a re-enable from adding HandleRoomListMsg
 		// twice.
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnRegEvent(32, HandleRoomListMsg);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().RegEvent(32, HandleRoomListMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(32, HandleRoomListMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(32, HandleRoomListMsg);
 		LMMonoSingleton<LobbyManager>.GetInstance().QueryRoomList(GameID, -10);
 	}
 
@@ -273,7 +273,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 		// unregister from it.
 		if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
 		{
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnRegEvent(32, HandleRoomListMsg);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(32, HandleRoomListMsg);
 		}
 	}
 

@@ -57,8 +57,8 @@ public class UISettingGame40Page : MonoBehaviour {
     {
         // Removing before adding keeps a single OnRefreshLanguage subscription when this view is
         // initialised more than once, for example through ReloadSettingView.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEvent(REFRESH_LANGUAGE_EVENT, OnRefreshLanguage);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEvent(REFRESH_LANGUAGE_EVENT, OnRefreshLanguage);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(REFRESH_LANGUAGE_EVENT, OnRefreshLanguage);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(REFRESH_LANGUAGE_EVENT, OnRefreshLanguage);
         PopulateLanguageDropdown();
         //设置音效图标
         int enableMusic = PlayerPrefs.GetInt(PlayerPrefKeys.CACHE_SOUND, 0);
@@ -152,7 +152,7 @@ public class UISettingGame40Page : MonoBehaviour {
         PlayerPrefs.SetString(PlayerPrefKeys.BRANCH_LANGUAGE, language);
         // The event is dispatched after the preference is saved, so handlers such as
         // OnRefreshLanguage read the new language.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().dispatchEvent(REFRESH_LANGUAGE_EVENT, null);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(REFRESH_LANGUAGE_EVENT, null);
         // Only active loaded UGUILocText objects are found here, because FindObjectsOfType skips
         // inactive ones.
         UGUILocText[] textArrys = UnityEngine.Object.FindObjectsOfType<UGUILocText>();
@@ -317,7 +317,7 @@ public class UISettingGame40Page : MonoBehaviour {
         // unsubscribe from it.
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEvent(REFRESH_LANGUAGE_EVENT, OnRefreshLanguage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(REFRESH_LANGUAGE_EVENT, OnRefreshLanguage);
         }
         //UI object release.
         mOpenSprite = null;
@@ -348,7 +348,7 @@ public class UISettingGame40Page : MonoBehaviour {
         {
             // Unsubscribes before closing, so a language change while the page is closing does not
             // reach these Text fields.
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEvent(REFRESH_LANGUAGE_EVENT, OnRefreshLanguage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(REFRESH_LANGUAGE_EVENT, OnRefreshLanguage);
         }
         PageManager.ClosePopupByKey(PageManager.SettingGame40PagePrefab);
     }

@@ -91,7 +91,7 @@ public class UISettingPage : MonoBehaviour
         // a new one just to unregister.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
         }
         mOpenSprite = null;
         mCloseSprite = null;
@@ -138,8 +138,8 @@ public class UISettingPage : MonoBehaviour
     {
         // Removing before adding keeps exactly one subscription when this is called more than once
         // while the page is open.
-        GlobalEventNotify.GetInstance().RemoveListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
-        GlobalEventNotify.GetInstance().AddListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
+        GlobalEventNotify.GetInstance().RemoveEventListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
+        GlobalEventNotify.GetInstance().AddEventListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
         // Adds every supported language again on each call, so the dropdown only stays free of
         // duplicates if it was empty.
         RebuildLanguageDropdown();
@@ -166,8 +166,8 @@ public class UISettingPage : MonoBehaviour
     public void RefreshSettingView()
     {
         // Same remove-then-add pairing, so repeated refreshes register the handler once.
-        GlobalEventNotify.GetInstance().RemoveListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
-        GlobalEventNotify.GetInstance().AddListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
+        GlobalEventNotify.GetInstance().RemoveEventListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
+        GlobalEventNotify.GetInstance().AddEventListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
         RebuildLanguageDropdown();
         int isClose = PlayerPrefs.GetInt(PlayerPrefKeys.GLOBAL_SOUND_TAG, 0);
         if (isClose > 0)
@@ -230,7 +230,7 @@ public class UISettingPage : MonoBehaviour
         // page.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
         }
         PageManager.ClosePopupByKey(PageManager.SettingPageAltPath());
     }
@@ -286,7 +286,7 @@ public class UISettingPage : MonoBehaviour
         // Saved before the event is dispatched, so listeners that read the language see the new
         // value.
         PlayerPrefs.SetString(PlayerPrefKeys.GLOBAL_LANAGUGE_TAG, strLanguage);
-        GlobalEventNotify.GetInstance().DispatchEvent(EVENT_UPDATE_UI, null);
+        GlobalEventNotify.GetInstance().SendEvent(EVENT_UPDATE_UI, null);
         // Searches all active UGUILocText objects in the scene so every localized label refreshes,
         // not only this page's.
         UGUILocText[] allLocTexts = FindObjectsOfType<UGUILocText>();

@@ -41,7 +41,7 @@ public sealed class UISpecialChangeImgScp : MonoBehaviour
     {
         // The returned array must hold at least five entries, indexed 0 to 4 in the order of the
         // fields below; null entries leave that image's existing sprite unchanged.
-        Sprite[] sprites = LMMonoSingleton<Boot>.GetInstance().sc(m_GameId);
+        Sprite[] sprites = LMMonoSingleton<Boot>.GetInstance().GetGameSprites(m_GameId);
         if (m_ChangeBgImg != null && sprites[0] != null)
         {
             m_ChangeBgImg.sprite = sprites[0];

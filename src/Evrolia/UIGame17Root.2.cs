@@ -300,8 +300,8 @@ namespace Evrolia
             // OnEnterGame are removed.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, new GlobalEventHandler(OnGlobalEventNotify));
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, new GlobalEventHandler(hxa));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, new GlobalEventHandler(OnGlobalEventNotify));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(hxa));
             }
 
             _gTuichuBox = null;
@@ -659,8 +659,8 @@ namespace Evrolia
 
             // Marquee messages queued in the lobby are dropped on entering the game.
             LMMonoSingleton<LobbyManager>.GetInstance().MarqueeQueue().Clear();
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(9, new GlobalEventHandler(OnGlobalEventNotify));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(14, new GlobalEventHandler(hxa));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(OnGlobalEventNotify));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(hxa));
             ReleaseRuleRoot();
             hwu();
             m_GameTextScp.ies("");

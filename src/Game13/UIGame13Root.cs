@@ -1538,8 +1538,8 @@ namespace Game13 {
         /// </summary>
         private void OnDestroy() {
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate()) {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().td(9, new GlobalEventHandler(OnSubscribeMessage));
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().td(14, new GlobalEventHandler(OnRoomEnter));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, new GlobalEventHandler(OnSubscribeMessage));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(OnRoomEnter));
             }
             _instances = null;
             mTextInfoScp = null;
@@ -1829,8 +1829,8 @@ namespace Game13 {
             LMMonoSingleton<SoundManager>.GetInstance().bzk(LMMonoSingleton<LocManager>.GetInstance().btx(ChipSoundKey.SICBO_BG), false);
             ShowHistoryPanel();
             // Subscribed before InitRoom so round events from after the rebuild are not missed.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(9, new GlobalEventHandler(OnSubscribeMessage));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().tc(14, new GlobalEventHandler(OnRoomEnter));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(OnSubscribeMessage));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(OnRoomEnter));
             SetConfirmErrorIndex(-1);
             // Reset so the one-time setup in InitRoom runs again on each new entry.
             IsFirst = true;

@@ -68,7 +68,7 @@ namespace Game19
             // shows while waiting.
             clearUI();
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().regEvent((int)ELobbyEvents.evt_LobbyGlobalMsg, onEvendMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener((int)ELobbyEvents.evt_LobbyGlobalMsg, onEvendMsg);
 
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL cs = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
             cs.cmd = (short)ESuperDragonCMD.CMD_SUPERDRAGON_QUERY_ROOM_HISTORY_DETAIL;
@@ -83,7 +83,7 @@ namespace Game19
             var strJson = JsonUtility.ToJson(cs);
 
             CS_CMD_SINGLG_GAME_GLOBAL_MSG msg = new CS_CMD_SINGLG_GAME_GLOBAL_MSG();
-            msg.cmd = (short)ELobbyCmd.CMD_SINGLG_GAME_GLOBAL_MSG;
+            msg.cmd = (short)CommandCodes.CMD_SINGLG_GAME_GLOBAL_MSG;
             msg.body = new CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
             msg.body.gameId = "19";
             msg.body.subMsgId = (short)ESuperDragonCMD.CMD_SUPERDRAGON_QUERY_ROOM_HISTORY_DETAIL;
@@ -331,7 +331,7 @@ namespace Game19
             // into existence.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().unRegEvent((int)ELobbyEvents.evt_LobbyGlobalMsg, onEvendMsg);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)ELobbyEvents.evt_LobbyGlobalMsg, onEvendMsg);
             }
         }
     }

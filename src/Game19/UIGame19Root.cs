@@ -278,8 +278,8 @@ namespace Game19
             }
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegEvent(9, _SubProcessMessage);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegEvent(14, _SubProcessEnterRoom);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, _SubProcessMessage);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, _SubProcessEnterRoom);
             }
 
             _gTuichuBox = null;
@@ -418,8 +418,8 @@ namespace Game19
             // messages are filtered against it.
             GameId = "19";
             LMMonoSingleton<LobbyManager>.GetInstance().MarqueeQueue().Clear();
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RegEvent(9, _SubProcessMessage);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RegEvent(14, _SubProcessEnterRoom);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, _SubProcessMessage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, _SubProcessEnterRoom);
 
             CloseRulePage();
             // The screen state is rebuilt from the cached room-enter body, so EnterGame only runs

@@ -14,7 +14,7 @@ namespace Game19
         protected override void SendWordGameRequest()
         {
             var cs = new CS_CMD_LOBBY_WORD_GAME();
-            cs.cmd = (short)ELobbyCmd.CMD_LOBBY_WORD_GAME;
+            cs.cmd = (short)CommandCodes.CMD_LOBBY_WORD_GAME;
             cs.body = new CS_CMD_LOBBY_WORD_GAME_body();
             cs.body.gameId = UIRoomSlotMachine.GameSuperDragonId;
             var strMessage = JsonUtility.ToJson(cs);
@@ -40,7 +40,7 @@ namespace Game19
         protected override void SendWordGameRefresh()
         {
             var cs = new CS_CMD_LOBBY_WORD_GAME();
-            cs.cmd = (short)ELobbyCmd.CMD_LOBBY_WORD_GAME;
+            cs.cmd = (short)CommandCodes.CMD_LOBBY_WORD_GAME;
             cs.body = new CS_CMD_LOBBY_WORD_GAME_body();
             cs.body.gameId = UIRoomSlotMachine.GameSuperDragonId;
             var strMessage = JsonUtility.ToJson(cs);

@@ -90,7 +90,7 @@ namespace Game20
             HideRoll();
             // The listener must be registered before the send so that the reply is not missed.
             // OnDestroy unregisters it.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterNotifyEvent(9, CS_Male_Msg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, CS_Male_Msg);
 
             SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL setVal = new SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
             {
@@ -156,7 +156,7 @@ namespace Game20
             // to unregister.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterNotifyEvent(9, CS_Male_Msg);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, CS_Male_Msg);
             }
         }
 
@@ -181,7 +181,7 @@ namespace Game20
                 m_CloseButtonV.onClick.AddListener(CloseButton_clicked);
             }
             HideRoll();
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterNotifyEvent(9, CS_Male_Msg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, CS_Male_Msg);
 
             SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL setVal = new SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
             {

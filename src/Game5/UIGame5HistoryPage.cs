@@ -162,8 +162,8 @@ namespace Game5
             this.mLeftRoot.SetActive(false);
             this.mRightRoot.SetActive(false);
             // 历史记录请求数据返回后，显示历史记录
-            GlobalEventNotify.GetInstance().td(EventHistoryRecord, OnGameInfoHistoryRecordBack);
-            GlobalEventNotify.GetInstance().tc(EventHistoryRecord, OnGameInfoHistoryRecordBack);
+            GlobalEventNotify.GetInstance().RemoveEventListener(EventHistoryRecord, OnGameInfoHistoryRecordBack);
+            GlobalEventNotify.GetInstance().AddEventListener(EventHistoryRecord, OnGameInfoHistoryRecordBack);
             //弹loading页面
             PageManager.bas(PageManager.NetTipsPagePrefab, false);
             // 创建历史记录请求协议体
@@ -195,8 +195,8 @@ namespace Game5
             this.mLeftRoot.SetActive(false);
             this.mRightRoot.SetActive(false);
             // 历史记录请求数据返回后，显示历史记录
-            GlobalEventNotify.GetInstance().td(EventHistoryRecord, OnGameInfoHistoryRecordBack);
-            GlobalEventNotify.GetInstance().tc(EventHistoryRecord, OnGameInfoHistoryRecordBack);
+            GlobalEventNotify.GetInstance().RemoveEventListener(EventHistoryRecord, OnGameInfoHistoryRecordBack);
+            GlobalEventNotify.GetInstance().AddEventListener(EventHistoryRecord, OnGameInfoHistoryRecordBack);
             //弹loading页面
             PageManager.bas(PageManager.NetTipsPagePrefab, false);
             //创建历史记录请求协议体
@@ -246,7 +246,7 @@ namespace Game5
             // 取消游戏详细历史记录侦听
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().td(EventHistoryRecord, OnGameInfoHistoryRecordBack);
+                GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(EventHistoryRecord, OnGameInfoHistoryRecordBack);
             }
             this.mHistoryPageItemArray = null;
             this.mGame5PlayerArray = null;

@@ -188,7 +188,7 @@ namespace Lorvivio
             }
 
             // The same applies here: each call adds another MessageUpdateHandle subscription.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddListener(TelriVexEventId, MessageUpdateHandle);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(TelriVexEventId, MessageUpdateHandle);
             TelriVexProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL roomHistroyDetailPkt = new TelriVexProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
             roomHistroyDetailPkt.cmd = SubCmdQueryRoomHistoryDetail;
             roomHistroyDetailPkt.body = new TelriVexProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body();
@@ -234,7 +234,7 @@ namespace Lorvivio
             // notifier just to unsubscribe.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveListener(TelriVexEventId, MessageUpdateHandle);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(TelriVexEventId, MessageUpdateHandle);
             }
         }
 

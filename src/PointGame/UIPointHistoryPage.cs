@@ -64,8 +64,8 @@ namespace PointGame
             mRightRoot.SetActive(false);
             // Removing before adding keeps one subscription when the page is reopened, so each
             // reply is handled once.
-            GlobalEventNotify.GetInstance().RemoveListener(11, this.OnServerMessageNotify);
-            GlobalEventNotify.GetInstance().AddListener(11, this.OnServerMessageNotify);
+            GlobalEventNotify.GetInstance().RemoveEventListener(11, this.OnServerMessageNotify);
+            GlobalEventNotify.GetInstance().AddEventListener(11, this.OnServerMessageNotify);
             
             PageManager.OpenPopupByKey(PageManager.NetTipsPagePrefab, false);
             // Asks for history by command 49 and game id "5"; the reply comes back as event 11.
@@ -203,7 +203,7 @@ namespace PointGame
             mLeftRoot = null;
             mRightRoot = null;
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null) {
-                GlobalEventNotify.GetInstanceWithoutCreate().RemoveListener(11, this.OnServerMessageNotify);
+                GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(11, this.OnServerMessageNotify);
             }
             mHistoryPageItemArray = null;
             mGame5PlayerArray = null;

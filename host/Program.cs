@@ -1,0 +1,52 @@
+// The engine's part, done by hand: what each scene and each prefab holds (the root objects and their component
+// types; engine scenes themselves are not written), then one object with Boot and the frame loop.
+// Usage: Host [data folder]
+using System;
+using System.IO;
+using UnityEngine;
+
+public static class Program
+{
+    /// <summary>Scene name, then each root object's path and the components it carries.</summary>
+    static readonly (string scene, string path, string[] components)[] SceneTable =
+    {
+        ("Logo", "Camera", new[] { "UnityEngine.Camera" }),
+        ("Download", "Camera", new[] { "UnityEngine.Camera" }),
+        ("Login", "Camera", new[] { "UnityEngine.Camera" }),
+        ("Login", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
+        ("Login", "UILogin", new[] { "UILogin" }),
+        ("Lobby", "Camera", new[] { "UnityEngine.Camera" }),
+        ("Lobby", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
+    };
+
+    /// <summary>Prefab path under Resources, then the components of its root.</summary>
+    static readonly (string path, string[] components)[] PrefabTable =
+    {
+        ("Prefabs/UI/MessageBoxPage", new[] { "UIMessageBoxPage" }),
+        ("Prefabs/Special/MessageBoxPageVertical", new[] { "UIMessageBoxPage" }),
+        ("Prefabs/UI/TipsPage", new[] { "UITipsPage" }),
+        ("Prefabs/Special/TipsPageVertical", new[] { "UITipsPage" }),
+        ("Prefabs/UI/RegisterPage", new[] { "UIRegisterPage" }),
+        ("Prefabs/UI/NetTipsPage", new string[0]),
+        ("Prefabs/UI/waitTipsPage", new string[0]),
+    };
+
+    public static void Main(string[] args)
+    {
+        Application.persistentDataPath = args.Length > 0 ? args[0] : Path.Combine(Environment.CurrentDirectory, "data");
+        foreach (var (scene, path, components) in SceneTable) EngineLoop.AddScene(scene, path, Types(components));
+        foreach (var (path, components) in PrefabTable) EngineLoop.Prefabs[path] = Types(components);
+        new GameObject("Boot").AddComponent(typeof(Boot));
+        EngineLoop.Run();
+    }
+
+    /// <summary>The named types; a type that is not in the build yet is left out, with a note.</summary>
+    static Type[] Types(string[] names) => Array.ConvertAll(names, n => Find(n)) is var found ? Array.FindAll(found, t => t != null) : null;
+
+    static Type Find(string name)
+    {
+        var t = typeof(Boot).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType(name);
+        if (t == null) Console.WriteLine("host: " + name + " is not in the build");
+        return t;
+    }
+}

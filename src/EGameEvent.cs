@@ -1,0 +1,9 @@
+/// <summary>
+/// GlobalEventNotify ids the point game's back page listens under. Nothing sends them in the
+/// tree, so they have numbers of their own.
+/// </summary>
+public static class EGameEvent
+{
+    public const int CHANGE_CHAIR = 110;
+    public const int SHOW_UITAKE = 111;
+}

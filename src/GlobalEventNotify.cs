@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The program's message board. Screens listen under an event id, and LobbyManager sends the
+/// server's replies and pushes under those ids (game messages under 9, room re-entry under 14,
+/// ...). An id is only a number: the named sets (GlobalNotifyType, GlobalEvent, GameEventType, ...)
+/// are other names for the numbers that other files write as literals.
+/// </summary>
+public class GlobalEventNotify : LMMonoSingleton<GlobalEventNotify>
+{
+    /// <summary>
+    /// Ids as LobbyManager's FireEvent dialect names them. Each equals the literal id that the
+    /// same message goes out under elsewhere.
+    /// </summary>
+    public static class GlobalNotifyType
+    {
+        public const int JackpotPush = 4;
+        /// <summary>A game message wrapped in its game's event class.</summary>
+        public const int NetLogicNotify = 9;
+        public const int GameHistory = 11;
+        public const int BankInfo = 20;
+        public const int TransAll = 22;
+        public const int Poker7RoomList = 24;
+        public const int MailIsRead = 25;
+    }
+
+    /// <summary>
+    /// Ids the point game's table registers under. Four of its handlers are missing from the
+    /// tree, so their ids pair with nothing and have numbers of their own.
+    /// </summary>
+    public static class EnumEventID
+    {
+        public const int EVENT_ID_SOCKET_BROATCAST_RSP = 4;
+        public const int EVENT_ID_GAME_POINT_SHOWLASTCARD = 13;
+        public const int EVENT_ID_Game_POINT_ABANDON_CARD = 14;
+        public const int EVENT_ID_GAME_POINT_SHOW_SC_GAMEINFO = 103;
+        public const int EVENT_ID_GAME_POINT_SC_GAME_ALLCARDS_RESULT = 104;
+        public const int EVENT_ID_GAME_POINT_STOP = 105;
+        public const int EVENT_ID_SOCKET_ROOM_CUR_STATUS_RSP = 106;
+        /// <summary>The second jackpot id; the same as LOCAL_EVENT_TYPE.LET_JACKPOT_WIN_NTF.</summary>
+        public const int EVENT_ID_SOCKET_BROATCAST_SELF_RSP = 107;
+    }
+
+    // One multicast delegate per id. A handler added twice is called twice, and each removal takes
+    // away one of its registrations.
+    private readonly Dictionary<int, GlobalEventHandler> listeners = new Dictionary<int, GlobalEventHandler>();
+
+    public void AddEventListener(int eventId, GlobalEventHandler handler)
+    {
+        if (handler == null)
+        {
+            return;
+        }
+
+        GlobalEventHandler current;
+        listeners.TryGetValue(eventId, out current);
+        listeners[eventId] = current + handler;
+    }
+
+    /// <summary>
+    /// Removing a handler that is not registered under the id does nothing.
+    /// </summary>
+    public void RemoveEventListener(int eventId, GlobalEventHandler handler)
+    {
+        GlobalEventHandler current;
+        if (handler == null || !listeners.TryGetValue(eventId, out current))
+        {
+            return;
+        }
+
+        current -= handler;
+        if (current == null)
+        {
+            listeners.Remove(eventId);
+        }
+        else
+        {
+            listeners[eventId] = current;
+        }
+    }
+
+    /// <summary>
+    /// For callers that pass their id as an unsigned number (UIGame5Root's LOCAL_EVENT_TYPE).
+    /// </summary>
+    public void RemoveEventListener(uint eventId, GlobalEventHandler handler)
+    {
+        RemoveEventListener((int)eventId, handler);
+    }
+
+    /// <summary>
+    /// Calls every listener of the id, in the order they were added. The listeners are taken
+    /// before the first call, so one that is added or removed by a listener takes effect from the
+    /// next event on. A listener that throws is logged and the others still get the event. An id
+    /// with no listeners does nothing.
+    /// </summary>
+    public void SendEvent(int eventId, object data)
+    {
+        GlobalEventHandler current;
+        if (!listeners.TryGetValue(eventId, out current))
+        {
+            return;
+        }
+
+        Delegate[] handlers = current.GetInvocationList();
+        for (int i = 0; i < handlers.Length; i++)
+        {
+            try
+            {
+                ((GlobalEventHandler)handlers[i])(eventId, data);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
+        }
+    }
+}
