@@ -308,7 +308,7 @@ internal class BetUiHelper
 		else
 		{
 			amount /= 1000L;
-			text = CoinFormatter.FormatNumber(amount) + "k";
+			text = CoinFormatter.MoneyMinus(amount) + "k";
 		}
 		return text;
 	}

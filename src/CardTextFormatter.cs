@@ -26,7 +26,7 @@ public class CardTextFormatter
 		{
 			return string.Empty;
 		}
-		return LMMonoSingleton<LocManager>.GetInstance().btc(winType);
+		return LMMonoSingleton<LocManager>.GetInstance().GetText(winType);
 	}
 
 	public static LocKeys2 JudgeWinType(int[] cards)
@@ -149,7 +149,7 @@ public class CardTextFormatter
 		{
 			return string.Empty;
 		}
-		return LMMonoSingleton<LocManager>.GetInstance().btc(winType);
+		return LMMonoSingleton<LocManager>.GetInstance().GetText(winType);
 	}
 
 	private static bool IsTwinSeries()

@@ -139,6 +139,6 @@ public class CardTypeJudge
 		{
 			return string.Empty;
 		}
-		return LMMonoSingleton<LocManager>.GetInstance().btc(winType);
+		return LMMonoSingleton<LocManager>.GetInstance().GetText(winType);
 	}
 }

@@ -39,7 +39,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 		base.gameObject.SetActive(value: true);
 		// The type label starts hidden. Only bet types 101 to 104 switch it back on below.
 		typeText.gameObject.SetActive(value: false);
-		betText.text = CoinFormatter.bdn(oneBetData.betJetton);
+		betText.text = CoinFormatter.MoneyMinus(oneBetData.betJetton);
 		betText.transform.parent.GetComponent<Image>().enabled = false;
 		// When the "Screen" preference is not 1, stakes of 1000 or more are abbreviated with
 		// integer division, so 1500 shows as "1k" and 999999 as "999k".
@@ -71,8 +71,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 		}
 		// The cast truncates toward zero, so 74.9 shows as 74. The math runs in float, so very
 		// large stakes lose precision before the cast.
-		disCountText.text = CoinFormatter.bdm((int)num);
-		subText.text = CoinFormatter.bdn(oneBetData.actualBetJetton);
+		disCountText.text = CoinFormatter.MoneyMinus((int)num);
+		subText.text = CoinFormatter.MoneyMinus(oneBetData.actualBetJetton);
 		// For rows where isIn is true, textWl is left as it was, so a reused row keeps its earlier
 		// result text and color.
 		if (!isIn)
@@ -88,7 +88,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			{
 				// win is scaled by 10000 and divided as an integer, so 25000 shows as "+2" and
 				// anything under 10000 shows as "+0".
-				textWl.text = "+" + CoinFormatter.bdn(oneBetData.win / 10000);
+				textWl.text = "+" + CoinFormatter.MoneyMinus(oneBetData.win / 10000);
 			}
 			else
 			{
@@ -156,7 +156,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			break;
 		case 3:
 		case 23:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DFRONT);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DFRONT);
 			typeText.fontSize = 25;
 			// 2D front uses slots 0 and 1.
 			for (int l = 0; l < 2; l++)
@@ -167,7 +167,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			break;
 		case 4:
 		case 24:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DMIDDLE);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DMIDDLE);
 			typeText.fontSize = 25;
 			// 2D middle maps betNumber[0..1] onto slots 1 and 2.
 			for (int n = 1; n < 3; n++)
@@ -178,7 +178,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			break;
 		case 5:
 		case 25:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DREAR);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DREAR);
 			typeText.fontSize = 25;
 			// 2D rear maps betNumber[0..1] onto slots 2 and 3.
 			for (int num4 = 2; num4 < 4; num4++)
@@ -202,13 +202,13 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oneBetData.betNumber;
 			break;
 		case 103:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Head);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Head);
 			typeText.gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oneBetData.betNumber;
 			break;
 		case 104:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Tail);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Tail);
 			typeText.gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oneBetData.betNumber;
@@ -273,7 +273,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 		// again.
 		typeText.gameObject.SetActive(value: false);
 		base.gameObject.SetActive(value: true);
-		betText.text = CoinFormatter.bdn(oneBetData.betJetton);
+		betText.text = CoinFormatter.MoneyMinus(oneBetData.betJetton);
 		betText.transform.parent.GetComponent<Image>().enabled = false;
 		// Unlike the history path, the stake is never abbreviated here. The "Screen" preference
 		// only picks the pair of font sizes, 30/40 when it is 1 and 20/30 otherwise.
@@ -298,7 +298,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 		}
 		// The net amount comes from betActualJetton on this message type, while history records
 		// use actualBetJetton.
-		subText.text = CoinFormatter.bdn(oneBetData.betActualJetton);
+		subText.text = CoinFormatter.MoneyMinus(oneBetData.betActualJetton);
 		double num = 0.0;
 		if (oneBetData.odds < 0)
 		{
@@ -310,7 +310,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 		{
 			num = oneBetData.betJetton * (oneBetData.disc / 10000f);
 		}
-		disCountText.text = CoinFormatter.bdm((int)num);
+		disCountText.text = CoinFormatter.MoneyMinus((int)num);
 		WriteAllCoinData.SetOddsMultiplierLabel(oddsText[0], oneBetData.odds);
 		// Here the room is read from the bet itself, not from a parameter.
 		if (oneBetData.roomType <= 2)
@@ -364,7 +364,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			break;
 		case 3:
 		case 23:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DFRONT);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DFRONT);
 			typeText.fontSize = 25;
 			for (int l = 0; l < 2; l++)
 			{
@@ -374,7 +374,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			break;
 		case 4:
 		case 24:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DMIDDLE);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DMIDDLE);
 			typeText.fontSize = 25;
 			for (int n = 1; n < 3; n++)
 			{
@@ -384,7 +384,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			break;
 		case 5:
 		case 25:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DREAR);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DREAR);
 			typeText.fontSize = 25;
 			for (int num2 = 2; num2 < 4; num2++)
 			{
@@ -405,13 +405,13 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oneBetData.betNumber;
 			break;
 		case 103:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Head);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Head);
 			typeText.gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oneBetData.betNumber;
 			break;
 		case 104:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Tail);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Tail);
 			typeText.gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oneBetData.betNumber;
@@ -473,7 +473,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 	{
 		typeText.gameObject.SetActive(value: false);
 		base.gameObject.SetActive(value: true);
-		betText.text = CoinFormatter.bdn(oneBetData.betJetton);
+		betText.text = CoinFormatter.MoneyMinus(oneBetData.betJetton);
 		betText.transform.parent.GetComponent<Image>().enabled = false;
 		// The "Screen" preference value 1 selects the larger font pair.
 		if (PlayerPrefs.GetInt("Screen") == 1)
@@ -495,7 +495,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 		{
 			betText.fontSize = 30;
 		}
-		subText.text = CoinFormatter.bdn(oneBetData.betActualJetton);
+		subText.text = CoinFormatter.MoneyMinus(oneBetData.betActualJetton);
 		double num = 0.0;
 		if (oneBetData.odds < 0)
 		{
@@ -505,7 +505,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 		{
 			num = oneBetData.betJetton * (oneBetData.disc / 10000f);
 		}
-		disCountText.text = CoinFormatter.bdm((int)num);
+		disCountText.text = CoinFormatter.MoneyMinus((int)num);
 		WriteAllCoinData.SetOddsMultiplierLabel(oddsText[0], oneBetData.odds);
 		// Only rooms 2 and below clear the digit slots before the switch enables the needed ones.
 		if (oneBetData.roomType <= 2)
@@ -556,7 +556,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			break;
 		case 3:
 		case 23:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DFRONT);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DFRONT);
 			typeText.fontSize = 25;
 			for (int l = 0; l < 2; l++)
 			{
@@ -566,7 +566,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			break;
 		case 4:
 		case 24:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DMIDDLE);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DMIDDLE);
 			typeText.fontSize = 25;
 			for (int n = 1; n < 3; n++)
 			{
@@ -576,7 +576,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			break;
 		case 5:
 		case 25:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DREAR);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DREAR);
 			typeText.fontSize = 25;
 			for (int num2 = 2; num2 < 4; num2++)
 			{
@@ -597,13 +597,13 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oneBetData.betNumber;
 			break;
 		case 103:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Head);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Head);
 			typeText.gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oneBetData.betNumber;
 			break;
 		case 104:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Tail);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Tail);
 			typeText.gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oneBetData.betNumber;
@@ -651,7 +651,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 	{
 		base.gameObject.SetActive(value: true);
 		typeText.gameObject.SetActive(value: false);
-		betText.text = CoinFormatter.bdn(oneBetData.betJetton);
+		betText.text = CoinFormatter.MoneyMinus(oneBetData.betJetton);
 		betText.transform.parent.GetComponent<Image>().enabled = false;
 		// Abbreviation uses integer division, so 1999 shows as "1k".
 		if (PlayerPrefs.GetInt("Screen") != 1 && oneBetData.betJetton >= 1000L)
@@ -676,8 +676,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 		{
 			num = oneBetData.betJetton * (oneBetData.disc / 10000f);
 		}
-		disCountText.text = CoinFormatter.bdm((int)num);
-		subText.text = CoinFormatter.bdn(oneBetData.actualBetJetton);
+		disCountText.text = CoinFormatter.MoneyMinus((int)num);
+		subText.text = CoinFormatter.MoneyMinus(oneBetData.actualBetJetton);
 		// textWl is only rewritten for rows where isIn is false.
 		if (!isIn)
 		{
@@ -689,7 +689,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			else if (oneBetData.win > 0)
 			{
 				// Integer division by 10000, so 9999 shows as "+0".
-				textWl.text = "+" + CoinFormatter.bdn(oneBetData.win / 10000);
+				textWl.text = "+" + CoinFormatter.MoneyMinus(oneBetData.win / 10000);
 			}
 			else
 			{
@@ -743,7 +743,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			break;
 		case 3:
 		case 23:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DFRONT);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DFRONT);
 			typeText.fontSize = 25;
 			for (int l = 0; l < 2; l++)
 			{
@@ -753,7 +753,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			break;
 		case 4:
 		case 24:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DMIDDLE);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DMIDDLE);
 			typeText.fontSize = 25;
 			for (int n = 1; n < 3; n++)
 			{
@@ -763,7 +763,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			break;
 		case 5:
 		case 25:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DREAR);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DREAR);
 			typeText.fontSize = 25;
 			for (int num4 = 2; num4 < 4; num4++)
 			{
@@ -784,13 +784,13 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 			itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oneBetData.betNumber;
 			break;
 		case 103:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Head);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Head);
 			typeText.gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oneBetData.betNumber;
 			break;
 		case 104:
-			typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Tail);
+			typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Tail);
 			typeText.gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
 			itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oneBetData.betNumber;

@@ -53,10 +53,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 			typeT.text = typeA[(oB.betType - 801) / 4];
 			break;
 		case "HEAD":
-			typeT.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Head);
+			typeT.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Head);
 			break;
 		case "TAIL":
-			typeT.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Tail);
+			typeT.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Tail);
 			break;
 		}
 		typeT.horizontalOverflow = HorizontalWrapMode.Overflow;
@@ -81,7 +81,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 		{
 			WriteAllCoinData.SetOddsMultiplierLabel(oddsText[0].GetComponent<Text>(), oB.odds);
 		}
-		betText.text = CoinFormatter.bdn(oB.betJetton);
+		betText.text = CoinFormatter.MoneyMinus(oB.betJetton);
 		// When the screen mode is not 1, stakes of 1000 or more are cut to whole thousands with
 		// integer division. For example, 2500 shows as "2k".
 		if (PlayerPrefs.GetInt("Screen") != 1 && oB.betJetton >= 1000)
@@ -106,8 +106,8 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 		num = ((oB.odds >= 0) ? ((float)oB.betJetton * ((float)oB.disc / 10000f)) : ((float)oB.betJetton * (1f - (float)oB.odds / 10000f) * ((float)oB.disc / 10000f)));
 		// The value is truncated toward zero by the int cast. It is computed in float, so large
 		// stakes lose precision.
-		disText.text = CoinFormatter.bdm((int)num);
-		subText.text = CoinFormatter.bdn(oB.actualBetJetton);
+		disText.text = CoinFormatter.MoneyMinus((int)num);
+		subText.text = CoinFormatter.MoneyMinus(oB.actualBetJetton);
 		// Simulated rows leave the result text and colour as they were.
 		if (!isSim)
 		{
@@ -121,7 +121,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 			}
 			else if (oB.win > 0)
 			{
-				textWl.text = "+" + CoinFormatter.bdn(oB.win / 10000);
+				textWl.text = "+" + CoinFormatter.MoneyMinus(oB.win / 10000);
 			}
 			else
 			{
@@ -138,16 +138,16 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 		switch (type)
 		{
 		case 0:
-			result = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Big);
+			result = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Big);
 			break;
 		case 1:
-			result = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Small);
+			result = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Small);
 			break;
 		case 2:
-			result = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_ODD);
+			result = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_ODD);
 			break;
 		case 3:
-			result = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Even);
+			result = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Even);
 			break;
 		}
 		return result;
@@ -167,10 +167,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 			typeT.text = typeA[(oB.betType - 801) / 4];
 			break;
 		case "HEAD":
-			typeT.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Head);
+			typeT.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Head);
 			break;
 		case "TAIL":
-			typeT.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Tail);
+			typeT.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Tail);
 			break;
 		}
 		if (guessME.transform.Find("Label") == null)
@@ -189,7 +189,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 		{
 			WriteAllCoinData.SetOddsMultiplierLabel(oddsText[0].GetComponent<Text>(), oB.odds);
 		}
-		betText.text = CoinFormatter.bdn(oB.betJetton);
+		betText.text = CoinFormatter.MoneyMinus(oB.betJetton);
 		betText.transform.parent.GetComponent<Image>().enabled = false;
 		if (PlayerPrefs.GetInt("Screen") == 1)
 		{
@@ -212,9 +212,9 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 		}
 		double num = 0.0;
 		num = ((oB.odds >= 0) ? ((float)oB.betJetton * ((float)oB.disc / 10000f)) : ((float)oB.betJetton * (1f - (float)oB.odds / 10000f) * ((float)oB.disc / 10000f)));
-		disText.text = CoinFormatter.bdm((int)num);
+		disText.text = CoinFormatter.MoneyMinus((int)num);
 		// Live bets read betActualJetton, while history records read actualBetJetton.
-		subText.text = CoinFormatter.bdn(oB.betActualJetton);
+		subText.text = CoinFormatter.MoneyMinus(oB.betActualJetton);
 		base.gameObject.SetActive(value: true);
 		textWl.color = new Color(0.24f, 0.6f, 0f, 1f);
 		textWl.text = tex;
@@ -230,10 +230,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 			typeT.text = typeA[(oB.betType - 801) / 4];
 			break;
 		case "HEAD":
-			typeT.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Head);
+			typeT.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Head);
 			break;
 		case "TAIL":
-			typeT.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Tail);
+			typeT.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Tail);
 			break;
 		}
 		if (guessME.transform.Find("Label") == null)
@@ -252,7 +252,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 		{
 			WriteAllCoinData.SetOddsMultiplierLabel(oddsText[0].GetComponent<Text>(), oB.odds);
 		}
-		betText.text = CoinFormatter.bdn(oB.betJetton);
+		betText.text = CoinFormatter.MoneyMinus(oB.betJetton);
 		betText.transform.parent.GetComponent<Image>().enabled = false;
 		if (PlayerPrefs.GetInt("Screen") == 1)
 		{
@@ -275,8 +275,8 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 		}
 		double num = 0.0;
 		num = ((oB.odds >= 0) ? ((float)oB.betJetton * ((float)oB.disc / 10000f)) : ((float)oB.betJetton * (1f - (float)oB.odds / 10000f) * ((float)oB.disc / 10000f)));
-		disText.text = CoinFormatter.bdm((int)num);
-		subText.text = CoinFormatter.bdn(oB.betActualJetton);
+		disText.text = CoinFormatter.MoneyMinus((int)num);
+		subText.text = CoinFormatter.MoneyMinus(oB.betActualJetton);
 		base.gameObject.SetActive(value: true);
 		textWl.color = new Color(0.24f, 0.6f, 0f, 1f);
 		textWl.text = tex;
@@ -295,10 +295,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 			typeT.text = typeA[(oB.betType - 801) / 4];
 			break;
 		case "HEAD":
-			typeT.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Head);
+			typeT.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Head);
 			break;
 		case "TAIL":
-			typeT.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Tail);
+			typeT.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Tail);
 			break;
 		}
 		typeT.horizontalOverflow = HorizontalWrapMode.Overflow;
@@ -318,7 +318,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 		{
 			WriteAllCoinData.SetOddsMultiplierLabel(oddsText[0].GetComponent<Text>(), oB.odds);
 		}
-		betText.text = CoinFormatter.bdn(oB.betJetton);
+		betText.text = CoinFormatter.MoneyMinus(oB.betJetton);
 		if (PlayerPrefs.GetInt("Screen") != 1 && oB.betJetton >= 1000)
 		{
 			betText.text = oB.betJetton / 1000 + "k";
@@ -334,8 +334,8 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 		}
 		double num = 0.0;
 		num = ((oB.odds >= 0) ? ((float)oB.betJetton * ((float)oB.disc / 10000f)) : ((float)oB.betJetton * (1f - (float)oB.odds / 10000f) * ((float)oB.disc / 10000f)));
-		disText.text = CoinFormatter.bdm((int)num);
-		subText.text = CoinFormatter.bdn(oB.actualBetJetton);
+		disText.text = CoinFormatter.MoneyMinus((int)num);
+		subText.text = CoinFormatter.MoneyMinus(oB.actualBetJetton);
 		if (!isSim)
 		{
 			textWl.color = new Color(0.24f, 0.6f, 0f, 1f);
@@ -345,7 +345,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 			}
 			else if (oB.win > 0)
 			{
-				textWl.text = "+" + CoinFormatter.bdn(oB.win / 10000);
+				textWl.text = "+" + CoinFormatter.MoneyMinus(oB.win / 10000);
 			}
 			else
 			{

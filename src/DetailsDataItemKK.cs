@@ -43,8 +43,8 @@ public class DetailsDataItemKK : MonoBehaviour, IBetResultView
 		{
 			0 => "As", 
 			1 => "Kop", 
-			2 => LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Head), 
-			3 => LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Tail), 
+			2 => LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Head), 
+			3 => LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Tail), 
 			_ => string.Empty, 
 		};
 	}
@@ -69,7 +69,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetResultView
 		{
 			WriteAllCoinData.SetOddsMultiplierLabel(oddsText, oB.odds);
 		}
-		betText.text = CoinFormatter.bdn(oB.betJetton);
+		betText.text = CoinFormatter.MoneyMinus(oB.betJetton);
 		if (PlayerPrefs.GetInt("Screen") != 1 && oB.betJetton >= 1000)
 		{
 			betText.text = oB.betJetton / 1000 + "k";
@@ -83,11 +83,11 @@ public class DetailsDataItemKK : MonoBehaviour, IBetResultView
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = CoinFormatter.bdn(oB.actualBetJetton);
+		subText.text = CoinFormatter.MoneyMinus(oB.actualBetJetton);
 		// In history rows the discount ignores odds and is stake * disc/10000, truncated toward
 		// zero. For example, 2000 * 500/10000 = 100. Result rows apply the negative-odds factor
 		// instead.
-		disText.text = CoinFormatter.bdn((long)((float)oB.betJetton * ((float)oB.disc / 10000f)));
+		disText.text = CoinFormatter.MoneyMinus((long)((float)oB.betJetton * ((float)oB.disc / 10000f)));
 		if (isSim)
 		{
 			return;
@@ -99,7 +99,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetResultView
 		}
 		else if (oB.win > 0)
 		{
-			textWl.text = "+" + CoinFormatter.bdn(oB.win / 10000);
+			textWl.text = "+" + CoinFormatter.MoneyMinus(oB.win / 10000);
 		}
 		else
 		{
@@ -122,16 +122,16 @@ public class DetailsDataItemKK : MonoBehaviour, IBetResultView
 		switch (type)
 		{
 		case 0:
-			result = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Big);
+			result = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Big);
 			break;
 		case 1:
-			result = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Small);
+			result = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Small);
 			break;
 		case 2:
-			result = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_ODD);
+			result = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_ODD);
 			break;
 		case 3:
-			result = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Even);
+			result = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Even);
 			break;
 		}
 		return result;
@@ -158,7 +158,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetResultView
 		{
 			WriteAllCoinData.SetOddsMultiplierLabel(oddsText, oB.odds);
 		}
-		betText.text = CoinFormatter.bdn(oB.betJetton);
+		betText.text = CoinFormatter.MoneyMinus(oB.betJetton);
 		betText.transform.parent.GetComponent<Image>().enabled = false;
 		if (PlayerPrefs.GetInt("Screen") == 1)
 		{
@@ -183,8 +183,8 @@ public class DetailsDataItemKK : MonoBehaviour, IBetResultView
 		// Same formula as the coin-side row: negative odds scale the stake by (1 - odds/10000)
 		// before the disc/10000 discount.
 		num = ((oB.odds >= 0) ? ((float)oB.betJetton * ((float)oB.disc / 10000f)) : ((float)oB.betJetton * (1f - (float)oB.odds / 10000f) * ((float)oB.disc / 10000f)));
-		disText.text = CoinFormatter.bdm((int)num);
-		subText.text = CoinFormatter.bdn(oB.betActualJetton);
+		disText.text = CoinFormatter.MoneyMinus((int)num);
+		subText.text = CoinFormatter.MoneyMinus(oB.betActualJetton);
 		textWl.color = new Color(0.24f, 0.6f, 0f, 1f);
 		textWl.text = tex;
 	}
@@ -204,7 +204,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetResultView
 		{
 			WriteAllCoinData.SetOddsMultiplierLabel(oddsText, oB.odds);
 		}
-		betText.text = CoinFormatter.bdn(oB.betJetton);
+		betText.text = CoinFormatter.MoneyMinus(oB.betJetton);
 		betText.transform.parent.GetComponent<Image>().enabled = false;
 		if (PlayerPrefs.GetInt("Screen") == 1)
 		{
@@ -227,8 +227,8 @@ public class DetailsDataItemKK : MonoBehaviour, IBetResultView
 		}
 		double num = 0.0;
 		num = ((oB.odds >= 0) ? ((float)oB.betJetton * ((float)oB.disc / 10000f)) : ((float)oB.betJetton * (1f - (float)oB.odds / 10000f) * ((float)oB.disc / 10000f)));
-		disText.text = CoinFormatter.bdm((int)num);
-		subText.text = CoinFormatter.bdn(oB.betActualJetton);
+		disText.text = CoinFormatter.MoneyMinus((int)num);
+		subText.text = CoinFormatter.MoneyMinus(oB.betActualJetton);
 		textWl.color = new Color(0.24f, 0.6f, 0f, 1f);
 		textWl.text = tex;
 	}
@@ -250,7 +250,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetResultView
 		{
 			WriteAllCoinData.SetOddsMultiplierLabel(oddsText, oB.odds);
 		}
-		betText.text = CoinFormatter.bdn(oB.betJetton);
+		betText.text = CoinFormatter.MoneyMinus(oB.betJetton);
 		if (PlayerPrefs.GetInt("Screen") != 1 && oB.betJetton >= 1000)
 		{
 			betText.text = oB.betJetton / 1000 + "k";
@@ -264,8 +264,8 @@ public class DetailsDataItemKK : MonoBehaviour, IBetResultView
 		{
 			betText.fontSize = 40;
 		}
-		subText.text = CoinFormatter.bdn(oB.actualBetJetton);
-		disText.text = CoinFormatter.bdn((long)((float)oB.betJetton * ((float)oB.disc / 10000f)));
+		subText.text = CoinFormatter.MoneyMinus(oB.actualBetJetton);
+		disText.text = CoinFormatter.MoneyMinus((long)((float)oB.betJetton * ((float)oB.disc / 10000f)));
 		if (isSim)
 		{
 			return;
@@ -277,7 +277,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetResultView
 		}
 		else if (oB.win > 0)
 		{
-			textWl.text = "+" + CoinFormatter.bdn(oB.win / 10000);
+			textWl.text = "+" + CoinFormatter.MoneyMinus(oB.win / 10000);
 		}
 		else
 		{

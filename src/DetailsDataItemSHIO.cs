@@ -23,13 +23,13 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetResultView {
 		guessZ.GetComponent<Image> ().sprite = shio [bet.betType - 501];
 		// Sign names sit in consecutive GameTextKey values starting at 43, so betType 501 reads
 		// key 43 and 512 reads key 54.
-		guessZ.transform.Find ("Text").GetComponent<Text> ().text = LMMonoSingleton<LocManager>.GetInstance ().bts ((GameTextKey) (bet.betType - 501 + 43));
+		guessZ.transform.Find ("Text").GetComponent<Text> ().text = LMMonoSingleton<LocManager>.GetInstance ().GetText ((GameTextKey) (bet.betType - 501 + 43));
 		gameObject.SetActive (true);
 		
 		WriteAllCoinData.SetOddsMultiplierLabel (oddsText, bet.odds);
 
-		betText.text = CoinFormatter.bdn (bet.betJetton);
-		subText.text = CoinFormatter.bdn (bet.betActualJetton);
+		betText.text = CoinFormatter.MoneyMinus (bet.betJetton);
+		subText.text = CoinFormatter.MoneyMinus (bet.betActualJetton);
 		
 		betText.transform.parent.GetComponent<Image> ().enabled = false;
 
@@ -59,7 +59,7 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetResultView {
 		}
 
 		// The cast truncates toward zero, so 75.9 shows as 75.
-		disText.text = CoinFormatter.bdm ((int) discount);
+		disText.text = CoinFormatter.MoneyMinus ((int) discount);
 
 		// Open bets always show the message in green; only the history path can switch to red.
 		textWl.color = new Color (0.24f, 0.6f, 0f, 1f);
@@ -68,12 +68,12 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetResultView {
 
 	public void ShowHistoryBet (ClientProto.oneBetHistory_Lottery history, int index, bool showActualOnly, bool option) {
 		guessZ.GetComponent<Image> ().sprite = shio [history.betType - 501];
-		guessZ.transform.Find ("Text").GetComponent<Text> ().text = LMMonoSingleton<LocManager>.GetInstance ().bts ((GameTextKey) (history.betType - 501 + 43));
+		guessZ.transform.Find ("Text").GetComponent<Text> ().text = LMMonoSingleton<LocManager>.GetInstance ().GetText ((GameTextKey) (history.betType - 501 + 43));
 		gameObject.SetActive (true);
 		
 		WriteAllCoinData.SetOddsMultiplierLabel (oddsText, history.odds);
 
-		betText.text = CoinFormatter.bdn (history.betJetton);
+		betText.text = CoinFormatter.MoneyMinus (history.betJetton);
 		// Outside screen mode 1, stakes of 1000 or more are shortened with integer division, so
 		// 1999 shows as "1k".
 		if (PlayerPrefs.GetInt ("Screen") != 1) {
@@ -81,7 +81,7 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetResultView {
 				betText.text = history.betJetton / 1000 + "k";
 			}
 		}
-		subText.text = CoinFormatter.bdn (history.actualBetJetton);
+		subText.text = CoinFormatter.MoneyMinus (history.actualBetJetton);
 		betText.transform.parent.GetComponent<Image> ().enabled = false;
 
 		// History rows size only by stake, whatever the screen mode.
@@ -98,12 +98,12 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetResultView {
 			discount = history.betJetton * (history.disc / 10000f);
 		}
 
-		disText.text = CoinFormatter.bdm ((int) discount);
+		disText.text = CoinFormatter.MoneyMinus ((int) discount);
 
 		// With showActualOnly the win/lose label is left untouched and keeps its earlier text and
 		// colour.
 		if (showActualOnly) {
-			subText.text = CoinFormatter.bdn (history.actualBetJetton);
+			subText.text = CoinFormatter.MoneyMinus (history.actualBetJetton);
 		} else {
 			textWl.color = new Color (0.24f, 0.6f, 0f, 1f);
 
@@ -114,7 +114,7 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetResultView {
 				if (history.win > 0) {
 					// win carries four implied decimals, so 25000 displays as "+2" after integer
 					// division.
-					textWl.text = "+" + CoinFormatter.bdn (history.win / 10000);
+					textWl.text = "+" + CoinFormatter.MoneyMinus (history.win / 10000);
 				} else {
 					textWl.text = "LOSE";
 					textWl.color = new Color (0.87f, 0.18f, 0.18f, 1f);
@@ -135,18 +135,18 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetResultView {
 	/// </summary>
 	public void AddBetHistory (ClientProto.oneBetHistory_Lottery history, int index, bool showActualOnly, bool option) {
 		guessZ.GetComponent<Image> ().sprite = shio [history.betType - 501];
-		guessZ.transform.Find ("Text").GetComponent<Text> ().text = LMMonoSingleton<LocManager>.GetInstance ().bts ((GameTextKey) (history.betType - 501 + 43));
+		guessZ.transform.Find ("Text").GetComponent<Text> ().text = LMMonoSingleton<LocManager>.GetInstance ().GetText ((GameTextKey) (history.betType - 501 + 43));
 		gameObject.SetActive (true);
 
 		WriteAllCoinData.SetOddsMultiplierLabel (oddsText, history.odds);
 
-		betText.text = CoinFormatter.bdn (history.betJetton);
+		betText.text = CoinFormatter.MoneyMinus (history.betJetton);
 		if (PlayerPrefs.GetInt ("Screen") != 1) {
 			if (history.betJetton >= 1000) {
 				betText.text = history.betJetton / 1000 + "k";
 			}
 		}
-		subText.text = CoinFormatter.bdn (history.actualBetJetton);
+		subText.text = CoinFormatter.MoneyMinus (history.actualBetJetton);
 		betText.transform.parent.GetComponent<Image> ().enabled = false;
 
 		if (history.betJetton >= 1000000) {
@@ -162,10 +162,10 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetResultView {
 			discount = history.betJetton * (history.disc / 10000f);
 		}
 
-		disText.text = CoinFormatter.bdm ((int) discount);
+		disText.text = CoinFormatter.MoneyMinus ((int) discount);
 
 		if (showActualOnly) {
-			subText.text = CoinFormatter.bdn (history.actualBetJetton);
+			subText.text = CoinFormatter.MoneyMinus (history.actualBetJetton);
 		} else {
 			textWl.color = new Color (0.24f, 0.6f, 0f, 1f);
 
@@ -173,7 +173,7 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetResultView {
 				textWl.text = history.wlShow;
 			} else {
 				if (history.win > 0) {
-					textWl.text = "+" + CoinFormatter.bdn (history.win / 10000);
+					textWl.text = "+" + CoinFormatter.MoneyMinus (history.win / 10000);
 				} else {
 					textWl.text = "LOSE";
 					textWl.color = new Color (0.87f, 0.18f, 0.18f, 1f);
@@ -187,13 +187,13 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetResultView {
 	/// </summary>
 	public void SetBetResult (LotteryProto.oneBet bet, string message) {
 		guessZ.GetComponent<Image> ().sprite = shio [bet.betType - 501];
-		guessZ.transform.Find ("Text").GetComponent<Text> ().text = LMMonoSingleton<LocManager>.GetInstance ().bts ((GameTextKey) (bet.betType - 501 + 43));
+		guessZ.transform.Find ("Text").GetComponent<Text> ().text = LMMonoSingleton<LocManager>.GetInstance ().GetText ((GameTextKey) (bet.betType - 501 + 43));
 		gameObject.SetActive (true);
 
 		WriteAllCoinData.SetOddsMultiplierLabel (oddsText, bet.odds);
 
-		betText.text = CoinFormatter.bdn (bet.betJetton);
-		subText.text = CoinFormatter.bdn (bet.betActualJetton);
+		betText.text = CoinFormatter.MoneyMinus (bet.betJetton);
+		subText.text = CoinFormatter.MoneyMinus (bet.betActualJetton);
 		
 		betText.transform.parent.GetComponent<Image> ().enabled = false;
 
@@ -218,7 +218,7 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetResultView {
 			discount = bet.betJetton * (bet.disc / 10000f);
 		}
 
-		disText.text = CoinFormatter.bdm ((int) discount);
+		disText.text = CoinFormatter.MoneyMinus ((int) discount);
 		
 		textWl.color = new Color (0.24f, 0.6f, 0f, 1f);
 		textWl.text = message;

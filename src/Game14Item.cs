@@ -357,8 +357,8 @@ public class Game14Item : MonoBehaviour
             // Cast to long truncates toward zero, so the shown amounts can be one unit below discN
             // and subtoN, which keep the fraction until GetDiscountTotal and GetSubtotalAmount
             // truncate them the same way.
-            txtDiscount.text = CoinFormatter.GetCurStringValue((long)(total * (disCount / 10000.0f)));
-            txtSubtotal.text = CoinFormatter.GetCurStringValue((long)(total - total * (disCount / 10000.0f)));
+            txtDiscount.text = CoinFormatter.MoneyMinus((long)(total * (disCount / 10000.0f)));
+            txtSubtotal.text = CoinFormatter.MoneyMinus((long)(total - total * (disCount / 10000.0f)));
             discN = total * (disCount / 10000.0f);
             subtoN = total - total * (disCount / 10000.0f);
         }
@@ -367,8 +367,8 @@ public class Game14Item : MonoBehaviour
             // With negative odds the base becomes total * (1 + |odds|) before the discount is
             // applied. With odds -0.5 and total 100, the base is 150; at a 500 discount that gives
             // a discount of 7 and a subtotal of 142 after truncation to long.
-            txtDiscount.text = CoinFormatter.GetCurStringValue((long)(((total * oddsN * -1) + total) * (disCount / 10000.0f)));
-            txtSubtotal.text = CoinFormatter.GetCurStringValue((long)((total * oddsN * -1) + total - ((total * oddsN * -1) + total) * (disCount / 10000.0f)));
+            txtDiscount.text = CoinFormatter.MoneyMinus((long)(((total * oddsN * -1) + total) * (disCount / 10000.0f)));
+            txtSubtotal.text = CoinFormatter.MoneyMinus((long)((total * oddsN * -1) + total - ((total * oddsN * -1) + total) * (disCount / 10000.0f)));
             discN = ((total * oddsN * -1) + total) * (disCount / 10000.0f);
             subtoN = (total * oddsN * -1) + total - ((total * oddsN * -1) + total) * (disCount / 10000.0f);
         }

@@ -166,7 +166,7 @@ public class Game14KembangKempis : GameIDManager
 
         // The message box page is fetched once for both branches. If the page or its
         // UIMessageBoxPage is missing, no dialog appears and no bet is sent.
-        GameObject uiMessageBox = PageManager.bas(PageManager.MessageBoxPageAltPath(), false);
+        GameObject uiMessageBox = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         // A count of zero here means no row had any stake, since any out-of-range row has already
         // returned above.
         if (bets.Count == 0)
@@ -177,10 +177,10 @@ public class Game14KembangKempis : GameIDManager
                 UIMessageBoxPage messageBox = uiMessageBox.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.cbb(MessageBoxType.enMessageBoxType_OK_CACNEL, "Title",
+                    messageBox.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Title",
                         "Please check again the detail", delegate(MessageBoxResult type)
                         {
-                            if (type == MessageBoxResult.OK)
+                            if (type == MessageBoxResult.enButton_OK)
                             {
                                 PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
                             }
@@ -197,7 +197,7 @@ public class Game14KembangKempis : GameIDManager
                 UIMessageBoxPage messageBox = uiMessageBox.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.cbb(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm"
+                    messageBox.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm"
                         , UIGame40Root.Instance.sendText, sendMessageMessageBoxCallback);
                 }
             }
@@ -208,7 +208,7 @@ public class Game14KembangKempis : GameIDManager
     {
         // The popup closes on both OK and cancel, but the bets go out only on OK.
         PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
-        if (type == MessageBoxResult.OK)
+        if (type == MessageBoxResult.enButton_OK)
         {
             Debug.Log("向服务器发送 赌注信息");
             sendMessage();
@@ -217,11 +217,11 @@ public class Game14KembangKempis : GameIDManager
     //向服务器发送信息
     private void sendMessage()
     {
-        LMMonoSingleton<SoundManager>.Instance.PlayEffectSoundOneShot(LMMonoSingleton<LocManager>.Instance.getAudio(SoundIds.BANDERADuQ_UICLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds.BANDERADuQ_UICLICK));
         // The bets list is serialized when sending, so it holds the rows collected by the last
         // OnBetEnd call.
         var str = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET() { betLists = bets.ToArray()});
-        PageManager.bas(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "40", 1, str);
     }
     //接收单个Item的赔率
@@ -273,7 +273,7 @@ public class Game14KembangKempis : GameIDManager
         // formatting the discount and subtotal.
         if (coinSum > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormatter.bdm(coinSum);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormatter.MoneyMinus(coinSum);
         }
         else
         {
@@ -282,8 +282,8 @@ public class Game14KembangKempis : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormatter.bdn(disSum);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormatter.bdn(subSum);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormatter.MoneyMinus(disSum);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormatter.MoneyMinus(subSum);
     }
 
 

@@ -178,8 +178,8 @@ public class Game15Item : MonoBehaviour {
             // text keys 60 and 61, and options 2 and 3 map to keys 58 and 59.
             for (int k = 0; k < typeObj[j].options.Count - 1; k++)
             {
-                typeObj[j].options[k].text = LocManager.GetInstance().txt((GameTextKey)(k >= 2 ? k + 56 : k + 60));
-                typeObj[j].transform.Find("ImageGuess/Text").GetComponent<Text>().text = LocManager.GetInstance().txt(GameTextKey.KEY_GAMETYPE_GUESS);
+                typeObj[j].options[k].text = LocManager.GetInstance().GetText((GameTextKey)(k >= 2 ? k + 56 : k + 60));
+                typeObj[j].transform.Find("ImageGuess/Text").GetComponent<Text>().text = LocManager.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_GUESS);
             }
         }
         txtOdds.verticalOverflow = VerticalWrapMode.Overflow;
@@ -407,8 +407,8 @@ public class Game15Item : MonoBehaviour {
     {
         // The preview uses a fixed factor of 1000 instead of multiple. For example, a stake of 3
         // with a discount of 500 shows a subtotal of 2850 and a discount of 150.
-        txtSubtotal.text = CoinFormatter.GetSortInt((int)(curBets * 1000 - curBets * 1000 * ((float)disNum / 10000)));
-        txtDiscount.text = CoinFormatter.GetSortInt((int)(curBets * 1000 * ((float)disNum / 10000)));
+        txtSubtotal.text = CoinFormatter.MoneyMinus((int)(curBets * 1000 - curBets * 1000 * ((float)disNum / 10000)));
+        txtDiscount.text = CoinFormatter.MoneyMinus((int)(curBets * 1000 * ((float)disNum / 10000)));
         // With no stake or no discount, the placeholder texts are shown instead of the amounts.
         if (curBets == 0 || disNum == 0)
         {

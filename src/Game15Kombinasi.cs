@@ -92,7 +92,7 @@ public class Game15Kombinasi : GameIDManager
 
         }
 
-        GameObject menuRootPage = PageManager.bas(PageManager.MessageBoxPageAltPath(), false);
+        GameObject menuRootPage = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         // The confirm box opens only when at least one line passed. The send happens later, in
         // OnConfirmBets.
         if (bets.Count != 0)
@@ -103,7 +103,7 @@ public class Game15Kombinasi : GameIDManager
                 UIMessageBoxPage messagePage = menuRootPage.GetComponent<UIMessageBoxPage>();
                 if (messagePage != null)
                 {
-                    messagePage.cbb(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hhy().sendText, OnConfirmBets);
+                    messagePage.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hhy().sendText, OnConfirmBets);
                 }
             }
         }
@@ -115,7 +115,7 @@ public class Game15Kombinasi : GameIDManager
                 UIMessageBoxPage messagePage = menuRootPage.GetComponent<UIMessageBoxPage>();
                 if (messagePage != null)
                 {
-                    messagePage.cbb(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", delegate (MessageBoxResult button)
+                    messagePage.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", delegate (MessageBoxResult button)
                     {
                         if (button == MessageBoxResult.enButton_OK)
                         {
@@ -176,12 +176,12 @@ public class Game15Kombinasi : GameIDManager
     /// </summary>
     private void SendBets()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bua(SoundIds.BANDERADuQ_UICLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds.BANDERADuQ_UICLICK));
         string json = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
         {
             betLists = bets.ToArray()
         });
-        PageManager.bas(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         // The net tips page opens before the command is sent, so it is already up when the reply
         // comes back.
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "40", 1, json);
@@ -288,7 +288,7 @@ public class Game15Kombinasi : GameIDManager
 
         }
 
-        GameObject menuRootPage = PageManager.bas(PageManager.MessageBoxPageAltPath(), false);
+        GameObject menuRootPage = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
@@ -297,7 +297,7 @@ public class Game15Kombinasi : GameIDManager
                 UIMessageBoxPage messagePage = menuRootPage.GetComponent<UIMessageBoxPage>();
                 if (messagePage != null)
                 {
-                    messagePage.cbb(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hhy().sendText, OnConfirmBets);
+                    messagePage.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hhy().sendText, OnConfirmBets);
                 }
             }
         }
@@ -309,7 +309,7 @@ public class Game15Kombinasi : GameIDManager
                 UIMessageBoxPage messagePage = menuRootPage.GetComponent<UIMessageBoxPage>();
                 if (messagePage != null)
                 {
-                    messagePage.cbb(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", delegate (MessageBoxResult button)
+                    messagePage.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", delegate (MessageBoxResult button)
                     {
                         if (button == MessageBoxResult.enButton_OK)
                         {
@@ -375,7 +375,7 @@ public class Game15Kombinasi : GameIDManager
         // even when they are not 0.
         if (num > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormatter.bdm(num);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormatter.MoneyMinus(num);
         }
         else
         {
@@ -384,8 +384,8 @@ public class Game15Kombinasi : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormatter.bdn(num2);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormatter.bdn(num3);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormatter.MoneyMinus(num2);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormatter.MoneyMinus(num3);
     }
 
     public override void OnPlayerJoined(int items)

@@ -210,7 +210,7 @@ public class Game16QuickBet : GameIDManager
 
 
         LMMonoSingleton<SoundManager>.GetInstance()
-            .bzq(LMMonoSingleton<LocManager>.GetInstance().bua(SoundIds.BANDERADuQ_UICLICK));
+            .PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds.BANDERADuQ_UICLICK));
 
 
         CS_SUBS_SEND_BET bet = new CS_SUBS_SEND_BET();
@@ -230,7 +230,7 @@ public class Game16QuickBet : GameIDManager
         string content = JsonUtility.ToJson(bet);
 
         // The network tips page is shown before the command is sent.
-        PageManager.bas(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "40", 1, content);
     }
 
@@ -414,11 +414,11 @@ public class Game16QuickBet : GameIDManager
                 // disc_normal is in ten-thousandths, so the cost is the entered amount times the
                 // multiple, less the discount. For example, 5 × 1000 × (1 − 500/10000) = 4750.
                 long discNum = (long) (int.Parse(curBet) * multiple * (1f - curRoomOne.disc.disc_normal / 10000f));
-                pay.text = CoinFormatter.bdn(discNum);
+                pay.text = CoinFormatter.MoneyMinus(discNum);
                 // The payout shown is the win plus the discounted cost. For example, with the cost
                 // above and a rate of 1.9, this is 5 × 1000 × 1.9 + 4750 = 14250.
                 long winAmount = (long) (int.Parse(curBet) * multiple * itemMoney);
-                payOut.text = CoinFormatter.bdn(winAmount + discNum);
+                payOut.text = CoinFormatter.MoneyMinus(winAmount + discNum);
             }
         }
         else

@@ -354,8 +354,8 @@ public class Game1Item : MonoBehaviour
 	{
 		// The discount is in units of 1/10000. For a bet of 100, multiple 2 and disc 500: discount
 		// = 200 × 0.05 = 10 and subtotal = 190. The cast truncates any fraction.
-		txtSubtotal.text = CoinFormatter.FormatCoin ((long)(betMoney * multiple - betMoney * multiple * (disCount / 10000.0f)));//小結更新
-		txtDiscount.text = CoinFormatter.FormatCoin ((long)(betMoney * multiple * (disCount / 10000.0f)));						//折扣更新
+		txtSubtotal.text = CoinFormatter.MoneyMinus ((long)(betMoney * multiple - betMoney * multiple * (disCount / 10000.0f)));//小結更新
+		txtDiscount.text = CoinFormatter.MoneyMinus ((long)(betMoney * multiple * (disCount / 10000.0f)));						//折扣更新
 
 		// With no discount or no amount, the placeholder texts show instead of the figures.
 		if (disCount == 0 || betMoney == 0) {

@@ -501,19 +501,19 @@ public class Game2Item : MonoBehaviour
         }
         else if (numBet[3] != -1 && numBet[2] != -1 && numBet[1] == -1 && numBet[0] == -1)
         {
-            type = LMMonoSingleton<LocManager>.GetInstance().GetString(GameTextKey.KEY_GAMETYPE_2DREAR);
+            type = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DREAR);
             numType = 5;
             curDisNum = discT.disc_2d;
         }
         else if (numBet[3] == -1 && numBet[2] != -1 && numBet[1] != -1 && numBet[0] == -1)
         {
-            type = LMMonoSingleton<LocManager>.GetInstance().GetString(GameTextKey.KEY_GAMETYPE_2DMIDDLE);
+            type = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DMIDDLE);
             numType = 4;
             curDisNum = discT.disc_2d;
         }
         else if (numBet[3] == -1 && numBet[2] == -1 && numBet[1] != -1 && numBet[0] != -1)
         {
-            type = LMMonoSingleton<LocManager>.GetInstance().GetString(GameTextKey.KEY_GAMETYPE_2DFRONT);
+            type = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DFRONT);
             numType = 3;
             curDisNum = discT.disc_2d;
         }
@@ -602,8 +602,8 @@ public class Game2Item : MonoBehaviour
     {
         // This shows stake times 1000, so the on-screen amounts are in units 1000 times the stake.
         // Example: stake 5, disc 1000 gives a subtotal of 4500 and a discount of 500.
-        txtSubtotal.text = CoinFormatter.ShowNumCarry((long)(bet * 1000 - bet * 1000 * (dis / 10000)));
-        txtDiscount.text = CoinFormatter.ShowNumCarry((long)(bet * 1000 * (dis / 10000)));
+        txtSubtotal.text = CoinFormatter.MoneyMinus((long)(bet * 1000 - bet * 1000 * (dis / 10000)));
+        txtDiscount.text = CoinFormatter.MoneyMinus((long)(bet * 1000 * (dis / 10000)));
         if (bet <= 0)
         {
             transform.Find("TextDis").GetComponent<Text>().enabled = false;

@@ -171,7 +171,7 @@ public class Game2Special : GameIDManager
             }
         }
 
-        GameObject msgBox = PageManager.FindUI(PageManager.MessageBoxPageAltPath(), false);
+        GameObject msgBox = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         // The bets are sent only after the user presses OK in the confirmation box. If the box or
         // its page component cannot be found, nothing is shown and nothing is sent.
         if (bets.Count != 0)
@@ -183,11 +183,11 @@ public class Game2Special : GameIDManager
                 UIMessageBoxPage msgPage = msgBox.GetComponent<UIMessageBoxPage>();
                 if (msgPage != null)
                 {
-                    msgPage.ShowMsgBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.instance.sendText, (MessageBoxCallback)(a =>
+                    msgPage.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.instance.sendText, (MessageBoxCallback)(a =>
                     {
                         PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
 
-                        if (a == MessageBoxResult.OK)
+                        if (a == MessageBoxResult.enButton_OK)
                         {
                             Debug.Log("向服务器发送 赌注信息");
                             SendMesgToServer();
@@ -215,9 +215,9 @@ public class Game2Special : GameIDManager
                 UIMessageBoxPage msgPage = msgBox.GetComponent<UIMessageBoxPage>();
                 if (msgPage != null)
                 {
-                    msgPage.ShowMsgBox(MessageBoxType.enMessageBoxType_OK,"Title", "Please check again the detail ", (a) =>
+                    msgPage.SetMessageBox(MessageBoxType.enMessageBoxType_OK,"Title", "Please check again the detail ", (a) =>
                     {
-                        if (a == MessageBoxResult.OK)
+                        if (a == MessageBoxResult.enButton_OK)
                         {
                             PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
                         }
@@ -236,14 +236,14 @@ public class Game2Special : GameIDManager
 
     private void SendMesgToServer()
     {
-        SoundManager.GetInstance().PlayEffectAudio(LocManager.GetInstance().GetAudioClipWithType(SoundIds.BANDERADuQ_UICLICK));
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds.BANDERADuQ_UICLICK));
 
         // All collected rows go in one request as a single JSON payload.
         string sendInfo = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET()
         {
             betLists = bets.ToArray(),
         });
-        PageManager.FindUI(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "40", 1, sendInfo);
     }
 
@@ -368,7 +368,7 @@ public class Game2Special : GameIDManager
         // displayed.
         if (money > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormatter.GetMoneyEx(money);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormatter.MoneyMinus(money);
         }
         else
         {
@@ -377,8 +377,8 @@ public class Game2Special : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormatter.GetMoneyEx(allpri);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormatter.GetMoneyEx(sub);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormatter.MoneyMinus(allpri);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormatter.MoneyMinus(sub);
     }
 
 

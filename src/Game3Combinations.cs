@@ -145,7 +145,7 @@ public class Game3Combinations : GameIDManager
             UIMessageBoxPage uiBox = mm.GetComponent<UIMessageBoxPage>();
             if (uiBox != null)
             {
-                uiBox.ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText,
+                uiBox.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText,
                     OnBetGenerateNetMsg);
             }
         }
@@ -633,7 +633,7 @@ public class Game3Combinations : GameIDManager
     {
         // The box is closed before sending, whichever button was pressed.
         PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
-        if (result == MessageBoxResult.BTN_TYPE_OK)//确定投注按钮
+        if (result == MessageBoxResult.enButton_OK)//确定投注按钮
         {
             Debug.Log("向服务器发送 赌注信息");
             SendGenerate();
@@ -643,7 +643,7 @@ public class Game3Combinations : GameIDManager
     // 私有方法 SendGenerate
     private void SendGenerate()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayAudioByKey(LMMonoSingleton<LocManager>.GetInstance().GetSoundKey(SoundIds.BANDERADuQ_UICLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds.BANDERADuQ_UICLICK));
         string betNumberPro = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
         { betLists = oneBet.ToArray() });
         PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
@@ -702,12 +702,12 @@ public class Game3Combinations : GameIDManager
         allMoney.SetActive(true);
         allMoney.transform.localPosition =
             new Vector2(529f, -allTNums1.Count * 80f - 60f);
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = CoinFormatter.FormatCoin(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = CoinFormatter.MoneyMinus(long.Parse(curBetNum) * multiple * allTNums1.Count);
         // Discount is rounded down per bet before being multiplied by the count. disc_2d is in
         // units of 1/10000, so 500 means 5%: 100 per bet gives 5 each.
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = CoinFormatter.FormatCoin((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = CoinFormatter.MoneyMinus((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
         allMoney.transform.Find("TextSub").GetComponent<Text>().text =
-            CoinFormatter.FormatCoin((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
+            CoinFormatter.MoneyMinus((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
     }
     // 私有方法 OpenUpdateS
     private void OpenUpdateS()
@@ -741,11 +741,11 @@ public class Game3Combinations : GameIDManager
         allMoney.transform.localPosition =
             new Vector2(571.5f, -allTNums1.Count * 163 - 80);
         allMoney.transform.Find("TextBet").GetComponent<Text>().text =
-            CoinFormatter.FormatCoin(long.Parse(curBetNum) * multiple * allTNums1.Count);
+            CoinFormatter.MoneyMinus(long.Parse(curBetNum) * multiple * allTNums1.Count);
         allMoney.transform.Find("TextDis").GetComponent<Text>().text =
-            CoinFormatter.FormatCoin((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
+            CoinFormatter.MoneyMinus((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
         allMoney.transform.Find("TextSub").GetComponent<Text>().text =
-            CoinFormatter.FormatCoin((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
+            CoinFormatter.MoneyMinus((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
     }
     // 公共方法 SetRoomData
     /// <summary>

@@ -151,14 +151,14 @@ public class Game3Item : MonoBehaviour
             // Discount rates are in units of 1/10000 and the result is truncated toward zero.
             // Example: val "100", multiple 2, disc_2d 500 gives 200 × 0.05 = 10 discount and 190
             // subtotal. The product goes through float, so very large stakes can lose precision.
-            txtDiscount.text = CoinFormatter.bdn((long)(long.Parse(val) * multiple * (betInfo.disc.disc_2d / 10000f)));
-            txtSubtotal.text = CoinFormatter.bdn(((long.Parse(val) * multiple) - (long)(long.Parse(val) * multiple * betInfo.disc.disc_2d / 10000f)));
+            txtDiscount.text = CoinFormatter.MoneyMinus((long)(long.Parse(val) * multiple * (betInfo.disc.disc_2d / 10000f)));
+            txtSubtotal.text = CoinFormatter.MoneyMinus(((long.Parse(val) * multiple) - (long)(long.Parse(val) * multiple * betInfo.disc.disc_2d / 10000f)));
             // The last character picks which two of the four slots show the digits: F uses 0–1, M
             // uses 1–2 and R uses 2–3. numType becomes 3, 4 or 5 to match.
             switch (val1.Substring(val1.Length - 1, 1))
             {
                 case "F":
-                    txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().bts(GameTextKey.KEY_GAMETYPE_FRONT);
+                    txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_FRONT);
                     numsBtn[0].transform.Find("TextNum").GetComponent<Text>().text = val1[0].ToString();
                     numsBtn[1].transform.Find("TextNum").GetComponent<Text>().text = val1[1].ToString();
                     numsBtn[2].transform.Find("TextNum").gameObject.SetActive(false);
@@ -166,7 +166,7 @@ public class Game3Item : MonoBehaviour
                     numType = 3;
                     break;
                 case "M":
-                    txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().bts(GameTextKey.KEY_GAMETYPE_MIDDLE1);
+                    txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_MIDDLE1);
                     numsBtn[1].transform.Find("TextNum").GetComponent<Text>().text = val1[0].ToString();
                     numsBtn[2].transform.Find("TextNum").GetComponent<Text>().text = val1[1].ToString();
                     numsBtn[0].transform.Find("TextNum").gameObject.SetActive(false);
@@ -174,7 +174,7 @@ public class Game3Item : MonoBehaviour
                     numType = 4;
                     break;
                 case "R":
-                    txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().bts(GameTextKey.KEY_GAMETYPE_REAR);
+                    txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_REAR);
                     numsBtn[2].transform.Find("TextNum").GetComponent<Text>().text = val1[0].ToString();
                     numsBtn[3].transform.Find("TextNum").GetComponent<Text>().text = val1[1].ToString();
                     numsBtn[0].transform.Find("TextNum").gameObject.SetActive(false);
@@ -188,8 +188,8 @@ public class Game3Item : MonoBehaviour
             txtType.text = "3D";
             numsBtn[0].transform.Find("TextNum").gameObject.SetActive(false);
             numType = 2;
-            txtDiscount.text = CoinFormatter.bdn((long)(long.Parse(val) * multiple * betInfo.disc.disc_3d / 10000f));
-            txtSubtotal.text = CoinFormatter.bdn(((long.Parse(val) * multiple) - (long)(long.Parse(val) * multiple * betInfo.disc.disc_3d / 10000f)));
+            txtDiscount.text = CoinFormatter.MoneyMinus((long)(long.Parse(val) * multiple * betInfo.disc.disc_3d / 10000f));
+            txtSubtotal.text = CoinFormatter.MoneyMinus(((long.Parse(val) * multiple) - (long)(long.Parse(val) * multiple * betInfo.disc.disc_3d / 10000f)));
         }
         else
         {
@@ -198,8 +198,8 @@ public class Game3Item : MonoBehaviour
             // The discount is computed once and reused, so the subtotal subtracts exactly the
             // truncated value that is displayed.
             long ttt = (long)(long.Parse(val) * multiple * (betInfo.disc.disc_4d / 10000f));
-            txtDiscount.text = CoinFormatter.bdn(ttt);
-            txtSubtotal.text = CoinFormatter.bdn(((long.Parse(val) * multiple) - ttt));
+            txtDiscount.text = CoinFormatter.MoneyMinus(ttt);
+            txtSubtotal.text = CoinFormatter.MoneyMinus(((long.Parse(val) * multiple) - ttt));
         }
         // When this mode is 2, bet types move into the 20s range (1→21, 2→22, 3–5→23–25). Every
         // later lookup in the odds, block and fixed-odds tables uses the shifted value.
@@ -352,12 +352,12 @@ public class Game3Item : MonoBehaviour
 
             txtType.transform.Find("TYPEM").gameObject.SetActive(true);
             txtType.text = "2D";
-            txtDiscount.text = CoinFormatter.bdn((long)(long.Parse(val) * multiple * (betInfo.disc.disc_2d / 10000f)));
-            txtSubtotal.text = CoinFormatter.bdn(((long.Parse(val) * multiple) - (long)(long.Parse(val) * multiple * betInfo.disc.disc_2d / 10000f)));
+            txtDiscount.text = CoinFormatter.MoneyMinus((long)(long.Parse(val) * multiple * (betInfo.disc.disc_2d / 10000f)));
+            txtSubtotal.text = CoinFormatter.MoneyMinus(((long.Parse(val) * multiple) - (long)(long.Parse(val) * multiple * betInfo.disc.disc_2d / 10000f)));
             switch (val1.Substring(val1.Length - 1, 1))
             {
                 case "F":
-                    txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().bts(GameTextKey.KEY_GAMETYPE_FRONT);
+                    txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_FRONT);
                     numsBtn[0].transform.Find("TextNum").GetComponent<Text>().text = val1[0].ToString();
                     numsBtn[1].transform.Find("TextNum").GetComponent<Text>().text = val1[1].ToString();
                     numsBtn[2].transform.Find("TextNum").gameObject.SetActive(false);
@@ -365,7 +365,7 @@ public class Game3Item : MonoBehaviour
                     numType = 3;
                     break;
                 case "M":
-                    txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().bts(GameTextKey.KEY_GAMETYPE_MIDDLE1);
+                    txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_MIDDLE1);
                     numsBtn[1].transform.Find("TextNum").GetComponent<Text>().text = val1[0].ToString();
                     numsBtn[2].transform.Find("TextNum").GetComponent<Text>().text = val1[1].ToString();
                     numsBtn[0].transform.Find("TextNum").gameObject.SetActive(false);
@@ -373,7 +373,7 @@ public class Game3Item : MonoBehaviour
                     numType = 4;
                     break;
                 case "R":
-                    txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().bts(GameTextKey.KEY_GAMETYPE_REAR);
+                    txtType.transform.Find("TYPEM").GetComponent<Text>().text = LocManager.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_REAR);
                     numsBtn[2].transform.Find("TextNum").GetComponent<Text>().text = val1[0].ToString();
                     numsBtn[3].transform.Find("TextNum").GetComponent<Text>().text = val1[1].ToString();
                     numsBtn[0].transform.Find("TextNum").gameObject.SetActive(false);
@@ -387,16 +387,16 @@ public class Game3Item : MonoBehaviour
             txtType.text = "3D";
             numsBtn[0].transform.Find("TextNum").gameObject.SetActive(false);
             numType = 2;
-            txtDiscount.text = CoinFormatter.bdn((long)(long.Parse(val) * multiple * betInfo.disc.disc_3d / 10000f));
-            txtSubtotal.text = CoinFormatter.bdn(((long.Parse(val) * multiple) - (long)(long.Parse(val) * multiple * betInfo.disc.disc_3d / 10000f)));
+            txtDiscount.text = CoinFormatter.MoneyMinus((long)(long.Parse(val) * multiple * betInfo.disc.disc_3d / 10000f));
+            txtSubtotal.text = CoinFormatter.MoneyMinus(((long.Parse(val) * multiple) - (long)(long.Parse(val) * multiple * betInfo.disc.disc_3d / 10000f)));
         }
         else
         {
             txtType.text = "4D";
             numType = 1;
             long ttt = (long)(long.Parse(val) * multiple * (betInfo.disc.disc_4d / 10000f));
-            txtDiscount.text = CoinFormatter.bdn(ttt);
-            txtSubtotal.text = CoinFormatter.bdn(((long.Parse(val) * multiple) - ttt));
+            txtDiscount.text = CoinFormatter.MoneyMinus(ttt);
+            txtSubtotal.text = CoinFormatter.MoneyMinus(((long.Parse(val) * multiple) - ttt));
         }
         // The same bet-type shift as in ShowBetNumbers. It must come after the switch and before
         // any table lookup.

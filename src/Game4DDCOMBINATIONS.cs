@@ -394,14 +394,14 @@ public class Game4DDCOMBINATIONS : GameIDManager {
         allMoney.SetActive(true);
         // The totals block sits 80 units below the last row, for example at -3340 for 20 numbers.
         allMoney.transform.localPosition = new Vector2(571.5f, -myNumsBet.Count * 163 - 80);
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = CoinFormatter.GetFormatNumberStr(long.Parse(curBetNum) * multiple * myNumsBet.Count);
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = CoinFormatter.MoneyMinus(long.Parse(curBetNum) * multiple * myNumsBet.Count);
         // The discount is rounded down per bet before it is multiplied by the count, with disc_2d
         // read in units of 1/10000; stake 10, multiple 5 and disc_2d 1500 give 7 per bet, so 20
         // numbers show 140.
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = CoinFormatter.GetFormatNumberStr((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = CoinFormatter.MoneyMinus((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
         // The amount due is rounded once over the whole list, so it can differ by a few units from
         // the total minus the per-bet discount shown above.
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = CoinFormatter.GetFormatNumberStr((long)(int.Parse(curBetNum) * multiple * (1-(curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count));
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = CoinFormatter.MoneyMinus((long)(int.Parse(curBetNum) * multiple * (1-(curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count));
     }
 
     private void RefreshListSmall()
@@ -437,9 +437,9 @@ public class Game4DDCOMBINATIONS : GameIDManager {
         allMoney.transform.SetParent(mContent.transform);
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(529f, -myNumsBet.Count * 80 - 60);
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = CoinFormatter.GetFormatNumberStr(long.Parse(curBetNum) * multiple * myNumsBet.Count);
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = CoinFormatter.GetFormatNumberStr((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = CoinFormatter.GetFormatNumberStr((long)(int.Parse(curBetNum) * multiple * (1 - (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count));
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = CoinFormatter.MoneyMinus(long.Parse(curBetNum) * multiple * myNumsBet.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = CoinFormatter.MoneyMinus((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = CoinFormatter.MoneyMinus((long)(int.Parse(curBetNum) * multiple * (1 - (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count));
     }
 
     private void GetItemShowPositioin(Game4Item game4, int index, string bNum, int height)
@@ -545,7 +545,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     // 弹出确认框
     public override void ShowInvalidBetDialog()
     {
-        GameObject page = PageManager.ShowPage(PageManager.MessageBoxPageAltPath(), false);
+        GameObject page = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         Debug.Log("没有不合法的 押注");
         if (page != null)
         {
@@ -565,7 +565,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     private void OnSubMessageBox(MessageBoxResult type)
     {
         PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
-        if (type == MessageBoxResult.OK)
+        if (type == MessageBoxResult.enButton_OK)
         {
             Debug.Log("向服务器发送 赌注信息");
             SendZhuXinxi();
@@ -699,7 +699,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     /// </summary>
     private void SendZhuXinxi()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayUIClickAudio(LMMonoSingleton<LocManager>.GetInstance().getString(SoundIds.BANDERADuQ_UICLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds.BANDERADuQ_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET msg = new LotteryProto.CS_SUBS_SEND_BET();
         onebtes.Clear();
         for (int i = 0; i < myNumsBet.Count; i++)
@@ -719,7 +719,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
         }
         msg.betLists = onebtes.ToArray();
         string cc = JsonUtility.ToJson(msg);
-        PageManager.ShowPage(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "40", 1, cc);
     }
 

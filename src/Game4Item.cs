@@ -113,15 +113,15 @@ public class Game4Item : MonoBehaviour
 		switch (betType)
 		{
 		case 0:
-			txtType.transform.Find("TYPEM").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetTextByKeyExt(GameTextKey.KEY_GAMETYPE_FRONT);
+			txtType.transform.Find("TYPEM").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_FRONT);
 			num += 3;
 			break;
 		case 1:
-			txtType.transform.Find("TYPEM").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetTextByKeyExt(GameTextKey.KEY_GAMETYPE_MIDDLE1);
+			txtType.transform.Find("TYPEM").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_MIDDLE1);
 			num += 4;
 			break;
 		case 2:
-			txtType.transform.Find("TYPEM").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetTextByKeyExt(GameTextKey.KEY_GAMETYPE_REAR);
+			txtType.transform.Find("TYPEM").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_REAR);
 			num += 5;
 			break;
 		default:
@@ -200,8 +200,8 @@ public class Game4Item : MonoBehaviour
 				// Example: bet "100", multiple 2, disc_2d 500 gives a discount of 10 and a
 				// subtotal of 190. The float products are truncated toward zero by the long cast.
 				// long.Parse throws if curBet is empty or not a number.
-				txtDiscount.text = CoinFormatter.ToCurString((long)(long.Parse(curBet) * roomConfig.multiple * (roomConfig.disc.disc_2d / 10000f)));
-				txtSubtotal.text = CoinFormatter.ToCurString((long)(long.Parse(curBet) * roomConfig.multiple * (1f - roomConfig.disc.disc_2d / 10000f)));
+				txtDiscount.text = CoinFormatter.MoneyMinus((long)(long.Parse(curBet) * roomConfig.multiple * (roomConfig.disc.disc_2d / 10000f)));
+				txtSubtotal.text = CoinFormatter.MoneyMinus((long)(long.Parse(curBet) * roomConfig.multiple * (1f - roomConfig.disc.disc_2d / 10000f)));
 				break;
 			}
 		}
@@ -231,15 +231,15 @@ public class Game4Item : MonoBehaviour
 		switch (betType)
 		{
 		case 0:
-			txtType.transform.Find("TYPEM").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetTextByKeyExt(GameTextKey.KEY_GAMETYPE_FRONT);
+			txtType.transform.Find("TYPEM").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_FRONT);
 			num += 3;
 			break;
 		case 1:
-			txtType.transform.Find("TYPEM").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetTextByKeyExt(GameTextKey.KEY_GAMETYPE_MIDDLE1);
+			txtType.transform.Find("TYPEM").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_MIDDLE1);
 			num += 4;
 			break;
 		case 2:
-			txtType.transform.Find("TYPEM").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetTextByKeyExt(GameTextKey.KEY_GAMETYPE_REAR);
+			txtType.transform.Find("TYPEM").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_REAR);
 			num += 5;
 			break;
 		default:

@@ -112,7 +112,7 @@ public class Game5Colok : GameIDManager {
             }
         }
 
-        GameObject obj = PageManager.CreatePop(PageManager.MessageBoxPageAltPath(), false);
+        GameObject obj = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
 
         // Reaching here with an empty list means no row was filled, since any invalid row returned
         // earlier.
@@ -120,7 +120,7 @@ public class Game5Colok : GameIDManager {
             Debug.Log("没有不合法的 押注");
             if (obj != null) {
                 UIMessageBoxPage harkUi = obj.GetComponent<UIMessageBoxPage>();
-                if (harkUi != null) harkUi.ShowDialog(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm",
+                if (harkUi != null) harkUi.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm",
                     UIGame40Root.GetInstance().sendText, SendOk);
             }
         }
@@ -129,7 +129,7 @@ public class Game5Colok : GameIDManager {
 
             if (obj != null) {
                 UIMessageBoxPage harkUi = obj.GetComponent<UIMessageBoxPage>();
-                if (harkUi != null) harkUi.ShowDialog(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail",
+                if (harkUi != null) harkUi.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail",
                     ReEnter);
             }
 
@@ -276,7 +276,7 @@ public class Game5Colok : GameIDManager {
         // With no counted amount all three fields show "-", leaving no discount or subtotal from
         // an earlier state.
         if (totalEnterCoin > 0) {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormatter.FormatCoin(totalEnterCoin);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormatter.MoneyMinus(totalEnterCoin);
         }
         else {
             objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
@@ -285,9 +285,9 @@ public class Game5Colok : GameIDManager {
             return;
         }
 
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormatter.FormatCoinLong(totalBackCoin);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormatter.MoneyMinus(totalBackCoin);
 
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormatter.FormatCoinLong(totalBackResultCoin);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormatter.MoneyMinus(totalBackResultCoin);
     }
 
     public override void OnBetStart() {
@@ -313,7 +313,7 @@ public class Game5Colok : GameIDManager {
     private void SendOk(MessageBoxResult result) {
         // The dialog is closed for both results, but bets are sent only on OK.
         PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
-        if (result == MessageBoxResult.enMessageBoxResult_OK) {
+        if (result == MessageBoxResult.enButton_OK) {
             Debug.Log("向服务器发送 赌注信息");
             SendBets();
         }
@@ -321,14 +321,14 @@ public class Game5Colok : GameIDManager {
 
     private void SendBets() {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
-            LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(SoundIds.BANDERADuQ_UICLICK));
+            LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds.BANDERADuQ_UICLICK));
         string jsonStr = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET {
             betLists = bets.ToArray()
         });
 
         // The network tip popup is shown before sending so input is covered while the server
         // replies.
-        PageManager.CreatePop(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "40", 1, jsonStr);
     }
 
@@ -336,7 +336,7 @@ public class Game5Colok : GameIDManager {
     /// Only OK closes this dialog here.
     /// </summary>
     private static void ReEnter(MessageBoxResult result) {
-        if (result == MessageBoxResult.enMessageBoxResult_OK) {
+        if (result == MessageBoxResult.enButton_OK) {
             PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
         }
     }

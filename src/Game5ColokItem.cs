@@ -681,9 +681,9 @@ public class Game5ColokItem : MonoBehaviour{
         {
             // The display uses a fixed factor of 1000 instead of multiple. For example, bet 5 with
             // discount 500 gives discount 5000*0.05 = 250 and subtotal 5000-250 = 4750.
-            txtSubtotal.text = CoinFormatter.Comma((int)(curBet * 1000 - (curBet * 1000 * (curDiscount / 10000))));
+            txtSubtotal.text = CoinFormatter.MoneyMinus((int)(curBet * 1000 - (curBet * 1000 * (curDiscount / 10000))));
 
-            txtDiscount.text = CoinFormatter.Comma((int)(curBet * 1000 * (curDiscount / 10000)));
+            txtDiscount.text = CoinFormatter.MoneyMinus((int)(curBet * 1000 * (curDiscount / 10000)));
         }
 
         // A zero stake shows the placeholders in place of the figures.
@@ -798,7 +798,7 @@ public class Game5ColokItem : MonoBehaviour{
         }
         else if (numBet[2] != -1)
         {
-            nowType = LMMonoSingleton<LocManager>.GetInstance().GetTxtByKey(GameTextKey.KEY_GAMETYPE_Head);
+            nowType = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Head);
             // A smaller font is used for this label.
             txtType.fontSize = 25;
 
@@ -808,7 +808,7 @@ public class Game5ColokItem : MonoBehaviour{
         }
         else if (numBet[3] != -1)
         {
-            nowType = LMMonoSingleton<LocManager>.GetInstance().GetTxtByKey(GameTextKey.KEY_GAMETYPE_Tail);
+            nowType = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Tail);
 
             numType = 104;
             curDisNum = discT.disc_normal;

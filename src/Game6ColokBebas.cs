@@ -77,15 +77,15 @@ public class Game6ColokBebas : GameIDManager {
             }
         }
         if (betNum > 0) {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormatter.bdm(betNum);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormatter.MoneyMinus(betNum);
         } else {
             objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
             objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormatter.bdn(betDis);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormatter.bdn(betSub);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormatter.MoneyMinus(betDis);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormatter.MoneyMinus(betSub);
     }
     public override void OnTimerStart() {
        
@@ -113,7 +113,7 @@ public class Game6ColokBebas : GameIDManager {
         }
         // The message box is opened before the branch, so it is shown for both the confirm and the
         // nothing-to-send cases.
-        GameObject obj = PageManager.bas(PageManager.MessageBoxPageAltPath(), false);
+        GameObject obj = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         // An empty list here means no number carries a stake, because any out-of-range stake has
         // already returned above.
         if (bets.Count != 0) {
@@ -121,7 +121,7 @@ public class Game6ColokBebas : GameIDManager {
             if (obj != null) {
                 UIMessageBoxPage mBoxPageDataModel = obj.GetComponent<UIMessageBoxPage>();
                 if (mBoxPageDataModel != null) {
-                    mBoxPageDataModel.cbb(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hhy().sendText, OnConfirmBets);
+                    mBoxPageDataModel.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hhy().sendText, OnConfirmBets);
                 }
             }
         } else {
@@ -129,7 +129,7 @@ public class Game6ColokBebas : GameIDManager {
             if (obj != null) {
                 UIMessageBoxPage mBoxPageDataModel = obj.GetComponent<UIMessageBoxPage>();
                 if (mBoxPageDataModel != null) {
-                    mBoxPageDataModel.cbb(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail?", OnCheckDetailClosed);
+                    mBoxPageDataModel.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail?", OnCheckDetailClosed);
                 }
             }
             Debug.Log("不合法的押注为：" + betAll);
@@ -144,7 +144,7 @@ public class Game6ColokBebas : GameIDManager {
     /// </summary>
     void OnConfirmBets(MessageBoxResult a) {
         PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
-        if (a == MessageBoxResult.enMessageBox_OK) {
+        if (a == MessageBoxResult.enButton_OK) {
             Debug.Log("向服务器发送 赌注信息");
             SendBets();
         }
@@ -155,12 +155,12 @@ public class Game6ColokBebas : GameIDManager {
     /// validation and the confirm callback.
     /// </summary>
     void SendBets() {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bua(SoundIds.BANDERADuQ_UICLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds.BANDERADuQ_UICLICK));
         var pack = new LotteryProto.CS_SUBS_SEND_BET {
             betLists = bets.ToArray()
         };
         string betDetail = JsonUtility.ToJson(pack);
-        PageManager.bas(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         // The bets travel as a JSON string of the whole pack rather than as a typed message.
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "40", 1, betDetail);
     }
@@ -202,7 +202,7 @@ public class Game6ColokBebas : GameIDManager {
 
 
     static void OnCheckDetailClosed(MessageBoxResult a) {
-        if (a == MessageBoxResult.enMessageBox_OK) {
+        if (a == MessageBoxResult.enButton_OK) {
             PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
         }
     }
@@ -281,13 +281,13 @@ public class Game6ColokBebas : GameIDManager {
                 }
             }
         }
-        GameObject obj = PageManager.bas(PageManager.MessageBoxPageAltPath(), false);
+        GameObject obj = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         if (bets.Count != 0) {
             Debug.Log("没有不合法的 押注");
             if (obj != null) {
                 UIMessageBoxPage mBoxPageDataModel = obj.GetComponent<UIMessageBoxPage>();
                 if (mBoxPageDataModel != null) {
-                    mBoxPageDataModel.cbb(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hhy().sendText, OnConfirmBets);
+                    mBoxPageDataModel.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hhy().sendText, OnConfirmBets);
                 }
             }
         } else {
@@ -295,7 +295,7 @@ public class Game6ColokBebas : GameIDManager {
             if (obj != null) {
                 UIMessageBoxPage mBoxPageDataModel = obj.GetComponent<UIMessageBoxPage>();
                 if (mBoxPageDataModel != null) {
-                    mBoxPageDataModel.cbb(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail?", OnCheckDetailClosed);
+                    mBoxPageDataModel.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail?", OnCheckDetailClosed);
                 }
             }
             Debug.Log("不合法的押注为：" + betAll);

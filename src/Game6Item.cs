@@ -280,8 +280,8 @@ public class Game6Item : MonoBehaviour {
     {
         // Subtotal is the amount after the discount, cut to int: stake 50, multiple 2, discount
         // 500 shows 95 to pay and 5 as discount.
-        txtSubtotal.text = CoinFormatter.GetResultData((int)((curBetNum * multiple) - (curBetNum * multiple) * (curDisNum / 10000f)));
-        txtDiscount.text = CoinFormatter.GetResultData((int)(curBetNum * multiple * (curDisNum / 10000f)));
+        txtSubtotal.text = CoinFormatter.MoneyMinus((int)((curBetNum * multiple) - (curBetNum * multiple) * (curDisNum / 10000f)));
+        txtDiscount.text = CoinFormatter.MoneyMinus((int)(curBetNum * multiple * (curDisNum / 10000f)));
         // A zero stake swaps both labels for their "Texth" placeholders instead of showing zero
         // amounts.
         if (curBetNum == 0)

@@ -199,7 +199,7 @@ public class Game7ColokBebas2D : GameIDManager
         // are written.
         if (totalBetShow > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormatter.ParseCoinStr(totalBetShow);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormatter.MoneyMinus(totalBetShow);
         }
         else
         {
@@ -208,8 +208,8 @@ public class Game7ColokBebas2D : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormatter.ParseCoinStr(totalWin);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormatter.ParseCoinStr(totalReturn);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormatter.MoneyMinus(totalWin);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormatter.MoneyMinus(totalReturn);
     }
 
     public override void OnLoadingChanged(bool issel)
@@ -322,7 +322,7 @@ public class Game7ColokBebas2D : GameIDManager
         Debug.Log("当前合法的项目有" + curBetList.Count);
         // The popup is opened before the count is checked, and each branch fills it as either a
         // confirmation or a notice.
-        GameObject messageBoxPagePrefab = PageManager.ShowPage(PageManager.MessageBoxPageAltPath(), false);
+        GameObject messageBoxPagePrefab = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
@@ -330,7 +330,7 @@ public class Game7ColokBebas2D : GameIDManager
             {
                 UIMessageBoxPage mbp = messageBoxPagePrefab.GetComponent<UIMessageBoxPage>();
                 if (mbp != null)
-                    mbp.Init(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText, (type) =>
+                    mbp.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText, (type) =>
                     {
                        // The popup closes before the result is checked, so both OK and Cancel
                        // dismiss it. Only OK sends the bets.
@@ -349,7 +349,7 @@ public class Game7ColokBebas2D : GameIDManager
             {
                 UIMessageBoxPage mbp = messageBoxPagePrefab.GetComponent<UIMessageBoxPage>();
                 if (mbp != null)
-                    mbp.Init(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail", (type) =>
+                    mbp.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail", (type) =>
                     {
                         if (type == MessageBoxResult.enButton_OK)
                         {
@@ -388,7 +388,7 @@ public class Game7ColokBebas2D : GameIDManager
             }
         }
         Debug.Log("当前合法的项目有" + curBetList.Count);
-        GameObject messageBoxPagePrefab = PageManager.ShowPage(PageManager.MessageBoxPageAltPath(), false);
+        GameObject messageBoxPagePrefab = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
@@ -396,7 +396,7 @@ public class Game7ColokBebas2D : GameIDManager
             {
                 UIMessageBoxPage mbp = messageBoxPagePrefab.GetComponent<UIMessageBoxPage>();
                 if (mbp != null)
-                    mbp.Init(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText, (type) =>
+                    mbp.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText, (type) =>
                     {
                        // The popup is closed before the result is checked, so Cancel also
                        // dismisses it.
@@ -415,7 +415,7 @@ public class Game7ColokBebas2D : GameIDManager
             {
                 UIMessageBoxPage mbp = messageBoxPagePrefab.GetComponent<UIMessageBoxPage>();
                 if (mbp != null)
-                    mbp.Init(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail", (type) =>
+                    mbp.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail", (type) =>
                     {
                         if (type == MessageBoxResult.enButton_OK)
                         {
@@ -428,7 +428,7 @@ public class Game7ColokBebas2D : GameIDManager
 
     private void SendAllBets()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundIds.BANDERADuQ_UICLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds.BANDERADuQ_UICLICK));
         // The current bets list is converted to an array and serialized with JsonUtility, so the
         // message carries the rows validated just before confirmation.
         CS_SUBS_SEND_BET szBuf = new CS_SUBS_SEND_BET
@@ -438,7 +438,7 @@ public class Game7ColokBebas2D : GameIDManager
         string jsonStr = JsonUtility.ToJson(szBuf);
         // The network tips page is shown before the command is sent and stays up while the server
         // handles it.
-        PageManager.ShowPage(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "40", 1, jsonStr);
     }
 

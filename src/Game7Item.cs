@@ -675,8 +675,8 @@ public class Game7Item : MonoBehaviour
     /// </summary>
     private void ShowDisAndSub(float zhekouNum, int touzhuNum)
     {
-        txtSubtotal.text = CoinFormatter.GetWholeNumSplitComma((int)((touzhuNum * multiple) - (touzhuNum * multiple * (zhekouNum / 10000))));
-        txtDiscount.text = CoinFormatter.GetWholeNumSplitComma((int)((touzhuNum * multiple) * (zhekouNum / 10000)));
+        txtSubtotal.text = CoinFormatter.MoneyMinus((int)((touzhuNum * multiple) - (touzhuNum * multiple * (zhekouNum / 10000))));
+        txtDiscount.text = CoinFormatter.MoneyMinus((int)((touzhuNum * multiple) * (zhekouNum / 10000)));
 
         // Until both digits are picked, the odds show as dashes. With digits but no stake, only
         // the amounts are hidden and the odds stay.

@@ -142,8 +142,8 @@ public class Game8Item : MonoBehaviour
     {
         // Subtotal and discount are each cast to int on their own, so the two shown figures can
         // add up to less than stake times multiple. Example: 33*1 at discount 1500 shows 28 and 4.
-        txtSubtotal.text = CoinFormatter.bdm((int)(subtotal * multiple - subtotal * multiple * (discount / 10000f)));
-        txtDiscount.text = CoinFormatter.bdm((int)(subtotal * multiple * (discount / 10000f)));
+        txtSubtotal.text = CoinFormatter.MoneyMinus((int)(subtotal * multiple - subtotal * multiple * (discount / 10000f)));
+        txtDiscount.text = CoinFormatter.MoneyMinus((int)(subtotal * multiple * (discount / 10000f)));
 
         float aa = subtotal * multiple - subtotal * multiple * (discount / 10000f);
         Debug.Log("押注后 实际钱数为：" + aa);

@@ -232,7 +232,7 @@ internal static class GameHelpers
 			// Floor keeps the shown count from rounding up past the value reached, so it never
 			// shows cap before the tween ends.
 			long value = (long)Mathf.Floor(x);
-			to.text = CoinFormatter.bdn(value);
+			to.text = CoinFormatter.MoneyMinus(value);
 		}, from, cap, duration);
 	}
 
@@ -241,7 +241,7 @@ internal static class GameHelpers
 		return DOTween.To(delegate(float x)
 		{
 			long value = (long)Mathf.Floor(x);
-			to.text = CoinFormatter.bdn(value);
+			to.text = CoinFormatter.MoneyMinus(value);
 			try
 			{
 				// Widens the background 100 units past the text width on every step so it keeps up
@@ -261,7 +261,7 @@ internal static class GameHelpers
 		return DOTween.To(delegate(float x)
 		{
 			long value = (long)Mathf.Floor(x);
-			to.text = CoinFormatter.bdn(value);
+			to.text = CoinFormatter.MoneyMinus(value);
 			try
 			{
 				// Same as in TweenTextCount: the background is resized each step, and a failed
@@ -329,14 +329,14 @@ internal static class GameHelpers
 		int value = (onoff ? 1 : 0);
 		PlayerPrefs.SetInt(PlayerPrefKeys.wk, value);
 		// Called after the write so the sound manager sees the new stored value.
-		LMMonoSingleton<SoundManager>.GetInstance().bzj();
+		LMMonoSingleton<SoundManager>.GetInstance().RefreshMusicSetting();
 	}
 
 	internal static void SaveSoundPreference(bool onoff)
 	{
 		int value = (onoff ? 1 : 0);
 		PlayerPrefs.SetInt(PlayerPrefKeys.wk, value);
-		LMMonoSingleton<SoundManager>.GetInstance().bzj();
+		LMMonoSingleton<SoundManager>.GetInstance().RefreshMusicSetting();
 	}
 
 	internal static bool IsSoundEnabled()
@@ -360,7 +360,7 @@ internal static class GameHelpers
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
 			// If the page or its component is missing, the call does nothing and gives no error.
-			GameObject gameObject = PageManager.bas(PageManager.StorePageAltPath(), false);
+			GameObject gameObject = PageManager.OpenPage(PageManager.StorePageAltPath(), false);
 			if (gameObject != null)
 			{
 				UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
@@ -372,7 +372,7 @@ internal static class GameHelpers
 		}
 		else
 		{
-			GameObject gameObject2 = PageManager.bas(PageManager.BankPageGartaroAltPath(), false);
+			GameObject gameObject2 = PageManager.OpenPage(PageManager.BankPageGartaroAltPath(), false);
 			if (gameObject2 != null)
 			{
 				UIBankGartaroPage component2 = gameObject2.GetComponent<UIBankGartaroPage>();
@@ -388,7 +388,7 @@ internal static class GameHelpers
 	{
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject gameObject = PageManager.bas(PageManager.StorePageAltPath(), false);
+			GameObject gameObject = PageManager.OpenPage(PageManager.StorePageAltPath(), false);
 			if (gameObject != null)
 			{
 				UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
@@ -400,7 +400,7 @@ internal static class GameHelpers
 		}
 		else
 		{
-			GameObject gameObject2 = PageManager.bas(PageManager.BankPageGartaroAltPath(), false);
+			GameObject gameObject2 = PageManager.OpenPage(PageManager.BankPageGartaroAltPath(), false);
 			if (gameObject2 != null)
 			{
 				UIBankGartaroPage component2 = gameObject2.GetComponent<UIBankGartaroPage>();
@@ -447,7 +447,7 @@ internal static class GameHelpers
 		return DOTween.To(delegate(float x)
 		{
 			long value = (long)Mathf.Floor(x);
-			target.text = CoinFormatter.bdn(value);
+			target.text = CoinFormatter.MoneyMinus(value);
 		}, from, cap, duration);
 	}
 }

@@ -47,10 +47,10 @@ public class GameSlipItem : MonoBehaviour
                 text = "Kop";
                 break;
             case 2:
-                text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Head);
+                text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Head);
                 break;
             case 3:
-                text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Tail);
+                text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Tail);
                 break;
         }
         return text;
@@ -79,7 +79,7 @@ public class GameSlipItem : MonoBehaviour
         gameObject.SetActive(true);
         // The stake is shown divided by 1000. The large-font check below tests the raw value, so
         // 1,000,000 or more (1000 as shown) gets the smaller font.
-        betText.text = CoinFormatter.bdn(bet.betJetton / 1000L);
+        betText.text = CoinFormatter.MoneyMinus(bet.betJetton / 1000L);
         if (bet.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -88,10 +88,10 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = CoinFormatter.bdn(bet.betActualJetton);
+        subText.text = CoinFormatter.MoneyMinus(bet.betActualJetton);
         // The discount is the raw stake minus the amount actually charged. Unlike the stake label,
         // it is not divided by 1000.
-        disCountText.text = CoinFormatter.bdn(bet.betJetton - bet.betActualJetton);
+        disCountText.text = CoinFormatter.MoneyMinus(bet.betJetton - bet.betActualJetton);
         WriteAllCoinData.SetOddsMultiplierLabel(oddsText[0], bet.odds);
         // Types 20 and above hide the digit text first, and the case below re-shows only the slots
         // that bet uses. Types 21 and 22 also show two extra odds lines, with the first line moved
@@ -150,7 +150,7 @@ public class GameSlipItem : MonoBehaviour
                 break;
             case 3:
             case 23:
-                typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DFRONT);
+                typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DFRONT);
                 typeText.fontSize = 35;
                 for (int m = 0; m < 2; m++)
                 {
@@ -160,7 +160,7 @@ public class GameSlipItem : MonoBehaviour
                 break;
             case 4:
             case 24:
-                typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DMIDDLE);
+                typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DMIDDLE);
                 typeText.fontSize = 35;
                 // A middle 2D bet uses slots 1 and 2; a rear 2D bet below uses slots 2 and 3; a
                 // front 2D bet above uses slots 0 and 1.
@@ -172,7 +172,7 @@ public class GameSlipItem : MonoBehaviour
                 break;
             case 5:
             case 25:
-                typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_2DREAR);
+                typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DREAR);
                 typeText.fontSize = 35;
                 for (int i2 = 2; i2 < 4; i2++)
                 {
@@ -196,7 +196,7 @@ public class GameSlipItem : MonoBehaviour
         }
         typeText.gameObject.SetActive(false);
         gameObject.SetActive(true);
-        betText.text = CoinFormatter.bdn(bet.betJetton / 1000L);
+        betText.text = CoinFormatter.MoneyMinus(bet.betJetton / 1000L);
         if (bet.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -205,9 +205,9 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = CoinFormatter.bdn(bet.betActualJetton);
+        subText.text = CoinFormatter.MoneyMinus(bet.betActualJetton);
         LotteryProto.roomOdds roomOdds = UIGame40Root.hhy().hjg(402, 6);
-        disCountText.text = CoinFormatter.bdn(bet.betJetton - bet.betActualJetton);
+        disCountText.text = CoinFormatter.MoneyMinus(bet.betJetton - bet.betActualJetton);
         // Odds arrive scaled by 10000, so 18000 prints as "3D 1.8x". The 4D line comes from the
         // room odds looked up with 402 and 6.
         oddsText[0].text = "3D " + (float)bet.odds / 10000f + "x";
@@ -230,7 +230,7 @@ public class GameSlipItem : MonoBehaviour
         }
         typeText.gameObject.SetActive(false);
         gameObject.SetActive(true);
-        betText.text = CoinFormatter.bdn(bet.betJetton / 1000L);
+        betText.text = CoinFormatter.MoneyMinus(bet.betJetton / 1000L);
         if (bet.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -239,8 +239,8 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = CoinFormatter.bdn(bet.betActualJetton);
-        disCountText.text = CoinFormatter.bdn(bet.betJetton - bet.betActualJetton);
+        subText.text = CoinFormatter.MoneyMinus(bet.betActualJetton);
+        disCountText.text = CoinFormatter.MoneyMinus(bet.betJetton - bet.betActualJetton);
         WriteAllCoinData.SetOddsMultiplierLabel(oddsText[0], bet.odds);
         typeText.gameObject.SetActive(true);
         typeText.fontSize = 40;
@@ -257,10 +257,10 @@ public class GameSlipItem : MonoBehaviour
                 typeText.text = "Kop";
                 break;
             case 103:
-                typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Head);
+                typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Head);
                 break;
             case 104:
-                typeText.text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Tail);
+                typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Tail);
                 break;
         }
     }
@@ -269,7 +269,7 @@ public class GameSlipItem : MonoBehaviour
     {
         typeText.gameObject.SetActive(false);
         gameObject.SetActive(true);
-        betText.text = CoinFormatter.bdn(bet.betJetton / 1000L);
+        betText.text = CoinFormatter.MoneyMinus(bet.betJetton / 1000L);
         if (bet.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -278,8 +278,8 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = CoinFormatter.bdn(bet.betActualJetton);
-        disCountText.text = CoinFormatter.bdn(bet.betJetton - bet.betActualJetton);
+        subText.text = CoinFormatter.MoneyMinus(bet.betActualJetton);
+        disCountText.text = CoinFormatter.MoneyMinus(bet.betJetton - bet.betActualJetton);
         oddsText[0].text = "2D " + (float)bet.odds / 10000f + "x";
         // The 3D and 4D payouts shown alongside a 2D bet come from room odds looked up with 303
         // and 302 under game type 5.
@@ -312,16 +312,16 @@ public class GameSlipItem : MonoBehaviour
         switch (kind)
         {
             case 0:
-                text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Big);
+                text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Big);
                 break;
             case 1:
-                text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Small);
+                text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Small);
                 break;
             case 2:
-                text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_ODD);
+                text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_ODD);
                 break;
             case 3:
-                text = LMMonoSingleton<LocManager>.GetInstance().bts(GameTextKey.KEY_GAMETYPE_Even);
+                text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_Even);
                 break;
         }
         return text;
@@ -383,7 +383,7 @@ public class GameSlipItem : MonoBehaviour
     {
         typeText.gameObject.SetActive(false);
         gameObject.SetActive(true);
-        betText.text = CoinFormatter.bdn(bet.betJetton / 1000L);
+        betText.text = CoinFormatter.MoneyMinus(bet.betJetton / 1000L);
         if (bet.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -392,13 +392,13 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = CoinFormatter.bdn(bet.betActualJetton);
-        disCountText.text = CoinFormatter.bdn(bet.betJetton - bet.betActualJetton);
+        subText.text = CoinFormatter.MoneyMinus(bet.betActualJetton);
+        disCountText.text = CoinFormatter.MoneyMinus(bet.betJetton - bet.betActualJetton);
         WriteAllCoinData.SetOddsMultiplierLabel(oddsText[0], bet.odds);
         // Animal sprites and their name keys are indexed from bet type 501, so bet type 501 shows
         // animalSprite[0] and text key 43; each later type moves both by one.
         itemNum[0].GetComponent<Image>().sprite = UIGame40Root.hhy().animalSprite[bet.betType - 501];
-        itemNum[0].transform.Find("TextName").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().bts((GameTextKey)(bet.betType - 501 + 43));
+        itemNum[0].transform.Find("TextName").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText((GameTextKey)(bet.betType - 501 + 43));
     }
 
     public void SubscribeClicked(ClickHandler handler)
@@ -410,7 +410,7 @@ public class GameSlipItem : MonoBehaviour
     {
         typeText.gameObject.SetActive(false);
         gameObject.SetActive(true);
-        betText.text = CoinFormatter.bdn(bet.betJetton / 1000L);
+        betText.text = CoinFormatter.MoneyMinus(bet.betJetton / 1000L);
         if (bet.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -419,8 +419,8 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = CoinFormatter.bdn(bet.betActualJetton);
-        disCountText.text = CoinFormatter.bdn(bet.betJetton - bet.betActualJetton);
+        subText.text = CoinFormatter.MoneyMinus(bet.betActualJetton);
+        disCountText.text = CoinFormatter.MoneyMinus(bet.betJetton - bet.betActualJetton);
         WriteAllCoinData.SetOddsMultiplierLabel(oddsText[0], bet.odds);
         // Combo bet types start at 2001 and pack four size/parity choices per position. For
         // example, type 2006 gives (5/4)=1, position "Kop", and (5%4)=1, "Small".

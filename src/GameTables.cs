@@ -149,7 +149,7 @@ internal class GameTables
         else
         {
             count /= 1000;
-            result = CoinFormatter.bdn(count) + "k";
+            result = CoinFormatter.MoneyMinus(count) + "k";
         }
         return result;
     }

@@ -121,7 +121,7 @@ static class GameTiming
             // Flooring keeps the shown value from going past the current tween value. A tween
             // value of 41.7 shows 41.
             var roundNumeber = Mathf.Floor(x);
-            text.text = CoinFormatter.ConvertToStr((long)roundNumeber);
+            text.text = CoinFormatter.MoneyMinus((long)roundNumeber);
         }, preNumber, lastNumber, _time);
 
         return tween;
@@ -136,7 +136,7 @@ static class GameTiming
         Tweener tween = DOTween.To(delegate (float x)
         {
             var roundNumeber = Mathf.Floor(x);
-            text.text = CoinFormatter.ConvertToStr((long)roundNumeber);
+            text.text = CoinFormatter.MoneyMinus((long)roundNumeber);
 
             try
             {
@@ -189,7 +189,7 @@ static class GameTiming
     {
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || (Application.platform == RuntimePlatform.WindowsPlayer))
         {
-            GameObject BankPageGo = PageManager.GetWindow(PageManager.StorePageAltPath(), false);
+            GameObject BankPageGo = PageManager.OpenPage(PageManager.StorePageAltPath(), false);
             // If the window or its component can't be found, nothing opens and no error is raised.
             if (BankPageGo != null)
             {
@@ -202,7 +202,7 @@ static class GameTiming
         }
         else
         {
-            GameObject BankPageGo = PageManager.GetWindow(PageManager.BankPageWlunixAltPath(), false);
+            GameObject BankPageGo = PageManager.OpenPage(PageManager.BankPageGartaroAltPath(), false);
             if (BankPageGo != null)
             {
                 UIBankWlunixPage uibank = BankPageGo.GetComponent<UIBankWlunixPage>();

@@ -115,7 +115,7 @@ static class GameUtils
         {
             // Floors the value so the text shows only whole counts during the tween.
             long count = (long)Mathf.Floor(value);
-            a.text = CoinFormatter.bdn(count);
+            a.text = CoinFormatter.MoneyMinus(count);
             // 适当时候调整父文本框的大小
             try
             {
@@ -153,7 +153,7 @@ static class GameUtils
         return DOTween.To(value =>
         {
             long count = (long)Mathf.Floor(value);
-            a.text = CoinFormatter.bdn(count);
+            a.text = CoinFormatter.MoneyMinus(count);
         },
         (float)b, (float)c, d ? SlowDuration : QuarterDuration);
     }
@@ -163,7 +163,7 @@ static class GameUtils
         // store page. Only the normal live app on other platforms uses the Gartaro bank page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject UIBankPageActiveObject = PageManager.bas(PageManager.StorePageAltPath());
+            GameObject UIBankPageActiveObject = PageManager.OpenPage(PageManager.StorePageAltPath());
             // If the page or its component is missing, nothing opens and nothing is logged.
             if (UIBankPageActiveObject != null)
             {
@@ -176,7 +176,7 @@ static class GameUtils
         }
         else
         {
-            GameObject UIBankPageActiveObject = PageManager.bas(PageManager.BankPageGartaroAltPath());
+            GameObject UIBankPageActiveObject = PageManager.OpenPage(PageManager.BankPageGartaroAltPath());
             if (UIBankPageActiveObject != null)
             {
                 UIBankGartaroPage UIBankPageForVertical_GartaroObj = UIBankPageActiveObject.GetComponent<UIBankGartaroPage>();

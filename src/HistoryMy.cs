@@ -43,7 +43,7 @@ public class HistoryMy : MonoBehaviour
         // The label is reset to the origin before measuring so repeated calls do not keep adding
         // 20 to its x.
         jetton.transform.Find("TextBet").localPosition = new Vector3(0, 0, 0);
-        jetton.transform.Find("TextBet").GetComponent<Text>().text = CoinFormatter.FormatNumberThree(_coin);
+        jetton.transform.Find("TextBet").GetComponent<Text>().text = CoinFormatter.MoneyMinus(_coin);
         float imgWidht = jetton.transform.Find("TextBet").GetComponent<Text>().preferredWidth;
         jetton.transform.Find("TextBet").localPosition = new Vector3(jetton.transform.Find("TextBet").localPosition.x + 20, jetton.transform.Find("TextBet").localPosition.y, 0);
         // Sizes the badge from the measured text, e.g. a 40 wide amount gives a 100 by 25 badge;
@@ -51,7 +51,7 @@ public class HistoryMy : MonoBehaviour
         jetton.GetComponent<RectTransform>().sizeDelta = new Vector2(imgWidht + 60, 25);
         jetton.transform.Find("Image").localPosition = new Vector3(-(imgWidht / 2 - 4), 0, 0);
         jetton.transform.Find("ImgArrow").localPosition = new Vector3(-(imgWidht / 2 + 20), 0, 0);
-        myCoin.text = CoinFormatter.FormatNumberThree(coins);
+        myCoin.text = CoinFormatter.MoneyMinus(coins);
         myName.text = nickname;
         this.head.sprite = PageManager.GetHeadSpriteAlt(head);
         Debug.Log("我的座位是+++++++++++" + mySit);
@@ -196,13 +196,13 @@ public class HistoryMy : MonoBehaviour
             Arrow.sprite = UIGame14Root.GetMe().Arrows[1];
         }
         jetton.transform.Find("TextBet").localPosition = new Vector3(0, 0, 0);
-        jetton.transform.Find("TextBet").GetComponent<Text>().text = CoinFormatter.FormatNumberThree(_coin);
+        jetton.transform.Find("TextBet").GetComponent<Text>().text = CoinFormatter.MoneyMinus(_coin);
         float imgWidht = jetton.transform.Find("TextBet").GetComponent<Text>().preferredWidth;
         jetton.transform.Find("TextBet").localPosition = new Vector3(jetton.transform.Find("TextBet").localPosition.x + 20, jetton.transform.Find("TextBet").localPosition.y, 0);
         jetton.GetComponent<RectTransform>().sizeDelta = new Vector2(imgWidht + 60, 25);
         jetton.transform.Find("Image").localPosition = new Vector3(-(imgWidht / 2 - 4), 0, 0);
         jetton.transform.Find("ImgArrow").localPosition = new Vector3(-(imgWidht / 2 + 20), 0, 0);
-        myCoin.text = CoinFormatter.FormatNumberThree(coins);
+        myCoin.text = CoinFormatter.MoneyMinus(coins);
         myName.text = nickname;
         this.head.sprite = PageManager.GetHeadSpriteAlt(head);
         Debug.Log("我的座位是+++++++++++" + mySit);

@@ -173,7 +173,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 					// least five parameters even though this check only guarantees three.
 					if(message.body.gameid != "6" && message.body.gameid != "30")
 					{
-						wordDescription = LMMonoSingleton<LocManager>.GetInstance().GetLocaleString(LocKeys.KEY_MARQUEE_MSG_JACKPOT);
+						wordDescription = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_MARQUEE_MSG_JACKPOT);
 						wordDescription = wordDescription.Replace("{NAME}",message.body.szParamList[0]);
 						wordDescription = wordDescription.Replace("{ROOMID}",message.body.szParamList[1]);
 						wordDescription = wordDescription.Replace("{MONEY}",message.body.szParamList[2]);
@@ -181,7 +181,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 					}
 					else if(message.body.gameid == "30")
 					{
-						wordDescription = LMMonoSingleton<LocManager>.GetInstance().GetGame6String(Game6TextKey.KEY_MARQUEE_MSG_JACKPOT);
+						wordDescription = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_MARQUEE_MSG_JACKPOT);
 						wordDescription = wordDescription.Replace("{NAME}",message.body.szParamList[0]);
 						wordDescription = wordDescription.Replace("{ROOMID}",message.body.szParamList[1]);
 						wordDescription = wordDescription.Replace("{MONEY}",message.body.szParamList[4]);
@@ -189,7 +189,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 					}
 					else
 					{
-						wordDescription = LMMonoSingleton<LocManager>.GetInstance().GetGame6String(Game6TextKey.KEY_MARQUEE_MSG_JACKPOT);
+						wordDescription = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_MARQUEE_MSG_JACKPOT);
 						wordDescription = wordDescription.Replace("{NAME}",message.body.szParamList[0]);
 						wordDescription = wordDescription.Replace("{ROOMID}",message.body.szParamList[1]);
 						wordDescription = wordDescription.Replace("{MONEY}",message.body.szParamList[2]);
@@ -227,7 +227,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 							}
 							else
 							{
-								wordDescription = wordDescription.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetLocaleString((LocKeys)cardTypeResKey));
+								wordDescription = wordDescription.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)cardTypeResKey));
 							}
 						}
 					}
@@ -266,7 +266,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 							}
 							else
 							{
-								wordDescription = wordDescription.Replace("{CARDTYPE}",LMMonoSingleton<LocManager>.GetInstance().GetLocaleString2((LocKeys2)cardTypeKey));
+								wordDescription = wordDescription.Replace("{CARDTYPE}",LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys2)cardTypeKey));
 							}
 						}
 					}
@@ -300,7 +300,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 							}
 							else
 							{
-								wordDescription = wordDescription.Replace("{CARDTYPE}",LMMonoSingleton<LocManager>.GetInstance().GetGame17String((Game17TextKey)(34 + cardTypeKey - 1 )));
+								wordDescription = wordDescription.Replace("{CARDTYPE}",LMMonoSingleton<LocManager>.GetInstance().GetText((Game17TextKey)(34 + cardTypeKey - 1 )));
 							}
 							// For announcements about other players, the card type and a backtick
 							// are put in front of the text. The player's own wins are left
@@ -336,7 +336,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 						else {
 							KeyName = RoomStatus();
 						}
-						wordDescription = wordDescription.Replace("{CARDTYPE}",LMMonoSingleton<LocManager>.GetInstance().GetGameString((GameStrings)KeyName));
+						wordDescription = wordDescription.Replace("{CARDTYPE}",LMMonoSingleton<LocManager>.GetInstance().GetText((GameStrings)KeyName));
 					}
 					else
 					{
@@ -348,7 +348,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			{
 				if(message.body.szParamList.Length > 2)
 				{
-					wordDescription = LMMonoSingleton<LocManager>.GetInstance().GetLocaleString(LocKeys.KEY_MARQUEE_MSG_WINBIG);
+					wordDescription = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_MARQUEE_MSG_WINBIG);
 					wordDescription = wordDescription.Replace("{NAME}",message.body.szParamList[0]);
 					wordDescription = wordDescription.Replace("{ROOMID}",message.body.szParamList[1]);
 					wordDescription = wordDescription.Replace("{MONEY}",message.body.szParamList[2]);
@@ -383,7 +383,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 							}
 							else
 							{
-								wordDescription = wordDescription.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetLocaleString((LocKeys)cardTypeResKey));
+								wordDescription = wordDescription.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)cardTypeResKey));
 							}
 						}
 						else
@@ -422,7 +422,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 							}
 							else
 							{
-								wordDescription = wordDescription.Replace("{CARDTYPE}",LMMonoSingleton<LocManager>.GetInstance().GetLocaleString2((LocKeys2)cardTypeKey));
+								wordDescription = wordDescription.Replace("{CARDTYPE}",LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys2)cardTypeKey));
 							}
 						}
 					}
@@ -457,7 +457,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 						else {
 							KeyName = RoomStatus();
 						}
-						wordDescription = wordDescription.Replace("{CARDTYPE}",LMMonoSingleton<LocManager>.GetInstance().GetGameString((GameStrings)KeyName));
+						wordDescription = wordDescription.Replace("{CARDTYPE}",LMMonoSingleton<LocManager>.GetInstance().GetText((GameStrings)KeyName));
 
 					}
 					else
@@ -665,7 +665,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	{
 		// The wait popup stays up until a reply handler closes it, so nothing else can be input
 		// while the mail is being sent.
-		PageManager.ShowPopupByKey(PageManager.WaitTipsPagePrefab, false);//锁界面
+		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);//锁界面
 		ClientProto.CS_CMD_SEND_MAIL requestMessage = new ClientProto.CS_CMD_SEND_MAIL();
 		requestMessage.cmd = 42;
 		requestMessage.body = new ClientProto.CS_CMD_SEND_MAIL_body();
@@ -677,7 +677,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	//------------------------转账查询------------------------------
 	public void QueryWinLose(int hal, string queryDate, int paymoney)
 	{
-		PageManager.ShowPopupByKey (PageManager.WaitTipsPagePrefab, false);
+		PageManager.OpenPage (PageManager.WaitTipsPagePrefab, false);
 		ClientProto.CS_CMD_QUERY_TRANS_WINLOSE transDetailRequest = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
 		transDetailRequest.cmd = 70;
 		transDetailRequest.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();

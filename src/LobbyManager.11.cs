@@ -529,7 +529,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// </summary>
     public void RequestHeadIconChange(string headIcon)
     {
-        PageManager.OpenPopupByKey(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         ClientProto.CS_CMD_CHANGE_HEAD cs_change_head = new ClientProto.CS_CMD_CHANGE_HEAD();
         cs_change_head.cmd = 35;
         cs_change_head.body = new ClientProto.CS_CMD_CHANGE_HEAD_body();
@@ -650,7 +650,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// </summary>
     public void RequestDoingBankDeposit(long depositAmount, string date)
     {
-        PageManager.OpenPopupByKey(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         ClientProto.CS_CMD_DOING_BANK_DEPOSIT cs_deposit = new ClientProto.CS_CMD_DOING_BANK_DEPOSIT();
         cs_deposit.cmd = 63;
         cs_deposit.body = new ClientProto.CS_CMD_DOING_BANK_DEPOSIT_body();
@@ -696,7 +696,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// </summary>
     public void RequestQueryTransAll(int page)
     {
-        PageManager.OpenPopupByKey(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         string jsonString = JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_TRANS_ALL() { cmd = 88 });
         SocketManager.SendRaw(jsonString, false);
     }
@@ -710,7 +710,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (null != packet)
         {
             ClientProto.SC_CMD_CHANGE_HEAD sc_change_head = packet.Parse<ClientProto.SC_CMD_CHANGE_HEAD>();
-            ClientProto.AccountBaseInfo accountInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+            ClientProto.AccountBaseInfo accountInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
             // Writes the new icon straight into the cached account info before dispatching.
             // Listeners of HandHeadIconChanged then read the updated value from LoginManager.
             accountInfo.icon = sc_change_head.body.headicon;
@@ -758,7 +758,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// </summary>
     public void RequestHeadIconUpdate(string headIcon)
     {
-        PageManager.OpenPopupByKey(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         ClientProto.CS_CMD_CHANGE_HEAD cs_change_head = new ClientProto.CS_CMD_CHANGE_HEAD();
         cs_change_head.cmd = 35;
         cs_change_head.body = new ClientProto.CS_CMD_CHANGE_HEAD_body();

@@ -647,14 +647,14 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 UIMessageBoxPage messagebox = goWarning.GetComponent<UIMessageBoxPage>();
                 if (messagebox != null)
                 {
-                    string title = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_NOTICE_TITLE);
+                    string title = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE);
                     // The delegate is built only the first time and reused for every later notice.
                     if (noticeCallback == null)
                     {
                         noticeCallback = new MessageBoxCallback(OnPurchaseClosed);
                     }
-                    messagebox.ShowMessage(
-                        MessageBoxType.ONE_BUTTON,
+                    messagebox.SetMessageBox(
+                        MessageBoxType.enMessageBoxType_OK,
                         title, resp.word,
                         noticeCallback);
                 }
@@ -676,12 +676,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             if (rsp.body.result == false)
             {
                 //修改密码失败
-                message = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_PROFILE_CHANGE_PASSWORD_FAIL) + rsp.body.errmsg;
+                message = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_PROFILE_CHANGE_PASSWORD_FAIL) + rsp.body.errmsg;
             }
             else
             {
                 //修改密码成功
-                message = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_PROFILE_CHANGE_PASSWORD_OK);
+                message = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_PROFILE_CHANGE_PASSWORD_OK);
             }
 
             GameObject goWarning = PageManager.OpenPage(PageManager.TipsPagePath(), false);

@@ -265,7 +265,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     public void RequestAutoSitDown(string gameid, int roomType, int playerCount, int isFast)
     {
         // A wait popup opens before sending. The matching reply handlers close it.
-        PageManager.OpenPopupByKey(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         Debug.LogError("AutoSeat:" + roomType);
         ClientProto.CS_CMD_AUTO_SITDOWN packet = new ClientProto.CS_CMD_AUTO_SITDOWN();
         // Command 45 is the auto sit-down request. roomType, playerCount and isFast are sent as
@@ -796,7 +796,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     public void RequestTransAll(int roomtype)
     {
         // The wait popup opens here and closes when the reply handler runs.
-        PageManager.OpenPopupByKey(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 
         ClientProto.CS_CMD_QUERY_TRANS_ALL packet = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
         // Command 88 is the full transaction query. It has no body.
@@ -827,7 +827,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     public void RequestInsertBank(ClientProto.bankInfo bi)
     {
         // A wait popup opens before the request and stays up until a reply handler closes it.
-        PageManager.OpenPopupByKey(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         ClientProto.CS_CMD_INSERT_BANK packet = new ClientProto.CS_CMD_INSERT_BANK();
         // Command 62 inserts a bank card. The bankInfo object is sent as given.
         packet.cmd = 62;
@@ -852,19 +852,19 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             if (resMsg.body.result) {
                 // The cached account name is changed before event 3 is raised, so listeners that
                 // read the account see the new nickname.
-                ClientProto.AccountBaseInfo acBI = LMMonoSingleton<LoginManager>.GetInstance().getAccountBaseInfo();
+                ClientProto.AccountBaseInfo acBI = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
                 acBI.name = resMsg.body.nickName;
                 LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(3, null);
             } else {
                 // A failed rename shows the duplicate nickname tip for 1 second. Each step checks
                 // for null, so a missing popup or a missing component skips the tip without
                 // throwing.
-                GameObject uiGo = PageManager.OpenPopupByKey(PageManager.TipsPagePath(), false);
+                GameObject uiGo = PageManager.OpenPage(PageManager.TipsPagePath(), false);
                 if (uiGo != null)
                 {
                     UITipsPage uiTip = uiGo.GetComponent<UITipsPage>();
                     if (uiTip != null) {
-                        uiTip.showTips(LMMonoSingleton<LocManager>.GetInstance().getLocalString(LocKeys.KEY_NICKNAME_ALREADY_EXIST), 1f);
+                        uiTip.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NICKNAME_ALREADY_EXIST), 1f);
                     }
                 }
             }
@@ -916,7 +916,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     public void RequestChangePassword(string old, string newpcw)
     {
         // A wait popup opens before the request is sent.
-        PageManager.OpenPopupByKey(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 
         // The new password is kept before sending, so the code that handles the reply can still
         // use it after this method returns.

@@ -660,7 +660,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             if (!recvData.body.result)
             {
                 PageManager.ClosePopupByKey(PageManager.WaitTipsPagePrefab);
-                GameManager.showRetryNetError(recvData.body.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+                GameManager.ShowErrorTips(recvData.body.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
             }
         }
     }
@@ -717,7 +717,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// </summary>
     public void EnterRoom(string gameid, string roomid, long takeIn)
     {
-        PageManager.OpenPopupByKey(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 
         ClientProto.CS_CMD_ROOM_ENTER enter = new ClientProto.CS_CMD_ROOM_ENTER();
         enter.cmd = 31;

@@ -74,20 +74,20 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // exists", whatever the actual cause.
             if (resp.body.result)
             {
-                AccountBaseInfo accountRoot = LoginManager.GetInstance().GetGlobalAccountAvatarInfo();
+                AccountBaseInfo accountRoot = LoginManager.GetInstance().GetAccountInfo();
                 accountRoot.name = resp.body.nickName;
                 //通知页面
                 LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(3, null);
             }
             else
             {
-                GameObject goWnd = PageManager.ShowWindow(PageManager.TipsPagePath(), false);
+                GameObject goWnd = PageManager.OpenPage(PageManager.TipsPagePath(), false);
                 if (goWnd != null)
                 {
                     UITipsPage tipsPres = goWnd.GetComponent<UITipsPage>();
                     if (tipsPres != null)
                     {
-                        tipsPres.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetTextByID(LocKeys.KEY_NICKNAME_ALREADY_EXIST), 1f);
+                        tipsPres.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NICKNAME_ALREADY_EXIST), 1f);
                     }
                 }
             }
@@ -294,7 +294,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     {
         // The wait tip shown here is closed by the room list reply handler. If no reply comes, it
         // stays open.
-        PageManager.ShowWindow(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         CS_CMD_QUERY_ROOMLIST req = new ClientProto.CS_CMD_QUERY_ROOMLIST();
         req.cmd = 28;
         req.body = new CS_CMD_QUERY_ROOMLIST_body();
@@ -404,7 +404,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     public void QueryTransAll(int n)
     {
         // The parameter n is not sent; the request carries only cmd 67.
-        PageManager.ShowWindow(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         ClientProto.CS_CMD_QUERY_TRANS_ALL req = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
         req.cmd = 67;
         string jsonString = JsonUtility.ToJson(req);
@@ -494,7 +494,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 // one, overwrites it.
                 if (backRoom.body.jetton > -999999999)
                 {
-                    LoginManager.GetInstance().SetMoney(backRoom.body.jetton);
+                    LoginManager.GetInstance().SetCoinAmount(backRoom.body.jetton);
                 }
                 // The switch to the home state and the reason message happen only when the last
                 // state was the game state. A successful back-to-lobby from any other state only
@@ -504,7 +504,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     StateManager.SwitchState("CStateHome", false);
                     // The reason text is stored after the state switch; the home state picks it up
                     // from StatusMessage rather than receiving it as an argument.
-                    LobbyManager.GetInstance().StatusMessage = GameManager.GetReasonMessage(backRoom.body.reason);
+                    LobbyManager.GetInstance().StatusMessage = GameManager.GetServerLocTextByContent(backRoom.body.reason);
                     Debug.LogError("backReason444:" + LobbyManager.GetInstance().StatusMessage + ":");
                 }
             }

@@ -401,7 +401,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             ClientProto.SC_SUBS_LOBBY_WORD_7POKER recMsg = cmdMsg.Parse<ClientProto.SC_SUBS_LOBBY_WORD_7POKER>();
             // An empty or missing notice text shows no dialog at all.
             if (string.IsNullOrEmpty(recMsg.word) == false) {
-                GameObject obj = PageManager.ShowPage(PageManager.MessageBoxPageAltPath(), false);
+                GameObject obj = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
                 if (obj != null) {
                     UIMessageBoxPage messageBoxPage = obj.GetComponent<UIMessageBoxPage>();
                     if (messageBoxPage != null) {
@@ -410,7 +410,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                         if (noticeCallback == null) {
                             noticeCallback = new MessageBoxCallback(OnPurchaseClosed);
                         }
-                        messageBoxPage.ShowAlert(MessageBoxType.Ok, LMMonoSingleton<LocManager>.GetInstance().GetValue(LocKeys.KEY_NOTICE_TITLE), recMsg.word, noticeCallback);
+                        messageBoxPage.SetMessageBox(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), recMsg.word, noticeCallback);
                     }
                 }
             }

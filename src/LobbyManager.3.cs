@@ -413,7 +413,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	{
 		// The wait popup opens before sending and is expected to be closed by the reply handler.
 		// If no reply arrives, it stays open.
-		PageManager.OpenPopupByKey(PageManager.WaitTipsPagePrefab, false);
+		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		ClientProto.CS_CMD_CHANGE_NICKNAME sipak = new ClientProto.CS_CMD_CHANGE_NICKNAME();
 		// 37 is the raw command number put on the wire for this request. Replies come back through
 		// the handler bound to CMD_CHANGE_NICKNAME.
@@ -513,7 +513,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_CHANGE_HEAD ret = ackHandch.Parse<ClientProto.SC_CMD_CHANGE_HEAD>();
 			// The returned account info object is modified in place. Every holder of that object
 			// sees the new icon without a separate update.
-			ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetLognInfo();
+			ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountInfo();
 			// The head icon is applied before the success event so that listeners redraw with the
 			// new value.
 			info.icon = ret.body.headicon;
@@ -596,7 +596,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	{
 		// The amount is logged through LogError so it appears in error-level logs.
 		Debug.LogError("SendDoingWithdraw:"+withdraw);
-		PageManager.OpenPopupByKey(PageManager.WaitTipsPagePrefab, false);
+		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		ClientProto.CS_CMD_DOING_BANK_WITHDRAW sipak = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW();
 		// 64 is the raw command number for a withdrawal. The amount is sent as a long in the
 		// currency units the server expects.
@@ -654,7 +654,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	{
 		// The date is sent as a string in whatever format the server parses. hcal is forwarded as
 		// the hal field.
-		PageManager.OpenPopupByKey(PageManager.WaitTipsPagePrefab, false);
+		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		ClientProto.CS_CMD_QUERY_TRANS_WINLOSE sipak = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
 		// 70 is the raw command number for the win/lose transaction query.
 		sipak.cmd = 70;
@@ -680,7 +680,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_CHECK_BALANCE ret = ackHandch.Parse<ClientProto.SC_CMD_CHECK_BALANCE>();
 			// This overwrites the cached asset with the server value. There is no merging with any
 			// local balance.
-			LoginManager.GetInstance().SetAsset(ret.body.balance);
+			LoginManager.GetInstance().SetCoinAmount(ret.body.balance);
 			Debug.LogError("balanceGet:"+ret.body.balance);
 			//帳戶餘額回复
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ASK_QUERY_BALANCE, null);

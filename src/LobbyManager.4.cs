@@ -79,7 +79,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	{
 		// Each request that opens the wait popup relies on its response handler to close it. The
 		// room list handlers close it before their null check, so even a null envelope clears it.
-		PageManager.ShowPopupByKey(PageManager.WaitTipsPagePrefab, false);
+		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		ClientProto.CS_CMD_QUERY_BANK cS_CMD_QUERY_BANK = new ClientProto.CS_CMD_QUERY_BANK();
 		cS_CMD_QUERY_BANK.cmd = 58;
 		cS_CMD_QUERY_BANK.body = new ClientProto.CS_CMD_QUERY_BANK_body();
@@ -99,7 +99,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// </summary>
 	public int GetMyChairIndex()
 	{
-		ClientProto.AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+		ClientProto.AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
 		ClientProto.SC_CMD_ROOM_ENTER_body scroomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
 		// Reaching the table's maxmember while requests are pending resets the stored room id to 0
 		// before the member scan runs. When no chair is found and PendingCount is still positive,
@@ -171,7 +171,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// </summary>
 	public void QueryTransWinLose(int type, string queryDate, int hal)
 	{
-		PageManager.ShowPopupByKey(PageManager.WaitTipsPagePrefab, false);
+		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		ClientProto.CS_CMD_QUERY_TRANS_WINLOSE cS_CMD_QUERY_TRANS_WINLOSE = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
 		cS_CMD_QUERY_TRANS_WINLOSE.cmd = 89;
 		cS_CMD_QUERY_TRANS_WINLOSE.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
@@ -302,7 +302,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// </summary>
 	public void QueryTransAll2(int _area)
 	{
-		PageManager.ShowPopupByKey(PageManager.WaitTipsPagePrefab, false);
+		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		// The request object is serialized inline, with only cmd set.
 		string content = JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_TRANS_ALL
 		{
@@ -479,7 +479,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// </summary>
 	public void AutoSitdown(string gameid, int roomType, int playerCount, int fast)
 	{
-		PageManager.ShowPopupByKey(PageManager.WaitTipsPagePrefab, false);
+		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		// This logs at error level even though it is informational, so it shows up in
 		// error-filtered logs.
 		Debug.LogError("AutoSeat:" + roomType);
@@ -538,7 +538,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
 	public void QueryRoomList2(string gameid, int roomtype)
 	{
-		PageManager.ShowPopupByKey(PageManager.WaitTipsPagePrefab, false);
+		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		ClientProto.CS_CMD_QUERY_ROOMLIST cS_CMD_QUERY_ROOMLIST = new ClientProto.CS_CMD_QUERY_ROOMLIST();
 		cS_CMD_QUERY_ROOMLIST.cmd = 28;
 		cS_CMD_QUERY_ROOMLIST.body = new ClientProto.CS_CMD_QUERY_ROOMLIST_body();
@@ -765,7 +765,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		if (data != null)
 		{
 			ClientProto.SC_CMD_CHECK_BALANCE sC_CMD_CHECK_BALANCE = data.Parse<ClientProto.SC_CMD_CHECK_BALANCE>();
-			LMMonoSingleton<LoginManager>.GetInstance().SetAccountCoins(sC_CMD_CHECK_BALANCE.body.balance);
+			LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(sC_CMD_CHECK_BALANCE.body.balance);
 			Debug.LogError("balanceGet:" + sC_CMD_CHECK_BALANCE.body.balance);
 			// The balance is stored through LoginManager before channel 18 fires. Listeners get a
 			// null payload and have to read coins from LoginManager.

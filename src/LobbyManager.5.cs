@@ -278,7 +278,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             if (LRequest.reason > 0)
             {
-                LMMonoSingleton<LoginManager>.GetInstance().mBackLoginReason = LMMonoSingleton<LocManager>.GetInstance().GetContent((LocKeys)LRequest.reason);
+                LMMonoSingleton<LoginManager>.GetInstance().mBackLoginReason = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)LRequest.reason);
             }
             else if (LRequest.reasonStr != null && LRequest.reasonStr.Length > 0)
             {

@@ -410,7 +410,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     {
         // The waiting popup is opened here and this method never closes it. Something handling the
         // reply has to take it down.
-        PageManager.ShowPopupByKey(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         ClientProto.CS_CMD_CHANGE_NICKNAME msgChangeNickname = new ClientProto.CS_CMD_CHANGE_NICKNAME();
         // Command number 37 is written as a literal. It has to match what the server expects for a
         // nickname change, whose reply is bound by CMD_CHANGE_NICKNAME above.
@@ -602,7 +602,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     {
         // As with the nickname change, the waiting popup opened here is left for the reply path to
         // close.
-        PageManager.ShowPopupByKey(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         ClientProto.CS_CMD_SEND_MAIL msgSendMail = new ClientProto.CS_CMD_SEND_MAIL();
         // Command number 42 is the mail send. Title and message go out as given, with no length or
         // empty check here.

@@ -30,7 +30,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 {
                     if (gameMessage.body.gameid != "6" && gameMessage.body.gameid != "30")
                     {
-                        str = LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_MARQUEE_MSG_JACKPOT);
+                        str = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_MARQUEE_MSG_JACKPOT);
                         str = str.Replace("{NAME}", gameMessage.body.szParamList[0]);
                         str = str.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
                         str = str.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -38,14 +38,14 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     else
                     if (gameMessage.body.gameid == "30")
                     {
-                        str = LMMonoSingleton<LocManager>.GetInstance().btd(Game6TextKey.KEY_MARQUEE_MSG_JACKPOT);
+                        str = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_MARQUEE_MSG_JACKPOT);
                         str = str.Replace("{NAME}", gameMessage.body.szParamList[0]);
                         str = str.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
                         str = str.Replace("{MONEY}", gameMessage.body.szParamList[4]);
                     }
                     else
                     {
-                        str = LMMonoSingleton<LocManager>.GetInstance().btd(Game6TextKey.KEY_MARQUEE_MSG_JACKPOT);
+                        str = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_MARQUEE_MSG_JACKPOT);
                         str = str.Replace("{NAME}", gameMessage.body.szParamList[0]);
                         str = str.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
                         str = str.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -79,7 +79,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                             }
                             else
                             {
-                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().btb((LocKeys)intX));
+                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)intX));
                             }
                         }
                     }
@@ -109,7 +109,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                             }
                             else
                             {
-                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().btc((LocKeys2)cardType));
+                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys2)cardType));
                             }
                         }
                     }
@@ -140,7 +140,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                             }
                             else
                             {
-                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().btm((Game17TextKey)(34 + cardType - 1)));
+                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((Game17TextKey)(34 + cardType - 1)));
                             }
 
                             if (!gameMessage.body.szParamList[0].Equals(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.name))
@@ -170,7 +170,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                         {
                             cardType = RoomStatus();
                         }
-                        str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().btr((GameStrings)cardType));
+                        str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((GameStrings)cardType));
                     }
                     else
                     {
@@ -184,7 +184,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 if (gameMessage.body.szParamList.Length > 2)
                 {
-                    str = LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_MARQUEE_MSG_WINBIG);
+                    str = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_MARQUEE_MSG_WINBIG);
                     str = str.Replace("{NAME}", gameMessage.body.szParamList[0]);
                     str = str.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
                     str = str.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -222,7 +222,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                             }
                             else
                             {
-                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().btb((LocKeys)intX));
+                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)intX));
                             }
                         }
                         else
@@ -259,7 +259,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                             }
                             else
                             {
-                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().btc((LocKeys2)cardType));
+                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys2)cardType));
                             }
                         }
                     }
@@ -296,7 +296,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                         {
                             cardType = RoomStatus();
                         }
-                        str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().btr((GameStrings)cardType));
+                        str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((GameStrings)cardType));
                     }
                     else
                     {
@@ -360,7 +360,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
     public void RequestWinLoseReport(int opType, string date, int hal)
     {
-        PageManager.bas(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         ClientProto.CS_CMD_QUERY_TRANS_WINLOSE cmd = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
         cmd.cmd = 89;
         cmd.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
@@ -427,7 +427,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             if (!msg.body.result)
             {
                 PageManager.ClosePopupByKey(PageManager.WaitTipsPagePrefab);
-                GameManager.bfv(msg.body.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+                GameManager.ShowErrorTips(msg.body.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
             }
         }
     }
@@ -447,11 +447,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 string msgKey = gameMessage.body.gameid;
 
-                if (!LMMonoSingleton<GameManager>.GetInstance().bfw(msgKey))
+                if (!LMMonoSingleton<GameManager>.GetInstance().GetGameCriticalState(msgKey))
                 {
                     PageManager.ClosePopupByKey(PageManager.WaitTipsPagePrefab);
-                    string str = LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_LOAD_SCENE_ERROR);
-                    str = str.Replace("{GAMENAME}", PlayerPrefKeys.bdz(msgKey));
+                    string str = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_LOAD_SCENE_ERROR);
+                    str = str.Replace("{GAMENAME}", PlayerPrefKeys.GetLocalizedGameName(msgKey));
                     str = str.Replace("{HC}", "\n");
 
                     if (StateManager.GetLastStateName() == "CStateLogin")
@@ -459,7 +459,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                         PageManager.ClosePopupByKey(PageManager.AnnouncementPagePrefab);
                         if (PageManager.GetTopPageNameAlt() != PageManager.MessageBoxPageAltPath())
                         {
-                            GameManager.bfv(str, GameManager.MessageBoxKind.enType_Box, string.Empty);
+                            GameManager.ShowErrorTips(str, GameManager.MessageBoxKind.enType_Box, string.Empty);
                         }
                     }
                     else
@@ -472,7 +472,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 }
 
                 bool bHave = false;
-                string[] games = LMMonoSingleton<GameManager>.GetInstance().bft();
+                string[] games = LMMonoSingleton<GameManager>.GetInstance().GetHavedGame();
 
                 foreach (string key in games)
                 {
@@ -490,7 +490,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
                     StateManager.SwitchState("CStateHome", false);
 
-                    LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_STILL_AT_GAME).Replace("{GAMENAME}", PlayerPrefKeys.bdz(cachedRoomId)));
+                    LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_STILL_AT_GAME).Replace("{GAMENAME}", PlayerPrefKeys.GetLocalizedGameName(cachedRoomId)));
 
                     return;
                 }
@@ -515,7 +515,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 PageManager.ClosePopupByKey(PageManager.NetTipsPagePrefab);
                 PageManager.ClosePopupByKey(PageManager.WaitTipsPagePrefab);
 
-                GameObject main = PageManager.bas(PageManager.TipsPagePath(), false);
+                GameObject main = PageManager.OpenPage(PageManager.TipsPagePath(), false);
                 if (main != null)
                 {
                     UITipsPage tipsPage = main.GetComponent<UITipsPage>();
@@ -524,11 +524,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                         int keyId = 0;
                         if (int.TryParse(gameMessage.body.errmsg, out keyId))
                         {
-                            tipsPage.ccq(LMMonoSingleton<LocManager>.GetInstance().btb((LocKeys)keyId), 1f);
+                            tipsPage.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)keyId), 1f);
                         }
                         else
                         {
-                            tipsPage.ccq(gameMessage.body.errmsg, 1f);
+                            tipsPage.ShowTips(gameMessage.body.errmsg, 1f);
                         }
                     }
                 }

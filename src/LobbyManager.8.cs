@@ -104,7 +104,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL info = msg.Parse<SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL>();
             if (info != null)
             {
-                GameObject pe = PageManager.OpenPage(PageManager.LotterySendBetPrefab, PlayerPrefKeys.LotteryDetailKey);
+                GameObject pe = PageManager.OpenPage(PageManager.LotterySendBetPrefab, PlayerPrefKeys.LotteryName);
                 if (pe != null)
                 {
                     UILotteryDetailsPage detailsPage = pe.GetComponent<UILotteryDetailsPage>();
@@ -203,7 +203,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// </summary>
     public void QueryBank2(int oldType, bool isLobby = true, string tbcode = "")
     {
-        PageManager.ShowPage(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         CS_CMD_QUERY_BANK msg = new CS_CMD_QUERY_BANK();
         // Command id 58 is the bank query; the server routes on this number, so it must match the
         // server's table.
@@ -226,8 +226,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_SUBS_ADD_CHIPS info = msg.Parse<SC_SUBS_ADD_CHIPS>();
             // The balance is updated before the popup opens, so it is correct even when the
             // message page fails to appear.
-            LoginManager.GetInstance().SetBalanceNum(info.balance);
-            GameObject messagePage = PageManager.ShowPage(PageManager.MessageBoxPageAltPath(), false);
+            LoginManager.GetInstance().SetCoinAmount(info.balance);
+            GameObject messagePage = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
             if (messagePage)
             {
                 // The store page is closed only when the message page could be shown, so a failed
@@ -238,8 +238,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 {
                     // The amount is formatted by CoinFormatter; pressing the box runs
                     // OnPurchaseConfirmed.
-                    uiMess.ShowMessage(MessageBoxType.BUY_SELL_SILVER, "Purchase Success",
-                        string.Format("Purchase {0} success.", CoinFormatter.ChangeMoneyBackStr(info.addMoney)),
+                    uiMess.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Purchase Success",
+                        string.Format("Purchase {0} success.", CoinFormatter.MoneyMinus(info.addMoney)),
                         new MessageBoxCallback(OnPurchaseConfirmed));
                 }
             }
@@ -353,7 +353,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 // balance sent" and the balance is left unchanged.
                 if (info.body.jetton > -999999999)
                 {
-                    LoginManager.GetInstance().SetBalanceNum(info.body.jetton);
+                    LoginManager.GetInstance().SetCoinAmount(info.body.jetton);
                 }
 
                 // Only a return from the game state switches to home; a backlobby result in any
@@ -364,7 +364,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
                     // The reason text is stored for the home screen to read after the switch; it
                     // is set after SwitchState is called.
-                    LobbyManager.GetInstance().StatusMessage = GameManager.GetBackReasonMessage(info.body.reason);
+                    LobbyManager.GetInstance().StatusMessage = GameManager.GetServerLocTextByContent(info.body.reason);
                     Debug.LogError("backReason444:" + LobbyManager.GetInstance().StatusMessage + ":");
                 }
             }
@@ -433,7 +433,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// </summary>
     public void SendBankDeposit(long depositAmount, string date)
     {
-        PageManager.ShowPage(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         CS_CMD_DOING_BANK_DEPOSIT msg = new CS_CMD_DOING_BANK_DEPOSIT();
         // Command id 63 is the deposit request; its reply comes back through
         // HandleBankDepositResult.
@@ -818,20 +818,20 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 // The server's errmsg is appended directly after the localized failure text, with
                 // no separator.
-                mess = LocManager.GetInstance().GetString(LocKeys.KEY_PROFILE_CHANGE_PASSWORD_FAIL) + info.body.errmsg; //改密码失败
+                mess = LocManager.GetInstance().GetText(LocKeys.KEY_PROFILE_CHANGE_PASSWORD_FAIL) + info.body.errmsg; //改密码失败
             }
             else
             {
-                mess = LocManager.GetInstance().GetString(LocKeys.KEY_PROFILE_CHANGE_PASSWORD_OK); //改密码成功
+                mess = LocManager.GetInstance().GetText(LocKeys.KEY_PROFILE_CHANGE_PASSWORD_OK); //改密码成功
             }
-            GameObject tip = PageManager.ShowPage(PageManager.TipsPagePath(), false);
+            GameObject tip = PageManager.OpenPage(PageManager.TipsPagePath(), false);
             if (tip != null)
             {
                 UITipsPage uiTip = tip.GetComponent<UITipsPage>();
                 if (uiTip != null)
                 {
                     // The tip is shown with a duration of 1, the same for success and failure.
-                    uiTip.SetTipText(mess, 1f);
+                    uiTip.ShowTips(mess, 1f);
                 }
             }
             // The profile page closes only on success, so the user can retry after a failure.

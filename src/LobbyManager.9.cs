@@ -261,7 +261,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// </summary>
 	public void QueryBankNameLength()
 	{
-		PageManager.OpenPopupByKey(PageManager.WaitTipsPagePrefab, false);
+		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		CS_CMD_QUERY_BANK_NAME_LENGTH msg = new CS_CMD_QUERY_BANK_NAME_LENGTH
 		{
 			cmd = 71
@@ -375,7 +375,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// </summary>
 	public void EnterRoom2(string gameid, string roomid, long jetton)
 	{
-		PageManager.OpenPopupByKey(PageManager.WaitTipsPagePrefab, false);
+		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		CS_CMD_ROOM_ENTER cS_CMD_ROOM_ENTER = new CS_CMD_ROOM_ENTER();
 		cS_CMD_ROOM_ENTER.cmd = 31;
 		cS_CMD_ROOM_ENTER.body = new CS_CMD_ROOM_ENTER_body();
@@ -625,7 +625,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// </summary>
 	public int GetMySeatChair()
 	{
-		AccountBaseInfo lastAccountInfo = LMMonoSingleton<LoginManager>.GetInstance().GetLastAccountInfo();
+		AccountBaseInfo lastAccountInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
 		SC_CMD_ROOM_ENTER_body roomBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
 		RoomMember[] memberlist = roomBody.memberlist;
 		int result = -1;
@@ -748,8 +748,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				if (!GameManager.GetInstance().GetGameCriticalState(gameid))
 				{
 					PageManager.ClosePopupByKey(PageManager.WaitTipsPagePrefab);
-					string text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_LOAD_SCENE_ERROR);
-					text = text.Replace("{GAMENAME}", PlayerPrefKeys.GetGameNameById(gameid));
+					string text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_LOAD_SCENE_ERROR);
+					text = text.Replace("{GAMENAME}", PlayerPrefKeys.GetLocalizedGameName(gameid));
 					text = text.Replace("{HC}", "\n");
 					// The name of the previous state is compared as a literal string. Renaming a
 					// state class would silently send this check down the other branch.
@@ -758,7 +758,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 						PageManager.ClosePopupByKey(PageManager.AnnouncementPagePrefab);
 						if (PageManager.GetTopPageNameAlt() != PageManager.MessageBoxPageAltPath())
 						{
-							GameManager.ShowUITips(text, GameManager.MessageBoxKind.enType_Box, string.Empty);
+							GameManager.ShowErrorTips(text, GameManager.MessageBoxKind.enType_Box, string.Empty);
 						}
 					}
 					else
@@ -788,7 +788,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 					// that line.
 					this.cachedRoomId = sC_CMD_ROOM_ENTER.body.gameid;
 					StateManager.SwitchState("CStateHome", false);
-					LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_STILL_AT_GAME).Replace("{GAMENAME}", PlayerPrefKeys.GetGameNameById(this.cachedRoomId));
+					LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_STILL_AT_GAME).Replace("{GAMENAME}", PlayerPrefKeys.GetLocalizedGameName(this.cachedRoomId));
 				}
 				else
 				{
@@ -817,7 +817,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				PageManager.ClosePopupByKey(PageManager.WaitTipsPagePrefab);
 				// Both the net and wait popups are closed before the tip opens. The tip's
 				// component is checked, so a missing prefab or script just shows nothing.
-				GameObject gameObject = PageManager.OpenPopupByKey(PageManager.TipsPagePath(), false);
+				GameObject gameObject = PageManager.OpenPage(PageManager.TipsPagePath(), false);
 				if (gameObject != null)
 				{
 					UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -830,11 +830,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 						int num = 0;
 						if (int.TryParse(sC_CMD_ROOM_ENTER.body.errmsg, out num))
 						{
-							component.ErrorTipsUpdate(LMMonoSingleton<LocManager>.GetInstance().GetString((LocKeys)num), 1f);
+							component.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)num), 1f);
 						}
 						else
 						{
-							component.ErrorTipsUpdate(sC_CMD_ROOM_ENTER.body.errmsg, 1f);
+							component.ShowTips(sC_CMD_ROOM_ENTER.body.errmsg, 1f);
 						}
 					}
 				}
@@ -940,7 +940,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
 	public void RequestBankNameLength()
 	{
-		PageManager.OpenPopupByKey(PageManager.WaitTipsPagePrefab, false);
+		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		CS_CMD_QUERY_BANK_NAME_LENGTH msg = new CS_CMD_QUERY_BANK_NAME_LENGTH
 		{
 			cmd = 71

@@ -52,11 +52,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// non-empty. When neither applies, mBackLoginReason keeps whatever value it held before.
 		if(resp.reason > 0)
 		{
-			LMMonoSingleton<LoginManager>.GetInstance().mBackLoginReason = LMMonoSingleton<LocManager>.GetInstance().GetLoaclTipText((LocKeys)resp.reason);
+			LMMonoSingleton<LoginManager>.GetInstance().mBackLoginReason = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)resp.reason);
 		}
 		else if(resp.reasonStr != null && resp.reasonStr.Length > 0)
 		{
-			LMMonoSingleton<LoginManager>.GetInstance().mBackLoginReason = GameManager.GetLocConvertText(resp.reasonStr);
+			LMMonoSingleton<LoginManager>.GetInstance().mBackLoginReason = GameManager.GetServerLocTextByContent(resp.reasonStr);
 		}
         // The switch to login runs whether or not a reason was set. Passing false is kept the same
         // as in other callers of SwitchState.
@@ -286,9 +286,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (message != null)
         {
             ClientProto.SC_SUBS_ADD_CHIPS resp = message.Parse<ClientProto.SC_SUBS_ADD_CHIPS>();
-            LMMonoSingleton<LoginManager>.GetInstance().SetSelfBalance(resp.balance);
+            LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(resp.balance);
             // 如果是充值便
-            GameObject confirmTips = PageManager.OpenWnd(PageManager.MessageBoxPageAltPath(), false);
+            GameObject confirmTips = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
             // OpenWnd can return null. In that case the store popup stays open and no confirmation
             // is shown, but the balance has already been set.
             if(confirmTips)
@@ -310,14 +310,14 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     // addMoney of 5000 appears in the sentence in the same form as balances
                     // elsewhere in the client.
                     string reminder = string.Format("Purchase {0} success."  ,
-                        CoinFormatter.FormatToString4Money(resp.addMoney));
+                        CoinFormatter.MoneyMinus(resp.addMoney));
                     // The callback delegate is created on first use and then reused for every
                     // later purchase, so it is never allocated more than once.
                     if (purchaseCallback == null)
                     {
                         purchaseCallback = new MessageBoxCallback(OnPurchaseConfirmed);
                     }
-                    tipdiaolog.OpenDiaLog((MessageBoxType)contenttype, title, reminder, purchaseCallback);
+                    tipdiaolog.SetMessageBox((MessageBoxType)contenttype, title, reminder, purchaseCallback);
                 }
 
             }

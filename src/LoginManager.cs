@@ -410,7 +410,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
     public void RequestRegister(string _account, string _password, string _email, string _phone)
     {
-        PageManager.bas(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         mAccountName = _account;
         mAccountPassword = _password;
 
@@ -437,24 +437,24 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
             SC_CMD_REGISTER registerRes = _inPacket.Parse<SC_CMD_REGISTER>();
             if (registerRes.body.result)
             {
-                GameObject poSuccess = PageManager.bas(PageManager.TipsPagePath(), false);
+                GameObject poSuccess = PageManager.OpenPage(PageManager.TipsPagePath(), false);
                 if (poSuccess != null)
                 {
                     UITipsPage poSuccessCompenet = poSuccess.GetComponent<UITipsPage>();
                     if (poSuccessCompenet != null)
                     {
-                        poSuccessCompenet.ccq(LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_REGISTER_SUCCESS), 1f);
+                        poSuccessCompenet.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_REGISTER_SUCCESS), 1f);
                     }
                 }
                 PageManager.ClosePopupByKey(PageManager.RegisterPagePrefab);
                 PlayerPrefs.SetString(PlayerPrefKeys.LoginUsernameKey, mAccountName);
                 PlayerPrefs.SetString(PlayerPrefKeys.LoginPasswordKey, mAccountPassword);
-                UILoginPage.kvu().kvw(mAccountName, mAccountPassword);
-                UILoginPage.kvu().kvv();
+                UILoginPage.GetInstance().SetAccount(mAccountName, mAccountPassword);
+                UILoginPage.GetInstance().Login();
             }
             else
             {
-                GameManager.bfv(registerRes.body.errmsg, GameManager.MessageBoxKind.enType_Box, string.Empty);
+                GameManager.ShowErrorTips(registerRes.body.errmsg, GameManager.MessageBoxKind.enType_Box, string.Empty);
             }
         }
     }
@@ -482,7 +482,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
             else
             {   //登录失败
                 PageManager.ClosePopupByKey(PageManager.WaitTipsPagePrefab);
-                GameObject msgBoxObj = PageManager.bas(PageManager.MessageBoxPageAltPath(), false);
+                GameObject msgBoxObj = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
                 if (msgBoxObj != null)
                 {
                     UIMessageBoxPage msgBoxCompenet = msgBoxObj.GetComponent<UIMessageBoxPage>();
@@ -492,12 +492,12 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
                         {
                             Debug.LogError("loginRes.body.updateUrl:" + loginRes.body.updateUrl);
                             mUpdateUrl = loginRes.body.updateUrl;
-                            msgBoxCompenet.cbb(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_VERSION_IS_OLD), UpdateVersion_CB);
+                            msgBoxCompenet.SetMessageBox(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_VERSION_IS_OLD), UpdateVersion_CB);
                         }
                         else
                         {
                             PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
-                            GameManager.bfv(loginRes.body.errmsg, GameManager.MessageBoxKind.enType_Box, string.Empty);
+                            GameManager.ShowErrorTips(loginRes.body.errmsg, GameManager.MessageBoxKind.enType_Box, string.Empty);
                         }
                     }
                 }
@@ -612,7 +612,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     {
         Debug.LogError("APPiD:" + Application.identifier);
         LMMonoSingleton<LobbyManager>.GetInstance().SetRoomEnterInfo(null);
-        PageManager.bas(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 
         CS_CMD_LOGIN loginReq = new CS_CMD_LOGIN();
         loginReq.cmd = 1;
@@ -653,11 +653,11 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
             isGetAdUrl = true;
             if (loginRes.isShow && loginRes.url != null && "" != loginRes.url)
             {
-                GameObject adObj = PageManager.bas(PageManager.UrlAdsPagePrefab, false);
+                GameObject adObj = PageManager.OpenPage(PageManager.UrlAdsPagePrefab, false);
                 if (adObj != null)
                 {
                     UIUrlAds adsComp = adObj.GetComponent<UIUrlAds>();
-                    adsComp.kwt(loginRes.url);
+                    adsComp.ShowUrl(loginRes.url);
                 }
             }
         }
@@ -666,7 +666,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     public void RequestAdUrlNow()
     {
         LMMonoSingleton<LobbyManager>.GetInstance().SetRoomEnterInfo(null);
-        PageManager.bas(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         string adUrlJson = JsonUtility.ToJson(new CS_GET_URL_AD()
         {
             appId = Application.platform == RuntimePlatform.WindowsPlayer ? NORMAL_APP_ID[0] : Application.identifier,
@@ -680,7 +680,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
     void ShowAnnouncementPage(string args = null)
     {
-        GameObject obj = PageManager.bas(PageManager.AnnouncementPagePrefab, false);
+        GameObject obj = PageManager.OpenPage(PageManager.AnnouncementPagePrefab, false);
         if (obj != null)
         {
             UIAnnouncementPage announcementCompenet = obj.GetComponent<UIAnnouncementPage>();
@@ -704,7 +704,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
     }
     public void RequestCurrentFixRoom(string _gameId)
     {
-        PageManager.bas(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         CS_CMD_QUERY_CURRENTFIXROOM reqVersion = new CS_CMD_QUERY_CURRENTFIXROOM();
         reqVersion.cmd = 46;
         reqVersion.body = new CS_CMD_QUERY_CURRENTFIXROOM_body();
@@ -744,7 +744,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         {
             if(StateManager.GetLastStateName() != "CStateLogin")
             {
-                PageManager.bas(PageManager.NetTipsPagePrefab, false);
+                PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
             }
         }
     }
@@ -767,8 +767,8 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
     public void ReturnToHome()
     {
-        LMMonoSingleton<GameManager>.GetInstance().bff(true);
-        LMMonoSingleton<GameManager>.GetInstance().bfj(FunctionPage.enFunc_Default);
+        LMMonoSingleton<GameManager>.GetInstance().SetReturnHome(true);
+        LMMonoSingleton<GameManager>.GetInstance().SetFunctionPage(FunctionPage.enFunc_Default);
         StateManager.SwitchState("CStateHome", false);
         LMMonoSingleton<LoginManager>.GetInstance().RequestCurrentFixRoom("4");
     }

@@ -408,14 +408,14 @@ public class PageManager
     /// </summary>
     public static string StorePagePath()
     {
-        if (LMMonoSingleton<LoginManager>.GetInstance().bvq())
+        if (LMMonoSingleton<LoginManager>.GetInstance().IsExtendedSkin())
         {
-            if (LMMonoSingleton<LoginManager>.GetInstance().bdn)
+            if (LMMonoSingleton<LoginManager>.GetInstance().IsChipsMode())
             {
                 return "Prefabs/Special/StorePage3";
             }
 
-            if (LMMonoSingleton<LoginManager>.GetInstance().bvs())
+            if (LMMonoSingleton<LoginManager>.GetInstance().HasCashier())
             {
                 return "Prefabs/Special/StorePage2";
             }
@@ -841,6 +841,42 @@ public class PageManager
         }
 
         return "Prefabs/UI/BankRecordPage";
+    }
+
+    /// <summary>
+    /// Loads the page prefab at a Resources path (one of the paths above) and opens it with
+    /// OpenPopup: the page goes on top of the stack under the prefab's name, so ClosePopupNamed and
+    /// ClosePopupByKey find it by that name or by its path. With single set, a page of that name
+    /// that is already on the stack is returned instead of opening a second one. Returns null when
+    /// nothing is found at the path.
+    /// </summary>
+    public static GameObject OpenPage(string prefabPath, bool single = false)
+    {
+        GameObject prefab = Resources.Load<GameObject>(prefabPath);
+        if (single && prefab != null)
+        {
+            for (int i = popupStack.Count - 1; i >= 0; i--)
+            {
+                if (popupStack[i] != null && popupStack[i].name.Equals(prefab.name))
+                {
+                    return popupStack[i];
+                }
+            }
+        }
+
+        return OpenPopup(prefab);
+    }
+
+    /// <summary>
+    /// Opens a page whose prefab ships in a downloaded asset bundle: prefabName is one of the bare
+    /// prefab names above, bundleGroup the bundle folder that holds it (a game's GameTypeKeys name,
+    /// such as PlayerPrefKeys.SlotMachineName). Returns null when no bundle of that folder holds
+    /// the prefab.
+    /// </summary>
+    public static GameObject OpenPage(string prefabName, string bundleGroup)
+    {
+        GameObject prefab = u.AssetBundleManager.LoadResource(ResourceType.enResType_Prefab, prefabName, bundleGroup) as GameObject;
+        return OpenPopup(prefab);
     }
 
     public static GameObject GetTopPageObject()

@@ -331,28 +331,28 @@ public class PlayerPrefKeys
             // This name is built from two localized parts joined by one space.
             case "4":
                 // The text comes from LocManager on every call and nothing is cached here.
-                result = LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_LOBBY_POKERITEM_TITLE) + " " + LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_LOBBY_POKERITEM_VALUE);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_LOBBY_POKERITEM_TITLE) + " " + LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_LOBBY_POKERITEM_VALUE);
                 break;
             case "5":
-                result = LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME5_GAME_NAME_UP);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME5_GAME_NAME_UP);
                 break;
             case "6":
-                result = LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME6_GAMENAME) + " " + LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME6_GAMENAME_DOWN);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME6_GAMENAME) + " " + LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME6_GAMENAME_DOWN);
                 break;
             case "7":
-                result = LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME7_GAME_NAME);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME7_GAME_NAME);
                 break;
             case "17":
-                result = LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_GAMENAME_FIVEDRAGON);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_GAMENAME_FIVEDRAGON);
                 break;
             case "18":
-                result = LMMonoSingleton<LocManager>.GetInstance().btn(LocKeysLorvivio.KEY_LORVIVIO_NAME);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_NAME);
                 break;
             case "19":
-                result = LMMonoSingleton<LocManager>.GetInstance().btp(LocKeysGame19.KEY_GAME19_GAMENAME);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysGame19.KEY_GAME19_GAMENAME);
                 break;
             case "20":
-                result = LMMonoSingleton<LocManager>.GetInstance().bto(Game20TextKey.KEY_GAME20_GAMENAME);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(Game20TextKey.KEY_GAME20_GAMENAME);
                 break;
         }
 
@@ -369,28 +369,28 @@ public class PlayerPrefKeys
         switch (gameKey)
         {
             case "4":
-                result = LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_LOBBY_POKERITEM_TITLE) + " " + LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_LOBBY_POKERITEM_VALUE);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_LOBBY_POKERITEM_TITLE) + " " + LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_LOBBY_POKERITEM_VALUE);
                 break;
             case "5":
-                result = LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME5_GAME_NAME_UP);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME5_GAME_NAME_UP);
                 break;
             case "6":
-                result = LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME6_GAMENAME) + " " + LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME6_GAMENAME_DOWN);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME6_GAMENAME) + " " + LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME6_GAMENAME_DOWN);
                 break;
             case "7":
-                result = LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME7_GAME_NAME);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME7_GAME_NAME);
                 break;
             case "17":
-                result = LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_GAMENAME_FIVEDRAGON);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_GAMENAME_FIVEDRAGON);
                 break;
             case "18":
-                result = LMMonoSingleton<LocManager>.GetInstance().btn(LocKeysLorvivio.KEY_LORVIVIO_NAME);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_NAME);
                 break;
             case "19":
-                result = LMMonoSingleton<LocManager>.GetInstance().btp(LocKeysGame19.KEY_GAME19_GAMENAME);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysGame19.KEY_GAME19_GAMENAME);
                 break;
             case "20":
-                result = LMMonoSingleton<LocManager>.GetInstance().bto(Game20TextKey.KEY_GAME20_GAMENAME);
+                result = LMMonoSingleton<LocManager>.GetInstance().GetText(Game20TextKey.KEY_GAME20_GAMENAME);
                 break;
         }
 

@@ -100,19 +100,19 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     switch (roomType)
     {
       case RoomType.enRoomType_Smallest:
-        key = LMMonoSingleton<LocManager>.GetInstance().btb(global::LocKeys.KEY_ROOMLIST_TAP_SAMLLEST);
+        key = LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys.KEY_ROOMLIST_TAP_SAMLLEST);
         break;
       case RoomType.enRoomType_Small:
-        key = LMMonoSingleton<LocManager>.GetInstance().btb(global::LocKeys.KEY_ROOMLIST_TAP_SAMLL);
+        key = LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys.KEY_ROOMLIST_TAP_SAMLL);
         break;
       case RoomType.enRoomType_Medium:
-        key = LMMonoSingleton<LocManager>.GetInstance().btb(global::LocKeys.KEY_ROOMLIST_TAP_MEDIUM);
+        key = LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys.KEY_ROOMLIST_TAP_MEDIUM);
         break;
       case RoomType.enRoomType_Large:
-        key = LMMonoSingleton<LocManager>.GetInstance().btb(global::LocKeys.KEY_ROOMLIST_TAP_LARGE);
+        key = LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys.KEY_ROOMLIST_TAP_LARGE);
         break;
       case RoomType.enRoomType_VIP:
-        key = LMMonoSingleton<LocManager>.GetInstance().btb(global::LocKeys.KEY_ROOMLIST_TAP_VIP);
+        key = LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys.KEY_ROOMLIST_TAP_VIP);
         break;
     }
     return key;
@@ -120,13 +120,13 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
 
   private void AppendSitDownHistory(string playerName)
   {
-    string content = LMMonoSingleton<LocManager>.GetInstance().btc(global::LocKeys2.KEY_GAME5_MOVEHISTORY_SITDOWN).Replace(this.MOVEHIS_KEY_NAME, playerName);
+    string content = LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys2.KEY_GAME5_MOVEHISTORY_SITDOWN).Replace(this.MOVEHIS_KEY_NAME, playerName);
     this.AppendMoveHistory(content);
   }
 
   private void OnJackpotButtonClick()
   {
-    LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(global::SoundIds2.DOMINO_CLICK));
+    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(global::SoundIds2.DOMINO_CLICK));
     if (this.mFixRoomTexasInfoCache == null)
       return;
     UnityEngine.GameObject go = PointGame.UGUIHelper.CreateInstance(LMMonoSingleton<PointGame.UGUIHelper>.GetInstance().GetJackpotPrefab());
@@ -143,7 +143,7 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     ClientProto.SC_CMD_ROOM_ENTER_body scCmdRoomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
     ClientProto.RoomMember[] memberlist = scCmdRoomEnterBody.memberlist;
     bool flag = false;
-    string id = LMMonoSingleton<LoginManager>.GetInstance().bwg().id;
+    string id = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().id;
     for (int index = 0; index < memberlist.Length; ++index)
     {
       // If the local login id is found in the room member list, every seat gets mwb(false);
@@ -186,7 +186,7 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
       }
       key = global::LocKeys2.KEY_GAME5_MOVEHISTORY_BLIND;
     }
-    string content = LMMonoSingleton<LocManager>.GetInstance().btc(key).Replace(this.MOVEHIS_KEY_NAME, playerName).Replace(this.MOVEHIS_KEY_MONEY, money.ToString());
+    string content = LMMonoSingleton<LocManager>.GetInstance().GetText(key).Replace(this.MOVEHIS_KEY_NAME, playerName).Replace(this.MOVEHIS_KEY_MONEY, money.ToString());
     this.AppendMoveHistory(content);
   }
 
@@ -221,7 +221,7 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     // or less turns the check off entirely.
     if ((double) this.mCheckCardEndTime > (double) UnityEngine.Time.realtimeSinceStartup && (double) this.mCheckCardEndTime - (double) UnityEngine.Time.realtimeSinceStartup - (double) this.mCountSubTime <= (double) this.mCountAllTime)
     {
-      string content = LMMonoSingleton<LocManager>.GetInstance().btc(global::LocKeys2.KEY_GAME5_CHECK_CARD_TIME);
+      string content = LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys2.KEY_GAME5_CHECK_CARD_TIME);
       this.mCheckCardTimeText.text = content.Replace(this.CHECK_CARD_KEY_TIME, UnityEngine.Mathf.Ceil(this.mCheckCardEndTime - UnityEngine.Time.realtimeSinceStartup).ToString());
     }
     else
@@ -232,11 +232,11 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
   {
     PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
     // The popup is closed whatever the answer; the lobby return request is sent only on Yes.
-    if (result != MessageBoxResult.enMessageBoxEvent_Yes)
+    if (result != MessageBoxResult.enButton_OK)
       return;
-    LMMonoSingleton<GameManager>.GetInstance().bfj(FunctionPage.enFunc_DominoPage);
-    LMMonoSingleton<GameManager>.GetInstance().bfh(this.mGameID);
-    PageManager.bas(PageManager.NetTipsPagePrefab, false);
+    LMMonoSingleton<GameManager>.GetInstance().SetFunctionPage(FunctionPage.enFunc_DominoPage);
+    LMMonoSingleton<GameManager>.GetInstance().SetLastGameId(this.mGameID);
+    PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
     string str = UnityEngine.JsonUtility.ToJson((object) new ClientProto.CS_CMD_ROOM_BACKLOBBY()
     {
       cmd = 32
@@ -335,7 +335,7 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
       // Seats are indexed directly by chair id here, so iCharId must be within mGamePlayerList.
       long totalBet = this.mGamePlayerList[iCharId].mwm();
       long betGoldToServer = this.mGamePlayerList[iCharId].mwu();
-      LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(global::SoundIds2.DOMINO_TRUN_ON));
+      LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(global::SoundIds2.DOMINO_TRUN_ON));
       this.mTurnBar.muc(noticeBet, totalBet, betGoldToServer);
     }
     else
@@ -407,16 +407,16 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
       switch (winType)
       {
         case 2:
-          content += LMMonoSingleton<LocManager>.GetInstance().btc(global::LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+          content += LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES);
           break;
         case 3:
-          content += LMMonoSingleton<LocManager>.GetInstance().btc(global::LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+          content += LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
           break;
         case 4:
-          content += LMMonoSingleton<LocManager>.GetInstance().btc(global::LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+          content += LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
           break;
         case 5:
-          content += LMMonoSingleton<LocManager>.GetInstance().btc(global::LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD);
+          content += LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD);
           break;
       }
       // Any winType other than 1 to 5, including 0, leaves only the name prefix in content. Only 0

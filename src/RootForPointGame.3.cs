@@ -20,15 +20,15 @@ public partial class RootForPointGame : MonoBehaviour {
     public int mStopChar = 5;
 
     private void AppendAddChipsHistory(string playerName, long money) {
-        string text = LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
+        string text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
         text = text.Replace(MOVEHIS_KEY_NAME, playerName);
         text = text.Replace(MOVEHIS_KEY_MONEY, money.ToString());
         AppendMoveHistory(text);
     }
 
     private void OnAddChipsClicked() {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_CLICK));
-        long mGameMoney = LMMonoSingleton<LoginManager>.GetInstance().bwg().coin;
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
+        long mGameMoney = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin;
         ClientProto.SC_CMD_ROOM_ENTER_body mRoomInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         FixRoomTexasInfo gInfo = JsonUtility.FromJson<FixRoomTexasInfo>(mRoomInfo.roomInfo.fixRoomPrivate);
         int index = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
@@ -38,7 +38,7 @@ public partial class RootForPointGame : MonoBehaviour {
         }
         long playerh = mGamePlayerList[index].mwu();
 
-        GameObject uiRoot = PageManager.bas(PageManager.TakeCoinPageAltPath(), false);
+        GameObject uiRoot = PageManager.OpenPage(PageManager.TakeCoinPageAltPath(), false);
         if (uiRoot != null)
         {
             UITakeCoinPage comp = uiRoot.GetComponent<UITakeCoinPage>();
@@ -161,7 +161,7 @@ public partial class RootForPointGame : MonoBehaviour {
                 if (mAllGameChip < 0) mAllGameChip = 0;
 
                 nfk(mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_GET_CHIPS));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_GET_CHIPS));
                 m_3DController.DistributeWinnings(player.mvm(), winJetton, totalJetton, playerList[i].feeJetton, true);
             }
         }
@@ -233,7 +233,7 @@ public partial class RootForPointGame : MonoBehaviour {
             {
                 if (mIsFindD)
                 {
-                    GameManager.bfv(LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_CHAT_06), GameManager.MessageBoxKind.enType_Tip, string.Empty);
+                    GameManager.ShowErrorTips(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_CHAT_06), GameManager.MessageBoxKind.enType_Tip, string.Empty);
                     break;
                 }
                 else
@@ -248,7 +248,7 @@ public partial class RootForPointGame : MonoBehaviour {
     }
 
     private void AppendAddChipsHistoryEntry(string playerName, long money) {
-        string sourceStr = LMMonoSingleton<LocManager>.GetInstance().btc((LocKeys2.KEY_GAME5_MOVEHISTORY_ADDCHIPS));
+        string sourceStr = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys2.KEY_GAME5_MOVEHISTORY_ADDCHIPS));
         sourceStr = sourceStr.Replace(MOVEHIS_KEY_NAME, playerName);
         sourceStr = sourceStr.Replace(MOVEHIS_KEY_MONEY, money.ToString());
         AppendMoveHistory(sourceStr);
@@ -407,7 +407,7 @@ public partial class RootForPointGame : MonoBehaviour {
             && rProtoInfo.mw.chair == mMyChairID
             && int.Parse(rProtoInfo.mw.reason) > 0)//登陆超时
         {
-            GameManager.bfv(rProtoInfo.mw.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+            GameManager.ShowErrorTips(rProtoInfo.mw.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
         }
     }
 
@@ -529,7 +529,7 @@ public partial class RootForPointGame : MonoBehaviour {
             {
                 // Only the local player's entry updates the stored coin balance.
                 if (res.AllPlayerCmpRes[i].CharId == myChair)
-                    LMMonoSingleton<LoginManager>.GetInstance().bwh(res.AllPlayerCmpRes[i].allPacketJetton);
+                    LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(res.AllPlayerCmpRes[i].allPacketJetton);
             }
         }
 
@@ -575,13 +575,13 @@ public partial class RootForPointGame : MonoBehaviour {
     }
 
     private void ShowEscapeMessageBox() {
-        mEscapeMessageBox = PageManager.bas(PageManager.MessageBoxPageAltPath(), false);
+        mEscapeMessageBox = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         UIMessageBoxPage msgPop = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (msgPop != null)
         {
-            msgPop.cbb(MessageBoxType.enMessageBoxType_OK_CACNEL,
-                LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_NOTICE_TITLE),
-                LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_ESCAPE_TABLE), new MessageBoxCallback(ncj));
+            msgPop.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
+                LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE),
+                LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ESCAPE_TABLE), new MessageBoxCallback(ncj));
         }
     }
     //筹码结算
@@ -631,7 +631,7 @@ public partial class RootForPointGame : MonoBehaviour {
 
         if (changeValue != 0)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_ADD_CHIPS));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ADD_CHIPS));
         }
 
         for (int i = 0; i < mGamePlayerList.Count; ++i) {
@@ -808,7 +808,7 @@ public partial class RootForPointGame : MonoBehaviour {
                 && rProtoInfo.mw.chair == mMyChairID
                 && int.Parse(rProtoInfo.mw.reason) > 0)//登陆超时
             {
-                GameManager.bfv(rProtoInfo.mw.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+                GameManager.ShowErrorTips(rProtoInfo.mw.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
             }
         }
     }
@@ -817,7 +817,7 @@ public partial class RootForPointGame : MonoBehaviour {
     //移动操作记录
 
     private void AppendStandUpHistory(string playerName) {
-        string sourceStr = LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_MOVEHISTORY_STANDUP);
+        string sourceStr = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_STANDUP);
         sourceStr = sourceStr.Replace(MOVEHIS_KEY_NAME, playerName);
         AppendMoveHistory(sourceStr);
     }

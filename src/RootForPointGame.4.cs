@@ -12,7 +12,7 @@ public partial class RootForPointGame : MonoBehaviour
 {
     private void ShowBuyJackpotTips(int iChairId, object p2)
     {
-        ShowTip(LocManager.GetInstance().GetString(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+        ShowTip(LocManager.GetInstance().GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_3));
     }
 
     private void EnterRoom()
@@ -121,7 +121,7 @@ public partial class RootForPointGame : MonoBehaviour
         // 断线重连
         if (roomEnterinfo.isReconnect)
         {
-            ShowTip(LocManager.GetInstance().GetString(LocKeys2.KEY_GAME5_REVERT_OVER));
+            ShowTip(LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_REVERT_OVER));
         }
         FixRoomInfo fixRoomObj = roomEnterinfo.roomInfo;
         if (fixRoomObj == null)
@@ -135,7 +135,7 @@ public partial class RootForPointGame : MonoBehaviour
             Debug.LogError("fixRoomPrivate is null !!");
         }
         // 房间属性
-        FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(fixRoomJson);
+        DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(fixRoomJson);
         // The cached info and the maximum gold are read before the null check below, so the log
         // line there cannot prevent an exception.
         mFixRoomTexasInfoCache = fixRoomTexasInfo;
@@ -161,7 +161,7 @@ public partial class RootForPointGame : MonoBehaviour
             sRoomID = iRoomID.ToString();
         }
         mTypeText.text = GetRoomTypeStr((RoomType)fixRoomObj.roomtype) + " " + sRoomID;
-        mChipsText.text = CoinFormatter.GetShowNum(fixRoomTexasInfo.smallStake); 
+        mChipsText.text = CoinFormatter.MoneyMinus(fixRoomTexasInfo.smallStake); 
         mSmallBlind = fixRoomTexasInfo.smallStake;
         mMaxPlayer = fixRoomObj.maxmember;
         mGameID = roomEnterinfo.gameid;
@@ -220,7 +220,7 @@ public partial class RootForPointGame : MonoBehaviour
             // offset fits within the allowed window; otherwise the text is cleared.
             if (mCheckCardEndTime > Time.realtimeSinceStartup && mCheckCardEndTime - Time.realtimeSinceStartup - mCountSubTime <= mCountAllTime)
             {
-                string timeText = LocManager.GetInstance().GetString(LocKeys2.KEY_GAME5_CHECK_CARD_TIME);
+                string timeText = LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_CHECK_CARD_TIME);
                 // The remaining time is rounded up, so 2.1 s shows as 3.
                 mCheckCardTimeText.text = timeText.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
             }
@@ -361,7 +361,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         ResetTableCard();
         mIsGameStart = true;
-        mRoomUniqueId.text = LocManager.GetInstance().GetString(LocKeys2.KEY_GAME5_ROOMID_PRE) + obj.gameUniqueId;
+        mRoomUniqueId.text = LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_ROOMID_PRE) + obj.gameUniqueId;
         if (obj.gameUniqueId <= 0)
         {
             mRoomUniqueId.gameObject.SetActive(false);
@@ -434,13 +434,13 @@ public partial class RootForPointGame : MonoBehaviour
             mGamePlayerList[obj.playerIdList[i].charId].InitPlayerInfo(true);
             if (mCurSeatId == obj.playerIdList[i].charId)
             {
-                LoginManager.GetInstance().InitAllGameData(obj.playerIdList[i].allPacketJetton);
+                LoginManager.GetInstance().SetCoinAmount(obj.playerIdList[i].allPacketJetton);
                 Debug.LogError("myJackPot:" + obj.playerIdList[i].lastTurnBuyJackpot + ":" + obj.playerIdList[i].thisTurnBuyJackpot);
 
                 if (obj.playerIdList[i].lastTurnBuyJackpot > 0)
                 {
                     mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                    mLastTurnBuyJackPotValue.text = LocManager.GetInstance().GetString(LocKeys2.KEY_GAME5_BOUGHT_JACKPOT) + obj.playerIdList[i].lastTurnBuyJackpot;
+                    mLastTurnBuyJackPotValue.text = LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_BOUGHT_JACKPOT) + obj.playerIdList[i].lastTurnBuyJackpot;
                 }
                 else
                 {
@@ -529,7 +529,7 @@ public partial class RootForPointGame : MonoBehaviour
             mTween.OnComplete(mOnShowBankerTweenCallBackAct2);
         }
         m_3DController.SetTablePos(obj.button, true);
-        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_GAME_START));
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_GAME_START));
     }
 
     void OnSendHandCard(SC_SUBS_SEND_HAND_CARD obj)
@@ -583,15 +583,15 @@ public partial class RootForPointGame : MonoBehaviour
         // check. If none applies, the result is empty.
         if (showCheck)
         {
-            tipInfo = LocManager.GetInstance().GetString(LocKeys2.KEY_GAME5_TIPS_NOTE_2);
+            tipInfo = LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_TIPS_NOTE_2);
         }
         if (callValue > 0)
         {
-            tipInfo = string.Format(LocManager.GetInstance().GetString(LocKeys2.KEY_GAME5_TIPS_NOTE_1), callValue);
+            tipInfo = string.Format(LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_TIPS_NOTE_1), callValue);
         }
         if (iAllInVal > 0)
         {
-            tipInfo = string.Format(LocManager.GetInstance().GetString(LocKeys2.KEY_GAME5_TIPS_NOTE_0), iAllInVal);
+            tipInfo = string.Format(LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_TIPS_NOTE_0), iAllInVal);
         }
         return tipInfo;
     }
@@ -606,15 +606,15 @@ public partial class RootForPointGame : MonoBehaviour
         // Priority is the same as in BuildBetNoticeText: all-in, then call, then check.
         if (canCheck)
         {
-            noticeText = LocManager.GetInstance().GetString(LocKeys2.KEY_GAME5_TIPS_NOTE_2);
+            noticeText = LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_TIPS_NOTE_2);
         }
         if (callNum > 0)
         {
-            noticeText = string.Format(LocManager.GetInstance().GetString(LocKeys2.KEY_GAME5_TIPS_NOTE_1), callNum);
+            noticeText = string.Format(LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_TIPS_NOTE_1), callNum);
         }
         if (allInNum > 0)
         {
-            noticeText = string.Format(LocManager.GetInstance().GetString(LocKeys2.KEY_GAME5_TIPS_NOTE_0), allInNum);
+            noticeText = string.Format(LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_TIPS_NOTE_0), allInNum);
         }
         return noticeText;
     }
@@ -625,19 +625,19 @@ public partial class RootForPointGame : MonoBehaviour
         switch (roomType)
         {
             case RoomType.enRoomType_Smallest:
-                resultStr = LocManager.GetInstance().GetString(LocKeys.KEY_ROOMLIST_TAP_SAMLLEST);
+                resultStr = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                resultStr = LocManager.GetInstance().GetString(LocKeys.KEY_ROOMLIST_TAP_SAMLL);
+                resultStr = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                resultStr = LocManager.GetInstance().GetString(LocKeys.KEY_ROOMLIST_TAP_MEDIUM);
+                resultStr = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                resultStr = LocManager.GetInstance().GetString(LocKeys.KEY_ROOMLIST_TAP_LARGE);
+                resultStr = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                resultStr = LocManager.GetInstance().GetString(LocKeys.KEY_ROOMLIST_TAP_VIP);
+                resultStr = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return resultStr;
@@ -650,9 +650,9 @@ public partial class RootForPointGame : MonoBehaviour
 
     void AppendMoveHistory(string name, int operType, long betcount, long fee, int iTime, int[] cardData)
     {
-        string showName = LocManager.GetInstance().GetString((LocKeys2)operType);
+        string showName = LocManager.GetInstance().GetText((LocKeys2)operType);
         showName = showName.Replace(MOVEHIS_KEY_NAME, name);
-        showName = showName.Replace(MOVEHIS_KEY_MONEY, CoinFormatter.GetShowNum(betcount));
+        showName = showName.Replace(MOVEHIS_KEY_MONEY, CoinFormatter.MoneyMinus(betcount));
         string cardStr = string.Empty;
         if (cardData != null)
         {
@@ -692,15 +692,15 @@ public partial class RootForPointGame : MonoBehaviour
         }
         showName = showName.Replace(MOVEHIS_KEY_CARD, cardStr);
         showName = showName.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudge.GetWinTypeText(cardData));
-        showName = showName.Replace(MOVEHIS_KEY_FEE, CoinFormatter.GetShowNum(fee));
+        showName = showName.Replace(MOVEHIS_KEY_FEE, CoinFormatter.MoneyMinus(fee));
         AppendMoveHistory(showName);
     }
 
     void AppendMoveHistoryEntry(string name, int operType, long betcount, long fee, int iTime, int[] cardData)
     {
-        string showName = LocManager.GetInstance().GetString((LocKeys2)operType);
+        string showName = LocManager.GetInstance().GetText((LocKeys2)operType);
         showName = showName.Replace(MOVEHIS_KEY_NAME, name);
-        showName = showName.Replace(MOVEHIS_KEY_MONEY, CoinFormatter.GetShowNum(betcount));
+        showName = showName.Replace(MOVEHIS_KEY_MONEY, CoinFormatter.MoneyMinus(betcount));
         string cardStr = string.Empty;
         if (cardData != null)
         {
@@ -738,7 +738,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         showName = showName.Replace(MOVEHIS_KEY_CARD, cardStr);
         showName = showName.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudge.GetWinTypeText(cardData));
-        showName = showName.Replace(MOVEHIS_KEY_FEE, CoinFormatter.GetShowNum(fee));
+        showName = showName.Replace(MOVEHIS_KEY_FEE, CoinFormatter.MoneyMinus(fee));
         AppendMoveHistory(showName);
     }
 
@@ -759,7 +759,7 @@ public partial class RootForPointGame : MonoBehaviour
             UIPointWinJackpotPage winPage = pageObj.GetComponent<UIPointWinJackpotPage>();
             if (winPage != null)
             {
-                SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_JACKPOT));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_JACKPOT));
                 winPage.PlayWinAnimation(res.winJetton, 3f);
             }
         }
@@ -797,7 +797,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     public void ShowTip(string tip)
     {
-        GameManager.ShowMessageBox(tip, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+        GameManager.ShowErrorTips(tip, GameManager.MessageBoxKind.enType_Tip, string.Empty);
     }
 
     public UIPointPlayer GetPlayerByChair(int iChairId)
@@ -825,7 +825,7 @@ public partial class RootForPointGame : MonoBehaviour
         // The result defaults to true, so a missing account or a missing enter record both count
         // as not in the room.
         bool result = true;
-        ClientProto.AccountBaseInfo baseInfo = LoginManager.GetInstance().GetMBaseInfo();
+        ClientProto.AccountBaseInfo baseInfo = LoginManager.GetInstance().GetAccountInfo();
         SC_CMD_ROOM_ENTER_body enterInfo = LobbyManager.GetInstance().GetRoomEnterBody();
         if (baseInfo != null && enterInfo != null)
         {
@@ -889,7 +889,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     void ShowSitDownHistory(string charName)
     {
-        string showName = LocManager.GetInstance().GetString(LocKeys2.KEY_GAME5_MOVEHISTORY_SITDOWN);
+        string showName = LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_SITDOWN);
         showName = showName.Replace(MOVEHIS_KEY_NAME, charName);
         AppendMoveHistory(showName);
     }

@@ -37,7 +37,7 @@ public partial class RootForPointGame : MonoBehaviour
         // The 3D table is cleared first so the pot and seat moves below start from an empty table.
         m_3DController.ClearRound(true);
 
-        mRoomUniqueId.text = LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_ROOMID_PRE) + _gameStatus.gameUniqueId;
+        mRoomUniqueId.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_ROOMID_PRE) + _gameStatus.gameUniqueId;
         // A unique id of zero or less means no round id, so the label is hidden even though its
         // text was set.
         if (_gameStatus.gameUniqueId <= 0)
@@ -101,7 +101,7 @@ public partial class RootForPointGame : MonoBehaviour
                     // address the same pot node for this entry.
                     GameObject potNode = ShowAllInChips(true).transform.parent.gameObject;
                     potNode.transform.localScale = new Vector3(1f, 1f, 1f);
-                    ShowAllInChips(false).text = CoinFormatter.CommaText(_gameStatus.potShow[i]);
+                    ShowAllInChips(false).text = CoinFormatter.MoneyMinus(_gameStatus.potShow[i]);
                     ResizeNameBackground(ShowAllInChips(false));
                     AnimateChipsTo(_gameStatus.potShow[i],
                         potNode, true, 0f, false);
@@ -207,7 +207,7 @@ public partial class RootForPointGame : MonoBehaviour
             if (mIsGameStart)
             {
                 //重连成功 暗牌
-                ClientProto.AccountBaseInfo account = LMMonoSingleton<LoginManager>.GetInstance().GetLocalAccountInfo();
+                ClientProto.AccountBaseInfo account = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
                 for (int i = 0; i < mGamePlayerList.Count; i++)
                 {
                     // After reconnecting, only the local account's seat that is still in the hand
@@ -275,7 +275,7 @@ public partial class RootForPointGame : MonoBehaviour
                         if (_gameStatus.chairStatusList[i].lastTurnBuyJackpot > 0)
                         {
                             mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                            mLastTurnBuyJackPotValue.text = LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_BOUGHT_JACKPOT) + _gameStatus.chairStatusList[i].lastTurnBuyJackpot;
+                            mLastTurnBuyJackPotValue.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_BOUGHT_JACKPOT) + _gameStatus.chairStatusList[i].lastTurnBuyJackpot;
                         }
                         else
                         {
@@ -381,7 +381,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 callBackSucc = true;
                 Debug.Log("---set coin " + i + "  total is " + _gameStatus.chairStatusList[i].allPacketJetton);
-                LMMonoSingleton<LoginManager>.GetInstance().SetLocalCoin(_gameStatus.chairStatusList[i].allPacketJetton);
+                LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(_gameStatus.chairStatusList[i].allPacketJetton);
                 break;
             }
 
@@ -389,7 +389,7 @@ public partial class RootForPointGame : MonoBehaviour
         if (!callBackSucc && _gameStatus.myAllPackageMoney >= 0)
         {
             Debug.Log("---set coin " + localPlayercId + "  total is " + _gameStatus.myAllPackageMoney);
-            LMMonoSingleton<LoginManager>.GetInstance().SetLocalCoin(_gameStatus.myAllPackageMoney);
+            LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(_gameStatus.myAllPackageMoney);
         }
 
 
@@ -421,7 +421,7 @@ public partial class RootForPointGame : MonoBehaviour
         ClientProto.SC_CMD_ROOM_ENTER_body EnterRoomInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         ClientProto.RoomMember[] members = EnterRoomInfo.memberlist;
         bool isInTable = false;
-        string mUserID = LMMonoSingleton<LoginManager>.GetInstance().GetLocalAccountInfo().id;
+        string mUserID = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().id;
         for (int i = 0; i < members.Length; i++)
         {
             if (members[i].id == mUserID)
@@ -449,7 +449,7 @@ public partial class RootForPointGame : MonoBehaviour
         long val = 0;
         // The all-in label is not numeric, so in that case the animation starts from 0 instead of
         // parsing the text.
-        if (token.text != LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_USER_GOLD_ALLIN))
+        if (token.text != LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_USER_GOLD_ALLIN))
         {
             // Thousands separators are removed before parsing; any other non-numeric text throws
             // here.
@@ -459,12 +459,12 @@ public partial class RootForPointGame : MonoBehaviour
         // Only the latest pot tween is kept, which lets a later reset kill it.
         mTablePotChange = DOTween.To(delegate (float v)
         {
-            token.text = CoinFormatter.CommaText((long)v);
+            token.text = CoinFormatter.MoneyMinus((long)v);
         }, val, num, time).OnComplete(delegate
         {
             // The exact final value is written on completion because the float tween may stop
             // short of the long target.
-            token.text = CoinFormatter.CommaText(num);
+            token.text = CoinFormatter.MoneyMinus(num);
             if (onEndFunc != null)
             {
                 onEndFunc();
@@ -500,31 +500,31 @@ public partial class RootForPointGame : MonoBehaviour
         // recorded.
         if (act == 1)
         {
-            history = LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_MOVEHISTORY_FORD);
+            history = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_FORD);
         }
         else if (act == 2)
         {
-            history = LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_MOVEHISTORY_CHECK);
+            history = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_CHECK);
         }
         else if (act == 3)
         {
-            history = LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_MOVEHISTORY_ALLIN);
+            history = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_ALLIN);
         }
         else if (act == 4)
         {
-            history = LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_MOVEHISTORY_CALL);
+            history = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_CALL);
         }
         else if (act == 8)
         {
-            history = LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_MOVEHISTORY_RAISE);
+            history = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_RAISE);
         }
         else if (act == 5)
         {
-            history = LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_MOVEHISTORY_BET);
+            history = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_BET);
         }
         else if (act == 7)
         {
-            history = LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_MOVEHISTORY_BLIND);
+            history = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_BLIND);
         }
         else
         {
@@ -601,7 +601,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 if (_msg.AllPlayerCmpRes[i].CharId == localPlayer)
                 {
-                    LMMonoSingleton<LoginManager>.GetInstance().SetLocalCoin(_msg.AllPlayerCmpRes[i].allPacketJetton);
+                    LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(_msg.AllPlayerCmpRes[i].allPacketJetton);
                 }
 
             }
@@ -627,7 +627,7 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void ShowJackpotPage()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound_Cache(LMMonoSingleton<LocManager>.GetInstance().GetAudio(SoundIds2.DOMINO_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
 
         // The jackpot page is not opened until the room's settings are cached; the click sound
         // still plays.
@@ -715,8 +715,8 @@ public partial class RootForPointGame : MonoBehaviour
         Screen.autorotateToLandscapeRight = true;
         Screen.autorotateToPortraitUpsideDown = false;
 
-        LMMonoSingleton<SoundManager>.GetInstance().PlayBackground_Cache(LMMonoSingleton<LocManager>.GetInstance().GetAudio(SoundIds2.DOMINO_BACKGROUND), true);
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound_Cache(LMMonoSingleton<LocManager>.GetInstance().GetAudio(SoundIds2.DOMINO_GAME_IN));
+        LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_BACKGROUND), true);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_GAME_IN));
 
         mSendHandCard = null;
 
@@ -752,7 +752,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void WriteGameStartHistory(int gNum)
     {
-        string history = LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_MOVEHISTORY_GAME_START);
+        string history = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_GAME_START);
         history = history.Replace(MOVEHIS_KEY_GAMENUM, gNum.ToString());
         // A newline ends the start line so the moves of the round begin on a fresh line.
         history += "\n";
@@ -799,9 +799,9 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void OnTakeCoinClicked()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound_Cache(LMMonoSingleton<LocManager>.GetInstance().GetAudio(SoundIds2.DOMINO_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
 
-        long remainCoin = LMMonoSingleton<LoginManager>.GetInstance().GetLocalAccountInfo().coin;
+        long remainCoin = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin;
         ClientProto.SC_CMD_ROOM_ENTER_body roomIn = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomIn.roomInfo.fixRoomPrivate);
         int localChairId = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
@@ -811,7 +811,7 @@ public partial class RootForPointGame : MonoBehaviour
             return;
         }
         long allPackCoin = mGamePlayerList[localChairId].GetCoinAllPack();
-        GameObject tcPage = PageManager.CreateDialog(PageManager.TakeCoinPageAltPath(), false);
+        GameObject tcPage = PageManager.OpenPage(PageManager.TakeCoinPageAltPath(), false);
         if (tcPage != null)
         {
             UITakeCoinPage mgPage = tcPage.GetComponent<UITakeCoinPage>();

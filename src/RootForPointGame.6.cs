@@ -218,7 +218,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     void OnBackClicked()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
         if (mBackAnimator != null)
         {
             mBackAnimator.Play("ui_quan", 0, 0);
@@ -268,7 +268,7 @@ public partial class RootForPointGame : MonoBehaviour
                 mTurnBar.AnimateHideBarDelayed();
             }
 
-            LMMonoSingleton<LoginManager>.GetInstance().bwh(betInfo.allPacketJetton);
+            LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(betInfo.allPacketJetton);
             // Whenever the local player makes a type 1 bet, the add-chips button is shown again as
             // long as the room's maxGold is still above the remaining total.
             if (betType == 1)
@@ -284,24 +284,24 @@ public partial class RootForPointGame : MonoBehaviour
 
         if (betType == 1)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_FOLD));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_FOLD));
             m_3DController.ShowPlayerCard(chair, true);
             mGamePlayerList[chair].mwv();
         }
 
         if (betType == 2)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_CHECK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CHECK));
         }
         else if (betType == 4 || betType == 5 || betType == 6 || betType == 7 || betType == 8)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_ADD_CHIPS));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ADD_CHIPS));
         }
 
         // Zero remaining chips also plays the all-in sound, on top of any sound chosen by betType.
         if (totalJetton == 0)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_ALL_IN));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ALL_IN));
         }
 
         mGamePlayerList[chair].mwo(totalJetton, true);
@@ -502,7 +502,7 @@ public partial class RootForPointGame : MonoBehaviour
     private void ShowBuyJackpotTip(int cmd, object data)
     {
         ShowTip(LMMonoSingleton<LocManager>.GetInstance().
-            btb(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+            GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_3));
     }
 
     #endregion
@@ -531,13 +531,13 @@ public partial class RootForPointGame : MonoBehaviour
     public void ShowJackpotWin2(DominoProto.JackpotRes info)
     {
         Debug.LogError("showJackPotWin");
-        GameObject jackPotNode = PageManager.bas(PageManager.Game5JackpotPagePrefab, false);
+        GameObject jackPotNode = PageManager.OpenPage(PageManager.Game5JackpotPagePrefab, false);
         if (jackPotNode != null)
         {
             PointGame.UIPointWinJackpotPage uiJackPotNode = jackPotNode.GetComponent<PointGame.UIPointWinJackpotPage>();
             if (uiJackPotNode != null)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_JACKPOT));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_JACKPOT));
                 uiJackPotNode.PlayWinAnimation(info.winJetton, 3f);
             }
         }
@@ -679,7 +679,7 @@ public partial class RootForPointGame : MonoBehaviour
 
             if (info.isReconnect)
             {
-                ShowTip(LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_REVERT_OVER));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_REVERT_OVER));
             }
 
             ClientProto.FixRoomInfo roomInfo = info.roomInfo;
@@ -722,7 +722,7 @@ public partial class RootForPointGame : MonoBehaviour
 
             mTypeText.text = TextTitleColor((RoomType) roomInfo.roomtype) + " " + numstr;
 
-            mChipsText.text = CoinFormatter.bdo(fixRoom.smallStake);
+            mChipsText.text = CoinFormatter.MoneyMinus(fixRoom.smallStake);
 
             mSmallBlind = fixRoom.smallStake;
 
@@ -837,7 +837,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     void OnChatClicked()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
         if (mChatAnimator != null)
         {
             mChatAnimator.Play("ui_quan", 0, 0);

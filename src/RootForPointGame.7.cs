@@ -39,7 +39,7 @@ public partial class RootForPointGame : MonoBehaviour {
 
         mIsGameStart = true;
         //当局ID
-        mRoomUniqueId.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys2.KEY_GAME5_ROOMID_PRE) + result.gameUniqueId;
+        mRoomUniqueId.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_ROOMID_PRE) + result.gameUniqueId;
         // A round ID of zero or less is not shown, even though the text is still set.
         if (result.gameUniqueId <= 0)
         {
@@ -123,13 +123,13 @@ public partial class RootForPointGame : MonoBehaviour {
             if (mycharId == result.playerIdList[i].charId)
             {
                 isfindself = true;
-                LMMonoSingleton<LoginManager>.GetInstance().SetClientJeton(result.playerIdList[i].allPacketJetton);
+                LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(result.playerIdList[i].allPacketJetton);
 
                 Debug.LogError("myJackPot:" +result.playerIdList[i].lastTurnBuyJackpot +":"+  result.playerIdList[i].thisTurnBuyJackpot);
                 if (result.playerIdList[i].lastTurnBuyJackpot > 0)
                 {
                     mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                    mLastTurnBuyJackPotValue.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys2.KEY_GAME5_BOUGHT_JACKPOT) + result.playerIdList[i].lastTurnBuyJackpot;
+                    mLastTurnBuyJackPotValue.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_BOUGHT_JACKPOT) + result.playerIdList[i].lastTurnBuyJackpot;
                 }
                 else
                 {
@@ -227,7 +227,7 @@ public partial class RootForPointGame : MonoBehaviour {
         m_3DController.MoveDToSeat(result.button, true);
         #endregion
         
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySfx( LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByKey(SoundIds2.DOMINO_GAME_START) );
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound( LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_GAME_START) );
     }
 
     public int MaxTableCapacity

@@ -85,9 +85,9 @@ public partial class RootForPointGame : MonoBehaviour
         UIMessageBoxPage _page = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (null != _page)
         {
-            _page.Refresh(MessageBoxType.enMessageBoxType_OK_CACNEL,
-            LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_NOTICE_TITLE),
-            LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_ESCAPE_TABLE), new MessageBoxCallback(OnEscapeTable));
+            _page.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
+            LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE),
+            LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ESCAPE_TABLE), new MessageBoxCallback(OnEscapeTable));
         }
     }
 
@@ -147,7 +147,7 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void OpenHistoryPage()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySoundClip(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
         if (mHisdtoryAnimator != null)
         {
             mHisdtoryAnimator.Play("ui_quan", 0, 0);
@@ -177,7 +177,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         // Defaults to watching when either the account info or the room enter body is missing.
         bool _isWatch = true;
-        ClientProto.AccountBaseInfo userInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo userInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
         ClientProto.SC_CMD_ROOM_ENTER_body enter = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         if (userInfo != null && enter != null)
         {
@@ -368,16 +368,16 @@ public partial class RootForPointGame : MonoBehaviour
             switch (type)
             {
                 case 2:
-                    tempwrite += LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    tempwrite += LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case 5:
-                    tempwrite += LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    tempwrite += LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
                 case 3:
-                    tempwrite += LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    tempwrite += LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case 4:
-                    tempwrite += LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    tempwrite += LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
             }
             // Type 0 writes no line.
@@ -445,7 +445,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 mTurnBar.OnShowNext();
             }
-            LMMonoSingleton<LoginManager>.GetInstance().RefreshUserCoin(bet.allPacketJetton);
+            LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(bet.allPacketJetton);
             // Bet type 1 is a fold. For the local player it enables the add-chips button while the
             // chip total is still below the room's maxGold.
             if (cur_bettype == 1)
@@ -461,38 +461,38 @@ public partial class RootForPointGame : MonoBehaviour
         }
         if (cur_bettype == 1)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundClip(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_FOLD));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_FOLD));
             m_3DController.PlayerHandCardAddGrayColce(curBetChairId, true);
             mGamePlayerList[curBetChairId].EffCardFold();
         }
         if (cur_bettype == 2)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundClip(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CHECK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CHECK));
         }
         else if (cur_bettype == 4)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundClip(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ADD_CHIPS));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ADD_CHIPS));
         }
         else if (cur_bettype == 8)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundClip(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ADD_CHIPS));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ADD_CHIPS));
         }
         else if (cur_bettype == 5)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundClip(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ADD_CHIPS));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ADD_CHIPS));
         }
         else if (cur_bettype == 7)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundClip(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ADD_CHIPS));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ADD_CHIPS));
         }
         else if (cur_bettype == 6)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundClip(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ADD_CHIPS));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ADD_CHIPS));
         }
         // A chip total of exactly 0 after the bet also plays the all-in sound.
         if (totalJetton == 0)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySoundClip(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ALL_IN));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ALL_IN));
         }
         mGamePlayerList[curBetChairId].SetChips(totalJetton, true);
         mGamePlayerList[curBetChairId].SetPlayerBetState((BetActionType)cur_bettype, curjetton, false);
@@ -541,7 +541,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void AppendGameStartHistory(int gameNum)
     {
-        string _content = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys2.KEY_GAME5_MOVEHISTORY_GAME_START);
+        string _content = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_GAME_START);
         _content = _content.Replace(MOVEHIS_KEY_GAMENUM, gameNum.ToString());
         _content += "\n";
         AppendMoveHistory(_content);
@@ -549,7 +549,7 @@ public partial class RootForPointGame : MonoBehaviour
     //点击了返回按钮。
     private void OpenBackPage()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySoundClip(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
         if (mBackAnimator != null)
         {
             mBackAnimator.Play("ui_quan", 0, 0);
@@ -598,7 +598,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
         }
         m_3DController.SetAllDominoHiden(true);
-        mRoomUniqueId.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys2.KEY_GAME5_ROOMID_PRE) + req.gameUniqueId;
+        mRoomUniqueId.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_ROOMID_PRE) + req.gameUniqueId;
         // A game id of 0 or less hides the room id label.
         if (req.gameUniqueId <= 0)
         {
@@ -659,7 +659,7 @@ public partial class RootForPointGame : MonoBehaviour
                 {
                     GameObject uigameObject = (ShowAllInChips(true)).transform.parent.gameObject;
                     uigameObject.transform.localScale = new Vector3(1, 1, 1);
-                    ShowAllInChips().text = CoinFormatter.FormatGameCoinNumber(req.potShow[i]);
+                    ShowAllInChips().text = CoinFormatter.MoneyMinus(req.potShow[i]);
 
                     ResizeNameBackground(ShowAllInChips());
                     AnimateChipsTo(req.potShow[i], uigameObject, true, 0f, false);
@@ -746,7 +746,7 @@ public partial class RootForPointGame : MonoBehaviour
 
             if (mIsGameStart)
             {
-                ClientProto.AccountBaseInfo userInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+                ClientProto.AccountBaseInfo userInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
                 for (int i = 0; i < mGamePlayerList.Count; ++i)
                 {
                     // Fixes up the local player when the snapshot has them in the game but not
@@ -803,7 +803,7 @@ public partial class RootForPointGame : MonoBehaviour
                         if (req.chairStatusList[i].lastTurnBuyJackpot > 0)
                         {
                             mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                            mLastTurnBuyJackPotValue.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys2.KEY_GAME5_BOUGHT_JACKPOT) + req.chairStatusList[i].lastTurnBuyJackpot;
+                            mLastTurnBuyJackPotValue.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_BOUGHT_JACKPOT) + req.chairStatusList[i].lastTurnBuyJackpot;
                         }
                         else
                         {
@@ -898,7 +898,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 hasMyinfo = true;
                 Debug.Log("---set coin " + i + "  total is " + req.chairStatusList[i].allPacketJetton);
-                LMMonoSingleton<LoginManager>.GetInstance().RefreshUserCoin(req.chairStatusList[i].allPacketJetton);
+                LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(req.chairStatusList[i].allPacketJetton);
                 break;
             }
         }
@@ -907,7 +907,7 @@ public partial class RootForPointGame : MonoBehaviour
         if (!hasMyinfo && req.myAllPackageMoney >= 0)
         {
             Debug.Log("---set coin " + curUserId + "  total is " + req.myAllPackageMoney);
-            LMMonoSingleton<LoginManager>.GetInstance().RefreshUserCoin(req.myAllPackageMoney);
+            LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(req.myAllPackageMoney);
         }
         mPublicPokerList.Clear();
     }

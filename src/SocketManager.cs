@@ -121,8 +121,8 @@ public static partial class SocketManager
         mGetBackLogicSeq.cmd = 52;
         mGetBackLogicSeq.body = new ClientProto.CS_CMD_RECONNECT_LOGIN_body();
         mGetBackLogicSeq.body.gameid = "4";
-        mGetBackLogicSeq.body.playerId = LMMonoSingleton<LoginManager>.GetInstance().getLoginData().id;
-        mGetBackLogicSeq.body.token = LMMonoSingleton<LoginManager>.GetInstance().getLoginData().token;
+        mGetBackLogicSeq.body.playerId = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().id;
+        mGetBackLogicSeq.body.token = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().token;
         var mGetBackStr = JsonUtility.ToJson(mGetBackLogicSeq);
         isContantToRevert = true;
 
@@ -177,7 +177,7 @@ public static partial class SocketManager
             UITipsPage tipsPage = tips.GetComponent<UITipsPage>();
             if (tipsPage != null)
             {
-                tipsPage.ShowMySelf(LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys.KEY_LOGINPAGE_CONNECT_ERROR), 1.0f);
+                tipsPage.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys.KEY_LOGINPAGE_CONNECT_ERROR), 1.0f);
             }
         }
     }

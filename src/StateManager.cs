@@ -55,17 +55,17 @@ public class StateManager
 			if (sC_CMD_ROOM_ENTER_body != null)
 			{
 				string gameid = sC_CMD_ROOM_ENTER_body.gameid;
-				if (!LMMonoSingleton<GameManager>.GetInstance().bfw(gameid))
+				if (!LMMonoSingleton<GameManager>.GetInstance().GetGameCriticalState(gameid))
 				{
 					PageManager.ClosePopupByKey(PageManager.WaitTipsPagePrefab);
-					string text = LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_LOAD_SCENE_ERROR);
-					text = text.Replace("{GAMENAME}", PlayerPrefKeys.bdz(gameid));
+					string text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_LOAD_SCENE_ERROR);
+					text = text.Replace("{GAMENAME}", PlayerPrefKeys.GetLocalizedGameName(gameid));
 					text = text.Replace("{HC}", "\n");
 					// Coming from login, the error is shown at once; otherwise it is stored as the
 					// back-to-login reason for the login screen.
 					if (StateManager.lastStateName == "CStateLogin")
 					{
-						GameManager.bfv(text, GameManager.MessageBoxKind.enType_Box, string.Empty);
+						GameManager.ShowErrorTips(text, GameManager.MessageBoxKind.enType_Box, string.Empty);
 					}
 					else
 					{

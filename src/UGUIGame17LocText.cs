@@ -18,11 +18,11 @@ public class UGUIGame17LocText : UnityEngine.MonoBehaviour
         // writes locID, so locType is ignored after it.
         if (this.locID > 0)
         {
-            str = LMMonoSingleton<LocManager>.GetInstance().btm((Game17TextKey) this.locID);
+            str = LMMonoSingleton<LocManager>.GetInstance().GetText((Game17TextKey) this.locID);
         }
         else
         {
-            str = LMMonoSingleton<LocManager>.GetInstance().btm(this.locType);
+            str = LMMonoSingleton<LocManager>.GetInstance().GetText(this.locType);
         }
         // A null or empty lookup clears the label rather than keeping the previous text.
         if ((str != null) && (str.Length > 0))
@@ -63,11 +63,11 @@ public class UGUIGame17LocText : UnityEngine.MonoBehaviour
         string str = string.Empty;
         if (this.locID > 0)
         {
-            str = LMMonoSingleton<LocManager>.GetInstance().btm((Game17TextKey) this.locID);
+            str = LMMonoSingleton<LocManager>.GetInstance().GetText((Game17TextKey) this.locID);
         }
         else
         {
-            str = LMMonoSingleton<LocManager>.GetInstance().btm(this.locType);
+            str = LMMonoSingleton<LocManager>.GetInstance().GetText(this.locType);
         }
         if ((str != null) && (str.Length > 0))
         {

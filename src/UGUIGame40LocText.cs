@@ -13,11 +13,11 @@ public class UGUIGame40LocText : MonoBehaviour
 		string sVal = string.Empty;
 		if (locID > 0)
 		{
-			sVal = LMMonoSingleton<LocManager>.GetInstance().bts((GameTextKey)locID);
+			sVal = LMMonoSingleton<LocManager>.GetInstance().GetText((GameTextKey)locID);
 		}
 		else
 		{
-			sVal = LMMonoSingleton<LocManager>.GetInstance().bts(locType);
+			sVal = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
 		}
 		if (sVal != null && sVal.Length > 0)
 		{
@@ -57,11 +57,11 @@ public class UGUIGame40LocText : MonoBehaviour
 		// A positive id wins; zero or negative falls back to locType.
 		if (locID > 0)
 		{
-			sVal = LMMonoSingleton<LocManager>.GetInstance().bts((GameTextKey)locID);
+			sVal = LMMonoSingleton<LocManager>.GetInstance().GetText((GameTextKey)locID);
 		}
 		else
 		{
-			sVal = LMMonoSingleton<LocManager>.GetInstance().bts(locType);
+			sVal = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
 		}
 		// A null or empty lookup clears the label instead of keeping old text.
 		if (sVal != null && sVal.Length > 0)

@@ -67,7 +67,7 @@ public class UIAnnouncementPage : MonoBehaviour
 
     public void SendRulesNewsRequest()
     {
-        PageManager.ShowPopupByKey(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         ClientProto.CS_CMD_RULES_NEWS buf = new ClientProto.CS_CMD_RULES_NEWS();
         buf.cmd = 66;
         buf.body = new ClientProto.CS_CMD_RULES_NEWS_body();
@@ -80,10 +80,10 @@ public class UIAnnouncementPage : MonoBehaviour
     {
         Debug.Log("关闭公告");
         SoundManager soundManager = LMMonoSingleton<SoundManager>.GetInstance();
-        soundManager.PlayClip(SoundIds4.MENU_CLICK_SIGN_CONFIRM);
+        soundManager.PlaySound(SoundIds4.MENU_CLICK_SIGN_CONFIRM);
 
         PageManager.ClosePopupByKey(PageManager.AnnouncementPagePrefab);
-        PageManager.ShowPopupByKey(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 
         // A pending room entry means the player goes straight into the game instead of the login
         // page.
@@ -94,14 +94,14 @@ public class UIAnnouncementPage : MonoBehaviour
         else
         {
             //显示登录界面
-            LMMonoSingleton<LoginManager>.GetInstance().ShowLoginPage();
+            LMMonoSingleton<LoginManager>.GetInstance().ReturnToHome();
         }
     }
 
     void OnCloseButtonClicked()
     {
         Debug.Log("关闭公告");
-        LMMonoSingleton<SoundManager>.GetInstance().PlayClip(SoundIds4.MENU_CLICK_SIGN_CONFIRM);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.MENU_CLICK_SIGN_CONFIRM);
         PageManager.ClosePopupByKey(PageManager.AnnouncementPagePrefab);
     }
 

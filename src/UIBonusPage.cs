@@ -18,13 +18,13 @@ public class UIBonusPage : MonoBehaviour
     void OnClickBackButton()
     {
         Debug.Log("关闭Bonus");
-        SoundManager.GetInstance().PlayEffect(SoundIds4.FX_Click);
+        SoundManager.GetInstance().PlaySound(SoundIds4.FX_Click);
         PageManager.ClosePopupByKey(PageManager.BonusPagePrefab);
     }
 
     void OnClickShareButton()
     {
-        SoundManager.GetInstance().PlayEffect(SoundIds4.FX_Button);
+        SoundManager.GetInstance().PlaySound(SoundIds4.FX_Button);
         Debug.Log("分享");
     }
 

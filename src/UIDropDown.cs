@@ -147,7 +147,7 @@ public class UIDropDown : MonoBehaviour {
     /// "EN".
     /// </summary>
     public static string LoadLanguageCode() {
-        string langstr = PlayerPrefs.GetString(PlayerPrefKeys.LANG, string.Empty);
+        string langstr = PlayerPrefs.GetString(PlayerPrefKeys.LanguageTagKey, string.Empty);
         if (string.IsNullOrEmpty(langstr)) {
             if (Application.systemLanguage == SystemLanguage.Indonesian) {
                 langstr = "IN";

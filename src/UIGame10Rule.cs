@@ -27,9 +27,9 @@ public class UIGame10Rule : MonoBehaviour
         // GameObject.Find searches only active objects, so RenRoom is null if no active object has
         // this name.
         RenRoom = GameObject.Find("ButtonHoom");
-        string title1tring = LocManager.GetInstance().GetKey(Game8TextKey.KEY_GAME10BDADuQ_TITLE1);
-        string title2tring = LocManager.GetInstance().GetKey(Game8TextKey.KEY_GAME10BDADuQ_TITLE2);
-        string title3tring = LocManager.GetInstance().GetKey(Game8TextKey.KEY_GAME10BDADuQ_TITLE3);
+        string title1tring = LocManager.GetInstance().GetText(Game8TextKey.KEY_GAME10BDADuQ_TITLE1);
+        string title2tring = LocManager.GetInstance().GetText(Game8TextKey.KEY_GAME10BDADuQ_TITLE2);
+        string title3tring = LocManager.GetInstance().GetText(Game8TextKey.KEY_GAME10BDADuQ_TITLE3);
         // Every "{CM}" becomes a comma, so "a{CM}b" shows as "a,b"; text without the placeholder
         // stays unchanged.
         title1.text = title1tring.Replace("{CM}", ",");
@@ -45,7 +45,7 @@ public class UIGame10Rule : MonoBehaviour
 
     void ClickBack()
     {
-        SoundManager.GetInstance().PlayOneShotSound(LocManager.GetInstance().GetValue(SoundIds.BANDERADuQ_UICLOSE));
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds.BANDERADuQ_UICLOSE));
         // The popup is closed by its prefab key, so both layouts close the same popup.
         PageManager.ClosePopupByKey(PageManager.BandarADuQRulesPrefab);
     }
@@ -55,9 +55,9 @@ public class UIGame10Rule : MonoBehaviour
     void Refresh()
     {
         RenRoom = GameObject.Find("ButtonHoom");
-        string title1tring = LocManager.GetInstance().GetKey(Game8TextKey.KEY_GAME10BDADuQ_TITLE1);
-        string title2tring = LocManager.GetInstance().GetKey(Game8TextKey.KEY_GAME10BDADuQ_TITLE2);
-        string title3tring = LocManager.GetInstance().GetKey(Game8TextKey.KEY_GAME10BDADuQ_TITLE3);
+        string title1tring = LocManager.GetInstance().GetText(Game8TextKey.KEY_GAME10BDADuQ_TITLE1);
+        string title2tring = LocManager.GetInstance().GetText(Game8TextKey.KEY_GAME10BDADuQ_TITLE2);
+        string title3tring = LocManager.GetInstance().GetText(Game8TextKey.KEY_GAME10BDADuQ_TITLE3);
         title1.text = title1tring.Replace("{CM}", ",");
         title2.text = title2tring.Replace("{CM}", ",");
         title3.text = title3tring.Replace("{CM}", ",");
@@ -83,7 +83,7 @@ public class UIGame10Rule : MonoBehaviour
     }
     private void ClickClose()
     {
-        SoundManager.GetInstance().PlayOneShotSound(LocManager.GetInstance().GetValue(SoundIds.BANDERADuQ_UICLOSE));
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds.BANDERADuQ_UICLOSE));
         PageManager.ClosePopupByKey(PageManager.BandarADuQRulesPrefab);
     }
 }

@@ -33,7 +33,7 @@ public class UIGame11Rule : MonoBehaviour
 
     private void OnCloseClicked()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bub(BanderskEvent.BANDERSK_UICLOSE));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(BanderskEvent.BANDERSK_UICLOSE));
         // Closes by the popup key, not by this object.
         PageManager.ClosePopupByKey(PageManager.SaKongRulesPrefab);
     }
@@ -45,10 +45,10 @@ public class UIGame11Rule : MonoBehaviour
     void Start()
     {
         RenRoom = GameObject.Find("ButtonHoom");
-        string title1Text = LMMonoSingleton<LocManager>.GetInstance().btk(g.Key_GAME11BDSK_RULE_TITLE1);
-        string title2Text = LMMonoSingleton<LocManager>.GetInstance().btk(g.Key_GAME11BDSK_RULE_TITLE2);
-        string title3Text = LMMonoSingleton<LocManager>.GetInstance().btk(g.Key_GAME11BDSK_RULE_TITLE3);
-        string title4Text = LMMonoSingleton<LocManager>.GetInstance().btk(g.Key_GAME11BDSK_RULE_TITLE4);
+        string title1Text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game11TextKey.Key_GAME11BDSK_RULE_TITLE1);
+        string title2Text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game11TextKey.Key_GAME11BDSK_RULE_TITLE2);
+        string title3Text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game11TextKey.Key_GAME11BDSK_RULE_TITLE3);
+        string title4Text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game11TextKey.Key_GAME11BDSK_RULE_TITLE4);
         // Localized strings carry the "{CM}" token in place of literal commas.
         title1.text = title1Text.Replace("{CM}", ",");
         title2.text = title2Text.Replace("{CM}", ",");

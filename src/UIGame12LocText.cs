@@ -25,9 +25,9 @@ public class UIGame12LocText : MonoBehaviour
         // A positive locID takes priority over locType; 0 or negative falls back to locType. The
         // SetLoc methods write locID, so after any of them locType is ignored.
         if (locID > 0)
-            text = LMMonoSingleton<LocManager>.GetInstance().GetLocalConfigValue((Game12TextKey)locID);
+            text = LMMonoSingleton<LocManager>.GetInstance().GetText((Game12TextKey)locID);
         else
-            text = LMMonoSingleton<LocManager>.GetInstance().GetLocalConfigValue(locType);
+            text = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
         if (text != null && text.Length > 0)
         {
             // '#' is stored in place of a comma and "<br>" in place of a line break; null or empty

@@ -30,11 +30,11 @@ public class UIGame13LocText : MonoBehaviour
 		string text = string.Empty;
 		if (this.locID > 0)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetLocString((Game13LocKeys)this.locID);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetText((Game13LocKeys)this.locID);
 		}
 		else
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetLocString(this.locType);
+			text = LMMonoSingleton<LocManager>.GetInstance().GetText(this.locType);
 		}
 		if (text != null && text.Length > 0)
 		{

@@ -72,7 +72,7 @@ public class UIGame14Options : MonoBehaviour
     void BackLobbyEventHandleBackRoomEvent()
     {
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffectOneShot(SoundIds4.ButtonClick);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.ButtonClick);
         ClientProto.SC_CMD_ROOM_ENTER_body eNTER_Comm = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         if (eNTER_Comm != null)
         {
@@ -137,7 +137,7 @@ public class UIGame14Options : MonoBehaviour
 
     void StandOpr()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffectOneShot(SoundIds4.ButtonClick);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.ButtonClick);
         // isEnter means the account's id appears in the room member list, so the player is seated
         // and the action is stand up. If there is no account or no enter body, the player is
         // treated as not seated.
@@ -190,7 +190,7 @@ public class UIGame14Options : MonoBehaviour
                 cardList = null
             };
             jsonData = JsonUtility.ToJson(cscsSUBSSENDBET);
-            PageManager.ShowPage(PageManager.NetTipsPagePrefab, false);
+            PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
             // This sends a WAIT bet as the stand-up request. The literal values "14" and 8 must
             // stay in step with what the server expects.
             PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "14", 8, jsonData);
@@ -199,14 +199,14 @@ public class UIGame14Options : MonoBehaviour
         {
             if (isSitFalse)
             {
-                GameObject pageObj = PageManager.ShowPage(PageManager.TipsPagePath(), false);
+                GameObject pageObj = PageManager.OpenPage(PageManager.TipsPagePath(), false);
                 if (pageObj != (null))
                 {
                     UITipsPage tipspage = pageObj.GetComponent<UITipsPage>();
                     if (tipspage != null)
                     {
-                        string str = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_GAME4_SITDOWN_FAIL_FULL);
-                        tipspage.Show(str, 1f);
+                        string str = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_SITDOWN_FAIL_FULL);
+                        tipspage.ShowTips(str, 1f);
                     }
                 }
             }
@@ -220,7 +220,7 @@ public class UIGame14Options : MonoBehaviour
                 long coin = LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.coin;
                 Debug.Log("当前我的钱为++++++++++++++" + coin);
 
-                GameObject uiObj = PageManager.ShowPageOnLayer(PageManager.Game14BuyPrefab, PlayerPrefKeys.PopupLayer);
+                GameObject uiObj = PageManager.OpenPage(PageManager.Game14BuyPrefab, PlayerPrefKeys.Big2Name);
                 if (uiObj != (null))
                 {
                     UIGame14BuyIn buyIn = uiObj.GetComponent<UIGame14BuyIn>();
@@ -247,11 +247,11 @@ public class UIGame14Options : MonoBehaviour
     {
         // This assumes ShowPage returns a page object, because pageObj is used without a null
         // check.
-        GameObject pageObj = PageManager.ShowPage(PageManager.MessageBoxPageAltPath(), false);
+        GameObject pageObj = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         UIMessageBoxPage page = pageObj.GetComponent<UIMessageBoxPage>();
         if (page != (null))
         {
-            page.Show(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_BACKPAGE_BACK_MAKESURE), new MessageBoxCallback(BackRoomButtonClickComplete));
+            page.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_BACKPAGE_BACK_MAKESURE), new MessageBoxCallback(BackRoomButtonClickComplete));
         }
     }
 
@@ -287,21 +287,21 @@ public class UIGame14Options : MonoBehaviour
         {
             mStandOprUpImage.gameObject.SetActive(true);
             mStandOprDownImage.gameObject.SetActive(false);
-            mStandOprText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_GAME4_STAND_UP);
+            mStandOprText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_STAND_UP);
 
             mStandOprUpImageS.gameObject.SetActive(true);
             mStandOprDownImageS.gameObject.SetActive(false);
-            mStandOprTextS.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_GAME4_STAND_UP);
+            mStandOprTextS.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_STAND_UP);
         }
         else
         {
             mStandOprUpImage.gameObject.SetActive(false);
             mStandOprDownImage.gameObject.SetActive(true);
-            mStandOprText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_GAME4_SIT_DOWN);
+            mStandOprText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_SIT_DOWN);
 
             mStandOprUpImageS.gameObject.SetActive(false);
             mStandOprDownImageS.gameObject.SetActive(true);
-            mStandOprTextS.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_GAME4_SIT_DOWN);
+            mStandOprTextS.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_SIT_DOWN);
         }
 
         Tweener t = mRootImage.rectTransform.DOLocalMoveX(-418f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad);
@@ -345,14 +345,14 @@ public class UIGame14Options : MonoBehaviour
         // request. The cancel button only closes the dialog.
         if ((int)btn == 0)
         {
-            PageManager.ShowPage(PageManager.NetTipsPagePrefab, false);
+            PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
             string jsonData = JsonUtility.ToJson(new CS_SUBS_SEND_BET
             {
                 cardList = null,
                 betType = enTPBetState.enTPBetState_PASS,
                 playCardType = cardType.CT_SINGLE
             });
-            PageManager.ShowPage(PageManager.NetTipsPagePrefab, false);
+            PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
             PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "14", 7, jsonData);
         }
     }
@@ -381,7 +381,7 @@ public class UIGame14Options : MonoBehaviour
 
     void CloseBackLobbyPanelS()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffectOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByID(BigTwoEvent.BigTwo_Close));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(BigTwoEvent.BigTwo_Close));
 
         PageManager.ClosePopupByKey(PageManager.Game14OptionsPrefab);
     }
@@ -425,13 +425,13 @@ public class UIGame14Options : MonoBehaviour
     {
         // The options panel is closed before the rules page opens on the popup layer.
         PageManager.ClosePopupByKey(PageManager.Game14OptionsPrefab);
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffectOneShot(SoundIds4.ButtonClick);
-        PageManager.ShowPageOnLayer(PageManager.Game14RulePrefab, PlayerPrefKeys.PopupLayer);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.ButtonClick);
+        PageManager.OpenPage(PageManager.Game14RulePrefab, PlayerPrefKeys.Big2Name);
     }
 
     void CloseBackLobbyPanel()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffectOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByID(BigTwoEvent.BigTwo_Close));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(BigTwoEvent.BigTwo_Close));
         // The panel slides out to x = -718 over 0.3 seconds and is closed only when the tween
         // finishes. The portrait close button closes at once, with no slide.
         Tweener t = mRootImage.rectTransform.DOLocalMoveX(-718f, 0.3f).SetEase(Ease.OutQuad);

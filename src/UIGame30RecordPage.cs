@@ -298,7 +298,7 @@ public class UIGame30RecordPage : MonoBehaviour {
                 if (gameRecord.detail[i].type == "deal")
                 {
                     m_UniqueIdText.text = msg.mystery.periode.ToString();
-                    m_GameIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetTextValue(GameStrings.KEY_GAME5POKER_HAPPYROYALTitle);
+                    m_GameIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameStrings.KEY_GAME5POKER_HAPPYROYALTitle);
 
                     // savetime is read as Unix seconds and converted through the current local
                     // time zone, using that zone's offset at the epoch.
@@ -314,7 +314,7 @@ public class UIGame30RecordPage : MonoBehaviour {
                     preBet = Mathf.Abs(gameRecord.detail[i].bet);
 
                     m_UniqueIdTextV.text = msg.mystery.periode.ToString();
-                    m_GameIdTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetTextValue(GameStrings.KEY_GAME5POKER_HAPPYROYALTitle);
+                    m_GameIdTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameStrings.KEY_GAME5POKER_HAPPYROYALTitle);
 
                     m_TimeTextV.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(gameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
 

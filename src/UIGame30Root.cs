@@ -16,7 +16,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         else if (formatCoins)
         {
-            text = CoinFormatter.FormatCoins(value);
+            text = CoinFormatter.MoneyMinus(value);
         }
         else
         {
@@ -78,8 +78,8 @@ public partial class UIGame30Root : MonoBehaviour
         }
         myMoney = money;
         Debug.Log("gamble结束 我的钱为" + money);
-        textMoney.text = CoinFormatter.FormatCoins(myMoney);
-        textMoneyS.text = CoinFormatter.FormatCoins(myMoney);
+        textMoney.text = CoinFormatter.MoneyMinus(myMoney);
+        textMoneyS.text = CoinFormatter.MoneyMinus(myMoney);
     }
 
     private void RefreshRoomInfo()
@@ -167,7 +167,7 @@ public partial class UIGame30Root : MonoBehaviour
             headImg.sprite = PageManager.GetHeadSpriteAlt(int.Parse(myPlayer.Icon));
         }
 
-        textMoney.text = CoinFormatter.FormatCoins(myMoney);
+        textMoney.text = CoinFormatter.MoneyMinus(myMoney);
         animMask.SetActive(false);
         animMaskS.SetActive(false);
         // Jackpot scores are cast to int, so values above int.MaxValue wrap around.
@@ -398,7 +398,7 @@ public partial class UIGame30Root : MonoBehaviour
                     else
                     {
                         myMoney = holdCard.allPacketJetton;
-                        textMoney.text = CoinFormatter.FormatCoins(holdCard.allPacketJetton);
+                        textMoney.text = CoinFormatter.MoneyMinus(holdCard.allPacketJetton);
                         if (lastCard.gambleButton != null && lastCard.gambleButton.Length > 0)
                         {
                             // The gamble buttons are rebuilt from the last message, not from the
@@ -419,7 +419,7 @@ public partial class UIGame30Root : MonoBehaviour
                 // copy.
                 if (mGamble == null)
                 {
-                    mGamble = PageManager.OpenPage(PageManager.FiveJokerGamblePrefab, PlayerPrefKeys.FiveJokerGamble);
+                    mGamble = PageManager.OpenPage(PageManager.FiveJokerGamblePrefab, PlayerPrefKeys.FiveJokerName);
                 }
                 if (mGamble != null)
                 {

@@ -90,13 +90,13 @@ public class UIGame40HisTrans : MonoBehaviour
 
     void CloseBtnClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayLotterySoundFx(LMMonoSingleton<LocManager>.GetInstance().getAudioPath(SoundIds3.Lottery_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
         PageManager.ClosePopupByKey(PageManager.LotteryTransctionPrefab);
     }
 
     void NextTurePage()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayLotterySoundFx(LMMonoSingleton<LocManager>.GetInstance().getAudioPath(SoundIds3.Lottery_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
         // Clamps to the last page; the page is refreshed even when it did not change.
         if (curTab < allTab)
         {
@@ -109,7 +109,7 @@ public class UIGame40HisTrans : MonoBehaviour
 
     void LastTurePage()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayLotterySoundFx(LMMonoSingleton<LocManager>.GetInstance().getAudioPath(SoundIds3.Lottery_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
         if (curTab > 1)
         {
             curTab--;
@@ -122,7 +122,7 @@ public class UIGame40HisTrans : MonoBehaviour
 
     public void RequestHistory()
     {
-        PageManager.ShowPopupByKey(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         string requestString = JsonUtility.ToJson(new CS_SUBS_QUERY_LOTTERY_HISTORY
         {
             cmd = 106,

@@ -17,7 +17,7 @@ public class UIGame40LotteryNumberData : MonoBehaviour
     [SerializeField] Button closeS;
     void OnButtonClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySeStopBgm(LMMonoSingleton<LocManager>.GetInstance().GetSoundClipNameByFilepath(SoundIds3.Lottery_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
         PageManager.ClosePopupByKey(PageManager.LotteryNumbarDataPrefab);
     }
     // Use this for initialization

@@ -68,7 +68,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     {
         Debug.Log("查询中奖号码的人数");
         // The network tips page is shown before sending.
-        PageManager.ShowPage(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         CS_WIN_WINNER_Lottery order = new CS_WIN_WINNER_Lottery
         {
             cmd = 108,

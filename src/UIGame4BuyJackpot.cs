@@ -163,9 +163,9 @@ public class UIGame4BuyJackpot : MonoBehaviour
     #region UI event
     private void On500ButtonClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(SoundIds4.xc);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COIN_DEPOSIT);
         //查询钱够不够
-        AccountBaseInfo playerInfo = LMMonoSingleton<LoginManager>.GetInstance().bwg();
+        AccountBaseInfo playerInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
         // With no account info, the click still plays the sound but sends nothing and shows no
         // tip.
         if (playerInfo != null)
@@ -173,7 +173,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
             long playerCoin = playerInfo.coin;
             if (playerCoin < mBuyJackpotMoney1 && !m500CheckImg.gameObject.activeSelf)
             {
-                ShowTip(LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_0));
                 return;
             }
             // The chosen tier is not marked here. ShowSelectedJackpot runs only when
@@ -183,15 +183,15 @@ public class UIGame4BuyJackpot : MonoBehaviour
     }
     private void On1000ButtonClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(SoundIds4.xc);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COIN_DEPOSIT);
         //查询钱够不够
-        AccountBaseInfo playerInfo = LMMonoSingleton<LoginManager>.GetInstance().bwg();
+        AccountBaseInfo playerInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
         if (playerInfo != null)
         {
             long playerCoin = playerInfo.coin;
             if (playerCoin < mBuyJackpotMoney2 && m1000CheckImg.gameObject.activeSelf)
             {
-                ShowTip(LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_0));
                 return;
             }
             SendMessageByCash(mBuyJackpotMoney2);
@@ -199,15 +199,15 @@ public class UIGame4BuyJackpot : MonoBehaviour
     }
     private void On2000ButtonClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(SoundIds4.xc);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COIN_DEPOSIT);
         //查询钱够不够
-        AccountBaseInfo playerInfo = LMMonoSingleton<LoginManager>.GetInstance().bwg();
+        AccountBaseInfo playerInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
         if (playerInfo != null)
         {
             long playerCoin = playerInfo.coin;
             if (playerCoin < mBuyJackpotMoney3 && m2000CheckImg.gameObject.activeSelf)
             {
-                ShowTip(LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_0));
                 return;
             }
             SendMessageByCash(mBuyJackpotMoney3);
@@ -228,9 +228,9 @@ public class UIGame4BuyJackpot : MonoBehaviour
         mBuyJackpotMoney2 = Jackpot2;
         mBuyJackpotMoney3 = Jackpot3;
 
-        m500Text.text = CoinFormatter.bdp(Jackpot1, 1);
-        m1000Text.text = CoinFormatter.bdp(Jackpot2, 1);
-        m2000Text.text = CoinFormatter.bdp(Jackpot3, 1);
+        m500Text.text = CoinFormatter.ConvertNumToShortNum(Jackpot1, 1);
+        m1000Text.text = CoinFormatter.ConvertNumToShortNum(Jackpot2, 1);
+        m2000Text.text = CoinFormatter.ConvertNumToShortNum(Jackpot3, 1);
         if (Jackpot1 <= 0)
         {
             m500Button.gameObject.SetActive(false);
@@ -253,13 +253,13 @@ public class UIGame4BuyJackpot : MonoBehaviour
     private void ShowTip(string tip)
     {
         // If the tips page or its component is missing, the tip is dropped without notice.
-        var g = PageManager.bas(PageManager.TipsPagePath(), false);
+        var g = PageManager.OpenPage(PageManager.TipsPagePath(), false);
         if (g != null)
         {
             var com = g.GetComponent<UITipsPage>();
             if (com != null)
             {
-                com.ccq(tip, 1f);
+                com.ShowTips(tip, 1f);
             }
         }
     }
@@ -329,11 +329,11 @@ public class UIGame4BuyJackpot : MonoBehaviour
                 // on to RefreshSelection clears every highlight.
                 if (cmdBody.jackpotVal == 0)
                 {
-                    tip = LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_4);
+                    tip = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_4);
                 }
                 else
                 {
-                    tip = string.Format(LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_1), cmdBody.jackpotVal);
+                    tip = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_1), cmdBody.jackpotVal);
                 }
                 // The highlight is updated only on success. A failed reply keeps the previous
                 // selection and just shows the failure tip with the requested amount.
@@ -345,7 +345,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
             }
             else
             {
-                tip = string.Format(LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_2), cmdBody.jackpotVal);
+                tip = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_2), cmdBody.jackpotVal);
             }
 
             ShowTip(tip);

@@ -31,7 +31,7 @@ public class UIGame4TurnBarItem : MonoBehaviour
 	{
 		if (mValueText != null)
 		{
-			mValueText.text = CoinFormatter.Format(inValue);
+			mValueText.text = CoinFormatter.MoneyMinus(inValue);
 		}
 	}
 
@@ -47,7 +47,7 @@ public class UIGame4TurnBarItem : MonoBehaviour
 	{
 		if (mValueText != null)
 		{
-			mValueText.text = CoinFormatter.Format(inValue);
+			mValueText.text = CoinFormatter.MoneyMinus(inValue);
 		}
 	}
 }

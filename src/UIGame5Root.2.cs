@@ -62,7 +62,7 @@ public partial class UIGame5Root : MonoBehaviour
                 {
                     // Only the local player's entry updates the stored wallet amount. Other
                     // entries are ignored.
-                    LMMonoSingleton<LoginManager>.GetInstance().SetAllPacketJetton(rsp.AllPlayerCmpRes[i].allPacketJetton);
+                    LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(rsp.AllPlayerCmpRes[i].allPacketJetton);
                 }
             }
         }
@@ -172,7 +172,7 @@ public partial class UIGame5Root : MonoBehaviour
 
                     GameObject go = GetChipsText(true).transform.parent.gameObject;
                     go.transform.localScale = new Vector3(1, 1, 1);
-                    GetChipsText(false).text = CoinFormatter.NumChange(gameStatus.potShow[i]);
+                    GetChipsText(false).text = CoinFormatter.MoneyMinus(gameStatus.potShow[i]);
                     // 调整牌桌筹码背景框的宽度
                     ResizeChipsBox(GetChipsText(false));
                     MoveFromCenterToChipMove(gameStatus.potShow[i], go, true, 0, false);
@@ -262,7 +262,7 @@ public partial class UIGame5Root : MonoBehaviour
 
             if (mIsGameStart)
             {
-                AccountBaseInfo accountInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+                AccountBaseInfo accountInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
                 for (int i = 0; i < mGamePlayerList.Count; i++)
                 {
                     // A seated observer who is the local account but not dealt in still gets the
@@ -323,7 +323,7 @@ public partial class UIGame5Root : MonoBehaviour
                         {
                             // The room's maxGold comes from the JSON room config. The add-chips
                             // button appears only when the folded player's stack is below it.
-                            FixRoomTexasInfo m_room = JsonUtility.FromJson<FixRoomTexasInfo>(LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.fixRoomPrivate);
+                            DominoProto.FixRoomTexasInfo m_room = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.fixRoomPrivate);
                             if (m_room.maxGold> gameStatus.chairStatusList[i].totalJetton)
                             {
                                 mAddChipsButton.gameObject.SetActive(true);
@@ -431,7 +431,7 @@ public partial class UIGame5Root : MonoBehaviour
             if (gameStatus.chairStatusList[i].charId == myChirId)
             {
                 haveMeChair = true;
-                LMMonoSingleton<LoginManager>.GetInstance().SetAllPacketJetton(gameStatus.chairStatusList[i].allPacketJetton);
+                LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(gameStatus.chairStatusList[i].allPacketJetton);
                 break;
             }
         }
@@ -439,7 +439,7 @@ public partial class UIGame5Root : MonoBehaviour
         // unchanged.
         if (!haveMeChair && gameStatus.myAllPackageMoney >= 0)
         {
-            LMMonoSingleton<LoginManager>.GetInstance().SetAllPacketJetton(gameStatus.myAllPackageMoney);
+            LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(gameStatus.myAllPackageMoney);
         }
         mPublicPokerList.Clear();
     }
@@ -451,7 +451,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         string moveString = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys2)keyMoveType);
         moveString = moveString.Replace(MOVEHIS_KEY_NAME, userName);
-        moveString = moveString.Replace(MOVEHIS_KEY_MONEY, CoinFormatter.NumChange(betJetton));
+        moveString = moveString.Replace(MOVEHIS_KEY_MONEY, CoinFormatter.MoneyMinus(betJetton));
         // With null cards, the card placeholder becomes an empty string.
         string cardInfo = string.Empty;
         if (cards != null)
@@ -490,7 +490,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         moveString = moveString.Replace(MOVEHIS_KEY_CARD, cardInfo);
         moveString = moveString.Replace(MOVEHIS_KEY_CARDTYPE, CardTextFormatter.GetWinTypeLabel(cards));
-        moveString = moveString.Replace(MOVEHIS_KEY_FEE, CoinFormatter.NumChange(fee));
+        moveString = moveString.Replace(MOVEHIS_KEY_FEE, CoinFormatter.MoneyMinus(fee));
 
         AddMoveHistory(moveString);
     }
@@ -598,7 +598,7 @@ public partial class UIGame5Root : MonoBehaviour
             if (myChirId == gameStart.playerIdList[i].charId)
             {
                 haveMeChair = true;
-                LMMonoSingleton<LoginManager>.GetInstance().SetAllPacketJetton(gameStart.playerIdList[i].allPacketJetton);
+                LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(gameStart.playerIdList[i].allPacketJetton);
 
                 Debug.LogError("myJackPot:" + gameStart.playerIdList[i].lastTurnBuyJackpot + ":" + gameStart.playerIdList[i].thisTurnBuyJackpot);
 
@@ -684,7 +684,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             mGamePlayerList[gameStart.button].TweenPlayerMove(true, null, false).OnComplete(DoNothing);
         }
-        LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<LocManager>.GetInstance().GetSoundId(SoundIds2.DOMINO_GAME_START));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_GAME_START));
     }
 
     /// <summary>
@@ -863,7 +863,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (chipValue != 0)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<LocManager>.GetInstance().GetSoundId(SoundIds2.DOMINO_ADD_CHIPS));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ADD_CHIPS));
         }
 
         for (int i = 0; i < mGamePlayerList.Count; i++)

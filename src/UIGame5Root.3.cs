@@ -42,11 +42,11 @@ public partial class UIGame5Root : MonoBehaviour
 
         switch (sceneType)
         {
-            case RoomType.enRoomType_Smallest: _groupRoomNmae = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys.KEY_ROOMLIST_TAP_SAMLLEST); break;
-            case RoomType.enRoomType_Small: _groupRoomNmae = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys.KEY_ROOMLIST_TAP_SAMLL); break;
-            case RoomType.enRoomType_Medium: _groupRoomNmae = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys.KEY_ROOMLIST_TAP_MEDIUM); break;
-            case RoomType.enRoomType_Large: _groupRoomNmae = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys.KEY_ROOMLIST_TAP_LARGE); break;
-            case RoomType.enRoomType_VIP: _groupRoomNmae = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys.KEY_ROOMLIST_TAP_VIP); break;
+            case RoomType.enRoomType_Smallest: _groupRoomNmae = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_SAMLLEST); break;
+            case RoomType.enRoomType_Small: _groupRoomNmae = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_SAMLL); break;
+            case RoomType.enRoomType_Medium: _groupRoomNmae = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_MEDIUM); break;
+            case RoomType.enRoomType_Large: _groupRoomNmae = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_LARGE); break;
+            case RoomType.enRoomType_VIP: _groupRoomNmae = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_VIP); break;
         }
 
         return _groupRoomNmae;
@@ -67,7 +67,7 @@ public partial class UIGame5Root : MonoBehaviour
         long _curValue = 0;
         // While the text shows the all-in label it is not a number, so the roll starts from 0. Any
         // other text must be a number with comma separators, or long.Parse throws.
-        if (text.text != LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys2.KEY_GAME5_USER_GOLD_ALLIN))
+        if (text.text != LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_USER_GOLD_ALLIN))
         {
             _curValue = long.Parse(text.text.Replace(",", String.Empty));
         }
@@ -84,7 +84,7 @@ public partial class UIGame5Root : MonoBehaviour
                 return;
             }
 
-            if (text.text != LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys2.KEY_GAME5_USER_GOLD_ALLIN))
+            if (text.text != LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_USER_GOLD_ALLIN))
             {
                 GetBetLevel(long.Parse(text.text.Replace(",", String.Empty)));
             }
@@ -218,7 +218,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void OpenBackPage()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySingleUIAudioWithKey(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipNameByKey(SoundIds2.DOMINO_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
         if (mBackAnimator != null)
         {
             mBackAnimator.Play("ui_quan", 0, 0f);
@@ -328,7 +328,7 @@ public partial class UIGame5Root : MonoBehaviour
             Debug.LogError("Wrong!!! no BetType:" + betType);
             return;
         }
-        string _history = LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(_key);
+        string _history = LMMonoSingleton<LocManager>.GetInstance().GetText(_key);
         // The localized text holds name and money placeholders, which are replaced here.
         _history = _history.Replace(MOVEHIS_KEY_NAME, playerName);
         _history = _history.Replace(MOVEHIS_KEY_MONEY, money.ToString());
@@ -337,7 +337,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void OpenChatPage()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySingleUIAudioWithKey(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipNameByKey(SoundIds2.DOMINO_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
         if (mChatAnimator != null)
         {
             mChatAnimator.Play("ui_quan", 0, 0f);
@@ -358,7 +358,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void ShowJackpotTips(int eventId, object param)
     {
-        ShowTipsText(LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+        ShowTipsText(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_3));
     }
 
     private void HandleBetNotice(SC_SUBS_NOTICE_BET notice)
@@ -405,7 +405,7 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 long _turnAllChip = mGamePlayerList[_chairId].GetTurnAllChip();
                 long _currentChip = mGamePlayerList[_chairId].GetCurrentChipValue();
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySingleUIAudioWithKey(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipNameByKey(SoundIds2.DOMINO_TRUN_ON));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_TRUN_ON));
                 mTurnBar.ShowTurnBar(notice, _turnAllChip, _currentChip);
             }
         }
@@ -502,10 +502,10 @@ public partial class UIGame5Root : MonoBehaviour
             _result = "<color=#ffffff>  " + playerName + " : </color>";
             switch (winType)
             {
-                case 2: _result += LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES); break;
-                case 5: _result += LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD); break;
-                case 3: _result += LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES); break;
-                case 4: _result += LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES); break;
+                case 2: _result += LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES); break;
+                case 5: _result += LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD); break;
+                case 3: _result += LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES); break;
+                case 4: _result += LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES); break;
             }
             // Win types outside 1 to 5 still add a line holding just the name; only 0 adds
             // nothing.
@@ -555,8 +555,8 @@ public partial class UIGame5Root : MonoBehaviour
                 if (msgBoxPage != null)
                 {
                     msgBoxPage.SetMessageBox(MessageBoxType.enMessageBoxType_OK,
-                        LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys2.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                        LMMonoSingleton<LocManager>.GetInstance().GetTextByKey(LocKeys2.KEY_GAME5_SITDOWN_FAIL_CONTENT),
+                        LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                        LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_SITDOWN_FAIL_CONTENT),
                         new MessageBoxCallback(ConfirmFailbackToMainPage));
                 }
             }
@@ -564,7 +564,7 @@ public partial class UIGame5Root : MonoBehaviour
             return;
         }
 
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySingleUIAudioWithKey(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipNameByKey(SoundIds2.DOMINO_PLAYER_SIT));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_PLAYER_SIT));
 
         // 刷新数据
         RoomMember _sitDownMemberInfo = Package.memberInfo.member;
@@ -606,7 +606,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         else
         {
-            AccountBaseInfo _curLoginAccountInfo = LMMonoSingleton<LoginManager>.GetInstance().GetMySelfInfo();
+            AccountBaseInfo _curLoginAccountInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
             if (_curLoginAccountInfo.id == _sitDownMemberInfo.id)
             {
                 //是我
@@ -683,7 +683,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (enterRoomBody.isReconnect)
         {
             FixRoomInfo _curlRoom = enterRoomBody.roomInfo;
-            FixRoomTexasInfo _fixRoomTexasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(_curlRoom.fixRoomPrivate);
+            DominoProto.FixRoomTexasInfo _fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(_curlRoom.fixRoomPrivate);
 
             // On reconnect, when the saved round number matches the current one, the chips are
             // left as they are. The next table data refreshes them.
@@ -792,7 +792,7 @@ public partial class UIGame5Root : MonoBehaviour
             UIGame5WinJackpotPage jackpotWinPage = confirmObj.GetComponent<UIGame5WinJackpotPage>();
             if (jackpotWinPage != null)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySingleUIAudioWithKey(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipNameByKey(SoundIds2.DOMINO_JACKPOT));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_JACKPOT));
                 jackpotWinPage.InitPage(rsp.winJetton, 3f);
             }
         }
@@ -800,7 +800,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void OpenHistoryPage()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySingleUIAudioWithKey(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipNameByKey(SoundIds2.DOMINO_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
         if (mHisdtoryAnimator != null)
         {
             mHisdtoryAnimator.Play("ui_quan", 0, 0f);

@@ -81,12 +81,12 @@ public partial class UIGame5Root : MonoBehaviour
     /// </summary>
     private void ShowEscapeConfirm()
     {
-        mEscapeMessageBox = PageManager.ShowDialog(PageManager.MessageBoxPageAltPath(), false);
+        mEscapeMessageBox = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         UIMessageBoxPage dlg = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (dlg != null)
         {
-            dlg.Init(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys.KEY_NOTICE_TITLE),
-                LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys.KEY_ESCAPE_TABLE), HandleBackToLobby);
+            dlg.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE),
+                LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ESCAPE_TABLE), HandleBackToLobby);
         }
     }
 
@@ -262,16 +262,16 @@ public partial class UIGame5Root : MonoBehaviour
     // 点击加筹码按钮
     private void OnAddChipsClicked()
     {
-		LMMonoSingleton<SoundManager>.GetInstance().PlayEffectSound(LMMonoSingleton<LocManager>.GetInstance().GetClipBy(SoundIds2.DOMINO_CLICK));
-        long moneySum = LMMonoSingleton<LoginManager>.GetInstance().GetLocalUser().coin;
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
+        long moneySum = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin;
         SC_CMD_ROOM_ENTER_body roomModel = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
-        FixRoomTexasInfo fix = UnityEngine.JsonUtility.FromJson<FixRoomTexasInfo>(roomModel.roomInfo.fixRoomPrivate);
+        DominoProto.FixRoomTexasInfo fix = UnityEngine.JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomModel.roomInfo.fixRoomPrivate);
         int localIndex = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
         // A negative chair index means the local user is not seated, so no buy-in dialog opens.
         if (localIndex < 0) return;
         long oldMoney = mGamePlayerList[localIndex].GetCurrentChipValue();
         GameObject uiTakeCoinPageObj =
-            PageManager.ShowDialog(PageManager.TakeCoinPageAltPath(), false);
+            PageManager.OpenPage(PageManager.TakeCoinPageAltPath(), false);
         // 打开买入界面
         if (uiTakeCoinPageObj != null)
         {
@@ -343,16 +343,16 @@ public partial class UIGame5Root : MonoBehaviour
             switch (resultType)
             {
                 case (int)Game5.RESULT_TYPE.BIG_SERIES_RESULT:
-                    moveContent += LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    moveContent += LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case (int)Game5.RESULT_TYPE.SIX_RESULT:
-                    moveContent += LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    moveContent += LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
                 case (int)Game5.RESULT_TYPE.SMALL_SERIES_RESULT:
-                    moveContent += LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    moveContent += LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case (int)Game5.RESULT_TYPE.TWIN_SERIES_RESULT:
-                    moveContent += LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    moveContent += LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
             }
             // A resultType of 0 adds no history line. Any other value not listed in the switch
@@ -372,7 +372,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void AddChipsHistory(string name, long chipsValue)
     {
-        string moveContent = LMMonoSingleton<LocManager>.GetInstance().GetContent(LocKeys2.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
+        string moveContent = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
         moveContent = moveContent.Replace(MOVEHIS_KEY_NAME, name);
         moveContent = moveContent.Replace(MOVEHIS_KEY_MONEY, chipsValue.ToString());
         HandleMoveHistory(moveContent);
@@ -434,7 +434,7 @@ public partial class UIGame5Root : MonoBehaviour
         // A stand-up tip is shown only to the local player, and only when the reason parses as a
         // positive integer. int.Parse throws if the text is not numeric.
         if (eStand.roomEvent.reason != null && eStand.roomEvent.reason.Length > 0 && eStand.roomEvent.chair == selfSeat && int.Parse(eStand.roomEvent.reason) > 0)
-            GameManager.ShowMiddleTips(eStand.roomEvent.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+            GameManager.ShowErrorTips(eStand.roomEvent.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
     }
 
     /// <summary>
@@ -546,7 +546,7 @@ public partial class UIGame5Root : MonoBehaviour
                         }
                     }
                 }
-				LMMonoSingleton<SoundManager>.GetInstance().PlayEffectSound(LMMonoSingleton<LocManager>.GetInstance().GetClipBy(SoundIds2.DOMINO_GET_CHIPS));
+				LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_GET_CHIPS));
                 target.ShowPotSettlement(winChip, totalChip, cmpPlayers[i].feeJetton);
             }
         }

@@ -205,7 +205,7 @@ public partial class UIGame5Root : MonoBehaviour
         hah.TimeScale = 3.2f;
         hah.SetAnimation(0, mGrilFaPaiAniName, true);
         mNowIsFaPaiAni = true;
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_SEND_CARD));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_SEND_CARD));
         // Deal end time in real seconds: with time 4 it is 1.5s plus mCountTableTime after now.
         mCheckCardEndTime = time / 4.0f + 0.5f + mCountTableTime + Time.realtimeSinceStartup;
 
@@ -362,15 +362,15 @@ public partial class UIGame5Root : MonoBehaviour
         // A negative seat means the sit-down failed; a message box is shown and nothing is seated.
         if (position < 0)
         {
-            GameObject messageBox = PageManager.bas(PageManager.MessageBoxPageAltPath(), false);
+            GameObject messageBox = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
             if (messageBox != null)
             {
                 UIMessageBoxPage messageBoxComponent = messageBox.GetComponent<UIMessageBoxPage>();
                 if (messageBoxComponent != null)
                 {
-                    messageBoxComponent.cbb(MessageBoxType.enMessageBoxType_OK,
-                        LMMonoSingleton<LocManager>.GetInstance().btc(global::LocKeys2.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                        LMMonoSingleton<LocManager>.GetInstance().btc(global::LocKeys2.KEY_GAME5_SITDOWN_FAIL_CONTENT),
+                    messageBoxComponent.SetMessageBox(MessageBoxType.enMessageBoxType_OK,
+                        LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys2.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                        LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys2.KEY_GAME5_SITDOWN_FAIL_CONTENT),
                         OnClickConfrimSiteDown);
                 }
             }
@@ -378,8 +378,8 @@ public partial class UIGame5Root : MonoBehaviour
             return;
         }
 
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance()
-            .btt(SoundIds2.DOMINO_PLAYER_SIT));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance()
+            .GetSoundName(SoundIds2.DOMINO_PLAYER_SIT));
         ClientProto.RoomMember newJoinMember = uI_SIT_DOWN_EVENT.mx.member;
         ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBodyData = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         ClientProto.RoomMember[] oldMemberList = roomEnterBodyData.memberlist;
@@ -424,7 +424,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         else
         {
-            ClientProto.AccountBaseInfo self = LMMonoSingleton<LoginManager>.GetInstance().bwg();
+            ClientProto.AccountBaseInfo self = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
             if (self.id==newJoinMember.id)
             {
                 LayoutPlayers(LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody());

@@ -74,7 +74,7 @@ public partial class UIGame5Root : MonoBehaviour {
 				if (gameData.potShow[i] != 0) {
 					GameObject item = GetChip(true).transform.parent.gameObject;
 					item.transform.localScale = new Vector3(1f, 1f, 1f);
-					GetChip(false).text = CoinFormatter.GetNiceNumberStyle(gameData.potShow[i]);
+					GetChip(false).text = CoinFormatter.MoneyMinus(gameData.potShow[i]);
 					GetChipWin(GetChip(false));
 					GetAllInPoolChips(gameData.potShow[i], item, true, 0.0f, false);
 				}
@@ -138,7 +138,7 @@ public partial class UIGame5Root : MonoBehaviour {
 				}
 			}
 			if (mIsGameStart) {
-				AccountBaseInfo tempRES = LMMonoSingleton<LoginManager>.GetInstance().GetLoginAccountInfo();
+				AccountBaseInfo tempRES = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
 				for (int i = 0; i < mGamePlayerList.Count; i++) {
 					// A local player who is seated but sat this hand out still sees the card backs
 					// while others play.
@@ -182,7 +182,7 @@ public partial class UIGame5Root : MonoBehaviour {
 					if (gameData.chairStatusList[i].charId == temp) {
 						Debug.LogError("MyChairStatus:" + gameData.chairStatusList[i].betType);
 						if (gameData.chairStatusList[i].betType == 1) {
-							FixRoomTexasInfo tempFixRoomInfo = JsonUtility.FromJson<FixRoomTexasInfo>(LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.fixRoomPrivate);
+							DominoProto.FixRoomTexasInfo tempFixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.fixRoomPrivate);
 							// A folded local player is offered more chips only while the stack is
 							// below the room maximum.
 							if (tempFixRoomInfo.maxGold > gameData.chairStatusList[i].totalJetton) {
@@ -270,7 +270,7 @@ public partial class UIGame5Root : MonoBehaviour {
 		for (int i = 0; i < gameData.chairStatusList.Length; i++) {
 			if (gameData.chairStatusList[i].charId == temp) {
 				isLocalUser = true;
-				LMMonoSingleton<LoginManager>.GetInstance().ResetCoin(gameData.chairStatusList[i].allPacketJetton);
+				LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(gameData.chairStatusList[i].allPacketJetton);
                 break;
 			}
 		}
@@ -278,7 +278,7 @@ public partial class UIGame5Root : MonoBehaviour {
         // the balance unchanged.
         if (!isLocalUser && gameData.myAllPackageMoney >= 0)
         {
-            LMMonoSingleton<LoginManager>.GetInstance().ResetCoin(gameData.myAllPackageMoney);
+            LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(gameData.myAllPackageMoney);
         }
 
 		mPublicPokerList.Clear();
@@ -469,10 +469,10 @@ public partial class UIGame5Root : MonoBehaviour {
 	private void HandleBackToLobby(MessageBoxResult result)
 	{
 		PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
-		if (result == MessageBoxResult.OK) {
+		if (result == MessageBoxResult.enButton_OK) {
 			LMMonoSingleton<GameManager>.GetInstance().SetFunctionPage(FunctionPage.enFunc_DominoPage);
 			LMMonoSingleton<GameManager>.GetInstance().SetLastGameId(mGameID);
-			PageManager.InstantiatePage(PageManager.NetTipsPagePrefab, false);
+			PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
 			// Command 32 asks the server to go back to the lobby. The net tips page stays up until
 			// the reply comes.
 			string backLobbyJson = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
@@ -548,7 +548,7 @@ public partial class UIGame5Root : MonoBehaviour {
 		// The reason text is parsed as an integer, and a non-numeric reason throws. The tip
 		// appears only for the local chair with a positive reason.
 		if (standUpEvent.mw.reason != null && standUpEvent.mw.reason.Length > 0 && standUpEvent.mw.chair == myChair && int.Parse(standUpEvent.mw.reason) > 0) {
-			GameManager.ShowTip(standUpEvent.mw.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+			GameManager.ShowErrorTips(standUpEvent.mw.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
 		}
     }
 
@@ -567,7 +567,7 @@ public partial class UIGame5Root : MonoBehaviour {
 		{
 			if(selfChairID != tempResult[i].CharId)
 			{
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioPath(SoundIds2.DOMINO_FLIPPING_CARDS));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_FLIPPING_CARDS));
 				
 				mGamePlayerList[tempResult[i].CharId].ShowCardsNotOwner(tempResult[i].holeCards, tempResult[i].directOver);
 			}
@@ -600,13 +600,13 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void PlayBackPageTransition()
     {
-		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioPath(SoundIds2.DOMINO_CLICK));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
 		
         if (mBackAnimator != null)
         {
             mBackAnimator.Play("ui_quan", 0, 0f);
         }
-        GameObject obj = PageManager.InstantiatePage(PageManager.Game5BackPageAltPath(), false);
+        GameObject obj = PageManager.OpenPage(PageManager.Game5BackPageAltPath(), false);
         if (obj != null)
         {
             // Each back page found under the new page is told its current path.
@@ -697,10 +697,10 @@ public partial class UIGame5Root : MonoBehaviour {
 
 	private void OnTakeCoinClicked()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioPath(SoundIds2.DOMINO_CLICK));
-		long coin = LMMonoSingleton<LoginManager>.GetInstance().GetLoginAccountInfo().coin;
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
+		long coin = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin;
 		ClientProto.SC_CMD_ROOM_ENTER_body enterRoomData = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
-		FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<FixRoomTexasInfo>(enterRoomData.roomInfo.fixRoomPrivate);
+		DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(enterRoomData.roomInfo.fixRoomPrivate);
 		int myChair = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
 		// Only a seated player can open the take-coin page. The room's minimum and maximum gold
 		// bound the amount offered.
@@ -708,7 +708,7 @@ public partial class UIGame5Root : MonoBehaviour {
 			return;
 		}
 		long currentChip = mGamePlayerList[myChair].GetCurrentChipValue();
-		GameObject pageObj = PageManager.InstantiatePage(PageManager.TakeCoinPageAltPath(), false);
+		GameObject pageObj = PageManager.OpenPage(PageManager.TakeCoinPageAltPath(), false);
 		if (pageObj != null) {
 			UITakeCoinPage takeCoinPage = pageObj.GetComponent<UITakeCoinPage>();
 			if (takeCoinPage != null) {

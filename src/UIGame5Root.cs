@@ -94,7 +94,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
       {
         // Only the local player's total is used to update the gold shown in the lobby.
         if (result.AllPlayerCmpRes[index].CharId == num1)
-          LoginManager.GetInstance().SetGold(result.AllPlayerCmpRes[index].allPacketJetton);
+          LoginManager.GetInstance().SetCoinAmount(result.AllPlayerCmpRes[index].allPacketJetton);
       }
     }
     // Without the PK table object the result animation is skipped, and only the reset above
@@ -242,7 +242,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
     else
       roomNumber = num1.ToString();
     this.mTypeText.text = this.GetRoomTypeText((RoomType) roomInfo.roomtype) + " " + roomNumber;
-    this.mChipsText.text = CoinFormatter.Format(fixRoomTexasInfo.smallStake);
+    this.mChipsText.text = CoinFormatter.MoneyMinus(fixRoomTexasInfo.smallStake);
     this.mSmallBlind = fixRoomTexasInfo.smallStake;
     this.mMaxPlayer = roomInfo.maxmember;
     this.mGameID = scRoomEnterBody.gameid;
@@ -377,7 +377,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
     {
       if (this.mTurnBar != null)
         this.mTurnBar.HidePanel();
-      LoginManager.GetInstance().SetGold(sendBet.allPacketJetton);
+      LoginManager.GetInstance().SetCoinAmount(sendBet.allPacketJetton);
       // When the local player folds, the add-chips button shows again only if the stack is still
       // below the room's maxGold.
       if (betType == 1)
@@ -710,7 +710,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
     return false;
   }
 
-  private void ProcessAddChips(SC_SUBS_ADD_CHIPS addChips)
+  private void ProcessAddChips(DominoProto.SC_SUBS_ADD_CHIPS addChips)
   {
     int iCharId = addChips.iCharId;
     int num1 = LobbyManager.GetInstance().FindMySeatChair();
@@ -727,7 +727,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
         this.mAddChipsButton.gameObject.SetActive(false);
         PageManager.ClosePopupByKey(PageManager.TakeCoinPageAltPath());
       }
-      LoginManager.GetInstance().SetGold(addChips.allPacketJetton);
+      LoginManager.GetInstance().SetCoinAmount(addChips.allPacketJetton);
     }
     this.mGamePlayerList[iCharId].ShowTurnChipValue(addChips.addToJetton, false);
   }

@@ -307,8 +307,8 @@ public class UIGame6Root : MonoBehaviour
         Screen.autorotateToLandscapeLeft = true;
         Screen.autorotateToLandscapeRight = true;
         Screen.autorotateToPortraitUpsideDown = false;
-        LMMonoSingleton<SoundManager>.GetInstance().bzk(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_BG), true);
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_GAME_IN));
+        LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_BG), true);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_GAME_IN));
 
         //注册事件
         LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(6, new GlobalEventHandler(light));
@@ -332,7 +332,7 @@ public class UIGame6Root : MonoBehaviour
         InitRoomInfoFromServerData();
         LMMonoSingleton<LobbyManager>.GetInstance().MarqueeQueue.Clear();
         // With a coin-to-cash rate of 100, {CASH} becomes "100", while {CHIPS} always becomes "1".
-        ShowTipsPage(LMMonoSingleton<LocManager>.GetInstance().btd(Game6TextKey.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, GetCoinToCash().ToString()).Replace(INFO_CHIPS, "1"));
+        ShowTipsPage(LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, GetCoinToCash().ToString()).Replace(INFO_CHIPS, "1"));
         // Set to SPROT only so the toggle below flips it. The table therefore always opens in CARD
         // view with the card root shown.
         CurGameType = GameType.SPROT;
@@ -387,7 +387,7 @@ public class UIGame6Root : MonoBehaviour
     {
         if (LMMonoSingleton<SoundManager>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzo();
+            LMMonoSingleton<SoundManager>.GetInstance().ResumeMusic();
         }
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
@@ -447,7 +447,7 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     private void ShowEditFULPannel()
     {
-        GameObject mEditFULObj = PageManager.bas(Game6.UIGame6Config.S_GAME6_EDITFULPAGE, false);
+        GameObject mEditFULObj = PageManager.OpenPage(Game6.UIGame6Config.S_GAME6_EDITFULPAGE, false);
         if (mEditFULObj != null)
         {
             UIGame6EditFULPage _mEditPage = mEditFULObj.GetComponent<Game6.UIGame6EditFULPage>();
@@ -470,13 +470,13 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     private void ShowCashierPannel()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_CLICK));
         print("cashier button click");
         // Any identifier other than NORMAL_APP_LIVE_ID, or a Windows player, opens the store page.
         // Otherwise the other bank page opens.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject mBankPageObj = PageManager.bas(PageManager.StorePageAltPath(), false);
+            GameObject mBankPageObj = PageManager.OpenPage(PageManager.StorePageAltPath(), false);
             if (mBankPageObj != null)
             {
                 // IsBankRequireRule chooses between the vertical and the regular bank page
@@ -501,7 +501,7 @@ public class UIGame6Root : MonoBehaviour
         }
         else
         {
-            GameObject mBankPageObj = PageManager.bas(PageManager.BankPageGartaroAltPath(), false);
+            GameObject mBankPageObj = PageManager.OpenPage(PageManager.BankPageGartaroAltPath(), false);
             if (mBankPageObj != null)
             {
                 UIBankGartaroPage _mBankPage = mBankPageObj.GetComponent<UIBankGartaroPage>();
@@ -605,7 +605,7 @@ public class UIGame6Root : MonoBehaviour
     public void RequestBalanceRefresh()
     {
         // The wait page opened here is closed by SetCashBalance when event 15 arrives.
-        PageManager.bas(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         Poker7Proto.SC_SUBS_REFRESH_BALANCE mSC = new Poker7Proto.SC_SUBS_REFRESH_BALANCE();
         string mBody = JsonUtility.ToJson(mSC);
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 15, mBody);
@@ -699,10 +699,10 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     void OnExitButton()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_CLICK));
-        LMMonoSingleton<GameManager>.GetInstance().bfj(FunctionPage.enFunc_SevenPage);
-        LMMonoSingleton<GameManager>.GetInstance().bfh(GetGameId());
-        ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().btb(LocKeys.KEY_ESCAPE_TABLE), new MessageBoxCallback(msgEscape));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_CLICK));
+        LMMonoSingleton<GameManager>.GetInstance().SetFunctionPage(FunctionPage.enFunc_SevenPage);
+        LMMonoSingleton<GameManager>.GetInstance().SetLastGameId(GetGameId());
+        ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ESCAPE_TABLE), new MessageBoxCallback(msgEscape));
     }
     /// <summary>
     /// 点击停止赢分button
@@ -721,7 +721,7 @@ public class UIGame6Root : MonoBehaviour
 
     void OnRulerButton()
     {
-        PageManager.bas(Game6.UIGame6Config.S_GAME6_RULERPAGE, false);
+        PageManager.OpenPage(Game6.UIGame6Config.S_GAME6_RULERPAGE, false);
     }
     void OnAddCardOrSprotButton()
     {
@@ -752,7 +752,7 @@ public class UIGame6Root : MonoBehaviour
             mEffectAudioSource.mute = true;
             if (mEffectAudioSource.isPlaying)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzo();
+                LMMonoSingleton<SoundManager>.GetInstance().ResumeMusic();
             }
         }
         else
@@ -762,7 +762,7 @@ public class UIGame6Root : MonoBehaviour
             mEffectAudioSource.mute = false;
             if (mEffectAudioSource.isPlaying)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzm();
+                LMMonoSingleton<SoundManager>.GetInstance().PauseMusic();
             }
         }
     }
@@ -771,7 +771,7 @@ public class UIGame6Root : MonoBehaviour
     {
         if (IsPlayBGEffectSound)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzm();
+            LMMonoSingleton<SoundManager>.GetInstance().PauseMusic();
         }
         mEffectAudioSource.clip = mAudio;
         mEffectAudioSource.Play();
@@ -787,22 +787,22 @@ public class UIGame6Root : MonoBehaviour
         {
             if (mEffectAudioSource.isPlaying)
             {
-                if (LMMonoSingleton<SoundManager>.GetInstance().bzn())
+                if (LMMonoSingleton<SoundManager>.GetInstance().IsMusicPlaying())
                 {
-                    LMMonoSingleton<SoundManager>.GetInstance().bzm();
+                    LMMonoSingleton<SoundManager>.GetInstance().PauseMusic();
                 }
             }
-            else if (!LMMonoSingleton<SoundManager>.GetInstance().bzn())
+            else if (!LMMonoSingleton<SoundManager>.GetInstance().IsMusicPlaying())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzo();
+                LMMonoSingleton<SoundManager>.GetInstance().ResumeMusic();
             }
 
         }
         else
         {
-            if (!LMMonoSingleton<SoundManager>.GetInstance().bzn())
+            if (!LMMonoSingleton<SoundManager>.GetInstance().IsMusicPlaying())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzo();
+                LMMonoSingleton<SoundManager>.GetInstance().ResumeMusic();
             }
         }
     }
@@ -839,11 +839,11 @@ public class UIGame6Root : MonoBehaviour
         bool IsWon = b > 100000;//大于十万
         if (IsWon)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_GAME_WIN_BIG));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_GAME_WIN_BIG));
         }
         else
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_GAME_WIN));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_GAME_WIN));
         }
     }
     /// <summary>
@@ -1085,7 +1085,7 @@ public class UIGame6Root : MonoBehaviour
         mStopWinButoon.gameObject.SetActive(false);
         mTishiText.gameObject.SetActive(false);
         mViewModeText.gameObject.SetActive(false);
-        mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().btd(Game6TextKey.KEY_GAME6_INFO_ROOM) + " " + GetRoomId();
+        mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_ROOM) + " " + GetRoomId();
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
         mUniqueIdText.text = "P: " + GetGameUniqueId();
 
@@ -1107,7 +1107,7 @@ public class UIGame6Root : MonoBehaviour
             mGameChips.HideCash();
             mCurGameState = CommonLocKeys.Watcher;
             mViewModeText.gameObject.SetActive(true);
-            ShowTipsPage(LMMonoSingleton<LocManager>.GetInstance().btd(Game6TextKey.KEY_GAME6_INFO_PALYING));
+            ShowTipsPage(LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_PALYING));
         }
         mCardPoker.Init(CurPlayerInfo.holeCards, false);
         mSprotPoker.Init(CurPlayerInfo.holeCards, false);
@@ -1170,7 +1170,7 @@ public class UIGame6Root : MonoBehaviour
         // again.
         if (_mEnterRoomData.isReconnect)
         {
-            ShowTipsPage(LMMonoSingleton<LocManager>.GetInstance().btd(Game6TextKey.KEY_GAME6_REVERT_OVER));
+            ShowTipsPage(LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_REVERT_OVER));
             _mEnterRoomData.isReconnect = false;
         }
         // With no seated player, the FUL value comes from the room status instead of the player.
@@ -1207,7 +1207,7 @@ public class UIGame6Root : MonoBehaviour
         IsCountWin = false;
         mTishiText.gameObject.SetActive(false);
         CurCard = CurPlayerInfo.holeCards;
-        mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().btd(Game6TextKey.KEY_GAME6_INFO_ROOM) + " " + GetRoomId();
+        mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_ROOM) + " " + GetRoomId();
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
         mUniqueIdText.text = "P: " + GetGameUniqueId();
         // Unlike room entry, no empty-seat state is set here; the seat is either this account's or
@@ -1235,15 +1235,15 @@ public class UIGame6Root : MonoBehaviour
         PageManager.ClosePopupByKey(Game6.UIGame6Config.S_GAME6_TISHIPAGE);
         // The confirm page closes for either answer. Only the left button goes on to send the
         // leave request.
-        if (aa != MessageBoxResult.enLeftButton_Selected)
+        if (aa != MessageBoxResult.enButton_OK)
         {
             return;
         }
 
         //发送消息
-        LMMonoSingleton<GameManager>.GetInstance().bfj(FunctionPage.enFunc_SevenPage);
-        LMMonoSingleton<GameManager>.GetInstance().bfh(GetGameId());
-        PageManager.bas(PageManager.NetTipsPagePrefab, false);
+        LMMonoSingleton<GameManager>.GetInstance().SetFunctionPage(FunctionPage.enFunc_SevenPage);
+        LMMonoSingleton<GameManager>.GetInstance().SetLastGameId(GetGameId());
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         ClientProto.CS_CMD_ROOM_BACKLOBBY _mReqQuitJoyFic = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
         _mReqQuitJoyFic.cmd = 32;
         SocketManager.SendRaw(JsonUtility.ToJson(_mReqQuitJoyFic), false);
@@ -1256,7 +1256,7 @@ public class UIGame6Root : MonoBehaviour
     {
         // Any open tip is closed first, so only the newest message is shown.
         PageManager.ClosePopupByKey(Game6.UIGame6Config.S_GAME6_TIPSPAGE);
-        GameObject _msg = PageManager.bas(Game6.UIGame6Config.S_GAME6_TIPSPAGE, false);
+        GameObject _msg = PageManager.OpenPage(Game6.UIGame6Config.S_GAME6_TIPSPAGE, false);
         if (_msg != null)
         {
             UIGame6TipsPage _mPage = _msg.GetComponent<Game6.UIGame6TipsPage>();
@@ -1274,7 +1274,7 @@ public class UIGame6Root : MonoBehaviour
     /// <param name="strtip">退出的提示字符串</param>
     private void ShowMessageBox(MessageBoxType mBoxType, string title, string strtip, MessageBoxCallback action_Handel)
     {
-        GameObject _mTishiObj = PageManager.bas(Game6.UIGame6Config.S_GAME6_TISHIPAGE, false);
+        GameObject _mTishiObj = PageManager.OpenPage(Game6.UIGame6Config.S_GAME6_TISHIPAGE, false);
         Game6.UIGame6TishiPage _mTishiPage = _mTishiObj.GetComponent<Game6.UIGame6TishiPage>();
         if (_mTishiPage != null)
         {
@@ -1375,7 +1375,7 @@ public class UIGame6Root : MonoBehaviour
         }
         ClearWaitAni(true);
         CloseGamePages();
-        LMMonoSingleton<SoundManager>.GetInstance().bzt();
+        LMMonoSingleton<SoundManager>.GetInstance().RefreshSoundSetting();
         mUserBar.ShowFulButton(false);
         IsStart = false;
         long _value = mRes.nowPlayer.jpWin + mRes.nowPlayer.murniWin + mRes.nowPlayer.winJetton + mRes.nowPlayer.fullWin + mRes.nowPlayer.shadowWin;
@@ -1412,7 +1412,7 @@ public class UIGame6Root : MonoBehaviour
         {
             mGameChips.SetValueRed(10 - mRes.cardType, mRes.nowPlayer.winJetton);
         }
-        LMMonoSingleton<SoundManager>.GetInstance().bzt();
+        LMMonoSingleton<SoundManager>.GetInstance().RefreshSoundSetting();
         PlayInitWinEffect(_value);
 
         EndWinCor = StartCoroutine(ShowWinCoroutione(mRes));
@@ -1473,7 +1473,7 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     private void OnWaitStart()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzt();
+        LMMonoSingleton<SoundManager>.GetInstance().RefreshSoundSetting();
         ResetPlayerView();
         ShowWaitAni();
         mUserBar.ShowCoinButton(false, false, 1);
@@ -1486,7 +1486,7 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     private void OnStartGame()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzt();
+        LMMonoSingleton<SoundManager>.GetInstance().RefreshSoundSetting();
         ResetPlayerView();
         mGameChips.SetTFCrditValue(GetTotalJetton(), false, true, false, 0f, -1f, false);
         mUserBar.SetGameStart();
@@ -1660,7 +1660,7 @@ public class UIGame6Root : MonoBehaviour
         if (!a.result)
         {
             PageManager.ClosePopupByKey(PageManager.NetTipsPagePrefab);
-            GameManager.bfv(a.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+            GameManager.ShowErrorTips(a.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
             return;
         }
 
@@ -1678,7 +1678,7 @@ public class UIGame6Root : MonoBehaviour
             {
                 StateManager.SwitchState("CStateHome", false);
                 LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = string.Empty;
-                LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = GameManager.bfu(a.reason);
+                LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = GameManager.GetServerLocTextByContent(a.reason);
                 Debug.LogError("backReason444:" + LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage + ":");
                 //横竖屏的处理
                 if (LoginManager.IsVerticalMode)
@@ -1696,7 +1696,7 @@ public class UIGame6Root : MonoBehaviour
                     }
                 }
             }
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_GAME_OUT));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_GAME_OUT));
         }
     }
     /// <summary>
@@ -1777,7 +1777,7 @@ public class UIGame6Root : MonoBehaviour
         // button comes back only while a round is running.
         if (a.nowCoin == 0)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_CHIPS_TAKEOUT));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_CHIPS_TAKEOUT));
         }
         else if (IsStart)
         {
@@ -1798,19 +1798,19 @@ public class UIGame6Root : MonoBehaviour
         // four of a kind. Other values play no hand sound here.
         if (10 - jtype == 0)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_CARDTYPE_ROYALFLUSH));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_CARDTYPE_ROYALFLUSH));
         }
         else if (10 - jtype == 1)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_CARDTYPE_5OFKIND));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_CARDTYPE_5OFKIND));
         }
         else if (10 - jtype == 2)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_CARDTYPE_STRAIGHTFLUSH));
         }
         else if (10 - jtype == 3)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_CARDTYPE_4OFKIND));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_CARDTYPE_4OFKIND));
         }
         PlayJppyEffect((Game6.UIGame6Chips.enJoppyType)(10 - jtype));
         mGameChips.SetOnlyWin(pri, jtype);
@@ -1818,7 +1818,7 @@ public class UIGame6Root : MonoBehaviour
 
     private void SetResultFull(long den)
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_FUL_GOLD));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_FUL_GOLD));
         mCardPoker.ShowFulWin();
         mSprotPoker.ShowFulWin();
         mGameChips.SetFullWin(den);

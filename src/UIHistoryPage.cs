@@ -44,7 +44,7 @@ public class UIHistoryPage : MonoBehaviour
     private void OnClickBackButton()
     {
         Debug.Log("关闭历史");
-        SoundManager.GetInstance().PlayEffect(SoundIds4.FX_Click);
+        SoundManager.GetInstance().PlaySound(SoundIds4.FX_Click);
         PageManager.ClosePopupByKey(PageManager.HistoryPagePrefab);
     }
 
@@ -72,7 +72,7 @@ public class UIHistoryPage : MonoBehaviour
         GlobalEventNotify.GetInstance().RemoveEventListener(ShowHistoryNotifyId, HandleQueryHistoryEvent);
         GlobalEventNotify.GetInstance().AddEventListener(ShowHistoryNotifyId, HandleQueryHistoryEvent);
 
-        PageManager.OpenPopupByKey(PageManager.NetTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         CS_CMD_QUERY_GAMEHISTORY noticeData= new CS_CMD_QUERY_GAMEHISTORY()
         {
             cmd = 49,
@@ -99,7 +99,7 @@ public class UIHistoryPage : MonoBehaviour
 
     private void OnRefreshInfo(GameHistory data)
     {
-        mGameUniqueId.text = LocManager.GetInstance().GetStrByKey(LocKeys.KEY_GAME4_HISTORY_ROOMID_PRE) + data.uniqueId;
+        mGameUniqueId.text = LocManager.GetInstance().GetText(LocKeys.KEY_GAME4_HISTORY_ROOMID_PRE) + data.uniqueId;
         int roomId = data.roomId;
         int roomType = data.roomType;
         int maxPlayer = data.mxPlayer;
@@ -118,7 +118,7 @@ public class UIHistoryPage : MonoBehaviour
         {
             roomNumstr = tempRoomid.ToString();
         }
-        mRoomInfoIDText.text = LocManager.GetInstance().GetStrByKey(LocKeys.KEY_GAME4_TABLE) + GetRoomTypeString((RoomType)roomType) + " " + roomNumstr;
+        mRoomInfoIDText.text = LocManager.GetInstance().GetText(LocKeys.KEY_GAME4_TABLE) + GetRoomTypeString((RoomType)roomType) + " " + roomNumstr;
         mRoomInfoValueText.text = Convert2Str((int)data.smallBlindCount) + "/" + Convert2Str((int)data.bigBlindCount);
         if (data.JackPot > 0)
         {
@@ -301,19 +301,19 @@ public class UIHistoryPage : MonoBehaviour
         switch (type)
         {
             case RoomType.enRoomType_Smallest:
-                desStr = LocManager.GetInstance().GetStrByKey(LocKeys.KEY_ROOMLIST_TAP_SAMLLEST);
+                desStr = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                desStr = LocManager.GetInstance().GetStrByKey(LocKeys.KEY_ROOMLIST_TAP_SAMLL);
+                desStr = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                desStr = LocManager.GetInstance().GetStrByKey(LocKeys.KEY_ROOMLIST_TAP_MEDIUM);
+                desStr = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                desStr = LocManager.GetInstance().GetStrByKey(LocKeys.KEY_ROOMLIST_TAP_LARGE);
+                desStr = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                desStr = LocManager.GetInstance().GetStrByKey(LocKeys.KEY_ROOMLIST_TAP_VIP);
+                desStr = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return desStr;

@@ -37,7 +37,7 @@ public class UILogin : MonoBehaviour
 
                 // Only the first ip entry is used; a null config or empty list skips the popup and
                 // the connection entirely.
-                PageManager.ShowPopupByKey(PageManager.NetTipsPagePrefab, false);
+                PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
                 if (string.IsNullOrEmpty(oneIP.ip))
                 {//没有匹配的渠道的ip
                     SocketManager.ReturnToBoot(); //连接默认渠道
@@ -54,12 +54,12 @@ public class UILogin : MonoBehaviour
     void Start ()
     {
         //預拉大廳及對戰的背景音樂
-        LMMonoSingleton<LoginManager>.GetInstance().BeginApplyBGMClips(mLobbyBGMClip, mGameBGMClip);
+        LMMonoSingleton<LoginManager>.GetInstance().SetMusicClips(mLobbyBGMClip, mGameBGMClip);
         // A missing preference reads as 0, so effects start muted until the player turns them on.
         int nSE = PlayerPrefs.GetInt(PlayerPrefKeys.IS_ON_SE, 0);
         if (nSE == 0)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().StopSound(SoundIds4.CLIP_ENABLE_SOUND_EFFECT, false);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayBG(SoundIds4.CLIP_ENABLE_SOUND_EFFECT, false);
         }
 
         GetServerIpAddress();

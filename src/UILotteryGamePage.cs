@@ -121,18 +121,18 @@ public class UILotteryGamePage : MonoBehaviour
 
     private void OnClickRulesPage()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds3.Lottery_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
         //打开游戏规则界面
-        PageManager.bar(PageManager.LotteryGameGuidePrefab, PlayerPrefKeys.ww);
+        PageManager.OpenPage(PageManager.LotteryGameGuidePrefab, PlayerPrefKeys.LotteryName);
     }
 
     private void Start()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().LoopSE(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds3.Lottery_LOST_BG), true);
+        LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_LOST_BG), true);
         // PlayerPrefs.GetInt returns 0 when the key has never been set.
         speace4D = PlayerPrefs.GetInt("Special4D");
-        LMMonoSingleton<GameManager>.GetInstance().FuncID = FunctionPage.enFunc_Lottery;
-        LMMonoSingleton<GameManager>.GetInstance().GameID = "40";
+        LMMonoSingleton<GameManager>.GetInstance().SetFunctionPage(FunctionPage.enFunc_Lottery);
+        LMMonoSingleton<GameManager>.GetInstance().SetLastGameId("40");
         gameBtn[0].gameObject.SetActive(true);
         // Sets the name that the listener pattern reads, although button 0's own listener enters
         // room 14 and does not use it.
@@ -142,12 +142,12 @@ public class UILotteryGamePage : MonoBehaviour
 
     private void _OnClickReturnGame()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds3.Lottery_CLICK));
-        PageManager.bas(PageManager.NetTipsPagePrefab, false);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
         //发送离开房间
         ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
-        LMMonoSingleton<GameManager>.GetInstance().FuncID = FunctionPage.enFunc_Lottery;
-        LMMonoSingleton<GameManager>.GetInstance().GameID = "40";
+        LMMonoSingleton<GameManager>.GetInstance().SetFunctionPage(FunctionPage.enFunc_Lottery);
+        LMMonoSingleton<GameManager>.GetInstance().SetLastGameId("40");
         var req = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
         // Command number 32 is written into the request before it is serialized with JsonUtility
         // and sent as raw text.
@@ -189,7 +189,7 @@ public class UILotteryGamePage : MonoBehaviour
     private void _JoinGame(int countyrID)
     {
         Debug.Log("发送数据: 当前国家为 " + mCountyrID + " 当前进入的小房间为" + countyrID);
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds3.Lottery_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
         UIGame40Root.hhy().EnterRoom(countyrID);
         // The lobby hides itself after starting the room. OnDisable then removes every button
         // listener until the page is enabled again.
@@ -201,8 +201,8 @@ public class UILotteryGamePage : MonoBehaviour
     /// </summary>
     private void _OnClickBetList()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds3.Lottery_CLICK));
-        GameObject page = PageManager.bar(PageManager.LotteryBetListPrefab, PlayerPrefKeys.ww);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
+        GameObject page = PageManager.OpenPage(PageManager.LotteryBetListPrefab, PlayerPrefKeys.LotteryName);
         if (page != null)
         {
             page.GetComponent<UIGame40HisBetList>().initBetInfo(UIGame40Root.hhy().curCountryId, true);
@@ -214,12 +214,12 @@ public class UILotteryGamePage : MonoBehaviour
     /// </summary>
     private void _OnClickCashier()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds3.Lottery_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
         // Any other app identifier, or the Windows player, gets the store bank page. Only the live
         // app on other platforms gets the alternate bank page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject page = PageManager.bas(PageManager.StorePageAltPath(), false);
+            GameObject page = PageManager.OpenPage(PageManager.StorePageAltPath(), false);
             if (page != null)
             {
                 UIBankPage bankPage = page.GetComponent<UIBankPage>();
@@ -231,7 +231,7 @@ public class UILotteryGamePage : MonoBehaviour
         }
         else
         {
-            GameObject page = PageManager.bas(PageManager.BankPageGartaroAltPath(), false);
+            GameObject page = PageManager.OpenPage(PageManager.BankPageGartaroAltPath(), false);
             if (page != null)
             {
                 UIBankGartaroPage bankPage = page.GetComponent<UIBankGartaroPage>();
@@ -249,8 +249,8 @@ public class UILotteryGamePage : MonoBehaviour
     }
     private void OnClickPrizeNumber()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds3.Lottery_CLICK));
-        GameObject page = PageManager.bar(PageManager.LotteryNumbarPrefab, PlayerPrefKeys.ww);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
+        GameObject page = PageManager.OpenPage(PageManager.LotteryNumbarPrefab, PlayerPrefKeys.LotteryName);
         if (page != null)
         {
             page.GetComponent<UIGame40LotteryNumber>().initLotteryInfo(UIGame40Root.hhy().curCountryId, true);
@@ -262,7 +262,7 @@ public class UILotteryGamePage : MonoBehaviour
     /// </summary>
     private void OnClickSetting()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds3.Lottery_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
         // The "Screen" preference toggles between 1 and 2. A value of 0 or anything other than 1
         // counts as "not 1", so it switches to landscape and is stored as 1.
         if (PlayerPrefs.GetInt("Screen") == 1)
@@ -286,8 +286,8 @@ public class UILotteryGamePage : MonoBehaviour
     /// </summary>
     private void OnClickMail()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds3.Lottery_CLICK));
-        GameObject page = PageManager.bas(PageManager.MailPagePath(), false);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
+        GameObject page = PageManager.OpenPage(PageManager.MailPagePath(), false);
         if (page != null)
         {
             UIMailPage mailPage = page.GetComponent<UIMailPage>();
@@ -319,9 +319,9 @@ public class UILotteryGamePage : MonoBehaviour
     private void _OnClickTransations()
     {
 
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds3.Lottery_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
         Debug.Log("银行存取记录");
-        GameObject page = PageManager.bas(PageManager.BankRecordPagePath(), false);
+        GameObject page = PageManager.OpenPage(PageManager.BankRecordPagePath(), false);
         if (page != null)
         {
             UIBankRecordPage recordPage = page.GetComponent<UIBankRecordPage>();

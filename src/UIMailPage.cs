@@ -74,7 +74,7 @@ public class UIMailPage : MonoBehaviour
     {
         Debug.Log("收信箱");
 
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySFXOnPlayerView(SoundIds4.COMPLETE_TAB_SWITCH);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COMPLETE_TAB_SWITCH);
 
         mSelectedInbox = true;
 
@@ -86,7 +86,7 @@ public class UIMailPage : MonoBehaviour
 
     private void OnOutBoxClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySFXOnPlayerView(SoundIds4.COMPLETE_TAB_SWITCH);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COMPLETE_TAB_SWITCH);
 
         Debug.Log("发信箱");
 
@@ -101,14 +101,14 @@ public class UIMailPage : MonoBehaviour
     {
         Debug.Log("关闭邮件");
 
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySFXOnPlayerView(SoundIds4.COMPLETE_VIEW_CLOSEUP);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COMPLETE_VIEW_CLOSEUP);
 
         PageManager.ClosePopupByKey(PageManager.MailPagePath());
     }
 
     private void OnSendClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySFXOnPlayerView(SoundIds4.COMPLETE_TAB_SWITCH);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COMPLETE_TAB_SWITCH);
 
         Debug.Log("发送");
 
@@ -267,7 +267,7 @@ public class UIMailPage : MonoBehaviour
                             break;
                         }
                     }
-                    string content = LMMonoSingleton<LocManager>.GetInstance().GetLanguageString(LocKeys.KEY_BANK_READ_DELETE_OK);
+                    string content = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_BANK_READ_DELETE_OK);
 						
                     GameObject UI = PageManager.OpenPage(PageManager.TipsPagePath(), false);
 				    if (UI != null)
@@ -275,7 +275,7 @@ public class UIMailPage : MonoBehaviour
 					    UITipsPage pageView = UI.GetComponent<UITipsPage>();
 					    if (pageView != null)
 					    {
-						    pageView.LoadtipDes(content, 1.0f);
+						    pageView.ShowTips(content, 1.0f);
 					    }
                     }
                 }
@@ -284,11 +284,11 @@ public class UIMailPage : MonoBehaviour
             {
                 if (pBody.body.isRead)
                 {
-                    GameManager.PopupTip(pBody.body.errmsg, GameManager.MessageBoxKind.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetLanguageString(LocKeys.KEY_BANK_READ_MAIL_FAIL));
+                    GameManager.ShowErrorTips(pBody.body.errmsg, GameManager.MessageBoxKind.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
-                    GameManager.PopupTip(pBody.body.errmsg, GameManager.MessageBoxKind.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetLanguageString(LocKeys.KEY_BANK_READ_DELETE_FAIL));
+                    GameManager.ShowErrorTips(pBody.body.errmsg, GameManager.MessageBoxKind.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_BANK_READ_DELETE_FAIL));
                 }
             }
         }
@@ -310,14 +310,14 @@ public class UIMailPage : MonoBehaviour
                 // text in place.
                 PageManager.ClosePopupByKey(PageManager.SendMailPagePath());
 
-                string content = LMMonoSingleton<LocManager>.GetInstance().GetLanguageString(LocKeys.KEY_BANK_SEND_MAIL_OK);
+                string content = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_BANK_SEND_MAIL_OK);
                 GameObject UI = PageManager.OpenPage(PageManager.TipsPagePath(), false);
                 if (UI != null)
                 {
                     UITipsPage pageView = UI.GetComponent<UITipsPage>();
                     if (pageView != null)
                     {
-                        pageView.LoadtipDes(content, 1.0f);
+                        pageView.ShowTips(content, 1.0f);
                     }
                 }
 
@@ -326,7 +326,7 @@ public class UIMailPage : MonoBehaviour
             }
             else
             {
-                GameManager.PopupTip(pBody.body.errmsg, GameManager.MessageBoxKind.enType_Box, string.Empty);
+                GameManager.ShowErrorTips(pBody.body.errmsg, GameManager.MessageBoxKind.enType_Box, string.Empty);
             }
         }
     }

@@ -81,7 +81,7 @@ public class UIMailPageForVertical : MonoBehaviour
     private void DoSelectInboxButton()
     {
         Debug.Log("收信箱");
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.Btn2);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COMPLETE_TAB_SWITCH);
         mSelectedInbox = true;
         m_InboxImageH.sprite = mSelectSprite;
         m_InboxImageV.sprite = mSelectSprite;
@@ -111,9 +111,9 @@ public class UIMailPageForVertical : MonoBehaviour
     /// </summary>
     private void DoSendButton()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.Btn2);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COMPLETE_TAB_SWITCH);
         Debug.Log("发送");
-        GameObject obj = PageManager.CreateWindow(PageManager.SendMailPagePath(), false);
+        GameObject obj = PageManager.OpenPage(PageManager.SendMailPagePath(), false);
         if (obj != null)
         {
             UISendMailPage data = obj.GetComponent<UISendMailPage>();
@@ -196,8 +196,8 @@ public class UIMailPageForVertical : MonoBehaviour
                         }
                     }
 
-                    string str = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_BANK_READ_DELETE_OK);
-                    GameObject obj = PageManager.CreateWindow(PageManager.TipsPagePath(), false);
+                    string str = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_BANK_READ_DELETE_OK);
+                    GameObject obj = PageManager.OpenPage(PageManager.TipsPagePath(), false);
                     if (obj != null)
                     {
                         UITipsPage item1 = obj.GetComponent<UITipsPage>();
@@ -212,11 +212,11 @@ public class UIMailPageForVertical : MonoBehaviour
             {
                 if (data.body.isRead)
                 {
-                    GameManager.ShowErrorTips(data.body.errmsg, GameManager.MessageBoxKind.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_BANK_READ_MAIL_FAIL));
+                    GameManager.ShowErrorTips(data.body.errmsg, GameManager.MessageBoxKind.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_BANK_READ_MAIL_FAIL));
                 }
                 else
                 {
-                    GameManager.ShowErrorTips(data.body.errmsg, GameManager.MessageBoxKind.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_BANK_READ_DELETE_FAIL));
+                    GameManager.ShowErrorTips(data.body.errmsg, GameManager.MessageBoxKind.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_BANK_READ_DELETE_FAIL));
                 }
             }
         }
@@ -254,7 +254,7 @@ public class UIMailPageForVertical : MonoBehaviour
         m_ReadPageV.gameObject.SetActive(false);
         DoReadMail(mNowReadMail.mailid, false);
         // The wait popup is opened after the delete request is sent. OnReplyReadMail closes it.
-        PageManager.CreateWindow(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
     }
 
     public void RefreshTabs()
@@ -331,8 +331,8 @@ public class UIMailPageForVertical : MonoBehaviour
                 // On success the send page is closed, a tip is shown, and the current box is
                 // queried again so the list reflects the sent mail.
                 PageManager.ClosePopupByKey(PageManager.SendMailPagePath());
-                string str = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_BANK_SEND_MAIL_OK);
-                GameObject obj = PageManager.CreateWindow(PageManager.TipsPagePath(), false);
+                string str = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_BANK_SEND_MAIL_OK);
+                GameObject obj = PageManager.OpenPage(PageManager.TipsPagePath(), false);
                 if (obj != null)
                 {
                     UITipsPage item = obj.GetComponent<UITipsPage>();
@@ -357,7 +357,7 @@ public class UIMailPageForVertical : MonoBehaviour
     {
         // The wait popup opened here is closed by whichever reply handler runs next, through
         // ClosePopupByKey.
-        PageManager.CreateWindow(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         ClientProto.CS_CMD_QUERY_MAILBOX query = new ClientProto.CS_CMD_QUERY_MAILBOX();
         query.cmd = 39;
         query.body = new ClientProto.CS_CMD_QUERY_MAILBOX_body();
@@ -375,7 +375,7 @@ public class UIMailPageForVertical : MonoBehaviour
     private void DoBackButton()
     {
         Debug.Log("关闭邮件");
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.Back);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COMPLETE_VIEW_CLOSEUP);
         PageManager.ClosePopupByKey(PageManager.MailPagePath());
        
     }
@@ -386,7 +386,7 @@ public class UIMailPageForVertical : MonoBehaviour
     /// </summary>
     private void DoSelectOutboxButton()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.Btn2);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COMPLETE_TAB_SWITCH);
         Debug.Log("发信箱");
         mSelectedInbox = false;
         m_InboxImageH.sprite = mUnSelectSprite;

@@ -99,7 +99,7 @@ public class UIMailPageItemForVertical : MonoBehaviour
     {
         // Delete and read both send command 40; only body.isRead tells them apart (false here,
         // true in OnReadClicked).
-        PageManager.bas(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         ClientProto.CS_CMD_READ_MAIL cS_CMD_READ_MAIL = new ClientProto.CS_CMD_READ_MAIL();
         cS_CMD_READ_MAIL.cmd = 40;
         cS_CMD_READ_MAIL.body = new ClientProto.CS_CMD_READ_MAIL_body();
@@ -137,7 +137,7 @@ public class UIMailPageItemForVertical : MonoBehaviour
 
     private void OnReadClicked()
     {
-        PageManager.bas(PageManager.WaitTipsPagePrefab, false);
+        PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
         ClientProto.CS_CMD_READ_MAIL cS_CMD_READ_MAIL = new ClientProto.CS_CMD_READ_MAIL();
         cS_CMD_READ_MAIL.cmd = 40;
         cS_CMD_READ_MAIL.body = new ClientProto.CS_CMD_READ_MAIL_body();

@@ -21,8 +21,8 @@ public class UIPlayerInfo : MonoBehaviour
     void OnHeadButtonClick()
     {
         Debug.Log("弹出用户详情");
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(SoundIds4.xc);
-        GameObject ins= PageManager.bas(PageManager.ProfilePageAltPath(),false);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COIN_DEPOSIT);
+        GameObject ins= PageManager.OpenPage(PageManager.ProfilePageAltPath(),false);
         if(ins != null)
         {
             UIProfilePage page = ins.GetComponent<UIProfilePage>();
@@ -45,14 +45,14 @@ public class UIPlayerInfo : MonoBehaviour
     /// </summary>
     void OnCoinChanged(int eventId, object param)
     {
-        ClientProto.AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().bwg();
+        ClientProto.AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
         if (accountBaseInfo != null)
         {
             long coin = accountBaseInfo.coin;
             // In the CurId 6 scene the stored coin is shown divided by 100 with integer division,
             // e.g. 12345 shows as 123.
             if (CurId == 6) coin /= 100;
-            mChipsText.text = CoinFormatter.bdn(coin);
+            mChipsText.text = CoinFormatter.MoneyMinus(coin);
         }
     }
     void OnDisable()
@@ -72,14 +72,14 @@ public class UIPlayerInfo : MonoBehaviour
     #region
     void Start()
     {
-        ClientProto.AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().bwg();
+        ClientProto.AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
         if (accountBaseInfo != null)
         {
             string name = accountBaseInfo.name;
             mNameText.text = name;
             long coin = accountBaseInfo.coin;
             if (CurId == 6) coin /= 100;
-            mChipsText.text = CoinFormatter.bdn(coin);
+            mChipsText.text = CoinFormatter.MoneyMinus(coin);
             int result = 0;
             string str = accountBaseInfo.icon;
             // An empty or missing icon falls back to avatar index 0; any other text must parse as
@@ -108,7 +108,7 @@ public class UIPlayerInfo : MonoBehaviour
     void OnAccountInfoChanged(int eventId, object param)
     {
         int result = 0;
-        ClientProto.AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().bwg();
+        ClientProto.AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
         if (accountBaseInfo != null)
         {
             string str = accountBaseInfo.icon;

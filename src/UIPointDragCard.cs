@@ -250,7 +250,7 @@ public class UIPointDragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
 
         mCardGo.transform.localPosition = m_CardStartTf.localPosition;
 
-        SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_PEEP_CARD));
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_PEEP_CARD));
     }
 
     public void HideCard()

@@ -193,7 +193,7 @@ public class UIPointGameHallPage : MonoBehaviour
 
     private void HandleRoomTapEvent(GameObject go, UnityEngine.EventSystems.PointerEventData eventData)
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayCommonSound(SoundIds4.Button);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.Button);
 
         // Each tab's GameObject name must be its index as an integer; int.Parse throws on any
         // other name.
@@ -312,7 +312,7 @@ public class UIPointGameHallPage : MonoBehaviour
         if (longJackpotValue > 999999999)
             longJackpotValue = 999999999;
 
-        string strJackpotValue = CoinFormatter.SetChipDelimiter(longJackpotValue);
+        string strJackpotValue = CoinFormatter.MoneyMinus(longJackpotValue);
         string strDispName = obj.body.jackpotName;
 
         mJackpotNameText.text = strDispName;
@@ -339,7 +339,7 @@ public class UIPointGameHallPage : MonoBehaviour
 
     private void HandleBankPageOpenEvent()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayCommonSound(SoundIds4.Button);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.Button);
 
         Debug.Log("现金兑换");
 
@@ -348,7 +348,7 @@ public class UIPointGameHallPage : MonoBehaviour
         // platforms uses the Gartaro bank page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject bankPageObj = PageManager.CreateDialog(PageManager.StorePageAltPath(), false);
+            GameObject bankPageObj = PageManager.OpenPage(PageManager.StorePageAltPath(), false);
             if (bankPageObj != null)
             {
                 if (LoginManager.IsBankRequireRule == true)
@@ -371,7 +371,7 @@ public class UIPointGameHallPage : MonoBehaviour
         }
         else
         {
-            GameObject bankPageObj = PageManager.CreateDialog(PageManager.BankPageGartaroAltPath(), false);
+            GameObject bankPageObj = PageManager.OpenPage(PageManager.BankPageGartaroAltPath(), false);
             if (bankPageObj != null)
             {
                 UIBankGartaroPage bankPage = bankPageObj.GetComponent<UIBankGartaroPage>();
@@ -398,7 +398,7 @@ public class UIPointGameHallPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log(PlayerPrefKeys.FormatLog(11, "send message to another script is error " + e.Message));
+            Debug.Log(PlayerPrefKeys.ColorizeText(11, "send message to another script is error " + e.Message));
         }
     }
     private void HandleChipsSortEventAndOL()
@@ -411,7 +411,7 @@ public class UIPointGameHallPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log(PlayerPrefKeys.FormatLog(11, "send message to another script is error " + e.Message));
+            Debug.Log(PlayerPrefKeys.ColorizeText(11, "send message to another script is error " + e.Message));
         }
     }
     private void HandleHumanCountSortEventAndOL()
@@ -424,13 +424,13 @@ public class UIPointGameHallPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log(PlayerPrefKeys.FormatLog(11, "send message to another script is error " + e.Message));
+            Debug.Log(PlayerPrefKeys.ColorizeText(11, "send message to another script is error " + e.Message));
         }
     }
 
     private void HandleIDSortEvent()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayCommonSound(SoundIds4.Button);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.Button);
         int sortType = GetTypeSortValue(1);
         if (null != mRoomList)
         {
@@ -440,7 +440,7 @@ public class UIPointGameHallPage : MonoBehaviour
     }
     private void HandleChipsSortEvent()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayCommonSound(SoundIds4.Button);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.Button);
         int sortType = GetTypeSortValue(3);
         if (null != mRoomList)
         {
@@ -450,7 +450,7 @@ public class UIPointGameHallPage : MonoBehaviour
     }
     private void HandleHumanCountSortEvent()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayCommonSound(SoundIds4.Button);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.Button);
         int sortType = GetTypeSortValue(5);
         if (null != mRoomList)
         {
@@ -552,11 +552,11 @@ public class UIPointGameHallPage : MonoBehaviour
 
     private void HandleQuickStartEvent()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayCommonSound(SoundIds4.Button);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.Button);
 
         Debug.Log("快速开始");
 
-        GameObject QuickMessageBox = PageManager.CreateDialog(PageManager.QuickSeatPagePrefab, false);
+        GameObject QuickMessageBox = PageManager.OpenPage(PageManager.QuickSeatPagePrefab, false);
         if (QuickMessageBox != null)
         {
             UIQuickSeatPage QuickMessagePage = QuickMessageBox.GetComponent<UIQuickSeatPage>();
@@ -820,7 +820,7 @@ public class UIPointGameHallPage : MonoBehaviour
             string showMsg = string.Empty;
             if (Int32.TryParse(objRoomList.body.willShowMessage, out willshow))
             {
-                showMsg = LMMonoSingleton<LocManager>.GetInstance().Get((LocKeys)willshow);
+                showMsg = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)willshow);
             }
             else
             {
@@ -828,13 +828,13 @@ public class UIPointGameHallPage : MonoBehaviour
             }
             if (showMsg != null && showMsg != string.Empty)
             {
-                GameObject NoBetMessageBox = PageManager.CreateDialog(PageManager.MessageBoxPageAltPath(), false);
+                GameObject NoBetMessageBox = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
                 if (NoBetMessageBox != null)
                 {
                     UIMessageBoxPage NoBetMessagePage = NoBetMessageBox.GetComponent<UIMessageBoxPage>();
                     if (NoBetMessagePage != null)
                     {
-                        NoBetMessagePage.SetMessageBox(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().Get(LocKeys.KEY_NOTICE_TITLE), showMsg, HandleLuckyOpen);
+                        NoBetMessagePage.SetMessageBox(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), showMsg, HandleLuckyOpen);
                     }
                 }
             }
@@ -856,7 +856,7 @@ public class UIPointGameHallPage : MonoBehaviour
             if (isHaveJackpot)
             {
                 mJackpotNameText.text = strDispName;
-                mJackpotVlaueText.text = CoinFormatter.SetChipDelimiter(jackpotValue);
+                mJackpotVlaueText.text = CoinFormatter.MoneyMinus(jackpotValue);
             }
             else
             {
@@ -867,7 +867,7 @@ public class UIPointGameHallPage : MonoBehaviour
 
             mTableScroll.horizontalNormalizedPosition = 0f;
 
-            LMMonoSingleton<LoginManager>.GetInstance().setOutterSourceCoin(objRoomList.body.allCoin);
+            LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(objRoomList.body.allCoin);
             // Tells other screens the outer coin balance has changed.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EVENT_UPDATE_GAME_OPTION_COIN, null);
         }
@@ -1114,7 +1114,7 @@ public class UIPointGameHallPage : MonoBehaviour
     void HandleSelectAndEscape()
     {
         Debug.Log("返回主界面");
-        LMMonoSingleton<SoundManager>.GetInstance().PlayCommonSound(SoundIds4.Button);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.Button);
 
         // Handlers are removed before the page closes, so no room-list reply reaches a closing
         // page.

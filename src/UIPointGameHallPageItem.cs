@@ -66,10 +66,10 @@ public class UIPointGameHallPageItem : MonoBehaviour
 		mIndexText.text = showIndex;
 		mTableMemberCountText.text = roomItem.PlayerCount + "/" + roomItem.MaxMemberTier;
 
-		mBlindText.text = CoinFormatter.GetKiloString(roomItem.SmallBlind, 1);
+		mBlindText.text = CoinFormatter.ConvertNumToShortNum(roomItem.SmallBlind, 1);
 		long minCoin = roomItem.minCoin;
 		long maxCoin =  roomItem.MaxCoin;
-		mMinMaxText.text = CoinFormatter.GetKiloString(minCoin, 1) + "/" + CoinFormatter.GetKiloString(maxCoin, 1);
+		mMinMaxText.text = CoinFormatter.ConvertNumToShortNum(minCoin, 1) + "/" + CoinFormatter.ConvertNumToShortNum(maxCoin, 1);
 		if (roomItem.IsFastRoom) {
 			mFastImg.gameObject.SetActive (true);
 		} else {
@@ -97,7 +97,7 @@ public class UIPointGameHallPageItem : MonoBehaviour
 
 	private void _OnRoomItemButtonClickEvent()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlayEffect (SoundIds4.UI_ENTRY_ROOM);
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound (SoundIds4.UI_ENTRY_ROOM);
 		// The -1L third argument is passed the same way on every tap.
 		LMMonoSingleton<LobbyManager>.GetInstance().EnterRoom (mGameID,mRoomID,-1L);
 	}

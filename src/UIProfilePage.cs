@@ -47,7 +47,7 @@ public class UIProfilePage : MonoBehaviour
         // A missing or empty icon string maps to avatar 0; a non-numeric one makes int.Parse
         // throw.
         int mCurrHeadID = 0;
-        AccountBaseInfo baseInfo = LoginManager.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo baseInfo = LoginManager.GetInstance().GetAccountInfo();
         if (baseInfo!=null)
         {
             string icon = baseInfo.icon;
@@ -142,31 +142,31 @@ public class UIProfilePage : MonoBehaviour
                     }
                     else
                     {
-                        tTipStr = LocManager.GetInstance().GetContent(LocKeys.KEY_PROFILE_CHECK_OLD_AND_NEW);
+                        tTipStr = LocManager.GetInstance().GetText(LocKeys.KEY_PROFILE_CHECK_OLD_AND_NEW);
                     }
                 }
                 else
                 {
-                    tTipStr = LocManager.GetInstance().GetContent(LocKeys.KEY_PROFILE_CHECK_CONFIRMPASS);
+                    tTipStr = LocManager.GetInstance().GetText(LocKeys.KEY_PROFILE_CHECK_CONFIRMPASS);
                 }
             }
             else
             {
-                tTipStr = LocManager.GetInstance().GetContent(LocKeys.KEY_PROFILE_CHECK_NEWPASS);
+                tTipStr = LocManager.GetInstance().GetText(LocKeys.KEY_PROFILE_CHECK_NEWPASS);
             }
         }
         else
         {
-            tTipStr = LocManager.GetInstance().GetContent(LocKeys.KEY_PROFILE_CHECK_OLDPASS);
+            tTipStr = LocManager.GetInstance().GetText(LocKeys.KEY_PROFILE_CHECK_OLDPASS);
         }
-        GameObject tTipPage = PageManager.ShowPage(PageManager.TipsPagePath(), false);
+        GameObject tTipPage = PageManager.OpenPage(PageManager.TipsPagePath(), false);
         if (tTipPage != null)
         {
             UITipsPage tUITipsPage = tTipPage.GetComponent<UITipsPage>();
             if (tUITipsPage != null)
             {
                 // Shows the tip with a 1f duration argument.
-                tUITipsPage.showTips(tTipStr, 1f);
+                tUITipsPage.ShowTips(tTipStr, 1f);
             }
         }
             
@@ -187,7 +187,7 @@ public class UIProfilePage : MonoBehaviour
     void __onInitNameAndHead(int iEventId, object iData)
     {
         int mCurrHeadID = 0;
-        AccountBaseInfo baseInfo = LoginManager.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo baseInfo = LoginManager.GetInstance().GetAccountInfo();
         if (baseInfo != null)
         {
             string icon = baseInfo.icon;
@@ -245,7 +245,7 @@ public class UIProfilePage : MonoBehaviour
         // Appends a fresh set of items under mRootObject each call; existing children are not
         // removed.
         initialHeadPanel();
-        AccountBaseInfo baseInfo = LoginManager.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo baseInfo = LoginManager.GetInstance().GetAccountInfo();
         if (baseInfo != null)
         {
             mNameInputField.text = baseInfo.name;

@@ -77,13 +77,13 @@ public class UIRegisterPage : MonoBehaviour
 
     void DisplayMessageBoxOK(MessageBoxType enMessageBoxType, string szTitle, string szMessage, MessageBoxCallback eventMessageBoxOKCallback)
     {
-        var uiMessageBoxPageObj = PageManager.ShowPage(PageManager.MessageBoxPageAltPath(), false);
+        var uiMessageBoxPageObj = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         if (uiMessageBoxPageObj != null)
         {
             var messageBoxPage = uiMessageBoxPageObj.GetComponent<UIMessageBoxPage>();
             if (messageBoxPage != null)
             {
-                messageBoxPage.Show(enMessageBoxType, szTitle, szMessage, eventMessageBoxOKCallback);
+                messageBoxPage.SetMessageBox(enMessageBoxType, szTitle, szMessage, eventMessageBoxOKCallback);
             }
         }
     }
@@ -244,7 +244,7 @@ public class UIRegisterPage : MonoBehaviour
         }
 
 
-        LMMonoSingleton<LoginManager>.GetInstance().CreateUser(mUserNameInputField.text,mPasswordInputField.text,  mEmailInputField.text, mPhoneInputField.text);
+        LMMonoSingleton<LoginManager>.GetInstance().RequestRegister(mUserNameInputField.text,mPasswordInputField.text,  mEmailInputField.text, mPhoneInputField.text);
     }
     void OnDisable()
     {
@@ -301,13 +301,13 @@ public class UIRegisterPage : MonoBehaviour
 
     void DisplayMessageBoxOKFix(MessageBoxType enMessageBoxType, string szTitle, string szMessage, MessageBoxCallback eventMessageBoxOKCallback)
     {
-        var uiMessageBoxPageObj = PageManager.ShowPage(PageManager.MessageBoxPageAltPath(), false);
+        var uiMessageBoxPageObj = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         if (uiMessageBoxPageObj != null)
         {
             var messageBoxPage = uiMessageBoxPageObj.GetComponent<UIMessageBoxPage>();
             if (messageBoxPage != null)
             {
-                messageBoxPage.Show(enMessageBoxType, szTitle, szMessage, eventMessageBoxOKCallback);
+                messageBoxPage.SetMessageBox(enMessageBoxType, szTitle, szMessage, eventMessageBoxOKCallback);
             }
         }
     }
@@ -368,7 +368,7 @@ public class UIRegisterPage : MonoBehaviour
         }
 
 
-        LMMonoSingleton<LoginManager>.GetInstance().CreateUser(mUserNameInputField.text,mPasswordInputField.text,  mEmailInputField.text, mPhoneInputField.text);
+        LMMonoSingleton<LoginManager>.GetInstance().RequestRegister(mUserNameInputField.text,mPasswordInputField.text,  mEmailInputField.text, mPhoneInputField.text);
     }
     void OnMessageBoxOKCallbackFix(MessageBoxResult enResult)
     {

@@ -133,7 +133,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
         if (index < dataLst.Count)
         {
             print("enter room : " + this.name);
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundClip(PrisalixEvent.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CLICK));
             LobbyManager.GetInstance().EnterRoom(GameID, dataLst[index].roomId.ToString(), -1L);
         }
     }
@@ -160,7 +160,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
 
     void OnClickBKG()
     {
-        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundClip(PrisalixEvent.PRISALIX_CLICK));
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CLICK));
         mButtonRoot.SetActive(false);
         mButtonRootV.SetActive(false);
         // These listeners are dropped on close because ShowTableButtons adds them again each time
@@ -223,13 +223,13 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
 
 				if (tmpReasion != null && tmpReasion != string.Empty)
 				{
-					GameObject msgBox = PageManager.LoadPrefabs(PageManager.MessageBoxPageAltPath(), false);
+					GameObject msgBox = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
 					if (msgBox != null)
 					{
 						UIMessageBoxPage msgBoxPage = msgBox.GetComponent<UIMessageBoxPage>();
 						if (msgBoxPage != null)
 						{
-							msgBoxPage.Show(MessageBoxType.MB_OK, LocManager.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), tmpReasion, (msgClick) =>
+							msgBoxPage.SetMessageBox(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), tmpReasion, (msgClick) =>
 								{
 									PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
 							});
@@ -314,7 +314,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
 
     void OnClickOglkTable()
     {
-        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundClip(RouletteSoundKey.ROULETTE_CLICK2));
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_CLICK2));
         ShowTableButtons(dataLst);
     }
 

@@ -112,7 +112,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 		if (_id < dataLst.Count)
 		{
 			print("enter room : " + base.name);
-			LMMonoSingleton<SoundManager>.GetInstance().PlayButtomClick(LMMonoSingleton<LocManager>.GetInstance().GetPath(ChipSoundKey.SICBO_CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
 			LobbyManager instance = LMMonoSingleton<LobbyManager>.GetInstance();
 			string gameID = GameID;
 			RoomEntry entry = dataLst[_id];
@@ -127,7 +127,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
 	private void OnBkgClick()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlayButtomClick(LMMonoSingleton<LocManager>.GetInstance().GetPath(ChipSoundKey.SICBO_CLICK));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
 		mButtonRoot.SetActive(false);
 		mButtonRootV.SetActive(false);
 		mBkgBtn.onClick.RemoveAllListeners();
@@ -139,7 +139,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 	/// </summary>
 	private void OnBkgVClick()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlayButtomClick(LMMonoSingleton<LocManager>.GetInstance().GetPath(ChipSoundKey.SICBO_CLICK));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
 		mButtonRoot.SetActive(false);
 		mButtonRootV.SetActive(false);
 		mBkgBtn.onClick.RemoveAllListeners();
@@ -172,7 +172,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
 	private void OnTableButtonClick()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlayButtomClick(LMMonoSingleton<LocManager>.GetInstance().GetPath(RouletteSoundKey.ROULETTE_CLICK2));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_CLICK2));
 		// If no room list has arrived yet, dataLst is still null and the picker stays closed.
 		InitTablePopPage(dataLst);
 	}
@@ -185,16 +185,16 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 			int result = 0;
 			string text = string.Empty;
 			// A numeric message is a localization key. Any other text is shown as it is.
-			text = ((!int.TryParse(msg.willShowMessage, out result)) ? msg.willShowMessage : LMMonoSingleton<LocManager>.GetInstance().GetStr((LocKeys)result));
+			text = ((!int.TryParse(msg.willShowMessage, out result)) ? msg.willShowMessage : LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)result));
 			if (text != null && text != string.Empty)
 			{
-				GameObject gameObject = PageManager.OpenPopupByKey(PageManager.MessageBoxPageAltPath(), false);
+				GameObject gameObject = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
 				if (gameObject != null)
 				{
 					UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 					if (component != null)
 					{
-						component.ShowMessageBox(MessageBoxType.Ok, LMMonoSingleton<LocManager>.GetInstance().GetStr(LocKeys.KEY_NOTICE_TITLE), text, OnMessageBoxClosed);
+						component.SetMessageBox(MessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), text, OnMessageBoxClosed);
 					}
 				}
 			}
@@ -289,7 +289,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 		// closing would stack two handlers on each button.
 		mBkgBtn.onClick.AddListener(OnBkgClick);
 		mBkgBtnV.onClick.AddListener(OnBkgVClick);
-		mTitleText.text = LMMonoSingleton<LocManager>.GetInstance().GetStr(Game13LocKeys.KEY_GAME13_TITLE);
+		mTitleText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_TITLE);
 		mTitleTextV.text = mTitleText.text;
 		mPlayerNumText.text = CurTable24AllPlayerCount + string.Empty;
 		mPlayerNumTextV.text = mPlayerNumText.text;

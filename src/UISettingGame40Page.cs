@@ -61,7 +61,7 @@ public class UISettingGame40Page : MonoBehaviour {
         LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(REFRESH_LANGUAGE_EVENT, OnRefreshLanguage);
         PopulateLanguageDropdown();
         //设置音效图标
-        int enableMusic = PlayerPrefs.GetInt(PlayerPrefKeys.CACHE_SOUND, 0);
+        int enableMusic = PlayerPrefs.GetInt(PlayerPrefKeys.SettingSoundKey, 0);
         // A stored value above zero maps to the close sprite and zero or an unset key maps to the
         // open sprite. OnClickSoudSet keeps the same mapping when it flips the value.
         if (enableMusic > 0)
@@ -73,7 +73,7 @@ public class UISettingGame40Page : MonoBehaviour {
             mSoundImage.sprite = mOpenSprite;
         }
         //设置背景音乐图标
-        int mIsSoundState = PlayerPrefs.GetInt(PlayerPrefKeys.CACHE_MUSIC, 0);
+        int mIsSoundState = PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey, 0);
         // Same mapping as the sound icon: 1 shows mCloseSprite and 0 or unset shows mOpenSprite,
         // matching what OnClickMusicSet writes.
         if (mIsSoundState > 0)
@@ -104,13 +104,13 @@ public class UISettingGame40Page : MonoBehaviour {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.ButtonClick);
         // The popup is only shown when both the page object and its UIMessageBoxPage component
         // exist. Otherwise the click just plays the sound and does nothing else.
-        GameObject player = PageManager.OpenPopupByKey(PageManager.MessageBoxPageAltPath(), false);
+        GameObject player = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         if (player != null)
         {
             UIMessageBoxPage messageBox = player.GetComponent<UIMessageBoxPage>();
             if (messageBox != null)
             {
-                messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_REGISTER_LOCAL_TIPS_9), OnClickCANCEL);
+                messageBox.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_REGISTER_LOCAL_TIPS_9), OnClickCANCEL);
             }
         }
     }
@@ -149,7 +149,7 @@ public class UISettingGame40Page : MonoBehaviour {
         // The index is the dropdown row. It matches this list only because FillLanguageDropdown
         // adds the rows in the same order.
         string language = LMMonoSingleton<LocManager>.GetInstance().GetLocalizationItems()[index].mLanguage;
-        PlayerPrefs.SetString(PlayerPrefKeys.BRANCH_LANGUAGE, language);
+        PlayerPrefs.SetString(PlayerPrefKeys.LanguageTagKey, language);
         // The event is dispatched after the preference is saved, so handlers such as
         // OnRefreshLanguage read the new language.
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(REFRESH_LANGUAGE_EVENT, null);
@@ -164,7 +164,7 @@ public class UISettingGame40Page : MonoBehaviour {
     public void FillLanguageDropdown()
     {
         //语言设置
-        string currentValue = PlayerPrefs.GetString(PlayerPrefKeys.BRANCH_LANGUAGE, "EN");
+        string currentValue = PlayerPrefs.GetString(PlayerPrefKeys.LanguageTagKey, "EN");
         //根据配置插入需要的语言
         List<LocalizationItem> list = LMMonoSingleton<LocManager>.GetInstance().GetLocalizationItems();
         // The handler is assigned, not added, so calling this again replaces it instead of adding
@@ -282,18 +282,18 @@ public class UISettingGame40Page : MonoBehaviour {
         UnityEngine.Debug.Log("音乐设置");
         // A value above zero is treated as enabled, so the click turns the music off and writes 0.
         // Zero or unset turns it on and writes 1.
-        int enableMusic = PlayerPrefs.GetInt(PlayerPrefKeys.CACHE_MUSIC, 0);
+        int enableMusic = PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey, 0);
         if (enableMusic > 0)
         {
-            PlayerPrefs.SetInt(PlayerPrefKeys.CACHE_MUSIC, 0);
+            PlayerPrefs.SetInt(PlayerPrefKeys.SettingMusicKey, 0);
             mMusicImage.sprite = mOpenSprite;
-            LMMonoSingleton<SoundManager>.GetInstance().StopMusic(SoundIds4.LobbyMusic, false);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayBG(SoundIds4.LobbyMusic, false);
         }
         else
         {
-            PlayerPrefs.SetInt(PlayerPrefKeys.CACHE_MUSIC, 1);
+            PlayerPrefs.SetInt(PlayerPrefKeys.SettingMusicKey, 1);
             mMusicImage.sprite = mCloseSprite;
-            LMMonoSingleton<SoundManager>.GetInstance().PlayMusic();
+            LMMonoSingleton<SoundManager>.GetInstance().CloseBackgroundSound();
         }
         // The click sound plays after the setting changes, whichever way it went.
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.ButtonClick);
@@ -303,7 +303,7 @@ public class UISettingGame40Page : MonoBehaviour {
     {
         // Logout and the switch to "CStateLogin" happen only on OK. The message box is closed in
         // every case.
-        if (result == MessageBoxResult.enMessageBoxRetButtonType_OK)
+        if (result == MessageBoxResult.enButton_OK)
         {
             LMMonoSingleton<LobbyManager>.GetInstance().Logout();
             StateManager.SwitchState("CStateLogin", false);
@@ -361,15 +361,15 @@ public class UISettingGame40Page : MonoBehaviour {
         UnityEngine.Debug.Log("音效设置");
         // Despite its name, enableMusic holds the sound-effect flag here. It uses the same 0/1
         // flip as the music setting.
-        int enableMusic = PlayerPrefs.GetInt(PlayerPrefKeys.CACHE_SOUND, 0);
+        int enableMusic = PlayerPrefs.GetInt(PlayerPrefKeys.SettingSoundKey, 0);
         if (enableMusic > 0)
         {
-            PlayerPrefs.SetInt(PlayerPrefKeys.CACHE_SOUND, 0);
+            PlayerPrefs.SetInt(PlayerPrefKeys.SettingSoundKey, 0);
             mSoundImage.sprite = mOpenSprite;
         }
         else
         {
-            PlayerPrefs.SetInt(PlayerPrefKeys.CACHE_SOUND, 1);
+            PlayerPrefs.SetInt(PlayerPrefKeys.SettingSoundKey, 1);
             mSoundImage.sprite = mCloseSprite;
         }
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.ButtonClick);

@@ -58,20 +58,20 @@ public class UISettingPage : MonoBehaviour
     {
         Debug.Log("音效设置");
         // A stored value above 0 means sound is off; a missing key reads as 0, so sound starts on.
-        int isClose = PlayerPrefs.GetInt(PlayerPrefKeys.GLOBAL_SOUND_TAG, 0);
+        int isClose = PlayerPrefs.GetInt(PlayerPrefKeys.SettingSoundKey, 0);
         // The sprite shows the new state, so turning sound off swaps to the close sprite.
         if (isClose > 0)
         {
-            PlayerPrefs.SetInt(PlayerPrefKeys.GLOBAL_SOUND_TAG, 0);
+            PlayerPrefs.SetInt(PlayerPrefKeys.SettingSoundKey, 0);
             mSoundImage.sprite = mOpenSprite;
         }
         else
         {
-            PlayerPrefs.SetInt(PlayerPrefKeys.GLOBAL_SOUND_TAG, 1);
+            PlayerPrefs.SetInt(PlayerPrefKeys.SettingSoundKey, 1);
             mSoundImage.sprite = mCloseSprite;
         }
         // Played after the flag is written, so the click sound follows the new setting.
-        SoundManager.GetInstance().PlayGameSound(SoundIds4.UI_BTN_NORMAL_PATH);
+        SoundManager.GetInstance().PlaySound(SoundIds4.ButtonClick);
     }
     /// <summary>
     /// Listeners are added here and removed in OnDisable, so hiding and showing the page never
@@ -124,14 +124,14 @@ public class UISettingPage : MonoBehaviour
     /// </summary>
     private void OnEventUpdateUIHandle(int aEventId, object nAgrs)
     {
-        mTitleText.text = LocManager.GetInstance().GetString(LocKeys.KEY_SETTING_TITLE);
-        this.mMusicText.text = LocManager.GetInstance().GetString(LocKeys.KEY_SETTING_MUSIC);
+        mTitleText.text = LocManager.GetInstance().GetText(LocKeys.KEY_SETTING_TITLE);
+        this.mMusicText.text = LocManager.GetInstance().GetText(LocKeys.KEY_SETTING_MUSIC);
 
-        this.mSoundText.text = LocManager.GetInstance().GetString(LocKeys.KEY_SETTING_SOUND);
+        this.mSoundText.text = LocManager.GetInstance().GetText(LocKeys.KEY_SETTING_SOUND);
 
-        this.mLanguageText.text = LocManager.GetInstance().GetString(LocKeys.KEY_SETTING_LANGUAGE);
+        this.mLanguageText.text = LocManager.GetInstance().GetText(LocKeys.KEY_SETTING_LANGUAGE);
 
-        this.mLogOutText.text = LocManager.GetInstance().GetString(LocKeys.KEY_SETTING_LOG_OUT);
+        this.mLogOutText.text = LocManager.GetInstance().GetText(LocKeys.KEY_SETTING_LOG_OUT);
 
     }
     public void RefreshToggleSprites()
@@ -144,7 +144,7 @@ public class UISettingPage : MonoBehaviour
         // duplicates if it was empty.
         RebuildLanguageDropdown();
         // Same rule as the click handlers: above 0 means off, absent means on.
-        int isClose = PlayerPrefs.GetInt(PlayerPrefKeys.GLOBAL_SOUND_TAG, 0);
+        int isClose = PlayerPrefs.GetInt(PlayerPrefKeys.SettingSoundKey, 0);
         if (isClose > 0)
         {
             mSoundImage.sprite = mCloseSprite;
@@ -153,7 +153,7 @@ public class UISettingPage : MonoBehaviour
         {
             mSoundImage.sprite = mOpenSprite;
         }
-        int isCloseMusic = PlayerPrefs.GetInt(PlayerPrefKeys.GLOBAL_MUSIC_TAG, 0);
+        int isCloseMusic = PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey, 0);
         if (isCloseMusic > 0)
         {
             mMusicImage.sprite = mCloseSprite;
@@ -169,7 +169,7 @@ public class UISettingPage : MonoBehaviour
         GlobalEventNotify.GetInstance().RemoveEventListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
         GlobalEventNotify.GetInstance().AddEventListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
         RebuildLanguageDropdown();
-        int isClose = PlayerPrefs.GetInt(PlayerPrefKeys.GLOBAL_SOUND_TAG, 0);
+        int isClose = PlayerPrefs.GetInt(PlayerPrefKeys.SettingSoundKey, 0);
         if (isClose > 0)
         {
             mSoundImage.sprite = mCloseSprite;
@@ -178,7 +178,7 @@ public class UISettingPage : MonoBehaviour
         {
             mSoundImage.sprite = mOpenSprite;
         }
-        int isCloseMusic = PlayerPrefs.GetInt(PlayerPrefKeys.GLOBAL_MUSIC_TAG, 0);
+        int isCloseMusic = PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey, 0);
         if (isCloseMusic > 0)
         {
             mMusicImage.sprite = mCloseSprite;
@@ -193,25 +193,25 @@ public class UISettingPage : MonoBehaviour
         Debug.Log("音乐设置");
         // Above 0 means music is off; turning it on restarts the lobby background track right
         // away.
-        int isCloseMusic = PlayerPrefs.GetInt(PlayerPrefKeys.GLOBAL_MUSIC_TAG, 0);
+        int isCloseMusic = PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey, 0);
         if (isCloseMusic > 0)
         {
-            PlayerPrefs.SetInt(PlayerPrefKeys.GLOBAL_MUSIC_TAG, 0);
+            PlayerPrefs.SetInt(PlayerPrefKeys.SettingMusicKey, 0);
             mMusicImage.sprite = mOpenSprite;
 
 
             //背景音乐的播放
-            SoundManager.GetInstance().PlayBackgroundSound(SoundIds4.UI_GAME_HALL_PATH, false);
+            SoundManager.GetInstance().PlayBG(SoundIds4.LobbyMusic, false);
         }
         else
         {
-            PlayerPrefs.SetInt(PlayerPrefKeys.GLOBAL_MUSIC_TAG, 1);
+            PlayerPrefs.SetInt(PlayerPrefKeys.SettingMusicKey, 1);
             mMusicImage.sprite = mCloseSprite;
             // Turning music off stops the current track as well as storing the flag, so the change
             // is heard at once.
             SoundManager.GetInstance().CloseBackgroundSound();
         }
-        SoundManager.GetInstance().PlayGameSound(SoundIds4.UI_BTN_NORMAL_PATH);
+        SoundManager.GetInstance().PlaySound(SoundIds4.ButtonClick);
     }
 
     // Start is called before the first frame update
@@ -225,7 +225,7 @@ public class UISettingPage : MonoBehaviour
     private void OnClkBackButton()
     {
         Debug.Log("关闭设置页面");
-        SoundManager.GetInstance().PlayGameSound(SoundIds4.UI_MENU_CLOSE_PATH);
+        SoundManager.GetInstance().PlaySound(SoundIds4.ClosePage);
         // The page unsubscribes on close, so a later language change does not touch this hidden
         // page.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
@@ -241,15 +241,15 @@ public class UISettingPage : MonoBehaviour
     private void OnClkLogoutButton()
     {
         UnityEngine.Debug.Log("退出登录");
-        SoundManager.GetInstance().PlayGameSound(SoundIds4.UI_BTN_NORMAL_PATH);
+        SoundManager.GetInstance().PlaySound(SoundIds4.ButtonClick);
         // The message box opens with a callback; logout happens only when the player confirms.
-        var go = PageManager.OpenPopupByKey(PageManager.MessageBoxPageAltPath(), false);
+        var go = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         if (go != null)
         {
             var msgBoxSys = go.GetComponent<UIMessageBoxPage>();
             if (msgBoxSys != null)
             {
-                msgBoxSys.InitUIMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetString(LocKeys.KEY_NOTICE_TITLE), LocManager.GetInstance().GetString(LocKeys.KEY_REGISTER_LOCAL_TIPS_9), OnClkSureLogout);
+                msgBoxSys.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(LocKeys.KEY_REGISTER_LOCAL_TIPS_9), OnClkSureLogout);
             }
         }
     }
@@ -264,7 +264,7 @@ public class UISettingPage : MonoBehaviour
         // The saved code is compared with each entry's mLanguage so the current entry shows its
         // display name.
         string strLanguageTag = UIDropDown.LoadLanguageCode();
-        var allSupportTags = LocManager.GetInstance().GetAllLanguags();
+        var allSupportTags = LocManager.GetInstance().GetLocalizationItems();
         // Set before items are added, so a selection always reaches OnCurValChange.
         mSettingDropdown.onItemEvent = OnCurValChange;
 
@@ -282,10 +282,10 @@ public class UISettingPage : MonoBehaviour
     {
         // nIndex is an index into the same GetAllLanguags list used to fill the dropdown; both
         // must keep the same order.
-        string strLanguage = LocManager.GetInstance().GetAllLanguags()[nIndex].mLanguage;
+        string strLanguage = LocManager.GetInstance().GetLocalizationItems()[nIndex].mLanguage;
         // Saved before the event is dispatched, so listeners that read the language see the new
         // value.
-        PlayerPrefs.SetString(PlayerPrefKeys.GLOBAL_LANAGUGE_TAG, strLanguage);
+        PlayerPrefs.SetString(PlayerPrefKeys.LanguageTagKey, strLanguage);
         GlobalEventNotify.GetInstance().SendEvent(EVENT_UPDATE_UI, null);
         // Searches all active UGUILocText objects in the scene so every localized label refreshes,
         // not only this page's.
@@ -294,7 +294,7 @@ public class UISettingPage : MonoBehaviour
         {
             locText.UpdateText();
         }
-        LoginManager.GetInstance().OnLanguageChanged();
+        LoginManager.GetInstance().RequestLanguageChoose();
     }
     /// <summary>
     /// 退出登录回调
@@ -302,7 +302,7 @@ public class UISettingPage : MonoBehaviour
     /// <param name="nSel"></param>
     private void OnClkSureLogout(MessageBoxResult nSel)
     {
-        if (nSel == MessageBoxResult.enMessageBoxSel_Sure)
+        if (nSel == MessageBoxResult.enButton_OK)
         {
             LobbyManager.GetInstance().Logout();
             StateManager.SwitchState("CStateLogin", false);

@@ -31,7 +31,7 @@ public sealed class UISpecialChangeImgScp : MonoBehaviour
         {
             m_GameId = SceneManager.GetActiveScene().name;
         }
-        if (LMMonoSingleton<LoginManager>.GetInstance().bvq())
+        if (LMMonoSingleton<LoginManager>.GetInstance().IsExtendedSkin())
         {
             ApplyGameSprites();
         }

@@ -56,7 +56,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
     #region
     private void OnNumberClick(GameObject go, PointerEventData eventData)
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(SoundIds4.xc);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COIN_DEPOSIT);
         // Caps the formatted text length, which keeps the long from overflowing; the formatter's
         // separators count toward the 18.
         if (this.mNumText.text.Length < 18)
@@ -78,14 +78,14 @@ public class UITakeCoinInputNumPage : MonoBehaviour
         }
         else
         {
-            this.mNumText.text = CoinFormatter.bdn(this.mNowNum);
+            this.mNumText.text = CoinFormatter.MoneyMinus(this.mNowNum);
         }
     }
     #endregion
     #region
     private void OnDeleteClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(SoundIds4.xc);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COIN_DEPOSIT);
         // Drops the last digit by integer division, e.g. 1234 becomes 123.
         this.mNowNum /= 10L;
         this.RefreshNumText();
@@ -111,7 +111,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
     #region
     private void OnOkClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(SoundIds4.xc);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COIN_DEPOSIT);
         // The page hides before the callback, so the callback may reopen it or call ClearInput.
         base.gameObject.SetActive(false);
         if (this.onInputOk != null)
@@ -123,7 +123,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
     #region
     private void OnCloseClick()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().bzq(SoundIds4.xe);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.BACK);
         base.gameObject.SetActive(false);
     }
     #endregion

@@ -64,13 +64,13 @@ public class UITakeCoinInputNumPages : MonoBehaviour
 		}
 		else
 		{
-			this.mNumText.text = CoinFormatter.AddComma(this.mNowNum);
+			this.mNumText.text = CoinFormatter.MoneyMinus(this.mNowNum);
 		}
 	}
 
 	private void OnNumberClick(GameObject value, PointerEventData eventData)
 	{
-		SoundManager.GetInstance().PlayGongHui(SoundIds4.COIN_DEPOSIT);
+		SoundManager.GetInstance().PlaySound(SoundIds4.COIN_DEPOSIT);
 		// The cap counts displayed characters, commas included, so it limits digits to roughly 13
 		// or 14. That keeps mNowNum * 10 well inside long.
 		if (this.mNumText.text.Length < 18)
@@ -85,20 +85,20 @@ public class UITakeCoinInputNumPages : MonoBehaviour
 
 	private void OnCloseClick()
 	{
-		SoundManager.GetInstance().PlayGongHui(SoundIds4.BACK);
+		SoundManager.GetInstance().PlaySound(SoundIds4.BACK);
 		base.gameObject.SetActive(false);
 	}
 
 	private void OnDeleteClick()
 	{
-		SoundManager.GetInstance().PlayGongHui(SoundIds4.COIN_DEPOSIT);
+		SoundManager.GetInstance().PlaySound(SoundIds4.COIN_DEPOSIT);
 		this.mNowNum /= 10L;
 		this.RefreshNumText();
 	}
 
 	private void OnOkClick()
 	{
-		SoundManager.GetInstance().PlayGongHui(SoundIds4.COIN_DEPOSIT);
+		SoundManager.GetInstance().PlaySound(SoundIds4.COIN_DEPOSIT);
 		// The panel hides before the listener runs, so a handler may reopen it.
 		base.gameObject.SetActive(false);
 		if (this.onInputOk != null)

@@ -168,7 +168,7 @@ internal static class UiTweenHelpers
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
             // 转盘-竖版源码.
-            GameObject go = PageManager.bas(PageManager.StorePageAltPath(), false);
+            GameObject go = PageManager.OpenPage(PageManager.StorePageAltPath(), false);
             // If the page object or its component cannot be found, nothing opens and no error is
             // reported.
             if (null != go)
@@ -183,7 +183,7 @@ internal static class UiTweenHelpers
         else
         {
             // 转盘-横版自研.
-            GameObject go = PageManager.bas(PageManager.BankPageGartaroAltPath(), false);
+            GameObject go = PageManager.OpenPage(PageManager.BankPageGartaroAltPath(), false);
             if (null != go)
             {
                 UIBankGartaroPage page = go.GetComponent<UIBankGartaroPage>();
@@ -212,7 +212,7 @@ internal static class UiTweenHelpers
             // The tween runs on floats. Flooring keeps the label from showing fractional coins
             // mid-tween, for example 12.7 becomes 12.
             long valueResult = (long)Mathf.Floor(value);
-            textTarget.text = CoinFormatter.bdn(valueResult);
+            textTarget.text = CoinFormatter.MoneyMinus(valueResult);
         }, each_moneyTargetAdd, moneyTarget, jumpTime);
         return tween;
     }
@@ -229,7 +229,7 @@ internal static class UiTweenHelpers
         Tweener tween = DOTween.To((value) =>
         {
             long valueResult = (long)Mathf.Floor(value);
-            textTarget.text = CoinFormatter.bdn(valueResult);
+            textTarget.text = CoinFormatter.MoneyMinus(valueResult);
 
             // 重置数值容器大小.
             try
@@ -358,7 +358,7 @@ internal static class UiTweenHelpers
         // The switch is stored as 1 or 0. The sound manager is refreshed afterwards so it reads
         // the new value.
         PlayerPrefs.SetInt(PlayerPrefKeys.wj, iPlaySound);
-        LMMonoSingleton<SoundManager>.GetInstance().bzt();
+        LMMonoSingleton<SoundManager>.GetInstance().RefreshSoundSetting();
     }
 
     internal static bool IsSoundDisabled()
@@ -375,7 +375,7 @@ internal static class UiTweenHelpers
         int isPlayMusic = (bPlay) ? 1 : 0;
         // The switch is stored as 1 or 0, and the music state is refreshed right after the write.
         PlayerPrefs.SetInt(PlayerPrefKeys.wk, isPlayMusic);
-        LMMonoSingleton<SoundManager>.GetInstance().bzj();
+        LMMonoSingleton<SoundManager>.GetInstance().RefreshMusicSetting();
     }
 
     internal static bool IsMusicOff()

@@ -55,9 +55,9 @@ public class WriteAllCoinData : MonoBehaviour
     /// </summary>
     public void SetCoinTexts(Text weichongbi, Text what, Text huiliu, long allvalue, long money, long allGet)
     {
-        weichongbi.text = CoinFormatter.FormatFundType(allvalue);
-        what.text = CoinFormatter.FormatFundType(money);
-        huiliu.text = CoinFormatter.FormatFundType(allGet);
+        weichongbi.text = CoinFormatter.MoneyMinus(allvalue);
+        what.text = CoinFormatter.MoneyMinus(money);
+        huiliu.text = CoinFormatter.MoneyMinus(allGet);
 
     }
     #region
@@ -66,7 +66,7 @@ public class WriteAllCoinData : MonoBehaviour
     /// </summary>
     public static void SetCoinAmount(Text markererer, long Maldives)
     {
-        markererer.text = CoinFormatter.FormatFundType(Maldives);
+        markererer.text = CoinFormatter.MoneyMinus(Maldives);
     }
 
 
@@ -111,7 +111,7 @@ public class WriteAllCoinData : MonoBehaviour
     /// </summary>
     public static void SetCoinAmountText(Text markererer, long Maldives)
     {
-        markererer.text = CoinFormatter.FormatFundType(Maldives);
+        markererer.text = CoinFormatter.MoneyMinus(Maldives);
     }
     #endregion
 

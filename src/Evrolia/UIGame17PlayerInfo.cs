@@ -106,9 +106,9 @@ namespace Evrolia
             if (_textJumpTweener != null) _textJumpTweener.Kill();
             if (_textJumpTweenerV != null) _textJumpTweenerV.Kill();
             if (m_PlayerChipsText != null)
-                m_PlayerChipsText.text = CoinFormatter.GetShowNum(_chipsCountForShow);
+                m_PlayerChipsText.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
             if (m_PlayerChipsTextV != null)
-                m_PlayerChipsTextV.text = CoinFormatter.GetShowNum(_chipsCountForShow);
+                m_PlayerChipsTextV.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
         }
 
         //pIsFreeBanker 为true时显示筹码并隐藏昵称
@@ -154,12 +154,12 @@ namespace Evrolia
         /// <param name="reduceCount"></param>
         internal void ReduceChips(long reduceCount)
         {
-            Debug.Log(PlayerPrefKeys.FormatLog(1, "before reduce chips count is " + reduceCount.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(PlayerPrefKeys.ColorizeText(1, "before reduce chips count is " + reduceCount.ToString() + " total is " + _curChipsCount.ToString()));
             // Zero or negative amounts change nothing and play no sound, but both log lines are
             // still written.
             if (reduceCount > 0)
             { 
-                LMMonoSingleton<SoundManager>.GetInstance().PlayButtonSoundEffect(LMMonoSingleton<LocManager>.GetInstance().GetText(AudioKeys.FIVEDRAGON_CREDIT_CHANGE));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_CREDIT_CHANGE));
                 _curChipsCount -= reduceCount;                  //改变筹码的数值
                 // The local balance is clamped at 0, so reducing by more than the balance never
                 // leaves it negative.
@@ -169,7 +169,7 @@ namespace Evrolia
                 }
                 UpdateChipsCountTween();//实时更新筹码的值
             }
-            Debug.Log(PlayerPrefKeys.FormatLog(2, "after reduce chips count is " + reduceCount.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(PlayerPrefKeys.ColorizeText(2, "after reduce chips count is " + reduceCount.ToString() + " total is " + _curChipsCount.ToString()));
         }
 
         #region 隐藏与显示玩家
@@ -231,14 +231,14 @@ namespace Evrolia
         /// <param name="win"></param>
         internal void AddChipsWithAnimation(long win)
         {
-            Debug.Log(PlayerPrefKeys.FormatLog(1, "before add chips count is " + win.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(PlayerPrefKeys.ColorizeText(1, "before add chips count is " + win.ToString() + " total is " + _curChipsCount.ToString()));
             if (win > 0)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayButtonSoundEffect(LMMonoSingleton<LocManager>.GetInstance().GetText(AudioKeys.FIVEDRAGON_CREDIT_WIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_CREDIT_WIN));
                 _curChipsCount += win;
                 UpdateChipsCountTween();
             }
-            Debug.Log(PlayerPrefKeys.FormatLog(2, "after add chips count is " + win.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(PlayerPrefKeys.ColorizeText(2, "after add chips count is " + win.ToString() + " total is " + _curChipsCount.ToString()));
         }
 
         /// <summary>
@@ -256,15 +256,15 @@ namespace Evrolia
         //收益:筹码增加,不刷新显示
         internal void AddChipsNoRefresh(long addCount)
         {
-            Debug.Log(PlayerPrefKeys.FormatLog(1, "before add chips count is " + addCount.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(PlayerPrefKeys.ColorizeText(1, "before add chips count is " + addCount.ToString() + " total is " + _curChipsCount.ToString()));
             if (addCount > 0)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayButtonSoundEffect(LMMonoSingleton<LocManager>.GetInstance().GetText(AudioKeys.FIVEDRAGON_CREDIT_WIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_CREDIT_WIN));
                 // Only the balance changes here. The label keeps its old number until
                 // RefreshChipsText or another chip change redraws it.
                 _curChipsCount += addCount;
             }
-            Debug.Log(PlayerPrefKeys.FormatLog(2, "after add chips count is " + addCount.ToString() + " total is " + _curChipsCount.ToString()));
+            Debug.Log(PlayerPrefKeys.ColorizeText(2, "after add chips count is " + addCount.ToString() + " total is " + _curChipsCount.ToString()));
         }
 
         //设置服务端下发的筹码值
@@ -298,13 +298,13 @@ namespace Evrolia
             // The tween reference is cleared on completion so a later Kill is not called on a
             // finished tween. The final text is then set to the exact formatted value.
             _textJumpTweener = null;
-            m_PlayerChipsText.text = CoinFormatter.GetShowNum(_chipsCountForShow);
+            m_PlayerChipsText.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
         }
 
         private void TextNumberUpdateDoneV()
         {
             _textJumpTweenerV = null;   
-            m_PlayerChipsTextV.text = CoinFormatter.GetShowNum(_chipsCountForShow);
+            m_PlayerChipsTextV.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
         }
     }
 }

@@ -84,9 +84,9 @@ namespace Evrolia
         /// </summary>
         internal void ShowFreeSpinSummary(long nImageSprIndex, long fs)
         {
-            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), CoinFormatter.GetCurrencySimpleUnitText(nImageSprIndex)));
+            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), CoinFormatter.MoneyMinus(nImageSprIndex)));
             //提供當局一起使用總免費遊戲次數(Fs)
-            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), CoinFormatter.GetCurrencySimpleUnitText(fs)));
+            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), CoinFormatter.MoneyMinus(fs)));
         }
 
         /// <summary>
@@ -187,7 +187,7 @@ namespace Evrolia
                 ShowItem();
                 m_ScrollIconImgs[0].sprite = pSprite;
                 //獲利額度(猜牌額度)
-                UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), CoinFormatter.GetCurrencySimpleUnitText(pGambleRecord.WinAmount)));
+                UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), CoinFormatter.MoneyMinus(pGambleRecord.WinAmount)));
             }
             else
             {
@@ -198,7 +198,7 @@ namespace Evrolia
         internal void ShowGambleWinAmount(long winScore)
         {
             //獲利額度(猜牌額度)
-            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), CoinFormatter.GetCurrencySimpleUnitText(winScore)));
+            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), CoinFormatter.MoneyMinus(winScore)));
         }
 
         private void OnEnable()
@@ -217,7 +217,7 @@ namespace Evrolia
 
         internal void ShowJackpotWin(long winScore)
         {
-            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN), CoinFormatter.GetCurrencySimpleUnitText(winScore)));
+            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN), CoinFormatter.MoneyMinus(winScore)));
         }
 
         internal void Show()
@@ -228,7 +228,7 @@ namespace Evrolia
         internal void ShowGambleWinText(long winScore)
         {
             //獲利額度(猜牌額度)
-            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), CoinFormatter.GetCurrencySimpleUnitText(winScore)));
+            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), CoinFormatter.MoneyMinus(winScore)));
         }
 
         /// <summary>
@@ -268,9 +268,9 @@ namespace Evrolia
                     m_SpecialSelectGoAry[i].SetActive(pSpecialBoolAry[i]);
                 }
                 //提供彩池類型資訊(mini,minor,major,grand)資訊
-                UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE), LMMonoSingleton<LocManager>.GetInstance().GetText((Game17TextKey)((int)Game17TextKey.KEY_EVROLIA_JACKPOT_TYPE_1 + pJpRecord.WinLevel - 1))));
+                UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE), LMMonoSingleton<LocManager>.GetInstance().GetText((Game17TextKey)((int)Game17TextKey.KEY_EVROLIA_JACKPOT_0 + pJpRecord.WinLevel - 1))));
                 //獲利額度(彩池獲利)
-                UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT), CoinFormatter.GetCurrencySimpleUnitText(pJpRecord.WinScore)));
+                UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT), CoinFormatter.MoneyMinus(pJpRecord.WinScore)));
             }
             else
             {
@@ -285,9 +285,9 @@ namespace Evrolia
 
         internal void ShowFreeSpinCounts(long nImageSprIndex, long fs)
         {
-            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), CoinFormatter.GetCurrencySimpleUnitText(nImageSprIndex)));
+            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), CoinFormatter.MoneyMinus(nImageSprIndex)));
             //提供當局一起使用總免費遊戲次數(Fs)
-            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), CoinFormatter.GetCurrencySimpleUnitText(fs)));
+            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), CoinFormatter.MoneyMinus(fs)));
         }
 
         /// <summary>
@@ -340,7 +340,7 @@ namespace Evrolia
                 ShowItem();
                 m_ScrollIconImgs[0].sprite = pSprite;
                 //獲利額度(猜牌額度)
-                UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), CoinFormatter.GetCurrencySimpleUnitText(pGambleRecord.WinAmount)));
+                UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), CoinFormatter.MoneyMinus(pGambleRecord.WinAmount)));
             }
             else
             {
@@ -482,7 +482,7 @@ namespace Evrolia
 
         internal void ShowJackpotWinAmount(long allWin)
         {
-            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN), CoinFormatter.GetCurrencySimpleUnitText(allWin)));
+            UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN), CoinFormatter.MoneyMinus(allWin)));
         }
 
         /// <summary>
@@ -604,9 +604,9 @@ namespace Evrolia
                     m_SpecialSelectGoAry[i].SetActive(pSpecialBoolAry[i]);
                 }
                 //提供彩池類型資訊(mini,minor,major,grand)資訊
-                UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE), LMMonoSingleton<LocManager>.GetInstance().GetText((Game17TextKey)((int)Game17TextKey.KEY_EVROLIA_JACKPOT_TYPE_1 + pJpRecord.WinLevel - 1))));
+                UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE), LMMonoSingleton<LocManager>.GetInstance().GetText((Game17TextKey)((int)Game17TextKey.KEY_EVROLIA_JACKPOT_0 + pJpRecord.WinLevel - 1))));
                 //獲利額度(彩池獲利)
-                UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT), CoinFormatter.GetCurrencySimpleUnitText(pJpRecord.WinScore)));
+                UpdateUIWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT), CoinFormatter.MoneyMinus(pJpRecord.WinScore)));
             }
             else
             {

@@ -455,7 +455,7 @@ namespace Evrolia
                 m_PlayerInfoScp.hvc(sC_CMD_ROOM_ENTER_body2.memberlist[0].icon, sC_CMD_ROOM_ENTER_body2.memberlist[0].jetton, sC_CMD_ROOM_ENTER_body2.memberlist[0].name);
                 // Only the first member is compared against the logged-in player. Any other id
                 // puts this client in view-only mode.
-                if (sC_CMD_ROOM_ENTER_body2.memberlist[0].id.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().bwg().id) != 0)
+                if (sC_CMD_ROOM_ENTER_body2.memberlist[0].id.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().id) != 0)
                 {
                     _bIsMyPlayNow = false;
                 }
@@ -504,14 +504,14 @@ namespace Evrolia
             hya((PlayerState)priTableInfo.playerState, priTableInfo.sceneInfo);
             hyb(priTableInfo.lastSubMessage);
 
-            var tipsObj = PageManager.bas(PageManager.TipsPagePath(), false);
+            var tipsObj = PageManager.OpenPage(PageManager.TipsPagePath(), false);
             if (tipsObj != null)
             {
                 var tipsPage = tipsObj.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    var tipsText = string.Format(LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomType());
-                    tipsPage.ccq(tipsText, 2);
+                    var tipsText = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomType());
+                    tipsPage.ShowTips(tipsText, 2);
                 }
             }
         }
@@ -606,7 +606,7 @@ namespace Evrolia
 
         internal void OnEnterGame()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzk(LMMonoSingleton<LocManager>.GetInstance().bud(AudioKeys.FIVEDRAGON_BG_DRAGON), true);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_BG_DRAGON), true);
             // Cleared on every entry so a kick noted in an earlier session does not fire after the
             // first spin.
             _bKnickFromServerForGetoutAfterScroll = false;
@@ -678,8 +678,8 @@ namespace Evrolia
 
         internal void ExitToLobby()
         {
-            LMMonoSingleton<GameManager>.GetInstance().bfj(FunctionPage.enFunc_FiveDragon);
-            PageManager.bas(PageManager.NetTipsPagePrefab, false);
+            LMMonoSingleton<GameManager>.GetInstance().SetFunctionPage(FunctionPage.enFunc_FiveDragon);
+            PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY request = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             // Sent raw on the socket instead of as a game message, so the round counter is not
             // advanced.
@@ -733,7 +733,7 @@ namespace Evrolia
                 m_SelectDragonRoot.SetActive(true);
                 return true;
             }
-            m_SelectDragonRoot = PageManager.bar(PageManager.Game17ChoiceDragonPagePrefab, PlayerPrefKeys.wt);
+            m_SelectDragonRoot = PageManager.OpenPage(PageManager.Game17ChoiceDragonPagePrefab, PlayerPrefKeys.SlotMachineName);
             if (m_SelectDragonRoot != null)
             {
                 m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UIGame17ChoiceDragonPage>();
@@ -1028,7 +1028,7 @@ namespace Evrolia
             // instead.
             if (_lGambleAmount <= 0)
             {
-                hzp(LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                hzp(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
             request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
@@ -1071,7 +1071,7 @@ namespace Evrolia
             {
                 _bIsAuto = true;
                 _iAutoTimes = times;
-                Debug.Log(PlayerPrefKeys.bdy(4, "change auto bool to true" + _iAutoTimes));
+                Debug.Log(PlayerPrefKeys.ColorizeText(4, "change auto bool to true" + _iAutoTimes));
             }
         }
 

@@ -141,13 +141,13 @@ namespace Evrolia
             if (StateManager.GetLastStateName() == "CStateGame")
             {
                 StateManager.SwitchState("CStateHome", false);
-                LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(GameManager.GetMassageString(_sKnickReason));
+                LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(GameManager.GetServerLocTextByContent(_sKnickReason));
             }
         }
 
         void StopFrameAnimations()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().playAudioClipOnce(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_COINS_RAINING));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_COINS_RAINING));
             // The coin sound plays even when neither frame animation view exists.
             if (m_FrameAniScp != null)
             {
@@ -503,7 +503,7 @@ namespace Evrolia
             {
                 case GameState.enGameState_Init:
                 case GameState.enGameState_In_CommonGame:
-                    LMMonoSingleton<SoundManager>.GetInstance().playBGMusic(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_BG_DRAGON));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_BG_DRAGON));
                     m_MainGameRoot.SetActive(true);
                     m_MainGameRoot.transform.parent.gameObject.SetActive(true);
                     if (m_MainGameRootV != null)
@@ -534,7 +534,7 @@ namespace Evrolia
                     }
                     break;
                 case GameState.enGameState_In_SmallGame:
-                    LMMonoSingleton<SoundManager>.GetInstance().playBGMusic(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_BG_FREEGAME));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_BG_FREEGAME));
 
                     m_FreeGameRoot.SetActive(true);
                     m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
@@ -569,11 +569,11 @@ namespace Evrolia
                     // The selection music starts only if the selection page actually opened.
                     if (ShowSelectDragonPage())
                     {
-                        LMMonoSingleton<SoundManager>.GetInstance().playBGMusic(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_BG_CHOOSEDRAGON));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_BG_CHOOSEDRAGON));
                     }
                     break;
                 case GameState.enGameState_In_TURNOVER_DRAGON:
-                    LMMonoSingleton<SoundManager>.GetInstance().playBGMusic(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_BG_GAMBLE));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_BG_GAMBLE));
                     m_JackpotRoot.SetActive(true);
                     if (m_JackpotRootV != null)
                     {
@@ -591,7 +591,7 @@ namespace Evrolia
                 // The gamble state re-enables no root here; its visuals come from
                 // CheckEnterGambleGameAni.
                 case GameState.enGameState_In_GAMBLE:
-                    LMMonoSingleton<SoundManager>.GetInstance().playBGMusic(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_BG_DRAGON));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_BG_DRAGON));
                     CheckEnterGambleGameAni();
                     break;
                 default:
@@ -649,7 +649,7 @@ namespace Evrolia
         }
         internal void ShowTip(string _curInfo)
         {
-            GameObject _descObj = PageManager.GetGameObject(PageManager.TipsPagePath(), false);
+            GameObject _descObj = PageManager.OpenPage(PageManager.TipsPagePath(), false);
             // The tip closes itself after one second. Nothing happens if the page or its component
             // is missing.
             if (_descObj != null)
@@ -657,13 +657,13 @@ namespace Evrolia
                 UITipsPage _tips = _descObj.GetComponent<UITipsPage>();
                 if (_tips != null)
                 {
-                    _tips.ShowDestroyTimely(_curInfo, 1f);
+                    _tips.ShowTips(_curInfo, 1f);
                 }
             }
         }
         internal void InitializeGame()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayBackgroundMusic(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_BG_DRAGON), true);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_BG_DRAGON), true);
 
             // The deferred kick flag is cleared so that a kick from an earlier session is not
             // acted on.
@@ -846,7 +846,7 @@ namespace Evrolia
             {
                 if (_value >= 0 && _value <= 4)
                 {
-                    LMMonoSingleton<SoundManager>.GetInstance().playAudioClip(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_GAMBLE_WIN));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_GAMBLE_WIN));
                 }
             }
         }

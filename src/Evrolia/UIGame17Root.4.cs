@@ -73,7 +73,7 @@ namespace Evrolia
             {
                 case GameState.enGameState_Init:
                 case GameState.enGameState_In_CommonGame:
-                    LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_BG_DRAGON));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_BG_DRAGON));
                     m_MainGameRoot.SetActive(true);
                     m_MainGameRoot.transform.parent.gameObject.SetActive(true);
                     if (m_MainGameRootV != null)
@@ -96,7 +96,7 @@ namespace Evrolia
                     }
                     break;
                 case GameState.enGameState_In_SmallGame:
-                    LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_BG_FREEGAME));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_BG_FREEGAME));
                     m_FreeGameRoot.SetActive(true);
                     m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
                     if (m_FreeGameRootV != null)
@@ -124,11 +124,11 @@ namespace Evrolia
                     }
                     // The choose-dragon music only starts when the page was actually shown.
                     if (ShowSelectDragonPage())
-                        LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_BG_CHOOSEDRAGON));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_BG_CHOOSEDRAGON));
                     break;
                 case GameState.enGameState_In_TURNOVER_DRAGON:
                     // for dragon gamble
-                    LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_BG_GAMBLE));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_BG_GAMBLE));
                     m_JackpotRoot.SetActive(true);
                     if (m_JackpotRootV != null) m_JackpotRootV.SetActive(true);
                     if (m_JackpotScp != null)
@@ -137,7 +137,7 @@ namespace Evrolia
                         m_JackpotScpV.vCheckAvatarData();
                     break;
                 case GameState.enGameState_In_GAMBLE:
-                    LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_BG_DRAGON));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_BG_DRAGON));
                     ShowGamble();
                     break;
                 default:
@@ -172,7 +172,7 @@ namespace Evrolia
         private void OnReceivePlayerLeave(SC_SUBS_LEAVE data)
         {
             // for other player in level, it only change the player's state to watch;
-            if (data.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetSelectedLevelInfo().id) != 0)
+            if (data.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().id) != 0)
             {
                 OnSwitchPlayerStatus(PlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp.SetBetCoins(0);
@@ -189,7 +189,7 @@ namespace Evrolia
                 {
                     // Jetton values at or below -999999999 are not applied to the coin balance.
                     if (data.jetton > -999999999L)
-                        LMMonoSingleton<LoginManager>.GetInstance().SetCoins(data.jetton);
+                        LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(data.jetton);
                     _sKnickReason = data.reason;
                     // if is scrolling
                     if (m_ScrollWhirlScp.GetCurScrollStatus() != UIGame17WhirlScroll.ScrollStatus.Stop)
@@ -211,7 +211,7 @@ namespace Evrolia
 
                 }
                 else
-                    GameManager.ShowKickTip(data.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+                    GameManager.ShowErrorTips(data.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
             }
         }
 
@@ -226,7 +226,7 @@ namespace Evrolia
                 m_GambleRoot.SetActive(true);
                 return;
             }
-            m_GambleRoot = PageManager.AddRoot(PageManager.Game17GamblePagePrefab, PlayerPrefKeys.UIDynRoot);
+            m_GambleRoot = PageManager.OpenPage(PageManager.Game17GamblePagePrefab, PlayerPrefKeys.SlotMachineName);
             if (m_GambleRoot != null)
             {
                 m_GambleScp = m_GambleRoot.GetComponent<UIGame17Gamble>();
@@ -241,7 +241,7 @@ namespace Evrolia
         /// </summary>
         private void OnExitConfirmResult(MessageBoxResult result)
         {
-            if (result == MessageBoxResult.OK)
+            if (result == MessageBoxResult.enButton_OK)
             {
                 BackToLobby();
             }
@@ -284,8 +284,8 @@ namespace Evrolia
         /// </summary>
         internal void BackToLobby()
         {
-            LMMonoSingleton <GameManager>.GetInstance().LeaveCurFunc(FunctionPage.enFunc_FiveDragon);
-            PageManager.SetPopupActive(PageManager.NetTipsPagePrefab, false);
+            LMMonoSingleton <GameManager>.GetInstance().SetFunctionPage(FunctionPage.enFunc_FiveDragon);
+            PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
             string msg_backlobby = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY()
             {
                 cmd = 32,
@@ -393,9 +393,9 @@ namespace Evrolia
         internal void PlaySound(AudioKeys audioid, bool bLoop)
         {
             if (bLoop)
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySync(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(audioid));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySync(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(audioid));
             else
-                LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(audioid));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(audioid));
         }
 
         /// <summary>
@@ -634,7 +634,7 @@ namespace Evrolia
             if (StateManager.GetLastStateName() == "CStateGame")
             {
                 StateManager.SwitchState("CStateHome", false);
-                LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(GameManager.GetKickText(_sKnickReason));
+                LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(GameManager.GetServerLocTextByContent(_sKnickReason));
             }
         }
 
@@ -794,7 +794,7 @@ namespace Evrolia
                 m_FrameAniScp.vPlayFreeWinEffect(winGrids);
             if (m_FrameAniScpV != null)
                 m_FrameAniScpV.vPlayFreeWinEffect(winGrids);
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_WIN_REDBAG_FREEGAME));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_WIN_REDBAG_FREEGAME));
         }
 
         private void vMC_ShowDelayFreeWin()
@@ -865,9 +865,9 @@ namespace Evrolia
         internal void PlaySoundKey(AudioKeys assetid, bool bLoop)
         {
             if (bLoop)
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySync(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(assetid));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySync(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(assetid));
             else
-                LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(assetid));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(assetid));
         }
 
         internal void SelectGambleSuit(GambleCardSuit iGambleSuit)
@@ -877,7 +877,7 @@ namespace Evrolia
             // A gamble amount of zero or less shows the coin shortage tip and sends nothing.
             if (_lGambleAmount <= 0)
             {
-                vShowWarning(LMMonoSingleton<LocManager>.GetInstance().GetStringValue(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                vShowWarning(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
             CS_SUBS_GAMBLE_SELECT cs_gSelect = new CS_SUBS_GAMBLE_SELECT()

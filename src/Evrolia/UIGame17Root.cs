@@ -133,7 +133,7 @@ namespace Evrolia
                 return;
             }
 
-            _gTuichuBox = PageManager.OpenPopupByKey(PageManager.MessageBoxPageAltPath(), false);
+            _gTuichuBox = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
             if (_gTuichuBox != null)
             {
                 UIMessageBoxPage m_Page = _gTuichuBox.GetComponent<UIMessageBoxPage>();
@@ -178,7 +178,7 @@ namespace Evrolia
                 // number outside that range, plays nothing.
                 if (nLines >= 0 && nLines <= 4)
                 {
-                    LMMonoSingleton<SoundManager>.GetInstance().PlaySFX(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_GAMBLE_WIN));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_GAMBLE_WIN));
                 }
             }
         }
@@ -264,7 +264,7 @@ namespace Evrolia
 
             m_SelectDragonRoot = PageManager.OpenPage(
                 PageManager.Game17ChoiceDragonPagePrefab,
-                PlayerPrefKeys.CommonLayer);
+                PlayerPrefKeys.SlotMachineName);
 
             if (m_SelectDragonRoot != null)
             {
@@ -389,7 +389,7 @@ namespace Evrolia
 
             _bIsAuto = true;
             _iAutoTimes = iAutoTimes;
-            UnityEngine.Debug.Log(PlayerPrefKeys.GetLog(4, "change auto bool to true" + _iAutoTimes.ToString()));
+            UnityEngine.Debug.Log(PlayerPrefKeys.ColorizeText(4, "change auto bool to true" + _iAutoTimes.ToString()));
         }
 
         /// <summary>
@@ -563,7 +563,7 @@ namespace Evrolia
 
             m_RuleRoot = PageManager.OpenPage(
                 PageManager.Game17RulePagePrefab,
-                PlayerPrefKeys.CommonLayer);
+                PlayerPrefKeys.SlotMachineName);
 
             if (m_RuleRoot != null)
             {
@@ -706,7 +706,7 @@ namespace Evrolia
 
         private void OnBetChanged(SC_SUBS_BROAD_CHANGE_BET recData)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySFX(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_CREDIT_CHANGE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_CREDIT_CHANGE));
 
 
             // Broadcast bets also arrive in tenths.
@@ -831,7 +831,7 @@ namespace Evrolia
                 return;
             }
 
-            _gTuichuBox = PageManager.OpenPopupByKey(PageManager.MessageBoxPageAltPath(), false);
+            _gTuichuBox = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
             if (_gTuichuBox != null)
             {
                 UIMessageBoxPage m_Page = _gTuichuBox.GetComponent<UIMessageBoxPage>();
@@ -852,7 +852,7 @@ namespace Evrolia
         {
             // If another player left, only their seat and the shared bet and win readouts are
             // reset.
-            if (tmpRecData.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetLoginData().id) != 0)
+            if (tmpRecData.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().id) != 0)
             {
                 SetPlayerStatus(PlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp.SetCurrentLineWinGold(0);
@@ -871,7 +871,7 @@ namespace Evrolia
                 // money unchanged.
                 if (tmpRecData.jetton > -999999999L)
                 {
-                    LMMonoSingleton<LoginManager>.GetInstance().SetUserMoney(tmpRecData.jetton);
+                    LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(tmpRecData.jetton);
                 }
 
                 _sKnickReason = tmpRecData.reason;
@@ -899,7 +899,7 @@ namespace Evrolia
             }
             else
             {
-                GameManager.OpenPromptMessageBox(tmpRecData.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+                GameManager.ShowErrorTips(tmpRecData.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
             }
         }
 
@@ -1100,7 +1100,7 @@ namespace Evrolia
         {
             // OK sends the leave request and leaves the box open. Cancel closes it and clears the
             // handle, so the next exit press opens a new box.
-            if (result == MessageBoxResult.enMessageResult_OK)
+            if (result == MessageBoxResult.enButton_OK)
             {
                 SendSubsLeaveMessage();
             }

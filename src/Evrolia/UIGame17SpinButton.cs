@@ -62,7 +62,7 @@ namespace Evrolia
             {
                 return;
             }
-            LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<LocManager>.GetInstance().GetSfxByType(AudioKeys.FIVEDRAGON_CLICK_SPIN));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_CLICK_SPIN));
             //Game17Root.Spin
             if (_game17Root != null)
             {
@@ -72,7 +72,7 @@ namespace Evrolia
 
         private void OnClickButtonLong()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<LocManager>.GetInstance().GetSfxByType(AudioKeys.FIVEDRAGON_CLICK_SPIN));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_CLICK_SPIN));
 
             // Each completed long hold toggles auto spin, and the new state is passed to the game
             // screen.
@@ -156,12 +156,12 @@ namespace Evrolia
         internal void Init(UIGame17Root root)
         {
             _game17Root = root;
-            _spinTopDes = LMMonoSingleton<LocManager>.GetInstance().GetGameLocalizationMap(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN);
-            _spinBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetGameLocalizationMap(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
-            _spinBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetGameLocalizationMap(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
-            _stopTopDes = LMMonoSingleton<LocManager>.GetInstance().GetGameLocalizationMap(Game17TextKey.KEY_EVROLIA_BUTTON_STOP);
-            _stopBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetGameLocalizationMap(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_SORT);
-            _stopBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetGameLocalizationMap(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_LONG);
+            _spinTopDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN);
+            _spinBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
+            _spinBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
+            _stopTopDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP);
+            _stopBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_SORT);
+            _stopBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_LONG);
 
             // Reset to short mode before applying the look, so the bottom label shows the
             // short-press text.

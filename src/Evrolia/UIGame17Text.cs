@@ -345,7 +345,7 @@ namespace Evrolia
         /// </summary>
         internal void SetGameRoomId(string id)
         {
-            if (this.m_GameRoomIDText != null) { this.m_GameRoomIDText.text = LMMonoSingleton<LocManager>.GetInstance().GetStringByKey(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + id; }
+            if (this.m_GameRoomIDText != null) { this.m_GameRoomIDText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + id; }
             if (this.m_GameRoomIDTextV != null) { this.m_GameRoomIDTextV.text = this.m_GameRoomIDText.text; }
         }
 
@@ -354,7 +354,7 @@ namespace Evrolia
         /// </summary>
         internal void ShowGameRoomId(string roomId)
         {
-            if (this.m_GameRoomIDText != null) { this.m_GameRoomIDText.text = LMMonoSingleton<LocManager>.GetInstance().GetStringByKey(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId; }
+            if (this.m_GameRoomIDText != null) { this.m_GameRoomIDText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId; }
             if (this.m_GameRoomIDTextV != null) { this.m_GameRoomIDTextV.text = this.m_GameRoomIDText.text; }
         }
 

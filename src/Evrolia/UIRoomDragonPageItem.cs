@@ -86,7 +86,7 @@ namespace Evrolia
         private void OnPlayButtonClick()
         {
             print("enter room : " + base.name);
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSound(SoundKeys.SevenPoker_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_CLICK));
             // The room id is passed as its decimal string, and the stored id is whatever the last
             // successful bind set.
             LMMonoSingleton<LobbyManager>.GetInstance().EnterRoom(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
@@ -135,8 +135,8 @@ namespace Evrolia
                 this.m_BkgImage.enabled = (index % 2 == 0);
                 this.m_NumText.text = room.roomId.ToString();
                 this.m_NickNameText.text = room.OwnerNickName;
-                this.m_MinorText.text = CoinFormatter.FormatCoins(room.MinorJackpot);
-                this.m_MiniText.text = CoinFormatter.FormatCoins(room.MiniJackpot);
+                this.m_MinorText.text = CoinFormatter.MoneyMinus(room.MinorJackpot);
+                this.m_MiniText.text = CoinFormatter.MoneyMinus(room.MiniJackpot);
                 // A room with a null or empty owner nickname counts as free and shows "PLAY"; any
                 // owner name makes it "VIEW".
                 this.SetPlayMode(string.IsNullOrEmpty(room.OwnerNickName));
@@ -163,8 +163,8 @@ namespace Evrolia
                 this.m_BkgImage.enabled = (index % 2 == 0);
                 this.m_NumText.text = room.roomId.ToString();
                 this.m_NickNameText.text = room.OwnerNickName;
-                this.m_MinorText.text = CoinFormatter.FormatCoins(room.MinorJackpot);
-                this.m_MiniText.text = CoinFormatter.FormatCoins(room.MiniJackpot);
+                this.m_MinorText.text = CoinFormatter.MoneyMinus(room.MinorJackpot);
+                this.m_MiniText.text = CoinFormatter.MoneyMinus(room.MiniJackpot);
                 this.SetPlayMode(string.IsNullOrEmpty(room.OwnerNickName));
                 this._roomId = room.roomId;
                 this._index = index;

@@ -98,8 +98,8 @@ namespace Game12
                         // round, type, stake, payout, table title.
                         itemGo.GetComponentsInChildren<Text>()[0].text = obj.periode.ToString();
                         itemGo.GetComponentsInChildren<Text>()[1].text = obj.type;
-                        itemGo.GetComponentsInChildren<Text>()[2].text = CoinFormatter.bdn(obj.amount);
-                        itemGo.GetComponentsInChildren<Text>()[3].text = CoinFormatter.bdn(obj.finalJetton);
+                        itemGo.GetComponentsInChildren<Text>()[2].text = CoinFormatter.MoneyMinus(obj.amount);
+                        itemGo.GetComponentsInChildren<Text>()[3].text = CoinFormatter.MoneyMinus(obj.finalJetton);
                         // Only game 7 rows vary the title by roomType. Unknown game ids leave the
                         // prefab text as it is.
                         if (obj.gameId.Equals("7"))
@@ -107,13 +107,13 @@ namespace Game12
                             switch (obj.roomType)
                             {
                                 case 2:
-                                    itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().bte(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_24);
+                                    itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_24);
                                     break;
                                 case 3:
-                                    itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().bte(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_36);
+                                    itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_36);
                                     break;
                                 case 4:
-                                    itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().bte(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_50);
+                                    itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_50);
                                     break;
                                 default:
                                     itemGo.GetComponentsInChildren<Text>()[4].text = string.Empty;
@@ -122,11 +122,11 @@ namespace Game12
                         }
                         else if (obj.gameId.Equals("12"))
                         {
-                            itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().btf(Game12TextKey.KEY_GAME12_TITLE);
+                            itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_TITLE);
                         }
                         else if (obj.gameId.Equals("13"))
                         {
-                            itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().btg(Game13LocKeys.KEY_GAME13_TITLE);
+                            itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_TITLE);
                         }
                         // The row's name stores historyUniqueId; OnItemTouched parses it back as
                         // the third request argument.

@@ -122,14 +122,14 @@ namespace Game12
                     // other pair leaves the empty title from OpenHistory.
                     if (gameID.Equals("7") && listParams.Length == 1)
                     {
-                        this.mTitleText.text = string.Format(LM.GetInstance().GetString(Game7LocKeys.KEY_GAME7_HISTORY_DETAIL_WINTITLE), listParams[0]);
+                        this.mTitleText.text = string.Format(LM.GetInstance().GetText(Game7LocKeys.KEY_GAME7_HISTORY_DETAIL_WINTITLE), listParams[0]);
                         ((Image)(this.mTitleText.GetComponentsInChildren<Image>()[0])).enabled = false;
                         ((Image)(this.mTitleText.GetComponentsInChildren<Image>()[1])).enabled = false;
                         ((Image)(this.mTitleText.GetComponentsInChildren<Image>()[2])).enabled = false;
                     }
                     else if (gameID.Equals("12") && listParams.Length == 3)
                     {
-                        this.mTitleText.text = LM.GetInstance().GetString(Game12TextKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
+                        this.mTitleText.text = LM.GetInstance().GetText(Game12TextKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
                         this.mTitleText.GetComponentsInChildren<Image>()[0].sprite = GetCardTypeSpriteClamped(listParams[0]);
                         this.mTitleText.GetComponentsInChildren<Image>()[1].sprite = GetCardTypeSpriteClamped(listParams[1]);
                         this.mTitleText.GetComponentsInChildren<Image>()[2].sprite = GetCardTypeSpriteClamped(listParams[2]);
@@ -139,7 +139,7 @@ namespace Game12
                     }
                     else if (gameID.Equals("13") && listParams.Length == 3)
                     {
-                        this.mTitleText.text = LM.GetInstance().GetString(Game12TextKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
+                        this.mTitleText.text = LM.GetInstance().GetText(Game12TextKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
                         // Game "13" values are taken as 1-based and shifted to the 0-based sprite
                         // index; game "12" values are used as they are.
                         this.mTitleText.GetComponentsInChildren<Image>()[0].sprite = GetSicboSpriteClamped(listParams[0] - 1);
@@ -152,7 +152,7 @@ namespace Game12
                 }
                 else
                 {
-                    this.mTitleText.text = LM.GetInstance().GetString(Game7LocKeys.KEY_GAME7_HISTORY_DETAIL_BETTITLE);
+                    this.mTitleText.text = LM.GetInstance().GetText(Game7LocKeys.KEY_GAME7_HISTORY_DETAIL_BETTITLE);
                     ((Image)(this.mTitleText.GetComponentsInChildren<Image>()[0])).enabled = false;
                     ((Image)(this.mTitleText.GetComponentsInChildren<Image>()[1])).enabled = false;
                     ((Image)(this.mTitleText.GetComponentsInChildren<Image>()[2])).enabled = false;
@@ -237,7 +237,7 @@ namespace Game12
 
                 // Stake comes from the bet object, so a null bet throws here, is logged below and
                 // is thrown again.
-                this.settingText(go.transform.Find("text_amount").GetComponent<Text>(), CoinFormatter.ChangeMoneyWith1WUnit(alltimes.bet.betCount));
+                this.settingText(go.transform.Find("text_amount").GetComponent<Text>(), CoinFormatter.MoneyMinus(alltimes.bet.betCount));
 
                 if (gameID.Equals("12"))
                 {
@@ -391,11 +391,11 @@ namespace Game12
             {
                 // The localized string gets the amount put in for {WIN}, and the coloured ({NUM})
                 // part is removed, so only the amount is shown.
-                result = LM.GetInstance().GetString(Game7LocKeys.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}", CoinFormatter.ChangeMoneyWith1WUnit(num)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+                result = LM.GetInstance().GetText(Game7LocKeys.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}", CoinFormatter.MoneyMinus(num)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             }
             else
             {
-                result = LM.GetInstance().GetString(Game7LocKeys.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}", CoinFormatter.ChangeMoneyWith1WUnit(num)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+                result = LM.GetInstance().GetText(Game7LocKeys.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}", CoinFormatter.MoneyMinus(num)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             }
             return result;
         }

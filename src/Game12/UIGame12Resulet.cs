@@ -63,11 +63,11 @@ namespace Game12
                 // e.g. -1500 becomes "-" plus the text for 1500.
                 if (midRollWin < 0)
                 {
-                    m_MidWinValueText.text = "-" + CoinFormatter.MConvertStructureValueStr(-midRollWin);
+                    m_MidWinValueText.text = "-" + CoinFormatter.MoneyMinus(-midRollWin);
                 }
                 else
                 {
-                    m_MidWinValueText.text = CoinFormatter.MConvertStructureValueStr(midRollWin);
+                    m_MidWinValueText.text = CoinFormatter.MoneyMinus(midRollWin);
                 }
                 // The text rect is widened to its preferred width so the full amount fits after
                 // each change.

@@ -104,7 +104,7 @@ namespace Game12
                 }
                 else
                 {
-                    mBoxInfoScp.OpenBox(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game12TextKey.KEY_GAME12_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game12TextKey.KEY_GAME12_BOX_CONTENT_LEAVE), new UIGame12Box.LeaveCallback(Game12_Prompt_OnLeaveConfirmBtn), UIGame12Box.BoxButtonMode.Button_Ok_Close);
+                    mBoxInfoScp.OpenBox(LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_BOX_CONTENT_LEAVE), new UIGame12Box.LeaveCallback(Game12_Prompt_OnLeaveConfirmBtn), UIGame12Box.BoxButtonMode.Button_Ok_Close);
                 }
             }
 
@@ -183,7 +183,7 @@ namespace Game12
             mTableButtonsScp.SetUpChipInputAndVideo();
             m_LiveStreamScp.GoOutRoom();
 
-            LMMonoSingleton<SoundManager>.GetInstance().StopBg(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(PrisalixEvent.PRISALIX_BG), false);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_BG), false);
 
             if (LMMonoSingleton<GameManager>.GetInstance().IsHorSreen())
             {
@@ -235,7 +235,7 @@ namespace Game12
             if (IsFirst)
             {
                 IsFirst = false;
-                mTextInfoScp.SetTitle(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game12TextKey.KEY_GAME12_TITLE));
+                mTextInfoScp.SetTitle(LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_TITLE));
                 mWhirlMgScp.SetScreenStatus(LMMonoSingleton<GameManager>.GetInstance().IsHorSreen() ? DisplayOrientation.HorizontalScreen : DisplayOrientation.VerticalScreen);
                 mTableChipsScp.Init();
             }
@@ -410,7 +410,7 @@ namespace Game12
                     FlushChipEffect(false);
                     mResultScp.HideResult();
                     ShowSpriteTip(mArtFontStartdealingSpt);
-                    LMMonoSingleton<SoundManager>.GetInstance().PlaySe(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(RouletteSoundKey.ROULETTE_STARTDEALING));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_STARTDEALING));
                     break;
                 case GameState3.enGameState_result:
                     mTableChipsScp.SetBottomPanelStatus(true, IsAnim);
@@ -676,13 +676,13 @@ namespace Game12
             mTextInfoScp.SetPlayerInfoText(CurPlayerInfo.playerNickName, GetPlayerJetton(), true, 0f);
             mTableButtonsScp.UnlockBetActionButtons();
 
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySe(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(PrisalixEvent.PRISALIX_CHIPS_ADD));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CHIPS_ADD));
 
             // A limit breach from SetChipOnTable shows a tip, but the chip still stays on the
             // table.
             if (ReadSelectedBetIndex() != -1)
             {
-                string strSys = LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game12TextKey.KEY_GAME12_PROMPT_CONFIRM_ERROR);
+                string strSys = LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_PROMPT_CONFIRM_ERROR);
                 strSys = string.Format(strSys, GameTables.FormatCompactCount(ReadBlindMinLevels()[ReadSelectedBetIndex()]), GameTables.FormatCompactCount(ReadBlindMaxLevels()[ReadSelectedBetIndex()]));
                 ShowTip(strSys);
             }
@@ -700,7 +700,7 @@ namespace Game12
             }
             else if (louhu.newBetLists == null || louhu.newBetLists.Length == 0)
             {
-                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game12TextKey.KEY_GAME12_PROMPT_BET_SAME));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_PROMPT_BET_SAME));
             }
             else
             {
@@ -714,7 +714,7 @@ namespace Game12
                     SetPendingBet(GetPendingBet() + louhu.newBetLists[i].betCount);
                     SetChipOnTable(true, louhu.newBetLists[i]);
                 }
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySe(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(PrisalixEvent.PRISALIX_CHIPS_ADD));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CHIPS_ADD));
 
                 // Enabled buttons
                 mTableButtonsScp.UnlockBetActionButtons();
@@ -732,7 +732,7 @@ namespace Game12
             // confirmed chips cannot be cleared.
             if (mUnConfirmNumberDic.Count == 0)
             {
-                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game12TextKey.KEY_GAME12_PROMPT_BET_CLEAR));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_PROMPT_BET_CLEAR));
             }
             else
             {
@@ -759,7 +759,7 @@ namespace Game12
             }
             if (mUnConfirmNumberDic.Count == 0)
             {
-                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game12TextKey.KEY_GAME12_PROMPT_BET_UNDO));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_PROMPT_BET_UNDO));
             }
             else
             {
@@ -773,7 +773,7 @@ namespace Game12
                     SetChipOnTable(true, bet);
                 }
 
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySe(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(PrisalixEvent.PRISALIX_CHIPS_ADD));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CHIPS_ADD));
 
                 // Enabled buttons
                 if (mUnConfirmNumberDic.Count == 0 && mConfirmBeNumberDic.Count == 0)
@@ -834,7 +834,7 @@ namespace Game12
 
             //ani
             ShowSpriteTip(mArtFontBetConfirmSpt);
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySe(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(RouletteSoundKey.ROULETTE_BETCONFIRM));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_BETCONFIRM));
 
             RequestPanelData(PanelKind.Payment, false);
         }
@@ -852,7 +852,7 @@ namespace Game12
             }
             else if (louhu.newBetLists == null || louhu.newBetLists.Length == 0)
             {
-                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game12TextKey.KEY_GAME12_PROMPT_BET_2XBET));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_PROMPT_BET_2XBET));
             }
             else
             {
@@ -866,7 +866,7 @@ namespace Game12
                     SetPendingBet(GetPendingBet() + bet.betCount);
                 }
             }
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySe(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(PrisalixEvent.PRISALIX_CHIPS_ADD));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CHIPS_ADD));
         }
 
         private void Process_SC_SUBS_GAME_START(PRISALIXProto.SC_SUBS_GAME_START louhu)
@@ -881,7 +881,7 @@ namespace Game12
             ProcessGameStatus(GameState3.enGameState_bet, louhu.waitTime, louhu.waitTime, true);
             //ani
             ShowSpriteTip(mArtFontPlaceBetsSpt);
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySe(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(RouletteSoundKey.ROULETTE_PLACEYOURBETS));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_PLACEYOURBETS));
 
             #region live stream
             if (!String.IsNullOrEmpty(louhu.vedioAddress))
@@ -920,7 +920,7 @@ namespace Game12
             // before conversion to zero-based values.
             if (louhu.ball[0] == 0)
             {
-                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game7LocKeys.KEY_GAME7_RESULT_LATER));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_RESULT_LATER));
             }
             else
             {
@@ -966,14 +966,14 @@ namespace Game12
                         {
                             if (CurTenWinType.Contains(louhu.winBet[i].betType))
                             {
-                                LMMonoSingleton<SoundManager>.GetInstance().PlaySe(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(PrisalixEvent.PRISALIX_WIN_LUCK));
+                                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_WIN_LUCK));
                                 flag = true;
                                 break;
                             }
                         }
                         if (!flag)
                         {
-                            LMMonoSingleton<SoundManager>.GetInstance().PlaySe(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(PrisalixEvent.PRISALIX_WIN));
+                            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_WIN));
                         }
                     }
                     #endregion
@@ -1008,7 +1008,7 @@ namespace Game12
             {
                 // A jetton at or below -999999999 is treated as "no value" and the stored chips
                 // are left unchanged.
-                if (louhu.jetton > -999999999) LMMonoSingleton<LoginManager>.GetInstance().UpdateChips(louhu.jetton);
+                if (louhu.jetton > -999999999) LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(louhu.jetton);
                 // Only switches to home when the previous state was the game state.
                 if (StateManager.GetLastStateName() == "CStateGame")
                 {
@@ -1022,7 +1022,7 @@ namespace Game12
                         int value = 0;
                         if (int.TryParse(louhu.reason, out value))
                         {
-                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(LMMonoSingleton<LocManager>.GetInstance().ServerErrorToString((LocKeys)value));
+                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)value));
                         }
                         else
                         {
@@ -1419,7 +1419,7 @@ namespace Game12
             }
             else
             {
-                string strSys = LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game12TextKey.KEY_GAME12_PROMPT_CONFIRM_ERROR);
+                string strSys = LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_PROMPT_CONFIRM_ERROR);
                 strSys = string.Format(strSys, GameTables.FormatCompactCount(ReadBlindMinLevels()[ReadSelectedBetIndex()]), GameTables.FormatCompactCount(ReadBlindMaxLevels()[ReadSelectedBetIndex()]));
                 ShowTip(strSys);
             }
@@ -1477,7 +1477,7 @@ namespace Game12
             // below zero.
             if (GetPlayerJetton() - GetPendingBet() - GetSelectedChip() < 0)
             {
-                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game12TextKey.KEY_GAME12_PROMPT_CHIPS_NOTENOUGT));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_PROMPT_CHIPS_NOTENOUGT));
                 return;
             }
             BetOddsType oddsType = BetOddsType.enOdds_1In6;
@@ -1550,7 +1550,7 @@ namespace Game12
 
         internal void ShowLeaveBox()
         {
-            mBoxInfoScp.OpenBox(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game7LocKeys.KEY_GAME7_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game7LocKeys.KEY_GAME7_BOX_CONTENT_LEAVE), new UIGame12Box.LeaveCallback(Game12_Prompt_OnLeaveConfirmBtn), UIGame12Box.BoxButtonMode.Button_Ok_Close);
+            mBoxInfoScp.OpenBox(LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_BOX_CONTENT_LEAVE), new UIGame12Box.LeaveCallback(Game12_Prompt_OnLeaveConfirmBtn), UIGame12Box.BoxButtonMode.Button_Ok_Close);
         }
 
         internal void ShowTip(string text, float time = 2f)
@@ -1566,7 +1566,7 @@ namespace Game12
         internal void ShowNoMoreBetsCue()
         {
             mTableTipsScp.ShowImage(mArtFontChipsBugouSpt, 2f);
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySe(LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(RouletteSoundKey.ROULETTE_NOMOREBET));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_NOMOREBET));
         }
 
         // Show the bet limits of a table slot
@@ -1574,7 +1574,7 @@ namespace Game12
         {
             BetOddsType curIndex;
             GetOddsAndType(out curIndex, index);
-            string strSys = LMMonoSingleton<LocManager>.GetInstance().GetDynamicValueByKey(Game12TextKey.KEY_GAME12_PROMPT_CONFIRM_ERROR);
+            string strSys = LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_PROMPT_CONFIRM_ERROR);
             strSys = string.Format(strSys, GameTables.FormatCompactCount(ReadBlindMinLevels()[(int)curIndex]), GameTables.FormatCompactCount(ReadBlindMaxLevels()[(int)curIndex]));
             ShowTip(strSys);
         }

@@ -219,7 +219,7 @@ namespace Game12
 
         private void PlayClickSound()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(PrisalixEvent.PRISALIX_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CLICK));
         }
 
         private void OnClickHistory()
@@ -805,7 +805,7 @@ namespace Game12
                     }
                 }
             }
-            LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(PrisalixEvent.PRISALIX_CHIPS));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CHIPS));
         }
 
 

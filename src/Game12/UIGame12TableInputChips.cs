@@ -55,7 +55,7 @@ namespace Game12
                 this.mNumText.text = string.Empty;
                 return;
             }
-            this.mNumText.text = CoinFormatter.bdn(this.mNowNum);
+            this.mNumText.text = CoinFormatter.MoneyMinus(this.mNowNum);
             return;
         }
 
@@ -85,7 +85,7 @@ namespace Game12
 
         private void OnOkBtnClick()
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btw(PrisalixEvent.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CLICK));
             // Only a positive amount is passed on and hides the pad; zero keeps the pad open and
             // shows a tip for two seconds.
             if (this.mNowNum > 0L)
@@ -98,7 +98,7 @@ namespace Game12
             }
             else
             {
-                UIGame12Root.GetInstance().ShowTip(LocManager.GetInstance().btf(Game12TextKey.KEY_GAME12_PROMPT_INPUT_ERROR), 2f);
+                UIGame12Root.GetInstance().ShowTip(LocManager.GetInstance().GetText(Game12TextKey.KEY_GAME12_PROMPT_INPUT_ERROR), 2f);
             }
         }
 
@@ -115,7 +115,7 @@ namespace Game12
 
         private void OnDeleteBtnClick()
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btw(PrisalixEvent.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CLICK));
             // Integer division drops the last digit, e.g. 1234 becomes 123; at zero it stays zero.
             this.mNowNum /= 10L;
             this.RefreshNumText();
@@ -123,7 +123,7 @@ namespace Game12
 
         private void OnCloseBtnClick()
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btw(PrisalixEvent.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CLICK));
             // Closing always reports 0, so the handler can tell it from a confirmed amount, which
             // is always positive.
             base.gameObject.SetActive(false);
@@ -135,7 +135,7 @@ namespace Game12
 
         private void OnButtonTouch(GameObject button, PointerEventData eventData)
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btw(PrisalixEvent.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CLICK));
             // The limit is on the displayed text, not the digit count, so any separators
             // CoinFormatter.bdn adds count toward the 18.
             if (this.mNumText.text.Length < 18)

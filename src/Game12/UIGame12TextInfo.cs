@@ -119,8 +119,8 @@ namespace Game12
 
         public void ShowWaitPhaseAlt(int state, int count)
         {
-            mDaojishiInfoTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_WAITE);
-            mDaojishiInfoTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_WAITE);
+            mDaojishiInfoTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_WAITE);
+            mDaojishiInfoTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_WAITE);
             EnableCountdownDisplay(state, count);
         }
 
@@ -129,7 +129,7 @@ namespace Game12
         /// </summary>
         public void SetWinLoseText(long param = 0)
         {
-            mWinLoseText.text = CoinFormatter.GetScoreAddSignHTML(param);
+            mWinLoseText.text = CoinFormatter.MoneyMinus(param);
             if (param >= 0)
             {
                 mWinLoseText.color = Color.green;
@@ -176,12 +176,12 @@ namespace Game12
                     // values below the target. OnComplete then writes the exact final value.
                     long iAct = (long)f;
                     long longCash = (long)iAct;
-                    target.text = CoinFormatter.GetScoreAddSignHTML(longCash);
+                    target.text = CoinFormatter.MoneyMinus(longCash);
                 }, iStartValue, value, tweenDurationSec)
                  .SetDelay(_tweenDelaySec)
                  .OnComplete(() =>
                  {
-                     target.text = CoinFormatter.GetScoreAddSignHTML(value);
+                     target.text = CoinFormatter.MoneyMinus(value);
                  });
 
                 // Only tweens that were started are stored, and StopAllTweens or KillAllTweens
@@ -217,11 +217,11 @@ namespace Game12
             mDaojishiNumTextV.enabled = false;
 
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_STOP);
+            mDaojishiStopTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_STOP);
             mDaojishiStopTextH.color = Color.black;
 
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_STOP);
+            mDaojishiStopTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_STOP);
             mDaojishiStopTextV.color = Color.black;
 
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
@@ -255,11 +255,11 @@ namespace Game12
             mDaojishiNumTextV.enabled = false;
 
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_DEALING);
+            mDaojishiStopTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_DEALING);
             mDaojishiStopTextH.color = Color.black;
 
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_DEALING);
+            mDaojishiStopTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_DEALING);
             mDaojishiStopTextV.color = Color.black;
 
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
@@ -322,11 +322,11 @@ namespace Game12
             mDaojishiNumTextV.enabled = false;
 
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_STOP);
+            mDaojishiStopTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_STOP);
             mDaojishiStopTextH.color = Color.black;
 
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_STOP);
+            mDaojishiStopTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_STOP);
             mDaojishiStopTextV.color = Color.black;
 
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
@@ -358,11 +358,11 @@ namespace Game12
             mDaojishiNumTextV.enabled = false;
 
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_DEALING);
+            mDaojishiStopTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_DEALING);
             mDaojishiStopTextH.color = Color.black;
 
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_DEALING);
+            mDaojishiStopTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_DEALING);
             mDaojishiStopTextV.color = Color.black;
 
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
@@ -406,8 +406,8 @@ namespace Game12
 
         public void ShowStartCountdown(int state, int param1)
         {
-            mDaojishiInfoTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_START);
-            mDaojishiInfoTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_START);
+            mDaojishiInfoTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_START);
+            mDaojishiInfoTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_START);
             EnableCountdownDisplay(state, param1);
         }
 
@@ -422,7 +422,7 @@ namespace Game12
             {
                 int iconId = 0;
 
-                ClientProto.AccountBaseInfo selfAccountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().currAccountInfo;
+                ClientProto.AccountBaseInfo selfAccountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
 
                 if (selfAccountBaseInfo != null)
                 {
@@ -479,8 +479,8 @@ namespace Game12
                 }
                 else
                 {
-                    mConfirmBetTextH.text = CoinFormatter.GetScoreAddSignHTML(param1);
-                    mConfirmBetTextV.text = CoinFormatter.GetScoreAddSignHTML(param1);
+                    mConfirmBetTextH.text = CoinFormatter.MoneyMinus(param1);
+                    mConfirmBetTextV.text = CoinFormatter.MoneyMinus(param1);
                 }
             }
         }
@@ -513,7 +513,7 @@ namespace Game12
                     // instead of ticking.
                     if (1f <= CurTimeCount && CurTimeCount <= 11f && IsTick)
                     {
-                        LMMonoSingleton<SoundManager>.GetInstance().PlayEffectGame(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipPath(PrisalixEvent.PRISALIX_TICK));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_TICK));
                     }
                     else
                     {
@@ -652,8 +652,8 @@ namespace Game12
                 }
                 else
                 {
-                    mConfirmBetTextH.text = CoinFormatter.GetScoreAddSignHTML(_num);
-                    mConfirmBetTextV.text = CoinFormatter.GetScoreAddSignHTML(_num);
+                    mConfirmBetTextH.text = CoinFormatter.MoneyMinus(_num);
+                    mConfirmBetTextV.text = CoinFormatter.MoneyMinus(_num);
                 }
             }
         }
@@ -688,7 +688,7 @@ namespace Game12
                     }
                     else
                     {
-                        mPlayerNumbTextH.text = CoinFormatter.GetScoreAddSignHTML(param2);
+                        mPlayerNumbTextH.text = CoinFormatter.MoneyMinus(param2);
                     }
                 }
             }
@@ -705,7 +705,7 @@ namespace Game12
                     }
                     else
                     {
-                        mPlayerNumbTextV.text = CoinFormatter.GetScoreAddSignHTML(param2);
+                        mPlayerNumbTextV.text = CoinFormatter.MoneyMinus(param2);
                     }
                 }
             }
@@ -728,7 +728,7 @@ namespace Game12
                     }
                     else
                     {
-                        mPlayerNumbTextH.text = CoinFormatter.GetScoreAddSignHTML(param2);
+                        mPlayerNumbTextH.text = CoinFormatter.MoneyMinus(param2);
                     }
                 }
             }
@@ -745,7 +745,7 @@ namespace Game12
                     }
                     else
                     {
-                        mPlayerNumbTextV.text = CoinFormatter.GetScoreAddSignHTML(param2);
+                        mPlayerNumbTextV.text = CoinFormatter.MoneyMinus(param2);
                     }
                 }
             }
@@ -774,8 +774,8 @@ namespace Game12
         }
         public void ShowStartPhase(int state, int param1)
         {
-            mDaojishiInfoTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_START);
-            mDaojishiInfoTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_START);
+            mDaojishiInfoTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_START);
+            mDaojishiInfoTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_START);
             EnableCountdownDisplay(state, param1);
         }
 
@@ -823,7 +823,7 @@ namespace Game12
         /// <param name="param"></param>
         public void SetWinLoseAmount(long param = 0)
         {
-            mWinLoseText.text = CoinFormatter.GetScoreAddSignHTML(param);
+            mWinLoseText.text = CoinFormatter.MoneyMinus(param);
             if (param >= 0)
             {
                 mWinLoseText.color = Color.green;
@@ -867,8 +867,8 @@ namespace Game12
 
         public void ShowWaitPhase(int state, int param1)
         {
-            mDaojishiInfoTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_WAITE);
-            mDaojishiInfoTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_WAITE);
+            mDaojishiInfoTextH.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_WAITE);
+            mDaojishiInfoTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_WAITE);
             EnableCountdownDisplay(state, param1);
         }
 

@@ -107,7 +107,7 @@ namespace Game12
             // button mode.
             mBkgClick.onClick.AddListener(delegate ()
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetEventSound(PrisalixEvent.PRISALIX_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CLICK));
                 gameObject.SetActive(false);
             });
             switch (typeValue)
@@ -120,7 +120,7 @@ namespace Game12
                     mButtonClose.gameObject.SetActive(true);                   
                     mButtonOk.onClick.AddListener(delegate ()
                     {
-                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetEventSound(PrisalixEvent.PRISALIX_CLICK));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CLICK));
                         // The box is hidden before the action runs, so an action that calls Show
                         // again leaves the box visible.
                         gameObject.SetActive(false);
@@ -135,12 +135,12 @@ namespace Game12
                     // confirm action.
                     mBuutonCancle.onClick.AddListener(delegate ()
                     {
-                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetEventSound(PrisalixEvent.PRISALIX_CLICK));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CLICK));
                         gameObject.SetActive(false);
                     });
                     mButtonClose.onClick.AddListener(delegate ()
                     {
-                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetEventSound(PrisalixEvent.PRISALIX_CLICK));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CLICK));
                         gameObject.SetActive(false);
                     });
                     break;
@@ -153,7 +153,7 @@ namespace Game12
                     mButtonClose.gameObject.SetActive(false);                    
                     m_ButtonSingle.onClick.AddListener(delegate ()
                     {
-                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetEventSound(PrisalixEvent.PRISALIX_CLICK));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CLICK));
                         // Hidden first for the same reason as the two-button confirm, so the
                         // action may reopen the box.
                         gameObject.SetActive(false);

@@ -82,7 +82,7 @@ namespace Game13
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>
                     .GetInstance()
-                    .GetLocText(RouletteSoundKey.ROULETTE_CLICK2));
+                    .GetSoundName(RouletteSoundKey.ROULETTE_CLICK2));
                 this.gameObject.SetActive(false);
             });
             // Any value other than Button_Ok_Close, cast values included, falls through to the
@@ -97,7 +97,7 @@ namespace Game13
                     {
                         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>
                             .GetInstance()
-                            .GetLocText(RouletteSoundKey.ROULETTE_CLICK2));
+                            .GetSoundName(RouletteSoundKey.ROULETTE_CLICK2));
                         // The dialog hides before the callback runs, so a callback that calls
                         // ShowDialog again leaves the new dialog visible. A null callback just
                         // closes.
@@ -114,7 +114,7 @@ namespace Game13
                     {
                         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>
                             .GetInstance()
-                            .GetLocText(RouletteSoundKey.ROULETTE_CLICK2));
+                            .GetSoundName(RouletteSoundKey.ROULETTE_CLICK2));
                         this.gameObject.SetActive(false);
                     });
 
@@ -122,7 +122,7 @@ namespace Game13
                     {
                         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>
                             .GetInstance()
-                            .GetLocText(RouletteSoundKey.ROULETTE_CLICK2));
+                            .GetSoundName(RouletteSoundKey.ROULETTE_CLICK2));
                         this.gameObject.SetActive(false);
                     });
                     break;
@@ -135,7 +135,7 @@ namespace Game13
                     {
                         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>
                             .GetInstance()
-                            .GetLocText(RouletteSoundKey.ROULETTE_CLICK2));
+                            .GetSoundName(RouletteSoundKey.ROULETTE_CLICK2));
                         this.gameObject.SetActive(false);
                         if (OKbuuton != null)
                         {

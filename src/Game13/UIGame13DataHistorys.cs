@@ -92,8 +92,8 @@ namespace Game13
                         // prefab children changes which field lands where.
                         go.GetComponentsInChildren<Text>()[0].text = histories[i].periode.ToString();
                         go.GetComponentsInChildren<Text>()[1].text = "6ball";
-                        go.GetComponentsInChildren<Text>()[2].text = CoinFormatter.ToMoneyFormat(histories[i].amount);
-                        go.GetComponentsInChildren<Text>()[3].text = CoinFormatter.ToMoneyFormat(histories[i].finalJetton);
+                        go.GetComponentsInChildren<Text>()[2].text = CoinFormatter.MoneyMinus(histories[i].amount);
+                        go.GetComponentsInChildren<Text>()[3].text = CoinFormatter.MoneyMinus(histories[i].finalJetton);
                         go.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_TITLE);
                         // The object name carries the unique id that RequestHistoryDetail parses
                         // back.

@@ -110,11 +110,11 @@ namespace Game13
             string showText = null;
             if (AmountValue < 0)
             {                // 输钱
-                showText = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}", CoinFormatter.ToNumString(AmountValue)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+                showText = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}", CoinFormatter.MoneyMinus(AmountValue)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             }
             else
             {                                     //赢钱
-                showText = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}", CoinFormatter.ToNumString(AmountValue)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+                showText = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}", CoinFormatter.MoneyMinus(AmountValue)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             }
             return showText;
         }
@@ -154,7 +154,7 @@ namespace Game13
 
                 SetTextContent(oObj.transform.Find("text_periode").GetComponent<Text>(), CurProide + string.Empty);
                 SetTextContent(oObj.transform.Find("text_odds").GetComponent<Text>(), SdkParam.odds + string.Empty);
-                SetTextContent(oObj.transform.Find("text_amount").GetComponent<Text>(), CoinFormatter.ToNumString(SdkParam.bet.betCount));
+                SetTextContent(oObj.transform.Find("text_amount").GetComponent<Text>(), CoinFormatter.MoneyMinus(SdkParam.bet.betCount));
                 // This is an if, not an else-if, so "12" also reaches the chain below. It matches
                 // neither "13" nor "7", so it is still handled once.
                 if (gametype.Equals("12"))

@@ -184,8 +184,8 @@ namespace Game13
                 // throws here.
                 gameObject.GetComponentsInChildren<Text>()[0].text = histories[num].periode.ToString();
                 gameObject.GetComponentsInChildren<Text>()[1].text = histories[num].type;
-                gameObject.GetComponentsInChildren<Text>()[2].text = CoinFormatter.bdn(histories[num].amount);
-                gameObject.GetComponentsInChildren<Text>()[3].text = CoinFormatter.bdn(histories[num].finalJetton);
+                gameObject.GetComponentsInChildren<Text>()[2].text = CoinFormatter.MoneyMinus(histories[num].amount);
+                gameObject.GetComponentsInChildren<Text>()[3].text = CoinFormatter.MoneyMinus(histories[num].finalJetton);
                 // The table label depends on gameId; for ids other than "7", "12" and "13", the
                 // prefab's own text at index 4 stays as it is.
                 if (histories[num].gameId.Equals("7"))
@@ -193,13 +193,13 @@ namespace Game13
                     switch (histories[num].roomType)
                     {
                         case 2:
-                            gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().bte(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_24);
+                            gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_24);
                             break;
                         case 3:
-                            gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().bte(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_36);
+                            gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_36);
                             break;
                         case 4:
-                            gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().bte(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_50);
+                            gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_50);
                             break;
                         default:
                             gameObject.GetComponentsInChildren<Text>()[4].text = string.Empty;
@@ -208,11 +208,11 @@ namespace Game13
                 }
                 else if (histories[num].gameId.Equals("12"))
                 {
-                    gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().btf(Game12TextKey.KEY_GAME12_TITLE);
+                    gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_TITLE);
                 }
                 else if (histories[num].gameId.Equals("13"))
                 {
-                    gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().btg(Game13LocKeys.KEY_GAME13_TITLE);
+                    gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_TITLE);
                 }
                 // OnHistoryRowClick parses this name back into the id, so it must stay a plain
                 // integer string.

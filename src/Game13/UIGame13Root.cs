@@ -182,7 +182,7 @@ namespace Game13 {
             leoprardType = pveRoomSim.gameStatus.leopardType;
             if (IsFirst == true) {
                 IsFirst = false;
-                mTextInfoScp.SetTitleLabel(LMMonoSingleton<LocManager>.GetInstance().btg(Game13LocKeys.KEY_GAME13_TITLE));
+                mTextInfoScp.SetTitleLabel(LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_TITLE));
                 mWhirlMgScp.fmn(DeviceOrientation.HorizontalScreen);
                 mTableChipsScp.Init();
             }
@@ -292,7 +292,7 @@ namespace Game13 {
             SetOddsTable( _localOdds );
             // When this flag is false the history panel is hidden and no panel button stays
             // highlighted.
-            if (!LMMonoSingleton<GameManager>.GetInstance().bfq()) {
+            if (!LMMonoSingleton<GameManager>.GetInstance().IsHorSreen()) {
                 m_DataHishtoryScp.fbt();
                 mTableButtonsScp.HighlightPanelButtonNow(MenuTab.CloseAll);
             }
@@ -339,7 +339,7 @@ namespace Game13 {
                     RefreshBetButtons(false);
                     mResultScp.fef();
                     ShowTip(mArtFontStartdealingSpt, 2f);
-                    LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btv(RouletteSoundKey.ROULETTE_STARTDEALING));
+                    LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_STARTDEALING));
                     break;
                 // The result view is not reset here, because OnGameResult fills it right after
                 // this call.
@@ -422,13 +422,13 @@ namespace Game13 {
 
         internal void OnNoMoreBet() {
             mTableTipsScp.ShowSpriteMessage(mArtFontChipsBugouSpt, 2f);
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btv(RouletteSoundKey.ROULETTE_NOMOREBET));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_NOMOREBET));
         }
 
         private void ShowBetLimitError(int index) {
             OddsType type;
             GetBetType(out type, index);
-            string mesage = LMMonoSingleton<LocManager>.GetInstance().btg(Game13LocKeys.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+            string mesage = LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_PROMPT_CONFIRM_ERROR);
             mesage = string.Format(mesage, BetUiHelper.FormatAmount(GetMinBetLimits()[(int)type]), BetUiHelper.FormatAmount(GetMaxBetLimits()[(int)type]));
             ShowMessage(mesage);
         }
@@ -951,12 +951,12 @@ namespace Game13 {
             SetPlayerJetton(msg.totalJetton);
             mTextInfoScp.SetPlayerInfoAndNumbers(CurPlayerInfo.playerNickName, PlayerJetton2(), true, 0);
             mTableButtonsScp.EnableActionButtons();
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btx(ChipSoundKey.SICBO_CHIPS_ADD));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CHIPS_ADD));
 
             // AddPlayerBet above has just set the error index, so the limit message shows as soon
             // as an area leaves its range.
             if (GetConfirmErrorIndex() != -1) {
-                string mesage = LMMonoSingleton<LocManager>.GetInstance().btg(Game13LocKeys.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+                string mesage = LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_PROMPT_CONFIRM_ERROR);
                 mesage = string.Format(mesage, BetUiHelper.FormatAmount(GetMinBetLimits()[GetConfirmErrorIndex()]), BetUiHelper.FormatAmount(GetMaxBetLimits()[GetConfirmErrorIndex()]));
                 ShowMessage(mesage);
             }
@@ -970,7 +970,7 @@ namespace Game13 {
                 ShowMessage(msg.errorMsg);
             }
             else if (msg.newBetLists == null || msg.newBetLists.Length == 0) {
-                ShowMessage(LMMonoSingleton<LocManager>.GetInstance().btg(Game13LocKeys.KEY_GAME13_PROMPT_BET_2XBET));
+                ShowMessage(LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_PROMPT_BET_2XBET));
             }
             else {
                 // The server sends the full new pending list, so the old pending chips are cleared
@@ -982,7 +982,7 @@ namespace Game13 {
                     SetPendingBet(PendingBet2() + msg.newBetLists[i].betCount);
                 }
             }
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btx(ChipSoundKey.SICBO_CHIPS_ADD));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CHIPS_ADD));
         }
 
         private void OnBetUndo(SICBOProto.SC_SUBS_SEND_BET_UNDO msg) {
@@ -992,7 +992,7 @@ namespace Game13 {
 
             // With nothing pending locally, the undo answer only shows a notice.
             if (mUnConfirmNumberDic.Count == 0) {
-                ShowMessage(LMMonoSingleton<LocManager>.GetInstance().btg(Game13LocKeys.KEY_GAME13_PROMPT_BET_UNDO));
+                ShowMessage(LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_PROMPT_BET_UNDO));
                 return;
             }
             ClearUnconfirmedBets();
@@ -1002,7 +1002,7 @@ namespace Game13 {
                 SetPendingBet(PendingBet2() + msg.newBetLists[i].betCount);
                 AddPlayerBet(true, msg.newBetLists[i]);
             }
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btx(ChipSoundKey.SICBO_CHIPS_ADD));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CHIPS_ADD));
 
             if (mUnConfirmNumberDic.Count == 0 && mConfirmBeNumberDic.Count == 0) {
                 mTableButtonsScp.ArmSameButtonNow();
@@ -1029,7 +1029,7 @@ namespace Game13 {
 
             if (mUnConfirmNumberDic.Count == 0)
             {
-                ShowMessage(LMMonoSingleton<LocManager>.GetInstance().btg(Game13LocKeys.KEY_GAME13_PROMPT_BET_CLEAR));
+                ShowMessage(LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_PROMPT_BET_CLEAR));
             }
             else
             {
@@ -1058,7 +1058,7 @@ namespace Game13 {
 
             // An empty list means there was no earlier round to repeat.
             if (msg.newBetLists == null || msg.newBetLists.Length == 0) {
-                ShowMessage(LMMonoSingleton<LocManager>.GetInstance().btg(Game13LocKeys.KEY_GAME13_PROMPT_BET_SAME));
+                ShowMessage(LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_PROMPT_BET_SAME));
             }
             else {
                 ClearUnconfirmedBets();
@@ -1067,7 +1067,7 @@ namespace Game13 {
                     SetPendingBet(PendingBet2() + msg.newBetLists[i].betCount);
                     AddPlayerBet(true, msg.newBetLists[i]);
                 }
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btx(ChipSoundKey.SICBO_CHIPS_ADD));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CHIPS_ADD));
                 mTableButtonsScp.EnableActionButtons();
             }
         }
@@ -1095,7 +1095,7 @@ namespace Game13 {
             // confirmation.
             CurPlayerInfo.jetton = PlayerJetton2();
             RefreshPlayerInfo();
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btv(RouletteSoundKey.ROULETTE_BETCONFIRM));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_BETCONFIRM));
         }
         /// <summary>
         /// 开始
@@ -1113,7 +1113,7 @@ namespace Game13 {
             // full.
             UpdateGameState(GameState4.enGameState_bet, msg.waitTime, msg.waitTime);
             ShowTip(mArtFontPlaceBetsSpt);
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btv(RouletteSoundKey.ROULETTE_PLACEYOURBETS));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_PLACEYOURBETS));
 
             if (!string.IsNullOrEmpty(msg.vedioAddress)) {
                 m_LiveStreamScp.fni(msg.vedioAddress, true);
@@ -1148,7 +1148,7 @@ namespace Game13 {
             // A zero first die means the dice are not known yet. A "result later" notice is shown
             // and nothing else is changed.
             if (msg.ball[0] == 0) {
-                ShowMessage(LMMonoSingleton<LocManager>.GetInstance().bte(Game7LocKeys.KEY_GAME7_RESULT_LATER));
+                ShowMessage(LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_RESULT_LATER));
                 return;
             }
             CurPlayerInfo.playerNickName = msg.nowPlayer.nickName;
@@ -1181,13 +1181,13 @@ namespace Game13 {
                         // One high-odds win is enough for the luck sound, and the normal win sound
                         // is then skipped.
                         if (CurTenWinType.Contains(msg.winBet[k].betType)) {
-                            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btx(ChipSoundKey.SICBO_WIN_LUCK));
+                            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_WIN_LUCK));
                             isTenWin = true;
                             break;
                         }
                     }
                     if (!isTenWin) {
-                        LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btx(ChipSoundKey.SICBO_WIN));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_WIN));
                     }
                 }
             }
@@ -1210,7 +1210,7 @@ namespace Game13 {
                 // Values at or below -999999999 mean no balance was sent, so the stored balance is
                 // kept.
                 if (msg.jetton > -999999999) {
-                    LMMonoSingleton<LoginManager>.GetInstance().bwh(msg.jetton);
+                    LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(msg.jetton);
                 }
                 // The switch to home runs only while the game state is active. A reason of "0" or
                 // an empty one adds no message.
@@ -1222,7 +1222,7 @@ namespace Game13 {
                         // A numeric reason is taken as a localization key. Any other text is shown
                         // as sent.
                         if (int.TryParse(msg.reason, out backCode)) {
-                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(LMMonoSingleton<LocManager>.GetInstance().btb((LocKeys)backCode));
+                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)backCode));
                         }
                         else {
                             LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(msg.reason);
@@ -1288,7 +1288,7 @@ namespace Game13 {
             mHistoryDetail.ShowHistoryList(msg.betLists, msg.ball, msg.gameId);
         }
         internal void ShowLeaveBox() {
-            mBoxInfoScp.ShowDialog(LMMonoSingleton<LocManager>.GetInstance().bte(Game7LocKeys.KEY_GAME7_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.GetInstance().bte(Game7LocKeys.KEY_GAME7_BOX_CONTENT_LEAVE), new UIGame13Box.ConfirmCallback(LeaveRoom), UIGame13Box.ButtonLayout.Button_Ok_Close);
+            mBoxInfoScp.ShowDialog(LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_BOX_CONTENT_LEAVE), new UIGame13Box.ConfirmCallback(LeaveRoom), UIGame13Box.ButtonLayout.Button_Ok_Close);
         }
 
         /// <summary>
@@ -1301,7 +1301,7 @@ namespace Game13 {
                     mBoxInfoScp.HideDialog();
                 }
                 else {
-                    mBoxInfoScp.ShowDialog(LMMonoSingleton<LocManager>.GetInstance().btg(Game13LocKeys.KEY_GAME13_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.GetInstance().btg(Game13LocKeys.KEY_GAME13_BOX_CONTENT_LEAVE), new UIGame13Box.ConfirmCallback(LeaveRoom), UIGame13Box.ButtonLayout.Button_Ok_Close);
+                    mBoxInfoScp.ShowDialog(LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_BOX_CONTENT_LEAVE), new UIGame13Box.ConfirmCallback(LeaveRoom), UIGame13Box.ButtonLayout.Button_Ok_Close);
                 }
             }
 
@@ -1313,7 +1313,7 @@ namespace Game13 {
                         if (m_FloatingBox) {
                             m_FloatingBox.Close();
                         }
-                        LMMonoSingleton<GameManager>.GetInstance().bfr(false);
+                        LMMonoSingleton<GameManager>.GetInstance().ShowUpdateOrientationTips(false);
                         m_DataHishtoryScp.fbt();
                         m_DataHishtorysScp.fds();
                         mTableButtonsScp.HighlightPanelButtonNow(MenuTab.CloseAll);
@@ -1326,7 +1326,7 @@ namespace Game13 {
                         if (m_FloatingBox) {
                             m_FloatingBox.Close();
                         }
-                        LMMonoSingleton<GameManager>.GetInstance().bfr(true);
+                        LMMonoSingleton<GameManager>.GetInstance().ShowUpdateOrientationTips(true);
                         ShowHistoryPanel();
                     }
                 }
@@ -1429,9 +1429,9 @@ namespace Game13 {
         }
 
         private void LeaveRoom() {
-            LMMonoSingleton<GameManager>.GetInstance().bfj(FunctionPage.enFunc_NumbergamePage);
-            LMMonoSingleton<GameManager>.GetInstance().bfh(GetGameId());
-            PageManager.bas(PageManager.NetTipsPagePrefab, false);
+            LMMonoSingleton<GameManager>.GetInstance().SetFunctionPage(FunctionPage.enFunc_NumbergamePage);
+            LMMonoSingleton<GameManager>.GetInstance().SetLastGameId(GetGameId());
+            PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
             string _s = UnityEngine.JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY {
                 cmd = 32
             });
@@ -1447,7 +1447,7 @@ namespace Game13 {
             // The balance check leaves out the pending stake. With 1000 free, 800 pending and a
             // 500 chip, the bet is refused.
             if (PlayerJetton2() - PendingBet2() - OneChip2() < 0) {
-                ShowMessage(LMMonoSingleton<LocManager>.GetInstance().btg(Game13LocKeys.KEY_GAME13_PROMPT_CHIPS_NOTENOUGT));
+                ShowMessage(LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_PROMPT_CHIPS_NOTENOUGT));
                 return;
             }
             OddsType oddType = OddsType.enOdds_1In6;
@@ -1490,7 +1490,7 @@ namespace Game13 {
                 PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 2, _s);
             }
             else {
-                string mesage = LMMonoSingleton<LocManager>.GetInstance().btg(Game13LocKeys.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+                string mesage = LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_PROMPT_CONFIRM_ERROR);
                 mesage = string.Format(mesage, BetUiHelper.FormatAmount(GetMinBetLimits()[GetConfirmErrorIndex()]), BetUiHelper.FormatAmount(GetMaxBetLimits()[GetConfirmErrorIndex()]));
                 ShowMessage(mesage);
             }
@@ -1826,7 +1826,7 @@ namespace Game13 {
         internal void EnterGameScene() {
             mTableButtonsScp.InitInputChips();
             m_LiveStreamScp.fnh();
-            LMMonoSingleton<SoundManager>.GetInstance().bzk(LMMonoSingleton<LocManager>.GetInstance().btx(ChipSoundKey.SICBO_BG), false);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_BG), false);
             ShowHistoryPanel();
             // Subscribed before InitRoom so round events from after the rebuild are not missed.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(OnSubscribeMessage));

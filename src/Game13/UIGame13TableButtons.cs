@@ -224,7 +224,7 @@ namespace Game13
                 }
             }
             //音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByID(ChipSoundKey.SICBO_CHIPS));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CHIPS));
         }
         /// <summary>
         /// 置灰所有按钮
@@ -313,7 +313,7 @@ namespace Game13
         {
             UIGame13Root.Instance().OpenPanelRequest(MenuTab.Record, true);
             //音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByID(ChipSoundKey.SICBO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
         }
 
         /// <summary>
@@ -383,13 +383,13 @@ namespace Game13
         {
             UIGame13Root.Instance().SendBetClear();
             //音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByID(ChipSoundKey.SICBO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
         }
         private void OnHistoryButtonClick()
         {
             UIGame13Root.Instance().OpenPanelRequest(MenuTab.History, true);
             //音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByID(ChipSoundKey.SICBO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
         }
         /// <summary>
         /// true enables and whitens confirm, clear, undo and 2x; false disables and grays them.
@@ -490,14 +490,14 @@ namespace Game13
         {
             UIGame13Root.Instance().ShowLeaveBox();
             //音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByID(ChipSoundKey.SICBO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
         }
 
         private void OnBet2xButtonClick()
         {
             UIGame13Root.Instance().SendDoubleBet();
             //音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByID(ChipSoundKey.SICBO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
         }
 
 
@@ -505,7 +505,7 @@ namespace Game13
         {
             UIGame13Root.Instance().OpenPanelRequest(MenuTab.Rule, true);
             //音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByID(ChipSoundKey.SICBO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
         }
         void Update()
         {
@@ -631,28 +631,28 @@ namespace Game13
         {
             UIGame13Root.Instance().SendSameGame();
             //音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByID(ChipSoundKey.SICBO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
         }
 
         private void OnConfirmButtonClick()
         {
             UIGame13Root.Instance().ConfirmBetAlt();
             //音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByID(ChipSoundKey.SICBO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
         }
 
         private void OnUndoButtonClick()
         {
             UIGame13Root.Instance().SendBetUndo();
             //音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByID(ChipSoundKey.SICBO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
         }
 
         private void OnPaymentButtonClick()
         {
             UIGame13Root.Instance().OpenPanelRequest(MenuTab.Payment, true);
             //音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShot(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByID(ChipSoundKey.SICBO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace Game13
 
 		private void OkTouchInputBtn()
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().playEffect(LMMonoSingleton<LocManager>.GetInstance().getSFX(ChipSoundKey.SICBO_CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
 			// Zero is rejected with a message and the keypad stays open.
 			if (mNowNum > 0)
 			{
@@ -43,13 +43,13 @@ namespace Game13
 			}
 			else
 			{
-				UIGame13Root.Instance().ShowMessage(LMMonoSingleton<LocManager>.GetInstance().getString(Game13LocKeys.KEY_GAME13_PROMPT_INPUT_ERROR),2f);
+				UIGame13Root.Instance().ShowMessage(LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_PROMPT_INPUT_ERROR),2f);
 			}
 		}
 
 		private void touchTouchBtn(GameObject target, UnityEngine.EventSystems.PointerEventData eventData)
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().playEffect(LMMonoSingleton<LocManager>.GetInstance().getSFX(ChipSoundKey.SICBO_CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
 			// Checks the formatted text length rather than the number, so any separators counted
 			// by the formatter also count toward the 18-character limit.
 			if (mNumText.text.Length < 18)
@@ -70,7 +70,7 @@ namespace Game13
 			}
 			else
 			{
-				mNumText.text = CoinFormatter.ChangeDigit(this.mNowNum);
+				mNumText.text = CoinFormatter.MoneyMinus(this.mNowNum);
 			}
 		}
 
@@ -94,7 +94,7 @@ namespace Game13
 
 		private void delTouchInputBtn()
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().playEffect(LMMonoSingleton<LocManager>.GetInstance().getSFX(ChipSoundKey.SICBO_CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
 			// Drops the last digit, e.g. 125 becomes 12; at 0 it stays 0.
 			mNowNum = mNowNum / 10;
 
@@ -112,7 +112,7 @@ namespace Game13
 
 		private void CloseTouchInputBtn()
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().playEffect(LMMonoSingleton<LocManager>.GetInstance().getSFX(ChipSoundKey.SICBO_CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_CLICK));
 			gameObject.SetActive(false);
 			if (onInputClose != null)
 			{

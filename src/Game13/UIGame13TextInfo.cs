@@ -110,8 +110,8 @@ namespace Game13
         /// <param name="seconds"></param>
         public void ShowWaitingCountdown(int status, int seconds)
         {
-            mDaojishiInfoTextH.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_WAITE);
-            mDaojishiInfoTextV.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_WAITE);
+            mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_WAITE);
+            mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_WAITE);
             ShowCountdownPhase(status, seconds);
         }
         /// <summary>
@@ -142,7 +142,7 @@ namespace Game13
         public void SetWinLoseAmount(long amount = 0)
         {
             // Zero counts as a win and is shown green. Only negative amounts are red.
-            mWinLoseText.text = CoinFormatter.ShortenNumber2(amount);
+            mWinLoseText.text = CoinFormatter.MoneyMinus(amount);
             if (amount >= 0)
             {
                 mWinLoseText.color = Color.green;
@@ -170,8 +170,8 @@ namespace Game13
                 }
                 else
                 {
-                    mConfirmBetTextH.text = CoinFormatter.ShortenNumber2(amount);
-                    mConfirmBetTextV.text = CoinFormatter.ShortenNumber2(amount);
+                    mConfirmBetTextH.text = CoinFormatter.MoneyMinus(amount);
+                    mConfirmBetTextV.text = CoinFormatter.MoneyMinus(amount);
                 }
             }
         }
@@ -181,7 +181,7 @@ namespace Game13
             if (mPlayerHeadImage)
             {
                 int icon = 0;
-                AccountBaseInfo Info = LoginManager.GetInstance().GetLocalPlayer();
+                AccountBaseInfo Info = LoginManager.GetInstance().GetAccountInfo();
                 if (Info != null)
                 {
                     string IconValue = Info.icon;
@@ -238,10 +238,10 @@ namespace Game13
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_STOP);
+            mDaojishiStopTextH.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_STOP);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_STOP);
+            mDaojishiStopTextV.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_STOP);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -272,7 +272,7 @@ namespace Game13
                     // arms IsTick, so the first tick is silent; timeout clears IsTick again.
                     if (1f <= CurTimeCount && CurTimeCount <= 11f && IsTick)//11秒内的声音
                     {
-                        SoundManager.GetInstance().PlayRepeatSFXMusic(LocManager.GetInstance().GetAudio(ChipSoundKey.SICBO_TICK));
+                        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(ChipSoundKey.SICBO_TICK));
                     }
                     else
                     {
@@ -398,8 +398,8 @@ namespace Game13
                 Tweener tweener = null;
                 // The tween runs through float, so amounts above about 16.7 million show rounded
                 // intermediate values. OnComplete writes the exact target at the end.
-                tweener = DOTween.To(value => text.text = CoinFormatter.ShortenNumber2((long)value), (float)s_num, (float)target, duration).SetDelay(delay).OnComplete(() => {
-                    text.text = CoinFormatter.ShortenNumber2(target);
+                tweener = DOTween.To(value => text.text = CoinFormatter.MoneyMinus((long)value), (float)s_num, (float)target, duration).SetDelay(delay).OnComplete(() => {
+                    text.text = CoinFormatter.MoneyMinus(target);
                 });
 
                 // Kept so StopTweens/KillTweens can kill it. Finished tweens stay in the list
@@ -460,7 +460,7 @@ namespace Game13
                     }
                     else
                     {
-                        mPlayerNumbTextH.text = CoinFormatter.ShortenNumber2(amount);
+                        mPlayerNumbTextH.text = CoinFormatter.MoneyMinus(amount);
                     }
                 }
             }
@@ -476,7 +476,7 @@ namespace Game13
                     }
                     else
                     {
-                        mPlayerNumbTextV.text = CoinFormatter.ShortenNumber2(amount);
+                        mPlayerNumbTextV.text = CoinFormatter.MoneyMinus(amount);
                     }
                 }
             }
@@ -495,7 +495,7 @@ namespace Game13
         /// <param name="amount"></param>
         public void UpdateWinLoseAmount(long amount = 0)
         {
-            mWinLoseText.text = CoinFormatter.ShortenNumber2(amount);
+            mWinLoseText.text = CoinFormatter.MoneyMinus(amount);
             if (amount >= 0)
             {
                 mWinLoseText.color = Color.green;
@@ -524,10 +524,10 @@ namespace Game13
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_DEALING);
+            mDaojishiStopTextH.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_DEALING);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_DEALING);
+            mDaojishiStopTextV.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_DEALING);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -565,10 +565,10 @@ namespace Game13
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_DEALING);
+            mDaojishiStopTextH.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_DEALING);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_DEALING);
+            mDaojishiStopTextV.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_DEALING);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -581,8 +581,8 @@ namespace Game13
         /// <param name="seconds"></param>
         public void ShowStartCountdown(int status, int seconds)//设置下阶段的下注开始倒计时
         {
-            mDaojishiInfoTextH.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_START);
-            mDaojishiInfoTextV.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_START);
+            mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_START);
+            mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_START);
             ShowCountdownPhase(status, seconds);
         }
 
@@ -617,8 +617,8 @@ namespace Game13
         /// <param name="seconds"></param>
         public void RestartCountdown(int status, int seconds)//设置下阶段的下注开始倒计时
         {
-            mDaojishiInfoTextH.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_START);
-            mDaojishiInfoTextV.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_START);
+            mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_START);
+            mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_START);
             ShowCountdownPhase(status, seconds);
         }
         /// <summary>
@@ -654,8 +654,8 @@ namespace Game13
         /// <param name="seconds"></param>
         public void ResetWaitingCountdown(int status, int seconds)
         {
-            mDaojishiInfoTextH.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_WAITE);
-            mDaojishiInfoTextV.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_WAITE);
+            mDaojishiInfoTextH.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_WAITE);
+            mDaojishiInfoTextV.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_WAITE);
             ShowCountdownPhase(status, seconds);
         }
         /// <summary>
@@ -715,7 +715,7 @@ namespace Game13
                     }
                     else
                     {
-                        mPlayerNumbTextH.text = CoinFormatter.ShortenNumber2(amount);
+                        mPlayerNumbTextH.text = CoinFormatter.MoneyMinus(amount);
                     }
                 }
             }
@@ -731,7 +731,7 @@ namespace Game13
                     }
                     else
                     {
-                        mPlayerNumbTextV.text = CoinFormatter.ShortenNumber2(amount);
+                        mPlayerNumbTextV.text = CoinFormatter.MoneyMinus(amount);
                     }
                 }
             }
@@ -773,10 +773,10 @@ namespace Game13
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_STOP);
+            mDaojishiStopTextH.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_STOP);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_TIME_STOP);
+            mDaojishiStopTextV.text = LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_STOP);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -800,8 +800,8 @@ namespace Game13
                 }
                 else
                 {
-                    mConfirmBetTextH.text = CoinFormatter.ShortenNumber2(amount);
-                    mConfirmBetTextV.text = CoinFormatter.ShortenNumber2(amount);
+                    mConfirmBetTextH.text = CoinFormatter.MoneyMinus(amount);
+                    mConfirmBetTextV.text = CoinFormatter.MoneyMinus(amount);
                 }
             }
         }

@@ -64,11 +64,11 @@ namespace Game19
 			string tmp = string.Empty;
 			if (0 < locID)
             {
-                tmp = LMMonoSingleton<LocManager>.GetInstance().GetUiText((LocKeysGame19)locID);
+                tmp = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeysGame19)locID);
             }
             else
             {
-                tmp = LMMonoSingleton<LocManager>.GetInstance().GetUiText(locType);
+                tmp = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
             }
             
             if (tmp != null && tmp.Length > 0)
@@ -93,11 +93,11 @@ namespace Game19
 			// to the locType field set on the component.
 			if (0 < locID)
             {
-                tmp = LMMonoSingleton<LocManager>.GetInstance().GetUiText((LocKeysGame19)locID);
+                tmp = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeysGame19)locID);
             }
             else
             {
-                tmp = LMMonoSingleton<LocManager>.GetInstance().GetUiText(locType);
+                tmp = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
             }
             
             // Null or empty text clears the label instead of keeping the old string.

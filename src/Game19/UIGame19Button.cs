@@ -220,8 +220,8 @@ namespace Game19
 
             if (m_BankButton != null)
             {
-                m_BankButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().bvu());
-                m_BankButton.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().bvq());
+                m_BankButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().CanShowCashier());
+                m_BankButton.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().IsExtendedSkin());
                 m_BankButton.onClick.AddListener(OnBankClicked);
             }
 
@@ -510,7 +510,7 @@ namespace Game19
             // no audio feedback.
             if (UIGame19Root.Instance().RequestGameStart())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_SPINCLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_SPINCLICK));
             }
         }
 
@@ -522,25 +522,25 @@ namespace Game19
                 return;
             }
 
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             UIGame19Root.Instance().HandleScrollState();
         }
 
         private void OnAutoCancelClicked()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             UIGame19Root.Instance().ClearAutoPlay();
         }
 
         private void OnAutoRefreshClicked()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             UIGame19Root.Instance().RefreshButtonsAfterAutoAlt();
         }
 
         private void OnAutoPauseClicked()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             UIGame19Root.Instance().ApplyAutoPausedState();
         }
 
@@ -556,7 +556,7 @@ namespace Game19
                     return;
                 }
 
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
 
                 if (m_BetRootGo.activeSelf)
                 {
@@ -571,7 +571,7 @@ namespace Game19
 
         private void OnRuleOpenClicked()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             UIGame19Root.Instance().ShowRulePageAlt();
         }
 
@@ -584,7 +584,7 @@ namespace Game19
                 return;
             }
 
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             UIGame19Root.Instance().HandleSpinButtonState();
         }
 
@@ -808,7 +808,7 @@ namespace Game19
 
         private void OnLeaveClicked()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             UIGame19Root.Instance().ToggleQuitBoxAlt();
         }
 
@@ -845,13 +845,13 @@ namespace Game19
 
         private void OnBankClicked()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             UiTweenHelpers.OpenBankPage(true);
         }
 
         private void OnRefreshClicked()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             UIGame19Root.Instance().RequestBalanceRefresh();
         }
 
@@ -861,7 +861,7 @@ namespace Game19
             // example not at the bet limit.
             if (UIGame19Root.Instance().ChangeBetByStep(step))
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             }
         }
 
@@ -870,7 +870,7 @@ namespace Game19
             // Sound plays only if the hold request was accepted.
             if (UIGame19Root.Instance().SendHoldReel(holdIndex, false))
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             }
         }
 
@@ -879,13 +879,13 @@ namespace Game19
             // Sound plays only if the reel hold was accepted.
             if (UIGame19Root.Instance().TryHoldReel(holdIndex))
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().buf(bl.SDDELUXE_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             }
         }
 
         private void OnAutoTimesClicked(int autoTimes)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bug(SuperDragonEvent.SUPERDRAGON_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             UIGame19Root.Instance().SendAutoTimes2(autoTimes);
         }
 

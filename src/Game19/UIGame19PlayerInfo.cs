@@ -39,14 +39,14 @@ namespace Game19
             _textJumpTweener = null;
             // On completion the animated text is replaced by the formatted value, so the label
             // always settles on CoinFormatter output.
-            m_PlayerChipsText.text = CoinFormatter.GetShortShowNum(_chipsCountForShow);
+            m_PlayerChipsText.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
         }
         
         private Tweener _textJumpTweenerV = null;
         private void HandleJumpTextStartV()
         {
             _textJumpTweenerV = null;
-            m_PlayerChipsTextV.text = CoinFormatter.GetShortShowNum(_chipsCountForShow);
+            m_PlayerChipsTextV.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
         }
         
         private void HandleJumpTextStartQuick()
@@ -103,12 +103,12 @@ namespace Game19
 
             if (m_PlayerChipsText != null)
             {
-                m_PlayerChipsText.text = CoinFormatter.GetShortShowNum(_chipsCountForShow);
+                m_PlayerChipsText.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
             }
             
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = CoinFormatter.GetShortShowNum(_chipsCountForShow);
+                m_PlayerChipsTextV.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
             }
         }
 
@@ -218,7 +218,7 @@ namespace Game19
             // Zero and negative amounts change nothing, play no sound and start no animation.
             if (fromValue > 0)
             {
-                SoundManager.GetInstance().PlayOneShotAudio(LocManager.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_CREDIT_WIN));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_CREDIT_WIN));
                 // The sum is not checked for overflow.
                 _curChipsCount = _curChipsCount + fromValue; 
                 HandleJumpTextStartQuick();
@@ -242,7 +242,7 @@ namespace Game19
             
             if (fromValue > 0)
             {
-                SoundManager.GetInstance().PlayOneShotAudio(LocManager.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_CREDIT_WIN));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_CREDIT_WIN));
                 _curChipsCount = _curChipsCount + fromValue; 
             }
             
@@ -260,7 +260,7 @@ namespace Game19
             
             if (fromValue > 0)
             {
-                SoundManager.GetInstance().PlayOneShotAudio(LocManager.GetInstance().GetAudioClip(AudioKeys.FIVEDRAGON_CREDIT_CHANGE));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_CREDIT_CHANGE));
                 _curChipsCount = _curChipsCount - fromValue;
                 
                 // The balance is clamped at zero, so deducting more than is held leaves 0, not a

@@ -120,7 +120,7 @@ namespace Game19
             if (m_UniqueIdTextV != null)
                 m_UniqueIdTextV.text = period.ToString();
 
-            var strID = PlayerPrefKeys.bdz(gameRecord.gi);
+            var strID = PlayerPrefKeys.GetLocalizedGameName(gameRecord.gi);
             if (m_GameIdText != null)
                 m_GameIdText.text = strID;
             if (m_GameIdTextV != null)
@@ -137,7 +137,7 @@ namespace Game19
             if (m_EndBalanceTextV != null)
                 m_EndBalanceTextV.text = roomId.ToString();
 
-            var strValue = CoinFormatter.bdm(gameRecord.we) + " coin";
+            var strValue = CoinFormatter.MoneyMinus(gameRecord.we) + " coin";
             if (m_WinScoreText != null)
                 m_WinScoreText.text = strValue;
             if (m_WinScoreTextV != null)
@@ -171,11 +171,11 @@ namespace Game19
                     // Gives the win as a multiple of the shown bet, e.g. te 500 with iGold 25
                     // gives 20. A bet under 10 makes iGold 0, and this division then throws.
                     int iCar = redBody.te / iGold;
-                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().btp(LocKeysGame19.KEY_GAME19_RECORDS_BASEGAME_WIN), iGold, iCar, redBody.te));
+                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysGame19.KEY_GAME19_RECORDS_BASEGAME_WIN), iGold, iCar, redBody.te));
                 }
                 else
                 {
-                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().btn(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));
+                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));
                 }
                 strValue = sb.ToString();
 

@@ -384,7 +384,7 @@ namespace Game19
         /// </summary>
         internal void EnterGame()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayMusic(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_BGINGAME), true);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_BGINGAME), true);
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.BindButtonListeners();
             if (m_GameButtonScpV != null)
@@ -542,7 +542,7 @@ namespace Game19
         }
         private void _Callback_ProcessBroadChangBetCommand(SC_SUBS_BROAD_CHANGE_BET oBroadChangeBet)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_BETCHANGE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_BETCHANGE));
             // The server sends bets scaled by ten; 25 becomes 2.5.
             _iBetCount = oBroadChangeBet.bet / 10f;
             m_GameTextScp.SetOneBetValue(_iBetCount, _iLineCount);
@@ -626,7 +626,7 @@ namespace Game19
                 m_PlayerInfoScp.InitializePlayerInfo(CMD_ROOM_ENTER_TryRevert.memberlist[0].icon, CMD_ROOM_ENTER_TryRevert.memberlist[0].jetton, CMD_ROOM_ENTER_TryRevert.memberlist[0].name);
                 // Only the first member in the list is the player at this table; if that is not
                 // the local user, this client only watches.
-                if (CMD_ROOM_ENTER_TryRevert.memberlist[0].id.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetLocalUser().id) != 0)
+                if (CMD_ROOM_ENTER_TryRevert.memberlist[0].id.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().id) != 0)
                 {
                     _bIsMyPlayNow = false; //中途进入的非自己
                 }
@@ -668,14 +668,14 @@ namespace Game19
             // The last sub-message is replayed with force on, so a round that was in progress is
             // shown again after reconnect.
             _CallBack_ProcessGameMessageCommand(jbPrivateData.lastSubMessage); 
-            GameObject objTips = PageManager.CreatePage(PageManager.TipsPagePath(), false);
+            GameObject objTips = PageManager.OpenPage(PageManager.TipsPagePath(), false);
             if (objTips != null)
             {
                 UITipsPage aTipsPage = objTips.GetComponent<UITipsPage>();
                 if (aTipsPage != null)
                 {
-                    string sTips = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetLocalizedText(Game17TextKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomMultiplier);
-                    aTipsPage.ShowFixMsg(sTips, 2f);
+                    string sTips = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomMultiplier);
+                    aTipsPage.ShowTips(sTips, 2f);
                 }
             }
         }
@@ -693,7 +693,7 @@ namespace Game19
                 return;
             }
 
-            m_RuleRoot = PageManager.CreateGamePage(PageManager.Game19RulePagePrefab,
+            m_RuleRoot = PageManager.OpenPage(PageManager.Game19RulePagePrefab,
                 PlayerPrefKeys.GameTypeKeys.SuperDragon.ToString());
 
             if (m_RuleRoot != null)
@@ -733,11 +733,11 @@ namespace Game19
             }
             else
             {
-                _gTuichuBox = PageManager.CreatePage(PageManager.MessageBoxPageAltPath(), false);
+                _gTuichuBox = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
                 UIMessageBoxPage messageboxCtrl = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (messageboxCtrl != null)
                 {
-                    messageboxCtrl.ShowMessageBoxContent(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_BACKPAGE_BACK_MAKESURE), _cbMessageForUI_OnBackMessageBox);
+                    messageboxCtrl.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_BACKPAGE_BACK_MAKESURE), _cbMessageForUI_OnBackMessageBox);
                 }
             }
         }
@@ -748,7 +748,7 @@ namespace Game19
         /// <param name="eButtonType"></param>
         void _cbMessageForUI_OnBackMessageBox(MessageBoxResult eButtonType)
         {
-            if (eButtonType == MessageBoxResult.enMessageBoxButtonType_OK)
+            if (eButtonType == MessageBoxResult.enButton_OK)
             {
                 BackToLobby();
             }
@@ -764,10 +764,10 @@ namespace Game19
         /// </summary>
         internal void BackToLobby()
         {
-            LMMonoSingleton<GameManager>.GetInstance().SetWillCloseGameID(FunctionPage.enFunc_SuperDragon);
+            LMMonoSingleton<GameManager>.GetInstance().SetFunctionPage(FunctionPage.enFunc_SuperDragon);
             // The net-tips page stays up until the server answers the leave request;
             // _CallBack_ProcessExit closes it.
-            PageManager.CreatePage(PageManager.NetTipsPagePrefab, false);
+            PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
 
             string sPackage = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY()
             {
@@ -786,7 +786,7 @@ namespace Game19
             if (StateManager.GetLastStateName() == "CStateGame")
             {
                 StateManager.SwitchState("CStateHome", false);
-                LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(GameManager.GetKickReasonText(_sKnickReason));
+                LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(GameManager.GetServerLocTextByContent(_sKnickReason));
             }
         }
 
@@ -833,7 +833,7 @@ namespace Game19
 
         IEnumerator _Do_PlayCoinFly()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_COINFLY));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_COINFLY));
             yield return new WaitForSeconds(0.5f);
             if (m_FrameAniScp != null)
             {
@@ -957,7 +957,7 @@ namespace Game19
         /// <param name="a_oMess"></param>
         private void _CallBack_ProcessExit(SC_SUBS_LEAVE a_oMess)
         {
-            if (a_oMess.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetLocalUser().id) != 0)
+            if (a_oMess.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().id) != 0)
             {
                 // A leave from another player frees the seat, so this client takes over as the
                 // player with empty totals.
@@ -978,7 +978,7 @@ namespace Game19
                 // balance is then kept.
                 if (a_oMess.jetton > -999999999)
                 {
-                    LMMonoSingleton<LoginManager>.GetInstance().RefreshBalance(a_oMess.jetton);
+                    LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(a_oMess.jetton);
                 }
                 _sKnickReason = a_oMess.reason;
                 // A watcher leaves at once. A player whose reels still turn leaves after they stop
@@ -1004,7 +1004,7 @@ namespace Game19
             }
             else
             {
-                GameManager.ShowGameTips(a_oMess.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+                GameManager.ShowErrorTips(a_oMess.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
             }
         }
 
@@ -1035,7 +1035,7 @@ namespace Game19
             /// 有奖励音效
             if (I_TotalWinScore > 0)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_WINCHANGE));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_WINCHANGE));
             }
             // The win arrives scaled by the room multiplier and is shown in base units; with
             // multiplier 2, 400 shows as 200.
@@ -1290,7 +1290,7 @@ namespace Game19
                 else
                 {
                     /// 金币不足
-                    ShowTipText(LMMonoSingleton<LocManager>.GetInstance().GetLocalizedText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    ShowTipText(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 }
 
                 return false;
@@ -1718,12 +1718,12 @@ namespace Game19
 
             if (loop)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayLoop(
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySync(
                  LMMonoSingleton<LocManager>.GetInstance().GetSoundName(type));
             }
             else
             {
-                LMMonoSingleton<SoundManager>.GetInstance().Play(
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
                  LMMonoSingleton<LocManager>.GetInstance().GetSoundName(type));
             }
         }
@@ -1741,7 +1741,7 @@ namespace Game19
             // range, plays nothing.
             if (int.TryParse(a_sLevel, out iLevel) && 0 <= iLevel && iLevel <= 4)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().Play(
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
                     LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_WINBIG));
             }
         }
@@ -1775,13 +1775,13 @@ namespace Game19
         /// <param name="mess"></param>
         internal void ShowTipText(string mess)
         {
-            GameObject aErr = PageManager.CreatePage(PageManager.TipsPagePath(), false);
+            GameObject aErr = PageManager.OpenPage(PageManager.TipsPagePath(), false);
             if (aErr != null)
             {
                 UITipsPage aTipsPage = aErr.GetComponent<UITipsPage>();
                 if (aTipsPage != null)
                 {
-                    aTipsPage.ShowFixMsg(mess, 1.0f);
+                    aTipsPage.ShowTips(mess, 1.0f);
                 }
             }
         }
@@ -1986,7 +1986,7 @@ namespace Game19
             {
                 _bIsAuto = true;
                 _iAutoTimes = a_iAutoTimes;
-                Debug.Log(PlayerPrefKeys.FormatLog(4, "change auto bool to true" + _iAutoTimes));
+                Debug.Log(PlayerPrefKeys.ColorizeText(4, "change auto bool to true" + _iAutoTimes));
             }
         }
         #endregion

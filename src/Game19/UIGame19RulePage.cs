@@ -64,7 +64,7 @@ namespace Game19
 
         private void OnClose_UIGame19RulePage()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudio(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SuperDragonEvent.SUPERDRAGON_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             UIGame19Root.Instance().CloseRulePage();
         }
 

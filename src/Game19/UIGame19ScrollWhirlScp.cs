@@ -1250,7 +1250,7 @@ namespace Game19
             }
             catch (Exception e)
             {
-                Debug.Log(PlayerPrefKeys.bdy(4, string.Concat(new object[] { e.Message, " ", i, " ", scroll.name })));
+                Debug.Log(PlayerPrefKeys.ColorizeText(4, string.Concat(new object[] { e.Message, " ", i, " ", scroll.name })));
             }
         }
 

@@ -87,12 +87,12 @@ namespace Game19
         internal void Init(UIGame19Root _game17Root)
         {
             this._game17Root = _game17Root;
-            _spinTopDes = LMMonoSingleton<LocManager>.GetInstance().GetString(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN);
-            _spinBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetString(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
-            _spinBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetString(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
-            _stopTopDes = LMMonoSingleton<LocManager>.GetInstance().GetString(Game17TextKey.KEY_EVROLIA_BUTTON_STOP);
-            _stopBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetString(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_SORT);
-            _stopBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetString(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_LONG);
+            _spinTopDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN);
+            _spinBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
+            _spinBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
+            _stopTopDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP);
+            _stopBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_SORT);
+            _stopBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_LONG);
             _enClickStatus = ClickState.SortStatus;
             // On the first call the field is still None, so this always passes the equality guard
             // and draws the spin UI.
@@ -106,12 +106,12 @@ namespace Game19
         internal void InitFromRoot(UIGame19Root _game17Root)
         {
             this._game17Root = _game17Root;
-            _spinTopDes = LMMonoSingleton<LocManager>.GetInstance().GetString(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN);
-            _spinBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetString(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
-            _spinBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetString(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
-            _stopTopDes = LMMonoSingleton<LocManager>.GetInstance().GetString(Game17TextKey.KEY_EVROLIA_BUTTON_STOP);
-            _stopBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetString(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_SORT);
-            _stopBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetString(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_LONG);
+            _spinTopDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN);
+            _spinBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
+            _spinBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
+            _stopTopDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP);
+            _stopBotSortDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_SORT);
+            _stopBotLongDes = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_LONG);
             _enClickStatus = ClickState.SortStatus;
             ApplyButtonState(ButtonState.Defalut);
             SetButtonImageStatus(false);
@@ -161,7 +161,7 @@ namespace Game19
         }
         private void OnClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(SuperDragonEvent.SUPERDRAGON_SPINCLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_SPINCLICK));
             // Each long press flips between the short and long click states, which is auto-spin
             // off or on. The root is told the new state.
             if (_enClickStatus == ClickState.SortStatus)
@@ -186,7 +186,7 @@ namespace Game19
             {
                 return;
             }
-            LMMonoSingleton<SoundManager>.GetInstance().Play(LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(SuperDragonEvent.SUPERDRAGON_SPINCLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_SPINCLICK));
             if (_game17Root != null)
             {
                 _game17Root.HandleSpinButtonState();

@@ -112,7 +112,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
                                                     winValue).OnComplete(delegate {
                 // The count-up may end on an intermediate format, so the exact win is written here
                 // in coin format before the pulse starts.
-                m_FreeGameTotalWinText.text = CoinFormatter.bdn(winValue);
+                m_FreeGameTotalWinText.text = CoinFormatter.MoneyMinus(winValue);
                 // Pulses the text by a factor of 1.5 after the final value is written. When the
                 // pulse ends, both tweens are taken out of the list.
                 tweener2 = UiTweenHelpers.PulseTextScaleBy(m_FreeGameTotalWinText, 1.5f).OnComplete(delegate {
@@ -140,7 +140,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
             tweener = UiTweenHelpers.TweenTextCount(m_FreeGameTotalWinTextV,
                                                     0L,
                                                     winValue).OnComplete(delegate {
-                m_FreeGameTotalWinTextV.text = CoinFormatter.bdn(winValue);
+                m_FreeGameTotalWinTextV.text = CoinFormatter.MoneyMinus(winValue);
                 tweener2 = UiTweenHelpers.PulseTextScaleBy(m_FreeGameTotalWinTextV, 1.5f).OnComplete(delegate {
                     if (_tweenerLst.Contains(tweener)) {
                         _tweenerLst.Remove(tweener);
@@ -161,7 +161,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
 
     internal void SetTotalBet(long totalBet) {
         if (m_GameTotalBetText) {
-            m_GameTotalBetText.text = CoinFormatter.bdn(totalBet);
+            m_GameTotalBetText.text = CoinFormatter.MoneyMinus(totalBet);
         }
 
         if (m_GameTotalBetTextV) {
@@ -191,7 +191,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
             tweener = UiTweenHelpers.TweenTextCount(m_FreeGameTotalWinText,
                                                     0L,
                                                     winValue).OnComplete(delegate {
-                m_FreeGameTotalWinText.text = CoinFormatter.bdn(winValue);
+                m_FreeGameTotalWinText.text = CoinFormatter.MoneyMinus(winValue);
                 tweener2 = UiTweenHelpers.PulseTextScaleBy(m_FreeGameTotalWinText, 1.5f).OnComplete(delegate {
                     if (_tweenerLst.Contains(tweener)) {
                         _tweenerLst.Remove(tweener);
@@ -215,7 +215,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
             tweener = UiTweenHelpers.TweenTextCount(m_FreeGameTotalWinTextV,
                                                     0L,
                                                     winValue).OnComplete(delegate {
-                m_FreeGameTotalWinTextV.text = CoinFormatter.bdn(winValue);
+                m_FreeGameTotalWinTextV.text = CoinFormatter.MoneyMinus(winValue);
                 tweener2 = UiTweenHelpers.PulseTextScaleBy(m_FreeGameTotalWinTextV, 1.5f).OnComplete(delegate {
                     if (_tweenerLst.Contains(tweener)) {
                         _tweenerLst.Remove(tweener);
@@ -249,7 +249,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
 
     internal void SetTotalWin(long totalWin) {
         if (m_GameTotalWinText) {
-            m_GameTotalWinText.text = CoinFormatter.bdn(totalWin);
+            m_GameTotalWinText.text = CoinFormatter.MoneyMinus(totalWin);
         }
 
         if (m_GameTotalWinTextV) {
@@ -323,7 +323,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
 
     internal void SetTotalBetText(long totalBet) {
         if (m_GameTotalBetText) {
-            m_GameTotalBetText.text = CoinFormatter.bdn(totalBet);
+            m_GameTotalBetText.text = CoinFormatter.MoneyMinus(totalBet);
         }
 
         if (m_GameTotalBetTextV) {
@@ -403,7 +403,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
 
     internal void SetTotalWinValue(long totalWin) {
         if (m_GameTotalWinText) {
-            m_GameTotalWinText.text = CoinFormatter.bdn(totalWin);
+            m_GameTotalWinText.text = CoinFormatter.MoneyMinus(totalWin);
         }
 
         if (m_GameTotalWinTextV) {
@@ -451,7 +451,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
                                                     false).OnComplete(delegate {
                 // Once the count finishes, the text is set to the exact formatted value, so the
                 // field ends on the same text SetTotalWin would write.
-                m_GameTotalWinText.text = CoinFormatter.bdn(num);
+                m_GameTotalWinText.text = CoinFormatter.MoneyMinus(num);
                 _tweenerLst.Remove(tweener);
             }).SetDelay(delay);
 
@@ -463,7 +463,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
                                                      result,
                                                      num,
                                                      false).OnComplete(delegate {
-                m_GameTotalWinTextV.text = CoinFormatter.bdn(num);
+                m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(num);
                 _tweenerLst.Remove(tweener2);
             }).SetDelay(delay);
 
@@ -483,7 +483,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
                                                     result,
                                                     num,
                                                     false).OnComplete(delegate {
-                m_GameTotalWinText.text = CoinFormatter.bdn(num);
+                m_GameTotalWinText.text = CoinFormatter.MoneyMinus(num);
                 _tweenerLst.Remove(tweener);
             }).SetDelay(delay);
 
@@ -493,7 +493,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
                                                      result,
                                                      num,
                                                      false).OnComplete(delegate {
-                m_GameTotalWinTextV.text = CoinFormatter.bdn(num);
+                m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(num);
                 _tweenerLst.Remove(tweener2);
             }).SetDelay(delay);
 

@@ -87,12 +87,12 @@ namespace Game19
 
             if (!string.IsNullOrEmpty(SC_body.willShowMessage))
             {
-                UnityEngine.GameObject oTips = PageManager.bas(PageManager.TipsPagePath(), false);
+                UnityEngine.GameObject oTips = PageManager.OpenPage(PageManager.TipsPagePath(), false);
                 if (oTips != null)
                 {
                     UITipsPage Page = oTips.GetComponent<UITipsPage>();
                     if (Page)
-                        Page.showPageHints(SC_body.willShowMessage, 2f);
+                        Page.ShowTips(SC_body.willShowMessage, 2f);
                 }
             }
         }

@@ -34,11 +34,11 @@ namespace Game20
 			// locType.
 			if (locID > 0)
 			{
-				tmpS = LMMonoSingleton<LocManager>.GetInstance().bto((Game20TextKey)locID);
+				tmpS = LMMonoSingleton<LocManager>.GetInstance().GetText((Game20TextKey)locID);
 			}
 			else
 			{
-				tmpS = LMMonoSingleton<LocManager>.GetInstance().bto(locType);
+				tmpS = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
 			}
 
 			if (tmpS != null && tmpS.Length > 0)

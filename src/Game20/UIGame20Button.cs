@@ -64,7 +64,7 @@ namespace Game20
                 }
 
                 // The sound plays before the toggle, so it sounds for both opening and closing.
-                LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
 
                 if (m_BetRootGo.activeSelf)
                 {
@@ -96,8 +96,8 @@ namespace Game20
             }
             if(m_BankButton != null)
             {
-                m_BankButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().showBank());
-                m_BankButton.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().HideBankBtn);
+                m_BankButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().CanShowCashier());
+                m_BankButton.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().IsExtendedSkin());
 
                 m_BankButton.onClick.AddListener(onBankButtonClick);
             }
@@ -175,7 +175,7 @@ namespace Game20
 
         private void onMenuButtonClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             UIGame20Root.Instance().turnOnMenu();
         }
 
@@ -183,7 +183,7 @@ namespace Game20
         {
             if (UIGame20Root.Instance().clickHoldIcon(p))
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             }
         }
 
@@ -217,7 +217,7 @@ namespace Game20
         /// </summary>
         private void onRefreshGameUIClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             UIGame20Root.Instance().onTurnOnRefresh();
         }
 
@@ -443,7 +443,7 @@ namespace Game20
             // the root accepts the change.
             if (UIGame20Root.Instance().changeBetMenu(p))
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             }
         }
 
@@ -472,7 +472,7 @@ namespace Game20
 
         private void onQuitGameButtonClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             UIGame20Root.Instance().onTurnOnExit();
         }
 
@@ -484,7 +484,7 @@ namespace Game20
             // Spin sound plays only when the root actually starts the reels.
             if (UIGame20Root.Instance().rotateReel())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK_SPIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK_SPIN));
             }
         }
 
@@ -497,7 +497,7 @@ namespace Game20
             // Sound only when the root accepts the hold change for index p.
             if (UIGame20Root.Instance().refreshholdState(p, false))
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             }
         }
 
@@ -536,7 +536,7 @@ namespace Game20
 
         private void onRestoreNormalButtonClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             UIGame20Root.Instance().onRestoreNormal();
         }
 
@@ -582,7 +582,7 @@ namespace Game20
 
         private void onTurnOnRuleClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             UIGame20Root.Instance().onTurnOnRule();
         }
 
@@ -692,7 +692,7 @@ namespace Game20
 
         private void onBankButtonClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             GameHelpers.OpenBankPage(true);
         }
         /// <summary>
@@ -701,13 +701,13 @@ namespace Game20
         /// <param name="p">倍率点击的</param>
         private void onClickMenuIndexButton(int p)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             UIGame20Root.Instance().onChangeBetMenu(p);
         }
 
         private void OnBtnEventMenu()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             UIGame20Root.Instance().onMenuButton();
         }
 
@@ -736,7 +736,7 @@ namespace Game20
             // Sound and skip both happen only when the root allows skipping.
             if (UIGame20Root.Instance().canSkipAni())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
                 UIGame20Root.Instance().onSkipAni();
             }
         }
@@ -745,7 +745,7 @@ namespace Game20
         {
             if (UIGame20Root.Instance().canSkipAni())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayShortSFX(LMMonoSingleton<LocManager>.GetInstance().Get(bl.SDDELUXE_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
                 UIGame20Root.Instance().onSkipFreeAni();
             }
         }

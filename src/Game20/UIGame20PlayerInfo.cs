@@ -101,7 +101,7 @@ namespace Game20
             // nothing.
             if (chipsTotalCount > 0)
             {
-                SoundManager.GetInstance().PlaySfx(LocManager.GetInstance().ReadString(AudioKeys.FIVEDRAGON_CREDIT_WIN));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_CREDIT_WIN));
 
                 _curChipsCount += chipsTotalCount;
                 JumpUpdatePlayerChips();
@@ -116,7 +116,7 @@ namespace Game20
             // on-screen figure stays stale until RefreshChipsText or another refresh runs.
             if (chipsTotalCount > 0)
             {
-                SoundManager.GetInstance().PlaySfx(LocManager.GetInstance().ReadString(AudioKeys.FIVEDRAGON_CREDIT_WIN));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_CREDIT_WIN));
 
                 _curChipsCount += chipsTotalCount;
             }
@@ -129,7 +129,7 @@ namespace Game20
             // Zero or negative amounts are ignored: no sound and no balance change.
             if (chipsTotalCount > 0)
             {
-                SoundManager.GetInstance().PlaySfx(LocManager.GetInstance().ReadString(AudioKeys.FIVEDRAGON_CREDIT_CHANGE));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_CREDIT_CHANGE));
 
                 _curChipsCount = (_curChipsCount - chipsTotalCount);
                 // Clamp at zero so a deduction larger than the balance does not go negative, e.g.
@@ -270,12 +270,12 @@ namespace Game20
             if (_textJumpTweener != null)
                 _textJumpTweener.Kill();
             //千分符格式 没有动画直接设置
-            if (m_PlayerChipsText != null) { m_PlayerChipsText.text = CoinFormatter.ThousandFormat(_chipsCountForShow); }
+            if (m_PlayerChipsText != null) { m_PlayerChipsText.text = CoinFormatter.MoneyMinus(_chipsCountForShow); }
 
             //竖版
             if (_textJumpTweenerV != null)
                 _textJumpTweenerV.Kill();
-            if (m_PlayerChipsTextV != null) { m_PlayerChipsTextV.text = CoinFormatter.ThousandFormat(_chipsCountForShow); }
+            if (m_PlayerChipsTextV != null) { m_PlayerChipsTextV.text = CoinFormatter.MoneyMinus(_chipsCountForShow); }
         }
 
         //有跳转效果的更新单一玩家筹码信息
@@ -312,13 +312,13 @@ namespace Game20
             _textJumpTweener = null;
             // Write the exact formatted value at the end, so the text matches _chipsCountForShow
             // whatever the tween's last frame showed.
-            m_PlayerChipsText.text = CoinFormatter.ThousandFormat(_chipsCountForShow);
+            m_PlayerChipsText.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
         }
 
         void JumpOverCallBackForV()
         {
             _textJumpTweenerV = null;
-            m_PlayerChipsTextV.text = CoinFormatter.ThousandFormat(_chipsCountForShow);
+            m_PlayerChipsTextV.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
         }
 
         //更新玩家头像

@@ -237,7 +237,7 @@ namespace Game20
                 m_UniqueIdTextV.text = periode.ToString();
             }
 
-            string playerId = PlayerPrefKeys.UIDToString(grocode.gi);
+            string playerId = PlayerPrefKeys.GetLocalizedGameName(grocode.gi);
             if (m_GameIdText!=null)
             {
                 m_GameIdText.text = playerId;
@@ -265,7 +265,7 @@ namespace Game20
                 m_EndBalanceTextV.text = balance.ToString();
             }
 
-            playerId = CoinFormatter.ChangeGoldCoinStringUnit(grocode.we) + " coin";
+            playerId = CoinFormatter.MoneyMinus(grocode.we) + " coin";
             
             if (m_WinScoreText!=null)
             {
@@ -309,12 +309,12 @@ namespace Game20
                 {
                     // Win multiple of the shown bet. For example, te 250 with perBet 50 gives 5.
                     int mult = rec.te / perBet;
-                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(Game20TextKey.KEY_GAME20_RECORDS_BASEGAME_WIN), perBet, mult, rec.te));
+                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game20TextKey.KEY_GAME20_RECORDS_BASEGAME_WIN), perBet, mult, rec.te));
                 }
                 else
                 {
                     // A round with no win uses the Lorvivio loss text with 0 filled in.
-                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS),0));
+                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS),0));
                 }
                 playerId = sb.ToString();
                 if (m_GameWinText != null)

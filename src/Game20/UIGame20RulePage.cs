@@ -116,8 +116,8 @@ namespace Game20
     /// 按鈕操作
     private void RuleEvent_OnClick_CloseButton()
     {
-      LMMonoSingleton<SoundManager>.GetInstance().PlaySE(
-        LMMonoSingleton<LocManager>.GetInstance().GetSoundPath(SE.SDDELUXE_CLICK));
+      LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
+        LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
 
       UIGame20Root.GetInstance().DoCloseRulePage();
     }

@@ -175,14 +175,14 @@ namespace Game20
                 return;
             LMMonoSingleton<SoundManager>.GetInstance()
                 .PlaySound(LMMonoSingleton<LocManager>.GetInstance()
-                    .GetAudio(AudioKeys.SDDELUXE_CLICK_SPIN));
+                    .GetSoundName(SE.SDDELUXE_CLICK_SPIN));
             if (_game17Root != null) _game17Root.OnSpinButtonClick();
         }
 
         private void ToggleClickStatus()
         {
             LMMonoSingleton<SoundManager>.GetInstance()
-                .PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudio(AudioKeys.SDDELUXE_CLICK_SPIN));
+                .PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK_SPIN));
             if (_enClickStatus == ClickStatus.SortStatus)
                 _enClickStatus = ClickStatus.LongStatus;
             else
@@ -279,7 +279,7 @@ namespace Game20
             }
             else
             {
-                Debug.Log(PlayerPrefKeys.GetString(4, "on point down  but can't do"));
+                Debug.Log(PlayerPrefKeys.ColorizeText(4, "on point down  but can't do"));
             }
         }
 

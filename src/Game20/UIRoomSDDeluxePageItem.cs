@@ -165,7 +165,7 @@ namespace Game20
         private void OnPlayButtonClick()
         {
             UnityEngine.MonoBehaviour.print("enter room : " + base.name);
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btu(SoundKeys.SevenPoker_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_CLICK));
             if (this.onRoomEnterClick != null)
             {
                 // Passes the room id, not the row index; it stays 0 until UpdateRoom or SetRoom

@@ -79,8 +79,8 @@ namespace Game5
 
         private void __OnClickMBTN2()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayShortSoundClip(LMMonoSingleton<LocManager>.GetInstance().GedraviVelAudioKey(SoundIds2.DOMINO_CLICK));
-            AccountBaseInfo userData = LMMonoSingleton<LoginManager>.GetInstance().GetUserData();
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
+            AccountBaseInfo userData = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
             if (userData != null)
             {
                 long money = userData.coin;
@@ -97,8 +97,8 @@ namespace Game5
 
         private void __OnClickMBTN3()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayShortSoundClip(LMMonoSingleton<LocManager>.GetInstance().GedraviVelAudioKey(SoundIds2.DOMINO_CLICK));
-            AccountBaseInfo userData = LMMonoSingleton<LoginManager>.GetInstance().GetUserData();
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
+            AccountBaseInfo userData = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
             if (userData != null)
             {
                 long money = userData.coin;
@@ -147,9 +147,9 @@ namespace Game5
             mBuyJackpotMoney1 = value1;
             mBuyJackpotMoney2 = value2;
             mBuyJackpotMoney3 = value3;
-            m500Text.text = CoinFormatter.FormatCoins(value1, 1);
-            m1000Text.text = CoinFormatter.FormatCoins(value2, 1);
-            m2000Text.text = CoinFormatter.FormatCoins(value3, 1);
+            m500Text.text = CoinFormatter.ConvertNumToShortNum(value1, 1);
+            m1000Text.text = CoinFormatter.ConvertNumToShortNum(value2, 1);
+            m2000Text.text = CoinFormatter.ConvertNumToShortNum(value3, 1);
 
             // A slot whose amount is zero or less has its button hidden. Nothing here shows the
             // button again, so a later call with a positive amount leaves it hidden.
@@ -177,21 +177,21 @@ namespace Game5
 
         private void __ShowTipsInfo(string content)
         {
-            GameObject _objAck = PageManager.OpenGo(PageManager.TipsPagePath(), false);
+            GameObject _objAck = PageManager.OpenPage(PageManager.TipsPagePath(), false);
             if (_objAck != null)
             {
                 UITipsPage _tipsScript = _objAck.GetComponent<UITipsPage>();
                 if (_tipsScript != null)
                 {
-                    _tipsScript.ViewTips(content, 1f);
+                    _tipsScript.ShowTips(content, 1f);
                 }
             }
         }
 
         private void __OnClickMBTN1()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayShortSoundClip(LMMonoSingleton<LocManager>.GetInstance().GedraviVelAudioKey(SoundIds2.DOMINO_CLICK));
-            AccountBaseInfo userData = LMMonoSingleton<LoginManager>.GetInstance().GetUserData();
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
+            AccountBaseInfo userData = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
             if (userData != null)
             {
                 long money = userData.coin;
@@ -271,9 +271,9 @@ namespace Game5
             mBuyJackpotMoney1 = value1;
             mBuyJackpotMoney2 = value2;
             mBuyJackpotMoney3 = value3;
-            m500Text.text = CoinFormatter.FormatCoins(value1, 1);
-            m1000Text.text = CoinFormatter.FormatCoins(value2, 1);
-            m2000Text.text = CoinFormatter.FormatCoins(value3, 1);
+            m500Text.text = CoinFormatter.ConvertNumToShortNum(value1, 1);
+            m1000Text.text = CoinFormatter.ConvertNumToShortNum(value2, 1);
+            m2000Text.text = CoinFormatter.ConvertNumToShortNum(value3, 1);
 
             // Same one-way hiding as in SetJackpotMoney.
             if (value1 <= 0)

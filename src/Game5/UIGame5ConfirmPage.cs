@@ -264,7 +264,7 @@ namespace Game5
                 mIsBet = false;
                 mCheckButton.gameObject.SetActive(false);
                 mCallButton.gameObject.SetActive(true);
-                mCallText.text = CoinFormatter.bds(noticeBet.callValue);
+                mCallText.text = CoinFormatter.MoneyMinus(noticeBet.callValue);
                 mCallValue = noticeBet.callValue;
 
                 
@@ -287,9 +287,9 @@ namespace Game5
             }
             // These labels show 90/70/40% of the cap. The cap goes through float and is cast to
             // int, so large stacks lose precision or overflow the int.
-            mNumPercent9.text = CoinFormatter.bdr((int)(mMaxRaiseValue * 0.9f));
-            mNumPercent7.text = CoinFormatter.bdr((int)(mMaxRaiseValue * 0.7f));
-            mNumPercent4.text = CoinFormatter.bdr((int)(mMaxRaiseValue * 0.4f));
+            mNumPercent9.text = CoinFormatter.MoneyMinus((int)(mMaxRaiseValue * 0.9f));
+            mNumPercent7.text = CoinFormatter.MoneyMinus((int)(mMaxRaiseValue * 0.7f));
+            mNumPercent4.text = CoinFormatter.MoneyMinus((int)(mMaxRaiseValue * 0.4f));
             SetPotButtonState(noticeBet.bCanPot5, mFivePotButton);
             SetPotButtonState(noticeBet.bCanPot3, mThreePotButton);
             SetPotButtonState(noticeBet.bCanPot1, mOnePotButton);
@@ -364,18 +364,18 @@ namespace Game5
 
         private void OnCallClick()
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             LMMonoSingleton<LobbyManager>.GetInstance().SendDominoBet((int)UIGame5Root.BUTTON_OPERATE_TYPE.Call, mCallValue); // 跟注
             AnimateBarIn();
         }
 
         private void OnThreePotClick()
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             // The chip sound plays only when the pot multiple changes the current value.
             if (mConfirmValue != mNoticeBet.iPot*3)
             {
-                SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_DRAGE_CHIPS));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_DRAGE_CHIPS));
             }
             SetConfirmValue(mNoticeBet.iPot*3);
         }
@@ -387,14 +387,14 @@ namespace Game5
 
         private void OnFoldClick()
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             LMMonoSingleton<LobbyManager>.GetInstance().SendDominoBet((int)UIGame5Root.BUTTON_OPERATE_TYPE.Fold, 0); // 弃牌
             AnimateBarIn();
         }
 
         private void OnCheckClick()
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             LMMonoSingleton<LobbyManager>.GetInstance().SendDominoBet((int)UIGame5Root.BUTTON_OPERATE_TYPE.Check, 0); // 过牌
             AnimateBarIn();
         }
@@ -425,7 +425,7 @@ namespace Game5
                 mIsBet = false;
                 mCheckButton.gameObject.SetActive(false);
                 mCallButton.gameObject.SetActive(true);
-                mCallText.text = CoinFormatter.bds(noticeBet.callValue);
+                mCallText.text = CoinFormatter.MoneyMinus(noticeBet.callValue);
                 mCallValue = noticeBet.callValue;
                 
                 mLessRaiseValue = noticeBet.iCurTurnMaxJetton + noticeBet.iRaiseLeast;
@@ -440,9 +440,9 @@ namespace Game5
                 mLessRaiseValue = noticeBet.iRaiseLeast;
                 mConfirmValue = noticeBet.iRaiseLeast;
             }
-            mNumPercent9.text = CoinFormatter.bdr((int)(mMaxRaiseValue * 0.9f));
-            mNumPercent7.text = CoinFormatter.bdr((int)(mMaxRaiseValue * 0.7f));
-            mNumPercent4.text = CoinFormatter.bdr((int)(mMaxRaiseValue * 0.4f));
+            mNumPercent9.text = CoinFormatter.MoneyMinus((int)(mMaxRaiseValue * 0.9f));
+            mNumPercent7.text = CoinFormatter.MoneyMinus((int)(mMaxRaiseValue * 0.7f));
+            mNumPercent4.text = CoinFormatter.MoneyMinus((int)(mMaxRaiseValue * 0.4f));
             SetPotButtonState(noticeBet.bCanPot5, mFivePotButton);
             SetPotButtonState(noticeBet.bCanPot3, mThreePotButton);
             SetPotButtonState(noticeBet.bCanPot1, mOnePotButton);
@@ -479,10 +479,10 @@ namespace Game5
         //5
         private void OnFivePotClick()
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot * 5)
             {
-                SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_DRAGE_CHIPS));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_DRAGE_CHIPS));
             }
             SetConfirmValue(mNoticeBet.iPot*5);
         }
@@ -516,7 +516,7 @@ namespace Game5
 
         private void OnAllInClick()
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             // All-in sets the raise to the cap; it is sent only when Confirm is pressed.
             SetConfirmValue(mMaxRaiseValue);
         }
@@ -536,17 +536,17 @@ namespace Game5
         //1
         private void OnOnePotClick()
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot)
             {
-                SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_DRAGE_CHIPS));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_DRAGE_CHIPS));
             }
             SetConfirmValue(mNoticeBet.iPot);
         }
 
         private void OnConfirmClick()
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             int buttonType = 0;
             if (mNoticeBet.bShowBet)
             {
@@ -603,13 +603,13 @@ namespace Game5
             }
             if (mTotalText != null)
             {
-                mTotalText.text = CoinFormatter.bdn(value);
+                mTotalText.text = CoinFormatter.MoneyMinus(value);
             }
             ResizeTotalText();
 
             if (mConfirmValue != value)
             {
-                SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_DRAGE_CHIPS));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_DRAGE_CHIPS));
             }
 
             mConfirmValue = value;
@@ -637,7 +637,7 @@ namespace Game5
             ShowSliderSegments((float)(ratio));
             if (mTotalText != null)
             {
-                mTotalText.text = CoinFormatter.bdn(value);
+                mTotalText.text = CoinFormatter.MoneyMinus(value);
             }
 
             ResizeTotalText();

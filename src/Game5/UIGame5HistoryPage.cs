@@ -165,7 +165,7 @@ namespace Game5
             GlobalEventNotify.GetInstance().RemoveEventListener(EventHistoryRecord, OnGameInfoHistoryRecordBack);
             GlobalEventNotify.GetInstance().AddEventListener(EventHistoryRecord, OnGameInfoHistoryRecordBack);
             //弹loading页面
-            PageManager.bas(PageManager.NetTipsPagePrefab, false);
+            PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
             // 创建历史记录请求协议体
             var queryGameHistory = new ClientProto.CS_CMD_QUERY_GAMEHISTORY()
             {
@@ -198,7 +198,7 @@ namespace Game5
             GlobalEventNotify.GetInstance().RemoveEventListener(EventHistoryRecord, OnGameInfoHistoryRecordBack);
             GlobalEventNotify.GetInstance().AddEventListener(EventHistoryRecord, OnGameInfoHistoryRecordBack);
             //弹loading页面
-            PageManager.bas(PageManager.NetTipsPagePrefab, false);
+            PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
             //创建历史记录请求协议体
             var queryGameHistory = new ClientProto.CS_CMD_QUERY_GAMEHISTORY()
             {
@@ -216,19 +216,19 @@ namespace Game5
             switch (type)
             {
                 case RoomType.enRoomType_Smallest:
-                    strRoomType = LocManager.GetInstance().btb(LocKeys.KEY_ROOMLIST_TAP_SAMLLEST);
+                    strRoomType = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_SAMLLEST);
                     break;
                 case RoomType.enRoomType_Small:
-                    strRoomType = LocManager.GetInstance().btb(LocKeys.KEY_ROOMLIST_TAP_SAMLL);
+                    strRoomType = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_SAMLL);
                     break;
                 case RoomType.enRoomType_Medium:
-                    strRoomType = LocManager.GetInstance().btb(LocKeys.KEY_ROOMLIST_TAP_MEDIUM);
+                    strRoomType = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_MEDIUM);
                     break;
                 case RoomType.enRoomType_Large:
-                    strRoomType = LocManager.GetInstance().btb(LocKeys.KEY_ROOMLIST_TAP_LARGE);
+                    strRoomType = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_LARGE);
                     break;
                 case RoomType.enRoomType_VIP:
-                    strRoomType = LocManager.GetInstance().btb(LocKeys.KEY_ROOMLIST_TAP_VIP);
+                    strRoomType = LocManager.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_VIP);
                     break;
             }
             return strRoomType;
@@ -307,7 +307,7 @@ namespace Game5
         private void UI_CloseButtonClick()
         {
             Debug.Log("关闭历史");
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_CLOSE));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLOSE));
             PageManager.ClosePopupByKey(PageManager.Game5HistoryPagePrefab);
         }
 
@@ -410,7 +410,7 @@ namespace Game5
         /// <param name="click"></param>
         private void OnHistoryItemButtonClick(GameObject click)
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             // Each item's GameObject name must be its index in the item array, or the parse
             // throws.
             int index = int.Parse(click.name);
@@ -444,9 +444,9 @@ namespace Game5
             int maxPlayer = hisRoomInfo.mxPlayer;
             int selfChairId = hisRoomInfo.selfChair;
 
-            this.mUniqueIdText.text = LocManager.GetInstance().btc(LocKeys2.KEY_GAME5_HISTORY_ROOMID_PRE) + hisRoomInfo.uniqueId;
+            this.mUniqueIdText.text = LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_HISTORY_ROOMID_PRE) + hisRoomInfo.uniqueId;
             this.mTableType.text = ShowChineseRoomType((RoomType)hisRoomInfo.roomType) + " " + hisRoomInfo.roomId;
-            this.mTableChips.text = CoinFormatter.bdo(hisRoomInfo.smallBlindCount);
+            this.mTableChips.text = CoinFormatter.MoneyMinus(hisRoomInfo.smallBlindCount);
             // A jackpot of zero or less hides the line instead of showing a zero amount.
             if (hisRoomInfo.JackPot > 0)
             {

@@ -41,7 +41,7 @@ namespace Game5
 
         private void OnCloseButtonClick()
         {
-            SoundManager.GetInstance().bzq(LocManager.GetInstance().btt(SoundIds2.DOMINO_CLOSE));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLOSE));
             PageManager.ClosePopupByKey(PageManager.Game5JackpotPagePrefab);
         }
 

@@ -766,18 +766,18 @@ namespace Game5
             // minGold stops the flow with a toast before any page opens.
             ClientProto.SC_CMD_ROOM_ENTER_body GData = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             DominoProto.FixRoomTexasInfo mTngFixRoomPrivate = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(GData.roomInfo.fixRoomPrivate);
-            if (LMMonoSingleton<LoginManager>.GetInstance().GetLocalUserData().coin < mTngFixRoomPrivate.minGold)
+            if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin < mTngFixRoomPrivate.minGold)
             {
-                UIGame5Root.GetInstance().showToast(LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys2.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                UIGame5Root.GetInstance().showToast(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
-            LMMonoSingleton<SoundManager>.GetInstance().PlayBtnAudio(LMMonoSingleton<LocManager>.GetInstance().GetDefaultBtnSound(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
           
-            long gold = LMMonoSingleton<LoginManager>.GetInstance().GetLocalUserData().coin;
+            long gold = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin;
             // The coin count is read a second time after the check and passed to the buy-in page
             // together with the chair and room.
-            GameObject obj = PageManager.ShowPage(PageManager.TakeCoinPageAltPath(), false);
+            GameObject obj = PageManager.OpenPage(PageManager.TakeCoinPageAltPath(), false);
             if (obj != null)
             {
                 UITakeCoinPage panel = obj.GetComponent<UITakeCoinPage>();
@@ -802,7 +802,7 @@ namespace Game5
         /// </summary>
         void DoInviteFriend()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayBtnAudio(LMMonoSingleton<LocManager>.GetInstance().GetDefaultBtnSound(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             UnityEngine.Debug.Log("邀请好友");
         }
 
@@ -1126,7 +1126,7 @@ namespace Game5
             {
                 mSitdownRootObj.gameObject.SetActive(true);
 
-                if (LMMonoSingleton<LoginManager>.GetInstance().GetLocalUserData().coin < UIGame5Root.GetInstance().GetSmallBlind() * 2)
+                if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin < UIGame5Root.GetInstance().GetSmallBlind() * 2)
                 {
                     mSitdownButton.enabled = true;
                     // The code expects a child named "jiantou" under the sit-down root. Find

@@ -125,11 +125,11 @@ namespace Game5
 					// string LocManager returns for the current language. Any other text shows the
 					// container with every label image hidden. The array needs at least five
 					// entries, ordered qiuqiu, big series, small series, twin series, six god.
-					if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_QIUQIU)) mWinTextImg[0].gameObject.SetActive(true);
-					else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES)) mWinTextImg[1].gameObject.SetActive(true);
-					else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES)) mWinTextImg[2].gameObject.SetActive(true);
-					else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES)) mWinTextImg[3].gameObject.SetActive(true);
-					else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD)) mWinTextImg[4].gameObject.SetActive(true);
+					if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_QIUQIU)) mWinTextImg[0].gameObject.SetActive(true);
+					else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES)) mWinTextImg[1].gameObject.SetActive(true);
+					else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES)) mWinTextImg[2].gameObject.SetActive(true);
+					else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES)) mWinTextImg[3].gameObject.SetActive(true);
+					else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD)) mWinTextImg[4].gameObject.SetActive(true);
 					// The sound plays for any non-empty type while the container exists, but
 					// PlayWinTypeSound only has sounds for four types, so qiuqiu stays silent.
 					PlayWinTypeSound(specialWinType);
@@ -151,10 +151,10 @@ namespace Game5
 			// label and 1 shows none.
 			winText = winType switch
 			{
-				2 => LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES), 
-				3 => LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES), 
-				4 => LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES), 
-				5 => LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD), 
+				2 => LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES), 
+				3 => LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES), 
+				4 => LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES), 
+				5 => LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD), 
 				_ => string.Empty, 
 			};
 			ShowSpecialWinText(winText);
@@ -174,10 +174,10 @@ namespace Game5
 			string winText = string.Empty;
 			winText = winType switch
 			{
-				2 => LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES), 
-				3 => LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES), 
-				4 => LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES), 
-				5 => LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD), 
+				2 => LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES), 
+				3 => LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES), 
+				4 => LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES), 
+				5 => LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD), 
 				_ => string.Empty, 
 			};
 			ShowSpecialWinText(winText);
@@ -193,10 +193,10 @@ namespace Game5
 
 		private void PlayWinTypeSound(string specialWinType)
 		{
-			if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES)) LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_SMALL_SERIES));
-			else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES)) LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_BI_SERIES));
-			else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES)) LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_TWIN_SERIES));
-			else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD)) LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_SIX_GOD));
+			if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES)) LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_SMALL_SERIES));
+			else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES)) LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_BI_SERIES));
+			else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES)) LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_TWIN_SERIES));
+			else if(specialWinType == LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD)) LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_SIX_GOD));
 		}
 
 		public void ToggleResultVisibility(bool visible, string specialWinType = null)

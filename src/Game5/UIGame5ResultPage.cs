@@ -47,19 +47,19 @@ namespace Game5
             // Only types 2 to 5 get an announcement; other types show their item silently.
             if(cmpArray[0].cardType == 2)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayGame5Sound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_BI_SERIES));            
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_BI_SERIES));            
             }
             else if(cmpArray[0].cardType == 3)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayGame5Sound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_SMALL_SERIES));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_SMALL_SERIES));
             }
             else if(cmpArray[0].cardType == 4)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayGame5Sound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_TWIN_SERIES));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_TWIN_SERIES));
             }
             else if(cmpArray[0].cardType == 5)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayGame5Sound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_SIX_GOD));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_SIX_GOD));
             }
             // cardType maps one-based onto mResultItemArray: type 1 uses slot 0, type 5 uses slot
             // 4; anything outside the array is logged and no item is shown.

@@ -39,7 +39,7 @@ namespace Game5
             {
                 // CoinFormatter.bds turns the raw amount into the displayed coin string; a missing
                 // text reference leaves the display unchanged.
-                mValueText.text = CoinFormatter.bds(value);
+                mValueText.text = CoinFormatter.MoneyMinus(value);
             }
         }
         public void RestartQuanAnimation()
@@ -56,7 +56,7 @@ namespace Game5
         {
             if (mValueText != null)
             {
-                mValueText.text = CoinFormatter.bds(value);
+                mValueText.text = CoinFormatter.MoneyMinus(value);
             }
         }
         void OnDisable()

@@ -61,7 +61,7 @@ namespace Game6
         /// </summary>
         private void SetPgAct(bool a, bool b, bool c, bool d)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudio(LMMonoSingleton<LocManager>.GetInstance().getString(SoundKeys.SevenPoker_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_CLICK));
             mPg1.SetActive(a);
             mPg2.SetActive(b);
             mPg3.SetActive(c);
@@ -69,7 +69,7 @@ namespace Game6
         private void Close()
         {
             // The click sound plays before the close request, while this page still exists.
-            LMMonoSingleton<SoundManager>.GetInstance().PlayAudio(LMMonoSingleton<LocManager>.GetInstance().getString(SoundKeys.SevenPoker_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_CLICK));
             PageManager.ClosePopupByKey(UIGame6Config.S_GAME6_RULERPAGE);
 
         }

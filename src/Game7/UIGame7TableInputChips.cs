@@ -32,7 +32,7 @@ namespace Game7
 
         void HandDeleteEvent()
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetMusicPath(RouletteSoundKey.ROULETTE_CLICK2));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_CLICK2));
             // Integer division drops the last digit, so 123 becomes 12, and 0 stays 0.
             mNowNum = mNowNum / 10;
             SetNumShow();
@@ -45,7 +45,7 @@ namespace Game7
 
         void HandNumberEvent(GameObject go, PointerEventData pd)
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetMusicPath(RouletteSoundKey.ROULETTE_CLICK2));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_CLICK2));
             // The cap applies to the displayed text as formatted by CoinFormatter, not to the
             // count of digits typed.
             if (mNumText.text.Length < 18)
@@ -60,7 +60,7 @@ namespace Game7
         }
         void HandOKEvent()
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetMusicPath(RouletteSoundKey.ROULETTE_CLICK2));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_CLICK2));
             // A zero amount is refused; the pad stays open and a tip shows for 2 seconds.
             if (mNowNum > 0)
             {
@@ -74,7 +74,7 @@ namespace Game7
             }
             else
             {
-                UIGame7Root.Instance.ShowTips(LocManager.GetInstance().GetString(Game7LocKeys.KEY_GAME7_INPUT_ERROR), 2.0f);
+                UIGame7Root.Instance.ShowTips(LocManager.GetInstance().GetText(Game7LocKeys.KEY_GAME7_INPUT_ERROR), 2.0f);
             }
         }
         public void ResetNumber()
@@ -104,7 +104,7 @@ namespace Game7
         }
         void HandCloseEvent()
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetMusicPath(RouletteSoundKey.ROULETTE_CLICK2));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_CLICK2));
             this.gameObject.SetActive(false);
             if (onInputClose != null)
             {
@@ -156,7 +156,7 @@ namespace Game7
             }
             else
             {
-                mNumText.text = CoinFormatter.NetValueToString(mNowNum);
+                mNumText.text = CoinFormatter.MoneyMinus(mNowNum);
             }
         }
     }

@@ -9,8 +9,8 @@ namespace Lorvivio
 		public void SetLocalizedText()
 		{
 			string locText = string.Empty;
-			if(this.locID>0){ locText = LMMonoSingleton<LocManager>.GetInstance().btn((LocKeysLorvivio)this.locID); }
-			else{ locText = LMMonoSingleton<LocManager>.GetInstance().btn(this.locType); }
+			if(this.locID>0){ locText = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeysLorvivio)this.locID); }
+			else{ locText = LMMonoSingleton<LocManager>.GetInstance().GetText(this.locType); }
 			
 			if(locText!=null&&locText.Length>0){
 				locText = locText.Replace("<br>","\n");
@@ -42,8 +42,8 @@ namespace Lorvivio
 			string locText = string.Empty;
 			// A positive locID takes precedence over locType. Zero or below falls back to locType,
 			// so SetLocKey and SetLocId override the key set in the inspector.
-			if(this.locID>0){ locText = LMMonoSingleton<LocManager>.GetInstance().btn((LocKeysLorvivio)this.locID); }
-			else{ locText = LMMonoSingleton<LocManager>.GetInstance().btn(this.locType); }
+			if(this.locID>0){ locText = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeysLorvivio)this.locID); }
+			else{ locText = LMMonoSingleton<LocManager>.GetInstance().GetText(this.locType); }
 			
 			// A null or empty lookup clears the label instead of keeping the old text.
 			if(locText!=null&&locText.Length>0){

@@ -227,8 +227,8 @@ namespace Lorvivio
             // 银行按钮
             if (m_BankButton != null)
             {
-                m_BankButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().CanShowBank());
-                m_BankButton.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().IsBankHidden());
+                m_BankButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().CanShowCashier());
+                m_BankButton.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().IsExtendedSkin());
                 m_BankButton.onClick.AddListener(OnBankButtonClick);
             }
 
@@ -290,7 +290,7 @@ namespace Lorvivio
         private void OnLeaveButtonClick()
         {
             // 音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShotSoundEffectByName(LMMonoSingleton<LocManager>.GetInstance().GetString(SoundKey.TELRIVEX_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_CLICK));
             UIGame18Root.GetInstance().OutGame();
         }
 
@@ -315,7 +315,7 @@ namespace Lorvivio
         private void OnBankButtonClick()
         {
             // 音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShotSoundEffectByName(LMMonoSingleton<LocManager>.GetInstance().GetString(SoundKey.TELRIVEX_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_CLICK));
             GameUtils.OpenBankPage(true);
         }
 
@@ -323,7 +323,7 @@ namespace Lorvivio
         private void OnRefreshButtonClick()
         {
             // 音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShotSoundEffectByName(LMMonoSingleton<LocManager>.GetInstance().GetString(SoundKey.TELRIVEX_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_CLICK));
 
             UIGame18Root.GetInstance().RefreshUserGold();
         }
@@ -366,7 +366,7 @@ namespace Lorvivio
         private void OnRuleButtonClick()
         {
             // 音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShotSoundEffectByName(LMMonoSingleton<LocManager>.GetInstance().GetString(SoundKey.TELRIVEX_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_CLICK));
             UIGame18Root.GetInstance().ShowRuleUI();
         }
 
@@ -376,7 +376,7 @@ namespace Lorvivio
             // The click sound plays only when the root reports that a spin is allowed.
             if (UIGame18Root.GetInstance().IsSpecialForCanSpin())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayOneShotSoundEffectByName(LMMonoSingleton<LocManager>.GetInstance().GetString(SoundKey.TELRIVEX_CLICK_SPIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_CLICK_SPIN));
             }
         }
 
@@ -386,7 +386,7 @@ namespace Lorvivio
             // The free-game start is gated by the same check as the skip-animation button.
             if (UIGame18Root.GetInstance().IsSpecialForCanSkip())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayOneShotSoundEffectByName(LMMonoSingleton<LocManager>.GetInstance().GetString(SoundKey.TELRIVEX_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_CLICK));
                 UIGame18Root.GetInstance().StartFreeGame();
             }
         }
@@ -396,7 +396,7 @@ namespace Lorvivio
         {
             if (UIGame18Root.GetInstance().IsSpecialForCanSkip())
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayOneShotSoundEffectByName(LMMonoSingleton<LocManager>.GetInstance().GetString(SoundKey.TELRIVEX_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_CLICK));
                 UIGame18Root.GetInstance().RequestSkipAni();
             }
         }
@@ -422,7 +422,7 @@ namespace Lorvivio
         private void OnBetStepClick(int index)
         {
             // 音效
-            LMMonoSingleton<SoundManager>.GetInstance().PlayOneShotSoundEffectByName(LMMonoSingleton<LocManager>.GetInstance().GetString(SoundKey.TELRIVEX_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_CLICK));
             UIGame18Root.GetInstance().OnButtonClicked(index);
         }
 
@@ -447,7 +447,7 @@ namespace Lorvivio
                 }
 
                 // 音效
-                LMMonoSingleton<SoundManager>.GetInstance().PlayOneShotSoundEffectByName(LMMonoSingleton<LocManager>.GetInstance().GetString(SoundKey.TELRIVEX_CLICK));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_CLICK));
                 
                 // Each allowed click flips the panel between open and closed.
                 if (m_BetRootGo.activeSelf) { 

@@ -192,11 +192,11 @@ namespace Lorvivio
             if (_textJumpTweenerV != null) _textJumpTweenerV.Kill(false);
             if (m_PlayerChipsText != null)
             {
-                m_PlayerChipsText.text = CoinFormatter.bdn(_chipsCountForShow);
+                m_PlayerChipsText.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
             }
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = CoinFormatter.bdn(_chipsCountForShow);
+                m_PlayerChipsTextV.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
             }
         }
 
@@ -233,29 +233,29 @@ namespace Lorvivio
         {
             // The reference is cleared first so the next animation does not kill a finished tween.
             _textJumpTweener = null;
-            m_PlayerChipsText.text = CoinFormatter.bdn(_chipsCountForShow);
+            m_PlayerChipsText.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
         }
 
         private void OnChipsTextVJumpComplete()
         {
             _textJumpTweenerV = null;
-            m_PlayerChipsTextV.text = CoinFormatter.bdn(_chipsCountForShow);
+            m_PlayerChipsTextV.text = CoinFormatter.MoneyMinus(_chipsCountForShow);
         }
 
         internal void AddChips(long a)
         {
-            Debug.Log(PlayerPrefKeys.bdy(1, "before add chips count is " + a + " total is " + _curChipsCount));
+            Debug.Log(PlayerPrefKeys.ColorizeText(1, "before add chips count is " + a + " total is " + _curChipsCount));
             // Zero or negative amounts only log; the balance, sound and display are left
             // unchanged.
             if (a > 0)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bue(bg.TELRIVEX_BET_WIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_BET_WIN));
 
                 // This changes the balance only. The display is not refreshed until
                 // ApplyChipsDisplay or UpdateChipsDisplay is called.
                 _curChipsCount += a;
             }
-            Debug.Log(PlayerPrefKeys.bdy(2, "after add chips count is " + a + " total is " + _curChipsCount));
+            Debug.Log(PlayerPrefKeys.ColorizeText(2, "after add chips count is " + a + " total is " + _curChipsCount));
         }
 
         internal void UpdateChipsDisplay(bool animate = false)
@@ -313,22 +313,22 @@ namespace Lorvivio
 
         internal void AddChipsLogged(long amount)
         {
-            Debug.Log(PlayerPrefKeys.bdy(1, "before add chips count is " + amount + " total is " + _curChipsCount));
+            Debug.Log(PlayerPrefKeys.ColorizeText(1, "before add chips count is " + amount + " total is " + _curChipsCount));
             if (amount > 0)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bue(bg.TELRIVEX_BET_WIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_BET_WIN));
 
                 _curChipsCount += amount;
             }
-            Debug.Log(PlayerPrefKeys.bdy(2, "after add chips count is " + amount + " total is " + _curChipsCount));
+            Debug.Log(PlayerPrefKeys.ColorizeText(2, "after add chips count is " + amount + " total is " + _curChipsCount));
         }
 
         internal void ReduceChipsAndRefresh(long a)
         {
-            Debug.Log(PlayerPrefKeys.bdy(1, "before reduce chips count is " + a + " total is " + _curChipsCount));
+            Debug.Log(PlayerPrefKeys.ColorizeText(1, "before reduce chips count is " + a + " total is " + _curChipsCount));
             if (a > 0)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bue(bg.TELRIVEX_BET_CHANGE));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_BET_CHANGE));
 
                 // The balance is clamped at zero, so reducing 500 from 300 leaves 0, not -200.
                 _curChipsCount -= a;
@@ -338,49 +338,49 @@ namespace Lorvivio
                 // call.
                 this.AnimateChipsText();
             }
-            Debug.Log(PlayerPrefKeys.bdy(2, "after reduce chips count is " + a + " total is " + _curChipsCount));
+            Debug.Log(PlayerPrefKeys.ColorizeText(2, "after reduce chips count is " + a + " total is " + _curChipsCount));
         }
 
         internal void ReduceChipsAmount(long amount)
         {
-            Debug.Log(PlayerPrefKeys.bdy(1, "before reduce chips count is " + amount + " total is " + _curChipsCount));
+            Debug.Log(PlayerPrefKeys.ColorizeText(1, "before reduce chips count is " + amount + " total is " + _curChipsCount));
             if (amount > 0)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bue(bg.TELRIVEX_BET_CHANGE));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_BET_CHANGE));
 
                 _curChipsCount -= amount;
                 if (_curChipsCount < 0)
                     _curChipsCount = 0;
                 this.AnimateChipsText();
             }
-            Debug.Log(PlayerPrefKeys.bdy(2, "after reduce chips count is " + amount + " total is " + _curChipsCount));
+            Debug.Log(PlayerPrefKeys.ColorizeText(2, "after reduce chips count is " + amount + " total is " + _curChipsCount));
         }
 
         internal void AddChipsRefreshLogged(long amount)
         {
-            Debug.Log(PlayerPrefKeys.bdy(1, "before add chips count is " + amount + " total is " + _curChipsCount));
+            Debug.Log(PlayerPrefKeys.ColorizeText(1, "before add chips count is " + amount + " total is " + _curChipsCount));
             if (amount > 0)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bue(bg.TELRIVEX_BET_WIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_BET_WIN));
 
                 _curChipsCount += amount;
                 // Unlike AddChips, this animates immediately after the increase.
                 this.AnimateChipsText();
             }
-            Debug.Log(PlayerPrefKeys.bdy(2, "after add chips count is " + amount + " total is " + _curChipsCount));
+            Debug.Log(PlayerPrefKeys.ColorizeText(2, "after add chips count is " + amount + " total is " + _curChipsCount));
         }
 
         internal void AddChipsAndRefresh(long a)
         {
-            Debug.Log(PlayerPrefKeys.bdy(1, "before add chips count is " + a + " total is " + _curChipsCount));
+            Debug.Log(PlayerPrefKeys.ColorizeText(1, "before add chips count is " + a + " total is " + _curChipsCount));
             if (a > 0)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().bue(bg.TELRIVEX_BET_WIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKey.TELRIVEX_BET_WIN));
 
                 _curChipsCount += a;
                 this.AnimateChipsText();
             }
-            Debug.Log(PlayerPrefKeys.bdy(2, "after add chips count is " + a + " total is " + _curChipsCount));
+            Debug.Log(PlayerPrefKeys.ColorizeText(2, "after add chips count is " + a + " total is " + _curChipsCount));
         }
 
         internal void ResetChipsFromServer(bool a)

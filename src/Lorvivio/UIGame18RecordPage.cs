@@ -356,7 +356,7 @@ namespace Lorvivio
                 m_UniqueIdTextV.text = _uniqueId.ToString();
             }
 
-            string gameid = PlayerPrefKeys.FormatGameId(_logData.gi);
+            string gameid = PlayerPrefKeys.GetLocalizedGameName(_logData.gi);
             if (m_GameIdText != null)
             {
                 m_GameIdText.text = gameid;
@@ -384,7 +384,7 @@ namespace Lorvivio
                 m_EndBalanceTextV.text = _endBalance.ToString();
             }
 
-            string winScore = CoinFormatter.FormatCoin(_logData.we) + " coin";
+            string winScore = CoinFormatter.MoneyMinus(_logData.we) + " coin";
             if (m_WinScoreText != null)
             {
                 m_WinScoreText.text = winScore;

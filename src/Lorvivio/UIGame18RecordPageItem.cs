@@ -63,8 +63,8 @@ namespace Lorvivio
         /// </summary>
         internal void ShowBaseGameBonusInfo(long freeSpinBonus, long freeGameCount)
         {
-            ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), CoinFormatter.bdn(freeSpinBonus)), false);
-            ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), CoinFormatter.bdn(freeGameCount)), false);
+            ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), CoinFormatter.MoneyMinus(freeSpinBonus)), false);
+            ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), CoinFormatter.MoneyMinus(freeGameCount)), false);
         }
 
         internal void HideRecord()
@@ -76,7 +76,7 @@ namespace Lorvivio
         {
             if ((UnityEngine.Object)m_TitleText != (UnityEngine.Object)null)
             {
-                m_TitleText.text = LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
+                m_TitleText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
             }
 
             if (m_ScrollIconImgs != null)
@@ -95,7 +95,7 @@ namespace Lorvivio
                     // Integer division: a total that is not a multiple of the multiplier loses its
                     // remainder in the displayed base win.
                     long winWithOutMul = record.te / betMultiplier;
-                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().btn(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_WIN), winWithOutMul, betMultiplier, record.te));
+                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_WIN), winWithOutMul, betMultiplier, record.te));
 
                     // scatterNames is null when ShowReelsAndCountWin failed, and this loop then
                     // throws.
@@ -107,7 +107,7 @@ namespace Lorvivio
                 }
                 else
                 {
-                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().btn(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));
+                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));
                 }
 
                 ShowNextWinInfoText(sb.ToString(), true);
@@ -205,7 +205,7 @@ namespace Lorvivio
             ResetWinInfoTexts();
             if ((UnityEngine.Object)m_TitleText != (UnityEngine.Object)null)
             {
-                m_TitleText.text = string.Format(LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), record.cfs, record.tcfs);
+                m_TitleText.text = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), record.cfs, record.tcfs);
             }
 
             long result = 0L;
@@ -215,7 +215,7 @@ namespace Lorvivio
                 ShowPage();
                 string[] symbolNames;
                 long num = ShowReelsAndCountWin(record.lb, record.wo, symbolSprites, out symbolNames);
-                ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND), record.cfs));
+                ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND), record.cfs));
                 StringBuilder sb = new StringBuilder();
                 if (record.tw > 0L)
                 {
@@ -225,7 +225,7 @@ namespace Lorvivio
                     // Only winning rounds report their total back to the caller. Losing rounds
                     // return 0.
                     result = record.tw;
-                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().btn(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_FREEGAME_WIN), winWithOutMul, record.rts, record.tw));
+                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_FREEGAME_WIN), winWithOutMul, record.rts, record.tw));
 
                     // symbolNames is null when the reels failed to load, which makes this loop
                     // throw.
@@ -237,7 +237,7 @@ namespace Lorvivio
                 }
                 else
                 {
-                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().btn(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_FREEGAME_LOSS), record.tw));
+                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_FREEGAME_LOSS), record.tw));
                 }
 
                 ShowNextWinInfoText(sb.ToString(), true);
@@ -245,7 +245,7 @@ namespace Lorvivio
                 if (record.bsg) // 若免费游戏中 retrigger，增加一个免费游戏
                 {
                     // A retrigger always reports exactly one extra game.
-                    ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES), 1));
+                    ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES), 1));
                 }
 
                 if (m_MultiplierScp != null)
@@ -271,7 +271,7 @@ namespace Lorvivio
         {
             if ((UnityEngine.Object)m_TitleText != (UnityEngine.Object)null)
             {
-                m_TitleText.text = LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
+                m_TitleText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
             }
 
             if (m_ScrollIconImgs != null)
@@ -285,7 +285,7 @@ namespace Lorvivio
                 {
                     int betMultiplier = (int)(betCount / 25f);
                     long winWithOutMul = record.te / betMultiplier;
-                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().btn(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_WIN), winWithOutMul, betMultiplier, record.te));
+                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_WIN), winWithOutMul, betMultiplier, record.te));
 
                     for (int i = 0; i < scatterNames.Length; i++)
                     {
@@ -295,7 +295,7 @@ namespace Lorvivio
                 }
                 else
                 {
-                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().btn(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));
+                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));
                 }
 
                 ShowNextWinInfoText(sb.ToString(), true);
@@ -308,8 +308,8 @@ namespace Lorvivio
 
         internal void ShowBonusSummary(long freeSpinBonus, long freeGameCount)
         {
-            ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), CoinFormatter.bdn(freeSpinBonus)), false);
-            ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), CoinFormatter.bdn(freeGameCount)), false);
+            ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), CoinFormatter.MoneyMinus(freeSpinBonus)), false);
+            ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), CoinFormatter.MoneyMinus(freeGameCount)), false);
         }
 
         /// <summary>
@@ -321,7 +321,7 @@ namespace Lorvivio
             ResetWinInfoTexts();
             if ((UnityEngine.Object)m_TitleText != (UnityEngine.Object)null)
             {
-                m_TitleText.text = string.Format(LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), record.cfs, record.tcfs);
+                m_TitleText.text = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), record.cfs, record.tcfs);
             }
 
             long result = 0L;
@@ -331,13 +331,13 @@ namespace Lorvivio
                 ShowPage();
                 string[] symbolNames;
                 long num = ShowReelsAndCountWin(record.lb, record.wo, symbolSprites, out symbolNames);
-                ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND), record.cfs));
+                ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND), record.cfs));
                 StringBuilder sb = new StringBuilder();
                 if (record.tw > 0L)
                 {
                     long winWithOutMul = record.tw / record.rts; // 总奖励除以倍数
                     result = record.tw;
-                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().btn(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_FREEGAME_WIN), winWithOutMul, record.rts, record.tw));
+                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_FREEGAME_WIN), winWithOutMul, record.rts, record.tw));
 
                     for (int i = 0; i < symbolNames.Length; i++)
                     {
@@ -347,14 +347,14 @@ namespace Lorvivio
                 }
                 else
                 {
-                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().btn(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_FREEGAME_LOSS), record.tw));
+                    sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_FREEGAME_LOSS), record.tw));
                 }
 
                 ShowNextWinInfoText(sb.ToString(), true);
 
                 if (record.bsg) // 若免费游戏中 retrigger，增加一个免费游戏
                 {
-                    ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().btm(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES), 1));
+                    ShowNextWinInfoText(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES), 1));
                 }
 
                 if (m_MultiplierScp != null)

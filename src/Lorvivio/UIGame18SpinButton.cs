@@ -58,12 +58,12 @@ namespace Lorvivio
       internal void Init(UIGame18Root game18root)
       {
          this._game17Root = game18root;
-         this._spinTopDes = LocManager.GetInstance().ButtonManualString(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN);
-         this._spinBotSortDes = LocManager.GetInstance().ButtonManualString(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
-         this._spinBotLongDes = LocManager.GetInstance().ButtonManualString(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
-         this._stopTopDes = LocManager.GetInstance().ButtonManualString(Game17TextKey.KEY_EVROLIA_BUTTON_STOP);
-         this._stopBotSortDes = LocManager.GetInstance().ButtonManualString(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_SORT);
-         this._stopBotLongDes = LocManager.GetInstance().ButtonManualString(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_LONG);
+         this._spinTopDes = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN);
+         this._spinBotSortDes = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
+         this._spinBotLongDes = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
+         this._stopTopDes = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP);
+         this._stopBotSortDes = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_SORT);
+         this._stopBotLongDes = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_LONG);
 
          // Every Init starts in short click mode, before the first redraw picks its hint line.
          this._enClickStatus = ClickStatus.SortStatus;
@@ -85,7 +85,7 @@ namespace Lorvivio
 
       private void ClickCut()
       {
-         SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetString(GameSoundKeys.TELRIVEX_CLICK_SPIN));
+         SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundKey.TELRIVEX_CLICK_SPIN));
 
          // Flips between short and long click mode, so each completed long press toggles auto-spin
          // on or off.
@@ -170,7 +170,7 @@ namespace Lorvivio
             return;
          }
 
-         SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetString(GameSoundKeys.TELRIVEX_CLICK_SPIN));
+         SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundKey.TELRIVEX_CLICK_SPIN));
 
          if(this._game17Root != null)
          {
@@ -341,12 +341,12 @@ namespace Lorvivio
       internal void Init2(UIGame18Root game17Root)
       {
          this._game17Root = game17Root;
-         this._spinTopDes = LocManager.GetInstance().ButtonManualString(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN);
-         this._spinBotSortDes = LocManager.GetInstance().ButtonManualString(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
-         this._spinBotLongDes = LocManager.GetInstance().ButtonManualString(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
-         this._stopTopDes = LocManager.GetInstance().ButtonManualString(Game17TextKey.KEY_EVROLIA_BUTTON_STOP);
-         this._stopBotSortDes = LocManager.GetInstance().ButtonManualString(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_SORT);
-         this._stopBotLongDes = LocManager.GetInstance().ButtonManualString(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_LONG);
+         this._spinTopDes = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN);
+         this._spinBotSortDes = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
+         this._spinBotLongDes = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
+         this._stopTopDes = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP);
+         this._stopBotSortDes = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_SORT);
+         this._stopBotLongDes = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_BUTTON_STOP_LONG);
 
          this._enClickStatus = ClickStatus.SortStatus;
 

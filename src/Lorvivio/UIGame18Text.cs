@@ -147,7 +147,7 @@ namespace Lorvivio
                 // label to 1.5 scale. Both tweens leave the list when the pulse ends.
                 tweener = GameUtils.TweenTextNumberShort(m_FreeGameTotalWinText, 0L, cash).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = CoinFormatter.bdn(cash);
+                    m_FreeGameTotalWinText.text = CoinFormatter.MoneyMinus(cash);
                     tweener2 = GameUtils.PulseTextScale(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
                     {
                         // Contains guards the removal because KillAllTweeners may already have
@@ -175,7 +175,7 @@ namespace Lorvivio
                 Tweener tweener2 = null;
                 tweener = GameUtils.TweenTextNumberShort(m_FreeGameTotalWinTextV, 0L, cash).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = CoinFormatter.bdn(cash);
+                    m_FreeGameTotalWinTextV.text = CoinFormatter.MoneyMinus(cash);
                     tweener2 = GameUtils.PulseTextScale(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener))
@@ -221,7 +221,7 @@ namespace Lorvivio
             if (m_GameRoomIDText != null)
             {
                 // The label is the localised room-id prefix, a space, then the id.
-                m_GameRoomIDText.text = LocManager.GetInstance().btm(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + gameRoomID;
+                m_GameRoomIDText.text = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + gameRoomID;
             }
             if (m_GameRoomIDTextV != null)
             {
@@ -242,7 +242,7 @@ namespace Lorvivio
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = CoinFormatter.bdn(cash);
+                m_GameTotalBetText.text = CoinFormatter.MoneyMinus(cash);
             }
             if (m_GameTotalBetTextV)
             {
@@ -263,7 +263,7 @@ namespace Lorvivio
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = CoinFormatter.bdn(cash);
+                m_GameTotalWinText.text = CoinFormatter.MoneyMinus(cash);
             }
             if (m_GameTotalWinTextV)
             {
@@ -349,7 +349,7 @@ namespace Lorvivio
                 {
                     // After the count finishes, the final formatted amount is written so the label
                     // ends on the exact value.
-                    m_GameTotalWinText.text = CoinFormatter.bdn(oldV);
+                    m_GameTotalWinText.text = CoinFormatter.MoneyMinus(oldV);
                     _tweenerLst.Remove(tweener);
                 }).SetDelay(delay);
                 _tweenerLst.Add(tweener);
@@ -359,7 +359,7 @@ namespace Lorvivio
                 // layouts count over the same range.
                 tweenerV = GameUtils.TweenTextNumberExtension(m_GameTotalWinTextV, temp, oldV, false).OnComplete(() =>
                 {
-                    m_GameTotalWinTextV.text = CoinFormatter.bdn(oldV);
+                    m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(oldV);
                     _tweenerLst.Remove(tweenerV);
                 }).SetDelay(delay);
                 _tweenerLst.Add(tweenerV);

@@ -143,7 +143,7 @@ namespace Lorvivio
 		void OnPlayBttonClick()
 		{
 			print("enter room : " + name);
-			LMMonoSingleton<SoundManager>.GetInstance().PlayInGameSound(LMMonoSingleton<LocManager>.GetInstance().GetString(SoundKeys.SevenPoker_CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_CLICK));
 			// Enters by the room id stored at bind time, not by the row name printed above.
 			LMMonoSingleton<LobbyManager>.GetInstance().EnterRoom(UIRoomSlotMachine.GameTelriVexId, _roomId.ToString(), -1L);
 		}

@@ -110,7 +110,7 @@ namespace PointGame
 		{
 			yield return new WaitForSeconds(_CARD_FOURTH_CLICK_FLY_TO_TABLE_TIME_);
 
-			LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_THROW_CARD));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_THROW_CARD));
 			// The flight path arcs through the point halfway between the card and the throw
 			// marker.
 			Vector3 flyPst = (m_CardFourthFlyBackTf.localPosition + m_Cards[3].transform.localPosition) / 2;
@@ -653,7 +653,7 @@ namespace PointGame
 				// set. Every other animated deal flips cards in place.
 				if (startIndex == 0 || !peekFourth)
 				{
-					LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_FLIPPING_CARDS));
+					LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_FLIPPING_CARDS));
 
 					Tweener lastTween = null;
 					for (int i = startIndex; i < startIndex + count; i++)
@@ -850,7 +850,7 @@ namespace PointGame
 						m_Cards[cardIndex].transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
 					
 					if (sound != SoundIds2.DOMINO_NONE) 
-						LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(sound));
+						LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(sound));
 				});
 			
 			// When midPosition equals targetPosition there is a single move leg, so the rotation

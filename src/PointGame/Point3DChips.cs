@@ -356,7 +356,7 @@ namespace PointGame
                 else
                 {
                     m_UIChipsRootGo.SetActive(true);
-                    m_UIChipsText.text = CoinFormatter.bdn(glbChipsVal);
+                    m_UIChipsText.text = CoinFormatter.MoneyMinus(glbChipsVal);
                 }
             }
             _chipsValAry = null;

@@ -59,8 +59,8 @@ namespace PointGame {
                     // The warning sound fires once, when 3 s or less remain. The flag stops it
                     // from repeating every frame.
                     if ( !this.mIsPlayrLastThreeSound && this.mTotalTime - (Time.realtimeSinceStartup - this.mStartChangeTime) <= 3f ) {
-                        LMMonoSingleton<SoundManager>.GetInstance().bzq(
-                            LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_TIME_OUT));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
+                            LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_TIME_OUT));
                         this.mIsPlayrLastThreeSound = true;
                     }
                 }

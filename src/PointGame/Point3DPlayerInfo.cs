@@ -44,7 +44,7 @@ namespace PointGame {
         int _chairId = -1;
         internal void SetChipText(long total) {
             if (m_ChipText != null) {
-                m_ChipText.text = CoinFormatter.bdn(total);
+                m_ChipText.text = CoinFormatter.MoneyMinus(total);
             }
         }
 
@@ -166,13 +166,13 @@ namespace PointGame {
         internal void SetChipBreakdown(long beginJetton, long winScore, long feeJetton) {
             if (m_ChipText != null) {
                 StringBuilder sb = new StringBuilder();
-                sb.Append(CoinFormatter.bdn(beginJetton));
+                sb.Append(CoinFormatter.MoneyMinus(beginJetton));
                 sb.Append("\n");
                 sb.Append("+");
-                sb.Append(CoinFormatter.bdn(winScore));
+                sb.Append(CoinFormatter.MoneyMinus(winScore));
                 sb.Append("\n");
-                string feeFormat = CoinFormatter.bdn(feeJetton);
-                sb.Append(LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_FEE).Replace("{MONEY}", feeFormat));
+                string feeFormat = CoinFormatter.MoneyMinus(feeJetton);
+                sb.Append(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_FEE).Replace("{MONEY}", feeFormat));
 
                 m_ChipText.text = sb.ToString();
             }
@@ -203,8 +203,8 @@ namespace PointGame {
         }
 
         void InvitePlayer() {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(
-                LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
+                LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 
@@ -246,12 +246,12 @@ namespace PointGame {
 
             if (m_ChipText != null) {
                 StringBuilder sb = new StringBuilder();
-                sb.Append(CoinFormatter.bdn(pInfo.winJetton));
+                sb.Append(CoinFormatter.MoneyMinus(pInfo.winJetton));
                 // The fee line appears only for a positive fee. Here the fee uses raw ToString,
                 // not the coin formatter.
                 if (pInfo.feeJetton > 0) {
                     sb.Append("\n");
-                    sb.Append(LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_FEE)
+                    sb.Append(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_FEE)
                         .Replace("{MONEY}", pInfo.feeJetton.ToString()));
                 }
 
@@ -293,7 +293,7 @@ namespace PointGame {
             }
 
             if (m_ChipText != null) {
-                m_ChipText.text = chairStatus.bIsSet ? CoinFormatter.bdn(chairStatus.totalJetton) : "-";
+                m_ChipText.text = chairStatus.bIsSet ? CoinFormatter.MoneyMinus(chairStatus.totalJetton) : "-";
             }
 
             // An empty chair keeps its current mask state. An occupied chair is dimmed while its
@@ -309,18 +309,18 @@ namespace PointGame {
             // and maxGold bound the buy-in page.
             DominoProto.FixRoomTexasInfo configData = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomEnter.roomInfo.fixRoomPrivate);
             // Sitting needs at least minGold coins. Otherwise a tip is shown and no page opens.
-            if (LMMonoSingleton<LoginManager>.GetInstance().bwg().coin < configData.minGold) {
+            if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin < configData.minGold) {
                 RootForPointGame.Instance().ShowTip(
-                    LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                    LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
             Debug.Log("坐下:" + _chairId);
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(
-                LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
+                LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
 
-            long myCoin = LMMonoSingleton<LoginManager>.GetInstance().bwg().coin;
-            GameObject GObj = PageManager.bas(PageManager.TakeCoinPageAltPath(), false);
+            long myCoin = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin;
+            GameObject GObj = PageManager.OpenPage(PageManager.TakeCoinPageAltPath(), false);
             if (GObj != null) {
                 UITakeCoinPage com = GObj.GetComponent<UITakeCoinPage>();
                 if (com != null) {
@@ -378,8 +378,8 @@ namespace PointGame {
         ClientProto.RoomMember _playerInfo;
 
         void OnBtnInfoClick() {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(
-                LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(
+                LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
 
             // If the profile page is already on top, it is refreshed in place instead of opening a
             // second copy.

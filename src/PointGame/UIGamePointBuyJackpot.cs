@@ -114,9 +114,9 @@ namespace PointGame
         }
         private void On500ButtonClick()
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
 
-            ClientProto.AccountBaseInfo selfInfo = LoginManager.GetInstance().GetSelfInfo();
+            ClientProto.AccountBaseInfo selfInfo = LoginManager.GetInstance().GetAccountInfo();
             if (selfInfo != null)
             {
                 long curMoney = selfInfo.coin;
@@ -186,9 +186,9 @@ namespace PointGame
 
         private void On2000ButtonClick()
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
 
-            ClientProto.AccountBaseInfo selfInfo = LoginManager.GetInstance().GetSelfInfo();
+            ClientProto.AccountBaseInfo selfInfo = LoginManager.GetInstance().GetAccountInfo();
             if (selfInfo != null)
             {
                 long curMoney = selfInfo.coin;
@@ -231,9 +231,9 @@ namespace PointGame
 
         private void On1000ButtonClick()
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
 
-            ClientProto.AccountBaseInfo selfInfo = LoginManager.GetInstance().GetSelfInfo();
+            ClientProto.AccountBaseInfo selfInfo = LoginManager.GetInstance().GetAccountInfo();
             if (selfInfo != null)
             {
                 long curMoney = selfInfo.coin;
@@ -296,7 +296,7 @@ namespace PointGame
 
         private void ShowHintText(string content)
         {
-            GameManager.AddHintText(content, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+            GameManager.ShowErrorTips(content, GameManager.MessageBoxKind.enType_Tip, string.Empty);
         }
 
         #region 更新额度列表

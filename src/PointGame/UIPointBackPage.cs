@@ -58,21 +58,21 @@ namespace PointGame
 
         void OnCloseButton()
         {
-            SoundManager.GetInstance().PlayCommon(LocManager.GetInstance().GetAudioText(SoundIds2.DOMINO_CLOSE));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLOSE));
 
             HidePanel();
         }
 
         void OnRulesBtn()
         {
-            SoundManager.GetInstance().PlayCommon(LocManager.GetInstance().GetAudioText(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
 
             UGUIHelper.CreateInstance(UGUIHelper.GetInstance().GetRulesPrefab());
         }
 
         void OnRulesCloseButton()
         {
-            SoundManager.GetInstance().PlayCommon(LocManager.GetInstance().GetAudioText(SoundIds2.DOMINO_CLOSE));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLOSE));
 
             // Looks for the rules panel as a sibling named "Root" under the parent of the second
             // close button.
@@ -122,24 +122,24 @@ namespace PointGame
         void OnBackToRoomButton()
         {
             Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-            SoundManager.GetInstance().PlayCommon(LocManager.GetInstance().GetAudioText(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
 
             // The target page and room ID are stored before the confirmation box opens, so they
             // are already set when the player cancels.
-            GameManager.GetInstance().EnterGame(FunctionPage.enFunc_DominoPage);
-            GameManager.GetInstance().SetRoomID(RootForPointGame.Instance().mGameID);
+            GameManager.GetInstance().SetFunctionPage(FunctionPage.enFunc_DominoPage);
+            GameManager.GetInstance().SetLastGameId(RootForPointGame.Instance().mGameID);
             MessageBoxOpr();
         }
 
         void OnBackToLobbyButton()
         {
             Debug.LogError("BackLobbyEvent");
-            SoundManager.GetInstance().PlayCommon(LocManager.GetInstance().GetAudioText(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
 
             // An empty room ID goes with the default page, so this path leads to the lobby rather
             // than back into a room.
-            GameManager.GetInstance().EnterGame(FunctionPage.enFunc_Default);
-            GameManager.GetInstance().SetRoomID(string.Empty);
+            GameManager.GetInstance().SetFunctionPage(FunctionPage.enFunc_Default);
+            GameManager.GetInstance().SetLastGameId(string.Empty);
             MessageBoxOpr();
         }
 
@@ -149,16 +149,16 @@ namespace PointGame
         /// </summary>
         void MessageBoxOpr()
         {
-            GameObject go = PageManager.ShowPage(PageManager.MessageBoxPageAltPath(), false);
+            GameObject go = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
             UIMessageBoxPage page = go.GetComponent<UIMessageBoxPage>();
             if (page != null)
             {
-                page.SetMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetMessageText(LocKeys2.KEY_GAME5_NOTICE_TITLE), LocManager.GetInstance().GetMessageText(LocKeys2.KEY_GAME5_BACKPAGE_BACK_MAKESURE),
+                page.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_NOTICE_TITLE), LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_BACKPAGE_BACK_MAKESURE),
                     (a) => {
                         PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
-                        if (a == MessageBoxResult.enMessageBoxResult_OK)
+                        if (a == MessageBoxResult.enButton_OK)
                         {
-                            PageManager.ShowPage(PageManager.NetTipsPagePrefab, false);
+                            PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
                             string jsonString = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY()
                             {
                                 cmd = 32
@@ -175,12 +175,12 @@ namespace PointGame
         /// </summary>
         void OnStandOprBtton()
         {
-            SoundManager.GetInstance().PlayCommon(LocManager.GetInstance().GetAudioText(SoundIds2.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
          
             bool IsSat = false;
             bool IsRoomFull = false;
             string roomID = string.Empty;
-            AccountBaseInfo playerInfo = LoginManager.GetInstance().GetLocalPlayerProfile();
+            AccountBaseInfo playerInfo = LoginManager.GetInstance().GetAccountInfo();
             if (playerInfo != null)
             {
                 string playerID = playerInfo.id;
@@ -219,19 +219,19 @@ namespace PointGame
                     {
                         cmd = 30
                     });
-                PageManager.ShowPage(PageManager.NetTipsPagePrefab, false);
+                PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
                 SocketManager.SendRaw(sendStr, false);
             }
             else if (IsRoomFull)
             {
-                GameObject tipsObj = PageManager.ShowPage(PageManager.TipsPagePath(), false);
+                GameObject tipsObj = PageManager.OpenPage(PageManager.TipsPagePath(), false);
                 if (tipsObj != null)
                 {
                     UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                     if (tipsPage != null)
                     {
-                        string tips = LocManager.GetInstance().GetMessageText(LocKeys2.KEY_GAME5_SITDOWN_FAIL_FULL);
-                        tipsPage.ShowUiTips(tips, 1f);
+                        string tips = LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_SITDOWN_FAIL_FULL);
+                        tipsPage.ShowTips(tips, 1f);
                     }
                 }
             }
@@ -243,20 +243,20 @@ namespace PointGame
                 SC_CMD_ROOM_ENTER_body roomInfo = LobbyManager.GetInstance().GetRoomEnterBody();
                 // The house rule comes from the JSON string fixRoomPrivate, which supplies minGold
                 // and maxGold for the coin page.
-                FixRoomTexasInfo houseRule = JsonUtility.FromJson<FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
-                long playerCoin = LoginManager.GetInstance().GetLocalPlayerProfile().coin;
+                DominoProto.FixRoomTexasInfo houseRule = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
+                long playerCoin = LoginManager.GetInstance().GetAccountInfo().coin;
                 // A coin count below minGold blocks sitting; a count equal to minGold is allowed.
                 if (playerCoin < houseRule.minGold)
                 {
-                    RootForPointGame.Instance().ShowTip(LocManager.GetInstance().GetMessageText(LocKeys2.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                    RootForPointGame.Instance().ShowTip(LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 }
                 else
                 {
-                    long currCoin = LoginManager.GetInstance().GetLocalPlayerProfile().coin;
+                    long currCoin = LoginManager.GetInstance().GetAccountInfo().coin;
                     // The back page slides away before the coin page opens, so the two panels are
                     // not shown together.
                     HidePanel();
-                    GameObject cobj = PageManager.ShowPage(PageManager.TakeCoinPageAltPath(), false);
+                    GameObject cobj = PageManager.OpenPage(PageManager.TakeCoinPageAltPath(), false);
                     if (cobj != null)
                     {
                         UITakeCoinPage cpage = cobj.GetComponent<UITakeCoinPage>();
@@ -277,7 +277,7 @@ namespace PointGame
         {
             //refresh sit on/stand up text
             bool IsSat = false;
-            AccountBaseInfo playerInfo = LoginManager.GetInstance().GetLocalPlayerProfile();
+            AccountBaseInfo playerInfo = LoginManager.GetInstance().GetAccountInfo();
             if (playerInfo != null)
             {
                 string playerID = playerInfo.id;
@@ -301,13 +301,13 @@ namespace PointGame
             {
                 mStandOprUpImage.gameObject.SetActive(true);
                 mStandOprDownImage.gameObject.SetActive(false);
-                mStandOprText.text = LocManager.GetInstance().GetMessageText(LocKeys2.KEY_GAME5_STAND_UP);
+                mStandOprText.text = LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_STAND_UP);
             }
             else
             {
                 mStandOprUpImage.gameObject.SetActive(false);
                 mStandOprDownImage.gameObject.SetActive(true);
-                mStandOprText.text = LocManager.GetInstance().GetMessageText(LocKeys2.KEY_GAME5_SIT_DOWN);
+                mStandOprText.text = LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_SIT_DOWN);
             }
             // Same "v" suffix rule as HidePanel, so the panel slides back to anchor 0 on the axis
             // it was hidden along.
@@ -409,7 +409,7 @@ namespace PointGame
         /// </summary>
         void OnChangeChair(int id, object param)
         {
-            SoundManager.GetInstance().PlayCommon(LocManager.GetInstance().GetAudioText(SoundIds2.DOMINO_CLOSE));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLOSE));
 
             HidePanel();
         }

@@ -144,7 +144,7 @@ namespace PointGame
 
         private void OnCloseClicked()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_CLOSE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLOSE));
             float x = this.mRootImage.rectTransform.sizeDelta.x;
             float y = this.mRootImage.rectTransform.sizeDelta.y;
             // A name ending in "v" marks the vertical layout, which slides out along Y. Otherwise
@@ -161,7 +161,7 @@ namespace PointGame
 
         public void ExitToLobbyWithSound(GameObject sender, string msg)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_CLOSE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLOSE));
             UGUIHelper.ShowObjectName(LMMonoSingleton<UGUIHelper>.GetInstance().GetChatPrefab());
             LMMonoSingleton<LobbyManager>.GetInstance().SendChatMessage(true, msg);
         }
@@ -215,7 +215,7 @@ namespace PointGame
         {
             // When this check fails, the tab bars are hidden and the page is forced to the
             // game-move view.
-            if (!LMMonoSingleton<LoginManager>.GetInstance().bvw())
+            if (!LMMonoSingleton<LoginManager>.GetInstance().GetShowChatGame5())
             {
                 showChat = false;
                 this.mTapBarChat.gameObject.SetActive(false);

@@ -22,7 +22,7 @@ namespace PointGame
         public void SetItemText(FenbeNex.ChadraviVelItem item)
         {
             mChadraviVelItem = item;
-            string itemStr = LocManager.GetInstance().GetLocText((LocKeys)mChadraviVelItem.mLocID);
+            string itemStr = LocManager.GetInstance().GetText((LocKeys)mChadraviVelItem.mLocID);
             mItemText.text = itemStr;
         }
 
@@ -36,7 +36,7 @@ namespace PointGame
         public void ApplyChatItem(FenbeNex.ChadraviVelItem item)
         {
             mChadraviVelItem = item;
-            string itemStr = LocManager.GetInstance().GetLocText((LocKeys)mChadraviVelItem.mLocID);
+            string itemStr = LocManager.GetInstance().GetText((LocKeys)mChadraviVelItem.mLocID);
             mItemText.text = itemStr;
         }
 

@@ -173,7 +173,7 @@ namespace PointGame
                 mCheckButton.gameObject.SetActive(false);
                 mCallButton.gameObject.SetActive(true);
 
-                mCallText.text = CoinFormatter.FormatUIBaseNumber(betData.callValue);
+                mCallText.text = CoinFormatter.MoneyMinus(betData.callValue);
                 mCallValue = betData.callValue;
                 //加注 每次加注大小=本轮加注最大值+本轮加注要求值(最小加注额)
                 //当前最小的加注期望=当前本轮筹码 + 当前期望增加额
@@ -194,9 +194,9 @@ namespace PointGame
             }
 
             //显示百分比
-            mNumPercent9.text = CoinFormatter.FormatUINumber((int)(mMaxRaiseValue * 0.9f));
-            mNumPercent7.text = CoinFormatter.FormatUINumber((int)(mMaxRaiseValue * 0.7f));
-            mNumPercent4.text = CoinFormatter.FormatUINumber((int)(mMaxRaiseValue * 0.4f));
+            mNumPercent9.text = CoinFormatter.MoneyMinus((int)(mMaxRaiseValue * 0.9f));
+            mNumPercent7.text = CoinFormatter.MoneyMinus((int)(mMaxRaiseValue * 0.7f));
+            mNumPercent4.text = CoinFormatter.MoneyMinus((int)(mMaxRaiseValue * 0.4f));
 
 		SwitchState(betData.bCanPot5, mFivePotButton);
 		SwitchState(betData.bCanPot3, mThreePotButton);
@@ -265,7 +265,7 @@ namespace PointGame
         //点击all in 金额
         private void OnAllInClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             // Selects the cap, which ChangeTotalByValue keeps as the exact maximum.
             ChangeTotalByValue(mMaxRaiseValue);
         }
@@ -273,7 +273,7 @@ namespace PointGame
         //点击过牌
         private void OnCheckClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             // Check and fold send no amount.
             LMMonoSingleton<LobbyManager>.GetInstance().SendDominoBet(2, 0);
             RaiseBar();
@@ -282,7 +282,7 @@ namespace PointGame
         //点击跟注按钮
         private void OnCallClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             // Call sends the server-supplied call value unchanged.
             LMMonoSingleton<LobbyManager>.GetInstance().SendDominoBet(4, mCallValue);
             RaiseBar();
@@ -291,25 +291,25 @@ namespace PointGame
         //点击弃牌
         private void OnFoldClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             LMMonoSingleton<LobbyManager>.GetInstance().SendDominoBet(1, 0);
             RaiseBar();
         }
         private void OnOnePotClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             // The drag sound plays only when the pot target differs from the current amount. The
             // amount is clamped afterwards.
             if (mConfirmValue != mNoticeBet.iPot)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_DRAGE_CHIPS));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_DRAGE_CHIPS));
             }
             ChangeTotalByValue(mNoticeBet.iPot);
         }
         //点击下注按钮
         private void OnConfirmClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             int actionCode = 0;//加注： 5 下注：8
             if (mNoticeBet.bShowBet)
                 actionCode = 5;
@@ -342,7 +342,7 @@ namespace PointGame
 
             if (mTotalText != null)
             {
-                mTotalText.text = CoinFormatter.FormatBaseNumber(value);
+                mTotalText.text = CoinFormatter.MoneyMinus(value);
             }
             ResetTotalWitdh();
             mConfirmValue = value;
@@ -351,11 +351,11 @@ namespace PointGame
 
         private void OnThreePotClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             // Same rule as the one-pot button, using three times the pot.
             if (mConfirmValue != mNoticeBet.iPot*3)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_DRAGE_CHIPS));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_DRAGE_CHIPS));
             }
             ChangeTotalByValue(mNoticeBet.iPot * 3);
 		
@@ -363,11 +363,11 @@ namespace PointGame
 
 		private void OnFivePotClick()
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
 			// Same rule as the one-pot button, using five times the pot.
 			if(mConfirmValue != mNoticeBet.iPot*5)
 			{
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_DRAGE_CHIPS));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_DRAGE_CHIPS));
 			}
 			ChangeTotalByValue(mNoticeBet.iPot * 5);
 
@@ -574,7 +574,7 @@ namespace PointGame
             }
             if (mTotalText != null)
             {
-                mTotalText.text = CoinFormatter.FormatBaseNumber(confirmValue);
+                mTotalText.text = CoinFormatter.MoneyMinus(confirmValue);
             }
             ResetTotalWitdh();
 
@@ -582,7 +582,7 @@ namespace PointGame
             // events on the same step stay silent.
             if (mConfirmValue != confirmValue)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetText(SoundIds2.DOMINO_DRAGE_CHIPS));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_DRAGE_CHIPS));
             }
 
             mConfirmValue = confirmValue;

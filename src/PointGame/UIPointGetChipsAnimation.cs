@@ -67,7 +67,7 @@ namespace PointGame
             }
 
             mRootImage.transform.position = mTargetTrans.position;
-            mChipsText.text = CoinFormatter.Format(_chips);
+            mChipsText.text = CoinFormatter.MoneyMinus(_chips);
             ResetChipsTextOffsetPos();
             mRootImage.gameObject.SetActive(value: true);
             mRootImage.rectTransform.DOMove(mInitPos, 1.5f).SetEase(Ease.OutQuad).OnComplete(delegate
@@ -100,7 +100,7 @@ namespace PointGame
 			}
 
 			mRootImage.transform.position = mTargetTrans.position;
-			mChipsText.text = CoinFormatter.Format(val);
+			mChipsText.text = CoinFormatter.MoneyMinus(val);
 			ResetChipsTextOffsetPos();
 			mRootImage.gameObject.SetActive(value: true);
 			mRootImage.rectTransform.DOMove(mInitPos, 1.5f).SetEase(Ease.OutQuad).OnComplete(delegate

@@ -67,7 +67,7 @@ namespace PointGame
             GlobalEventNotify.GetInstance().RemoveEventListener(11, this.OnServerMessageNotify);
             GlobalEventNotify.GetInstance().AddEventListener(11, this.OnServerMessageNotify);
             
-            PageManager.OpenPopupByKey(PageManager.NetTipsPagePrefab, false);
+            PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
             // Asks for history by command 49 and game id "5"; the reply comes back as event 11.
             CS_CMD_QUERY_GAMEHISTORY test = new CS_CMD_QUERY_GAMEHISTORY();
             test.cmd = 49;
@@ -137,9 +137,9 @@ namespace PointGame
             GameHistory history = JsonUtility.FromJson<GameHistory>(mHistoryList[index]);
             int maxPlayer = history.mxPlayer;
             int selfChair = history.selfChair;
-            mUniqueIdText.text = LocManager.GetInstance().GetString(LocKeys2.KEY_GAME5_HISTORY_ROOMID_PRE) + (history.uniqueId);
+            mUniqueIdText.text = LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_HISTORY_ROOMID_PRE) + (history.uniqueId);
             mTableType.text = GetRoomTypeName((RoomType)history.roomType) + " " + (history.roomId);
-            mTableChips.text = CoinFormatter.KMGFormat(history.smallBlindCount);
+            mTableChips.text = CoinFormatter.MoneyMinus(history.smallBlindCount);
             if (history.JackPot > 0)
             {
                 mJackpotValue.gameObject.SetActive(true);
@@ -249,7 +249,7 @@ namespace PointGame
 
         private void OnSelectObject(GameObject other)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayEffectPath(LocManager.GetInstance().getSoundStr(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             // Item GameObjects must be named with their index ("0", "1", ...), otherwise int.Parse
             // throws or the wrong round is selected.
             int index = int.Parse(other.name);
@@ -264,7 +264,7 @@ namespace PointGame
         private void OnCloseButtonClcik()
         {
             Debug.Log("关闭历史");
-            LMMonoSingleton<SoundManager>.GetInstance().PlayEffectPath(LocManager.GetInstance().getSoundStr(SoundIds2.DOMINO_CLOSE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLOSE));
             UGUIHelper.ShowObjectName(LMMonoSingleton<UGUIHelper>.GetInstance().GetHistoryPrefab());
         }
 
@@ -426,19 +426,19 @@ namespace PointGame
             switch (roomType)
             {
                 case RoomType.enRoomType_Smallest:
-                    type = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_ROOMLIST_TAP_SAMLLEST);
+                    type = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_SAMLLEST);
                     break;
                 case RoomType.enRoomType_Small:
-                    type = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_ROOMLIST_TAP_SAMLL);
+                    type = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_SAMLL);
                     break;
                 case RoomType.enRoomType_Medium:
-                    type = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_ROOMLIST_TAP_MEDIUM);
+                    type = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_MEDIUM);
                     break;
                 case RoomType.enRoomType_Large:
-                    type = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_ROOMLIST_TAP_LARGE);
+                    type = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_LARGE);
                     break;
                 case RoomType.enRoomType_VIP:
-                    type = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_ROOMLIST_TAP_VIP);
+                    type = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ROOMLIST_TAP_VIP);
                     break;
             }
             // An unknown room type gives an empty name.

@@ -50,7 +50,7 @@ namespace PointGame
 
         private void OnCloseButtonClick()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlayEffectPath(LocManager.GetInstance().getSoundStr(SoundIds2.DOMINO_CLOSE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_CLOSE));
             UGUIHelper.ShowObjectName(LMMonoSingleton<UGUIHelper>.GetInstance().GetJackpotPrefab());
         }
     }

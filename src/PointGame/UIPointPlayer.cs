@@ -326,7 +326,7 @@ namespace PointGame
         private void OnInviteClick()
         {
             // Clicking invite only plays the click sound and logs.
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 
@@ -725,20 +725,20 @@ namespace PointGame
             SC_CMD_ROOM_ENTER_body roomInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
             // The table limits live in the room's fixRoomPrivate JSON string, which is parsed
             // again on every click. minGold and maxGold both come from it.
-            FixRoomTexasInfo info2 = JsonUtility.FromJson<FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
+            DominoProto.FixRoomTexasInfo info2 = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
             // A balance exactly equal to minGold may sit down. Only a strictly smaller balance
             // shows the tip and returns before any page is opened.
             if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin < info2.minGold)
             {
-                RootForPointGame.Instance().ShowTip(LMMonoSingleton<LocManager>.GetInstance().btc(LocKeys2.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                RootForPointGame.Instance().ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
-            LMMonoSingleton<SoundManager>.GetInstance().bzq(LMMonoSingleton<LocManager>.GetInstance().btt(SoundIds2.DOMINO_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
             // The balance is read again after the check, and that value is what the take-coin page
             // receives.
             long coin = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin;
-            GameObject uI = PageManager.bas(PageManager.TakeCoinPageAltPath(), false);
+            GameObject uI = PageManager.OpenPage(PageManager.TakeCoinPageAltPath(), false);
             if (uI != null)
             {
                 UITakeCoinPage component = uI.GetComponent<UITakeCoinPage>();

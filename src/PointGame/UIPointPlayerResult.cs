@@ -138,16 +138,16 @@ namespace PointGame
         private void PlaySpecialSound(string text)
         {
             if (text == LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SMALL_SERIES)) {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayFromSoundConfig(LMMonoSingleton<LocManager>.GetInstance().GetAudioName(SoundIds2.DOMINO_SMALL_SERIES));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_SMALL_SERIES));
             }
             else if (text == LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_BIG_SERIES)) {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayFromSoundConfig(LMMonoSingleton<LocManager>.GetInstance().GetAudioName(SoundIds2.DOMINO_BI_SERIES)); 
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_BI_SERIES)); 
             }
             else if (text == LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_TWIN_SERIES)) {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayFromSoundConfig(LMMonoSingleton<LocManager>.GetInstance().GetAudioName(SoundIds2.DOMINO_TWIN_SERIES)); 
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_TWIN_SERIES)); 
             }
             else if (text == LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_WIN_TYPE_SIX_GOD)) {
-                LMMonoSingleton<SoundManager>.GetInstance().PlayFromSoundConfig(LMMonoSingleton<LocManager>.GetInstance().GetAudioName(SoundIds2.DOMINO_SIX_GOD)); 
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_SIX_GOD)); 
             }
         }
 

@@ -144,7 +144,7 @@ namespace PointGame
                         // than 3 s left warns on its first frame.
                         if (mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime) <= 3)
                         {
-                            LMMonoSingleton<SoundManager>.GetInstance().PlayFromSoundConfig(LMMonoSingleton<LocManager>.GetInstance().GetAudioName(SoundIds2.DOMINO_TIME_OUT));
+                            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_TIME_OUT));
                             mIsPlayrLastThreeSound = true;
                         }
                     }

@@ -185,11 +185,11 @@ namespace PointGame
 
             if (isBigWin)
             {
-                SoundManager.GetInstance().PlayForMusic(LocManager.GetInstance().GetTextById(SoundIds2.DOMINO_BIG_WIN));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_BIG_WIN));
             }
             else
             {
-                SoundManager.GetInstance().PlayForMusic(LocManager.GetInstance().GetTextById(SoundIds2.DOMINO_WIN));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_WIN));
             }
         }
 

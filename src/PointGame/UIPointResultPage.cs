@@ -48,19 +48,19 @@ namespace PointGame
 
             if (res[0].cardType == 2)
             {
-                SoundManager.GetInstance().PlayForMusic(LocManager.GetInstance().GetTextById(SoundIds2.DOMINO_BI_SERIES));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_BI_SERIES));
             }
             else if (res[0].cardType == 3)
             {
-                SoundManager.GetInstance().PlayForMusic(LocManager.GetInstance().GetTextById(SoundIds2.DOMINO_SMALL_SERIES));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_SMALL_SERIES));
             }
             else if (res[0].cardType == 4)
             {
-                SoundManager.GetInstance().PlayForMusic(LocManager.GetInstance().GetTextById(SoundIds2.DOMINO_TWIN_SERIES));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_TWIN_SERIES));
             }
             else if (res[0].cardType == 5)
             {
-                SoundManager.GetInstance().PlayForMusic(LocManager.GetInstance().GetTextById(SoundIds2.DOMINO_SIX_GOD));
+                SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_SIX_GOD));
             }
 
             // cardType 1 maps to mResultItemArray[0]. A cardType of 0 or below passes this check

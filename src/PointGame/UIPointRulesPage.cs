@@ -70,7 +70,7 @@ namespace PointGame
       void OnPage1RightClick()
       {
          // The click sound id is looked up through LocManager on every click, not cached.
-         LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffect(LMMonoSingleton<LocManager>.GetInstance().GetInt32(SoundIds2.DOMINO_CLICK));
+         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
          // Flags are pages 1 to 4 in order; exactly one is true, so a single page is shown.
          SetPagesActive(false, true, false, false);
          // The vertical copy is optional; the null check lets this screen work on its own.
@@ -82,7 +82,7 @@ namespace PointGame
 
       void OnPage2LeftClick()
       {
-         LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffect(LMMonoSingleton<LocManager>.GetInstance().GetInt32(SoundIds2.DOMINO_CLICK));
+         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
          SetPagesActive(true, false, false, false);
          if (mAnotherRulePageForVertical != null)
          {
@@ -92,7 +92,7 @@ namespace PointGame
 
       void OnPage2RightClick()
       {
-         LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffect(LMMonoSingleton<LocManager>.GetInstance().GetInt32(SoundIds2.DOMINO_CLICK));
+         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
          SetPagesActive(false, false, true, false);
          if (mAnotherRulePageForVertical != null)
          {
@@ -102,7 +102,7 @@ namespace PointGame
 
       void OnPage3LeftClick()
       {
-         LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffect(LMMonoSingleton<LocManager>.GetInstance().GetInt32(SoundIds2.DOMINO_CLICK));
+         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
          SetPagesActive(false, true, false, false);
          if (mAnotherRulePageForVertical != null)
          {
@@ -112,7 +112,7 @@ namespace PointGame
 
       void OnPage3RightClick()
       {
-         LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffect(LMMonoSingleton<LocManager>.GetInstance().GetInt32(SoundIds2.DOMINO_CLICK));
+         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
          SetPagesActive(false, false, false, true);
          if (mAnotherRulePageForVertical != null)
          {
@@ -122,7 +122,7 @@ namespace PointGame
 
       void OnPage4LeftClick()
       {
-         LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffect(LMMonoSingleton<LocManager>.GetInstance().GetInt32(SoundIds2.DOMINO_CLICK));
+         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
          SetPagesActive(false, false, true, false);
          if (mAnotherRulePageForVertical != null)
          {
@@ -132,7 +132,7 @@ namespace PointGame
 
       void OnCloseClick()
       {
-         LMMonoSingleton<SoundManager>.GetInstance().PlaySoundEffect(LMMonoSingleton<LocManager>.GetInstance().GetInt32(SoundIds2.DOMINO_CLICK));
+         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
          // Closing goes through the helper with the rules prefab; this component does not
          // deactivate itself.
          UGUIHelper.ShowObjectName(LMMonoSingleton<UGUIHelper>.GetInstance().GetRulesPrefab());

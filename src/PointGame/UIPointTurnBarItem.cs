@@ -49,7 +49,7 @@ namespace PointGame
         {
             if (mValueText != null)
             {
-                mValueText.text = CoinFormatter.MoneyFormat(value);
+                mValueText.text = CoinFormatter.MoneyMinus(value);
             }
         }
         

@@ -57,7 +57,7 @@ namespace r
 
 		public void odi()
 		{
-			AssetBundleManager.beq();
+			AssetBundleManager.UnloadAllBundles();
 			// Runs after the bundle call so the sweep also catches assets that call let go.
 			Resources.UnloadUnusedAssets();
 		}
@@ -70,7 +70,7 @@ namespace r
 
 		public void yc()
 		{
-			AssetBundleManager.beq();
+			AssetBundleManager.UnloadAllBundles();
 			Resources.UnloadUnusedAssets();
 		}
 	}

@@ -26,7 +26,7 @@ namespace r
 			SceneManager.sceneLoaded -= this.OnSceneLoaded;
 			// Leaving the logo state frees cached asset bundles, then unloads assets no longer
 			// referenced.
-			AssetBundleManager.beq();
+			AssetBundleManager.UnloadAllBundles();
 			Resources.UnloadUnusedAssets();
 		}
 

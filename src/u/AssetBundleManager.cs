@@ -511,27 +511,27 @@ namespace u
             }
             // Unlike the other collections, this one is always replaced rather than kept.
             sessionBundleSet = new HashSet<string>();
-            string text = persistentPath + "/" + PlayerPrefKeys.wp;
+            string text = persistentPath + "/" + PlayerPrefKeys.NumberGameName;
             if (Directory.Exists(text))
             {
-                LoadBundleDirectory(text, PlayerPrefKeys.wp);
+                LoadBundleDirectory(text, PlayerPrefKeys.NumberGameName);
             }
-            text = persistentPath + "/" + PlayerPrefKeys.wu;
+            text = persistentPath + "/" + PlayerPrefKeys.TestName;
             if (Directory.Exists(text))
             {
-                LoadBundleDirectory(text, PlayerPrefKeys.wu);
+                LoadBundleDirectory(text, PlayerPrefKeys.TestName);
             }
-            text = persistentPath + "/" + PlayerPrefKeys.wq;
+            text = persistentPath + "/" + PlayerPrefKeys.SevenPokerName;
             if (Directory.Exists(text))
             {
-                LoadBundleDirectory(text, PlayerPrefKeys.wq);
+                LoadBundleDirectory(text, PlayerPrefKeys.SevenPokerName);
             }
-            text = persistentPath + "/" + PlayerPrefKeys.wr;
+            text = persistentPath + "/" + PlayerPrefKeys.BandarDaDuName;
             if (Directory.Exists(text))
             {
-                LoadBundleDirectory(text, PlayerPrefKeys.wr);
+                LoadBundleDirectory(text, PlayerPrefKeys.BandarDaDuName);
             }
-            for (PlayerPrefKeys.GameTypeKeys gameType = PlayerPrefKeys.GameTypeKeys.FirstGame; gameType < PlayerPrefKeys.GameTypeKeys.End; gameType++)
+            for (PlayerPrefKeys.GameTypeKeys gameType = PlayerPrefKeys.GameTypeKeys.Big2; gameType < PlayerPrefKeys.GameTypeKeys.End; gameType++)
             {
                 text = persistentPath + "/" + gameType.ToString();
                 if (Directory.Exists(text))

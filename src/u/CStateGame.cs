@@ -16,7 +16,7 @@ namespace u
 
 		public void OnStateExit()
 		{
-			Debug.Log(PlayerPrefKeys.bdy(0xA, "--------------game scene leave--------------"));
+			Debug.Log(PlayerPrefKeys.ColorizeText(0xA, "--------------game scene leave--------------"));
 		}
 
 		public void Release()

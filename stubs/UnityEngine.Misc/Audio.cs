@@ -6,6 +6,7 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public bool mute { get; set; }
+        public bool loop { get; set; }
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Pause() { isPlaying = false; }

@@ -1,0 +1,22 @@
+/// <summary>
+/// Keys of the roulette (game 7) text table (FenbeNex.Language_CasinoRoulette); 0 is no key.
+/// Games 12 and 13 reuse these texts.
+/// </summary>
+public enum Game7LocKeys
+{
+    KEY_GAME7_LOBBY_TABLE_TITLE_24 = 1,
+    KEY_GAME7_LOBBY_TABLE_TITLE_36,
+    KEY_GAME7_LOBBY_TABLE_TITLE_50,
+    KEY_GAME7_TIME_WAITE,
+    KEY_GAME7_TIME_START,
+    KEY_GAME7_TIME_STOP,
+    KEY_GAME7_TIME_DEALING,
+    KEY_GAME7_RESULT_LATER,
+    KEY_GAME7_INPUT_ERROR,
+    KEY_GAME7_BOX_TITLE_LEAVE,
+    KEY_GAME7_BOX_CONTENT_LEAVE,
+    KEY_GAME7_HISTORY_DETAIL_BETTITLE,
+    KEY_GAME7_HISTORY_DETAIL_WINTITLE,
+    KEY_GAME7_HISTORY_STR_WIN,
+    KEY_GAME7_HISTORY_STR_LOSE
+}

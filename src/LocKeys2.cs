@@ -1,0 +1,58 @@
+/// <summary>
+/// Keys of the Domino (game 5) text table (FenbeNex.Language_Domino). The code writes some keys by
+/// number (pot lines 74 and 75, hand types 76 to 79), so numbers are fixed: append new keys.
+/// </summary>
+public enum LocKeys2
+{
+    /// <summary>
+    /// 0 is no key; a hand of no type gives default(LocKeys2), shown as empty text.
+    /// </summary>
+    KEY_NONE = 0,
+    KEY_GAME5_NOTICE_TITLE = 1,
+    KEY_GAME5_BACKPAGE_BACK_MAKESURE,
+    KEY_GAME5_ROOMID_PRE,
+    KEY_GAME5_HISTORY_ROOMID_PRE,
+    KEY_GAME5_SIT_DOWN,
+    KEY_GAME5_STAND_UP,
+    KEY_GAME5_SITDOWN_FAIL_TITLE,
+    KEY_GAME5_SITDOWN_FAIL_CONTENT,
+    KEY_GAME5_SITDOWN_FAIL_FULL,
+    KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH,
+    KEY_GAME5_REVERT_OVER,
+    KEY_GAME5_CHECK_CARD_TIME,
+    KEY_GAME5_FEE,
+    KEY_GAME5_BOUGHT_JACKPOT,
+    KEY_GAME5_BUY_JACKPOT_TIPS_0,
+    KEY_GAME5_BUY_JACKPOT_TIPS_1,
+    KEY_GAME5_BUY_JACKPOT_TIPS_2,
+    KEY_GAME5_BUY_JACKPOT_TIPS_4,
+    KEY_GAME5_SLIDER_ALLIN_TITLE,
+    KEY_GAME5_SLIDER_ALLIN_BTN,
+    KEY_GAME5_SLIDER_ALLIN_MAX,
+    KEY_GAME5_SLIDER_ALLIN_MAX_BTN,
+    KEY_GAME5_USER_GOLD_ALLIN,
+    KEY_GAME5_TIPS_NOTE_0,
+    KEY_GAME5_TIPS_NOTE_1,
+    KEY_GAME5_TIPS_NOTE_2,
+    KEY_GAME5_MOVEHISTORY_GAME_START,
+    KEY_GAME5_MOVEHISTORY_SITDOWN,
+    KEY_GAME5_MOVEHISTORY_STANDUP,
+    KEY_GAME5_MOVEHISTORY_BLIND,
+    KEY_GAME5_MOVEHISTORY_BET,
+    KEY_GAME5_MOVEHISTORY_CALL,
+    KEY_GAME5_MOVEHISTORY_RAISE,
+    KEY_GAME5_MOVEHISTORY_CHECK,
+    KEY_GAME5_MOVEHISTORY_FORD,
+    KEY_GAME5_MOVEHISTORY_ALLIN,
+    KEY_GAME5_MOVEHISTORY_ADDCHIPS,
+    KEY_CHAT_06,
+    /// <summary>
+    /// The lobby maps the hand types 5, 4, 2 and 3 to 76, 77, 78 and 79 (74 and 75 are the
+    /// move-history lines of a small and a big pot win, written by number).
+    /// </summary>
+    KEY_GAME5_WIN_TYPE_SIX_GOD = 76,
+    KEY_GAME5_WIN_TYPE_TWIN_SERIES = 77,
+    KEY_GAME5_WIN_TYPE_BIG_SERIES = 78,
+    KEY_GAME5_WIN_TYPE_SMALL_SERIES = 79,
+    KEY_GAME5_WIN_TYPE_QIUQIU = 80
+}
