@@ -50,7 +50,7 @@ public class UILotteryLiveStream : MonoBehaviour
 
     private void TryPlayVideoAudio()
     {
-        if (UIGame8Root.Instance != null) UIGame8Root.Instance.PlayVideoAudio();
+        if (UIGame8Root.GetInstance() != null) UIGame8Root.GetInstance().PlayVideoAudio();
     }
 
     internal void InitializeStream()

@@ -26,7 +26,7 @@ namespace u
                 _co = __go.AddComponent(typeof(CoroutinerInstance)) as CoroutinerInstance;
             }
 
-            return _co.su(ieo);
+            return _co.StartRoutine(ieo);
         }
 
 		public static Coroutine StartManagedCoroutine(IEnumerator a)
@@ -41,18 +41,18 @@ namespace u
 				_co = __go.AddComponent(typeof(CoroutinerInstance)) as CoroutinerInstance;
 			}
 
-			return _co.su(a);
+			return _co.StartRoutine(a);
 		}
 
 		public static void QueueCoroutine(IEnumerator iep)
 		{
 			// The host must already exist, because _co is only set by a start call.
-			_co.sw(iep);
+			_co.QueueRoutine(iep);
 		}
 		
 		public static void EnqueueCoroutine(IEnumerator a)
 		{
-			_co.sw(a);
+			_co.QueueRoutine(a);
 		}
 		
 		public static void Shutdown()
