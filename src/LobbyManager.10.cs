@@ -13,7 +13,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SAKONGProto.SC_SUBS_SEND_BET mMessageInfo = JsonUtility.FromJson<SAKONGProto.SC_SUBS_SEND_BET>(message.body.privatedata);
 			SakongEvent msg = new SakongEvent();
-			msg.headType = 2;
+			msg.Id = 2;
 			msg.betResult = mMessageInfo;
 			// The sequence is checked before the event goes out, so listeners see the updated
 			// logic sequence.
@@ -42,7 +42,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			DaduProto.SC_SUBS_ADD_CHIPS addChip = JsonUtility.FromJson<DaduProto.SC_SUBS_ADD_CHIPS>(message.body.privatedata);
 			DaduEvent msg = new DaduEvent();
-			msg.headType = 11;
+			msg.Id = 11;
 			msg.addChips = addChip;
 			CheckLogicSeq(addChip.logicSeq);
 			GlobalEventNotify.GetInstance().SendEvent(9, msg);
@@ -581,7 +581,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			DaduProto.SC_SUBS_GAME_START gameMessage = JsonUtility.FromJson<DaduProto.SC_SUBS_GAME_START>(message.body.privatedata);
 			DaduEvent msg = new DaduEvent();
-			msg.headType = 7;
+			msg.Id = 7;
 			msg.gameStart = gameMessage;
 			CheckLogicSeq(msg.gameStart.logicSeq);
 			GlobalEventNotify.GetInstance().SendEvent(9, msg);

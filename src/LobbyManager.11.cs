@@ -401,7 +401,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE sc_game_message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_GAME_STATUS sc_send_game_data = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_STATUS>(sc_game_message.body.privatedata);
             SakongEvent e = new SakongEvent();
-            e.SubCmd = 8;
+            e.Id = 8;
             e.GameStatus = sc_send_game_data;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
@@ -517,7 +517,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE sc_game_message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_SHOW_CARD sc_send_game_data = JsonUtility.FromJson<BandarQProto.SC_SUBS_SHOW_CARD>(sc_game_message.body.privatedata);
             BandarQEvent e = new BandarQEvent();
-            e.SubCmd = 13;
+            e.Id = 13;
             e.ShowCard = sc_send_game_data;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
@@ -563,7 +563,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE sc_game_message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             DaduProto.SC_SUBS_SEND_BET sc_send_game_data = JsonUtility.FromJson<DaduProto.SC_SUBS_SEND_BET>(sc_game_message.body.privatedata);
             DaduEvent e = new DaduEvent();
-            e.SubCmd = 2;
+            e.Id = 2;
             e.SendBet = sc_send_game_data;
             // The sequence is checked before dispatch, as in the other handlers that carry a
             // logicSeq. Handlers without the call, such as the sicbo and prisalix bet handlers, pass
@@ -583,7 +583,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE sc_game_message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_SEND_HAND_CARD sc_send_game_data = JsonUtility.FromJson<BandarQProto.SC_SUBS_SEND_HAND_CARD>(sc_game_message.body.privatedata);
             BandarQEvent e = new BandarQEvent();
-            e.SubCmd = 1;
+            e.Id = 1;
             e.SendHandCard = sc_send_game_data;
             CheckLogicSeq(sc_send_game_data.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
@@ -726,7 +726,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE sc_game_message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_SEND_HAND_CARD sc_send_game_data = JsonUtility.FromJson<BandarQProto.SC_SUBS_SEND_HAND_CARD>(sc_game_message.body.privatedata);
             BandarQEvent e = new BandarQEvent();
-            e.SubCmd = 1;
+            e.Id = 1;
             e.SendHandCard = sc_send_game_data;
             // Same parse, sub-command and sequence check as HandleSendHandCard2. This method is
             // the one registered for BandarQ sub-command 1.

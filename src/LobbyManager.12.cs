@@ -753,7 +753,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BandarQEvent logicData;
             logicData = new BandarQEvent();
             logicData.Id = 9;
-            logicData.StopBet = resp;
+            logicData.sendStopBet = resp;
             this.CheckLogicSeq(resp.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }

@@ -103,8 +103,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_SEND_BET subBetRet = JsonUtility.FromJson<SAKONGProto.SC_SUBS_SEND_BET>(packet.body.privatedata);
             SakongEvent pData = new SakongEvent();
-            pData.cmd = 2;
-            pData.SAKONG_SC_SUBS_SEND_BET = subBetRet;
+            pData.Id = 2;
+            pData.betResult = subBetRet;
             // The sequence is checked before listeners run, so the bet is seen by CheckLogicSeq
             // before any game screen acts on it.
             CheckLogicSeq(subBetRet.logicSeq);
@@ -122,8 +122,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_ADD_CHIPS subAddChips = JsonUtility.FromJson<SAKONGProto.SC_SUBS_ADD_CHIPS>(packet.body.privatedata);
             SakongEvent pData = new SakongEvent();
-            pData.cmd = 11;
-            pData.SAKONG_SC_SUBS_ADD_CHIPS = subAddChips;
+            pData.Id = 11;
+            pData.AddChips = subAddChips;
             // The sequence is checked before the event goes out, so listeners only act on a
             // message that CheckLogicSeq has already seen.
             CheckLogicSeq(subAddChips.logicSeq);
@@ -141,8 +141,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             AduQProto.SC_SUBS_WILL_SAME_GAME subSameGame = JsonUtility.FromJson<AduQProto.SC_SUBS_WILL_SAME_GAME>(packet.body.privatedata);
             AduQEvent pData = new AduQEvent();
-            pData.cmd = 3;
-            pData.ADUQ_SC_SUBS_WILL_SAME_GAME = subSameGame;
+            pData.Id = 3;
+            pData.WillSameGame = subSameGame;
             // The sequence is checked before the same-game event is sent.
             CheckLogicSeq(subSameGame.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
@@ -374,8 +374,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_SEND_BET subBetRet = JsonUtility.FromJson<BandarQProto.SC_SUBS_SEND_BET>(packet.body.privatedata);
             BandarQEvent pData = new BandarQEvent();
-            pData.cmd = 2;
-            pData.BANDARQ_SC_SUBS_SEND_BET = subBetRet;
+            pData.Id = 2;
+            pData.SendBet = subBetRet;
             // The sequence is checked before the BandarQ bet event is sent.
             CheckLogicSeq(subBetRet.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
@@ -392,7 +392,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             DaduProto.SC_SUBS_WILL_LOBBY subBetRet = JsonUtility.FromJson<DaduProto.SC_SUBS_WILL_LOBBY>(packet.body.privatedata);
             DaduEvent pData = new DaduEvent();
-            pData.cmd = 4;
+            pData.Id = 4;
             pData.DADU_SC_SUBS_WILL_LOBBY = subBetRet;
             // The sequence is checked before the Dadu return-to-lobby event is sent.
             CheckLogicSeq(subBetRet.logicSeq);
@@ -478,8 +478,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_WILL_SAME_GAME subAddChips = JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_SAME_GAME>(packet.body.privatedata);
             SakongEvent pData = new SakongEvent();
-            pData.cmd = 3;
-            pData.SAKONG_SC_SUBS_WILL_SAME_GAME = subAddChips;
+            pData.Id = 3;
+            pData.WillSameGame = subAddChips;
             // The sequence is checked before the Sakong same-game event is sent.
             CheckLogicSeq(subAddChips.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
@@ -497,8 +497,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_WILL_STANDUP subWillStandup = JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_STANDUP>(packet.body.privatedata);
             SakongEvent pData = new SakongEvent();
-            pData.cmd = 5;
-            pData.SAKONG_SC_SUBS_WILL_STANDUP = subWillStandup;
+            pData.Id = 5;
+            pData.willStandup = subWillStandup;
             // The sequence is checked before the Sakong stand-up event is sent.
             CheckLogicSeq(subWillStandup.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
@@ -621,8 +621,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             AduQProto.SC_SUBS_GAME_STATUS subGameStatus = JsonUtility.FromJson<AduQProto.SC_SUBS_GAME_STATUS>(packet.body.privatedata);
             AduQEvent pData = new AduQEvent();
-            pData.cmd = 8;
-            pData.ADUQ_SC_SUBS_GAME_STATUS = subGameStatus;
+            pData.Id = 8;
+            pData.aduQStatus = subGameStatus;
             // Game status goes out as AduQ cmd 8 without a sequence check.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
@@ -639,7 +639,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_WILL_STANDUP subWillStandup = JsonUtility.FromJson<BandarQProto.SC_SUBS_WILL_STANDUP>(packet.body.privatedata);
             BandarQEvent pData = new BandarQEvent();
-            pData.cmd = 5;
+            pData.Id = 5;
             pData.BANDARQ_SC_SUBS_WILL_STANDUP = subWillStandup;
             // The sequence is checked before the BandarQ stand-up event is sent.
             CheckLogicSeq(subWillStandup.logicSeq);
@@ -716,11 +716,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             AduQProto.SC_SUBS_GAME_START subStart = JsonUtility.FromJson<AduQProto.SC_SUBS_GAME_START>(packet.body.privatedata);
             AduQEvent pData = new AduQEvent();
-            pData.cmd = 7;
-            pData.ADUQ_SC_SUBS_GAME_START = subStart;
+            pData.Id = 7;
+            pData.gameStart = subStart;
             // The sequence is read through the event field, which holds the same object as
             // subStart.
-            CheckLogicSeq(pData.ADUQ_SC_SUBS_GAME_START.logicSeq);
+            CheckLogicSeq(pData.gameStart.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }

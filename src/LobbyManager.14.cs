@@ -106,7 +106,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BandarQProto.SC_SUBS_COMP_CARDS_RES data = JsonUtility.FromJson<BandarQProto.SC_SUBS_COMP_CARDS_RES>(recv.body.privatedata);
             BandarQEvent msg;
             msg = new BandarQEvent();
-            msg.m_iGame_MSG_ID = 6;
+            msg.Id = 6;
             msg.sendCompCards = data;
             CheckLogicSeq(data.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
@@ -359,7 +359,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SAKONGProto.SC_SUBS_SEND_HAND_CARD data = JsonUtility.FromJson<SAKONGProto.SC_SUBS_SEND_HAND_CARD>(recv.body.privatedata);
             SakongEvent msg;
             msg = new SakongEvent();
-            msg.m_iGame_MSG_ID = 1;
+            msg.Id = 1;
             msg.sendHandCard = data;
             // Hand cards are sequence-checked before dispatch, as are the other handlers that call
             // CheckLogicSeq. Handlers without that call send their event without any sequence
@@ -402,7 +402,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             AduQProto.SC_SUBS_GAME_STATUS data = JsonUtility.FromJson<AduQProto.SC_SUBS_GAME_STATUS>(recv.body.privatedata);
             AduQEvent msg;
             msg = new AduQEvent();
-            msg.m_iGame_MSG_ID = 8;
+            msg.Id = 8;
             msg.aduQStatus = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
@@ -494,7 +494,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             AduQProto.SC_SUBS_GAME_DEALING data = JsonUtility.FromJson<AduQProto.SC_SUBS_GAME_DEALING>(recv.body.privatedata);
             AduQEvent msg;
             msg = new AduQEvent();
-            msg.m_iGame_MSG_ID = 10;
+            msg.Id = 10;
             msg.gameDealing = data;
             CheckLogicSeq(data.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
@@ -550,7 +550,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BandarQProto.SC_SUBS_GAME_STOP_BET data = JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_STOP_BET>(recv.body.privatedata);
             BandarQEvent msg;
             msg = new BandarQEvent();
-            msg.m_iGame_MSG_ID = 9;
+            msg.Id = 9;
             msg.sendStopBet = data;
             CheckLogicSeq(data.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
@@ -582,8 +582,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DaduProto.SC_SUBS_GAME_STOP_BET data = JsonUtility.FromJson<DaduProto.SC_SUBS_GAME_STOP_BET>(recv.body.privatedata);
             DaduEvent msg;
             msg = new DaduEvent();
-            msg.m_iGame_MSG_ID = 9;
-            msg.stopBet = data;
+            msg.Id = 9;
+            msg.GameStopBet = data;
             CheckLogicSeq(data.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
@@ -739,7 +739,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             AduQProto.SC_SUBS_GAME_DEALING data = JsonUtility.FromJson<AduQProto.SC_SUBS_GAME_DEALING>(recv.body.privatedata);
             AduQEvent msg;
             msg = new AduQEvent();
-            msg.m_iGame_MSG_ID = 10;
+            msg.Id = 10;
             msg.gameDealing = data;
             CheckLogicSeq(data.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
@@ -825,7 +825,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             AduQProto.SC_SUBS_ADD_CHIPS data = JsonUtility.FromJson<AduQProto.SC_SUBS_ADD_CHIPS>(recv.body.privatedata);
             AduQEvent msg;
             msg = new AduQEvent();
-            msg.m_iGame_MSG_ID = 11;
+            msg.Id = 11;
             msg.sendAddChips = data;
             CheckLogicSeq(data.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(9, msg);

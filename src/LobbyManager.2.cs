@@ -517,7 +517,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             AduQProto.SC_SUBS_SEND_HAND_CARD recMsg = JsonUtility.FromJson<AduQProto.SC_SUBS_SEND_HAND_CARD>(recvMsgBody.body.privatedata);
 
             AduQEvent ssMsg = new AduQEvent();
-            ssMsg.msgID = 1;
+            ssMsg.Id = 1;
             ssMsg.sendHandCard = recMsg;
 
             // 设置客户端是否接受下注数据

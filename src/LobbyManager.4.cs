@@ -15,7 +15,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			AduQProto.SC_SUBS_COMP_CARDS_RES sC_SUBS_COMP_CARDS_RES = JsonUtility.FromJson<AduQProto.SC_SUBS_COMP_CARDS_RES>(message.body.privatedata);
 			AduQEvent globalEventMsg = new AduQEvent();
-			globalEventMsg.type = 6;
+			globalEventMsg.Id = 6;
 			globalEventMsg.scSubsCompCardsRes = sC_SUBS_COMP_CARDS_RES;
 			// The sequence is checked before the event is raised, so listeners already see the
 			// updated sequence state. The same order is kept in every handler that calls
@@ -252,8 +252,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			DaduProto.SC_SUBS_WILL_SAME_GAME sC_SUBS_WILL_SAME_GAME = JsonUtility.FromJson<DaduProto.SC_SUBS_WILL_SAME_GAME>(message.body.privatedata);
 			DaduEvent globalEventMsg = new DaduEvent();
-			globalEventMsg.type = 3;
-			globalEventMsg.scSubsWillSameGame = sC_SUBS_WILL_SAME_GAME;
+			globalEventMsg.Id = 3;
+			globalEventMsg.willSameGame = sC_SUBS_WILL_SAME_GAME;
 			CheckLogicSeq(sC_SUBS_WILL_SAME_GAME.logicSeq);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -344,7 +344,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SAKONGProto.SC_SUBS_GAME_DEALING sC_SUBS_GAME_DEALING = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_DEALING>(message.body.privatedata);
 			SakongEvent globalEventMsg = new SakongEvent();
-			globalEventMsg.type = 10;
+			globalEventMsg.Id = 10;
 			globalEventMsg.scSubsGameDealing = sC_SUBS_GAME_DEALING;
 			CheckLogicSeq(sC_SUBS_GAME_DEALING.logicSeq);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
@@ -453,8 +453,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			BandarQProto.SC_SUBS_GAME_DEALING sC_SUBS_GAME_DEALING = JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_DEALING>(message.body.privatedata);
 			BandarQEvent globalEventMsg = new BandarQEvent();
-			globalEventMsg.type = 10;
-			globalEventMsg.scSubsGameDealing = sC_SUBS_GAME_DEALING;
+			globalEventMsg.Id = 10;
+			globalEventMsg.gameDealing = sC_SUBS_GAME_DEALING;
 			CheckLogicSeq(sC_SUBS_GAME_DEALING.logicSeq);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -501,9 +501,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE body = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			BandarQProto.SC_SUBS_GAME_START sC_SUBS_GAME_START = JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_START>(body.body.privatedata);
 			BandarQEvent globalEventMsg = new BandarQEvent();
-			globalEventMsg.type = 7;
-			globalEventMsg.scGameStart = sC_SUBS_GAME_START;
-			CheckLogicSeq(globalEventMsg.scGameStart.logicSeq);
+			globalEventMsg.Id = 7;
+			globalEventMsg.GameStart = sC_SUBS_GAME_START;
+			CheckLogicSeq(globalEventMsg.GameStart.logicSeq);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
@@ -605,7 +605,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SAKONGProto.SC_SUBS_GAME_DEALING sC_SUBS_GAME_DEALING = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_DEALING>(message.body.privatedata);
 			SakongEvent globalEventMsg = new SakongEvent();
-			globalEventMsg.type = 10;
+			globalEventMsg.Id = 10;
 			globalEventMsg.scSubsGameDealing = sC_SUBS_GAME_DEALING;
 			CheckLogicSeq(sC_SUBS_GAME_DEALING.logicSeq);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
@@ -632,8 +632,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			BandarQProto.SC_SUBS_SHOW_CARD sC_SUBS_SHOW_CARD = JsonUtility.FromJson<BandarQProto.SC_SUBS_SHOW_CARD>(message.body.privatedata);
 			BandarQEvent globalEventMsg = new BandarQEvent();
-			globalEventMsg.type = 13;
-			globalEventMsg.scSubsShowCard = sC_SUBS_SHOW_CARD;
+			globalEventMsg.Id = 13;
+			globalEventMsg.ShowCard = sC_SUBS_SHOW_CARD;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
@@ -667,8 +667,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			AduQProto.SC_SUBS_WILL_STANDUP sC_SUBS_WILL_STANDUP = JsonUtility.FromJson<AduQProto.SC_SUBS_WILL_STANDUP>(message.body.privatedata);
 			AduQEvent globalEventMsg = new AduQEvent();
-			globalEventMsg.type = 5;
-			globalEventMsg.scSubsWillStandup = sC_SUBS_WILL_STANDUP;
+			globalEventMsg.Id = 5;
+			globalEventMsg.WillStandup = sC_SUBS_WILL_STANDUP;
 			CheckLogicSeq(sC_SUBS_WILL_STANDUP.logicSeq);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}

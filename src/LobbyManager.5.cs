@@ -126,7 +126,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var customData = new BandarQEvent
             {
                 Id = 8,
-                gameStatus = body
+                GameStatus = body
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
 
@@ -319,7 +319,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var customData = new DaduEvent
             {
                 Id = 8,
-                gameStatus = body
+                GameStatus = body
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
@@ -597,7 +597,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var customData = new DaduEvent
             {
                 Id = 6,
-                compCards = body
+                CompCardsRes = body
             };
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);

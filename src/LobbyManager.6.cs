@@ -398,9 +398,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             AduQProto.SC_SUBS_SHOW_CARD pushData2 = JsonUtility.FromJson<AduQProto.SC_SUBS_SHOW_CARD>(scPush.body.privatedata);
 
             AduQEvent info = new AduQEvent();
-            // The shown card is reported with the AduQ deal state, not a separate show-card state.
-            // Listeners treat it as part of dealing.
-            info.State = (int)GameOfAdu_Q_State.ADU_Q_DEAL;
+            // The shown card goes out under ADU_Q_DEAL, the AduQ show-card sub-id (13).
+            info.Id = (int)GameOfAdu_Q_State.ADU_Q_DEAL;
             info.Msg = pushData2;
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
             eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);

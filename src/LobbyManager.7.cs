@@ -635,7 +635,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DaduEvent notify;
             notify = new DaduEvent();
             notify.Id = 4;
-            notify.ns = body;
+            notify.DADU_SC_SUBS_WILL_LOBBY = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
@@ -685,7 +685,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BandarQEvent e;
             e = new BandarQEvent();
             e.Id = 3;
-            e.ok = body;
+            e.WillSameGame = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
@@ -702,7 +702,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BandarQEvent notify;
             notify = new BandarQEvent();
             notify.Id = 4;
-            notify.ns = body;
+            notify.WillLobby = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
@@ -750,7 +750,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BandarQEvent notify;
             notify = new BandarQEvent();
             notify.Id = 6;
-            notify.nh = body;
+            notify.sendCompCards = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
@@ -868,7 +868,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BandarQEvent notify;
             notify = new BandarQEvent();
             notify.Id = 5;
-            notify.ol = body;
+            notify.BANDARQ_SC_SUBS_WILL_STANDUP = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
@@ -1010,7 +1010,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DaduEvent notify;
             notify = new DaduEvent();
             notify.Id = 2;
-            notify.ng = body;
+            notify.SendBet = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);

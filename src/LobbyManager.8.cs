@@ -149,7 +149,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_WILL_SAME_GAME info = UnityEngine.JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_SAME_GAME>(recvTable.body.privatedata);
             SakongEvent e = new SakongEvent();
-            e.SubCmd = 3;
+            e.Id = 3;
             e.WillSameGame = info;
             // CheckLogicSeq runs before Notify, so the sequence is checked before any screen sees
             // the state change.
@@ -253,7 +253,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             DaduProto.SC_SUBS_GAME_STOP_BET info = UnityEngine.JsonUtility.FromJson<DaduProto.SC_SUBS_GAME_STOP_BET>(recvTable.body.privatedata);
             DaduEvent e = new DaduEvent();
-            e.SubCmd = 9;
+            e.Id = 9;
             e.GameStopBet = info;
             // Dadu stop-bet, standup and dealing all check logicSeq; the game status handler below
             // does not.
@@ -283,7 +283,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_COMP_CARDS_RES info = UnityEngine.JsonUtility.FromJson<SAKONGProto.SC_SUBS_COMP_CARDS_RES>(recvTable.body.privatedata);
             SakongEvent e = new SakongEvent();
-            e.SubCmd = 6;
+            e.Id = 6;
             e.CompCardsRes = info;
             CheckLogicSeq(info.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
@@ -297,7 +297,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             AduQProto.SC_SUBS_WILL_SAME_GAME info = UnityEngine.JsonUtility.FromJson<AduQProto.SC_SUBS_WILL_SAME_GAME>(recvTable.body.privatedata);
             AduQEvent e = new AduQEvent();
-            e.SubCmd = 3;
+            e.Id = 3;
             e.WillSameGame = info;
             CheckLogicSeq(info.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
@@ -378,7 +378,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_GAME_STATUS info = UnityEngine.JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_STATUS>(recvTable.body.privatedata);
             BandarQEvent e = new BandarQEvent();
-            e.SubCmd = 8;
+            e.Id = 8;
             e.GameStatus = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -476,7 +476,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             SAKONGProto.SC_SUBS_GAME_STATUS info = UnityEngine.JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_STATUS>(recvTable.body.privatedata);
             SakongEvent e = new SakongEvent();
-            e.SubCmd = 8;
+            e.Id = 8;
             e.GameStatus = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -515,7 +515,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             DaduProto.SC_SUBS_GAME_STATUS info = UnityEngine.JsonUtility.FromJson<DaduProto.SC_SUBS_GAME_STATUS>(recvTable.body.privatedata);
             DaduEvent e = new DaduEvent();
-            e.SubCmd = 8;
+            e.Id = 8;
             e.GameStatus = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -543,8 +543,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_ADD_CHIPS info = UnityEngine.JsonUtility.FromJson<BandarQProto.SC_SUBS_ADD_CHIPS>(recvTable.body.privatedata);
             BandarQEvent e = new BandarQEvent();
-            e.SubCmd = 11;
-            e.AddChips = info;
+            e.Id = 11;
+            e.addChips = info;
             CheckLogicSeq(info.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -589,7 +589,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             DaduProto.SC_SUBS_WILL_STANDUP info = UnityEngine.JsonUtility.FromJson<DaduProto.SC_SUBS_WILL_STANDUP>(recvTable.body.privatedata);
             DaduEvent e = new DaduEvent();
-            e.SubCmd = 5;
+            e.Id = 5;
             e.WillStandup = info;
             CheckLogicSeq(info.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
@@ -603,7 +603,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             AduQProto.SC_SUBS_GAME_STOP_BET info = UnityEngine.JsonUtility.FromJson<AduQProto.SC_SUBS_GAME_STOP_BET>(recvTable.body.privatedata);
             AduQEvent e = new AduQEvent();
-            e.SubCmd = 9;
+            e.Id = 9;
             e.GameStopBet = info;
             CheckLogicSeq(info.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
@@ -616,7 +616,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             DaduProto.SC_SUBS_GAME_DEALING info = UnityEngine.JsonUtility.FromJson<DaduProto.SC_SUBS_GAME_DEALING>(recvTable.body.privatedata);
             DaduEvent e = new DaduEvent();
-            e.SubCmd = 10;
+            e.Id = 10;
             e.GameDealing = info;
             CheckLogicSeq(info.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
@@ -779,7 +779,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_GAME_START info = UnityEngine.JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_START>(recvTable.body.privatedata);
             BandarQEvent e = new BandarQEvent();
-            e.SubCmd = 7;
+            e.Id = 7;
             e.GameStart = info;
             // Reads logicSeq through the event rather than info; both point to the same object.
             CheckLogicSeq(e.GameStart.logicSeq);
@@ -861,8 +861,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             AduQProto.SC_SUBS_SEND_HAND_CARD info = UnityEngine.JsonUtility.FromJson<AduQProto.SC_SUBS_SEND_HAND_CARD>(recvTable.body.privatedata);
             AduQEvent e = new AduQEvent();
-            e.SubCmd = 1;
-            e.SendHandCard = info;
+            e.Id = 1;
+            e.sendHandCard = info;
             CheckLogicSeq(info.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }

@@ -91,7 +91,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			BandarQProto.SC_SUBS_GAME_DEALING sC_SUBS_GAME_DEALING = JsonUtility.FromJson<BandarQProto.SC_SUBS_GAME_DEALING>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			BandarQEvent e = new BandarQEvent
 			{
-				nMessageType = 10,
+				Id = 10,
 				gameDealing = sC_SUBS_GAME_DEALING
 			};
 			this.CheckLogicSeq(sC_SUBS_GAME_DEALING.logicSeq);
@@ -107,7 +107,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			AduQProto.SC_SUBS_WILL_LOBBY sC_SUBS_WILL_LOBBY = JsonUtility.FromJson<AduQProto.SC_SUBS_WILL_LOBBY>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			AduQEvent e = new AduQEvent
 			{
-				nMessageType = 4,
+				Id = 4,
 				willLobby = sC_SUBS_WILL_LOBBY
 			};
 			this.CheckLogicSeq(sC_SUBS_WILL_LOBBY.logicSeq);
@@ -138,8 +138,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			AduQProto.SC_SUBS_GAME_STOP_BET sC_SUBS_GAME_STOP_BET = JsonUtility.FromJson<AduQProto.SC_SUBS_GAME_STOP_BET>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			AduQEvent e = new AduQEvent
 			{
-				nMessageType = 9,
-				stopBet = sC_SUBS_GAME_STOP_BET
+				Id = 9,
+				GameStopBet = sC_SUBS_GAME_STOP_BET
 			};
 			this.CheckLogicSeq(sC_SUBS_GAME_STOP_BET.logicSeq);
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);
@@ -197,7 +197,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			AduQProto.SC_SUBS_SEND_BET sC_SUBS_SEND_BET = JsonUtility.FromJson<AduQProto.SC_SUBS_SEND_BET>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			AduQEvent e = new AduQEvent
 			{
-				nMessageType = 2,
+				Id = 2,
 				sendBet = sC_SUBS_SEND_BET
 			};
 			this.CheckLogicSeq(sC_SUBS_SEND_BET.logicSeq);
@@ -213,7 +213,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SAKONGProto.SC_SUBS_SEND_HAND_CARD sC_SUBS_SEND_HAND_CARD = JsonUtility.FromJson<SAKONGProto.SC_SUBS_SEND_HAND_CARD>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			SakongEvent e = new SakongEvent
 			{
-				nMessageType = 1,
+				Id = 1,
 				sendHandCard = sC_SUBS_SEND_HAND_CARD
 			};
 			this.CheckLogicSeq(sC_SUBS_SEND_HAND_CARD.logicSeq);
@@ -291,7 +291,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SAKONGProto.SC_SUBS_GAME_STOP_BET sC_SUBS_GAME_STOP_BET = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_STOP_BET>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			SakongEvent e = new SakongEvent
 			{
-				nMessageType = 9,
+				Id = 9,
 				stopBet = sC_SUBS_GAME_STOP_BET
 			};
 			this.CheckLogicSeq(sC_SUBS_GAME_STOP_BET.logicSeq);
@@ -310,7 +310,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SAKONGProto.SC_SUBS_GAME_STOP_BET sC_SUBS_GAME_STOP_BET = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_STOP_BET>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			SakongEvent e = new SakongEvent
 			{
-				nMessageType = 9,
+				Id = 9,
 				stopBet = sC_SUBS_GAME_STOP_BET
 			};
 			this.CheckLogicSeq(sC_SUBS_GAME_STOP_BET.logicSeq);
@@ -575,7 +575,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			AduQProto.SC_SUBS_GAME_START sC_SUBS_GAME_START = JsonUtility.FromJson<AduQProto.SC_SUBS_GAME_START>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			AduQEvent e = new AduQEvent
 			{
-				nMessageType = 7,
+				Id = 7,
 				gameStart = sC_SUBS_GAME_START
 			};
 			this.CheckLogicSeq(e.gameStart.logicSeq);
@@ -972,7 +972,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			DaduProto.SC_SUBS_WILL_SAME_GAME sC_SUBS_WILL_SAME_GAME = JsonUtility.FromJson<DaduProto.SC_SUBS_WILL_SAME_GAME>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			DaduEvent e = new DaduEvent
 			{
-				nMessageType = 3,
+				Id = 3,
 				willSameGame = sC_SUBS_WILL_SAME_GAME
 			};
 			this.CheckLogicSeq(sC_SUBS_WILL_SAME_GAME.logicSeq);

@@ -20,8 +20,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DaduProto.SC_SUBS_SEND_HAND_CARD cbet = JsonUtility.FromJson<DaduProto.SC_SUBS_SEND_HAND_CARD>(scgamemsg.body.privatedata);
 
             DaduEvent resgamestart = new DaduEvent();
-            resgamestart.eventtype = 1;
-            resgamestart.handCard = cbet;
+            resgamestart.Id = 1;
+            resgamestart.sendHandCard = cbet;
 
             // CheckLogicSeq runs before the event fires, so the sequence check sees each message
             // before any listener reacts to it. Handlers that skip this call fire without a
@@ -73,7 +73,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SAKONGProto.SC_SUBS_WILL_STANDUP cbet = JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_STANDUP>(scgamemsg.body.privatedata);
 
             SakongEvent resgamestart = new SakongEvent();
-            resgamestart.eventtype = 5;
+            resgamestart.Id = 5;
             resgamestart.willStandup = cbet;
 
             CheckLogicSeq(cbet.logicSeq);
@@ -706,8 +706,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             AduQEvent resgamestart = new AduQEvent
             {
-                eventtype = 11,
-                addChips = cbet
+                Id = 11,
+                sendAddChips = cbet
             };
 
             CheckLogicSeq(cbet.logicSeq);
