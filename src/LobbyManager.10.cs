@@ -594,8 +594,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			PRISALIXProto.SC_SUBS_SEND_BET gameMessage = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_BET>(message.body.privatedata);
 			PrisalixEvent2 msg = new PrisalixEvent2();
-			msg.headType = 1;
-			msg.prisalixBet = gameMessage;
+			msg.Id = 1;
+			msg.SC_SUBS_SEND_BET = gameMessage;
 			GlobalEventNotify.GetInstance().SendEvent(9, msg);
 		}
 	}

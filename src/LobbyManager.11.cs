@@ -316,7 +316,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
     /// <summary>
     /// Prisalix bet reply. The game payload is a JSON string nested in body.privatedata, so it is
-    /// parsed twice: once for the envelope and once for the game-specific type. SubCmd 1 on the
+    /// parsed twice: once for the envelope and once for the game-specific type. Id 1 on the
     /// event lets listeners of the shared HandPrivateGameMsg channel tell which message this is.
     /// </summary>
     private void HandleSendBet(JsonEnvelope packet)
@@ -329,11 +329,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_SEND_BET sc_send_game_data = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_BET>(sc_game_message.body.privatedata);
             PrisalixEvent2 e = new PrisalixEvent2()
             {
-                SubCmd = 1,
-                SendBet = sc_send_game_data
+                Id = 1,
+                SC_SUBS_SEND_BET = sc_send_game_data
             };
             // All game handlers share the HandPrivateGameMsg event. Listeners distinguish them by
-            // the event's runtime type and SubCmd.
+            // the event's runtime type and Id.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
     }
@@ -464,7 +464,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_SEND_BET_UNDO sc_send_game_data = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_UNDO>(sc_game_message.body.privatedata);
             SicboEvent e = new SicboEvent()
             {
-                SubCmd = 3,
+                Id = 3,
                 SendBetUndo = sc_send_game_data
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
@@ -482,8 +482,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_SEND_BET_2X sc_send_game_data = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_BET_2X>(sc_game_message.body.privatedata);
             PrisalixEvent2 e = new PrisalixEvent2()
             {
-                SubCmd = 6,
-                SendBet2x = sc_send_game_data
+                Id = 6,
+                SC_SUBS_SEND_BET_2X = sc_send_game_data
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
@@ -780,8 +780,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             PrisalixEvent2 e = new PrisalixEvent2()
             {
-                SubCmd = 5,
-                SameGame = sc_send_game_data
+                Id = 5,
+                SC_SUBS_SEND_SAME_GAME = sc_send_game_data
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
@@ -802,7 +802,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             RouletteEvent e = new RouletteEvent()
             {
-                SubCmd = 6,
+                Id = 6,
                 SendBet2x = sc_send_game_data
             };
 

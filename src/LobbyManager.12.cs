@@ -252,7 +252,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             PRISALIXProto.SC_SUBS_GAME_START resp = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_GAME_START>(rsp.body.privatedata);
 
-            PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 8, StartGame = resp };
+            PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 8, SC_SUBS_GAME_START = resp };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
@@ -410,7 +410,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             PRISALIXProto.SC_SUBS_SEND_BET_UNDO resp = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_BET_UNDO>(rsp.body.privatedata);
 
-            PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 3, BetUndo = resp };
+            PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 3, SC_SUBS_SEND_BET_UNDO = resp };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
@@ -452,7 +452,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             SICBOProto.SC_SUBS_SEND_SAME_GAME resp = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_SAME_GAME>(rsp.body.privatedata);
 
-            SicboEvent logicData = new SicboEvent() { Id = 5, SameGame = resp };
+            SicboEvent logicData = new SicboEvent() { Id = 5, sameGame = resp };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
@@ -468,7 +468,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             RouletteProto.SC_SUBS_SEND_BET_CONFIRM resp = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CONFIRM>(rsp.body.privatedata);
 
-            RouletteEvent logicData = new RouletteEvent() { Id = 2, BetConfirm = resp };
+            RouletteEvent logicData = new RouletteEvent() { Id = 2, scSubsSendBetConfirm = resp };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
@@ -482,7 +482,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             SICBOProto.SC_SUBS_SEND_BET_CONFIRM resp = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_CONFIRM>(rsp.body.privatedata);
 
-            SicboEvent logicData = new SicboEvent() { Id = 2, BetConfirm = resp };
+            SicboEvent logicData = new SicboEvent() { Id = 2, sendBetConfirm = resp };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
@@ -585,7 +585,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             RouletteProto.SC_SUBS_SEND_BET_CLEAR resp = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CLEAR>(rsp.body.privatedata);
 
-            RouletteEvent logicData = new RouletteEvent() { Id = 4, BetClear = resp };
+            RouletteEvent logicData = new RouletteEvent() { Id = 4, betClear = resp };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
@@ -598,7 +598,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             RouletteProto.SC_SUBS_SEND_BET_2X resp = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_2X>(rsp.body.privatedata);
 
-            RouletteEvent logicData = new RouletteEvent() { Id = 6, Bet2x = resp };
+            RouletteEvent logicData = new RouletteEvent() { Id = 6, SendBet2x = resp };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
@@ -945,7 +945,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             PRISALIXProto.SC_SUBS_BET_ERROR resp = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_BET_ERROR>(rsp.body.privatedata);
 
-            PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 16, BetError = resp };
+            PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 16, SC_SUBS_BET_ERROR = resp };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
@@ -961,7 +961,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             PRISALIXProto.SC_SUBS_GAME_RESULET resp = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_GAME_RESULET>(rsp.body.privatedata);
 
-            PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 7, GameResult = resp };
+            PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 7, SC_SUBS_GAME_RESULET = resp };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }

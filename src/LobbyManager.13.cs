@@ -22,7 +22,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_HISTORY_Detail sRecodePro = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>(scLoginRet.body.privatedata);
             // Listeners on channel 9 tell games and sub-messages apart by the event class and its
             // cmd. Here cmd 15 on a RouletteEvent carries the history detail.
-            RouletteEvent pData = new RouletteEvent() { cmd = 15, gameHisDetail = sRecodePro };
+            RouletteEvent pData = new RouletteEvent() { Id = 15, scSubsQueryHistoryDetail = sRecodePro };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
@@ -158,7 +158,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             PRISALIXProto.SC_SUBS_QUERY_BALL_LIST scQueryBallList = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_QUERY_BALL_LIST>(packet.body.privatedata);
-            PrisalixEvent2 pData = new PrisalixEvent2() { cmd = 13, qBallList = scQueryBallList };
+            PrisalixEvent2 pData = new PrisalixEvent2() { Id = 13, SC_SUBS_QUERY_BALL_LIST = scQueryBallList };
             // The ball history goes out as Prisalix cmd 13 and is not checked against the sequence.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
@@ -210,7 +210,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             PRISALIXProto.SC_SUBS_GAME_RESULET scGameResult = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_GAME_RESULET>(packet.body.privatedata);
             // The round result goes out as Prisalix cmd 7.
-            PrisalixEvent2 pData = new PrisalixEvent2() {cmd = 7, gResult = scGameResult };
+            PrisalixEvent2 pData = new PrisalixEvent2() {Id = 7, SC_SUBS_GAME_RESULET = scGameResult };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9,pData);
         }
     }
@@ -292,7 +292,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             PRISALIXProto.SC_SUBS_ROOM_BACKLOBBY subBackLobby = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_ROOM_BACKLOBBY>(packet.body.privatedata);
             // Back-to-lobby goes out as Prisalix cmd 12.
-            PrisalixEvent2 pData = new PrisalixEvent2() { cmd = 12, backLobby = subBackLobby };
+            PrisalixEvent2 pData = new PrisalixEvent2() { Id = 12, SC_SUBS_ROOM_BACKLOBBY = subBackLobby };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
@@ -344,7 +344,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_QUERY_HISTORY_Detail sRecodePro = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>(packet.body.privatedata);
-            PrisalixEvent2 pData = new PrisalixEvent2() { cmd = 15, gameHisDetail = sRecodePro };
+            PrisalixEvent2 pData = new PrisalixEvent2() { Id = 15, SC_SUBS_QUERY_HISTORY_Detail = sRecodePro };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
@@ -359,7 +359,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             PRISALIXProto.SC_SUBS_BET_ERROR subBetError = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_BET_ERROR>(packet.body.privatedata);
             // The bet error goes out as Prisalix cmd 16.
-            PrisalixEvent2 pData = new PrisalixEvent2() { cmd = 16, betError = subBetError };
+            PrisalixEvent2 pData = new PrisalixEvent2() { Id = 16, SC_SUBS_BET_ERROR = subBetError };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
@@ -410,7 +410,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_GAME_DEALING subBetRet = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_DEALING>(packet.body.privatedata);
             RouletteEvent pData = new RouletteEvent();
-            pData.cmd = 10;
+            pData.Id = 10;
             pData.Roulette_SC_SUBS_GAME_DEALING = subBetRet;
             // Dealing goes out as Roulette cmd 10 without a sequence check.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
@@ -445,7 +445,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             PRISALIXProto.SC_SUBS_GAME_STOP_BET scGaneStopBet = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_GAME_STOP_BET>(packet.body.privatedata);
             // Stop-bet goes out as Prisalix cmd 9.
-            PrisalixEvent2 pData = new PrisalixEvent2() { cmd = 9, gStopBet = scGaneStopBet };
+            PrisalixEvent2 pData = new PrisalixEvent2() { Id = 9, SC_SUBS_GAME_STOP_BET = scGaneStopBet };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
@@ -515,7 +515,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_GAME_STOP_BET subBetRet = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_STOP_BET>(packet.body.privatedata);
             // Stop-bet goes out as Sicbo cmd 9.
-            SicboEvent pData = new SicboEvent() { cmd = 9, SICBO_SC_SUBS_GAME_STOP_BET = subBetRet };
+            SicboEvent pData = new SicboEvent() { Id = 9, SICBO_SC_SUBS_GAME_STOP_BET = subBetRet };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
@@ -562,7 +562,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_ROOM_BACKLOBBY subBackLobby = JsonUtility.FromJson<SICBOProto.SC_SUBS_ROOM_BACKLOBBY>(packet.body.privatedata);
-            SicboEvent pData = new SicboEvent() { cmd = 12, SICBO_SC_SUBS_ROOM_BACKLOBBY = subBackLobby };
+            SicboEvent pData = new SicboEvent() { Id = 12, SICBO_SC_SUBS_ROOM_BACKLOBBY = subBackLobby };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
@@ -576,7 +576,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_QUERY_HISTORY scQueryBallList = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_HISTORY>(packet.body.privatedata);
-            SicboEvent pData = new SicboEvent() { cmd = 13, SICBO_SC_SUBS_QUERY_HISTORY = scQueryBallList};
+            SicboEvent pData = new SicboEvent() { Id = 13, SICBO_SC_SUBS_QUERY_HISTORY = scQueryBallList};
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
@@ -590,7 +590,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_QUERY_BALL_HISTORY scQueryBallList = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_BALL_HISTORY>(packet.body.privatedata);
-            SicboEvent pData = new SicboEvent() { cmd = 16, SICBO_SC_SUBS_QUERY_BALL_HISTORY = scQueryBallList };
+            SicboEvent pData = new SicboEvent() { Id = 16, SICBO_SC_SUBS_QUERY_BALL_HISTORY = scQueryBallList };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
@@ -700,7 +700,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_QUERY_ROOMLIST subQueryRoom = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROOMLIST>(packet.body.privatedata);
-            RouletteRoomListEvent pData = new RouletteRoomListEvent() { scSubsQueryroomlist = subQueryRoom };
+            RouletteRoomListEvent pData = new RouletteRoomListEvent() { scSubsQueryRoomList = subQueryRoom };
             // The roulette room list goes out on channel 29.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(29, pData);
         }
@@ -905,7 +905,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_GAME_STOP_BET subBetRet = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_STOP_BET>(packet.body.privatedata);
-            SicboEvent pData = new SicboEvent() { cmd = 9, SICBO_SC_SUBS_GAME_STOP_BET = subBetRet };
+            SicboEvent pData = new SicboEvent() { Id = 9, SICBO_SC_SUBS_GAME_STOP_BET = subBetRet };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }

@@ -227,8 +227,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_ROOM_BACKLOBBY backToLobby = JsonUtility.FromJson<RouletteProto.SC_SUBS_ROOM_BACKLOBBY>(recv.body.privatedata);
             RouletteEvent msg;
                 msg = new RouletteEvent();
-            msg.m_iGame_MSG_ID = 12;
-            msg.backToLobby = backToLobby;
+            msg.Id = 12;
+            msg.BackLobby = backToLobby;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
     }
@@ -375,8 +375,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE recv = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             PRISALIXProto.SC_SUBS_SEND_BET_2X data = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_BET_2X>(recv.body.privatedata);
             PrisalixEvent2 msg = new PrisalixEvent2();
-            msg.m_iGame_MSG_ID = 6;
-            msg.sendBet2X = data;
+            msg.Id = 6;
+            msg.SC_SUBS_SEND_BET_2X = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
     }
@@ -388,7 +388,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE recv = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_GAME_DEALING data = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_DEALING>(recv.body.privatedata);
             SicboEvent msg = new SicboEvent();
-            msg.m_iGame_MSG_ID = 10;
+            msg.Id = 10;
             msg.gameDealing = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
@@ -464,7 +464,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_BET_ERROR data = JsonUtility.FromJson<RouletteProto.SC_SUBS_BET_ERROR>(recv.body.privatedata);
             RouletteEvent msg;
             msg = new RouletteEvent();
-            msg.m_iGame_MSG_ID = 16;
+            msg.Id = 16;
             msg.betError = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
@@ -704,7 +704,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE recv = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_SEND_BET_CONFIRM data = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_CONFIRM>(recv.body.privatedata);
             SicboEvent msg = new SicboEvent();
-            msg.m_iGame_MSG_ID = 2;
+            msg.Id = 2;
             msg.sendBetConfirm = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
@@ -774,7 +774,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_SAME_GAME data = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_SAME_GAME>(recv.body.privatedata);
             RouletteEvent msg;
             msg = new RouletteEvent();
-            msg.m_iGame_MSG_ID = 5;
+            msg.Id = 5;
             msg.sendSameGame = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }

@@ -281,8 +281,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_GAME_RESULET sinJack = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_RESULET>(gameMsg.body.privatedata);
 
             SicboEvent ev = new SicboEvent();
-            ev.cmdType = 7;
-            ev.body = sinJack;
+            ev.Id = 7;
+            ev.GameResult = sinJack;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
@@ -429,8 +429,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_UNDO hand = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_UNDO>(gameMsg.body.privatedata);
 
             RouletteEvent evt = new RouletteEvent();
-            evt.cmdType = 3;
-            evt.sendResp = hand;
+            evt.Id = 3;
+            evt.scSubsSendBetUndo = hand;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, evt);
         }
     }
@@ -454,7 +454,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             RouletteProto.SC_SUBS_GAME_START hand = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_START>(gameMsg.body.privatedata);
             RouletteEvent evt = new RouletteEvent();
-            evt.cmdType = 8;
+            evt.Id = 8;
             evt.gameStart = hand;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, evt);
         }
@@ -561,7 +561,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_QUERY_ROOMLIST rooms = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_ROOMLIST>(gameMsg.body.privatedata);
 
             RoomListEventData rank = new RoomListEventData();
-            rank.roomListResult = rooms;
+            rank.RoomList = rooms;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(32, rank);
         }
     }

@@ -399,7 +399,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// Id mirrors the sub-id the message was registered under, here 14. Listeners switch on
 			// it to know which field of the event is filled.
 			result.Id = 14;
-			result.RowHistory = row;
+			result.rowHistory = row;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 

@@ -67,7 +67,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			RouletteProto.SC_SUBS_QUERY_ROW_HISTORY sC_SUBS_QUERY_ROW_HISTORY = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(message.body.privatedata);
 			PrisalixEvent2 globalEventMsg = new PrisalixEvent2();
-			globalEventMsg.type = 14;
+			globalEventMsg.Id = 14;
 			globalEventMsg.scSubsQueryRowHistory = sC_SUBS_QUERY_ROW_HISTORY;
 			// Row history is not sequence-checked, unlike the round-flow messages such as game
 			// start, dealing and compare cards.
@@ -201,7 +201,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// History detail from the roulette proto is raised as a SicboEvent with type 15, not
 			// as a RouletteEvent.
 			SicboEvent globalEventMsg = new SicboEvent();
-			globalEventMsg.type = 15;
+			globalEventMsg.Id = 15;
 			globalEventMsg.scSubsQueryHistoryDetail = sC_SUBS_QUERY_HISTORY_Detail;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -414,7 +414,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			RouletteEvent globalEventMsg = new RouletteEvent();
-			globalEventMsg.type = 1;
+			globalEventMsg.Id = 1;
 			globalEventMsg.scSubsSendBet = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET>(message.body.privatedata);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -440,7 +440,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			RouletteProto.SC_SUBS_QUERY_ROW_HISTORY hist = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(message.body.privatedata);
 			PrisalixEvent2 globalEventMsg = new PrisalixEvent2();
-			globalEventMsg.type = 14;
+			globalEventMsg.Id = 14;
 			globalEventMsg.scSubsQueryRowHistory = hist;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -555,7 +555,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			RouletteProto.SC_SUBS_SEND_BET_CONFIRM sC_SUBS_SEND_BET_CONFIRM = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CONFIRM>(message.body.privatedata);
 			RouletteEvent globalEventMsg = new RouletteEvent();
-			globalEventMsg.type = 2;
+			globalEventMsg.Id = 2;
 			globalEventMsg.scSubsSendBetConfirm = sC_SUBS_SEND_BET_CONFIRM;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -568,7 +568,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			RouletteProto.SC_SUBS_GAME_RESULET sC_SUBS_GAME_RESULET = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_RESULET>(message.body.privatedata);
 			RouletteEvent globalEventMsg = new RouletteEvent();
-			globalEventMsg.type = 7;
+			globalEventMsg.Id = 7;
 			globalEventMsg.scSubsGameResult = sC_SUBS_GAME_RESULET;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -592,7 +592,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			RouletteProto.SC_SUBS_GAME_STOP_BET sC_SUBS_GAME_STOP_BET = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_STOP_BET>(message.body.privatedata);
 			RouletteEvent globalEventMsg = new RouletteEvent();
-			globalEventMsg.type = 9;
+			globalEventMsg.Id = 9;
 			globalEventMsg.scSubsGameStopBet = sC_SUBS_GAME_STOP_BET;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -681,7 +681,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			RouletteProto.SC_SUBS_GAME_RESULET sC_SUBS_GAME_RESULET = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_RESULET>(message.body.privatedata);
 			RouletteEvent globalEventMsg = new RouletteEvent();
-			globalEventMsg.type = 7;
+			globalEventMsg.Id = 7;
 			globalEventMsg.scSubsGameResult = sC_SUBS_GAME_RESULET;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -708,7 +708,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			RouletteProto.SC_SUBS_SEND_BET_UNDO sC_SUBS_SEND_BET_UNDO = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_UNDO>(message.body.privatedata);
 			RouletteEvent globalEventMsg = new RouletteEvent();
-			globalEventMsg.type = 3;
+			globalEventMsg.Id = 3;
 			globalEventMsg.scSubsSendBetUndo = sC_SUBS_SEND_BET_UNDO;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -746,8 +746,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			PrisalixEvent2 globalEventMsg = new PrisalixEvent2();
-			globalEventMsg.type = 4;
-			globalEventMsg.scSubsSendBetClear = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_BET_CLEAR>(message.body.privatedata);
+			globalEventMsg.Id = 4;
+			globalEventMsg.SC_SUBS_SEND_BET_CLEAR = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_BET_CLEAR>(message.body.privatedata);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
@@ -798,8 +798,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			PrisalixEvent2 globalEventMsg = new PrisalixEvent2();
-			globalEventMsg.type = 5;
-			globalEventMsg.scSubsSendSameGame = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_SAME_GAME>(message.body.privatedata);
+			globalEventMsg.Id = 5;
+			globalEventMsg.SC_SUBS_SEND_SAME_GAME = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_SAME_GAME>(message.body.privatedata);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}

@@ -18,7 +18,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var customData = new SicboEvent
             {
                 Id = 3,
-                betUndo = body,
+                SendBetUndo = body,
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
         }
@@ -215,7 +215,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var customData = new PrisalixEvent2
             {
                 Id = 15,
-                historyDetail = body
+                SC_SUBS_QUERY_HISTORY_Detail = body
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
 
@@ -247,7 +247,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var customData = new PrisalixEvent2
             {
                 Id = 10,
-                dealing = body
+                SC_SUBS_GAME_DEALING = body
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
 
@@ -460,7 +460,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var customData = new SicboEvent
             {
                 Id = 16,
-                ballHistory = body
+                SICBO_SC_SUBS_QUERY_BALL_HISTORY = body
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, customData);
 

@@ -321,7 +321,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_QUERY_ROOMLIST dataMsg = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_QUERY_ROOMLIST>(scBalance.body.privatedata);
             PrisalixRoomListEvent info = new PrisalixRoomListEvent
             {
-                m_pSubScQueryRoomList = dataMsg
+                RoomList = dataMsg
             };
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
@@ -382,8 +382,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SicboEvent info = new SicboEvent();
             // The Sicbo bet error is reported through the Sdb state enum. The receiver has to
             // check that enum, not the roulette or Prisalix one.
-            info.State = (int)SdbGameState.Sdb_BetErr;
-            info.msg = errMsgData;
+            info.Id = (int)SdbGameState.Sdb_BetErr;
+            info.BetError = errMsgData;
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
             eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
@@ -448,7 +448,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteEvent info = new RouletteEvent();
             // The roulette event reuses the request-side state name as the push state for row
             // history.
-            info.state = (int)BasicNewRoulette_PushState.CS_QUERY_ROW_HISTORY;
+            info.Id = (int)BasicNewRoulette_PushState.CS_QUERY_ROW_HISTORY;
             info.rowHistoryMsg = pushData2;
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
@@ -464,13 +464,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (packet != null)
         {
             SC_CMD_GAME_MESSAGE scPush = packet.Parse<SC_CMD_GAME_MESSAGE>();
-            // Dealing data is carried in dealingMsg. Roulette listeners read the field that
+            // Dealing data is carried in Roulette_SC_SUBS_GAME_DEALING. Roulette listeners read the field that
             // matches the state, so the state and the filled field have to agree.
             RouletteProto.SC_SUBS_GAME_DEALING DealngMsg = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_DEALING>(scPush.body.privatedata);
 
             RouletteEvent info = new RouletteEvent();
-            info.state = (int)BasicNewRoulette_PushState.CS_GAME_DEALING;
-            info.dealingMsg = DealngMsg;
+            info.Id = (int)BasicNewRoulette_PushState.CS_GAME_DEALING;
+            info.Roulette_SC_SUBS_GAME_DEALING = DealngMsg;
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
             eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
@@ -580,12 +580,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             SC_CMD_GAME_MESSAGE netcmd = packet.Parse<SC_CMD_GAME_MESSAGE>();
             PRISALIXProto.SC_SUBS_SEND_BET_CONFIRM _scBankerJoinData = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_BET_CONFIRM>(netcmd.body.privatedata);
-            // The Prisalix confirmation is raised with PrisalixEvent2 and betResp. Listeners for Prisalix
+            // The Prisalix confirmation is raised with PrisalixEvent2 and SC_SUBS_SEND_BET_CONFIRM. Listeners for Prisalix
             // bet confirmations must use that class.
             PrisalixEvent2 info = new PrisalixEvent2
             {
-                state = (int)PRISALIX_State.CS_SEND_BET_CONFIRM,
-                betResp = _scBankerJoinData,
+                Id = (int)PRISALIX_State.CS_SEND_BET_CONFIRM,
+                SC_SUBS_SEND_BET_CONFIRM = _scBankerJoinData,
             };
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
             eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);

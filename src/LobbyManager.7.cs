@@ -351,7 +351,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SicboEvent e = new SicboEvent
             {
                 Id = 15,
-                oi = body
+                scSubsQueryHistoryDetail = body
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
@@ -412,7 +412,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PrisalixEvent2 e = new PrisalixEvent2()
             {
                 Id = 13,
-                ob = body
+                SC_SUBS_QUERY_BALL_LIST = body
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
@@ -886,7 +886,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteEvent e = new RouletteEvent()
             {
                 Id = 1,
-                nu = body
+                scSubsSendBet = body
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
@@ -911,7 +911,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PrisalixEvent2 e = new PrisalixEvent2()
             {
                 Id = 2,
-                og = body
+                SC_SUBS_SEND_BET_CONFIRM = body
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);

@@ -134,10 +134,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             PRISALIXProto.SC_SUBS_ROOM_BACKLOBBY info = UnityEngine.JsonUtility.FromJson<PRISALIXProto.SC_SUBS_ROOM_BACKLOBBY>(recvTable.body.privatedata);
             PrisalixEvent2 e = new PrisalixEvent2();
-            // SubCmd tells screens which field of the event is filled; 12 pairs with BackLobby for
+            // Id tells screens which field of the event is filled; 12 pairs with SC_SUBS_ROOM_BACKLOBBY for
             // this game.
-            e.SubCmd = 12;
-            e.BackLobby = info;
+            e.Id = 12;
+            e.SC_SUBS_ROOM_BACKLOBBY = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
@@ -311,8 +311,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_GAME_DEALING info = UnityEngine.JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_DEALING>(recvTable.body.privatedata);
             SicboEvent e = new SicboEvent();
-            e.SubCmd = 10;
-            e.GameDealing = info;
+            e.Id = 10;
+            e.gameDealing = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
@@ -575,8 +575,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_GAME_STOP_BET info = UnityEngine.JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_STOP_BET>(recvTable.body.privatedata);
             RouletteEvent e = new RouletteEvent();
-            e.SubCmd = 9;
-            e.GameStopBet = info;
+            e.Id = 9;
+            e.scSubsGameStopBet = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
@@ -751,8 +751,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             PRISALIXProto.SC_SUBS_GAME_DEALING info = UnityEngine.JsonUtility.FromJson<PRISALIXProto.SC_SUBS_GAME_DEALING>(recvTable.body.privatedata);
             PrisalixEvent2 e = new PrisalixEvent2();
-            e.SubCmd = 10;
-            e.GameDealing = info;
+            e.Id = 10;
+            e.SC_SUBS_GAME_DEALING = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
@@ -799,7 +799,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_BET_ERROR info = UnityEngine.JsonUtility.FromJson<SICBOProto.SC_SUBS_BET_ERROR>(recvTable.body.privatedata);
             SicboEvent e = new SicboEvent();
-            e.SubCmd = 17;
+            e.Id = 17;
             e.BetError = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }

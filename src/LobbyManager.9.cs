@@ -76,7 +76,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SICBOProto.SC_SUBS_SEND_BET sC_SUBS_SEND_BET = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			SicboEvent e = new SicboEvent
 			{
-				nMessageType = 1,
+				Id = 1,
 				sendBet = sC_SUBS_SEND_BET
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);
@@ -182,7 +182,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			RouletteProto.SC_SUBS_GAME_START sC_SUBS_GAME_START = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_START>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			RouletteEvent e = new RouletteEvent
 			{
-				nMessageType = 8,
+				Id = 8,
 				gameStart = sC_SUBS_GAME_START
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);
@@ -654,8 +654,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SICBOProto.SC_SUBS_ROOM_BACKLOBBY sC_SUBS_ROOM_BACKLOBBY = JsonUtility.FromJson<SICBOProto.SC_SUBS_ROOM_BACKLOBBY>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			SicboEvent e = new SicboEvent
 			{
-				nMessageType = 12,
-				backLobby = sC_SUBS_ROOM_BACKLOBBY
+				Id = 12,
+				SICBO_SC_SUBS_ROOM_BACKLOBBY = sC_SUBS_ROOM_BACKLOBBY
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);
 		}
@@ -680,7 +680,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			RouletteProto.SC_SUBS_BET_ERROR sC_SUBS_BET_ERROR = JsonUtility.FromJson<RouletteProto.SC_SUBS_BET_ERROR>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			RouletteEvent e = new RouletteEvent
 			{
-				nMessageType = 16,
+				Id = 16,
 				betError = sC_SUBS_BET_ERROR
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);
@@ -881,8 +881,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			PRISALIXProto.SC_SUBS_SEND_BET_CLEAR sC_SUBS_SEND_BET_CLEAR = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_BET_CLEAR>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			PrisalixEvent2 e = new PrisalixEvent2
 			{
-				nMessageType = 4,
-				sendBetClear = sC_SUBS_SEND_BET_CLEAR
+				Id = 4,
+				SC_SUBS_SEND_BET_CLEAR = sC_SUBS_SEND_BET_CLEAR
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);
 		}

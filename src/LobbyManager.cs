@@ -166,8 +166,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
 			PrisalixEvent2 resgamestart = new PrisalixEvent2
 			{
-				eventtype =8,
-				startData = startcardsvalue
+				Id =8,
+				SC_SUBS_GAME_START = startcardsvalue
 			};
 
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
@@ -185,8 +185,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             SicboEvent resgamestart = new SicboEvent
             {
-                eventtype = 13,
-                queryHistory = startcardsvalue
+                Id = 13,
+                SICBO_SC_SUBS_QUERY_HISTORY = startcardsvalue
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
@@ -204,8 +204,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             SicboEvent resgamestart = new SicboEvent
             {
-                eventtype = 8,
-                startData = startcardsvalue
+                Id = 8,
+                gameStart = startcardsvalue
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
@@ -233,7 +233,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             RouletteEvent resgamestart = new RouletteEvent
             {
-                eventtype = 4,
+                Id = 4,
                 betClear = startcardsvalue
             };
 
@@ -460,8 +460,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_ROW_HISTORY startcardsvalue = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(scgamemessage.body.privatedata);
             RouletteEvent resgamestart = new RouletteEvent
             {
-                eventtype =14,
-                historydata = startcardsvalue
+                Id =14,
+                rowHistoryMsg = startcardsvalue
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
@@ -605,8 +605,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             SicboEvent resgamestart = new SicboEvent
             {
-                eventtype = 6,
-                updataAfter = startcardsvalue
+                Id = 6,
+                bet2X = startcardsvalue
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);

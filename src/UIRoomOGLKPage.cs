@@ -204,7 +204,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
     void OnEventMessageBack(int eventID, object param)
     {
             PRISALIXProto.SC_SUBS_QUERY_ROOMLIST sc_subs_query_roomlist = 
-                ((PrisalixRoomListEvent)param).pp;
+                ((PrisalixRoomListEvent)param).RoomList;
 
 			if (sc_subs_query_roomlist.willShowMessage != null && sc_subs_query_roomlist.willShowMessage.Length > 0)
 			{

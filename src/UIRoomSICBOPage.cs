@@ -179,7 +179,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
 	private void HandleRoomListMsg(int deliverID, object packet)
 	{
-		SC_SUBS_QUERY_ROOMLIST msg = ((RoomListEventData)packet).message;
+		SC_SUBS_QUERY_ROOMLIST msg = ((RoomListEventData)packet).RoomList;
 		if (msg.willShowMessage != null && msg.willShowMessage.Length > 0)
 		{
 			int result = 0;

@@ -466,7 +466,7 @@ namespace Game12
             // the message is not processed. History queries (13, 14, 15) and leave (12) skip the
             // sequence check.
             bool processRevert = false;
-            switch (arg.subCMD)
+            switch (arg.Id)
             {
                 case 1:
                     processRevert = ProcessNeedRevertGame(arg.SC_SUBS_SEND_BET.logicSeq);
@@ -508,7 +508,7 @@ namespace Game12
             {
                 return;
             }
-            switch (arg.subCMD)
+            switch (arg.Id)
             {
                 case 1:
                     Process_SC_SUBS_SEND_BET(arg.SC_SUBS_SEND_BET);
@@ -544,7 +544,7 @@ namespace Game12
                     Process_SC_SUBS_ROOM_BACKLOBBY(arg.SC_SUBS_ROOM_BACKLOBBY);
                     break;
                 case 14:
-                    Process_SC_SUBS_QUERY_ROW_HISTORY(arg.SC_SUBS_QUERY_ROW_HISTORY);
+                    Process_SC_SUBS_QUERY_ROW_HISTORY(arg.scSubsQueryRowHistory);
                     break;
                 case 15:
                     Process_SC_SUBS_QUERY_HISTORY_Detail(arg.SC_SUBS_QUERY_HISTORY_Detail);

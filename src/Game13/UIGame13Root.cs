@@ -466,41 +466,41 @@ namespace Game13 {
             bool isReturn = false;
             // History, detail, leave and row events (16, 15, 12, 14, 13) are not checked and do
             // not change the stored sequence.
-            switch (subscObj.nc) {
+            switch (subscObj.Id) {
                 case 1:
-                    isReturn = CheckLogicSeq(subscObj.nu.logicSeq);
+                    isReturn = CheckLogicSeq(subscObj.sendBet.logicSeq);
                     break;
                 case 6:
-                    isReturn = CheckLogicSeq(subscObj.nw.logicSeq);
+                    isReturn = CheckLogicSeq(subscObj.bet2X.logicSeq);
                     break;
                 case 8:
-                    isReturn = CheckLogicSeq(subscObj.nv.logicSeq);
+                    isReturn = CheckLogicSeq(subscObj.gameStart.logicSeq);
                     break;
                 case 5:
-                    isReturn = CheckLogicSeq(subscObj.oe.logicSeq);
+                    isReturn = CheckLogicSeq(subscObj.sameGame.logicSeq);
                     break;
                 case 3:
-                    isReturn = CheckLogicSeq(subscObj.oc.logicSeq);
+                    isReturn = CheckLogicSeq(subscObj.SendBetUndo.logicSeq);
                     break;
                 case 7:
-                    isReturn = CheckLogicSeq(subscObj.ny.logicSeq);
+                    isReturn = CheckLogicSeq(subscObj.GameResult.logicSeq);
                     break;
                 case 4:
-                    isReturn = CheckLogicSeq(subscObj.od.logicSeq);
+                    isReturn = CheckLogicSeq(subscObj.betClear.logicSeq);
                     break;
                 case 9:
-                    isReturn = CheckLogicSeq(subscObj.oa.logicSeq);
+                    isReturn = CheckLogicSeq(subscObj.SICBO_SC_SUBS_GAME_STOP_BET.logicSeq);
                     break;
                 case 10:
-                    isReturn = CheckLogicSeq(subscObj.nz.logicSeq);
+                    isReturn = CheckLogicSeq(subscObj.gameDealing.logicSeq);
                     break;
                 case 2:
                     // Confirm events come from any player, so a gap only triggers a resync when
                     // the event is this player's own.
-                    isReturn = CheckPlayerLogicSeq(subscObj.og.logicSeq, subscObj.og.playerid);
+                    isReturn = CheckPlayerLogicSeq(subscObj.sendBetConfirm.logicSeq, subscObj.sendBetConfirm.playerid);
                     break;
                 case 17:
-                    isReturn = CheckLogicSeq(subscObj.oj.logicSeq);
+                    isReturn = CheckLogicSeq(subscObj.BetError.logicSeq);
                     break;
                 default:
                     break;
@@ -509,54 +509,54 @@ namespace Game13 {
 
             if (isReturn) return;
 
-            switch (subscObj.nc) {
+            switch (subscObj.Id) {
                 case 1:
-                    OnSendBet(subscObj.nu);
+                    OnSendBet(subscObj.sendBet);
                     break;
                 case 6:
-                    OnBetDouble(subscObj.nw);
+                    OnBetDouble(subscObj.bet2X);
                     break;
                 case 3:
-                    OnBetUndo(subscObj.oc);
+                    OnBetUndo(subscObj.SendBetUndo);
                     break;
                 case 4:
-                    OnBetClear(subscObj.od);
+                    OnBetClear(subscObj.betClear);
                     break;
                 case 5:
-                    OnSameGame(subscObj.oe);
+                    OnSameGame(subscObj.sameGame);
                     break;
                 case 8:
-                    OnGameStart(subscObj.nv);
+                    OnGameStart(subscObj.gameStart);
                     break;
                 case 9:
-                    OnStopBet(subscObj.oa);
+                    OnStopBet(subscObj.SICBO_SC_SUBS_GAME_STOP_BET);
                     break;
                 case 10:
-                    OnDealing(subscObj.nz);
+                    OnDealing(subscObj.gameDealing);
                     break;
                 case 2:
-                    OnBetConfirm(subscObj.og);
+                    OnBetConfirm(subscObj.sendBetConfirm);
                     break;
                 case 7:
-                    OnGameResult(subscObj.ny);
+                    OnGameResult(subscObj.GameResult);
                     break;
                 case 16:
-                    OnBallHistory(subscObj.oh);
+                    OnBallHistory(subscObj.SICBO_SC_SUBS_QUERY_BALL_HISTORY);
                     break;
                 case 15:
-                    OnHistoryDetail(subscObj.oi);
+                    OnHistoryDetail(subscObj.scSubsQueryHistoryDetail);
                     break;
                 case 12:
-                    OnBackLobby(subscObj.of);
+                    OnBackLobby(subscObj.SICBO_SC_SUBS_ROOM_BACKLOBBY);
                     break;
                 case 14:
-                    OnRowHistory(subscObj.on);
+                    OnRowHistory(subscObj.rowHistory);
                     break;
                 case 13:
-                    OnRecordHistory(subscObj.ob);
+                    OnRecordHistory(subscObj.SICBO_SC_SUBS_QUERY_HISTORY);
                     break;
                 case 17:
-                    OnBetError(subscObj.oj);
+                    OnBetError(subscObj.BetError);
                     break;
                 default:
                     break;

@@ -7,7 +7,7 @@ namespace PRISALIXProto
     [System.Serializable]
     public class SC_SUBS_GAME_START
     {
-        public PrisalixGameStatus gameStatus;  //当前游戏状态
+        public GameState3 gameStatus;  //当前游戏状态
         public string gameUniqueId;   //桌子ID
         /// <summary>
         /// Milliseconds remaining, not seconds. The P7 status fields count seconds instead.
@@ -23,7 +23,7 @@ namespace PRISALIXProto
     [System.Serializable]
     public class SC_SUBS_GAME_STOP_BET
     {
-        public PrisalixGameStatus gameStatus;  //当前游戏状态
+        public GameState3 gameStatus;  //当前游戏状态
         public string gameUniqueId;   //桌子ID
         public int waitTime;     //停止倒计时 剩余毫秒
         public int logicSeq;
@@ -35,7 +35,7 @@ namespace PRISALIXProto
     [System.Serializable]
     public class SC_SUBS_GAME_DEALING
     {
-        public PrisalixGameStatus gameStatus;  //当前游戏状态
+        public GameState3 gameStatus;  //当前游戏状态
         public string gameUniqueId;   //桌子ID
         public int waitTime;     //派彩状态 剩余毫秒
         public int logicSeq;
@@ -51,7 +51,7 @@ namespace PRISALIXProto
         /// The enum goes over the wire as its integer value. Reordering BetType members would
         /// change which bet is placed.
         /// </summary>
-        public BetType betType;
+        public BetOddsType betType;
         /// <summary>
         /// Together with betType, this identifies the bet position. betCount is the chip amount.
         /// </summary>
@@ -160,7 +160,7 @@ namespace PRISALIXProto
     [System.Serializable]
     public class winBet
     {
-        public BetType betType;
+        public BetOddsType betType;
         public int betStart;   //起始分布
         public long betCount;   //下注筹码数字
         public long winJetton;
@@ -220,7 +220,7 @@ namespace PRISALIXProto
     public class SC_SUBS_GAME_STATUS
     {
         public string gameUniqueId;   //桌子ID
-        public PrisalixGameStatus gameStatus;  //当前游戏状态
+        public GameState3 gameStatus;  //当前游戏状态
         public int logicSeq;
         public ChairStatus nowPlayer;  //当前玩家的数据
         public oneBet[] allConfirmBetLists;
@@ -315,7 +315,7 @@ namespace PRISALIXProto
     [System.Serializable]
     public class oneBet
     {
-        public BetType betType;
+        public BetOddsType betType;
         public int betStart;   //起始分布
         public long betCount;   //下注筹码数字
     }

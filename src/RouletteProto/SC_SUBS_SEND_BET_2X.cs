@@ -1,0 +1,12 @@
+
+namespace RouletteProto
+{
+    /// <summary>
+    /// The pending bets doubled, sub 6. The lobby only hands it on (RouletteEvent); no code reads a
+    /// field of it yet.
+    /// </summary>
+    [System.Serializable]
+    public class SC_SUBS_SEND_BET_2X
+    {
+    }
+}

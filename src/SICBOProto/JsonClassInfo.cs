@@ -1,0 +1,334 @@
+// The Sicbo game's (game "13") JSON messages, read and written with JsonUtility: public fields
+// only. SC_* are the server's messages (the table also sends some of them as requests), CS_* the
+// client's. Each class carries the fields the code reads or sets; the room list matches
+// PRISALIXProto's field for field.
+using System;
+
+namespace SICBOProto
+{
+    /// <summary>
+    /// One bet: the kind, its start (face, sum or packed faces, see OddsType) and the chips.
+    /// </summary>
+    [Serializable]
+    public class oneBet
+    {
+        public OddsType betType;
+        public int betStart;
+        public long betCount;
+    }
+
+    /// <summary>
+    /// A bet placed, sub 1.
+    /// </summary>
+    [Serializable]
+    public class CS_SUBS_SEND_BET
+    {
+        public OddsType betType;
+        public int betStart;
+        public long betCount;
+    }
+
+    /// <summary>
+    /// A bet placed, broadcast, sub 1.
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_SEND_BET
+    {
+        public string playerid;
+        public oneBet bet;
+        public long totalJetton;
+        public int logicSeq;
+    }
+
+    /// <summary>
+    /// The bets confirmed, broadcast, sub 2.
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_SEND_BET_CONFIRM
+    {
+        public string playerid;
+        public oneBet[] betConfirm;
+        public int logicSeq;
+    }
+
+    /// <summary>
+    /// The last bet undone, sub 3: the player's whole pending list after the undo.
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_SEND_BET_UNDO
+    {
+        public string playerid;
+        public oneBet[] newBetLists;
+        public int logicSeq;
+    }
+
+    /// <summary>
+    /// The pending bets cleared, sub 4.
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_SEND_BET_CLEAR
+    {
+        public string playerid;
+        public int logicSeq;
+    }
+
+    /// <summary>
+    /// The last round's bets repeated, sub 5: the new pending list, or an error text.
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_SEND_SAME_GAME
+    {
+        public string playerid;
+        public oneBet[] newBetLists;
+        public string errorMsg;
+        public int logicSeq;
+    }
+
+    /// <summary>
+    /// The pending bets doubled, sub 6: the new pending list, or an error text.
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_SEND_BET_2X
+    {
+        public string playerid;
+        public oneBet[] newBetLists;
+        public string errorMsg;
+        public int logicSeq;
+    }
+
+    /// <summary>
+    /// A player's totals in a result.
+    /// </summary>
+    [Serializable]
+    public class CmpPlayer
+    {
+        public string playerid;
+        public string nickName;
+        public long bet;
+        public long confirmBet;
+        public long winLose;
+        public long totalJetton;
+    }
+
+    /// <summary>
+    /// A winning bet in a result.
+    /// </summary>
+    [Serializable]
+    public class winBet
+    {
+        public OddsType betType;
+        public long winJetton;
+    }
+
+    /// <summary>
+    /// The round's result, sub 7: the three dice (1 to 6; 0 while not known) and the player's wins.
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_GAME_RESULET
+    {
+        public CmpPlayer nowPlayer;
+        public int[] ball;
+        public winBet[] winBet;
+        public int logicSeq;
+    }
+
+    /// <summary>
+    /// A round starts, sub 8. waitTime is in milliseconds.
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_GAME_START
+    {
+        public string gameUniqueId;
+        public int waitTime;
+        public string vedioAddress;
+        public int logicSeq;
+    }
+
+    /// <summary>
+    /// Betting stops, sub 9.
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_GAME_STOP_BET
+    {
+        public GameState4 gameStatus;
+        public string gameUniqueId;
+        public int logicSeq;
+    }
+
+    /// <summary>
+    /// The dice are thrown, sub 10.
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_GAME_DEALING
+    {
+        public GameState4 gameStatus;
+        public string gameUniqueId;
+        public int logicSeq;
+    }
+
+    /// <summary>
+    /// One room of the room list.
+    /// </summary>
+    [Serializable]
+    public class oneRoom
+    {
+        public int roomType;
+        public int roomId;
+        public long blindMin;
+        public long blindMax;
+        public int playerCount;
+        public int[] balls;
+    }
+
+    /// <summary>
+    /// The room list, sub 11, with a notice to show (a LocKeys number or a text).
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_QUERY_ROOMLIST
+    {
+        public oneRoom[] roomList;
+        public string willShowMessage;
+    }
+
+    /// <summary>
+    /// A player left for the lobby, sub 12. jetton is the balance (-999999999 or less: none sent).
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_ROOM_BACKLOBBY
+    {
+        public bool result;
+        public string levelPlayerId;
+        public long jetton;
+        public string reason;
+    }
+
+    /// <summary>
+    /// A place on the road map: the dice sum at a row and column.
+    /// </summary>
+    [Serializable]
+    public class historyBall
+    {
+        public int ball;
+        public int column;
+        public int row;
+    }
+
+    /// <summary>
+    /// The road map: the last sums and their odd/even and big/small grids.
+    /// </summary>
+    [Serializable]
+    public class BigBallList
+    {
+        public int[] balls;
+        public historyBall[] evenLists;
+        public historyBall[] bigLists;
+    }
+
+    /// <summary>
+    /// The road map, sub 13 (the table also sends it, empty, as the request).
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_QUERY_HISTORY
+    {
+        public BigBallList bigBallList;
+    }
+
+    /// <summary>
+    /// The dice of one past round.
+    /// </summary>
+    [Serializable]
+    public class historyBallLists
+    {
+        public int periode;
+        public int[] ball;
+    }
+
+    /// <summary>
+    /// The dice of the last rounds, sub 16 (the table also sends it, empty, as the request).
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_QUERY_BALL_HISTORY
+    {
+        public historyBallLists[] his;
+    }
+
+    /// <summary>
+    /// The request for the player's past rounds, sub 14; the reply is RouletteProto's.
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_QUERY_ROW_HISTORY
+    {
+    }
+
+    /// <summary>
+    /// A bet refused, sub 17.
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_BET_ERROR
+    {
+        public string errorMsg;
+        public int logicSeq;
+    }
+
+    /// <summary>
+    /// A player's seat: the pending and confirmed bets and the balance.
+    /// </summary>
+    [Serializable]
+    public class ChairStatus
+    {
+        public string playerid;
+        public string playerNickName;
+        public oneBet[] notSureBetList;
+        public oneBet[] confirmBetLists;
+        public long jetton;
+    }
+
+    /// <summary>
+    /// The table's state when the player enters. Times are in milliseconds.
+    /// </summary>
+    [Serializable]
+    public class SC_SUBS_GAME_STATUS
+    {
+        public string gameUniqueId;
+        public GameState4 gameStatus;
+        public LeopardType leopardType;
+        public int logicSeq;
+        public ChairStatus nowPlayer;
+        public oneBet[] allConfirmBetLists;
+        public int curOpRemainSec;
+        public int curOpAllSce;
+        public string vedioAddress;
+        /// <summary>
+        /// Null before the first result.
+        /// </summary>
+        public SC_SUBS_GAME_RESULET lastResult;
+    }
+
+    /// <summary>
+    /// The room's private info (ClientProto FixRoomInfo.fixRoomPrivate): stakes, chip buttons,
+    /// limits and odds per OddsType, and the table's state.
+    /// </summary>
+    [Serializable]
+    public class PveRoomSICBOInfo
+    {
+        public int blindMin;
+        public int blindMax;
+        public int[] blindShow;
+        public int[] blindMinLists;
+        public int[] blindMaxLists;
+        public float[] odds;
+        public SC_SUBS_GAME_STATUS gameStatus;
+    }
+
+    /// <summary>
+    /// One past round of the player.
+    /// </summary>
+    [Serializable]
+    public class GameHistory
+    {
+        public int periode;
+        public long amount;
+        public long finalJetton;
+        public int historyUniqueId;
+    }
+}
