@@ -93,7 +93,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES mMessageInfo = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES>(message.body.privatedata);
 			SuperDragonDeluxeEvent msg = new SuperDragonDeluxeEvent();
-			msg.headType = 15;
+			msg.Id = 15;
 			msg.autoTimes = mMessageInfo;
 			GlobalEventNotify.GetInstance().SendEvent(9, msg);
 		}
@@ -145,7 +145,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			TelriVexProto.SC_SUBS_QUERY_ROOMLIST mMessageInfo = JsonUtility.FromJson<TelriVexProto.SC_SUBS_QUERY_ROOMLIST>(message.body.privatedata);
 			TelriVexRoomListEvent msg = new TelriVexRoomListEvent();
-			msg.roomList = mMessageInfo;
+			msg.scSubsQueryRoomList = mMessageInfo;
 			GlobalEventNotify.GetInstance().SendEvent(38, msg);
 		}
 	}
@@ -619,7 +619,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			TexaspokerProto.SC_SUBS_COMP_CARDS_RES gameMessage = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_COMP_CARDS_RES>(message.body.privatedata);
 
 			TexasEvent msg = new TexasEvent();
-			msg.headType = 5;
+			msg.Id = 5;
 			msg.compareCards = gameMessage;
 			CheckLogicSeq(gameMessage.logicSeq);
 			GlobalEventNotify.GetInstance().SendEvent(9, msg);
@@ -633,8 +633,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL gameMesage = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL>(message.body.privatedata);
 
 			Dragons5Event msg = new Dragons5Event();
-			msg.headType = 3;
-			msg.jackpotPool = gameMesage;
+			msg.Id = 3;
+			msg.message3 = gameMesage;
 			GlobalEventNotify.GetInstance().SendEvent(9, msg);
 		}
 	}

@@ -345,9 +345,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE sc_game_message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             DominoProto.SC_SUBS_UPDATE_PRESELECTION sc_send_game_data = JsonUtility.FromJson<DominoProto.SC_SUBS_UPDATE_PRESELECTION>(sc_game_message.body.privatedata);
             DominoEvent e = new DominoEvent();
-            // SubCmd mirrors the domino registration number 10, so a listener switching on SubCmd
+            // Id mirrors the domino registration number 10, so a listener switching on Id
             // sees the same value the server used.
-            e.SubCmd = 10;
+            e.Id = 10;
             e.UpdatePreselection = sc_send_game_data;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandPrivateGameMsg, e);
         }
@@ -439,8 +439,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE sc_game_message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             DominoProto.SC_SUBS_COMP_CARDS_RES sc_send_game_data = JsonUtility.FromJson<DominoProto.SC_SUBS_COMP_CARDS_RES>(sc_game_message.body.privatedata);
             DominoEvent e = new DominoEvent();
-            e.SubCmd = 5;
-            e.CompCardsRes = sc_send_game_data;
+            e.Id = 5;
+            e.compCardsRes = sc_send_game_data;
             // CheckLogicSeq runs before the event is dispatched. Any sequence handling it does
             // therefore happens before listeners see this comp-cards result.
             CheckLogicSeq(sc_send_game_data.logicSeq);
@@ -635,8 +635,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE sc_game_message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_COMP_CARDS_RES sc_send_game_data = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(sc_game_message.body.privatedata);
             Poker7Event e = new Poker7Event();
-            e.SubCmd = 8;
-            e.CompCardsRes = sc_send_game_data;
+            e.Id = 8;
+            e.compCardsRes = sc_send_game_data;
             // The logicSeq is checked ahead of the Poker7 comp-cards dispatch, the same order used
             // by the Domino and BandarQ card handlers.
             CheckLogicSeq(sc_send_game_data.logicSeq);

@@ -94,7 +94,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectDragon = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(rsp.body.privatedata);
 
-            Dragons5Event logicData = new Dragons5Event() { Id = 6, SelectDragon = selectDragon };
+            Dragons5Event logicData = new Dragons5Event() { Id = 6, scSmallDragon = selectDragon };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
@@ -114,7 +114,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DominoEvent logicData;
             logicData = new DominoEvent();
             logicData.Id = 12;
-            logicData.PotList = resp;
+            logicData.potList = resp;
             // CheckLogicSeq runs before FireEvent in every handler that calls it, so the sequence
             // check sees a message before any listener reacts to it.
             this.CheckLogicSeq(resp.logicSeq);
@@ -217,7 +217,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Big2Event logicData;
             logicData = new Big2Event();
             logicData.Id = 7;
-            logicData.Big2WillLobby = resp;
+            logicData.willLobby = resp;
             this.CheckLogicSeq(resp.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
@@ -291,7 +291,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DominoEvent logicData;
             logicData = new DominoEvent();
             logicData.Id = 8;
-            logicData.GameStatus = resp;
+            logicData.gameStatus = resp;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
@@ -307,7 +307,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DominoEvent logicData;
             logicData = new DominoEvent();
             logicData.Id = 1;
-            logicData.HandCard = resp;
+            logicData.sendHandCard = resp;
             this.CheckLogicSeq(resp.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
@@ -326,7 +326,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Event logicData;
             logicData = new Poker7Event();
             logicData.Id = 6;
-            logicData.HandCard = resp;
+            logicData.SendHandCard = resp;
             this.CheckLogicSeq(resp.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
@@ -343,7 +343,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Dragons5Proto.SC_SUBS_GAME_START_JACKPOT resp = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(rsp.body.privatedata);
 
-            Dragons5Event logicData = new Dragons5Event() { Id = 4, GameStartJackpot = resp };
+            Dragons5Event logicData = new Dragons5Event() { Id = 4, jackpotStart = resp };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
@@ -359,7 +359,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Event logicData;
             logicData = new Poker7Event();
             logicData.Id = 9;
-            logicData.GameStart = resp;
+            logicData.gameStart = resp;
             this.CheckLogicSeq(resp.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
@@ -396,7 +396,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Event logicData;
             logicData = new Poker7Event();
             logicData.Id = 7;
-            logicData.CompCardsRes = resp;
+            logicData.compCardsRes = resp;
             this.CheckLogicSeq(resp.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
@@ -501,7 +501,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Event logicData;
             logicData = new Poker7Event();
             logicData.Id = 4;
-            logicData.SendBet = resp;
+            logicData.sendBet = resp;
             this.CheckLogicSeq(resp.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
@@ -518,7 +518,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Event logicData;
             logicData = new Poker7Event();
             logicData.Id = 2;
-            logicData.CallIn = resp;
+            logicData.callIn = resp;
             this.CheckLogicSeq(resp.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
@@ -555,7 +555,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TexasEvent logicData;
             logicData = new TexasEvent();
             logicData.Id = 14;
-            logicData.AddChips = resp;
+            logicData.addChips = resp;
             this.CheckLogicSeq(resp.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
@@ -770,7 +770,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             SuperDragonProto.SC_SUBS_GAME_START resp = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_GAME_START>(rsp.body.privatedata);
 
-            SuperDragonEvent2 logicData = new SuperDragonEvent2() { Id = 1, StartGame = resp };
+            SuperDragonEvent2 logicData = new SuperDragonEvent2() { m_iGame_MSG_ID = 1, gameStart = resp };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }
@@ -883,7 +883,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Dragons5Proto.SC_SUBS_REFRESH_BALANCE resp = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_REFRESH_BALANCE>(rsp.body.privatedata);
 
-            Dragons5Event logicData = new Dragons5Event() { Id = 18, RefreshBalance = resp };
+            Dragons5Event logicData = new Dragons5Event() { Id = 18, refreshBalance = resp };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
         }
     }

@@ -37,8 +37,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // TelriVex cmd 15 carries the auto-times setting result on channel 9.
             TelriVexEvent pData = new TelriVexEvent()
             {
-                cmd = 15,
-                TELRIVEX_SC_SUBS_SET_AUTO_TIMES = sRecodePro
+                Id = 15,
+                AutoTimes = sRecodePro
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
@@ -195,7 +195,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The reset notice carries no payload. Only cmd 18 is sent on channel 9, and the
             // envelope is never parsed.
             TelriVexEvent pData = new TelriVexEvent();
-            pData.cmd = 18;
+            pData.Id = 18;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
@@ -226,7 +226,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL scJackPot = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_UPDATE_JACKPOT_POOL>(packet.body.privatedata);
             // The jackpot amount goes out as Dragons5 cmd 3 and is not checked against the
             // sequence.
-            Dragons5Event pData = new Dragons5Event() {cmd = 3, dJackPot = scJackPot };
+            Dragons5Event pData = new Dragons5Event() {Id = 3, message3 = scJackPot };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
 
         }
@@ -327,7 +327,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Big2Proto.SC_SUBS_SEND_HAND_CARD subHCard = JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_HAND_CARD>(packet.body.privatedata);
             Big2Event pData = new Big2Event();
-            pData.cmd = 1;
+            pData.Id = 1;
             pData.BIG2_SC_SUBS_SEND_HAND_CARD = subHCard;
             // Hand cards are checked against the sequence before listeners get them.
             CheckLogicSeq(subHCard.logicSeq);
@@ -427,8 +427,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_SEND_BET subBetRet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(packet.body.privatedata);
             Poker7Event pData = new Poker7Event();
-            pData.cmd = 5;
-            pData.POKER7_SC_SUBS_SEND_BET = subBetRet;
+            pData.Id = 5;
+            pData.sendBet = subBetRet;
             // The sequence is checked before the Poker7 bet event is sent.
             CheckLogicSeq(subBetRet.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
@@ -460,8 +460,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS subDeCards = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS>(packet.body.privatedata);
             TexasEvent pData = new TexasEvent();
-            pData.cmd = 2;
-            pData.Texaspoker_SC_SUBS_SEND_PUBLIC_CARDS = subDeCards;
+            pData.Id = 2;
+            pData.publicCards = subDeCards;
             // Public cards are checked against the sequence before listeners get them.
             CheckLogicSeq(subDeCards.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
@@ -539,7 +539,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 if (packet.body.subMsgId == 20)
                 {
                     JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG postPlayerList = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG>(packet.body.subMsg);
-                    JokerEventData pData = new JokerEventData() { cmd = 20, scSubsQueryroomhistrotylog = postPlayerList };
+                    JokerEventData pData = new JokerEventData() { Id = 20, roomGameLog = postPlayerList };
                     LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
                 }
                 else
@@ -658,7 +658,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TelriVexProto.SC_SUBS_GAME_SMALLGAME_START scStart = JsonUtility.FromJson<TelriVexProto.SC_SUBS_GAME_SMALLGAME_START>(packet.body.privatedata);
 
             // The small game start goes out as TelriVex cmd 2.
-            TelriVexEvent pData = new TelriVexEvent() { cmd = 2, TELRIVEX_SC_GAME_SMALLGAME_START = scStart };
+            TelriVexEvent pData = new TelriVexEvent() { Id = 2, TELRIVEX_SC_GAME_SMALLGAME_START = scStart };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
@@ -684,7 +684,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON sMiniResultPro = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(packet.body.privatedata);
-            Dragons5Event pData = new Dragons5Event() { cmd = 6, MINIGAME_SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON = sMiniResultPro };
+            Dragons5Event pData = new Dragons5Event() { Id = 6, scSmallDragon = sMiniResultPro };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
@@ -735,8 +735,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_NOTICE_BET subStart = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_NOTICE_BET>(packet.body.privatedata);
             TexasEvent pData = new TexasEvent();
-            pData.cmd = 3;
-            pData.Texaspoker_SC_SUBS_NOTICE_BET = subStart;
+            pData.Id = 3;
+            pData.noticeBet = subStart;
             // The sequence is checked before the bet notice is sent.
             CheckLogicSeq(subStart.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);

@@ -23,7 +23,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 Dragons5Proto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL detailhistory = JsonUtility.FromJson<Dragons5Proto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(recvPacket.body.subMsg);
                 Dragons5Event t = new Dragons5Event();
-                t.m_iGame_MSG_ID = 17;
+                t.Id = 17;
                 t.detailhistory = detailhistory;
                 GlobalEventNotify.GetInstance().SendEvent(9, t);
             }
@@ -33,7 +33,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 TelriVexEvent t = new TelriVexEvent();
                 // This branch tags the event with message id 19, while the other detail branches
                 // use 17. Listeners for this event type must match on 19.
-                t.m_iGame_MSG_ID = 19;
+                t.Id = 19;
                 t.detailhistory = detailhistory;
                 GlobalEventNotify.GetInstance().SendEvent(9, t);
             }
@@ -49,7 +49,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL detailhistory = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(recvPacket.body.subMsg);
                 SuperDragonDeluxeEvent t = new SuperDragonDeluxeEvent();
-                t.m_iGame_MSG_ID = 17;
+                t.Id = 17;
                 t.detailhistory = detailhistory;
                 GlobalEventNotify.GetInstance().SendEvent(9, t);
             }
@@ -74,7 +74,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DominoProto.SC_SUBS_SEND_BET data = JsonUtility.FromJson<DominoProto.SC_SUBS_SEND_BET>(recv.body.privatedata);
             DominoEvent msg;
             msg = new DominoEvent();
-            msg.m_iGame_MSG_ID = 4;
+            msg.Id = 4;
             msg.sendBet = data;
             // CheckLogicSeq runs before the event is sent, so any sequence bookkeeping it does is
             // already in place when listeners see this bet.
@@ -127,7 +127,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 Dragons5Proto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL detailhistory = JsonUtility.FromJson<Dragons5Proto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(recvPacket.body.subMsg);
                 Dragons5Event t = new Dragons5Event();
-                t.m_iGame_MSG_ID = 17;
+                t.Id = 17;
                 t.detailhistory = detailhistory;
                 GlobalEventNotify.GetInstance().SendEvent(9, t);
             }
@@ -135,7 +135,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 TelriVexProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL detailhistory = JsonUtility.FromJson<TelriVexProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>(recvPacket.body.subMsg);
                 TelriVexEvent t = new TelriVexEvent();
-                t.m_iGame_MSG_ID = 19;
+                t.Id = 19;
                 t.detailhistory = detailhistory;
                 GlobalEventNotify.GetInstance().SendEvent(9, t);
             }
@@ -151,7 +151,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL detailhistory = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(recvPacket.body.subMsg);
                 SuperDragonDeluxeEvent t = new SuperDragonDeluxeEvent();
-                t.m_iGame_MSG_ID = 17;
+                t.Id = 17;
                 t.detailhistory = detailhistory;
                 GlobalEventNotify.GetInstance().SendEvent(9, t);
             }
@@ -194,7 +194,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Big2Proto.SC_SUBS_WILL_STANDUP data = JsonUtility.FromJson<Big2Proto.SC_SUBS_WILL_STANDUP>(recv.body.privatedata);
             Big2Event msg;
             msg = new Big2Event();
-            msg.m_iGame_MSG_ID = 8;
+            msg.Id = 8;
             msg.willStandUp = data;
             CheckLogicSeq(data.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
@@ -244,7 +244,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DominoProto.SC_SUBS_PRE_SELECTION data = JsonUtility.FromJson<DominoProto.SC_SUBS_PRE_SELECTION>(recv.body.privatedata);
             DominoEvent msg;
                 msg = new DominoEvent();
-            msg.m_iGame_MSG_ID = 9;
+            msg.Id = 9;
             msg.preSection = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
@@ -419,7 +419,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonEvent2 msg;
                 msg = new SuperDragonEvent2();
             msg.m_iGame_MSG_ID = 18;
-            msg.balanceData = data;
+            msg.refreshBalance = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
     }
@@ -450,8 +450,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TexaspokerProto.SC_SUBS_PRE_SELECTION data = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_PRE_SELECTION>(recv.body.privatedata);
             TexasEvent msg;
             msg = new TexasEvent();
-            msg.m_iGame_MSG_ID = 9;
-            msg.preSection = data;
+            msg.Id = 9;
+            msg.preSelection = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
     }
@@ -536,7 +536,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DominoProto.SC_SUBS_PRE_SELECTION data = JsonUtility.FromJson<DominoProto.SC_SUBS_PRE_SELECTION>(recv.body.privatedata);
             DominoEvent msg;
             msg = new DominoEvent();
-            msg.m_iGame_MSG_ID = 9;
+            msg.Id = 9;
             msg.preSection = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
@@ -566,8 +566,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DominoProto.SC_SUBS_UPDATE_POTLIST data = JsonUtility.FromJson<DominoProto.SC_SUBS_UPDATE_POTLIST>(recv.body.privatedata);
             DominoEvent msg;
             msg = new DominoEvent();
-            msg.m_iGame_MSG_ID = 12;
-            msg.updatePotlist = data;
+            msg.Id = 12;
+            msg.potList = data;
             CheckLogicSeq(data.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
@@ -642,8 +642,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_GAMBLE_SELECT data = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAMBLE_SELECT>(recv.body.privatedata);
             Dragons5Event msg;
             msg = new Dragons5Event();
-            msg.m_iGame_MSG_ID = 13;
-            msg.gameDealing = data;
+            msg.Id = 13;
+            msg.GambleSelect = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
     }
@@ -685,7 +685,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DominoProto.SC_SUBS_SEND_PUBLIC_CARDS data = JsonUtility.FromJson<DominoProto.SC_SUBS_SEND_PUBLIC_CARDS>(recv.body.privatedata);
             DominoEvent msg;
             msg = new DominoEvent();
-            msg.m_iGame_MSG_ID = 2;
+            msg.Id = 2;
             msg.sendPublicCards = data;
             CheckLogicSeq(data.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
@@ -761,7 +761,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Proto.SC_SUBS_QUERY_ROOMLIST data = JsonUtility.FromJson<Poker7Proto.SC_SUBS_QUERY_ROOMLIST>(recv.body.privatedata);
             Poker7RoomListEvent roomList = new Poker7RoomListEvent()
             {
-                gameroomList = data,
+                RoomList = data,
             };
             GlobalEventNotify.GetInstance().SendEvent(24, roomList);
         }
@@ -811,8 +811,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START data = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START>(recv.body.privatedata);
             Dragons5Event msg;
             msg = new Dragons5Event();
-            msg.m_iGame_MSG_ID = 2;
-            msg.SendSmallGameStart = data;
+            msg.Id = 2;
+            msg.scSmallStart = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
     }
@@ -840,8 +840,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_GAME_START_JACKPOT data = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(recv.body.privatedata);
             Dragons5Event msg;
             msg = new Dragons5Event();
-            msg.m_iGame_MSG_ID = 4;
-            msg.jackpot = data;
+            msg.Id = 4;
+            msg.jackpotStart = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
     }
@@ -854,7 +854,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_SET_AUTO_TIMES data = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(recv.body.privatedata);
             Dragons5Event msg;
             msg = new Dragons5Event();
-            msg.m_iGame_MSG_ID = 15;
+            msg.Id = 15;
             msg.setAutoTimes = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
@@ -874,8 +874,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             JokerPokerProto.SC_SUBS_REFRESH_BALANCE data = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_REFRESH_BALANCE>(recv.body.privatedata);
             JokerEventData msg;
             msg = new JokerEventData();
-            msg.m_iGame_MSG_ID = 18;
-            msg.balanceData = data;
+            msg.Id = 18;
+            msg.RefreshBalance = data;
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
     }
@@ -887,8 +887,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Proto.SC_SUBS_SET_FULL data = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SET_FULL>(recv.body.privatedata);
             Poker7Event msg;
             msg = new Poker7Event();
-            msg.m_iGame_MSG_ID = 3;
-            msg.sendSetFull = data;
+            msg.Id = 3;
+            msg.scSubsSetFull = data;
             // Set-full is checked with CheckLogicSeq before its event goes out on channel 9 with
             // message id 3.
             CheckLogicSeq(data.logicSeq);

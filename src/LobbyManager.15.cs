@@ -36,8 +36,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Big2Proto.SC_SUBS_SEND_HAND_CARD hand = JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_HAND_CARD>(gameMsg.body.privatedata);
 
             Big2Event evt = new Big2Event();
-            evt.cmdType = 1;
-            evt.body = hand;
+            evt.Id = 1;
+            evt.BIG2_SC_SUBS_SEND_HAND_CARD = hand;
             // The logic sequence is checked before the event fires. The Big2 and Texas card and
             // stand-up pushes do this, while the balance, result and roulette pushes here skip the
             // check.
@@ -135,7 +135,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS publicCard = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS>(gameMsg.body.privatedata);
 
             TexasEvent cash = new TexasEvent();
-            cash.cmdType = 2;
+            cash.Id = 2;
             cash.publicCards = publicCard;
             CheckLogicSeq(publicCard.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, cash);
@@ -151,8 +151,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Proto.SC_SUBS_REFRESH_BALANCE sinJack = JsonUtility.FromJson<Poker7Proto.SC_SUBS_REFRESH_BALANCE>(gameMsg.body.privatedata);
 
             Poker7Event ev = new Poker7Event();
-            ev.cmdType = 15;
-            ev.body = sinJack;
+            ev.Id = 15;
+            ev.refreshBalance = sinJack;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
@@ -166,7 +166,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (msg != null)
         {
             Dragons5Event ev = new Dragons5Event();
-            ev.cmdType = 19;
+            ev.Id = 19;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
@@ -196,8 +196,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TexaspokerProto.SC_SUBS_SEND_HAND_CARD hand = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_HAND_CARD>(gameMsg.body.privatedata);
 
             TexasEvent cash = new TexasEvent();
-            cash.cmdType = 1;
-            cash.body = hand;
+            cash.Id = 1;
+            cash.handCard = hand;
             CheckLogicSeq(hand.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, cash);
         }
@@ -266,8 +266,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Big2Proto.SC_SUBS_WILL_STANDUP hand = JsonUtility.FromJson<Big2Proto.SC_SUBS_WILL_STANDUP>(gameMsg.body.privatedata);
             Big2Event evt = new Big2Event();
-            evt.cmdType = 8;
-            evt.standCause = hand;
+            evt.Id = 8;
+            evt.willStandUp = hand;
             CheckLogicSeq(hand.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, evt);
         }
@@ -316,7 +316,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeProto.SC_SUBS_GAME_START hand = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_GAME_START>(gameMsg.body.privatedata);
 
             SuperDragonDeluxeEvent ev = new SuperDragonDeluxeEvent();
-            ev.cmdType = 1;
+            ev.Id = 1;
             ev.gameBegin = hand;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
@@ -334,7 +334,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_LEAVE hand = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(gameMsg.body.privatedata);
 
             Dragons5Event ev = new Dragons5Event();
-            ev.cmdType = 8;
+            ev.Id = 8;
             ev.leaveInfo = hand;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
@@ -352,7 +352,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Big2Proto.SC_SUBS_COMP_CARDS_RES res = JsonUtility.FromJson<Big2Proto.SC_SUBS_COMP_CARDS_RES>(gameMsg.body.privatedata);
 
             Big2Event evt = new Big2Event();
-            evt.cmdType = 4;
+            evt.Id = 4;
             evt.finalRes = res;
             CheckLogicSeq(res.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, evt);
@@ -372,7 +372,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TexaspokerProto.SC_SUBS_PRE_SELECTION ddzJ = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_PRE_SELECTION>(gameMsg.body.privatedata);
 
             TexasEvent sb = new TexasEvent();
-            sb.cmdType = 9;
+            sb.Id = 9;
             sb.preSelection = ddzJ;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, sb);
         }
@@ -472,8 +472,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON dealer = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(gameMsg.body.privatedata);
 
             Dragons5Event ev = new Dragons5Event();
-            ev.cmdType = 5;
-            ev.jackpotInfo = dealer;
+            ev.Id = 5;
+            ev.message5 = dealer;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
@@ -522,8 +522,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET change = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET>(gameMsg.body.privatedata);
 
             SuperDragonDeluxeEvent ev = new SuperDragonDeluxeEvent();
-            ev.cmdType = 10;
-            ev.mulResult = change;
+            ev.Id = 10;
+            ev.changeBet = change;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }

@@ -430,16 +430,16 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             // 构建游戏开始消息开始派发数据
             Poker7Event msgData = new Poker7Event();
-            // The event's msgID copies the Poker7 sub-id (9) that this handler is registered
+            // The event's Id copies the Poker7 sub-id (9) that this handler is registered
             // under.
-            msgData.msgID = 9;
+            msgData.Id = 9;
             msgData.gameStart = packet;
 
             // 设置客户端是否接受下注数据
             CheckLogicSeq(packet.logicSeq);
 
             // Game events are broadcast on notify channel 9. Screens tell games apart by the event
-            // type and its msgID.
+            // type and its Id.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)msgData);
         }
     }
@@ -499,7 +499,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE recMsg = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE>(recvMsgBody.body.privatedata);
 
             SuperDragonDeluxeEvent ssMsg = new SuperDragonDeluxeEvent {
-                msgID = 18,
+                Id = 18,
                 refreshBalance = recMsg
             };
 
@@ -536,7 +536,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             TexaspokerProto.SC_SUBS_ADD_CHIPS packet = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_ADD_CHIPS>(recvMsgBody.body.privatedata);
 
             TexasEvent msgData = new TexasEvent();
-            msgData.msgID = 14;
+            msgData.Id = 14;
             msgData.addChips = packet;
 
             // 设置客户端是否接受下注数据
@@ -565,7 +565,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                     JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG recvMsg = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG>(recMsg.body.subMsg);
 
                     JokerEventData histroyMsg = new JokerEventData();
-                    histroyMsg.msgID = 20;
+                    histroyMsg.Id = 20;
                     histroyMsg.roomGameLog = recvMsg;
                     LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)histroyMsg);
                 } else {
@@ -608,7 +608,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             ClientProto.SC_CMD_GAME_MESSAGE recvMsgBody = recvGMMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             JokerPokerProto.SC_SUBS_GM_MESSAGE recMsg = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GM_MESSAGE>(recvMsgBody.body.privatedata);
             JokerEventData gmMessage = new JokerEventData();
-            gmMessage.msgID = 16;
+            gmMessage.Id = 16;
             gmMessage.gmMessage = recMsg;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)gmMessage);
         }
@@ -624,7 +624,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG recvMsg = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG>(recvMsgBody.body.privatedata);
 
             JokerEventData histroyMsg = new JokerEventData();
-            histroyMsg.msgID = 20;
+            histroyMsg.Id = 20;
             histroyMsg.roomGameLog = recvMsg;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)histroyMsg);
         }
@@ -640,7 +640,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             Dragons5Proto.SC_SUBS_LEAVE recMsg = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(recvMsgBody.body.privatedata);
 
             Dragons5Event leaveMsg = new Dragons5Event();
-            leaveMsg.msgID = 8;
+            leaveMsg.Id = 8;
             leaveMsg.leaveInfo = recMsg;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)leaveMsg);
         }
@@ -653,10 +653,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
     private void OnGambleExit(JsonEnvelope obj) {
         Debug.Log("接收到 退出Gamble的消息");
         if (obj != null) {
-            // No payload is parsed; the event carries only msgID 14 to signal that Gamble has
+            // No payload is parsed; the event carries only Id 14 to signal that Gamble has
             // ended.
             JokerEventData tyMsg = new JokerEventData();
-            tyMsg.msgID = 14;
+            tyMsg.Id = 14;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)tyMsg);
         }
     }
@@ -669,8 +669,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         // This handler ignores its argument. It sends msgID 14 with a null subMsg even when no
         // message arrived.
         Dragons5Event msg = new Dragons5Event();
-        msg.msgID = 14;
-        msg.subMsg = null;
+        msg.Id = 14;
+        msg.GambleSelect = null;
 
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, (object)msg);
     }

@@ -622,7 +622,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			TelriVexEvent result = new TelriVexEvent();
 			// Id 8 matches the leave sub-id used for the TelriVex key in the slot tables.
 			result.Id = 8;
-			result.Leave = row;
+			result.leave = row;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 
@@ -733,8 +733,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SuperDragonProto.SC_SUBS_GAME_START row = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_GAME_START>(ret.body.privatedata);
 			SuperDragonEvent2 result = new SuperDragonEvent2();
 			// Id 1 marks game start for SuperDragonEvent2 listeners.
-			result.Id = 1;
-			result.GameStart = row;
+			result.m_iGame_MSG_ID = 1;
+			result.gameStart = row;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
@@ -748,8 +748,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SuperDragonProto.SC_SUBS_HOLD_REEL row = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_HOLD_REEL>(ret.body.privatedata);
 			SuperDragonEvent2 result = new SuperDragonEvent2();
-			result.Id = 19;
-			result.HoldReel = row;
+			result.m_iGame_MSG_ID = 19;
+			result.holdReel = row;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}
@@ -764,7 +764,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			DominoProto.SC_SUBS_SEND_PUBLIC_CARDS row = JsonUtility.FromJson<DominoProto.SC_SUBS_SEND_PUBLIC_CARDS>(ret.body.privatedata);
 			DominoEvent result = new DominoEvent();
 			result.Id = 2;
-			result.PublicCards = row;
+			result.sendPublicCards = row;
 
 			CheckLogicSeq(row.logicSeq);
 
@@ -781,7 +781,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			DominoProto.SC_SUBS_ADD_CHIPS row = JsonUtility.FromJson<DominoProto.SC_SUBS_ADD_CHIPS>(ret.body.privatedata);
 			DominoEvent result = new DominoEvent();
 			result.Id = 14;
-			result.AddChips = row;
+			result.addChips = row;
 
 			// The sequence is checked before chip changes are shown.
 			CheckLogicSeq(row.logicSeq);
@@ -800,7 +800,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Big2Proto.SC_SUBS_GAME_STATUS row = JsonUtility.FromJson<Big2Proto.SC_SUBS_GAME_STATUS>(ret.body.privatedata);
 			Big2Event result = new Big2Event();
 			result.Id = 6;
-			result.GameStatus = row;
+			result.gameStatus = row;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_SUBMSG, result);
 		}
 	}

@@ -32,7 +32,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			Big2Proto.SC_SUBS_SEND_BET sC_SUBS_SEND_BET = JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_BET>(message.body.privatedata);
 			Big2Event globalEventMsg = new Big2Event();
-			globalEventMsg.type = 3;
+			globalEventMsg.Id = 3;
 			globalEventMsg.scSubsSendBet = sC_SUBS_SEND_BET;
 			CheckLogicSeq(sC_SUBS_SEND_BET.logicSeq);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
@@ -214,8 +214,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			DominoProto.SC_SUBS_GAME_START sC_SUBS_GAME_START = JsonUtility.FromJson<DominoProto.SC_SUBS_GAME_START>(message.body.privatedata);
 			DominoEvent globalEventMsg = new DominoEvent();
-			globalEventMsg.type = 7;
-			globalEventMsg.scSubsGameStart = sC_SUBS_GAME_START;
+			globalEventMsg.Id = 7;
+			globalEventMsg.gameStart = sC_SUBS_GAME_START;
 			CheckLogicSeq(sC_SUBS_GAME_START.logicSeq);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -228,8 +228,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			DominoProto.SC_SUBS_GAME_STATUS sC_SUBS_GAME_STATUS = JsonUtility.FromJson<DominoProto.SC_SUBS_GAME_STATUS>(message.body.privatedata);
 			DominoEvent globalEventMsg = new DominoEvent();
-			globalEventMsg.type = 8;
-			globalEventMsg.scSubsGameStatus = sC_SUBS_GAME_STATUS;
+			globalEventMsg.Id = 8;
+			globalEventMsg.gameStatus = sC_SUBS_GAME_STATUS;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
@@ -277,8 +277,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			Poker7Proto.SC_SUBS_COMP_CARDS_RES sC_SUBS_COMP_CARDS_RES = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(message.body.privatedata);
 			Poker7Event globalEventMsg = new Poker7Event();
-			globalEventMsg.type = 8;
-			globalEventMsg.scSubsCompCardsRes = sC_SUBS_COMP_CARDS_RES;
+			globalEventMsg.Id = 8;
+			globalEventMsg.compCardsRes = sC_SUBS_COMP_CARDS_RES;
 			CheckLogicSeq(sC_SUBS_COMP_CARDS_RES.logicSeq);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -291,8 +291,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			JokerPokerProto.SC_SUBS_GAMBLE_SELECT sC_SUBS_GAMBLE_SELECT = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAMBLE_SELECT>(message.body.privatedata);
 			JokerEventData globalEventMsg = new JokerEventData();
-			globalEventMsg.type = 13;
-			globalEventMsg.scSubsGambleSelect = sC_SUBS_GAMBLE_SELECT;
+			globalEventMsg.Id = 13;
+			globalEventMsg.GambleSelect = sC_SUBS_GAMBLE_SELECT;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
@@ -318,8 +318,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			DominoProto.SC_SUBS_COMP_CARDS_RES sC_SUBS_COMP_CARDS_RES = JsonUtility.FromJson<DominoProto.SC_SUBS_COMP_CARDS_RES>(message.body.privatedata);
 			DominoEvent globalEventMsg = new DominoEvent();
-			globalEventMsg.type = 5;
-			globalEventMsg.scSubsCompCardsRes = sC_SUBS_COMP_CARDS_RES;
+			globalEventMsg.Id = 5;
+			globalEventMsg.compCardsRes = sC_SUBS_COMP_CARDS_RES;
 			CheckLogicSeq(sC_SUBS_COMP_CARDS_RES.logicSeq);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -332,7 +332,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		if (data != null)
 		{
 			JokerEventData globalEventMsg = new JokerEventData();
-			globalEventMsg.type = 14;
+			globalEventMsg.Id = 14;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
@@ -358,8 +358,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SuperDragonDeluxeProto.SC_SUBS_GAME_START sC_SUBS_GAME_START = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_GAME_START>(message.body.privatedata);
 			SuperDragonDeluxeEvent globalEventMsg = new SuperDragonDeluxeEvent();
-			globalEventMsg.type = 1;
-			globalEventMsg.fRUITSCSubsGameStart = sC_SUBS_GAME_START;
+			globalEventMsg.Id = 1;
+			globalEventMsg.gameBegin = sC_SUBS_GAME_START;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
@@ -371,9 +371,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			JokerPokerProto.SC_SUBS_GAME_START sC_SUBS_GAME_START = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAME_START>(message.body.privatedata);
 			JokerEventData globalEventMsg = new JokerEventData();
-			globalEventMsg.type = 1;
-			globalEventMsg.scGameStart = sC_SUBS_GAME_START;
-			CheckLogicSeq(globalEventMsg.scGameStart.logicSeq);
+			globalEventMsg.Id = 1;
+			globalEventMsg.gameStart = sC_SUBS_GAME_START;
+			CheckLogicSeq(globalEventMsg.gameStart.logicSeq);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
@@ -401,9 +401,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			TexasEvent globalEventMsg = new TexasEvent();
-			globalEventMsg.type = 7;
-			globalEventMsg.scSubsGameStart = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(message.body.privatedata);
-			CheckLogicSeq(globalEventMsg.scSubsGameStart.logicSeq);
+			globalEventMsg.Id = 7;
+			globalEventMsg.GameStart = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(message.body.privatedata);
+			CheckLogicSeq(globalEventMsg.GameStart.logicSeq);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
@@ -427,8 +427,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			TelriVexProto.SC_SUBS_GAME_SMALLGAME_START sC_SUBS_GAME_SMALLGAME_START = JsonUtility.FromJson<TelriVexProto.SC_SUBS_GAME_SMALLGAME_START>(message.body.privatedata);
 			TelriVexEvent globalEventMsg = new TelriVexEvent();
-			globalEventMsg.type = 2;
-			globalEventMsg.SC_SUBS_GAME_SMALLGAME_START = sC_SUBS_GAME_SMALLGAME_START;
+			globalEventMsg.Id = 2;
+			globalEventMsg.TELRIVEX_SC_GAME_SMALLGAME_START = sC_SUBS_GAME_SMALLGAME_START;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}
@@ -515,7 +515,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			JokerPokerProto.SC_SUBS_LEAVE sC_SUBS_LEAVE = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_LEAVE>(message.body.privatedata);
 			JokerEventData globalEventMsg = new JokerEventData();
-			globalEventMsg.type = 8;
+			globalEventMsg.Id = 8;
 			globalEventMsg.scSubsLeave = sC_SUBS_LEAVE;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
@@ -694,7 +694,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			Poker7Proto.SC_SUBS_SET_FULL sC_SUBS_SET_FULL = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SET_FULL>(message.body.privatedata);
 			Poker7Event globalEventMsg = new Poker7Event();
-			globalEventMsg.type = 3;
+			globalEventMsg.Id = 3;
 			globalEventMsg.scSubsSetFull = sC_SUBS_SET_FULL;
 			CheckLogicSeq(sC_SUBS_SET_FULL.logicSeq);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
@@ -723,8 +723,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET sC_SUBS_BROAD_CHANGE_BET = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET>(message.body.privatedata);
 			SuperDragonEvent2 globalEventMsg = new SuperDragonEvent2();
-			globalEventMsg.type = 10;
-			globalEventMsg.scSubsBroadChangeBet = sC_SUBS_BROAD_CHANGE_BET;
+			globalEventMsg.m_iGame_MSG_ID = 10;
+			globalEventMsg.changeBet = sC_SUBS_BROAD_CHANGE_BET;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
 		}
 	}

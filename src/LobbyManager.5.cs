@@ -362,7 +362,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var body = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOM_DETAIL>(LVar.body.privatedata);
             var customData = new Big2RoomDetailData
             {
-                roomDetail = body
+                RoomDetail = body
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(33, customData);
         }

@@ -297,7 +297,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TelriVexProto.SC_SUBS_BROAD_CHANGE_BET dataMsg = JsonUtility.FromJson<TelriVexProto.SC_SUBS_BROAD_CHANGE_BET>(scPush.body.privatedata);
             TelriVexEvent info = new TelriVexEvent
             {
-                State = 10,
+                Id = 10,
                 msg = dataMsg
             };
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
@@ -362,8 +362,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Big2Event info = new Big2Event();
             // State 4 matches Big2 sub-command 4, under which this handler is registered.
-            info.State = 4;
-            info.msg = comCardData;
+            info.Id = 4;
+            info.finalRes = comCardData;
 
             // The logic sequence is checked before the event is raised, so any sequence handling
             // happens ahead of the interface reacting to the comparison result.
@@ -490,7 +490,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Dragons5Event info = new Dragons5Event
             {
-                state = (int)GameState_Dragons5.CS_REFRESH_BALANCE,
+                Id = (int)GameState_Dragons5.CS_REFRESH_BALANCE,
                 refreshBalance = pushData2,
             };
 

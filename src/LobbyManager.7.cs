@@ -380,7 +380,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Event e;
             e = new Poker7Event();
             e.Id = 1;
-            e.nr = body;
+            e.callIn = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
@@ -396,7 +396,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             JokerEventData e;
             e = new JokerEventData();
             e.Id = 8;
-            e.ot = body;
+            e.scSubsLeave = body;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
         }
@@ -546,7 +546,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DominoEvent notify;
             notify = new DominoEvent();
             notify.Id = 14;
-            notify.nn = body;
+            notify.addChips = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
@@ -586,7 +586,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DominoEvent notify;
             notify = new DominoEvent();
             notify.Id = 1;
-            notify.nd = body;
+            notify.sendHandCard = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
@@ -617,7 +617,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeEvent notify = new SuperDragonDeluxeEvent()
             {
                 Id = 18,
-                nt = body
+                refreshBalance = body
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
@@ -652,7 +652,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Event notify = new Dragons5Event()
             {
                 Id = 12,
-                pi = body
+                message12 = body
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
@@ -732,7 +732,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DominoEvent notify;
             notify = new DominoEvent();
             notify.Id = 3;
-            notify.nf = body;
+            notify.noticeBet = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
@@ -772,7 +772,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Dragons5RoomListEvent e = new Dragons5RoomListEvent()
             {
-                pp = body
+                RoomList = body
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(37, e);
@@ -789,7 +789,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Event notify = new Dragons5Event()
             {
                 Id = 1,
-                nv = body
+                scStart = body
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
@@ -807,7 +807,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TexasEvent notify;
             notify = new TexasEvent();
             notify.Id = 5;
-            notify.nh = body;
+            notify.compareCards = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
@@ -825,7 +825,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TelriVexEvent notify = new TelriVexEvent()
             {
                 Id = 10,
-                ph = body
+                msg = body
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
@@ -850,7 +850,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TexasEvent notify;
             notify = new TexasEvent();
             notify.Id = 12;
-            notify.nm = body;
+            notify.PotList = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);
@@ -956,7 +956,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Big2Event e;
             e = new Big2Event();
             e.Id = 3;
-            e.ng = body;
+            e.scSubsSendBet = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
@@ -974,7 +974,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Big2Event e;
             e = new Big2Event();
             e.Id = 11;
-            e.op = body;
+            e.cancelAutoPlay = body;
 
             CheckLogicSeq(body.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, e);
@@ -992,7 +992,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeEvent notify = new SuperDragonDeluxeEvent()
             {
                 Id = 15,
-                pk = body
+                autoTimes = body
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, notify);

@@ -166,7 +166,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             TelriVexProto.SC_SUBS_SET_AUTO_TIMES info = UnityEngine.JsonUtility.FromJson<TelriVexProto.SC_SUBS_SET_AUTO_TIMES>(recvTable.body.privatedata);
             TelriVexEvent e = new TelriVexEvent();
-            e.SubCmd = 15;
+            e.Id = 15;
             e.AutoTimes = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -179,7 +179,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             TelriVexProto.SC_SUBS_REFRESH_BALANCE info = UnityEngine.JsonUtility.FromJson<TelriVexProto.SC_SUBS_REFRESH_BALANCE>(recvTable.body.privatedata);
             TelriVexEvent e = new TelriVexEvent();
-            e.SubCmd = 17;
+            e.Id = 17;
             e.RefreshBalance = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -324,7 +324,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_GAME_STATUS info = UnityEngine.JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_STATUS>(recvTable.body.privatedata);
             TexasEvent e = new TexasEvent();
-            e.SubCmd = 8;
+            e.Id = 8;
             e.GameStatus = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -394,7 +394,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             JokerPokerProto.SC_SUBS_REFRESH_BALANCE info = UnityEngine.JsonUtility.FromJson<JokerPokerProto.SC_SUBS_REFRESH_BALANCE>(recvTable.body.privatedata);
             JokerEventData e = new JokerEventData();
-            e.SubCmd = 18;
+            e.Id = 18;
             e.RefreshBalance = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -489,7 +489,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             JokerPokerProto.SC_SUBS_GAMBLE_SELECT info = UnityEngine.JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAMBLE_SELECT>(recvTable.body.privatedata);
             JokerEventData e = new JokerEventData();
-            e.SubCmd = 13;
+            e.Id = 13;
             e.GambleSelect = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -502,8 +502,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_SET_AUTO_TIMES info = UnityEngine.JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(recvTable.body.privatedata);
             SuperDragonEvent2 e = new SuperDragonEvent2();
-            e.SubCmd = 15;
-            e.AutoTimes = info;
+            e.m_iGame_MSG_ID = 15;
+            e.setAutoTimes = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
@@ -557,8 +557,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_SEND_BET info = UnityEngine.JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_BET>(recvTable.body.privatedata);
             TexasEvent e = new TexasEvent();
-            e.SubCmd = 4;
-            e.SendBet = info;
+            e.Id = 4;
+            e.sendBet = info;
             CheckLogicSeq(info.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -638,7 +638,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             TexaspokerProto.SC_SUBS_GAME_STATUS info = UnityEngine.JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_STATUS>(recvTable.body.privatedata);
             TexasEvent e = new TexasEvent();
-            e.SubCmd = 8;
+            e.Id = 8;
             e.GameStatus = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -652,7 +652,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_HOLD_REEL info = UnityEngine.JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_HOLD_REEL>(recvTable.body.privatedata);
             SuperDragonDeluxeEvent e = new SuperDragonDeluxeEvent();
-            e.SubCmd = 19;
+            e.Id = 19;
             e.HoldReel = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -665,8 +665,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_LEAVE info = UnityEngine.JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_LEAVE>(recvTable.body.privatedata);
             SuperDragonDeluxeEvent e = new SuperDragonDeluxeEvent();
-            e.SubCmd = 8;
-            e.Leave = info;
+            e.Id = 8;
+            e.LeaveData = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
@@ -678,8 +678,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             JokerPokerProto.SC_SUBS_QUERY_JACKPOT info = UnityEngine.JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_JACKPOT>(recvTable.body.privatedata);
             JokerEventData e = new JokerEventData();
-            e.SubCmd = 19;
-            e.QueryJackpot = info;
+            e.Id = 19;
+            e.queryJackpot = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
@@ -702,7 +702,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_SEND_HAND_CARD info = UnityEngine.JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_HAND_CARD>(recvTable.body.privatedata);
             Poker7Event e = new Poker7Event();
-            e.SubCmd = 6;
+            e.Id = 6;
             e.SendHandCard = info;
             CheckLogicSeq(info.logicSeq);
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
@@ -716,7 +716,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             Dragons5Proto.SC_SUBS_GAMBLE_SELECT info = UnityEngine.JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAMBLE_SELECT>(recvTable.body.privatedata);
             Dragons5Event e = new Dragons5Event();
-            e.SubCmd = 13;
+            e.Id = 13;
             e.GambleSelect = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -763,7 +763,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE recvTable = msg.Parse<SC_CMD_GAME_MESSAGE>();
             TelriVexProto.SC_SUBS_GAME_START info = UnityEngine.JsonUtility.FromJson<TelriVexProto.SC_SUBS_GAME_START>(recvTable.body.privatedata);
             TelriVexEvent e = new TelriVexEvent();
-            e.SubCmd = 1;
+            e.Id = 1;
             e.GameStart = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
@@ -848,7 +848,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     void NotifyGambleCleared(JsonEnvelope msg)
     {
         Dragons5Event args = new Dragons5Event();
-        args.SubCmd = 14;
+        args.Id = 14;
         args.GambleSelect = null;
         GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, args);
     }

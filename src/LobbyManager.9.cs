@@ -60,7 +60,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Poker7Proto.SC_SUBS_COMP_CARDS_RES sC_SUBS_COMP_CARDS_RES = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			Poker7Event e = new Poker7Event
 			{
-				nMessageType = 7,
+				Id = 7,
 				compCardsRes = sC_SUBS_COMP_CARDS_RES
 			};
 			this.CheckLogicSeq(sC_SUBS_COMP_CARDS_RES.logicSeq);
@@ -123,7 +123,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SuperDragonProto.SC_SUBS_LEAVE sC_SUBS_LEAVE = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			SuperDragonEvent2 e = new SuperDragonEvent2
 			{
-				nMessageType = 8,
+				m_iGame_MSG_ID = 8,
 				leave = sC_SUBS_LEAVE
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);
@@ -229,7 +229,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET body = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			SuperDragonDeluxeEvent e = new SuperDragonDeluxeEvent
 			{
-				nMessageType = 10,
+				Id = 10,
 				changeBet = body
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);
@@ -350,7 +350,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION sC_SUBS_UPDATE_PRESELECTION = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			TexasEvent e = new TexasEvent
 			{
-				nMessageType = 10,
+				Id = 10,
 				updatePreselection = sC_SUBS_UPDATE_PRESELECTION
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);
@@ -486,7 +486,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Big2Proto.SC_SUBS_GAME_START sC_SUBS_GAME_START = JsonUtility.FromJson<Big2Proto.SC_SUBS_GAME_START>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			Big2Event e = new Big2Event
 			{
-				nMessageType = 5,
+				Id = 5,
 				gameStart = sC_SUBS_GAME_START
 			};
 			this.CheckLogicSeq(e.gameStart.logicSeq);
@@ -502,7 +502,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Big2Proto.SC_SUBS_GAME_STATUS sC_SUBS_GAME_STATUS = JsonUtility.FromJson<Big2Proto.SC_SUBS_GAME_STATUS>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			Big2Event e = new Big2Event
 			{
-				nMessageType = 6,
+				Id = 6,
 				gameStatus = sC_SUBS_GAME_STATUS
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);
@@ -561,7 +561,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = remsg.Parse<SC_CMD_GAME_MESSAGE>();
 			JokerPokerProto.SC_SUBS_QUERY_JACKPOT sC_SUBS_QUERY_JACKPOT = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_JACKPOT>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			JokerEventData eventArgs_JokerPokerBase = new JokerEventData();
-			eventArgs_JokerPokerBase.nMessageType = 19;
+			eventArgs_JokerPokerBase.Id = 19;
 			eventArgs_JokerPokerBase.queryJackpot = sC_SUBS_QUERY_JACKPOT;
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, eventArgs_JokerPokerBase);
 		}
@@ -593,7 +593,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Big2Proto.SC_SUBS_WILL_LOBBY sC_SUBS_WILL_LOBBY = JsonUtility.FromJson<Big2Proto.SC_SUBS_WILL_LOBBY>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			Big2Event e = new Big2Event
 			{
-				nMessageType = 7,
+				Id = 7,
 				willLobby = sC_SUBS_WILL_LOBBY
 			};
 			this.CheckLogicSeq(sC_SUBS_WILL_LOBBY.logicSeq);
@@ -610,7 +610,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Big2Proto.SC_SUBS_CANCEL_AUTOPLAY sC_SUBS_CANCEL_AUTOPLAY = JsonUtility.FromJson<Big2Proto.SC_SUBS_CANCEL_AUTOPLAY>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			Big2Event e = new Big2Event
 			{
-				nMessageType = 11,
+				Id = 11,
 				cancelAutoPlay = sC_SUBS_CANCEL_AUTOPLAY
 			};
 			this.CheckLogicSeq(sC_SUBS_CANCEL_AUTOPLAY.logicSeq);
@@ -695,7 +695,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SuperDragonProto.SC_SUBS_REFRESH_BALANCE body = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_REFRESH_BALANCE>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			SuperDragonEvent2 e = new SuperDragonEvent2
 			{
-				nMessageType = 18,
+				m_iGame_MSG_ID = 18,
 				refreshBalance = body
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);
@@ -715,7 +715,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SuperDragonProto.SC_SUBS_QUERY_ROOMLIST body = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_QUERY_ROOMLIST>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			RoomListPacket e = new RoomListPacket
 			{
-				m_RoomList = body
+				gameroomList = body
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_S_JOINROOM, e);
 		}
@@ -866,7 +866,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			JokerPokerProto.SC_SUBS_GM_MESSAGE sC_SUBS_GM_MESSAGE = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GM_MESSAGE>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			JokerEventData e = new JokerEventData
 			{
-				nMessageType = 16,
+				Id = 16,
 				gmMessage = sC_SUBS_GM_MESSAGE
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);
@@ -957,7 +957,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG sC_SUBS_QUERY_ROOM_GAME_LOG = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			JokerEventData e = new JokerEventData
 			{
-				nMessageType = 20,
+				Id = 20,
 				roomGameLog = sC_SUBS_QUERY_ROOM_GAME_LOG
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);
@@ -993,7 +993,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Big2Proto.SC_SUBS_QUERY_ROOMLIST body = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOMLIST>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			Big2RoomEvent e = new Big2RoomEvent
 			{
-				m_RoomList = body
+				RoomList = body
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_BIG2_JOINROOM, e);
 		}

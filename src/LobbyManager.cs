@@ -90,7 +90,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Proto.SC_SUBS_CALL_IN cbet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(scgamemsg.body.privatedata);
 
             Poker7Event resgamestart = new Poker7Event();
-            resgamestart.eventtype = 2;
+            resgamestart.Id = 2;
             resgamestart.callIn = cbet;
 
             CheckLogicSeq(cbet.logicSeq);
@@ -106,7 +106,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE scgamemessage = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Big2Proto.SC_SUBS_GAME_START startcardsvalue = JsonUtility.FromJson<Big2Proto.SC_SUBS_GAME_START>(scgamemessage.body.privatedata);
             Big2Event resgamestart = new Big2Event();
-            resgamestart.eventtype = 5;
+            resgamestart.Id = 5;
             resgamestart.gameStart = startcardsvalue;
 
             // The sequence is read from the field just assigned to the event, which holds the same
@@ -127,8 +127,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Telrivex start fires without a logic sequence check.
             TelriVexEvent resgamestart = new TelriVexEvent()
             {
-                eventtype = 1,
-                startData = startcardsvalue
+                Id = 1,
+                GameStart = startcardsvalue
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
@@ -147,7 +147,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // type, so listeners cannot tell the two apart.
             JokerEventData resgamestart = new JokerEventData()
             {
-                eventtype = 12,
+                Id = 12,
                 gambleSelectStart = startcardsvalue
             };
 
@@ -251,7 +251,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             JokerEventData resgamestart = new JokerEventData()
             {
-                eventtype = 1,
+                Id = 1,
                 gameStart = startcardsvalue
             };
             // The Joker game start is the only Joker handler here that checks the sequence.
@@ -270,7 +270,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // that follows.
             DominoEvent resgamestart = new DominoEvent()
             {
-                eventtype = 7,
+                Id = 7,
                 gameStart = JsonUtility.FromJson<DominoProto.SC_SUBS_GAME_START>(scgamemessage.body.privatedata)
             };
             CheckLogicSeq(resgamestart.gameStart.logicSeq);
@@ -380,7 +380,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Poker7Event resgamestart = new Poker7Event
             {
-                eventtype =5,
+                Id =5,
                 sendBet = startcardsvalue
             };
 
@@ -415,8 +415,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Dragons5Event resgamestart = new Dragons5Event
             {
-                eventtype = 5,
-                jackpotTurnover = startcardsvalue
+                Id = 5,
+                message5 = startcardsvalue
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
@@ -432,7 +432,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         Debug.Log("接收到 保存钱币的消息");
         if (a != null)
         {
-            JokerEventData resgamestart = new JokerEventData(){eventtype = 17};
+            JokerEventData resgamestart = new JokerEventData(){Id = 17};
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
     }
@@ -445,7 +445,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             TexasEvent resgamestart = new TexasEvent
             {
-                eventtype =10,
+                Id =10,
                 updatePreselection = startcardsvalue
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
@@ -479,7 +479,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             JokerEventData resgamestart = new JokerEventData
             {
-                eventtype = 12,
+                Id = 12,
                 gambleSelectStart = startcardsvalue
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
@@ -497,8 +497,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Dragons5Event resgamestart = new Dragons5Event
             {
-                eventtype =1,
-                startData = startcardsvalue
+                Id =1,
+                scStart = startcardsvalue
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
@@ -518,7 +518,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             DominoEvent resgamestart = new DominoEvent
             {
-                eventtype = 16,
+                Id = 16,
                 lastCard = startcardsvalue
             };
 
@@ -555,7 +555,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST query_roomlist = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST>(scgamemessage.body.privatedata);
             RoomListEvent v1 = new RoomListEvent
             {
-                csddSCSUBSQUERYROOMLIST = query_roomlist
+                roomList = query_roomlist
             };
             // The room list goes out on channel 40, not channel 9.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(40, v1);
@@ -570,7 +570,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TexaspokerProto.SC_SUBS_SEND_HAND_CARD cbet = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_HAND_CARD>(scgamemessage.body.privatedata);
 
             TexasEvent resgamestart = new TexasEvent();
-            resgamestart.eventtype = 1;
+            resgamestart.Id = 1;
             resgamestart.handCard = cbet;
             CheckLogicSeq(cbet.logicSeq);
 
@@ -588,8 +588,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Dragons5Event resgamestart = new Dragons5Event
             {
-                eventtype =12,
-                gambleStart = startcardsvalue
+                Id =12,
+                message12 = startcardsvalue
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }
@@ -644,8 +644,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeEvent resgamestart = new SuperDragonDeluxeEvent
             {
 
-                eventtype =19,
-                holdReel = startcardsvalue
+                Id =19,
+                HoldReel = startcardsvalue
 
             };
 
@@ -742,8 +742,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Dragons5Event resgamestart = new Dragons5Event
             {
-                eventtype = 2,
-                smallGameStart = startcardsvalue
+                Id = 2,
+                scSmallStart = startcardsvalue
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, resgamestart);
         }

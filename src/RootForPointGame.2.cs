@@ -7,66 +7,66 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     // sequence check, so they are always handled; code 2 is checked but has no handler.
     DominoEvent dominoEvent = (DominoEvent) data;
     bool flag = false;
-    switch (dominoEvent.nc)
+    switch (dominoEvent.Id)
     {
       case 1:
-        flag = this.CheckNeedRevert(dominoEvent.nd.logicSeq);
+        flag = this.CheckNeedRevert(dominoEvent.sendHandCard.logicSeq);
         break;
       case 2:
-        flag = this.CheckNeedRevert(dominoEvent.ne.logicSeq);
+        flag = this.CheckNeedRevert(dominoEvent.sendPublicCards.logicSeq);
         break;
       case 3:
-        flag = this.CheckNeedRevert(dominoEvent.nf.logicSeq);
+        flag = this.CheckNeedRevert(dominoEvent.noticeBet.logicSeq);
         break;
       case 4:
-        flag = this.CheckNeedRevert(dominoEvent.ng.logicSeq);
+        flag = this.CheckNeedRevert(dominoEvent.sendBet.logicSeq);
         break;
       case 5:
-        flag = this.CheckNeedRevert(dominoEvent.nh.logicSeq);
+        flag = this.CheckNeedRevert(dominoEvent.compCardsRes.logicSeq);
         break;
       case 7:
-        flag = this.CheckNeedRevert(dominoEvent.ni.logicSeq);
+        flag = this.CheckNeedRevert(dominoEvent.gameStart.logicSeq);
         break;
       case 12:
-        flag = this.CheckNeedRevert(dominoEvent.nm.logicSeq);
+        flag = this.CheckNeedRevert(dominoEvent.potList.logicSeq);
         break;
       case 14:
-        flag = this.CheckNeedRevert(dominoEvent.nn.logicSeq);
+        flag = this.CheckNeedRevert(dominoEvent.addChips.logicSeq);
         break;
     }
     // When CheckNeedRevert returns true the whole event is dropped, including its handler, so a
     // stale or out-of-order message never reaches the table.
     if (flag)
       return;
-    switch (dominoEvent.nc)
+    switch (dominoEvent.Id)
     {
       case 1:
-        this.OnSendHandCard(dominoEvent.nd);
+        this.OnSendHandCard(dominoEvent.sendHandCard);
         break;
       case 2:
         break;
       case 3:
-        this.OnNoticeBet(dominoEvent.nf);
+        this.OnNoticeBet(dominoEvent.noticeBet);
         break;
       case 4:
-        this.OnPlayerBet(dominoEvent.ng, true);
+        this.OnPlayerBet(dominoEvent.sendBet, true);
         break;
       case 5:
-        this.ProcessCompCardsResult2(dominoEvent.nh);
+        this.ProcessCompCardsResult2(dominoEvent.compCardsRes);
         break;
       case 7:
-        this.HandleGameStart(dominoEvent.ni);
+        this.HandleGameStart(dominoEvent.gameStart);
         break;
       case 9:
         break;
       case 12:
-        this.UpdatePotList(dominoEvent.nm);
+        this.UpdatePotList(dominoEvent.potList);
         break;
       case 14:
-        this.HandleAddChips(dominoEvent.nn);
+        this.HandleAddChips(dominoEvent.addChips);
         break;
       case 16:
-        this.ShowLastCard(dominoEvent.no);
+        this.ShowLastCard(dominoEvent.lastCard);
         break;
     }
   }

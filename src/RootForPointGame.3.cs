@@ -656,31 +656,31 @@ public partial class RootForPointGame : MonoBehaviour {
         bool mIsTempIgnoreResEvnet = false;
         // The first switch only decides whether the event is ignored by its logicSeq. Types with
         // no case here, such as 16, are never ignored.
-        switch (rProtoInfo.nc)
+        switch (rProtoInfo.Id)
         {
             case 14:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.nn.logicSeq);
+                mIsTempIgnoreResEvnet = ndh(rProtoInfo.addChips.logicSeq);
                 break;
             case 7:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.ni.logicSeq);
+                mIsTempIgnoreResEvnet = ndh(rProtoInfo.gameStart.logicSeq);
                 break;
             case 1:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.nd.logicSeq);
+                mIsTempIgnoreResEvnet = ndh(rProtoInfo.sendHandCard.logicSeq);
                 break;
             case 2:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.ne.logicSeq);
+                mIsTempIgnoreResEvnet = ndh(rProtoInfo.sendPublicCards.logicSeq);
                 break;
             case 3:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.nf.logicSeq);
+                mIsTempIgnoreResEvnet = ndh(rProtoInfo.noticeBet.logicSeq);
                 break;
             case 4:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.ng.logicSeq);
+                mIsTempIgnoreResEvnet = ndh(rProtoInfo.sendBet.logicSeq);
                 break;
             case 5:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.nh.logicSeq);
+                mIsTempIgnoreResEvnet = ndh(rProtoInfo.compCardsRes.logicSeq);
                 break;
             case 12:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.nm.logicSeq);
+                mIsTempIgnoreResEvnet = ndh(rProtoInfo.potList.logicSeq);
                 break;
             default:
                 mIsTempIgnoreResEvnet = false;
@@ -690,27 +690,27 @@ public partial class RootForPointGame : MonoBehaviour {
         if (mIsTempIgnoreResEvnet == true)
             return;
 
-        switch (rProtoInfo.nc)
+        switch (rProtoInfo.Id)
         {
             case 14:
-                ndi(rProtoInfo.nn);
+                ndi(rProtoInfo.addChips);
                 break;
             case 7:
-                ndj(rProtoInfo.ni);
+                ndj(rProtoInfo.gameStart);
                 break;
             case 1:
-                ndk(rProtoInfo.nd);
+                ndk(rProtoInfo.sendHandCard);
                 break;
             case 2:
                 break;
             case 3:
-                ndl(rProtoInfo.nf);
+                ndl(rProtoInfo.noticeBet);
                 break;
             case 4:
-                OnPlayerBet(rProtoInfo.ng, true);
+                OnPlayerBet(rProtoInfo.sendBet, true);
                 break;
             case 5:
-                ndp(rProtoInfo.nh);
+                ndp(rProtoInfo.compCardsRes);
                 break;
             case 8:
                 break;
@@ -719,10 +719,10 @@ public partial class RootForPointGame : MonoBehaviour {
             case 10:
                 break;
             case 12:
-                UpdatePotList(rProtoInfo.nm);
+                UpdatePotList(rProtoInfo.potList);
                 break;
             case 16:
-                nfp(rProtoInfo.no);
+                nfp(rProtoInfo.lastCard);
                 break;
         }
     }

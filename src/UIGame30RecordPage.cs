@@ -287,17 +287,17 @@ public class UIGame30RecordPage : MonoBehaviour {
         int gambleind = 1;
         int preBet = 0;
         JokerEventData msg = (JokerEventData)data;
-        if (msg.sub_cmd == (int)GameProto.CS_SUB_CMD.CS_SUBS_QUERY_ROOM_GAME_LOG)
+        if (msg.Id == (int)GameProto.CS_SUB_CMD.CS_SUBS_QUERY_ROOM_GAME_LOG)
         {
             // The detail payload arrives as a bare JSON array; wrapping it in an object gives
             // JsonUtility a root object whose "detail" field can be filled.
-            string s = "{\"detail\":" + msg.mystery.detail + "}";
+            string s = "{\"detail\":" + msg.roomGameLog.detail + "}";
             MyGameRecord gameRecord = JsonUtility.FromJson<MyGameRecord>(s);
             for (int i = 0; i < gameRecord.detail.Count; i++)
             {
                 if (gameRecord.detail[i].type == "deal")
                 {
-                    m_UniqueIdText.text = msg.mystery.periode.ToString();
+                    m_UniqueIdText.text = msg.roomGameLog.periode.ToString();
                     m_GameIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameStrings.KEY_GAME5POKER_HAPPYROYALTitle);
 
                     // savetime is read as Unix seconds and converted through the current local
@@ -308,19 +308,19 @@ public class UIGame30RecordPage : MonoBehaviour {
                     // The amount is integer-divided by 100 before Abs is applied, so any fraction
                     // of a coin is dropped; for example, -250 shows as 2.
                     m_EndBalanceText.text = CoinFormatter.MoneyMinus(Mathf.Abs(gameRecord.detail[i].bet / 100)) + " Coin";
-                    m_TableText.text = msg.mystery.room_id.ToString();
+                    m_TableText.text = msg.roomGameLog.room_id.ToString();
                     // preBet is kept in raw units because the later multiplier compares it against
                     // raw winscore; only displayed amounts are divided by 100.
                     preBet = Mathf.Abs(gameRecord.detail[i].bet);
 
-                    m_UniqueIdTextV.text = msg.mystery.periode.ToString();
+                    m_UniqueIdTextV.text = msg.roomGameLog.periode.ToString();
                     m_GameIdTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameStrings.KEY_GAME5POKER_HAPPYROYALTitle);
 
                     m_TimeTextV.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(gameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
 
                     m_PlayerNameTextV.text = gameRecord.detail[i].name;
                     m_EndBalanceTextV.text = CoinFormatter.MoneyMinus(Mathf.Abs(gameRecord.detail[i].bet / 100)) + " Coin";
-                    m_TableTextV.text = msg.mystery.room_id.ToString();
+                    m_TableTextV.text = msg.roomGameLog.room_id.ToString();
 
                     ShowDeckCardH(m_JackpotItem, cardParent, gameRecord.detail[i].dealcardlist, gameRecord.detail[i].type, 1);
                     ShowDeckCardH(m_JackpotItemV, cardParentV, gameRecord.detail[i].dealcardlist, gameRecord.detail[i].type, 1);

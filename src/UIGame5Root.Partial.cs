@@ -629,31 +629,31 @@ public partial class UIGame5Root : MonoBehaviour {
 
 		// First pass: events carrying the current logic sequence are ignored. Code 16 has no
 		// sequence check, so it is always handled. Code 2 is checked but has no handler below.
-		switch (netEvent.nc)
+		switch (netEvent.Id)
 		{
 		case 14:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.nn.logicSeq);
+			isCurrentLogin = IsCurrentLogicSeq(netEvent.addChips.logicSeq);
 			break;
 		case 7:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.ni.logicSeq);
+			isCurrentLogin = IsCurrentLogicSeq(netEvent.gameStart.logicSeq);
 			break;
 		case 1:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.nd.logicSeq);
+			isCurrentLogin = IsCurrentLogicSeq(netEvent.sendHandCard.logicSeq);
 			break;
 		case 2:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.ne.logicSeq);
+			isCurrentLogin = IsCurrentLogicSeq(netEvent.sendPublicCards.logicSeq);
 			break;
 		case 3:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.nf.logicSeq);
+			isCurrentLogin = IsCurrentLogicSeq(netEvent.noticeBet.logicSeq);
 			break;
 		case 4:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.ng.logicSeq);
+			isCurrentLogin = IsCurrentLogicSeq(netEvent.sendBet.logicSeq);
 			break;
 		case 5:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.nh.logicSeq);
+			isCurrentLogin = IsCurrentLogicSeq(netEvent.compCardsRes.logicSeq);
 			break;
 		case 12:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.nm.logicSeq);
+			isCurrentLogin = IsCurrentLogicSeq(netEvent.potList.logicSeq);
 			break;
 		}
 
@@ -662,31 +662,31 @@ public partial class UIGame5Root : MonoBehaviour {
 			return ;
 		}
 
-		switch (netEvent.nc)
+		switch (netEvent.Id)
 		{
 		case 14:
-			NoticeAction(netEvent.nn);
+			NoticeAction(netEvent.addChips);
 			break;
 		case 7:
-			PlayerSitDown(netEvent.ni);
+			PlayerSitDown(netEvent.gameStart);
 			break;
 		case 1:
-			HandleDealHandCards(netEvent.nd);
+			HandleDealHandCards(netEvent.sendHandCard);
 			break;
 		case 3:
-			NoticeMovePan(netEvent.nf);
+			NoticeMovePan(netEvent.noticeBet);
 			break;
 		case 4:
-			LeaveRoom(netEvent.ng, true);
+			LeaveRoom(netEvent.sendBet, true);
 			break;
 		case 5:
-			StandUpPlayer(netEvent.nh);
+			StandUpPlayer(netEvent.compCardsRes);
 			break;
 		case 12:
-			NoticeResult(netEvent.nm);
+			NoticeResult(netEvent.potList);
 			break;
 		case 16:
-			MoneyChange(netEvent.no);
+			MoneyChange(netEvent.lastCard);
 			break;
 		}
 	}

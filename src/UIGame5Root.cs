@@ -437,13 +437,13 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
     bool flag = false;
     // Sequence check for each numbered event. Subtype 16 has no case here, so its handler runs
     // without any sequence check.
-    switch (evt.subType)
+    switch (evt.Id)
     {
       case 1:
         flag = this.CheckLogicSeqAndRevert(evt.sendHandCard.logicSeq);
         break;
       case 2:
-        flag = this.CheckLogicSeqAndRevert(evt.gameStart.logicSeq);
+        flag = this.CheckLogicSeqAndRevert(evt.sendPublicCards.logicSeq);
         break;
       case 3:
         flag = this.CheckLogicSeqAndRevert(evt.noticeBet.logicSeq);
@@ -455,7 +455,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
         flag = this.CheckLogicSeqAndRevert(evt.compCardsRes.logicSeq);
         break;
       case 7:
-        flag = this.CheckLogicSeqAndRevert(evt.gameStatus.logicSeq);
+        flag = this.CheckLogicSeqAndRevert(evt.gameStart.logicSeq);
         break;
       case 12:
         flag = this.CheckLogicSeqAndRevert(evt.potList.logicSeq);
@@ -468,7 +468,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
     // replaced.
     if (flag)
       return;
-    switch (evt.subType)
+    switch (evt.Id)
     {
       case 1:
         this.HandleDealHandCards(evt.sendHandCard);
@@ -483,7 +483,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
         this.OnCompCardsResult(evt.compCardsRes);
         break;
       case 7:
-        this.ProcessGameStatus(evt.gameStatus);
+        this.ProcessGameStatus(evt.gameStart);
         break;
       case 12:
         this.OnUpdatePotList(evt.potList);
@@ -492,7 +492,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
         this.ProcessAddChips(evt.addChips);
         break;
       case 16:
-        this.ProcessExtraEvent(evt.extraInfo);
+        this.ProcessExtraEvent(evt.lastCard);
         break;
     }
   }

@@ -1516,36 +1516,36 @@ public class UIGame6Root : MonoBehaviour
         Poker7Event mInfo = (Poker7Event)_obj;
         bool _mConAssert = false;
         // This pass only checks sequence numbers. Codes 2, 5 and 13 have no case here, so they
-        // skip the check and always reach the handler below. Codes 1 and 2 both read nr, and codes
-        // 4 and 5 both read ng.
-        switch (mInfo.nc)
+        // skip the check and always reach the handler below. Codes 1 and 2 both read callIn, and codes
+        // 4 and 5 both read sendBet.
+        switch (mInfo.Id)
         {
             case 1:
-                _mConAssert = IsConnectGame(mInfo.nr.logicSeq);
+                _mConAssert = IsConnectGame(mInfo.callIn.logicSeq);
                 break;
             case 3:
-                _mConAssert = IsConnectGame(mInfo.nq.logicSeq);
+                _mConAssert = IsConnectGame(mInfo.scSubsSetFull.logicSeq);
                 break;
             case 4:
-                _mConAssert = IsConnectGame(mInfo.ng.logicSeq);
+                _mConAssert = IsConnectGame(mInfo.sendBet.logicSeq);
                 break;
             case 6:
-                _mConAssert = IsConnectGame(mInfo.nd.logicSeq);
+                _mConAssert = IsConnectGame(mInfo.SendHandCard.logicSeq);
                 break;
             case 7:
-                _mConAssert = IsConnectGame(mInfo.nh.logicSeq);
+                _mConAssert = IsConnectGame(mInfo.compCardsRes.logicSeq);
                 break;
             case 9:
-                _mConAssert = IsConnectGame(mInfo.ni.logicSeq);
+                _mConAssert = IsConnectGame(mInfo.gameStart.logicSeq);
                 break;
             case 10:
-                _mConAssert = IsConnectGame(mInfo.nj.logicSeq);
+                _mConAssert = IsConnectGame(mInfo.gameStatus.logicSeq);
                 break;
             case 8:
-                _mConAssert = IsConnectGame(mInfo.np.logicSeq);
+                _mConAssert = IsConnectGame(mInfo.compCardsRes.logicSeq);
                 break;
             case 15:
-                _mConAssert = IsConnectGame(mInfo.nt.logicSeq);
+                _mConAssert = IsConnectGame(mInfo.refreshBalance.logicSeq);
                 break;
         }
         // True means the sequence check has already asked for a revert, so this message must not
@@ -1554,40 +1554,40 @@ public class UIGame6Root : MonoBehaviour
         {
             return;
         }
-        switch (mInfo.nc)
+        switch (mInfo.Id)
         {
             case 1:
-                SetCallOut(mInfo.nr);
+                SetCallOut(mInfo.callIn);
                 break;
             case 2:
-                SetCallOut(mInfo.nr);
+                SetCallOut(mInfo.callIn);
                 break;
             case 3://更新 FUL
-                SetFullCount(mInfo.nq);
+                SetFullCount(mInfo.scSubsSetFull);
                 break;
             case 4://fpack
-                SetPackChips(mInfo.ng);
+                SetPackChips(mInfo.sendBet);
                 break;
             case 5://spack
-                SetPackChips(mInfo.ng);
+                SetPackChips(mInfo.sendBet);
                 break;
             case 6:
-                SetDispatCard(mInfo.nd);
+                SetDispatCard(mInfo.SendHandCard);
                 break;
             case 7:
-                ShowResult(mInfo.nh, false);
+                ShowResult(mInfo.compCardsRes, false);
                 break;
             case 9:
-                OnProcessResult(mInfo.ni);
+                OnProcessResult(mInfo.gameStart);
                 break;
             case 13:
-                OnResultExit(mInfo.ns);
+                OnResultExit(mInfo.roomBackLobby);
                 break;
             case 8:
-                ShowWinResult(mInfo.np);
+                ShowWinResult(mInfo.compCardsRes);
                 break;
             case 15:
-                SetCashBalance(mInfo.nt);
+                SetCashBalance(mInfo.refreshBalance);
                 break;
         }
     }

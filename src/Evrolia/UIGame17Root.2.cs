@@ -940,56 +940,56 @@ namespace Evrolia
         private void DispatchServerMessage(Dragons5Event evt, bool isReplay)
         {
             // Codes not listed here, such as 7, 9, 11, 16 and 17, are ignored.
-            switch (evt.nc)
+            switch (evt.Id)
             {
                 case 1:
                     {
-                        ApplyGameStart(evt.nv, isReplay);
+                        ApplyGameStart(evt.scStart, isReplay);
                         break;
                     }
                 case 2:
                     {
-                        hxc(evt.pc, isReplay);
+                        hxc(evt.scSmallStart, isReplay);
                         break;
                     }
                 case 3:
                     {
-                        hxd(evt.pd);
+                        hxd(evt.message3);
                         break;
                     }
                 case 4:
                     {
-                        OnJackpotStart(evt.pe);
+                        OnJackpotStart(evt.jackpotStart);
                         break;
                     }
                 case 5:
                     {
-                        hxf(evt.pf);
+                        hxf(evt.message5);
                         break;
                     }
                 case 6:
                     {
-                        ApplySmallGameSelect(evt.pg);
+                        ApplySmallGameSelect(evt.scSmallDragon);
                         break;
                     }
                 case 8:
                     {
-                        hxh(evt.ot);
+                        hxh(evt.leaveInfo);
                         break;
                     }
                 case 10:
                     {
-                        hxi(evt.ph);
+                        hxi(evt.BroadChangeBet);
                         break;
                     }
                 case 12:
                     {
-                        hxj(evt.pi);
+                        hxj(evt.message12);
                         break;
                     }
                 case 13:
                     {
-                        hxk(evt.pj);
+                        hxk(evt.GambleSelect);
                         break;
                     }
                 case 14:
@@ -999,12 +999,12 @@ namespace Evrolia
                     }
                 case 15:
                     {
-                        OnSetAutoTimes(evt.pk);
+                        OnSetAutoTimes(evt.setAutoTimes);
                         break;
                     }
                 case 18:
                     {
-                        ApplyBalanceRefresh(evt.nt);
+                        ApplyBalanceRefresh(evt.refreshBalance);
                         break;
                     }
                 case 19:

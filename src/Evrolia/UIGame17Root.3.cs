@@ -287,13 +287,13 @@ namespace Evrolia
         /// </summary>
         void DispatchServerEvent(Dragons5Event _event, bool _bReconnect)
         {
-            switch (_event.subCmd)
+            switch (_event.Id)
             {
                 case 1:
-                    ApplyGameStart(_event.gameStart, _bReconnect);
+                    ApplyGameStart(_event.scStart, _bReconnect);
                     break;
                 case 2:
-                    HandleMessage2(_event.message2, _bReconnect);
+                    HandleMessage2(_event.scSmallStart, _bReconnect);
                     break;
                 case 3:
                     HandleMessage3(_event.message3);
@@ -305,19 +305,19 @@ namespace Evrolia
                     HandleMessage5(_event.message5);
                     break;
                 case 6:
-                    ApplySmallGameSelect(_event.smallGameSelect);
+                    ApplySmallGameSelect(_event.scSmallDragon);
                     break;
                 case 8:
-                    HandleMessage8(_event.message8);
+                    HandleMessage8(_event.leaveInfo);
                     break;
                 case 10:
-                    ApplyBetChange(_event.changeBet);
+                    ApplyBetChange(_event.BroadChangeBet);
                     break;
                 case 12:
                     HandleMessage12(_event.message12);
                     break;
                 case 13:
-                    HandleMessage13(_event.message13);
+                    HandleMessage13(_event.GambleSelect);
                     break;
                 case 14:
                     RepeatGambleWin();
@@ -350,13 +350,13 @@ namespace Evrolia
         bool IsLogicSeqValid(Dragons5Event _event)
         {
             bool _ret = false;
-            switch (_event.subCmd)
+            switch (_event.Id)
             {
                 case 1:
-                    _ret = ValidateSequence(_event.gameStart.logicSeq);
+                    _ret = ValidateSequence(_event.scStart.logicSeq);
                     break;
                 case 2:
-                    _ret = ValidateSequence(_event.message2.logicSeq);
+                    _ret = ValidateSequence(_event.scSmallStart.logicSeq);
                     break;
                 case 4:
                     _ret = ValidateSequence(_event.jackpotStart.logicSeq);
@@ -365,10 +365,10 @@ namespace Evrolia
                     _ret = ValidateSequence(_event.message5.logicSeq);
                     break;
                 case 6:
-                    _ret = ValidateSequence(_event.smallGameSelect.logicSeq);
+                    _ret = ValidateSequence(_event.scSmallDragon.logicSeq);
                     break;
                 case 10:
-                    _ret = ValidateSequence(_event.changeBet.logicSeq);
+                    _ret = ValidateSequence(_event.BroadChangeBet.logicSeq);
                     break;
                 case 15:
                     _ret = ValidateSequence(_event.setAutoTimes.logicSeq);
@@ -377,7 +377,7 @@ namespace Evrolia
                     _ret = ValidateSequence(_event.message12.logicSeq);
                     break;
                 case 13:
-                    _ret = ValidateSequence(_event.message13.logicSeq);
+                    _ret = ValidateSequence(_event.GambleSelect.logicSeq);
                     break;
                 case 3:
                     _ret = ValidateSequence(_event.message3.logicSeq);

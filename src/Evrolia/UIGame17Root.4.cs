@@ -414,7 +414,7 @@ namespace Evrolia
             try
             {
                 Dragons5Event notifyTemp = new Dragons5Event();
-                notifyTemp.subCmd = getData.subcmd;
+                notifyTemp.Id = getData.subcmd;
                 bool bIsUsefulCmd = true;
                 switch ((SubCommand2)getData.subcmd)
                 {
@@ -453,16 +453,16 @@ namespace Evrolia
                         }
                         break;
                     case SubCommand2.SUBS_UPDATE_JACKPOT_POOL:
-                        notifyTemp.scJpPool = JsonUtility.FromJson<SC_SUBS_UPDATE_JACKPOT_POOL>(getData.body.privatedata);
+                        notifyTemp.message3 = JsonUtility.FromJson<SC_SUBS_UPDATE_JACKPOT_POOL>(getData.body.privatedata);
                         break;
                     case SubCommand2.SUBS_GAME_START_JACKPOT:
-                        notifyTemp.scJpStart = JsonUtility.FromJson<SC_SUBS_GAME_START_JACKPOT>(getData.body.privatedata);
+                        notifyTemp.jackpotStart = JsonUtility.FromJson<SC_SUBS_GAME_START_JACKPOT>(getData.body.privatedata);
                         break;
                     case SubCommand2.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
                         // A turnover result is replayed only while the player is in the turnover
                         // state; otherwise the whole message is dropped.
                         if (_curPlayerStatus == PlayerState.enPlayerState_TurnOver_Dragon)
-                            notifyTemp.scJpTurn = JsonUtility.FromJson<SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(getData.body.privatedata);
+                            notifyTemp.message5 = JsonUtility.FromJson<SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(getData.body.privatedata);
                         else
                             return;
                         break;
@@ -476,10 +476,10 @@ namespace Evrolia
                         break;
 
                     case SubCommand2.SUBS_LEAVE:
-                        notifyTemp.scLeave = JsonUtility.FromJson<SC_SUBS_LEAVE>(getData.body.privatedata);
+                        notifyTemp.leaveInfo = JsonUtility.FromJson<SC_SUBS_LEAVE>(getData.body.privatedata);
                         break;
                     case SubCommand2.SUBS_BROAD_CHANGE_BET:
-                        notifyTemp.scChangeBet = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(getData.body.privatedata);
+                        notifyTemp.BroadChangeBet = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(getData.body.privatedata);
                         break;
                     case SubCommand2.SUBS_BROAD_CHANGE_LINE:
                         bIsUsefulCmd = false;
@@ -496,7 +496,7 @@ namespace Evrolia
                         break;
 
                     case SubCommand2.SUBS_SET_AUTO_TIMES:
-                        notifyTemp.scSetAutoTimes = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(getData.body.privatedata);
+                        notifyTemp.setAutoTimes = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(getData.body.privatedata);
                         break;
                     default:
                         bIsUsefulCmd = false;

@@ -105,13 +105,13 @@ namespace Game19
             if (eventParms.GetType() != typeof(SuperDragonEvent2)) return;
 
             var res = (SuperDragonEvent2)eventParms;
-            if (res.nc == (short)ESuperDragonCMD.CMD_SUPERDRAGON_QUERY_ROOM_HISTORY_DETAIL)
+            if (res.m_iGame_MSG_ID == (short)ESuperDragonCMD.CMD_SUPERDRAGON_QUERY_ROOM_HISTORY_DETAIL)
             {
-                processRecord(res.pl.body.roomId, res.pl.body.periode, res.pl.body.recode);
+                processRecord(res.detailhistory.body.roomId, res.detailhistory.body.periode, res.detailhistory.body.recode);
             }
         }
 
-        private void processRecord(int roomId, long period, GameRecord gameRecord)
+        private void processRecord(int roomId, long period, SuperDragonProto.GameRecord gameRecord)
         {
             if (gameRecord == null) return;
 

@@ -167,7 +167,7 @@ namespace Game19
         bool _ProcessNeedRevertGame(SuperDragonEvent2 aData)
         {
             bool bNeedRevert = false;
-            switch (aData.subCmd)
+            switch (aData.m_iGame_MSG_ID)
             {
                 case 1:
                     bNeedRevert = _ProcessNeedRevertGame(aData.gameStart.logicSeq);
@@ -923,7 +923,7 @@ namespace Game19
         /// <param name="a_bForceChange"></param>
         private void _ProcessServerMessage(SuperDragonEvent2 aData, bool a_bForceChange)
         {
-            switch (aData.subCmd)
+            switch (aData.m_iGame_MSG_ID)
             {
                 case 1:
                     _ProcessGameStartCommand(aData.gameStart, a_bForceChange);
@@ -1080,7 +1080,7 @@ namespace Game19
             {
             SuperDragonEvent2 aData;
             aData = new SuperDragonEvent2();
-            aData.subCmd = gameMessage.subcmd;
+            aData.m_iGame_MSG_ID = gameMessage.subcmd;
             // Only start, leave, bet change and auto-count messages are replayed; anything else
             // from the snapshot is dropped.
             bool bCanBeReverce = true;

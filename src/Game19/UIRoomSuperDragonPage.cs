@@ -63,7 +63,7 @@ namespace Game19
             // param must be a RoomListPacket, otherwise the cast throws.
             var strJson = (RoomListPacket)param;
 
-            SuperDragonProto.SC_SUBS_QUERY_ROOMLIST SC_body = strJson.pp;
+            SuperDragonProto.SC_SUBS_QUERY_ROOMLIST SC_body = strJson.gameroomList;
 
             // Clears the old machines before the new room type and list are applied.
             clearMachine();
@@ -80,7 +80,7 @@ namespace Game19
             _initRoomTypeMune();
             _initSelectRoomType(string.Empty);
             showSingleGames(SC_body.roomList);
-            showJetton(strJson.pp.showJetton);
+            showJetton(strJson.gameroomList.showJetton);
 
             // Tells listeners the lobby UI is active again once the list is drawn.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent((int)ELobbyEvents.evt_UIActive, null);

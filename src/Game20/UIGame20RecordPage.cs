@@ -214,10 +214,10 @@ namespace Game20
             }
             SuperDragonDeluxeEvent data = (SuperDragonDeluxeEvent)notify;
             // Only the history-detail reply (0x11) is handled here.
-            if (data.nc == 0x11)
+            if (data.Id == 0x11)
             {
                 // The first argument comes from body.roomId and ends up in the end-balance fields.
-                UpdateUICanvas(data.pl.body.roomId, data.pl.body.periode, data.pl.body.recode);
+                UpdateUICanvas(data.detailhistory.body.roomId, data.detailhistory.body.periode, data.detailhistory.body.recode);
             }
         }
 

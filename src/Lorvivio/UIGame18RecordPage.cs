@@ -328,9 +328,9 @@ namespace Lorvivio
             }
 
             TelriVexEvent eventData = (TelriVexEvent)objData;
-            if (eventData.subCmd == SubCmdQueryRoomHistoryDetail)
+            if (eventData.Id == SubCmdQueryRoomHistoryDetail)
             {
-                MakeDetail(eventData.payload.body.roomId, eventData.payload.body.periode, eventData.payload.body.recode);
+                MakeDetail(eventData.detailhistory.body.roomId, eventData.detailhistory.body.periode, eventData.detailhistory.body.recode);
             }
         }
 
