@@ -19,6 +19,16 @@ public static class Program
         ("Lobby", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
     };
 
+    /// <summary>Each game's scene is named by its game id and holds the game's root.</summary>
+    static readonly (string gameId, string root)[] GameScenes =
+    {
+        ("4", "UIGame4Root"), ("5", "UIGame5Root"), ("6", "UIGame6Root"), ("7", "Game7.UIGame7Root"),
+        ("8", "UIGame8Root"), ("9", "UIGame9Root"), ("10", "UIGame10Root"), ("11", "UIGame11Root"),
+        ("12", "Game12.UIGame12Root"), ("13", "Game13.UIGame13Root"), ("14", "UIGame14Root"),
+        ("17", "Evrolia.UIGame17Root"), ("18", "Lorvivio.UIGame18Root"), ("19", "Game19.UIGame19Root"),
+        ("20", "Game20.UIGame20Root"), ("30", "UIGame30Root"), ("40", "UIGame40Root"),
+    };
+
     /// <summary>Prefab path under Resources, then the components of its root.</summary>
     static readonly (string path, string[] components)[] PrefabTable =
     {
@@ -35,6 +45,12 @@ public static class Program
     {
         Application.persistentDataPath = args.Length > 0 ? args[0] : Path.Combine(Environment.CurrentDirectory, "data");
         foreach (var (scene, path, components) in SceneTable) EngineLoop.AddScene(scene, path, Types(components));
+        foreach (var (gameId, root) in GameScenes)
+        {
+            EngineLoop.AddScene(gameId, "Camera", Types(new[] { "UnityEngine.Camera" }));
+            EngineLoop.AddScene(gameId, "DyUIRoot", Types(new[] { "UnityEngine.Canvas" }));
+            EngineLoop.AddScene(gameId, root, Types(new[] { root }));
+        }
         foreach (var (path, components) in PrefabTable) EngineLoop.Prefabs[path] = Types(components);
         new GameObject("Boot").AddComponent(typeof(Boot));
         EngineLoop.Run();
