@@ -52,6 +52,7 @@ public static class Program
             EngineLoop.AddScene(gameId, root, Types(new[] { root }));
         }
         foreach (var (path, components) in PrefabTable) EngineLoop.Prefabs[path] = Types(components);
+        EngineLoop.Assets["SpriteAtlas/headAtlas"] = typeof(UnityEngine.U2D.SpriteAtlas);
         new GameObject("Boot").AddComponent(typeof(Boot));
         EngineLoop.Run();
     }

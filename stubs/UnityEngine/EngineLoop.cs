@@ -26,6 +26,8 @@ namespace UnityEngine
         public static readonly Dictionary<string, List<(string path, Type[] components)>> Scenes = new Dictionary<string, List<(string, Type[])>>();
         /// <summary>What each prefab path under Resources holds: the component types of its root. The host fills it.</summary>
         public static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>();
+        /// <summary>The kind of art at a path, for loads that name no type (an atlas, say). The host fills it.</summary>
+        public static readonly Dictionary<string, Type> Assets = new Dictionary<string, Type>();
         /// <summary>Where data files (TextAsset) are read from.</summary>
         public static string ResourcesFolder = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
 

@@ -13,6 +13,7 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             if (path == null) return null;
+            if (type == typeof(Object) && EngineLoop.Assets.TryGetValue(path, out var art)) type = art;
             if (EngineLoop.Prefabs.TryGetValue(path, out var components) && (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
             {
                 var prefab = Prefab(path, components);
