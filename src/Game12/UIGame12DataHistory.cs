@@ -68,12 +68,12 @@ namespace Game12
 
         private static void OnCloseHorizontalButtonClick()
         {
-            UIGame12Root.GetInstance().OpenPanel(PanelKind.CloseAll);
+            UIGame12Root.GetInstance().OpenPanel(MenuTab.CloseAll);
         }
 
         private static void OnCloseHorizontalBkgButtonClick()
         {
-            UIGame12Root.GetInstance().OpenPanel(PanelKind.CloseAll);
+            UIGame12Root.GetInstance().OpenPanel(MenuTab.CloseAll);
         }
 
         /// <summary>

@@ -192,7 +192,7 @@ namespace Game12
 
         internal Sprite GetCardTypeSpriteClamped(int i)
         {
-            i = Mathf.Clamp(i, 0, this.m_CardTypeSpt.Length - 1);
+            i = Mathf.Clamp(i - 1, 0, this.m_CardTypeSpt.Length - 1);
             return this.m_CardTypeSpt[i];
         }
 

@@ -33,24 +33,24 @@ namespace Game12
             }
             
             gameObject.SetActive(true);
-            // All three buttons route back through OpenPanel(PanelKind.Rule), which toggles this
+            // All three buttons route back through OpenPanel(MenuTab.Rule), which toggles this
             // panel closed again.
             m_BkgButton.onClick.AddListener(() =>
             {
-                UIGame12Root.GetInstance().OpenPanel(PanelKind.Rule);
+                UIGame12Root.GetInstance().OpenPanel(MenuTab.Rule);
             });
             m_CloseButtonH.onClick.AddListener(() =>
             {
-                UIGame12Root.GetInstance().OpenPanel(PanelKind.Rule);
+                UIGame12Root.GetInstance().OpenPanel(MenuTab.Rule);
             });
             m_CloseButtonV.onClick.AddListener(() =>
             {
-                UIGame12Root.GetInstance().OpenPanel(PanelKind.Rule);
+                UIGame12Root.GetInstance().OpenPanel(MenuTab.Rule);
             });
             
             // Both scroll views are reset on every open so the rules start from the same position.
-            m_CustomizeSlideH.ResetContentPosition(1);
-            m_CustomizeSlideV.ResetContentPosition(1);
+            m_CustomizeSlideH.SetScrollValue(1);
+            m_CustomizeSlideV.SetScrollValue(1);
             
             return true;
         }

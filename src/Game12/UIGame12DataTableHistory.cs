@@ -85,8 +85,8 @@ namespace Game12
             ShowHistory(data, mContentH, mItemPrefabH, m_PercentageTextH);
             ShowHistory(data, mContentV, mItemPrefabV, m_PercentageTextV);
             //重置transform
-            mContentH.transform.parent.parent.GetComponent<UIGame12CustomizeSlide>().ResetContentPosition(1);
-            mContentV.transform.parent.parent.GetComponent<UIGame12CustomizeSlide>().ResetContentPosition(1);
+            mContentH.transform.parent.parent.GetComponent<UIGame12CustomizeSlide>().SetScrollValue(1);
+            mContentV.transform.parent.parent.GetComponent<UIGame12CustomizeSlide>().SetScrollValue(1);
 
         }
 
@@ -108,17 +108,17 @@ namespace Game12
                 return false;
             }
             gameObject.SetActive(true);
-            mContentH.transform.parent.parent.GetComponent<UIGame12CustomizeSlide>().ResetContentPosition(1);
-            mContentV.transform.parent.parent.GetComponent<UIGame12CustomizeSlide>().ResetContentPosition(1);
+            mContentH.transform.parent.parent.GetComponent<UIGame12CustomizeSlide>().SetScrollValue(1);
+            mContentV.transform.parent.parent.GetComponent<UIGame12CustomizeSlide>().SetScrollValue(1);
             // Listeners are removed only in HideHistoryPanel, which must run before the next open
             // to avoid doubled callbacks.
             m_HorizontalCloseButton.onClick.AddListener(() =>
             {
-                UIGame12Root.GetInstance().OpenPanel(PanelKind.CloseAll);
+                UIGame12Root.GetInstance().OpenPanel(MenuTab.CloseAll);
             });
             m_HorizontalCloseBkgBtn.onClick.AddListener(() =>
             {
-                UIGame12Root.GetInstance().OpenPanel(PanelKind.CloseAll);
+                UIGame12Root.GetInstance().OpenPanel(MenuTab.CloseAll);
             });
             return true; 
         }

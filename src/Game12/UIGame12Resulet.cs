@@ -20,9 +20,12 @@ namespace Game12
         #endregion
 
         #region [Unity]
-        void Start()
+        void Awake()
         {
-
+            CurWinImgH = m_LeftWinValBgImgH;
+            CurWinImgV = m_MidInfoImg;
+            mFlyChipH = Instantiate(m_FlyChipH, m_FlyChipH.parent);
+            mFlyChipV = Instantiate(m_FlyChipV, m_FlyChipV.parent);
         }
         #endregion
         
@@ -114,7 +117,7 @@ namespace Game12
             if (CurWinImgV != null)
             {
                 CurWinImgV.gameObject.SetActive(true);
-                if (mFlyChipH)
+                if (mFlyChipV)
                 {
                     if (writeResult)
                     {

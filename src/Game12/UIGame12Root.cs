@@ -94,17 +94,22 @@ namespace Game12
             _instance = this;
         }
 
+        private void Start()
+        {
+            ResetGameSceneState();
+        }
+
         private void Update()
         {
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                if (mBoxInfoScp.IsOpen())
+                if (mBoxInfoScp.IsVisible)
                 {
-                    mBoxInfoScp.CloseBox();
+                    mBoxInfoScp.CloseDialog();
                 }
                 else
                 {
-                    mBoxInfoScp.OpenBox(LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_BOX_CONTENT_LEAVE), new UIGame12Box.LeaveCallback(Game12_Prompt_OnLeaveConfirmBtn), UIGame12Box.BoxButtonMode.Button_Ok_Close);
+                    mBoxInfoScp.ShowDialog(LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_BOX_CONTENT_LEAVE), new UIGame12Box.ConfirmCallback(Game12_Prompt_OnLeaveConfirmBtn), UIGame12Box.ButtonMode.Button_Ok_Close);
                 }
             }
 
@@ -122,7 +127,7 @@ namespace Game12
                         LMMonoSingleton<GameManager>.GetInstance().ShowUpdateOrientationTips(false);
                         m_DataTableHistoryScp.HideHistoryPanel();
                         m_DataHishtoryScp.ClearCloseListeners();
-                        mTableButtonsScp.UpdateTabSprites(PanelKind.CloseAll);
+                        mTableButtonsScp.UpdateTabSprites(MenuTab.CloseAll);
                     }
                 }
                 if (Input.acceleration.y >= 0.8f || Input.acceleration.y <= -0.8f)
@@ -271,7 +276,7 @@ namespace Game12
             SetLastRoundMark(-1);
 
             OnClearChip();
-            mTableChipsScp.ClearFinshChip();
+            mTableChipsScp.ResetHighlights();
             mTableButtonsScp.Init(pveRoomPRISALIXInfo.blindShow);
 
             //game id
@@ -358,8 +363,8 @@ namespace Game12
             }
 
             // get background history and payout
-            RequestPanelData(PanelKind.History, GetScreenMode() == DisplayOrientation.HorizontalScreen);
-            RequestPanelData(PanelKind.Payment, false);
+            RequestPanelData(MenuTab.History, GetScreenMode() == DisplayOrientation.HorizontalScreen);
+            RequestPanelData(MenuTab.Payment, false);
 
             // get odds
             SetOdds(pveRoomPRISALIXInfo.odds);
@@ -368,7 +373,7 @@ namespace Game12
             {
                 m_DataTableHistoryScp.HideHistoryPanel();
                 m_DataHishtoryScp.ClearCloseListeners();
-                mTableButtonsScp.UpdateTabSprites(PanelKind.CloseAll);
+                mTableButtonsScp.UpdateTabSprites(MenuTab.CloseAll);
             }
 
             if (!String.IsNullOrEmpty(pveRoomPRISALIXInfo.gameStatus.vedioAddress))
@@ -382,7 +387,7 @@ namespace Game12
             switch (gamestatus)
             {
                 case GameState3.enGameState_noStart:
-                    mTableChipsScp.SetBottomPanelStatus(false, IsAnim);
+                    mTableChipsScp.ApplyOrientation(false, IsAnim);
                     mTableButtonsScp.ShowTableButtons(false);
                     // Server times are in milliseconds; the info panel takes seconds.
                     mTextInfoScp.ShowWaitPhaseAlt(curOpAllSce / 1000, curOpRemainSec / 1000);
@@ -390,21 +395,21 @@ namespace Game12
                     mResultScp.HideResult();
                     break;
                 case GameState3.enGameState_bet:
-                    mTableChipsScp.SetBottomPanelStatus(false, IsAnim);
+                    mTableChipsScp.ApplyOrientation(false, IsAnim);
                     mTableButtonsScp.ShowTableButtons(IsAnim);
                     mTextInfoScp.ShowStartPhase(curOpAllSce / 1000, curOpRemainSec / 1000);
                     FlushChipEffect(true);
                     mResultScp.HideResult();
                     break;
                 case GameState3.enGameState_waitDealing:
-                    mTableChipsScp.SetBottomPanelStatus(true, IsAnim);
+                    mTableChipsScp.ApplyOrientation(true, IsAnim);
                     mTableButtonsScp.HideTableButtons(IsAnim);
                     mTextInfoScp.ShowStopPhaseRestart();
                     FlushChipEffect(false);
                     mResultScp.HideResult();
                     break;
                 case GameState3.enGameState_dealing:
-                    mTableChipsScp.SetBottomPanelStatus(true, false);
+                    mTableChipsScp.ApplyOrientation(true, false);
                     mTableButtonsScp.HideTableButtons(false);
                     mTextInfoScp.ShowDealingBannerRestart();
                     FlushChipEffect(false);
@@ -413,7 +418,7 @@ namespace Game12
                     LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_STARTDEALING));
                     break;
                 case GameState3.enGameState_result:
-                    mTableChipsScp.SetBottomPanelStatus(true, IsAnim);
+                    mTableChipsScp.ApplyOrientation(true, IsAnim);
                     mTableButtonsScp.HideTableButtons(IsAnim);
                     mTextInfoScp.ShowResultPhaseRestart();
                     FlushChipEffect(false);
@@ -443,12 +448,12 @@ namespace Game12
                 {
                     mTableButtonsScp.ShowSameButtonOnly();
                 }
-                mTableChipsScp.EnableBetting();
+                mTableChipsScp.EnableTable();
             }
             else
             {
                 mTableButtonsScp.LockBetActionButtons();
-                mTableChipsScp.DisableBetting();
+                mTableChipsScp.DisableTable();
             }
         }
 
@@ -577,7 +582,7 @@ namespace Game12
         {
             m_DataHishtoryScp.ClearCloseListeners();
             m_DataTableHistoryScp.OpenHistoryPanel(false);
-            mTableButtonsScp.UpdateTabSprites(PanelKind.History);
+            mTableButtonsScp.UpdateTabSprites(MenuTab.History);
         }
 
         // Clear
@@ -589,21 +594,21 @@ namespace Game12
                 ShanshuoCor = null;
             }
 
-            mTableChipsScp.ClearChipOnAllBettingPanel();
+            mTableChipsScp.ClearBetDisplays();
             foreach (KeyValuePair<int, long> kv in mUnConfirmNumberDic)
             {
-                mTableChipsScp.SetChipOnPanel(kv.Key, 0, 0, 0, false);
+                mTableChipsScp.SetBetAmounts(kv.Key, 0, 0, 0, false);
                 // Removes confirmed entries that share a key with pending ones; those slots are
                 // already zeroed and are cleared again below.
                 mConfirmBeNumberDic.Remove(kv.Key);
             }
             foreach (KeyValuePair<int, long> kv in mConfirmBeNumberDic)
             {
-                mTableChipsScp.SetChipOnPanel(kv.Key, 0, 0, 0, false);
+                mTableChipsScp.SetBetAmounts(kv.Key, 0, 0, 0, false);
             }
             foreach (KeyValuePair<int, long> kv in mTotalCofmNumberDIc)
             {
-                mTableChipsScp.SetChipOnPanel(kv.Key, 0, 0, 0, false);
+                mTableChipsScp.SetBetAmounts(kv.Key, 0, 0, 0, false);
             }
             mUnConfirmNumberDic.Clear();
             mConfirmBeNumberDic.Clear();
@@ -623,11 +628,11 @@ namespace Game12
             {
                 if (mConfirmBeNumberDic.ContainsKey(kv.Key))
                 {
-                    mTableChipsScp.SetChipOnPanel(kv.Key, -1, 0, mConfirmBeNumberDic[kv.Key], false);
+                    mTableChipsScp.SetBetAmounts(kv.Key, -1, 0, mConfirmBeNumberDic[kv.Key], false);
                 }
                 else
                 {
-                    mTableChipsScp.SetChipOnPanel(kv.Key, 0, 0, 0, false);
+                    mTableChipsScp.SetBetAmounts(kv.Key, 0, 0, 0, false);
                 }
             }
             // Total is clamped at zero in case pending exceeded the running total.
@@ -836,7 +841,7 @@ namespace Game12
             ShowSpriteTip(mArtFontBetConfirmSpt);
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_BETCONFIRM));
 
-            RequestPanelData(PanelKind.Payment, false);
+            RequestPanelData(MenuTab.Payment, false);
         }
 
         private void Process_SC_SUBS_SEND_BET_2X(PRISALIXProto.SC_SUBS_SEND_BET_2X louhu)
@@ -992,8 +997,8 @@ namespace Game12
                 // winning-slot list at once.
                 ShanshuoCor = StartCoroutine(startShanshuo(louhu.ball));
 
-                RequestPanelData(PanelKind.History, false);
-                RequestPanelData(PanelKind.Payment, false);
+                RequestPanelData(MenuTab.History, false);
+                RequestPanelData(MenuTab.Payment, false);
             }
         }
 
@@ -1111,22 +1116,22 @@ namespace Game12
 
 
         //  Toggle function
-        internal void RequestPanelData(PanelKind eButtons, bool canDestory = true)
+        internal void RequestPanelData(MenuTab eButtons, bool canDestory = true)
         {
             if (canDestory && !OpenPanel(eButtons))
             {
                 return;
             }
-            if (eButtons == PanelKind.Payment)
+            if (eButtons == MenuTab.Payment)
             {
                 // request payout
                 PRISALIXProto.SC_SUBS_QUERY_ROW_HISTORY louhu = new PRISALIXProto.SC_SUBS_QUERY_ROW_HISTORY();
                 string data = JsonUtility.ToJson(louhu);
                 PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 14, data);
             }
-            else if (eButtons != PanelKind.Rule)
+            else if (eButtons != MenuTab.Rule)
             {
-                if (eButtons == PanelKind.History)
+                if (eButtons == MenuTab.History)
                 {
                     // request history
                     PRISALIXProto.CS_SUBS_QUERY_BALL_LIST querylist = new PRISALIXProto.CS_SUBS_QUERY_BALL_LIST();
@@ -1137,22 +1142,22 @@ namespace Game12
         }
 
         // Open or close a side panel
-        internal bool OpenPanel(PanelKind panel)
+        internal bool OpenPanel(MenuTab panel)
         {
             bool opened = false;
             bool isVertical = mWhirlMgScp.GetScreenStatus() == DisplayOrientation.VerticalScreen;
             switch (panel)
             {
-                case PanelKind.History:
+                case MenuTab.History:
                     MonoBehaviour.print("show history");
                     opened = m_DataTableHistoryScp.OpenHistoryPanel(isVertical);
                     m_DataHishtoryScp.ClearCloseListeners();
                     break;
-                case PanelKind.Rule:
+                case MenuTab.Rule:
                     MonoBehaviour.print("send data request about history");
                     opened = m_DataRuleScp.ToggleRulePanel(isVertical);
                     break;
-                case PanelKind.Payment:
+                case MenuTab.Payment:
                     MonoBehaviour.print("send data request about payout");
                     opened = m_DataHishtoryScp.OpenPanel(isVertical);
                     m_DataTableHistoryScp.HideHistoryPanel();
@@ -1166,9 +1171,9 @@ namespace Game12
                     m_DataRuleScp.ClearListenersAndHide();
                     break;
             }
-            if (panel != PanelKind.Rule)
+            if (panel != MenuTab.Rule)
             {
-                mTableButtonsScp.UpdateTabSprites(opened ? panel : PanelKind.CloseAll);
+                mTableButtonsScp.UpdateTabSprites(opened ? panel : MenuTab.CloseAll);
             }
             return opened;
         }
@@ -1383,7 +1388,7 @@ namespace Game12
                 float time = 0.0f;
                 for (int i = 0; i < betindex.Length; i++)
                 {
-                    mTableChipsScp.SetChipLight(betindex[i]);
+                    mTableChipsScp.HighlightChip(betindex[i]);
                     mWinGameBetLst.Add(betindex[i]);
                     yield return new WaitForSeconds(time);
                 }
@@ -1550,7 +1555,7 @@ namespace Game12
 
         internal void ShowLeaveBox()
         {
-            mBoxInfoScp.OpenBox(LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_BOX_CONTENT_LEAVE), new UIGame12Box.LeaveCallback(Game12_Prompt_OnLeaveConfirmBtn), UIGame12Box.BoxButtonMode.Button_Ok_Close);
+            mBoxInfoScp.ShowDialog(LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_BOX_TITLE_LEAVE), LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_BOX_CONTENT_LEAVE), new UIGame12Box.ConfirmCallback(Game12_Prompt_OnLeaveConfirmBtn), UIGame12Box.ButtonMode.Button_Ok_Close);
         }
 
         internal void ShowTip(string text, float time = 2f)
@@ -1667,11 +1672,11 @@ namespace Game12
             {
                 // The pending path reads the dictionary by index directly; a bet that maps to -1
                 // is never added, so this lookup requires a known bet type.
-                mTableChipsScp.SetChipOnPanel(index, -1, mUnConfirmNumberDic[index], -1, outOfLimit);
+                mTableChipsScp.SetBetAmounts(index, -1, mUnConfirmNumberDic[index], -1, outOfLimit);
             }
             else
             {
-                mTableChipsScp.SetChipOnPanel(index, mTotalCofmNumberDIc[index], -1, mConfirmBeNumberDic[index], false);
+                mTableChipsScp.SetBetAmounts(index, mTotalCofmNumberDIc[index], -1, mConfirmBeNumberDic[index], false);
             }
         }
 
@@ -1690,7 +1695,7 @@ namespace Game12
             {
                 mTotalCofmNumberDIc.Add(index, bet.betCount);
             }
-            mTableChipsScp.SetChipOnPanel(index, mTotalCofmNumberDIc[index], -1, -1, false);
+            mTableChipsScp.SetBetAmounts(index, mTotalCofmNumberDIc[index], -1, -1, false);
         }
 
         /// <summary>

@@ -224,19 +224,19 @@ namespace Game12
 
         private void OnClickHistory()
         {
-            UIGame12Root.GetInstance().RequestPanelData(PanelKind.History, true);
+            UIGame12Root.GetInstance().RequestPanelData(MenuTab.History, true);
             PlayClickSound();
         }
 
         private void OnClickPayment()
         {
-            UIGame12Root.GetInstance().RequestPanelData(PanelKind.Payment, true);
+            UIGame12Root.GetInstance().RequestPanelData(MenuTab.Payment, true);
             PlayClickSound();
         }
 
         private void OnClickRule()
         {
-            UIGame12Root.GetInstance().RequestPanelData(PanelKind.Rule, true);
+            UIGame12Root.GetInstance().RequestPanelData(MenuTab.Rule, true);
             PlayClickSound();
         }
 
@@ -368,9 +368,9 @@ namespace Game12
         /// In the horizontal layout a Rule request leaves the tab sprites as they are. In all other
         /// cases every tab is reset first, then the matching one is highlighted.
         /// </summary>
-        internal void UpdateTabSprites(PanelKind panel)
+        internal void UpdateTabSprites(MenuTab panel)
         {
-            if (UIGame12Root.GetInstance().GetScreenMode() == DisplayOrientation.HorizontalScreen && panel == PanelKind.Rule)
+            if (UIGame12Root.GetInstance().GetScreenMode() == DisplayOrientation.HorizontalScreen && panel == MenuTab.Rule)
             {
                 return;
             }
@@ -386,13 +386,13 @@ namespace Game12
             m_RuleButton.GetComponent<Image>().sprite = noSprite;
             switch (panel)
             {
-                case PanelKind.History:
+                case MenuTab.History:
                     m_HistoryButton.GetComponent<Image>().sprite = onSprite;
                     break;
-                case PanelKind.Rule:
+                case MenuTab.Rule:
                     m_RuleButton.GetComponent<Image>().sprite = onSprite;
                     break;
-                case PanelKind.Payment:
+                case MenuTab.Payment:
                     m_PaymentButton.GetComponent<Image>().sprite = onSprite;
                     break;
             }

@@ -221,11 +221,11 @@ namespace Game12
                         image.color = new Color(1, 1, 1, 1);
                         // The sprite is chosen from the two sub-amounts; the image is passed along
                         // as well.
-                        image.sprite = GetComponentInParent<UIGame12TableChips>().GetPath(_youhuo, _hun, image, isSpecial);
+                        image.sprite = GetComponentInParent<UIGame12TableChips>().GetChipSprite(_youhuo, _hun, image, isSpecial);
 
                         image = m_TableButtonV[index].GetComponentsInChildren<Image>()[1];
                         image.color = new Color(1, 1, 1, 1);
-                        image.sprite = GetComponentInParent<UIGame12TableChips>().GetPath(_youhuo, _hun, image, isSpecial);
+                        image.sprite = GetComponentInParent<UIGame12TableChips>().GetChipSprite(_youhuo, _hun, image, isSpecial);
                     }
 
                     // Text rows 0, 1 and 2 hold total, first and second sub-amounts; the same

@@ -183,7 +183,7 @@ namespace Game13 {
             if (IsFirst == true) {
                 IsFirst = false;
                 mTextInfoScp.SetTitleLabel(LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_TITLE));
-                mWhirlMgScp.fmn(DeviceOrientation.HorizontalScreen);
+                mWhirlMgScp.SetScreenStatus(DeviceOrientation.HorizontalScreen);
                 mTableChipsScp.Init();
             }
             if (pveRoomSim.gameStatus.gameStatus == 0) {
@@ -215,7 +215,7 @@ namespace Game13 {
             ResetTable();
 
             //init scene
-            mTableChipsScp.fke();//init chips...
+            mTableChipsScp.ResetHighlights();//init chips...
             mTableButtonsScp.Init(pveRoomSim.blindShow);
             mTextInfoScp.SetPeriodText(pveRoomSim.gameStatus.gameUniqueId);
 
@@ -236,7 +236,7 @@ namespace Game13 {
                     GetMinBetLimits()[i] = BlindMin2();
                 }
             }
-            m_DataHishtoryScp.fbv(BlindMin2(), BlindMax2(), BlindMin2(), BlindMax2());
+            m_DataHishtoryScp.UpdateLimits(BlindMin2(), BlindMax2(), BlindMin2(), BlindMax2());
 
             //解析玩家下注信息
             //已经投注
@@ -293,12 +293,12 @@ namespace Game13 {
             // When this flag is false the history panel is hidden and no panel button stays
             // highlighted.
             if (!LMMonoSingleton<GameManager>.GetInstance().IsHorSreen()) {
-                m_DataHishtoryScp.fbt();
+                m_DataHishtoryScp.HideAndUnbind();
                 mTableButtonsScp.HighlightPanelButtonNow(MenuTab.CloseAll);
             }
             //live vedio
             if (!string.IsNullOrEmpty(pveRoomSim.gameStatus.vedioAddress)) {
-                m_LiveStreamScp.fni(pveRoomSim.gameStatus.vedioAddress, true);
+                m_LiveStreamScp.InitStreamUrl(pveRoomSim.gameStatus.vedioAddress, true);
             }
         }
 
@@ -309,42 +309,42 @@ namespace Game13 {
         private void UpdateGameState(GameState4 state, int allTime = 0, int remainTime = 0, bool needAnim = true) {
             switch (state) {
                 case GameState4.enGameState_noStart:
-                    mTableChipsScp.fjz(false, needAnim);
+                    mTableChipsScp.ApplyOrientation(false, needAnim);
                     mTableButtonsScp.ShowButtonsChecked(false);
                     mTextInfoScp.ShowWaitingCountdown(allTime / 1000, remainTime / 1000);
                     RefreshBetButtons(false);
-                    mResultScp.fef();
+                    mResultScp.HideResult();
                     break;
                 case GameState4.enGameState_bet:
-                    mTableChipsScp.fjz(false, needAnim);
+                    mTableChipsScp.ApplyOrientation(false, needAnim);
                     mTableButtonsScp.ShowButtonsChecked(needAnim);
                     mTextInfoScp.ShowStartCountdown(allTime / 1000, remainTime / 1000);
                     RefreshBetButtons(true);
-                    mResultScp.fef();
+                    mResultScp.HideResult();
                     break;
                 case GameState4.enGameState_waitDealing:
                     // From here on the chip panel is locked with the true flag, because betting is
                     // closed.
-                    mTableChipsScp.fjz(true, needAnim);
+                    mTableChipsScp.ApplyOrientation(true, needAnim);
                     mTableButtonsScp.HideButtonsNow(needAnim);
                     mTextInfoScp.ShowStopState();
                     RefreshBetButtons(false);
-                    mResultScp.fef();
+                    mResultScp.HideResult();
                     break;
                 case GameState4.enGameState_dealing:
                     // Dealing always switches without animation, whatever needAnim says.
-                    mTableChipsScp.fjz(true, false);
+                    mTableChipsScp.ApplyOrientation(true, false);
                     mTableButtonsScp.HideButtonsNow(false);
                     mTextInfoScp.ShowDealingPhase();
                     RefreshBetButtons(false);
-                    mResultScp.fef();
+                    mResultScp.HideResult();
                     ShowTip(mArtFontStartdealingSpt, 2f);
                     LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_STARTDEALING));
                     break;
                 // The result view is not reset here, because OnGameResult fills it right after
                 // this call.
                 case GameState4.enGameState_result:
-                    mTableChipsScp.fjz(true, needAnim);
+                    mTableChipsScp.ApplyOrientation(true, needAnim);
                     mTableButtonsScp.HideButtonsNow(needAnim);
                     mTextInfoScp.ShowResultStatus();
                     RefreshBetButtons(false);
@@ -370,11 +370,11 @@ namespace Game13 {
                 else {
                     mTableButtonsScp.ArmSameButtonNow();
                 }
-                mTableChipsScp.fka();
+                mTableChipsScp.EnableTable();
             }
             else {
                 mTableButtonsScp.DisableAllButtons();
-                mTableChipsScp.fkb();
+                mTableChipsScp.DisableTable();
             }
         }
 
@@ -1105,7 +1105,7 @@ namespace Game13 {
             SetWinLose(0);
             ResetTable();
             RefreshPlayerInfo(false);
-            mResultScp.fef();
+            mResultScp.HideResult();
             SetGameUniqueId(msg.gameUniqueId);
             mTextInfoScp.SetPeriodText(GetGameUniqueId());
             UnityEngine.MonoBehaviour.print("cur waite time is " + msg.waitTime);
@@ -1116,7 +1116,7 @@ namespace Game13 {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_PLACEYOURBETS));
 
             if (!string.IsNullOrEmpty(msg.vedioAddress)) {
-                m_LiveStreamScp.fni(msg.vedioAddress, true);
+                m_LiveStreamScp.InitStreamUrl(msg.vedioAddress, true);
             }
         }
 
@@ -1160,8 +1160,8 @@ namespace Game13 {
 
             UpdateGameState(GameState4.enGameState_result, 0, 0,false);
             //胜利动画及播报
-            mResultScp.feg(msg.nowPlayer.winLose >= 0, msg.ball, msg.nowPlayer.winLose, msg.nowPlayer.confirmBet != 0);
-            mResultScp.fee(msg.nowPlayer.confirmBet != 0 && msg.winBet != null && msg.winBet.Length > 0);
+            mResultScp.ApplyResult(msg.nowPlayer.winLose >= 0, msg.ball, msg.nowPlayer.winLose, msg.nowPlayer.confirmBet != 0);
+            mResultScp.ShowResult(msg.nowPlayer.confirmBet != 0 && msg.winBet != null && msg.winBet.Length > 0);
 
             if (msg.nowPlayer.confirmBet != 0) {
                 if (msg.winBet != null) {
@@ -1175,7 +1175,7 @@ namespace Game13 {
                 CurPlayerInfo.jetton = PlayerJetton2();
                 mTextInfoScp.SetPlayerInfoAndNumbers(CurPlayerInfo.playerNickName, PlayerJetton2(), true, 1);
                 mTextInfoScp.UpdateWinLoseAmount(GetWinLose());
-                if (msg.winBet.Length != 0) {
+                if (msg.winBet != null && msg.winBet.Length != 0) {
                     bool isTenWin = false;
                     for (int k = 0; k < msg.winBet.Length; k++) {
                         // One high-odds win is enough for the luck sound, and the normal win sound
@@ -1240,10 +1240,11 @@ namespace Game13 {
             if (msg.his == null) {
                 return;
             }
-            m_DataHishtorysScp.fdq(msg.his);
+            m_DataHishtorysScp.RefreshHistoryData(msg.his);
         }
         private void OnRecordHistory(SICBOProto.SC_SUBS_QUERY_HISTORY msg) {
-            if (RoomIdValue() != RoomIdValue()) {
+            ClientProto.SC_CMD_ROOM_ENTER_body enteredRoom = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
+            if (enteredRoom != null && RoomIdValue() != enteredRoom.roomid) {
                 return;
             }
 
@@ -1278,7 +1279,7 @@ namespace Game13 {
                     _datas.SlotValues[i] = msg.his[i].periode;
                 }
             }
-            m_DataHishtoryScp.fbr(_datas);
+            m_DataHishtoryScp.ShowHistory(_datas);
         }
 
         private void OnHistoryDetail(RouletteProto.SC_SUBS_QUERY_HISTORY_Detail msg) {
@@ -1309,20 +1310,20 @@ namespace Game13 {
                 // At |x| >= 0.8 the device is held sideways and the vertical layout is asked for.
                 // The panels are closed only when the switch happened.
                 if (Input.acceleration.x >= 0.8f || Input.acceleration.x <= -0.8f) {
-                    if (mWhirlMgScp.fmm(DeviceOrientation.VerticalScreen)) {
+                    if (mWhirlMgScp.GetScreenStatus(DeviceOrientation.VerticalScreen)) {
                         if (m_FloatingBox) {
                             m_FloatingBox.Close();
                         }
                         LMMonoSingleton<GameManager>.GetInstance().ShowUpdateOrientationTips(false);
-                        m_DataHishtoryScp.fbt();
-                        m_DataHishtorysScp.fds();
+                        m_DataHishtoryScp.HideAndUnbind();
+                        m_DataHishtorysScp.HideAndUnbindButtons();
                         mTableButtonsScp.HighlightPanelButtonNow(MenuTab.CloseAll);
                     }
                 }
                 // At |y| >= 0.8 the horizontal layout is asked for, and the history panel is shown
                 // again.
                 if (Input.acceleration.y >= 0.8f || Input.acceleration.y <= -0.8f) {
-                    if (mWhirlMgScp.fmm(DeviceOrientation.HorizontalScreen)) {
+                    if (mWhirlMgScp.GetScreenStatus(DeviceOrientation.HorizontalScreen)) {
                         if (m_FloatingBox) {
                             m_FloatingBox.Close();
                         }
@@ -1342,8 +1343,8 @@ namespace Game13 {
         }
 
         private void ShowHistoryPanel() {
-            m_DataHishtorysScp.fds();
-            m_DataHishtoryScp.fbu(false);
+            m_DataHishtorysScp.HideAndUnbindButtons();
+            m_DataHishtoryScp.OpenPanel(false);
             mTableButtonsScp.HighlightPanelButtonNow(MenuTab.History);
         }
 
@@ -1353,36 +1354,36 @@ namespace Game13 {
         /// </summary>
         internal bool CanOpenPanel(MenuTab tab) {
             bool isOpen = false;
-            bool isVertical = mWhirlMgScp.fmo() == DeviceOrientation.VerticalScreen;
+            bool isVertical = mWhirlMgScp.GetScreenStatus() == DeviceOrientation.VerticalScreen;
             if (tab == MenuTab.Rule) {
-                isOpen = m_DataRuleScp.fcv(isVertical);
+                isOpen = m_DataRuleScp.ToggleRulePanel(isVertical);
             }
             else {
                 switch (tab) {
                     case MenuTab.History:
-                        isOpen = m_DataHishtoryScp.fbu(isVertical);
+                        isOpen = m_DataHishtoryScp.OpenPanel(isVertical);
                         m_DataRecordScp.UnbindAndDeactivate();
-                        m_DataHishtorysScp.fds();
+                        m_DataHishtorysScp.HideAndUnbindButtons();
                         break;
                     case MenuTab.Record:
                         isOpen = m_DataRecordScp.TryOpen(isVertical);
-                        m_DataHishtoryScp.fbt();
-                        m_DataHishtorysScp.fds();
+                        m_DataHishtoryScp.HideAndUnbind();
+                        m_DataHishtorysScp.HideAndUnbindButtons();
                         break;
                     case MenuTab.Payment:
-                        isOpen = m_DataHishtorysScp.fdt(isVertical);
-                        m_DataHishtoryScp.fbt();
+                        isOpen = m_DataHishtorysScp.OpenPaymentPanel(isVertical);
+                        m_DataHishtoryScp.HideAndUnbind();
                         m_DataRecordScp.UnbindAndDeactivate();
                         break;
                     default:
                         // Any other tab closes all data panels only in the vertical layout, and
                         // the rule panel always.
                         if (isVertical) {
-                            m_DataHishtoryScp.fbt();
+                            m_DataHishtoryScp.HideAndUnbind();
                             m_DataRecordScp.UnbindAndDeactivate();
-                            m_DataHishtorysScp.fds();
+                            m_DataHishtorysScp.HideAndUnbindButtons();
                         }
-                        m_DataRuleScp.fcu();
+                        m_DataRuleScp.ClearListenersAndHide();
                         break;
                 }
                 mTableButtonsScp.HighlightPanelButtonNow(tab);
@@ -1415,7 +1416,7 @@ namespace Game13 {
         }
 
         internal DeviceOrientation GetScreenOrientationAlt() {
-            return mWhirlMgScp.fmo();
+            return mWhirlMgScp.GetScreenStatus();
         }
 
         /// <summary>
@@ -1509,7 +1510,7 @@ namespace Game13 {
                 float biaozhi = 0;
 
                 for (int j = 0; j < leftIndexs.Length; j++) {
-                    mTableChipsScp.fkc(leftIndexs[j]);
+                    mTableChipsScp.HighlightChip(leftIndexs[j]);
                     mWinGameBetLst.Add(leftIndexs[j]);
                     yield return new WaitForSeconds(biaozhi);
                 }
@@ -1531,6 +1532,9 @@ namespace Game13 {
         }
         private void Awake() {
             _instances = this;
+        }
+        private void Start() {
+            EnterGameScene();
         }
 
         /// <summary>
@@ -1571,10 +1575,10 @@ namespace Game13 {
         private void ClearUnconfirmedBets() {
             foreach (var item in mUnConfirmNumberDic) {
                 if (mConfirmBeNumberDic.ContainsKey(item.Key)) {
-                    mTableChipsScp.fjx(item.Key, -1, 0, mConfirmBeNumberDic[item.Key], false);
+                    mTableChipsScp.SetBetAmounts(item.Key, -1, 0, mConfirmBeNumberDic[item.Key], false);
                 }
                 else {
-                    mTableChipsScp.fjx(item.Key, 0, 0, 0, false);
+                    mTableChipsScp.SetBetAmounts(item.Key, 0, 0, 0, false);
                 }
             }
             SetTotalBet(TotalBet2() - PendingBet2());
@@ -1596,16 +1600,16 @@ namespace Game13 {
                 StopCoroutine(ShanshuoCor);
                 ShanshuoCor = null;
             }
-            mTableChipsScp.fkd();
+            mTableChipsScp.ClearBetDisplays();
             foreach (var item in mUnConfirmNumberDic) {
-                mTableChipsScp.fjx(item.Key, 0, 0, 0, false);
+                mTableChipsScp.SetBetAmounts(item.Key, 0, 0, 0, false);
                 mConfirmBeNumberDic.Remove(item.Key);
             }
             foreach (var item in mConfirmBeNumberDic) {
-                mTableChipsScp.fjx(item.Key, 0, 0, 0, false);
+                mTableChipsScp.SetBetAmounts(item.Key, 0, 0, 0, false);
             }
             foreach (var item in mTotalCofmNumberDIc) {
-                mTableChipsScp.fjx(item.Key, 0, 0, 0, false);
+                mTableChipsScp.SetBetAmounts(item.Key, 0, 0, 0, false);
             }
             mUnConfirmNumberDic.Clear();
             mConfirmBeNumberDic.Clear();
@@ -1628,7 +1632,7 @@ namespace Game13 {
             else {
                 mTotalCofmNumberDIc.Add(mAreaIndex, bet.betCount);
             }
-            mTableChipsScp.fjx(mAreaIndex, mTotalCofmNumberDIc[mAreaIndex], -1, -1, false);
+            mTableChipsScp.SetBetAmounts(mAreaIndex, mTotalCofmNumberDIc[mAreaIndex], -1, -1, false);
         }
         /// <summary>
         /// Adds one bet to the pending tally (local true) or to the confirmed tally plus table
@@ -1670,10 +1674,10 @@ namespace Game13 {
             }
 
             if (mPlayerIsLocal) {
-                mTableChipsScp.fjx(mAreaIndex, -1, mUnConfirmNumberDic[mAreaIndex], -1, isSureUnDo);
+                mTableChipsScp.SetBetAmounts(mAreaIndex, -1, mUnConfirmNumberDic[mAreaIndex], -1, isSureUnDo);
             }
             else {
-                mTableChipsScp.fjx(mAreaIndex, mTotalCofmNumberDIc[mAreaIndex], -1, mConfirmBeNumberDic[mAreaIndex], false);
+                mTableChipsScp.SetBetAmounts(mAreaIndex, mTotalCofmNumberDIc[mAreaIndex], -1, mConfirmBeNumberDic[mAreaIndex], false);
             }
         }
 
@@ -1825,7 +1829,7 @@ namespace Game13 {
 
         internal void EnterGameScene() {
             mTableButtonsScp.InitInputChips();
-            m_LiveStreamScp.fnh();
+            m_LiveStreamScp.GoOutRoom();
             LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(ChipSoundKey.SICBO_BG), false);
             ShowHistoryPanel();
             // Subscribed before InitRoom so round events from after the rebuild are not missed.

@@ -187,7 +187,7 @@ namespace Game13
         }
         private void SetTableButtonStatus(int chipIndex, bool IsCanChange, long BBetCount = 0, long MyBetCount = 0, long MyWillBetCount = 0, bool IsComfirm = false)
         {
-            if (0 <= chipIndex && chipIndex > (m_TableButtonH.Length))
+            if (chipIndex < 0 || chipIndex >= m_TableButtonH.Length)
             {
                 return;
             }

@@ -84,7 +84,7 @@ namespace Game13
 		{
 			for (int i = 0; i < mNumberButton.Length; i++)
 			{
-				EventTriggerListener.getListener(mNumberButton[i].gameObject).onClick += touchTouchBtn;
+				EventTriggerListener.Get(mNumberButton[i].gameObject).onClick += touchTouchBtn;
 			}
 			mCloseBtn.onClick.AddListener(CloseTouchInputBtn);
 			mOkBtn.onClick.AddListener(OkTouchInputBtn);
@@ -128,7 +128,7 @@ namespace Game13
 			mDeleteBtn.onClick.RemoveAllListeners();
 			for (int i = 0; i < mNumberButton.Length; i++)
 			{
-				EventTriggerListener.getListener(mNumberButton[i].gameObject).onClick = null;
+				EventTriggerListener.Get(mNumberButton[i].gameObject).onClick = null;
 			}
 			onInputOk = null;
 			onInputClose = null;

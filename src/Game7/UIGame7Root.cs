@@ -1,0 +1,109 @@
+using UnityEngine;
+
+namespace Game7
+{
+    /// <summary>
+    /// The roulette table (game "7") of 24, 36 or 50 numbers: the state the rest of the program
+    /// reads from it (the logic sequence for a revert, the table kind for the broadcasts, the
+    /// road-map lists and the number colours for the statistic page, the dealer's scene status for
+    /// the data pages) and its tips. Instance is null while no roulette table is on the scene.
+    /// </summary>
+    public class UIGame7Root : MonoBehaviour
+    {
+        /// <summary>
+        /// Set in Awake and cleared in OnDestroy.
+        /// </summary>
+        public static UIGame7Root Instance { get; private set; }
+
+        [SerializeField]
+        private UIGame7Prompt mTableTipsScp;
+
+        /// <summary>
+        /// The logic sequence of the last accepted table message.
+        /// </summary>
+        public int LogicSeq { get; set; }
+
+        /// <summary>
+        /// The kind of table entered.
+        /// </summary>
+        public enTableType CurTableType { get; set; }
+
+        /// <summary>
+        /// The road-map lists of the room (last numbers, odd/even and big/small grids); readers lock
+        /// on it while they copy it. The sicbo road map was made from roulette's and its lists have
+        /// this shape; RouletteProto has no class of its own for them.
+        /// </summary>
+        public SICBOProto.BigBallList BigballList;
+
+        private UIGame7Role.enStatus mCurScenceStatus = UIGame7Role.enStatus.free_pois;
+
+        private void Awake()
+        {
+            Instance = this;
+        }
+
+        private void OnDestroy()
+        {
+            if (Instance == this)
+            {
+                Instance = null;
+            }
+            mTableTipsScp = null;
+            BigballList = null;
+        }
+
+        /// <summary>
+        /// What the dealer figure is doing now.
+        /// </summary>
+        public UIGame7Role.enStatus GetCurScenceStatus()
+        {
+            return mCurScenceStatus;
+        }
+
+        /// <summary>
+        /// The colour of a number on the current table: red or black as the table's halves give it
+        /// (the red half of 1-36 is the usual roulette red), blue for a number in neither half (the
+        /// zero of the 24 and 36 tables).
+        /// </summary>
+        public Color GetNumberColor(int number)
+        {
+            int[] red;
+            int[] black;
+            switch (CurTableType)
+            {
+                case enTableType.T24:
+                    red = GameTables.OddSlotsA;
+                    black = GameTables.EvenSlotsA;
+                    break;
+                case enTableType.T36:
+                    red = GameTables.OddSlotsB;
+                    black = GameTables.EvenSlotsB;
+                    break;
+                default:
+                    red = GameTables.OddSlotsC;
+                    black = GameTables.EvenSlotsC;
+                    break;
+            }
+            if (System.Array.IndexOf(red, number) >= 0)
+            {
+                return Color.red;
+            }
+            if (System.Array.IndexOf(black, number) >= 0)
+            {
+                return Color.black;
+            }
+            return Color.blue;
+        }
+
+        /// <summary>
+        /// Shows a text tip on the table for the given seconds.
+        /// </summary>
+        public void ShowTips(string text, float time)
+        {
+            if (mTableTipsScp != null)
+            {
+                mTableTipsScp.Show(text, time);
+            }
+        }
+    }
+}
