@@ -17,6 +17,19 @@ public static class Program
         ("Login", "UILogin", new[] { "UILogin" }),
         ("Lobby", "Camera", new[] { "UnityEngine.Camera" }),
         ("Lobby", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
+        ("4", "Camera", new[] { "UnityEngine.Camera" }),
+        ("4", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
+        ("4", "UIGame4Root", new[] { "UIGame4Root" }),
+        ("6", "Camera", new[] { "UnityEngine.Camera" }),
+        ("6", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
+        ("6", "UIGame6Root", new[] { "UIGame6Root" }),
+        ("14", "Camera", new[] { "UnityEngine.Camera" }),
+        ("14", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
+        ("14", "UIGame14Root", new[] { "UIGame14Root" }),
+        ("30", "Camera", new[] { "UnityEngine.Camera" }),
+        ("30", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
+        ("30", "UIGame30Root", new[] { "UIGame30Root" }),
+        ("30", "UIGame30SitchFruits", new[] { "UIGame30SitchFruits" }),
     };
 
     /// <summary>Each game's scene is named by its game id and holds the game's root.</summary>
@@ -39,6 +52,13 @@ public static class Program
         ("Prefabs/UI/RegisterPage", new[] { "UIRegisterPage" }),
         ("Prefabs/UI/NetTipsPage", new string[0]),
         ("Prefabs/UI/waitTipsPage", new string[0]),
+        ("Prefabs/Game6/Game6TipsPage", new[] { "Game6.UIGame6TipsPage" }),
+        ("Prefabs/Game6/Game6EditFULPage", new[] { "Game6.UIGame6EditFULPage" }),
+        ("Prefabs/Game6/Game6TishiPage", new[] { "Game6.UIGame6TishiPage" }),
+        ("Prefabs/Game6/Game6RulesPage", new[] { "Game6.UIGame6RulesPage" }),
+        ("Prefabs/UI/Game4ChatPage", new[] { "UIGame4ChatPage" }),
+        ("Prefabs/Game4/Vertical/Game4ChatPageForVertical", new[] { "UIGame4ChatPage" }),
+        ("Prefabs/UI/Game4JackpotPage", new[] { "UIGame4JackpotPage" }),
     };
 
     public static void Main(string[] args)

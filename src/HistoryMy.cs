@@ -32,11 +32,11 @@ public class HistoryMy : MonoBehaviour
         // Zero counts as a win, so a break-even result gets the first arrow sprite.
         if (_coin >= 0)
         {
-            Arrow.sprite = UIGame14Root.GetMe().Arrows[0];
+            Arrow.sprite = UIGame14Root.GetInstance().Arrows[0];
         }
         else
         {
-            Arrow.sprite = UIGame14Root.GetMe().Arrows[1];
+            Arrow.sprite = UIGame14Root.GetInstance().Arrows[1];
         }
 
 
@@ -189,11 +189,11 @@ public class HistoryMy : MonoBehaviour
 
         if (_coin >= 0)
         {
-            Arrow.sprite = UIGame14Root.GetMe().Arrows[0];
+            Arrow.sprite = UIGame14Root.GetInstance().Arrows[0];
         }
         else
         {
-            Arrow.sprite = UIGame14Root.GetMe().Arrows[1];
+            Arrow.sprite = UIGame14Root.GetInstance().Arrows[1];
         }
         jetton.transform.Find("TextBet").localPosition = new Vector3(0, 0, 0);
         jetton.transform.Find("TextBet").GetComponent<Text>().text = CoinFormatter.MoneyMinus(_coin);
@@ -246,16 +246,16 @@ public class HistoryMy : MonoBehaviour
             switch (cards[i] / 100)
             {
                 case 1:
-                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetMe().GetSpriteByNum(cards[i] % 100);
+                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetSpriteByNum(cards[i] % 100);
                     break;
                 case 2:
-                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetMe().GetSpriteByNum(cards[i] % 100 + 32);
+                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetSpriteByNum(cards[i] % 100 + 32);
                     break;
                 case 3:
-                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetMe().GetSpriteByNum(cards[i] % 100 + 16);
+                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetSpriteByNum(cards[i] % 100 + 16);
                     break;
                 case 4:
-                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetMe().GetSpriteByNum(cards[i] % 100 + 48);
+                    cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetSpriteByNum(cards[i] % 100 + 48);
                     break;
             }
         }

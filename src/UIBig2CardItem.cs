@@ -34,7 +34,7 @@ public class UIBig2CardItem : MonoBehaviour {
 			
 			int curShowNum = int.Parse( showPlayInfos[i] );
 			
-			transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetMe().GetSpriteByNum(curShowNum);
+			transform.GetChild(i).GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetSpriteByNum(curShowNum);
         }
 	}
 

@@ -42,7 +42,7 @@ public class UIBroadcast : MonoBehaviour
         {
             if (UIGame6Root.GetInstance() != null)
             {
-                UIGame6Root.GetInstance().PlayRollAnimator(values[1]);
+                UIGame6Root.GetInstance().ShowJappyByCode(values[1]);
             }
         }
         else if (mCurGameId.CompareTo("30") == 0)
@@ -232,7 +232,7 @@ public class UIBroadcast : MonoBehaviour
         {
             if (UIGame6Root.GetInstance() != null)
             {
-                UIGame6Root.GetInstance().PlayRollAnimator(values[1]);
+                UIGame6Root.GetInstance().ShowJappyByCode(values[1]);
             }
         }
         else if (mCurGameId.CompareTo("30") == 0)

@@ -92,9 +92,9 @@ public class UIBroadcastForVertical : MonoBehaviour
         });
         // For game 6, the part after '^' is handed to the game root and only the part before it is
         // shown.
-        if (this.mCurGameId.CompareTo("6") == 0 && array.Length >= 2 && UIGame6Root.cqv() != null)
+        if (this.mCurGameId.CompareTo("6") == 0 && array.Length >= 2 && UIGame6Root.GetInstance() != null)
         {
-            UIGame6Root.cqv().csq(array[1]);
+            UIGame6Root.GetInstance().ShowJappyByCode(array[1]);
         }
         if (this._showHTw != null)
         {
@@ -199,9 +199,9 @@ public class UIBroadcastForVertical : MonoBehaviour
         {
             '^'
         });
-        if (this.mCurGameId.CompareTo("6") == 0 && array.Length >= 2 && UIGame6Root.cqv() != null)
+        if (this.mCurGameId.CompareTo("6") == 0 && array.Length >= 2 && UIGame6Root.GetInstance() != null)
         {
-            UIGame6Root.cqv().csq(array[1]);
+            UIGame6Root.GetInstance().ShowJappyByCode(array[1]);
         }
         if (this._showHTw != null)
         {

@@ -87,7 +87,7 @@ public partial class UIGame30Root : MonoBehaviour
         ClientProto.SC_CMD_ROOM_ENTER_body enterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         ClientProto.FixRoomInfo roomInfo = enterBody.roomInfo;
         JokerPokerProto.TableInfo table = JsonUtility.FromJson<JokerPokerProto.TableInfo>(roomInfo.fixRoomPrivate);
-        GameState2 gameState = table.gameStatus;
+        JokerPokerProto.JokerGameStatus gameState = table.gameStatus;
 
         // Kill any running count-up tweens before the table is rebuilt, so old animations cannot
         // write over the restored values.
@@ -114,11 +114,11 @@ public partial class UIGame30Root : MonoBehaviour
             dealOrDrw.gameObject.SetActive(false);
             refreshCoin.gameObject.SetActive(false);
             viewMode.gameObject.SetActive(true);
-            state = PlayerRole.meAudience;
+            state = PlayerRole.enPlayerMode_Watch;
         }
         else
         {
-            state = PlayerRole.mePlayer;
+            state = PlayerRole.enPlayerMode_Game;
             mGameState = GameRunState.GameEnd;
             viewMode.gameObject.SetActive(false);
             Debug.Log("我是玩家");
@@ -204,11 +204,11 @@ public partial class UIGame30Root : MonoBehaviour
         RefreshUI();
     }
 
-    private void RestoreGameState(JokerPokerProto.TableInfo table, GameState2 gameState)
+    private void RestoreGameState(JokerPokerProto.TableInfo table, JokerPokerProto.JokerGameStatus gameState)
     {
         switch (gameState)
         {
-            case GameState2.enGameState_Init:
+            case JokerPokerProto.JokerGameStatus.enGameState_Init:
             {
                 Debug.Log("此时游戏应该是在初始状态");
                 // The hold message is compared only with the empty string. A null value would pass
@@ -278,7 +278,7 @@ public partial class UIGame30Root : MonoBehaviour
                 }
                 break;
             }
-            case GameState2.enGameState_In_DRAW:
+            case JokerPokerProto.JokerGameStatus.enGameState_In_DRAW:
             {
                 mGameState = GameRunState.Gaming;
                 // If lastSubMessage is empty, the default message gives a zero bet and period.
@@ -316,7 +316,7 @@ public partial class UIGame30Root : MonoBehaviour
                 UIGame30SitchFruits.GetInstance().ShowCards(drawCards);
                 break;
             }
-            case GameState2.enGameState_In_RESULT:
+            case JokerPokerProto.JokerGameStatus.enGameState_In_RESULT:
             {
                 if (table.lastSubMessage != string.Empty)
                 {
@@ -357,7 +357,7 @@ public partial class UIGame30Root : MonoBehaviour
 
                     // Only the seated player gets the animation mask and the gamble and save
                     // buttons. Spectators see just the result.
-                    if (state == PlayerRole.mePlayer)
+                    if (state == PlayerRole.enPlayerMode_Game)
                     {
                         animMask.SetActive(true);
                         animMaskS.SetActive(true);
@@ -370,7 +370,7 @@ public partial class UIGame30Root : MonoBehaviour
                         ShowWinCardType();
                         HighlightWinCards(holdCard.cardList, holdCard.winCardList);
                         winCardType.SetActive(true);
-                        if (state == PlayerRole.mePlayer)
+                        if (state == PlayerRole.enPlayerMode_Game)
                         {
                             btnGmable.gameObject.SetActive(true);
                             saveBtn.gameObject.SetActive(true);
@@ -413,7 +413,7 @@ public partial class UIGame30Root : MonoBehaviour
                 }
                 break;
             }
-            case GameState2.enGameState_In_GAMBOL:
+            case JokerPokerProto.JokerGameStatus.enGameState_In_GAMBOL:
             {
                 // Reuse the gamble page if it is already open, so rejoining does not open a second
                 // copy.

@@ -189,7 +189,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
         if (playerInfo != null)
         {
             long playerCoin = playerInfo.coin;
-            if (playerCoin < mBuyJackpotMoney2 && m1000CheckImg.gameObject.activeSelf)
+            if (playerCoin < mBuyJackpotMoney2 && !m1000CheckImg.gameObject.activeSelf)
             {
                 ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_0));
                 return;
@@ -205,7 +205,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
         if (playerInfo != null)
         {
             long playerCoin = playerInfo.coin;
-            if (playerCoin < mBuyJackpotMoney3 && m2000CheckImg.gameObject.activeSelf)
+            if (playerCoin < mBuyJackpotMoney3 && !m2000CheckImg.gameObject.activeSelf)
             {
                 ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_0));
                 return;

@@ -46,7 +46,7 @@ public class UIGame4ResultItem : MonoBehaviour
         {
             if (i < pokers.Length)
             {
-                mPokerArray[i].text = CardSpriteLoader.GetPokerText(pokers[i]);
+                mPokerArray[i].text = CardSpriteLoader.GetRankText(pokers[i]);
             }
             else
             {
@@ -67,7 +67,7 @@ public class UIGame4ResultItem : MonoBehaviour
         if (mFlushImage != null)
         {
             // The flush image always uses the first card's sprite.
-            mFlushImage.sprite = CardSpriteLoader.GetPokerSprite(pokers[0]);
+            mFlushImage.sprite = CardSpriteLoader.LoadSuitSprite(pokers[0]);
         }
 
         gameObject.SetActive(true);

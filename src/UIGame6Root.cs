@@ -285,7 +285,7 @@ public class UIGame6Root : MonoBehaviour
     void Awake()
     {
         _instance = this;
-        if (Input.deviceOrientation != DeviceOrientation.Portrait || Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
+        if (Input.deviceOrientation != DeviceOrientation.Portrait && Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
         {
             Screen.orientation = ScreenOrientation.LandscapeLeft;
         }
@@ -297,6 +297,7 @@ public class UIGame6Root : MonoBehaviour
             Screen.autorotateToLandscapeRight = true;
             Screen.autorotateToPortraitUpsideDown = false;
         }
+        EnterRoomScene();
     }
 
     public void EnterRoomScene()
@@ -1117,7 +1118,7 @@ public class UIGame6Root : MonoBehaviour
         mUserBar.Init(mCurGameState, true);
         // Each server state sets its own button layout. The last branch treats every other state
         // as a round in progress.
-        if (mRoomData.gameStatus.gameStatus == jr.enGameState_waitStart_0)
+        if (mRoomData.gameStatus.gameStatus == Poker7Proto.Poker7GameStatus.enGameState_waitStart_0)
         {//大厅状态
             IsStart = false;
             ShowWaitAni();
@@ -1127,7 +1128,7 @@ public class UIGame6Root : MonoBehaviour
             mUserBar.ShowBetFoldButton(true, false, false, false);
             mUserBar.ShowFulButton(false);
         }
-        else if (mRoomData.gameStatus.gameStatus == jr.enGameState_waitBet_1)
+        else if (mRoomData.gameStatus.gameStatus == Poker7Proto.Poker7GameStatus.enGameState_waitBet_1)
         {//初始投注 
             IsStart = true;
             mUserBar.ShowCoinButton(false, true, 2);
@@ -1136,7 +1137,7 @@ public class UIGame6Root : MonoBehaviour
             mCardPoker.ShowLogo(true);
             mSprotPoker.ShowLogo(true);
         }
-        else if (mRoomData.gameStatus.gameStatus == jr.enGameState_CompareCard)
+        else if (mRoomData.gameStatus.gameStatus == Poker7Proto.Poker7GameStatus.enGameState_CompareCard)
         {//摊牌
             // Both compare-card states take their cards and table total from the result. Only this
             // one runs ShowResult; the _2 state replays the win sequence instead.
@@ -1144,17 +1145,17 @@ public class UIGame6Root : MonoBehaviour
             SetTotalJetton(mRoomData.gameStatus.gameResult.nowPlayer.totalJetton);
             mUserBar.ShowCoinButton(false, false, 3);
             Poker7Proto.SC_SUBS_GAME_STATUS _mGameState = mRoomData.gameStatus;
-            mGameChips.SetChipsCount(jr.enGameState_waitBet_3, false, _mGameState.nowPlayer.betLists);
+            mGameChips.SetChipsCount(Poker7Proto.Poker7GameStatus.enGameState_waitBet_3, false, _mGameState.nowPlayer.betLists);
             mGameChips.SetTFCrditValue(_mGameState.gameResult.nowPlayer.totalJetton, false, true, false, 0f, -1f, false);
             ShowResult(_mGameState.gameResult, true);
         }
-        else if (mRoomData.gameStatus.gameStatus == jr.enGameState_CompareCard_2)
+        else if (mRoomData.gameStatus.gameStatus == Poker7Proto.Poker7GameStatus.enGameState_CompareCard_2)
         {//摊牌
             CurCard = mRoomData.gameStatus.gameResult.cardList;
             SetTotalJetton(mRoomData.gameStatus.gameResult.nowPlayer.totalJetton);
             mUserBar.ShowCoinButton(false, false, 3);
             Poker7Proto.SC_SUBS_GAME_STATUS _mGameState = mRoomData.gameStatus;
-            mGameChips.SetChipsCount(jr.enGameState_waitBet_3, false, _mGameState.nowPlayer.betLists);
+            mGameChips.SetChipsCount(Poker7Proto.Poker7GameStatus.enGameState_waitBet_3, false, _mGameState.nowPlayer.betLists);
             mGameChips.SetTFCrditValue(_mGameState.gameResult.nowPlayer.totalJetton, false, true, false, 0f, -1f, false);
 
             ShowWinResult(_mGameState.gameResult);
@@ -1385,7 +1386,7 @@ public class UIGame6Root : MonoBehaviour
         SetTotalJetton(GetTotalJetton() + _value);
         IsCountWin = true;
         mGameChips.Init(false);
-        mGameChips.SetChipsCount(jr.enGameState_sendCard_4, false, GetBetList());
+        mGameChips.SetChipsCount(Poker7Proto.Poker7GameStatus.enGameState_sendCard_4, false, GetBetList());
         mUserBar.Init(CommonLocKeys.Watcher, false);
 
         mCardPoker.StopCardAnimator();
@@ -1685,7 +1686,7 @@ public class UIGame6Root : MonoBehaviour
                 {
                     if (LMMonoSingleton<UIGame6PositionChange>.GetInstance().CurPositionType == UIGame6PositionChange.enPositionType.VerticalScreen)
                     {
-                        if (Input.deviceOrientation != DeviceOrientation.Portrait || Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
+                        if (Input.deviceOrientation != DeviceOrientation.Portrait && Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
                         {
                             Screen.orientation = ScreenOrientation.LandscapeLeft;
                         }
@@ -1734,7 +1735,7 @@ public class UIGame6Root : MonoBehaviour
             SetAllPacketJetton(a.allPacketJetton);
             mGameChips.SetTFCrditValue(a.totalJetton, true, true, false, 0f, -1f, false);
             mGameChips.SetCash(a.allPacketJetton, false);
-            mGameChips.SetChipsCount((jr)a.mGameState, true, a.betLists);
+            mGameChips.SetChipsCount((Poker7Proto.Poker7GameStatus)a.mGameState, true, a.betLists);
             mGameChips.SetChipsPrize(a.murniWinGet);
         }
     }
@@ -1867,12 +1868,12 @@ public class UIGame6Root : MonoBehaviour
         mGameChips.SetChipsPrize(mState.murniWinGet);
         // Any state other than waiting to start or waiting for the first bet rebuilds the whole
         // view from the room data.
-        if (mState.gameStatus == jr.enGameState_waitStart_0)
+        if (mState.gameStatus == Poker7Proto.Poker7GameStatus.enGameState_waitStart_0)
         {
             OnWaitStart();
             mGameChips.SetTFCrditValue(0, false, true, false, 0f, -1f, false);
         }
-        else if (mState.gameStatus == jr.enGameState_waitBet_1)
+        else if (mState.gameStatus == Poker7Proto.Poker7GameStatus.enGameState_waitBet_1)
         {
             IsStart = true;
             OnStartGame();

@@ -141,7 +141,7 @@ public class UIHistoryPage : MonoBehaviour
         for (int i = 0; i < cardList.Length; i++)
         {
             mPublicPokerArray[i].gameObject.SetActive(true);
-            mPublicPokerArray[i].sprite = CardSpriteLoader.GetPokerSprite(cardList[i]);
+            mPublicPokerArray[i].sprite = CardSpriteLoader.LoadCardSprite(cardList[i]);
         }
 
 
