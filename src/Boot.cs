@@ -46,6 +46,7 @@ public class Boot : LMMonoSingleton<Boot>
         StateManager.RegisterState(CStateGame.StateName, new CStateGame());
         SocketManager.Init();
         LMMonoSingleton<LoginManager>.GetInstance().Init();
+        LMMonoSingleton<LobbyManager>.GetInstance().Init();
         StateManager.SwitchState(CStateLaunch.StateName, false);
     }
 

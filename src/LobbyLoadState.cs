@@ -9,6 +9,8 @@ internal partial class LobbyLoadState : IGameState
 
     private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
+        SceneManager.sceneLoaded -= this.OnSceneLoaded;
+        LMMonoSingleton<LobbyManager>.GetInstance().ReloadLobby();
     }
 
     public void OnTimeout()

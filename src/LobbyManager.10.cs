@@ -109,7 +109,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			ClientProto.SC_CMD_QUERY_TRANS_WINLOSE transDetailMessage = a.Parse<ClientProto.SC_CMD_QUERY_TRANS_WINLOSE>();
 			TransAllEvent msg = new TransAllEvent();
-			msg.transWinLose = transDetailMessage;
+			msg.TransWinLose = transDetailMessage;
 			GlobalEventNotify.GetInstance().SendEvent(23, msg);
 		}
 	}
@@ -126,11 +126,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				if (loterryMessage != null)
 			{
 				GameHistoryEvent msg = new GameHistoryEvent ();
-				msg.gameHistory = new List<string>();
-				msg.gameHistory.Clear();
+				msg.msgHistory = new List<string>();
+				msg.msgHistory.Clear();
 				// hisList must be non-null; an empty list still sends an event with no entries.
 				for (int i = 0; i < loterryMessage.body.hisList.Length; i++) {
-					msg.gameHistory.Add(loterryMessage.body.hisList[i]);
+					msg.msgHistory.Add(loterryMessage.body.hisList[i]);
 				}
 				GlobalEventNotify.GetInstance().SendEvent(11, msg);
 			}
@@ -321,20 +321,20 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 						// int.Parse throws on a non-numeric parameter, unlike the TryParse used
 						// for the other games. The parsed value is also stored as room state
 						// before it is used.
-						SetRoomStatus(int.Parse(message.body.szParamList[3]));
+						set_SelectedRoomId(int.Parse(message.body.szParamList[3]));
 						int KeyName =0;
 						// Status 11 and 12 swap onto keys 35 and 34; every other status is used
 						// directly as the GameStrings key.
-						if(RoomStatus() == 11)
+						if(RoomStatus == 11)
 						{
 							KeyName = 35;
 						}
-						else if(RoomStatus() == 12)
+						else if(RoomStatus == 12)
 						{
 							KeyName = 34;
 						}
 						else {
-							KeyName = RoomStatus();
+							KeyName = RoomStatus;
 						}
 						wordDescription = wordDescription.Replace("{CARDTYPE}",LMMonoSingleton<LocManager>.GetInstance().GetText((GameStrings)KeyName));
 					}
@@ -443,19 +443,19 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				{
 					if(message.body.szParamList.Length > 3)
 					{
-						SetRoomStatus(int.Parse(message.body.szParamList[3]));
+						set_SelectedRoomId(int.Parse(message.body.szParamList[3]));
 						Debug.Log("接收到5JOKer消息22222222222222");
 						int KeyName =0;
-						if(RoomStatus() == 11)
+						if(RoomStatus == 11)
 						{
 							KeyName = 35;
 						}
-						else if(RoomStatus() == 12)
+						else if(RoomStatus == 12)
 						{
 							KeyName = 34;
 						}
 						else {
-							KeyName = RoomStatus();
+							KeyName = RoomStatus;
 						}
 						wordDescription = wordDescription.Replace("{CARDTYPE}",LMMonoSingleton<LocManager>.GetInstance().GetText((GameStrings)KeyName));
 
@@ -529,9 +529,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SocketManager.RegisterNamedHandler(gameIDstr, 12, OnDragons5GambleSelectStart);
 			SocketManager.RegisterNamedHandler(gameIDstr, 13, HandleGambleSelect);
 			SocketManager.RegisterNamedHandler(gameIDstr, 14, NotifyGambleEnd);
-			SocketManager.RegisterNamedHandler(gameIDstr, 15, OnDragons5SetAutoTimes);
+			SocketManager.RegisterNamedHandler(gameIDstr, 15, HandleSetAutoTimesDragons);
 			SocketManager.RegisterNamedHandler(gameIDstr, 18, HandleRefreshBalance);
-			SocketManager.RegisterNamedHandler(gameIDstr, 19, OnDragons5HoldReel);
+			SocketManager.RegisterNamedHandler(gameIDstr, 19, NotifyEventNineteen);
 		}
 
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_LOBBY_QUERY_SOLTINFO, HandleSlotInfo);
@@ -553,8 +553,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			string gameIDstr = "19";
 			SocketManager.RegisterNamedHandler(gameIDstr, 7, HandleRoomListQuery);
 			SocketManager.RegisterNamedHandler(gameIDstr, 1, OnSuperDragonGameStart);
-			SocketManager.RegisterNamedHandler(gameIDstr, 8, OnSuperDragonLeave);
-			SocketManager.RegisterNamedHandler(gameIDstr, 10, OnSuperDragonChangeBet);
+			SocketManager.RegisterNamedHandler(gameIDstr, 8, HandleSuperDragonLeave);
+			SocketManager.RegisterNamedHandler(gameIDstr, 10, HandleSuperDragonChangeBet);
 			SocketManager.RegisterNamedHandler(gameIDstr, 15, HandleSuperDragonAutoTimes);
 			SocketManager.RegisterNamedHandler(gameIDstr, 18, HandleRefreshBalance3);
 			SocketManager.RegisterNamedHandler(gameIDstr, 19, OnSuperDragonHoldReel);

@@ -12,7 +12,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// </summary>
     private void RegisterCommandHandlers2()
     {
-        SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_ROOMLIST, OnLobbyQueryRoomList);
+        SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_ROOMLIST, OnQueryRoomList);
 
         SocketManager.ClearHandlerById(CommandCodes.CMD_CHANGE_PASSWD, OnChangePassword);
 
@@ -34,7 +34,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
         SocketManager.ClearHandlerById(CommandCodes.CMD_ROOM_BACKLOBBY, OnRoomBackLobby);
 
-        SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_GAMEHISTORY, HandleQueryGameHistory);
+        SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_GAMEHISTORY, OnGameHistoryQueried);
 
         SocketManager.ClearHandlerById(CommandCodes.CMD_ROLLING_BROADMSG, HandleRollingBroadcast);
 
@@ -69,7 +69,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearHandlerById(CommandCodes.CMD_INSERT_BANK, HandleInsertBankReply);
         SocketManager.ClearHandlerById(CommandCodes.CMD_DOING_BANK_DEPOSIT, HandleDoingBankDeposit);
 
-        SocketManager.ClearHandlerById(CommandCodes.CMD_DOING_BANK_WTIHDRAW, HandleDoingBankWithdraw);
+        SocketManager.ClearHandlerById(CommandCodes.CMD_DOING_BANK_WTIHDRAW, OnWithdrawDoing);
 
         SocketManager.ClearHandlerById(CommandCodes.CMD_CHANGE_PASSWD, OnChangePasswordResult);
 
@@ -92,7 +92,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
         SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_GAMEHISTORY_SAKONG, OnQueryGameHistory);
 
-        SocketManager.ClearHandlerById(CommandCodes.CMD_LOBBY_WORD_BIG2, HandleBig2LobbyWord);
+        SocketManager.ClearHandlerById(CommandCodes.CMD_LOBBY_WORD_BIG2, ShowNoticeMessage);
         SocketManager.ClearHandlerById(CommandCodes.CMD_LOBBY_WORD_GAME, OnLobbyWordGame);
         SocketManager.ClearHandlerById(CommandCodes.CMD_LOBBY_QUERY_MAIL_ISREAD, OnMailIsRead);
         SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_BANK_RULES, OnBankRuleReceived);
@@ -122,7 +122,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(dominoGame, 1, OnDominoSendHandCard);
         SocketManager.ClearNamedHandler(dominoGame, 2, HandleSendPublicCards);
         SocketManager.ClearNamedHandler(dominoGame, 3, OnDominoNoticeBet);
-        SocketManager.ClearNamedHandler(dominoGame, 4, HandleDominoSendBet);
+        SocketManager.ClearNamedHandler(dominoGame, 4, HandleSendBetResult);
         SocketManager.ClearNamedHandler(dominoGame, 5, HandleDominoCompCards);
         SocketManager.ClearNamedHandler(dominoGame, 7, HandleDominoGameStart);
         SocketManager.ClearNamedHandler(dominoGame, 8, HandleDominoGameStatus);
@@ -164,7 +164,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(rouletteGame, 7, HandleRouletteGameResult);
         SocketManager.ClearNamedHandler(rouletteGame, 10, HandleGameDealing);
         SocketManager.ClearNamedHandler(rouletteGame, 9, HandleRouletteStopBet);
-        SocketManager.ClearNamedHandler(rouletteGame, 13, HandleRouletteBallList);
+        SocketManager.ClearNamedHandler(rouletteGame, 13, OnRouletteQueryHistory);
         SocketManager.ClearNamedHandler(rouletteGame, 11, HandleRouletteRoomList);
         SocketManager.ClearNamedHandler(rouletteGame, 14, OnRouletteRowHistory);
         SocketManager.ClearNamedHandler(rouletteGame, 15, HandleRouletteHistoryDetail);
@@ -178,11 +178,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(daduGame, 4, OnDaduWillLobby);
         SocketManager.ClearNamedHandler(daduGame, 5, OnDaduWillStandup);
         SocketManager.ClearNamedHandler(daduGame, 6, OnDaduCompCardsRes);
-        SocketManager.ClearNamedHandler(daduGame, 7, OnDaduGameStart);
+        SocketManager.ClearNamedHandler(daduGame, 7, HandleGameStart);
         SocketManager.ClearNamedHandler(daduGame, 8, OnDaduGameStatus);
         SocketManager.ClearNamedHandler(daduGame, 9, HandleDaduStopBet);
         SocketManager.ClearNamedHandler(daduGame, 10, OnDaduGameDealing);
-        SocketManager.ClearNamedHandler(daduGame, 11, OnDaduAddChips);
+        SocketManager.ClearNamedHandler(daduGame, 11, HandleAddChips);
         SocketManager.ClearNamedHandler(daduGame, 12, HandleIsOnlineQuery);
 
         string bandarQGame = "9";
@@ -202,18 +202,17 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
         string aduQGame = "10";
         SocketManager.ClearNamedHandler(aduQGame, 1, OnSendHandCard);
-        SocketManager.ClearNamedHandler(aduQGame, 2, OnAduQSendBet);
+        SocketManager.ClearNamedHandler(aduQGame, 2, HandleAduQSendBet);
         SocketManager.ClearNamedHandler(aduQGame, 3, HandleAduQWillSameGame);
-        SocketManager.ClearNamedHandler(aduQGame, 4, OnAduQWillLobby);
+        SocketManager.ClearNamedHandler(aduQGame, 4, HandleAduQWillLobby);
         SocketManager.ClearNamedHandler(aduQGame, 5, OnAduQWillStandup);
-        SocketManager.ClearNamedHandler(aduQGame, 6, OnAduQCompCardsRes);
+        SocketManager.ClearNamedHandler(aduQGame, 6, HandleAduCompCards);
         SocketManager.ClearNamedHandler(aduQGame, 7, OnAduQGameStart);
         SocketManager.ClearNamedHandler(aduQGame, 8, HandleGameStatus);
         SocketManager.ClearNamedHandler(aduQGame, 9, HandleAduQStopBet);
         SocketManager.ClearNamedHandler(aduQGame, 10, HandleGameDealingAdu);
         SocketManager.ClearNamedHandler(aduQGame, 11, OnAddChipsNotify);
-        SocketManager.ClearNamedHandler(aduQGame, 12, HandleAduQIsOnline);
-        SocketManager.ClearNamedHandler(aduQGame, 13, HandleAduQShowCard);
+        SocketManager.ClearNamedHandler(aduQGame, 13, HandleShowCard2);
 
         string sakongGame = "11";
         SocketManager.ClearNamedHandler(sakongGame, 1, HandleSendHandCard);
@@ -233,7 +232,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(prisalixGame, 1, HandleSendBet);
         SocketManager.ClearNamedHandler(prisalixGame, 12, HandleRoomBackToLobby);
         SocketManager.ClearNamedHandler(prisalixGame, 6, HandleSendBet2x);
-        SocketManager.ClearNamedHandler(prisalixGame, 3, HandlePrisalixBetUndo);
+        SocketManager.ClearNamedHandler(prisalixGame, 3, OnPrisalixSendBetUndo);
         SocketManager.ClearNamedHandler(prisalixGame, 5, HandleSendSameGame);
         SocketManager.ClearNamedHandler(prisalixGame, 4, HandleSendBetClear);
         SocketManager.ClearNamedHandler(prisalixGame, 8, OnPrisalixGameStart);
@@ -253,7 +252,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(sicboGame, 6, OnSicboBet2X);
         SocketManager.ClearNamedHandler(sicboGame, 3, HandleSicboBetUndo);
         SocketManager.ClearNamedHandler(sicboGame, 5, OnSicboSameGame);
-        SocketManager.ClearNamedHandler(sicboGame, 4, OnSicboBetClear);
         SocketManager.ClearNamedHandler(sicboGame, 8, OnSicboGameStart);
         SocketManager.ClearNamedHandler(sicboGame, 2, HandleSicboBetConfirm);
         SocketManager.ClearNamedHandler(sicboGame, 10, HandleSicboDealing);
@@ -267,7 +265,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(sicboGame, 17, HandleSicboBetError);
 
         string big2Game = "14";
-        SocketManager.ClearNamedHandler(big2Game, 12, HandleBig2LobbyWord);
         SocketManager.ClearNamedHandler(big2Game, 9, HandleBig2RoomList);
         SocketManager.ClearNamedHandler(big2Game, 10, HandleBig2RoomDetail);
         SocketManager.ClearNamedHandler(big2Game, 1, OnBig2HandCardSent);
@@ -276,7 +273,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(big2Game, 6, OnBig2GameStatus);
         SocketManager.ClearNamedHandler(big2Game, 15, HandleIsOnline);
         SocketManager.ClearNamedHandler(big2Game, 4, HandleCompCardsResponse);
-        SocketManager.ClearNamedHandler(big2Game, 2, OnBig2WillSameGame);
         SocketManager.ClearNamedHandler(big2Game, 7, OnBig2WillLobby);
         SocketManager.ClearNamedHandler(big2Game, 8, OnWillStandup);
         SocketManager.ClearNamedHandler(big2Game, 11, OnBig2CancelAutoplay);
@@ -286,7 +282,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
         string jokerGame = "30";
         SocketManager.ClearNamedHandler(jokerGame, 1, OnJokerGameStart);
-        SocketManager.ClearNamedHandler(jokerGame, 2, HandleJokerRoomEnter);
+        SocketManager.ClearNamedHandler(jokerGame, 2, OnJokerHoldCard);
         SocketManager.ClearNamedHandler(jokerGame, 7, OnJokerRoomListQueried);
         SocketManager.ClearNamedHandler(jokerGame, 9, OnNoOpMessage);
         SocketManager.ClearNamedHandler(jokerGame, 13, HandleJokerGambleSelect);
@@ -299,9 +295,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(jokerGame, 19, HandleJokerJackpot);
         SocketManager.ClearNamedHandler(jokerGame, 20, OnRoomGameLog);
 
-        // Game "40" registers room list, back-to-lobby and lottery country list only.
+        // Game "40" registers back-to-lobby and lottery country list only.
         string game40 = "40";
-        SocketManager.ClearNamedHandler(game40, 1, HandleGame40RoomList);
         SocketManager.ClearNamedHandler(game40, 12, OnLobbyBackNotify);
         SocketManager.ClearNamedHandler(game40, 11, HandleLotteryCountryList);
     }
@@ -548,7 +543,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_QUERY_BANK sc_query_bank = packet.Parse<ClientProto.SC_CMD_QUERY_BANK>();
             BankStatusEvent e = new BankStatusEvent();
-            e.QueryBank = sc_query_bank;
+            e.cmd_query_bank_param = sc_query_bank;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandQueryBankEvent, e);
         }
     }
@@ -600,7 +595,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_QUERY_BANK_WITHDRAW sc_query_withdraw = packet.Parse<ClientProto.SC_CMD_QUERY_BANK_WITHDRAW>();
             BankStatusEvent e = new BankStatusEvent();
-            e.QueryBankWithdraw = sc_query_withdraw;
+            e.BankWithdraw = sc_query_withdraw;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEvent.HandQueryBankEvent, e);
         }
     }

@@ -41,9 +41,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(cmdName, 12, new SocketManager.MessageHandler(OnDragons5GambleSelectStart));
         SocketManager.ClearNamedHandler(cmdName, 13, new SocketManager.MessageHandler(HandleGambleSelect));
         SocketManager.ClearNamedHandler(cmdName, 14, new SocketManager.MessageHandler(NotifyGambleEnd));
-        SocketManager.ClearNamedHandler(cmdName, 15, new SocketManager.MessageHandler(OnDragons5SetAutoTimes));
+        SocketManager.ClearNamedHandler(cmdName, 15, new SocketManager.MessageHandler(HandleSetAutoTimesDragons));
         SocketManager.ClearNamedHandler(cmdName, 18, new SocketManager.MessageHandler(HandleRefreshBalance));
-        SocketManager.ClearNamedHandler(cmdName, 19, new SocketManager.MessageHandler(OnDragons5HoldReel));
+        SocketManager.ClearNamedHandler(cmdName, 19, new SocketManager.MessageHandler(NotifyEventNineteen));
         // These two are keyed by a command code, not by name and sub id, so they sit outside the
         // name-based scheme even though they are listed with the "17" block.
         SocketManager.ClearHandlerById(CommandCodes.CMD_LOBBY_QUERY_SOLTINFO, new SocketManager.MessageHandler(HandleSlotInfo));
@@ -64,7 +64,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         cmdName = "19";
         SocketManager.ClearNamedHandler(cmdName, 7, new SocketManager.MessageHandler(HandleRoomListQuery));
         SocketManager.ClearNamedHandler(cmdName, 1, new SocketManager.MessageHandler(OnSuperDragonGameStart));
-        SocketManager.ClearNamedHandler(cmdName, 8, new SocketManager.MessageHandler(OnSuperDragonLeave));
+        SocketManager.ClearNamedHandler(cmdName, 8, new SocketManager.MessageHandler(HandleSuperDragonLeave));
         SocketManager.ClearNamedHandler(cmdName, 10, new SocketManager.MessageHandler(OnSuperDragonChangeBet));
         SocketManager.ClearNamedHandler(cmdName, 15, new SocketManager.MessageHandler(HandleSuperDragonAutoTimes));
         SocketManager.ClearNamedHandler(cmdName, 18, new SocketManager.MessageHandler(HandleRefreshBalance3));
@@ -429,11 +429,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 // A fresh list is built and filled in server order. The receiver gets its own list
                 // rather than the array from the reply.
                 GameHistoryEvent logicData = new GameHistoryEvent();
-                logicData.HisList = new List<string>();
-                logicData.HisList.Clear();
+                logicData.msgHistory = new List<string>();
+                logicData.msgHistory.Clear();
                 for (int i = 0; i < rsp.body.hisList.Length; i++)
                 {
-                    logicData.HisList.Add(rsp.body.hisList[i]);
+                    logicData.msgHistory.Add(rsp.body.hisList[i]);
 
                 }
                 LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.GameHistory, logicData);
@@ -699,6 +699,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             if (rsp.body.result == true)
             {
                 // 成功就关闭修改密码的界面
+                PlayerPrefs.SetString(PlayerPrefKeys.LoginPasswordKey, pendingPassword);
                 PageManager.ClosePopupByKey(PageManager.ProfilePageAltPath());
             }
 
@@ -821,7 +822,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             BankStatusEvent logicData;
             logicData = new BankStatusEvent();
-            logicData.BankStatus = rsp;
+            logicData.cmd_query_bank_param_comprehensive = rsp;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.BankInfo, logicData);
         }
     }
@@ -899,7 +900,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             JackpotEvent logicData;
             logicData = new JackpotEvent();
-            logicData.JackpotPush = rsp;
+            logicData.mRefershType = rsp;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.JackpotPush, logicData);
         }
     }

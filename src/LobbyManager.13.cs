@@ -53,7 +53,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_QUERY_TRANS_WINLOSE sQueryAccountInfo = message.Parse<ClientProto.SC_CMD_QUERY_TRANS_WINLOSE>();
             TransAllEvent eventData = new TransAllEvent();
-            eventData.mInfo = sQueryAccountInfo;
+            eventData.TransWinLose = sQueryAccountInfo;
             // The win/lose query reply goes out unwrapped as mInfo on channel 23.
             GlobalEventNotify.GetInstance().SendEvent(23, eventData);
         }
@@ -87,7 +87,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (message != null)
         {
             ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY leaveNumber = message.Parse<ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY>();
-            LeaveEventData pData = new LeaveEventData { scSubsLeaveNumbergameLobby = leaveNumber };
+            LeaveEventData pData = new LeaveEventData { LeaveLobby = leaveNumber };
             // The leave notice goes out on channel 30, not on the shared game channel 9.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(30, pData);
         }
@@ -883,8 +883,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 int time = packetMsg.body.time;
                 ChatEventArgs pData;
                 pData = new ChatEventArgs();
-                pData.isCancel = isCancel;
-                pData.time = time;
+                pData._isCancel = isCancel;
+                pData._time = time;
                 // Countdown data goes out on channel 10 with its logicSeq. isCancel tells
                 // listeners to stop the timer instead of starting it.
                 pData.logicSeq = packetMsg.body.logicSeq;

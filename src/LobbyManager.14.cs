@@ -13,7 +13,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// known id gets its own proto type, parsed from the JSON in subMsg, and all are sent on event
     /// channel 9. Any gameId not listed is dropped without an event or a log.
     /// </summary>
-    void DispatchRoomHistoryDetail(lu packet)
+    void DispatchRoomHistoryDetail(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -66,7 +66,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// Handles the Domino bet result. The payload is the JSON string in body.privatedata, not a
     /// field of the outer packet.
     /// </summary>
-    void HandleSendBetResult(lu packet)
+    void HandleSendBetResult(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -83,7 +83,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandleBankDepositQuery(lu packet)
+    void HandleBankDepositQuery(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -98,7 +98,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandleCompCardsResult(lu packet)
+    void HandleCompCardsResult(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -118,7 +118,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// id changes in one, change it in the other too, or the two entry points will send different
     /// events.
     /// </summary>
-    void HandleGlobalGameMessage(lu packet)
+    void HandleGlobalGameMessage(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -185,7 +185,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, gameId, 14, subStr);
         }
     }
-    void HandleStandupNotice(lu packet)
+    void HandleStandupNotice(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -206,7 +206,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// 12, to the gameid taken from the incoming packet. Any other fields in the request are not
     /// copied.
     /// </summary>
-    void HandleIsOnlineQuery2(lu packet)
+    void HandleIsOnlineQuery2(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -219,7 +219,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandleRoomBackLobby(lu packet)
+    void HandleRoomBackLobby(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -236,7 +236,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     {
         SelectedRoomId = roomId;
     }
-    void HandlePreSelection(lu packet)
+    void HandlePreSelection(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -254,7 +254,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// The wait popup is closed before the null check, so it is dismissed even when the packet is
     /// null and no room list event follows.
     /// </summary>
-    void HandleRoomListQuery(lu packet)
+    void HandleRoomListQuery(JsonEnvelope packet)
     {
         PageManager.ClosePopupByKey(PageManager.WaitTipsPagePrefab);
         if (packet != null)
@@ -271,7 +271,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandleTransAllQuery(lu packet)
+    void HandleTransAllQuery(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -279,12 +279,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TransAllEvent msg;
             msg = new TransAllEvent();
 
-            msg.m_recvData = recvData;
+            msg.TransAll = recvData;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(22, msg);
         }
     }
 
-    void HandleRollingBroadcast2(lu packet)
+    void HandleRollingBroadcast2(JsonEnvelope packet)
     {
         // The network-tips popup is closed even for a null packet. A rolling broadcast arriving
         // counts as a sign that the link is alive.
@@ -305,7 +305,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// Handles the reconnect-login reply. The pending go-to-login flag is cleared first, so the
     /// socket layer does not also send the user to login while this reply decides the state.
     /// </summary>
-    void HandleReloginEvent(lu packet)
+    void HandleReloginEvent(JsonEnvelope packet)
     {
         SocketManager.ClearGoToLoginPending();
         // The network popup is closed only if the last state was the in-game state. In other
@@ -351,7 +351,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         StatusCode = value;
     }
 
-    void HandleSendHandCard(lu packet)
+    void HandleSendHandCard(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -368,7 +368,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
     }
-    void HandleSendBet2x2(lu packet)
+    void HandleSendBet2x2(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -381,7 +381,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandleGameDealing2(lu packet)
+    void HandleGameDealing2(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -394,7 +394,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandleGameStatus(lu packet)
+    void HandleGameStatus(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -410,7 +410,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// <summary>
     /// SuperDragon balance refresh, tagged with message id 18 on channel 9.
     /// </summary>
-    void HandleRefreshBalance3(lu packet)
+    void HandleRefreshBalance3(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -428,7 +428,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     {
         return ServerAddress;
     }
-    void HandleSetAutoTimes2(lu packet)
+    void HandleSetAutoTimes2(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -442,7 +442,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandlePreSelectionTexas(lu packet)
+    void HandlePreSelectionTexas(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -456,7 +456,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandleBetError(lu packet)
+    void HandleBetError(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -474,7 +474,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// Same parse and channel 20 as HandleBankDepositQuery. Listeners cannot tell which handler the
     /// event came from.
     /// </summary>
-    void HandleBankDepositQueryAlt(lu packet)
+    void HandleBankDepositQueryAlt(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -486,7 +486,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(20, msg);
         }
     }
-    void HandleGameDealingAdu(lu packet)
+    void HandleGameDealingAdu(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -505,7 +505,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// Sakong version of the online echo. It replies with only uniqueId, as sub-command 12, to the
     /// packet's own gameid.
     /// </summary>
-    void HandleIsOnlineSakong(lu packet)
+    void HandleIsOnlineSakong(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -516,7 +516,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandleLobbyWordGame(lu packet)
+    void HandleLobbyWordGame(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -528,7 +528,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandlePreSelectionDomino(lu packet)
+    void HandlePreSelectionDomino(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -542,7 +542,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandleGameStopBet(lu packet)
+    void HandleGameStopBet(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -558,7 +558,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     }
 
 
-    void HandleUpdatePotList(lu packet)
+    void HandleUpdatePotList(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -574,7 +574,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     }
 
 
-    void HandleDaduStopBet2(lu packet)
+    void HandleDaduStopBet2(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -588,7 +588,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
     }
-    void HandleRoomPlayerCount2(lu packet)
+    void HandleRoomPlayerCount2(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -596,18 +596,18 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT recovData = packet.Parse<ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT>();
             RoomPlayerCountEvent msg;
             msg = new RoomPlayerCountEvent();
-            msg.m_recvData = recovData;
+            msg.SC_CMD_QUERY_ROOM_PLAYER_COUNT = recovData;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(17, msg);
         }
     }
-    void HandleJackpotPush(lu packet)
+    void HandleJackpotPush(JsonEnvelope packet)
     {
         if (packet != null)
         {
             ClientProto.SC_CMD_JACKPOT_PUSH recvData = packet.Parse<ClientProto.SC_CMD_JACKPOT_PUSH>();
             JackpotEvent msg;
             msg = new JackpotEvent();
-            msg.m_recvData = recvData;
+            msg.mRefershType = recvData;
             // Jackpot pushes use channel 4, separate from the per-game events.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(4, msg);
         }
@@ -634,7 +634,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         return emojlist;
     }
 
-    void HandleGambleSelect(lu packet)
+    void HandleGambleSelect(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -652,7 +652,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// shown as a retry tip. On success nothing happens here, so the wait popup stays open until
     /// another handler closes it.
     /// </summary>
-    void HandleAutoSitdown(lu packet)
+    void HandleAutoSitdown(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -664,7 +664,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             }
         }
     }
-    void HandleLobbyWord7Poker(lu packet)
+    void HandleLobbyWord7Poker(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -677,7 +677,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     }
 
 
-    void HandleSendPublicCards(lu packet)
+    void HandleSendPublicCards(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -697,7 +697,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         return StatusCode;
     }
 
-    void HandleSicboBetConfirm(lu packet)
+    void HandleSicboBetConfirm(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -731,7 +731,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.SendRaw(enterStr, false);
     }
 
-    void HandleGameDealingAdu2(lu packet)
+    void HandleGameDealingAdu2(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -750,7 +750,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// The wait popup is closed even for a null packet. A valid packet is sent as a Poker7
     /// room-list event on channel 24.
     /// </summary>
-    void HandlePoker7RoomList(lu packet)
+    void HandlePoker7RoomList(JsonEnvelope packet)
     {
 
         PageManager.ClosePopupByKey(PageManager.WaitTipsPagePrefab);
@@ -766,7 +766,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             GlobalEventNotify.GetInstance().SendEvent(24, roomList);
         }
     }
-    void HandleSameGame(lu packet)
+    void HandleSameGame(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -779,7 +779,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
     }
-    void HandleLobbyWord7PokerAlt(lu packet)
+    void HandleLobbyWord7PokerAlt(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -790,7 +790,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     }
 
 
-    void HandleDoingBankDeposit(lu packet)
+    void HandleDoingBankDeposit(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -803,7 +803,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandleSmallGameStart(lu packet)
+    void HandleSmallGameStart(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -817,7 +817,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandleAddChips2(lu packet)
+    void HandleAddChips2(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -832,7 +832,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandleStartJackpot(lu packet)
+    void HandleStartJackpot(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -846,7 +846,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    void HandleSetAutoTimesDragons(lu packet)
+    void HandleSetAutoTimesDragons(JsonEnvelope packet)
     {
         if (packet != null)
         {
@@ -864,7 +864,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// The network popup is closed before parsing, so any balance push, even a null packet, also
     /// clears a pending network tip.
     /// </summary>
-    void HandleRefreshBalanceJoker(lu packet)
+    void HandleRefreshBalanceJoker(JsonEnvelope packet)
     {
         PageManager.ClosePopupByKey(PageManager.NetTipsPagePrefab);
         UnityEngine.Debug.Log("接收钱数刷新的消息");
@@ -879,7 +879,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             GlobalEventNotify.GetInstance().SendEvent(9, msg);
         }
     }
-    void HandleSetFull(lu packet)
+    void HandleSetFull(JsonEnvelope packet)
     {
         if (packet != null)
         {

@@ -389,8 +389,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             LotteryProto.SC_SUBS_QUERY_COUNTRYLIST ddzJ = JsonUtility.FromJson<LotteryProto.SC_SUBS_QUERY_COUNTRYLIST>(gameMsg.body.privatedata);
 
             GameCommand lot = new GameCommand();
-            lot.cmdType = 11;
-            lot.userResult = ddzJ;
+            lot.eventtype = 11;
+            lot.mList = ddzJ;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, lot);
         }
     }
@@ -539,7 +539,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_SUBS_QUERY_MAIL_ISREAD data = msg.Parse<SC_SUBS_QUERY_MAIL_ISREAD>();
             MailReadEvent e = new MailReadEvent()
             {
-                m_data = data
+                MailIsRead = data
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(25, e);
         }
@@ -581,7 +581,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     {
         StandUpEventArgs evt = new StandUpEventArgs();
         evt.chair = chair;
-        evt.body = msg;
+        evt.roomEvent = msg;
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(13, evt);
     }
 

@@ -12,6 +12,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
     /// </summary>
     public ClientProto.SC_CMD_ROOM_ENTER_body RoomEnterBody {
         get { return roomEnterBody; }
+        set { roomEnterBody = value; }
     }
 
     /// <summary>
@@ -51,7 +52,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         // 返回大厅
         SocketManager.RegisterIdHandler(CommandCodes.CMD_ROOM_BACKLOBBY, new SocketManager.MessageHandler(OnRoomBackLobby));
         // 查询游戏记录
-        SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_GAMEHISTORY, new SocketManager.MessageHandler(OnQueryRoomGameHistory));
+        SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_GAMEHISTORY, new SocketManager.MessageHandler(OnGameHistoryQueried));
         // 滚动广播
         SocketManager.RegisterIdHandler(CommandCodes.CMD_ROLLING_BROADMSG, new SocketManager.MessageHandler(HandleRollingBroadcast));
 
@@ -97,7 +98,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         // 做银行存款
         SocketManager.RegisterIdHandler(CommandCodes.CMD_DOING_BANK_DEPOSIT, new SocketManager.MessageHandler(HandleDoingBankDeposit));
         // 做银行提款
-        SocketManager.RegisterIdHandler(CommandCodes.CMD_DOING_BANK_WTIHDRAW, new SocketManager.MessageHandler(HandleDoingBankWithdraw));
+        SocketManager.RegisterIdHandler(CommandCodes.CMD_DOING_BANK_WTIHDRAW, new SocketManager.MessageHandler(OnWithdrawDoing));
         // 修改密码
         SocketManager.RegisterIdHandler(CommandCodes.CMD_CHANGE_PASSWD, new SocketManager.MessageHandler(OnChangePasswordResult));
         //交易记录 所有的
@@ -139,7 +140,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_GAMEHISTORY_SAKONG, new SocketManager.MessageHandler(OnQueryGameHistory));
 
         // Big2大厅消息
-        SocketManager.RegisterIdHandler(CommandCodes.CMD_LOBBY_WORD_BIG2, new SocketManager.MessageHandler(HandleBig2LobbyWord));
+        SocketManager.RegisterIdHandler(CommandCodes.CMD_LOBBY_WORD_BIG2, new SocketManager.MessageHandler(ShowNoticeMessage));
 
         // 游戏大厅消息
         SocketManager.RegisterIdHandler(CommandCodes.CMD_LOBBY_WORD_GAME, new SocketManager.MessageHandler(OnLobbyWordGame));
@@ -181,7 +182,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         SocketManager.RegisterNamedHandler(name_domino, 1, new SocketManager.MessageHandler(OnDominoSendHandCard));
         SocketManager.RegisterNamedHandler(name_domino, 2, new SocketManager.MessageHandler(HandleSendPublicCards));
         SocketManager.RegisterNamedHandler(name_domino, 3, new SocketManager.MessageHandler(OnDominoNoticeBet));
-        SocketManager.RegisterNamedHandler(name_domino, 4, new SocketManager.MessageHandler(OnDominoSendBet));
+        SocketManager.RegisterNamedHandler(name_domino, 4, new SocketManager.MessageHandler(HandleSendBetResult));
         SocketManager.RegisterNamedHandler(name_domino, 5, new SocketManager.MessageHandler(HandleDominoCompCards));
         SocketManager.RegisterNamedHandler(name_domino, 7, new SocketManager.MessageHandler(HandleDominoGameStart));
         SocketManager.RegisterNamedHandler(name_domino, 8, new SocketManager.MessageHandler(HandleDominoGameStatus));
@@ -225,10 +226,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         SocketManager.RegisterNamedHandler(name_roulette, 7, new SocketManager.MessageHandler(HandleRouletteGameResult));
         SocketManager.RegisterNamedHandler(name_roulette, 10, new SocketManager.MessageHandler(HandleGameDealing));
         SocketManager.RegisterNamedHandler(name_roulette, 9, new SocketManager.MessageHandler(HandleRouletteStopBet));
-        SocketManager.RegisterNamedHandler(name_roulette, 13, new SocketManager.MessageHandler(OnRouletteBallListQueried));
+        SocketManager.RegisterNamedHandler(name_roulette, 13, new SocketManager.MessageHandler(OnRouletteQueryHistory));
         SocketManager.RegisterNamedHandler(name_roulette, 11, new SocketManager.MessageHandler(HandleRouletteRoomList));
         SocketManager.RegisterNamedHandler(name_roulette, 14, new SocketManager.MessageHandler(OnRouletteRowHistory));
-        SocketManager.RegisterNamedHandler(name_roulette, 15, new SocketManager.MessageHandler(OnRouletteHistoryDetailQueried));
+        SocketManager.RegisterNamedHandler(name_roulette, 15, new SocketManager.MessageHandler(OnRouletteHistoryDetail2));
         SocketManager.RegisterNamedHandler(name_roulette, 16, new SocketManager.MessageHandler(HandleRouletteBetError));
         // This id-based registration sits inside the Roulette block, but it is keyed by command
         // code, not by the "7" game string.
@@ -244,11 +245,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         SocketManager.RegisterNamedHandler(name_dadu, 4, new SocketManager.MessageHandler(OnDaduWillLobby));
         SocketManager.RegisterNamedHandler(name_dadu, 5, new SocketManager.MessageHandler(OnDaduWillStandup));
         SocketManager.RegisterNamedHandler(name_dadu, 6, new SocketManager.MessageHandler(OnDaduCompCardsRes));
-        SocketManager.RegisterNamedHandler(name_dadu, 7, new SocketManager.MessageHandler(OnDaduGameStart));
+        SocketManager.RegisterNamedHandler(name_dadu, 7, new SocketManager.MessageHandler(HandleGameStart));
         SocketManager.RegisterNamedHandler(name_dadu, 8, new SocketManager.MessageHandler(OnDaduGameStatus));
         SocketManager.RegisterNamedHandler(name_dadu, 9, new SocketManager.MessageHandler(HandleDaduStopBet));
         SocketManager.RegisterNamedHandler(name_dadu, 10, new SocketManager.MessageHandler(OnDaduGameDealing));
-        SocketManager.RegisterNamedHandler(name_dadu, 11, new SocketManager.MessageHandler(OnDaduAddChips));
+        SocketManager.RegisterNamedHandler(name_dadu, 11, new SocketManager.MessageHandler(HandleAddChips));
         SocketManager.RegisterNamedHandler(name_dadu, 12, new SocketManager.MessageHandler(HandleIsOnlineQuery));
 
         // BandarQ
@@ -272,18 +273,17 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         string name_aduq = "10";
         // "10" routes AduQ. Sub-id 1 goes to OnSendHandCard, which sends the hand as an AduQEvent.
         SocketManager.RegisterNamedHandler(name_aduq, 1, new SocketManager.MessageHandler(OnSendHandCard));
-        SocketManager.RegisterNamedHandler(name_aduq, 2, new SocketManager.MessageHandler(OnAduQSendBet));
+        SocketManager.RegisterNamedHandler(name_aduq, 2, new SocketManager.MessageHandler(HandleAduQSendBet));
         SocketManager.RegisterNamedHandler(name_aduq, 3, new SocketManager.MessageHandler(HandleAduQWillSameGame));
-        SocketManager.RegisterNamedHandler(name_aduq, 4, new SocketManager.MessageHandler(OnAduQWillLobby));
+        SocketManager.RegisterNamedHandler(name_aduq, 4, new SocketManager.MessageHandler(HandleAduQWillLobby));
         SocketManager.RegisterNamedHandler(name_aduq, 5, new SocketManager.MessageHandler(OnAduQWillStandup));
-        SocketManager.RegisterNamedHandler(name_aduq, 6, new SocketManager.MessageHandler(OnAduQCompCards));
+        SocketManager.RegisterNamedHandler(name_aduq, 6, new SocketManager.MessageHandler(HandleAduCompCards));
         SocketManager.RegisterNamedHandler(name_aduq, 7, new SocketManager.MessageHandler(OnAduQGameStart));
         SocketManager.RegisterNamedHandler(name_aduq, 8, new SocketManager.MessageHandler(HandleGameStatus));
         SocketManager.RegisterNamedHandler(name_aduq, 9, new SocketManager.MessageHandler(HandleAduQStopBet));
         SocketManager.RegisterNamedHandler(name_aduq, 10, new SocketManager.MessageHandler(HandleGameDealingAdu));
         SocketManager.RegisterNamedHandler(name_aduq, 11, new SocketManager.MessageHandler(OnAddChipsNotify));
-        SocketManager.RegisterNamedHandler(name_aduq, 12, new SocketManager.MessageHandler(HandleAduQIsOnline));
-        SocketManager.RegisterNamedHandler(name_aduq, 13, new SocketManager.MessageHandler(HandleAduQShowCard));
+        SocketManager.RegisterNamedHandler(name_aduq, 13, new SocketManager.MessageHandler(HandleShowCard2));
 
         // SAKONG
         string name_sakong = "11";
@@ -307,7 +307,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         SocketManager.RegisterNamedHandler(name_prisalix, 1, new SocketManager.MessageHandler(HandleSendBet));
         SocketManager.RegisterNamedHandler(name_prisalix, 12, new SocketManager.MessageHandler(HandleRoomBackToLobby));
         SocketManager.RegisterNamedHandler(name_prisalix, 6, new SocketManager.MessageHandler(HandleSendBet2x));
-        SocketManager.RegisterNamedHandler(name_prisalix, 3, new SocketManager.MessageHandler(HandleSendBetUndo));
+        SocketManager.RegisterNamedHandler(name_prisalix, 3, new SocketManager.MessageHandler(OnPrisalixSendBetUndo));
         SocketManager.RegisterNamedHandler(name_prisalix, 5, new SocketManager.MessageHandler(HandleSendSameGame));
         SocketManager.RegisterNamedHandler(name_prisalix, 4, new SocketManager.MessageHandler(HandleSendBetClear));
         SocketManager.RegisterNamedHandler(name_prisalix, 8, new SocketManager.MessageHandler(OnPrisalixGameStart));
@@ -330,7 +330,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         SocketManager.RegisterNamedHandler(name_sicbo, 6, new SocketManager.MessageHandler(OnSicboBet2X));
         SocketManager.RegisterNamedHandler(name_sicbo, 3, new SocketManager.MessageHandler(HandleSicboBetUndo));
         SocketManager.RegisterNamedHandler(name_sicbo, 5, new SocketManager.MessageHandler(OnSicboSameGame));
-        SocketManager.RegisterNamedHandler(name_sicbo, 4, new SocketManager.MessageHandler(HandleSicboBetClear));
         SocketManager.RegisterNamedHandler(name_sicbo, 8, new SocketManager.MessageHandler(OnSicboGameStart));
         SocketManager.RegisterNamedHandler(name_sicbo, 2, new SocketManager.MessageHandler(HandleSicboBetConfirm));
         SocketManager.RegisterNamedHandler(name_sicbo, 10, new SocketManager.MessageHandler(HandleSicboDealing));
@@ -345,9 +344,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
         // big2
         string name_big2 = "14";
-        // "14" routes Big2. Sub-id 12 reuses the handler registered above for CMD_LOBBY_WORD_BIG2,
-        // so both routes deliver the lobby word to the same handler.
-        SocketManager.RegisterNamedHandler(name_big2, 12, new SocketManager.MessageHandler(HandleBig2LobbyWord));
         SocketManager.RegisterNamedHandler(name_big2, 9, new SocketManager.MessageHandler(HandleBig2RoomList));
         SocketManager.RegisterNamedHandler(name_big2, 10, new SocketManager.MessageHandler(HandleBig2RoomDetail));
         SocketManager.RegisterNamedHandler(name_big2, 1, new SocketManager.MessageHandler(OnBig2HandCardSent));
@@ -356,7 +352,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         SocketManager.RegisterNamedHandler(name_big2, 6, new SocketManager.MessageHandler(OnBig2GameStatus));
         SocketManager.RegisterNamedHandler(name_big2, 15, new SocketManager.MessageHandler(HandleIsOnline));
         SocketManager.RegisterNamedHandler(name_big2, 4, new SocketManager.MessageHandler(HandleCompCardsResponse));
-        SocketManager.RegisterNamedHandler(name_big2, 2, new SocketManager.MessageHandler(OnBig2PlayCards));
         SocketManager.RegisterNamedHandler(name_big2, 7, new SocketManager.MessageHandler(OnBig2WillLobby));
         SocketManager.RegisterNamedHandler(name_big2, 8, new SocketManager.MessageHandler(OnWillStandup));
         SocketManager.RegisterNamedHandler(name_big2, 11, new SocketManager.MessageHandler(OnBig2CancelAutoplay));
@@ -369,7 +364,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         // "30" routes JokerPoker. Sub-id 20 (room game log) builds the same event as the subMsgId
         // 20 branch in OnHistoryMessage.
         SocketManager.RegisterNamedHandler(name_joker, 1, new SocketManager.MessageHandler(OnJokerGameStart));
-        SocketManager.RegisterNamedHandler(name_joker, 2, new SocketManager.MessageHandler(OnJokerDealCards));
+        SocketManager.RegisterNamedHandler(name_joker, 2, new SocketManager.MessageHandler(OnJokerHoldCard));
         SocketManager.RegisterNamedHandler(name_joker, 7, new SocketManager.MessageHandler(OnJokerRoomListQueried));
         SocketManager.RegisterNamedHandler(name_joker, 9, new SocketManager.MessageHandler(OnNoOpMessage));
         SocketManager.RegisterNamedHandler(name_joker, 13, new SocketManager.MessageHandler(HandleJokerGambleSelect));
@@ -385,8 +380,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
         // lottery
         string name_lottery = "40";
-        // "40" routes the lottery. Only sub-ids 1, 11 and 12 are handled.
-        SocketManager.RegisterNamedHandler(name_lottery, 1, new SocketManager.MessageHandler(OnLotteryMessage));
+        // "40" routes the lottery. Only sub-ids 11 and 12 are handled.
         SocketManager.RegisterNamedHandler(name_lottery, 12, new SocketManager.MessageHandler(OnLobbyBackNotify));
         SocketManager.RegisterNamedHandler(name_lottery, 11, new SocketManager.MessageHandler(HandleLotteryCountryList));
     }

@@ -12,8 +12,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	{
 		//查询列表
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_ROOMLIST, new SocketManager.MessageHandler(OnQueryRoomList));
-		//修改密碼
-		SocketManager.RegisterIdHandler(CommandCodes.CMD_CHANGE_PASSWD, new SocketManager.MessageHandler(OnChangePassword));
 		//修改头像
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_CHANGE_HEAD, new SocketManager.MessageHandler(OnChangeHead));
 		//修改nicknamne
@@ -33,7 +31,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		//退出房间返回大厅
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_ROOM_BACKLOBBY, new SocketManager.MessageHandler(OnRoomBackLobby));
 		//大厅请求走势图
-		SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_GAMEHISTORY, new SocketManager.MessageHandler(OnLobbyGameHistory));
+		SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_GAMEHISTORY, new SocketManager.MessageHandler(OnGameHistoryQueried));
 		//跑马灯
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_ROLLING_BROADMSG, new SocketManager.MessageHandler(HandleRollingBroadcast));
 		//重連登陸
@@ -51,7 +49,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		//查詢QuickSeat
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_QUICKSEAT_INFO, new SocketManager.MessageHandler(HandQuickSeatInfoMsgEvent));
 		//浮动窗口的
-		SocketManager.RegisterIdHandler(CommandCodes.CMD_MARQUEE_MSG, new SocketManager.MessageHandler(BuildMarqueeMessage));
+		SocketManager.RegisterIdHandler(CommandCodes.CMD_MARQUEE_MSG, new SocketManager.MessageHandler(HandleMarqueeMessage));
 		//查询余额
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_BANK, new SocketManager.MessageHandler(OnBankQueryResult));
 		//查询存款余额
@@ -67,7 +65,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_INSERT_BANK, new SocketManager.MessageHandler(HandleInsertBankReply));
 		//存储
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_DOING_BANK_DEPOSIT, new SocketManager.MessageHandler(HandleDoingBankDeposit));
-		SocketManager.RegisterIdHandler(CommandCodes.CMD_DOING_BANK_WTIHDRAW, new SocketManager.MessageHandler(HandleDoingBankWithdraw));
+		SocketManager.RegisterIdHandler(CommandCodes.CMD_DOING_BANK_WTIHDRAW, new SocketManager.MessageHandler(OnWithdrawDoing));
 		//修改密码
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_CHANGE_PASSWD, new SocketManager.MessageHandler(OnChangePasswordResult));
 
@@ -77,7 +75,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, new SocketManager.MessageHandler(HandleWinLoseQuery));
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_CHECK_BALANCE, new SocketManager.MessageHandler(OnCheckBalance));
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_GAMEHISTORY_POKER7, new SocketManager.MessageHandler(HandleGameHistoryPoker7));
-		SocketManager.RegisterIdHandler(CommandCodes.CMD_LOBBY_WORD_7POKER, new SocketManager.MessageHandler(HandleSevenPokerLobbyWord));
+		SocketManager.RegisterIdHandler(CommandCodes.CMD_LOBBY_WORD_7POKER, new SocketManager.MessageHandler(ShowNoticeMessage));
 		//查看邮件是否已读
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_LOBBY_QUERY_MAIL_ISREAD, new SocketManager.MessageHandler(OnMailIsRead));
 		//提款规则
@@ -88,7 +86,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_GAMEHISTORY_BandarQ, new SocketManager.MessageHandler(HandleGameHistory));
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_GAMEHISTORY_ADUQ, new SocketManager.MessageHandler(OnQueryGameHistoryAduq));
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_GAMEHISTORY_SAKONG, new SocketManager.MessageHandler(OnQueryGameHistory));
-		SocketManager.RegisterIdHandler(CommandCodes.CMD_LOBBY_WORD_BIG2, new SocketManager.MessageHandler(OnBig2LobbyWord));
+		SocketManager.RegisterIdHandler(CommandCodes.CMD_LOBBY_WORD_BIG2, new SocketManager.MessageHandler(ShowNoticeMessage));
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_LOBBY_WORD_GAME, new SocketManager.MessageHandler(OnLobbyWordGame));
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_GAMEHISTORY_LOTTERY, new SocketManager.MessageHandler(HandleLotteryHistory));
 		SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_WINNUMBER_LOTTERY, new SocketManager.MessageHandler(OnWinNumberLottery));
@@ -118,7 +116,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.RegisterNamedHandler(gameKey5, 1, new SocketManager.MessageHandler(OnDominoSendHandCard));
 		SocketManager.RegisterNamedHandler(gameKey5, 2, new SocketManager.MessageHandler(HandleSendPublicCards));
 		SocketManager.RegisterNamedHandler(gameKey5, 3, new SocketManager.MessageHandler(OnDominoNoticeBet));
-		SocketManager.RegisterNamedHandler(gameKey5, 4, new SocketManager.MessageHandler(OnDominoSendBet));
+		SocketManager.RegisterNamedHandler(gameKey5, 4, new SocketManager.MessageHandler(HandleSendBetResult));
 		SocketManager.RegisterNamedHandler(gameKey5, 5, new SocketManager.MessageHandler(HandleDominoCompCards));
 		SocketManager.RegisterNamedHandler(gameKey5, 7, new SocketManager.MessageHandler(HandleDominoGameStart));
 		SocketManager.RegisterNamedHandler(gameKey5, 8, new SocketManager.MessageHandler(HandleDominoGameStatus));
@@ -158,10 +156,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.RegisterNamedHandler(gameKey7, 7, new SocketManager.MessageHandler(HandleRouletteGameResult));
 		SocketManager.RegisterNamedHandler(gameKey7, 10, new SocketManager.MessageHandler(HandleGameDealing));
 		SocketManager.RegisterNamedHandler(gameKey7, 9, new SocketManager.MessageHandler(HandleRouletteStopBet));
-		SocketManager.RegisterNamedHandler(gameKey7, 13, new SocketManager.MessageHandler(HandleRouletteBallList));
+		SocketManager.RegisterNamedHandler(gameKey7, 13, new SocketManager.MessageHandler(OnRouletteQueryHistory));
 		SocketManager.RegisterNamedHandler(gameKey7, 11, new SocketManager.MessageHandler(HandleRouletteRoomList));
 		SocketManager.RegisterNamedHandler(gameKey7, 14, new SocketManager.MessageHandler(OnRouletteRowHistory));
-		SocketManager.RegisterNamedHandler(gameKey7, 15, new SocketManager.MessageHandler(HandleRouletteHistoryDetail));
+		SocketManager.RegisterNamedHandler(gameKey7, 15, new SocketManager.MessageHandler(OnRouletteHistoryDetail2));
 		SocketManager.RegisterNamedHandler(gameKey7, 16, new SocketManager.MessageHandler(HandleRouletteBetError));
 		#endregion
 
@@ -176,11 +174,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.RegisterNamedHandler(gameKey8, 4, new SocketManager.MessageHandler(OnDaduWillLobby));
 		SocketManager.RegisterNamedHandler(gameKey8, 5, new SocketManager.MessageHandler(OnDaduWillStandup));
 		SocketManager.RegisterNamedHandler(gameKey8, 6, new SocketManager.MessageHandler(OnDaduCompCardsRes));
-		SocketManager.RegisterNamedHandler(gameKey8, 7, new SocketManager.MessageHandler(OnDaduGameStart));
+		SocketManager.RegisterNamedHandler(gameKey8, 7, new SocketManager.MessageHandler(HandleGameStart));
 		SocketManager.RegisterNamedHandler(gameKey8, 8, new SocketManager.MessageHandler(OnDaduGameStatus));
 		SocketManager.RegisterNamedHandler(gameKey8, 9, new SocketManager.MessageHandler(HandleDaduStopBet));
 		SocketManager.RegisterNamedHandler(gameKey8, 10, new SocketManager.MessageHandler(OnDaduGameDealing));
-		SocketManager.RegisterNamedHandler(gameKey8, 11, new SocketManager.MessageHandler(OnDaduAddChips));
+		SocketManager.RegisterNamedHandler(gameKey8, 11, new SocketManager.MessageHandler(HandleAddChips));
 		SocketManager.RegisterNamedHandler(gameKey8, 12, new SocketManager.MessageHandler(HandleIsOnlineQuery));
 
 		string gameKey9 = "9";
@@ -200,18 +198,17 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
 		string gameKey10 = "10";
 		SocketManager.RegisterNamedHandler(gameKey10, 1, new SocketManager.MessageHandler(OnSendHandCard));
-		SocketManager.RegisterNamedHandler(gameKey10, 2, new SocketManager.MessageHandler(OnAduQSendBet));
+		SocketManager.RegisterNamedHandler(gameKey10, 2, new SocketManager.MessageHandler(HandleAduQSendBet));
 		SocketManager.RegisterNamedHandler(gameKey10, 3, new SocketManager.MessageHandler(HandleAduQWillSameGame));
-		SocketManager.RegisterNamedHandler(gameKey10, 4, new SocketManager.MessageHandler(OnAduQWillLobby));
+		SocketManager.RegisterNamedHandler(gameKey10, 4, new SocketManager.MessageHandler(HandleAduQWillLobby));
 		SocketManager.RegisterNamedHandler(gameKey10, 5, new SocketManager.MessageHandler(OnAduQWillStandup));
-		SocketManager.RegisterNamedHandler(gameKey10, 6, new SocketManager.MessageHandler(OnAduQCompCards));
+		SocketManager.RegisterNamedHandler(gameKey10, 6, new SocketManager.MessageHandler(HandleAduCompCards));
 		SocketManager.RegisterNamedHandler(gameKey10, 7, new SocketManager.MessageHandler(OnAduQGameStart));
 		SocketManager.RegisterNamedHandler(gameKey10, 8, new SocketManager.MessageHandler(HandleGameStatus));
 		SocketManager.RegisterNamedHandler(gameKey10, 9, new SocketManager.MessageHandler(HandleAduQStopBet));
 		SocketManager.RegisterNamedHandler(gameKey10, 10, new SocketManager.MessageHandler(HandleGameDealingAdu));
 		SocketManager.RegisterNamedHandler(gameKey10, 11, new SocketManager.MessageHandler(OnAddChipsNotify));
-		SocketManager.RegisterNamedHandler(gameKey10, 12, new SocketManager.MessageHandler(OnAduQIsOnline));
-		SocketManager.RegisterNamedHandler(gameKey10, 13, new SocketManager.MessageHandler(OnAduQShowCard));
+		SocketManager.RegisterNamedHandler(gameKey10, 13, new SocketManager.MessageHandler(HandleShowCard2));
 
 		string gameKey11 = "11";
 		SocketManager.RegisterNamedHandler(gameKey11, 1, new SocketManager.MessageHandler(HandleSendHandCard));
@@ -231,7 +228,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.RegisterNamedHandler(gameKey12, 1, new SocketManager.MessageHandler(HandleSendBet));
 		SocketManager.RegisterNamedHandler(gameKey12, 12, new SocketManager.MessageHandler(HandleRoomBackToLobby));
 		SocketManager.RegisterNamedHandler(gameKey12, 6, new SocketManager.MessageHandler(HandleSendBet2x));
-		SocketManager.RegisterNamedHandler(gameKey12, 3, new SocketManager.MessageHandler(OnPrisalixBetUndo));
+		SocketManager.RegisterNamedHandler(gameKey12, 3, new SocketManager.MessageHandler(OnPrisalixSendBetUndo));
 		SocketManager.RegisterNamedHandler(gameKey12, 5, new SocketManager.MessageHandler(HandleSendSameGame));
 		SocketManager.RegisterNamedHandler(gameKey12, 4, new SocketManager.MessageHandler(HandleSendBetClear));
 		SocketManager.RegisterNamedHandler(gameKey12, 8, new SocketManager.MessageHandler(OnPrisalixGameStart));
@@ -251,7 +248,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.RegisterNamedHandler(gameKey13, 6, new SocketManager.MessageHandler(OnSicboBet2X));
 		SocketManager.RegisterNamedHandler(gameKey13, 3, new SocketManager.MessageHandler(HandleSicboBetUndo));
 		SocketManager.RegisterNamedHandler(gameKey13, 5, new SocketManager.MessageHandler(OnSicboSameGame));
-		SocketManager.RegisterNamedHandler(gameKey13, 4, new SocketManager.MessageHandler(OnSicboBetClear));
 		SocketManager.RegisterNamedHandler(gameKey13, 8, new SocketManager.MessageHandler(OnSicboGameStart));
 		SocketManager.RegisterNamedHandler(gameKey13, 2, new SocketManager.MessageHandler(HandleSicboBetConfirm));
 		SocketManager.RegisterNamedHandler(gameKey13, 10, new SocketManager.MessageHandler(HandleSicboDealing));
@@ -265,9 +261,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.RegisterNamedHandler(gameKey13, 17, new SocketManager.MessageHandler(HandleSicboBetError));
 
 		string gameKey14 = "14";
-		// The same handler also receives CMD_LOBBY_WORD_BIG2 by command id above. Both routes must
-		// therefore carry a payload that handler can read.
-		SocketManager.RegisterNamedHandler(gameKey14, 12, new SocketManager.MessageHandler(OnBig2LobbyWord));
 		SocketManager.RegisterNamedHandler(gameKey14, 9, new SocketManager.MessageHandler(HandleBig2RoomList));
 		SocketManager.RegisterNamedHandler(gameKey14, 10, new SocketManager.MessageHandler(HandleBig2RoomDetail));
 		SocketManager.RegisterNamedHandler(gameKey14, 1, new SocketManager.MessageHandler(OnBig2HandCardSent));
@@ -276,7 +269,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.RegisterNamedHandler(gameKey14, 6, new SocketManager.MessageHandler(OnBig2GameStatus));
 		SocketManager.RegisterNamedHandler(gameKey14, 15, new SocketManager.MessageHandler(HandleIsOnline));
 		SocketManager.RegisterNamedHandler(gameKey14, 4, new SocketManager.MessageHandler(HandleCompCardsResponse));
-		SocketManager.RegisterNamedHandler(gameKey14, 2, new SocketManager.MessageHandler(OnBig2PlayCards));
 		SocketManager.RegisterNamedHandler(gameKey14, 7, new SocketManager.MessageHandler(OnBig2WillLobby));
 		SocketManager.RegisterNamedHandler(gameKey14, 8, new SocketManager.MessageHandler(OnWillStandup));
 		SocketManager.RegisterNamedHandler(gameKey14, 11, new SocketManager.MessageHandler(OnBig2CancelAutoplay));
@@ -288,7 +280,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
 		string gameKey30 = "30";
 		SocketManager.RegisterNamedHandler(gameKey30, 1, new SocketManager.MessageHandler(OnJokerGameStart));
-		SocketManager.RegisterNamedHandler(gameKey30, 2, new SocketManager.MessageHandler(OnJokerSmallGameStart));
+		SocketManager.RegisterNamedHandler(gameKey30, 2, new SocketManager.MessageHandler(OnJokerHoldCard));
 		SocketManager.RegisterNamedHandler(gameKey30, 7, new SocketManager.MessageHandler(OnJokerRoomListQueried));
 		// Sub-id 9 under key "30" is bound to a handler whose name marks it as a no-op. The
 		// registration keeps that sub-id bound rather than unhandled.
@@ -304,7 +296,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.RegisterNamedHandler(gameKey30, 20, new SocketManager.MessageHandler(OnRoomGameLog));
 
 		string gameKey40 = "40";
-		SocketManager.RegisterNamedHandler(gameKey40, 1, new SocketManager.MessageHandler(HandleLotteryMessage));
 		SocketManager.RegisterNamedHandler(gameKey40, 12, new SocketManager.MessageHandler(OnLobbyBackNotify));
 		SocketManager.RegisterNamedHandler(gameKey40, 11, new SocketManager.MessageHandler(HandleLotteryCountryList));
 
@@ -333,9 +324,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.ClearNamedHandler(gameKey, 12, new SocketManager.MessageHandler(OnDragons5GambleSelectStart));
 		SocketManager.ClearNamedHandler(gameKey, 13, new SocketManager.MessageHandler(HandleGambleSelect));
 		SocketManager.ClearNamedHandler(gameKey, 14, new SocketManager.MessageHandler(NotifyGambleEnd));
-		SocketManager.ClearNamedHandler(gameKey, 15, new SocketManager.MessageHandler(OnDragonsSetAutoTimes));
+		SocketManager.ClearNamedHandler(gameKey, 15, new SocketManager.MessageHandler(HandleSetAutoTimesDragons));
 		SocketManager.ClearNamedHandler(gameKey, 18, new SocketManager.MessageHandler(HandleRefreshBalance));
-		SocketManager.ClearNamedHandler(gameKey, 19, new SocketManager.MessageHandler(OnDragonsHoldReel));
+		SocketManager.ClearNamedHandler(gameKey, 19, new SocketManager.MessageHandler(NotifyEventNineteen));
 		SocketManager.ClearHandlerById(CommandCodes.CMD_LOBBY_QUERY_SOLTINFO, new SocketManager.MessageHandler(HandleSlotInfo));
 		SocketManager.ClearHandlerById(CommandCodes.CMD_LOBBY_WORD_DRAGONS5, new SocketManager.MessageHandler(ShowNoticeMessage));
 		// From here on every call uses key "18" until the next reassignment.
@@ -352,11 +343,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		gameKey = "19";
 		SocketManager.ClearNamedHandler(gameKey, 7, new SocketManager.MessageHandler(HandleRoomListQuery));
 		SocketManager.ClearNamedHandler(gameKey, 1, new SocketManager.MessageHandler(OnSuperDragonGameStart));
-		SocketManager.ClearNamedHandler(gameKey, 8, new SocketManager.MessageHandler(OnSuperDragonLeave));
+		SocketManager.ClearNamedHandler(gameKey, 8, new SocketManager.MessageHandler(HandleSuperDragonLeave));
 		SocketManager.ClearNamedHandler(gameKey, 10, new SocketManager.MessageHandler(OnSuperDragonChangeBet));
 		SocketManager.ClearNamedHandler(gameKey, 15, new SocketManager.MessageHandler(HandleSuperDragonAutoTimes));
 		SocketManager.ClearNamedHandler(gameKey, 18, new SocketManager.MessageHandler(HandleRefreshBalance3));
-		SocketManager.ClearNamedHandler(gameKey, 19, new SocketManager.MessageHandler(HandleSuperDragonHoldReel));
+		SocketManager.ClearNamedHandler(gameKey, 19, new SocketManager.MessageHandler(OnSuperDragonHoldReel));
 		// From here on every call uses key "20".
 		gameKey = "20";
 		SocketManager.ClearNamedHandler(gameKey, 7, new SocketManager.MessageHandler(OnSuperDragonRoomList));
@@ -495,8 +486,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	void NotifyRoomSitdown(int wTableNo,ClientProto.SC_CMD_ROOM_SITDOWN_body a)
 	{
 		RoomSitdownEvent result = new RoomSitdownEvent();
-		result.TableNo = wTableNo;
-		result.SitdownInfo = a;
+		result.chairId = wTableNo;
+		result.memberInfo = a;
 
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_NOTIFY_GAME_TABLEUSERINFO, result);
 	}
@@ -571,14 +562,14 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			{
 				GameHistoryEvent result = new GameHistoryEvent();
 				// A new list already starts empty, so the Clear that follows has no effect on it.
-				result.Records = new List<string>();
-				result.Records.Clear();
+				result.msgHistory = new List<string>();
+				result.msgHistory.Clear();
 				// The history strings are copied one by one into a fresh list. The event therefore
 				// does not share the array held by the parsed reply. A hisList of length 0 yields
 				// an empty list, and the event is still raised.
 				for (int i = 0; i < recv.body.hisList.Length; i++)
 				{
-					result.Records.Add(recv.body.hisList[i]);
+					result.msgHistory.Add(recv.body.hisList[i]);
 				}
 				// History results go out on ACK_HISTORY, separate from the per-game channel.
 				LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(EGobalEvent.ACK_HISTORY, result);

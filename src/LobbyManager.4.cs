@@ -265,8 +265,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	private void NotifySitdown(int curSit, ClientProto.SC_CMD_ROOM_SITDOWN_body scroomSitdownBody)
 	{
 		RoomSitdownEvent globalEventMsg = new RoomSitdownEvent();
-		globalEventMsg.sit = curSit;
-		globalEventMsg.scroom_SITDOWN_Body = scroomSitdownBody;
+		globalEventMsg.chairId = curSit;
+		globalEventMsg.memberInfo = scroomSitdownBody;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(12, globalEventMsg);
 	}
 
@@ -783,11 +783,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			ClientProto.SC_CMD_QUERY_JACKPOT sC_CMD_QUERY_JACKPOT = data.Parse<ClientProto.SC_CMD_QUERY_JACKPOT>();
 			JackpotEvent globalEventMsg = new JackpotEvent();
-			globalEventMsg.SC_CMD_QUERY_JACKPOT = new ClientProto.SC_CMD_JACKPOT_PUSH();
-			globalEventMsg.SC_CMD_QUERY_JACKPOT.cmd = 44;
-			globalEventMsg.SC_CMD_QUERY_JACKPOT.body = new ClientProto.SC_CMD_JACKPOT_PUSH_body();
-			globalEventMsg.SC_CMD_QUERY_JACKPOT.body.coin = sC_CMD_QUERY_JACKPOT.body.jackpot;
-			globalEventMsg.SC_CMD_QUERY_JACKPOT.body.name = sC_CMD_QUERY_JACKPOT.body.name;
+			globalEventMsg.mRefershType = new ClientProto.SC_CMD_JACKPOT_PUSH();
+			globalEventMsg.mRefershType.cmd = 44;
+			globalEventMsg.mRefershType.body = new ClientProto.SC_CMD_JACKPOT_PUSH_body();
+			globalEventMsg.mRefershType.body.coin = sC_CMD_QUERY_JACKPOT.body.jackpot;
+			globalEventMsg.mRefershType.body.name = sC_CMD_QUERY_JACKPOT.body.name;
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(4, globalEventMsg);
 		}
 	}
@@ -827,12 +827,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			{
 				List<string> hisList = new List<string>();
 				GameHistoryEvent globalEventMsg = new GameHistoryEvent();
-				globalEventMsg.ListHis = hisList;
+				globalEventMsg.msgHistory = hisList;
 				// The list is new, so clearing it has no effect on its contents.
-				globalEventMsg.ListHis.Clear();
+				globalEventMsg.msgHistory.Clear();
 				for (int i = 0; i < body.body.hisList.Length; i++)
 				{
-					globalEventMsg.ListHis.Add(body.body.hisList[i]);
+					globalEventMsg.msgHistory.Add(body.body.hisList[i]);
 				}
 				LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, globalEventMsg);
 			}
@@ -853,8 +853,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			{
 				List<ClientProto.oneMoveListHistory_Lottery> betList = new List<ClientProto.oneMoveListHistory_Lottery>();
 				LotteryHistoryEvent globalEventMsg = new LotteryHistoryEvent();
-				globalEventMsg.betList = betList;
-				globalEventMsg.betList.Clear();
+				globalEventMsg.his = betList;
+				globalEventMsg.his.Clear();
 				globalEventMsg.countryType = body.countryType;
 				globalEventMsg.error = body.error;
 				globalEventMsg.isBetList = body.isBetList;
@@ -863,7 +863,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				// shares the element objects with the parsed reply.
 				for (int i = 0; i < body.betList.Length; i++)
 				{
-					globalEventMsg.betList.Add(body.betList[i]);
+					globalEventMsg.his.Add(body.betList[i]);
 				}
 				LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, globalEventMsg);
 			}

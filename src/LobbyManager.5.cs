@@ -112,7 +112,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var body = lWordData.body;
 
             SlotInfoData lCostBetRet = new SlotInfoData();
-            lCostBetRet.soltList = body.soltList;
+            lCostBetRet.SlotList = body.soltList;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(35, lCostBetRet);
         }
     }
@@ -178,11 +178,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             if (LVar != null)
             {
                 GameHistoryEvent customData = new GameHistoryEvent();
-                customData.bigSmallList = new List<string>();
-                customData.bigSmallList.Clear();
+                customData.msgHistory = new List<string>();
+                customData.msgHistory.Clear();
                 for (int i = 0; i < LVar.body.hisList.Length; i++)
                 {
-                    customData.bigSmallList.Add(LVar.body.hisList[i]);
+                    customData.msgHistory.Add(LVar.body.hisList[i]);
                 }
                 LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, customData);
             }
@@ -332,7 +332,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             SC_CMD_QUERY_ROOMLIST LVar = inetCMD.Parse<SC_CMD_QUERY_ROOMLIST>();
             RoomListData data = new RoomListData();
-            data.roomList = LVar;
+            data.packet = LVar;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(1, data);
         }
     }
@@ -488,11 +488,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             if (LVar != null)
             {
                 GameHistoryEvent customData = new GameHistoryEvent();
-                customData.bigSmallList = new List<string>();
-                customData.bigSmallList.Clear();
+                customData.msgHistory = new List<string>();
+                customData.msgHistory.Clear();
                 for (int i = 0; i < LVar.body.hisList.Length; i++)
                 {
-                    customData.bigSmallList.Add(LVar.body.hisList[i]);
+                    customData.msgHistory.Add(LVar.body.hisList[i]);
                 }
                 LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, customData);
             }
@@ -562,7 +562,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
 
 
-                PlayerPrefs.SetString(PlayerPrefKeys.Bettingpassword, pendingPassword);
+                PlayerPrefs.SetString(PlayerPrefKeys.LoginPasswordKey, pendingPassword);
             }
         }
     }
@@ -583,7 +583,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             SC_CMD_QUERY_BANK_NAME_LENGTH LVar = inetCMD.Parse<SC_CMD_QUERY_BANK_NAME_LENGTH>();
             BankStatusEvent data = new BankStatusEvent();
-            data.bankNameLength = LVar;
+            data.BankNameLength = LVar;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(20, data);
         }
     }

@@ -26,7 +26,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearHandlerById(CommandCodes.CMD_ROOM_SITDOWN, new SocketManager.MessageHandler(OnRoomSitDown));
         SocketManager.ClearHandlerById(CommandCodes.CMD_ROOM_COUNTDOWN, new SocketManager.MessageHandler(OnRoomCountdown));
         SocketManager.ClearHandlerById(CommandCodes.CMD_ROOM_BACKLOBBY, new SocketManager.MessageHandler(OnRoomBackLobby));
-        SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_GAMEHISTORY, new SocketManager.MessageHandler(HandleLobbyGameHistory));
+        SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_GAMEHISTORY, new SocketManager.MessageHandler(OnGameHistoryQueried));
         SocketManager.ClearHandlerById(CommandCodes.CMD_ROLLING_BROADMSG, new SocketManager.MessageHandler(HandleRollingBroadcast));
         SocketManager.ClearHandlerById(CommandCodes.CMD_RECONNECT_LOGIN, new SocketManager.MessageHandler(HandReloginEvent));
         SocketManager.ClearHandlerById(CommandCodes.CMD_CHAT, new SocketManager.MessageHandler(HandleChat));
@@ -44,19 +44,20 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_BANK_NAME_LENGTH, new SocketManager.MessageHandler(HandleBankNameLength));
         SocketManager.ClearHandlerById(CommandCodes.CMD_INSERT_BANK, new SocketManager.MessageHandler(HandleInsertBankReply));
         SocketManager.ClearHandlerById(CommandCodes.CMD_DOING_BANK_DEPOSIT, new SocketManager.MessageHandler(HandleDoingBankDeposit));
-        SocketManager.ClearHandlerById(CommandCodes.CMD_DOING_BANK_WTIHDRAW, new SocketManager.MessageHandler(HandleDoingBankWithdraw));
+        SocketManager.ClearHandlerById(CommandCodes.CMD_DOING_BANK_WTIHDRAW, new SocketManager.MessageHandler(OnWithdrawDoing));
         SocketManager.ClearHandlerById(CommandCodes.CMD_CHANGE_PASSWD, new SocketManager.MessageHandler(OnChangePasswordResult));
         SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_TRANS_ALL, new SocketManager.MessageHandler(OnQueryTransAll));
         SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_TRANS_ALL_NUMBERGAME, new SocketManager.MessageHandler(OnQueryTransAll2));
         SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_TRANS_WINLOSE, new SocketManager.MessageHandler(HandleQueryTransWinLose));
-        SocketManager.RegisterIdHandler(CommandCodes.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, new SocketManager.MessageHandler(HandleWinLoseQuery));
+        SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME, new SocketManager.MessageHandler(HandleWinLoseQuery));
         SocketManager.ClearHandlerById(CommandCodes.CMD_CHECK_BALANCE, new SocketManager.MessageHandler(OnCheckBalance));
         SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_GAMEHISTORY_POKER7, new SocketManager.MessageHandler(HandleGameHistoryPoker7));
         SocketManager.ClearHandlerById(CommandCodes.CMD_LOBBY_WORD_7POKER, new SocketManager.MessageHandler(HandleSevenPokerLobbyWord));
         SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_GAMEHISTORY_BandarDadu, new SocketManager.MessageHandler(OnGameHistoryLoaded));
         SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_GAMEHISTORY_BandarQ, new SocketManager.MessageHandler(HandleGameHistory));
+        SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_GAMEHISTORY_ADUQ, new SocketManager.MessageHandler(OnQueryGameHistoryAduq));
         SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_GAMEHISTORY_SAKONG, new SocketManager.MessageHandler(OnQueryGameHistory));
-        SocketManager.ClearHandlerById(CommandCodes.CMD_LOBBY_WORD_BIG2, new SocketManager.MessageHandler(HandleBig2LobbyWord));
+        SocketManager.ClearHandlerById(CommandCodes.CMD_LOBBY_WORD_BIG2, new SocketManager.MessageHandler(ShowNoticeMessage));
         SocketManager.ClearHandlerById(CommandCodes.CMD_LOBBY_WORD_GAME, new SocketManager.MessageHandler(OnLobbyWordGame));
         SocketManager.ClearHandlerById(CommandCodes.CMD_LOBBY_QUERY_MAIL_ISREAD, new SocketManager.MessageHandler(OnMailIsRead));
         SocketManager.ClearHandlerById(CommandCodes.CMD_QUERY_BANK_RULES, new SocketManager.MessageHandler(OnBankRuleReceived));
@@ -91,7 +92,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(dominoGameId, 1, new SocketManager.MessageHandler(OnDominoSendHandCard));
         SocketManager.ClearNamedHandler(dominoGameId, 2, new SocketManager.MessageHandler(HandleSendPublicCards));
         SocketManager.ClearNamedHandler(dominoGameId, 3, new SocketManager.MessageHandler(OnDominoNoticeBet));
-        SocketManager.ClearNamedHandler(dominoGameId, 4, new SocketManager.MessageHandler(OnDominoSendBet));
+        SocketManager.ClearNamedHandler(dominoGameId, 4, new SocketManager.MessageHandler(HandleSendBetResult));
         SocketManager.ClearNamedHandler(dominoGameId, 5, new SocketManager.MessageHandler(HandleDominoCompCards));
         SocketManager.ClearNamedHandler(dominoGameId, 7, new SocketManager.MessageHandler(HandleDominoGameStart));
         SocketManager.ClearNamedHandler(dominoGameId, 8, new SocketManager.MessageHandler(HandleDominoGameStatus));
@@ -133,7 +134,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(rouletteGameId, 7, new SocketManager.MessageHandler(HandleRouletteGameResult));
         SocketManager.ClearNamedHandler(rouletteGameId, 10, new SocketManager.MessageHandler(HandleGameDealing));
         SocketManager.ClearNamedHandler(rouletteGameId, 9, new SocketManager.MessageHandler(HandleRouletteStopBet));
-        SocketManager.ClearNamedHandler(rouletteGameId, 13, new SocketManager.MessageHandler(OnRouletteBallList));
+        SocketManager.ClearNamedHandler(rouletteGameId, 13, new SocketManager.MessageHandler(OnRouletteQueryHistory));
         SocketManager.ClearNamedHandler(rouletteGameId, 11, new SocketManager.MessageHandler(HandleRouletteRoomList));
         SocketManager.ClearNamedHandler(rouletteGameId, 14, new SocketManager.MessageHandler(OnRouletteRowHistory));
         SocketManager.ClearNamedHandler(rouletteGameId, 15, new SocketManager.MessageHandler(HandleRouletteHistoryDetail));
@@ -151,11 +152,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(daduGameId, 4, new SocketManager.MessageHandler(OnDaduWillLobby));
         SocketManager.ClearNamedHandler(daduGameId, 5, new SocketManager.MessageHandler(OnDaduWillStandup));
         SocketManager.ClearNamedHandler(daduGameId, 6, new SocketManager.MessageHandler(OnDaduCompCardsRes));
-        SocketManager.ClearNamedHandler(daduGameId, 7, new SocketManager.MessageHandler(OnDaduGameStart));
+        SocketManager.ClearNamedHandler(daduGameId, 7, new SocketManager.MessageHandler(HandleGameStart));
         SocketManager.ClearNamedHandler(daduGameId, 8, new SocketManager.MessageHandler(OnDaduGameStatus));
         SocketManager.ClearNamedHandler(daduGameId, 9, new SocketManager.MessageHandler(HandleDaduStopBet));
         SocketManager.ClearNamedHandler(daduGameId, 10, new SocketManager.MessageHandler(OnDaduGameDealing));
-        SocketManager.ClearNamedHandler(daduGameId, 11, new SocketManager.MessageHandler(OnDaduAddChips));
+        SocketManager.ClearNamedHandler(daduGameId, 11, new SocketManager.MessageHandler(HandleAddChips));
         SocketManager.ClearNamedHandler(daduGameId, 12, new SocketManager.MessageHandler(HandleIsOnlineQuery));
 
         string bandarQGameId = "9";
@@ -175,18 +176,17 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
         string aduQGameId = "10";
         SocketManager.ClearNamedHandler(aduQGameId, 1, new SocketManager.MessageHandler(OnSendHandCard));
-        SocketManager.ClearNamedHandler(aduQGameId, 2, new SocketManager.MessageHandler(OnAduQSendBet));
+        SocketManager.ClearNamedHandler(aduQGameId, 2, new SocketManager.MessageHandler(HandleAduQSendBet));
         SocketManager.ClearNamedHandler(aduQGameId, 3, new SocketManager.MessageHandler(HandleAduQWillSameGame));
-        SocketManager.ClearNamedHandler(aduQGameId, 4, new SocketManager.MessageHandler(OnAduQWillLobby));
+        SocketManager.ClearNamedHandler(aduQGameId, 4, new SocketManager.MessageHandler(HandleAduQWillLobby));
         SocketManager.ClearNamedHandler(aduQGameId, 5, new SocketManager.MessageHandler(OnAduQWillStandup));
-        SocketManager.ClearNamedHandler(aduQGameId, 6, new SocketManager.MessageHandler(OnAduQCompCards));
+        SocketManager.ClearNamedHandler(aduQGameId, 6, new SocketManager.MessageHandler(HandleAduCompCards));
         SocketManager.ClearNamedHandler(aduQGameId, 7, new SocketManager.MessageHandler(OnAduQGameStart));
         SocketManager.ClearNamedHandler(aduQGameId, 8, new SocketManager.MessageHandler(HandleGameStatus));
         SocketManager.ClearNamedHandler(aduQGameId, 9, new SocketManager.MessageHandler(HandleAduQStopBet));
         SocketManager.ClearNamedHandler(aduQGameId, 10, new SocketManager.MessageHandler(HandleGameDealingAdu));
         SocketManager.ClearNamedHandler(aduQGameId, 11, new SocketManager.MessageHandler(OnAddChipsNotify));
-        SocketManager.ClearNamedHandler(aduQGameId, 12, new SocketManager.MessageHandler(OnAduQIsOnline));
-        SocketManager.ClearNamedHandler(aduQGameId, 13, new SocketManager.MessageHandler(OnAduQShowCard));
+        SocketManager.ClearNamedHandler(aduQGameId, 13, new SocketManager.MessageHandler(HandleShowCard2));
 
         string sakongGameId = "11";
         SocketManager.ClearNamedHandler(sakongGameId, 1, new SocketManager.MessageHandler(HandleSendHandCard));
@@ -206,7 +206,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(prisalixGameId, 1, new SocketManager.MessageHandler(HandleSendBet));
         SocketManager.ClearNamedHandler(prisalixGameId, 12, new SocketManager.MessageHandler(HandleRoomBackToLobby));
         SocketManager.ClearNamedHandler(prisalixGameId, 6, new SocketManager.MessageHandler(HandleSendBet2x));
-        SocketManager.ClearNamedHandler(prisalixGameId, 3, new SocketManager.MessageHandler(OnPrisalixBetUndo));
+        SocketManager.ClearNamedHandler(prisalixGameId, 3, new SocketManager.MessageHandler(OnPrisalixSendBetUndo));
         SocketManager.ClearNamedHandler(prisalixGameId, 5, new SocketManager.MessageHandler(HandleSendSameGame));
         SocketManager.ClearNamedHandler(prisalixGameId, 4, new SocketManager.MessageHandler(HandleSendBetClear));
         SocketManager.ClearNamedHandler(prisalixGameId, 8, new SocketManager.MessageHandler(OnPrisalixGameStart));
@@ -226,7 +226,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(sicboGameId, 6, new SocketManager.MessageHandler(OnSicboBet2X));
         SocketManager.ClearNamedHandler(sicboGameId, 3, new SocketManager.MessageHandler(HandleSicboBetUndo));
         SocketManager.ClearNamedHandler(sicboGameId, 5, new SocketManager.MessageHandler(OnSicboSameGame));
-        SocketManager.ClearNamedHandler(sicboGameId, 4, new SocketManager.MessageHandler(OnSicboBetClear));
         SocketManager.ClearNamedHandler(sicboGameId, 8, new SocketManager.MessageHandler(OnSicboGameStart));
         SocketManager.ClearNamedHandler(sicboGameId, 2, new SocketManager.MessageHandler(HandleSicboBetConfirm));
         SocketManager.ClearNamedHandler(sicboGameId, 10, new SocketManager.MessageHandler(HandleSicboDealing));
@@ -242,9 +241,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(sicboGameId, 17, new SocketManager.MessageHandler(HandleSicboBetError));
 
         string big2GameId = "14";
-        // Big2 lobby words arrive both as a lobby command code and as Big2 sub-command 12. Both go
-        // to the same handler, so it must accept either envelope.
-        SocketManager.ClearNamedHandler(big2GameId, 12, new SocketManager.MessageHandler(HandleBig2LobbyWord));
         SocketManager.ClearNamedHandler(big2GameId, 9, new SocketManager.MessageHandler(HandleBig2RoomList));
         SocketManager.ClearNamedHandler(big2GameId, 10, new SocketManager.MessageHandler(HandleBig2RoomDetail));
         SocketManager.ClearNamedHandler(big2GameId, 1, new SocketManager.MessageHandler(OnBig2HandCardSent));
@@ -255,7 +251,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         // under the game id taken from the incoming packet.
         SocketManager.ClearNamedHandler(big2GameId, 15, new SocketManager.MessageHandler(HandleIsOnline));
         SocketManager.ClearNamedHandler(big2GameId, 4, new SocketManager.MessageHandler(HandleCompCardsResponse));
-        SocketManager.ClearNamedHandler(big2GameId, 2, new SocketManager.MessageHandler(OnBig2PlayCards));
         SocketManager.ClearNamedHandler(big2GameId, 7, new SocketManager.MessageHandler(OnBig2WillLobby));
         SocketManager.ClearNamedHandler(big2GameId, 8, new SocketManager.MessageHandler(OnWillStandup));
         SocketManager.ClearNamedHandler(big2GameId, 11, new SocketManager.MessageHandler(OnBig2CancelAutoplay));
@@ -267,7 +262,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         // scheme.
         string jokerGameId = "30";
         SocketManager.ClearNamedHandler(jokerGameId, 1, new SocketManager.MessageHandler(OnJokerGameStart));
-        SocketManager.ClearNamedHandler(jokerGameId, 2, new SocketManager.MessageHandler(OnJokerGameResult));
+        SocketManager.ClearNamedHandler(jokerGameId, 2, new SocketManager.MessageHandler(OnJokerHoldCard));
         SocketManager.ClearNamedHandler(jokerGameId, 7, new SocketManager.MessageHandler(OnJokerRoomListQueried));
         SocketManager.ClearNamedHandler(jokerGameId, 9, new SocketManager.MessageHandler(OnNoOpMessage));
         SocketManager.ClearNamedHandler(jokerGameId, 13, new SocketManager.MessageHandler(HandleJokerGambleSelect));
@@ -281,7 +276,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(jokerGameId, 20, new SocketManager.MessageHandler(OnRoomGameLog));
 
         string lotteryGameId = "40";
-        SocketManager.ClearNamedHandler(lotteryGameId, 1, new SocketManager.MessageHandler(OnLotteryGameStart));
         SocketManager.ClearNamedHandler(lotteryGameId, 12, new SocketManager.MessageHandler(OnLobbyBackNotify));
         SocketManager.ClearNamedHandler(lotteryGameId, 11, new SocketManager.MessageHandler(HandleLotteryCountryList));
     }
@@ -533,14 +527,14 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 GameHistoryEvent QueryGameHistoryEventPust = new GameHistoryEvent()
                 {
-                    strGameItmeList = new List<string>()
+                    msgHistory = new List<string>()
                 };
-                QueryGameHistoryEventPust.strGameItmeList.Clear();
+                QueryGameHistoryEventPust.msgHistory.Clear();
                 // The history strings are copied in server order. hisList has to be present, since
                 // its Length is read without a check.
                 for (int i = 0; i < pushData.body.hisList.Length; i++)
                 {
-                    QueryGameHistoryEventPust.strGameItmeList.Add(pushData.body.hisList[i]);
+                    QueryGameHistoryEventPust.msgHistory.Add(pushData.body.hisList[i]);
                 }
                 GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
                 // This uses the GameHistory event type, not GameNotify. History screens listen on
@@ -623,7 +617,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The bank rule arrives as a whole command, not nested private data, so a single Parse
             // is enough.
             ClientProto.SC_CMD_BANK_RULE _scBankerInfor = packet.Parse<ClientProto.SC_CMD_BANK_RULE>();
-            BankRuleEvent info = new BankRuleEvent { scBankerInfo = _scBankerInfor };
+            BankRuleEvent info = new BankRuleEvent { mInfo = _scBankerInfor };
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
             // Bank rules are raised on the LobbyDetail event type rather than a bank-specific one.
             eventNotify.SendEvent((int)GlobalEventType.EventType_LobbyDetail, info);

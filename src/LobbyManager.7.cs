@@ -8,14 +8,6 @@ using UnityEngine.UI;
 
 public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 {
-    public ClientProto.SC_CMD_ROOM_ENTER_body RoomEnterBody
-    {
-        set
-        {
-            roomEnterBody = value;
-        }
-    }
-
     void HandleMarqueeMessage(JsonEnvelope rdr)
     {
         if (rdr != null)
@@ -156,19 +148,19 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     {
                         Debug.Log("接收到5JOKer消息111111111111111");
 
-                        bka(int.Parse(gameMessage.body.szParamList[3]));
+                        set_SelectedRoomId(int.Parse(gameMessage.body.szParamList[3]));
                         int cardType = 0;
-                        if (RoomStatus() == 11)
+                        if (RoomStatus == 11)
                         {
                             cardType = 35;
                         }
-                        else if (RoomStatus() == 12)
+                        else if (RoomStatus == 12)
                         {
                             cardType = 34;
                         }
                         else
                         {
-                            cardType = RoomStatus();
+                            cardType = RoomStatus;
                         }
                         str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((GameStrings)cardType));
                     }
@@ -280,21 +272,21 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 {
                     if (gameMessage.body.szParamList.Length > 3)
                     {
-                        bka(int.Parse(gameMessage.body.szParamList[3]));
+                        set_SelectedRoomId(int.Parse(gameMessage.body.szParamList[3]));
                         Debug.Log("接收到5JOKer消息22222222222222");
 
                         int cardType = 0;
-                        if (RoomStatus() == 11)
+                        if (RoomStatus == 11)
                         {
                             cardType = 35;
                         }
-                        else if (RoomStatus() == 12)
+                        else if (RoomStatus == 12)
                         {
                             cardType = 34;
                         }
                         else
                         {
-                            cardType = RoomStatus();
+                            cardType = RoomStatus;
                         }
                         str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((GameStrings)cardType));
                     }
@@ -490,7 +482,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
                     StateManager.SwitchState("CStateHome", false);
 
-                    LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_STILL_AT_GAME).Replace("{GAMENAME}", PlayerPrefKeys.GetLocalizedGameName(cachedRoomId)));
+                    LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_STILL_AT_GAME).Replace("{GAMENAME}", PlayerPrefKeys.GetLocalizedGameName(cachedRoomId));
 
                     return;
                 }
@@ -563,12 +555,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 GameHistoryEvent notify;
                 notify = new GameHistoryEvent();
-                notify.nb = new System.Collections.Generic.List<string>();
-                notify.nb.Clear();
+                notify.msgHistory = new System.Collections.Generic.List<string>();
+                notify.msgHistory.Clear();
 
                 for (int i = 0; i < recv.body.hisList.Length; i++)
                 {
-                    notify.nb.Add(recv.body.hisList[i]);
+                    notify.msgHistory.Add(recv.body.hisList[i]);
                 }
 
                 LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, notify);
@@ -669,7 +661,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             if (gameMessage.body.result)
             {
-                PlayerPrefs.SetString(PlayerPrefKeys.wm, pendingPassword);
+                PlayerPrefs.SetString(PlayerPrefKeys.LoginPasswordKey, pendingPassword);
             }
 
         }
@@ -929,15 +921,15 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 LotteryHistoryEvent notify;
                 notify = new LotteryHistoryEvent();
-                notify.nb = new System.Collections.Generic.List<ClientProto.oneMoveListHistory_Lottery>();
-                notify.nb.Clear();
-                notify.pa = recv.countryType;
+                notify.his = new System.Collections.Generic.List<ClientProto.oneMoveListHistory_Lottery>();
+                notify.his.Clear();
+                notify.countryType = recv.countryType;
                 notify.error = recv.error;
-                notify.oz = recv.isBetList;
-                notify.pb = recv.isOK;
+                notify.isBetList = recv.isBetList;
+                notify.isOK = recv.isOK;
                 for (int i = 0; i < recv.betList.Length; i++)
                 {
-                    notify.nb.Add(recv.betList[i]);
+                    notify.his.Add(recv.betList[i]);
                 }
 
                 LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(11, notify);

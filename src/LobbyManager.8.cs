@@ -13,6 +13,14 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 {
     string accountName = string.Empty;
     string ServerAddress = string.Empty;
+    ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody;
+    string cachedRoomId;
+    int lastMessageSeq;
+    int StatusCode;
+    int SelectedRoomId;
+    ClientProto.SC_CMD_QUICKSEAT_INFO_body quickSeatInfo;
+    string pendingPassword;
+    MessageBoxCallback purchaseCallback;
     Dictionary<int, ChadraviVelItem> chadraviVelItems = new Dictionary<int, ChadraviVelItem>();
     Dictionary<int, ChatEmojItem> chatEmojItems = new Dictionary<int, ChatEmojItem>();
 
@@ -333,8 +341,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     void NotifyRoomStandUp(int seatID, SC_CMD_ROOM_STANDUP_body info)
     {
         StandUpEventArgs args = new StandUpEventArgs();
-        args.SeatId = seatID;
-        args.StandUpInfo = info;
+        args.chair = seatID;
+        args.roomEvent = info;
         GlobalEventNotify.GetInstance().SendEvent(GameEventType.StandUp, args);
     }
 
@@ -423,7 +431,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             SC_CMD_DOING_BANK_DEPOSIT info = msg.Parse<SC_CMD_DOING_BANK_DEPOSIT>();
             BankEventData e = new BankEventData();
-            e.DoingDeposit = info;
+            e.m_recvData = info;
             GlobalEventNotify.GetInstance().SendEvent(GameEventType.BankOtherRet, e);
         }
     }
@@ -732,11 +740,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             if (info != null)
             {
                 GameHistoryEvent e = new GameHistoryEvent();
-                e.HistoryList = new List<string>();
+                e.msgHistory = new List<string>();
                 // hisList entries are copied in order; a null hisList or body would throw here.
                 for (int i = 0; i < info.body.hisList.Length; i++)
                 {
-                    e.HistoryList.Add(info.body.hisList[i]);
+                    e.msgHistory.Add(info.body.hisList[i]);
                 }
 
                 GlobalEventNotify.GetInstance().SendEvent(GameEventType.UpdateGameResult, e);

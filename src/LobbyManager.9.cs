@@ -30,7 +30,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SC_CMD_QUERY_TRANS_ALL data = remsg.Parse<SC_CMD_QUERY_TRANS_ALL>();
 			TransAllEvent e = new TransAllEvent
 			{
-				m_Msg = data
+				TransAll = data
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_REFRESH_JETTON, e);
 		}
@@ -159,11 +159,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			if (sC_CMD_QUERY_GAMEHISTORY != null)
 			{
 				GameHistoryEvent eventArgs_TrendLine = new GameHistoryEvent();
-				eventArgs_TrendLine.mTrendList = new List<string>();
-				eventArgs_TrendLine.mTrendList.Clear();
+				eventArgs_TrendLine.msgHistory = new List<string>();
+				eventArgs_TrendLine.msgHistory.Clear();
 				for (int i = 0; i < sC_CMD_QUERY_GAMEHISTORY.body.hisList.Length; i++)
 				{
-					eventArgs_TrendLine.mTrendList.Add(sC_CMD_QUERY_GAMEHISTORY.body.hisList[i]);
+					eventArgs_TrendLine.msgHistory.Add(sC_CMD_QUERY_GAMEHISTORY.body.hisList[i]);
 				}
 				GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_S_HISTORY, eventArgs_TrendLine);
 			}
@@ -331,11 +331,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			if (sC_CMD_QUERY_GAMEHISTORY != null)
 			{
 				GameHistoryEvent eventArgs_TrendLine = new GameHistoryEvent();
-				eventArgs_TrendLine.mTrendList = new List<string>();
-				eventArgs_TrendLine.mTrendList.Clear();
+				eventArgs_TrendLine.msgHistory = new List<string>();
+				eventArgs_TrendLine.msgHistory.Clear();
 				for (int i = 0; i < sC_CMD_QUERY_GAMEHISTORY.body.hisList.Length; i++)
 				{
-					eventArgs_TrendLine.mTrendList.Add(sC_CMD_QUERY_GAMEHISTORY.body.hisList[i]);
+					eventArgs_TrendLine.msgHistory.Add(sC_CMD_QUERY_GAMEHISTORY.body.hisList[i]);
 				}
 				GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_S_HISTORY, eventArgs_TrendLine);
 			}
@@ -433,15 +433,15 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				}
 				else if (UIGame5Root.GetInstance() != null)
 				{
-					UIGame5Root.GetInstance().UpdateReceiveChat(sC_CMD_CHAT);
+					UIGame5Root.GetInstance().ShowChatMessage(sC_CMD_CHAT);
 				}
 				else if (UIGame14Root.GetInstance() != null)
 				{
 					UIGame14Root.GetInstance().UpdateReceiveChat(sC_CMD_CHAT);
 				}
-				else if (RootForPointGame.Instance != null)
+				else if (RootForPointGame.Instance() != null)
 				{
-					RootForPointGame.Instance.UpdateReceiveChat(sC_CMD_CHAT);
+					RootForPointGame.Instance().UpdateReceiveChat(sC_CMD_CHAT);
 				}
 			}
 		}
@@ -464,15 +464,15 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				}
 				else if (UIGame5Root.GetInstance() != null)
 				{
-					UIGame5Root.GetInstance().UpdateReceiveChat(sC_CMD_CHAT);
+					UIGame5Root.GetInstance().ShowChatMessage(sC_CMD_CHAT);
 				}
 				else if (UIGame14Root.GetInstance() != null)
 				{
 					UIGame14Root.GetInstance().UpdateReceiveChat(sC_CMD_CHAT);
 				}
-				else if (RootForPointGame.Instance != null)
+				else if (RootForPointGame.Instance() != null)
 				{
-					RootForPointGame.Instance.UpdateReceiveChat(sC_CMD_CHAT);
+					RootForPointGame.Instance().UpdateReceiveChat(sC_CMD_CHAT);
 				}
 			}
 		}
@@ -530,7 +530,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			LotteryProto.SC_SUBS_QUERY_COUNTRYLIST sC_SUBS_QUERY_COUNTRYLIST = JsonUtility.FromJson<LotteryProto.SC_SUBS_QUERY_COUNTRYLIST>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			GameCommand e = new GameCommand
 			{
-				nMessageType = 11,
+				eventtype = 11,
 				mList = sC_SUBS_QUERY_COUNTRYLIST
 			};
 			GlobalEventNotify.GetInstance().SendEvent(GlobalEventName.EVENT_T_GAME_MSG, e);

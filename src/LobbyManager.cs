@@ -353,7 +353,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_QUERY_TRANS_ALL resp = message.Parse<ClientProto.SC_CMD_QUERY_TRANS_ALL>();
             TransAllEvent v1 = new TransAllEvent
             {
-                cmd_query_trans = resp
+                TransAll = resp
             };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(23, v1);

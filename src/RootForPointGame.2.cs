@@ -212,7 +212,7 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     if ((double) UnityEngine.Time.time > (double) this.mNextQueryJeackPotTime && !((UnityEngine.Object) ((UnityEngine.Component) this).gameObject).name.ToLower().EndsWith("v"))
     {
       this.mNextQueryJeackPotTime = UnityEngine.Time.time + 10f;
-      LMMonoSingleton<LobbyManager>.GetInstance().bpm();
+      LMMonoSingleton<LobbyManager>.GetInstance().RequestJackpot();
     }
     if ((double) this.mCheckCardEndTime <= 0.0)
       return;

@@ -349,10 +349,10 @@ public partial class RootForPointGame : MonoBehaviour {
         StandUpEventArgs rProtoInfo = (StandUpEventArgs)data;
         // ndh returns true for events whose logicSeq should be ignored. In that case no seat or
         // room state changes.
-        if (ndh(rProtoInfo.mw.logicSeq) == true)
+        if (ndh(rProtoInfo.roomEvent.logicSeq) == true)
             return;
 
-        int gChair = rProtoInfo.mv;
+        int gChair = rProtoInfo.chair;
         nem(mGamePlayerList[gChair].mxk());
         // The seat's chips are read before the seat is reset, so SeatJoin below can still show
         // that amount.
@@ -403,11 +403,11 @@ public partial class RootForPointGame : MonoBehaviour {
 
 
         //提示信息
-        if (rProtoInfo.mw.reason != null && rProtoInfo.mw.reason.Length > 0
-            && rProtoInfo.mw.chair == mMyChairID
-            && int.Parse(rProtoInfo.mw.reason) > 0)//登陆超时
+        if (rProtoInfo.roomEvent.reason != null && rProtoInfo.roomEvent.reason.Length > 0
+            && rProtoInfo.roomEvent.chair == mMyChairID
+            && int.Parse(rProtoInfo.roomEvent.reason) > 0)//登陆超时
         {
-            GameManager.ShowErrorTips(rProtoInfo.mw.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+            GameManager.ShowErrorTips(rProtoInfo.roomEvent.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
         }
     }
 
@@ -754,10 +754,10 @@ public partial class RootForPointGame : MonoBehaviour {
             Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
             int mMyChairID = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
             StandUpEventArgs rProtoInfo = (StandUpEventArgs)data;
-            if (ndh(rProtoInfo.mw.logicSeq) == true)
+            if (ndh(rProtoInfo.roomEvent.logicSeq) == true)
                 return;
 
-            int gChair = rProtoInfo.mv;
+            int gChair = rProtoInfo.chair;
             nem(mGamePlayerList[gChair].mxk());
             long mChairJetton = mGamePlayerList[gChair].mwm();
 
@@ -804,11 +804,11 @@ public partial class RootForPointGame : MonoBehaviour {
 
 
             //提示信息
-            if (rProtoInfo.mw.reason != null && rProtoInfo.mw.reason.Length > 0
-                && rProtoInfo.mw.chair == mMyChairID
-                && int.Parse(rProtoInfo.mw.reason) > 0)//登陆超时
+            if (rProtoInfo.roomEvent.reason != null && rProtoInfo.roomEvent.reason.Length > 0
+                && rProtoInfo.roomEvent.chair == mMyChairID
+                && int.Parse(rProtoInfo.roomEvent.reason) > 0)//登陆超时
             {
-                GameManager.ShowErrorTips(rProtoInfo.mw.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+                GameManager.ShowErrorTips(rProtoInfo.roomEvent.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
             }
         }
     }

@@ -212,7 +212,7 @@ public partial class RootForPointGame : MonoBehaviour
         if (Time.time > mNextQueryJeackPotTime && !gameObject.name.ToLower().EndsWith("v"))
         {
             mNextQueryJeackPotTime = Time.time + 10f;
-            LobbyManager.GetInstance().QueryJackpot();
+            LobbyManager.GetInstance().RequestJackpot();
         }
         if (mCheckCardEndTime > 0f)
         {
@@ -305,7 +305,7 @@ public partial class RootForPointGame : MonoBehaviour
     void OnJackpotPush(int args, object data)
     {
         JackpotEvent ntf = (JackpotEvent)data;
-        SC_CMD_JACKPOT_PUSH reporter = ntf.pn;
+        SC_CMD_JACKPOT_PUSH reporter = ntf.mRefershType;
         SetJumpTarget(reporter.body.coin);
         mCurJumpValue = reporter.body.coin;
     }

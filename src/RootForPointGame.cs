@@ -567,7 +567,7 @@ public partial class RootForPointGame : MonoBehaviour
     private void OnJackpotPush2(int jumpMsgId, object content)
     {
         JackpotEvent _event = content as JackpotEvent;
-        ClientProto.SC_CMD_JACKPOT_PUSH push = _event.pn;
+        ClientProto.SC_CMD_JACKPOT_PUSH push = _event.mRefershType;
         long jumpValue = push.body.coin;
         SetJumpTarget(push.body.coin);
         mCurJumpValue = push.body.coin;

@@ -49,10 +49,10 @@ public class UIBroadcast : MonoBehaviour
         {
             if (UIGame30Root.GetInstance() != null)
             {
-                UIGame30Root.GetInstance().UpdateJDTGValue(LMMonoSingleton<LobbyManager>.GetInstance().RoomStatus());
+                UIGame30Root.GetInstance().UpdateJDTGValue(LMMonoSingleton<LobbyManager>.GetInstance().RoomStatus);
             }
             // Reset after every game 30 broadcast, even when the root instance is null.
-            LMMonoSingleton<LobbyManager>.GetInstance().SetJDTGValue(0);
+            LMMonoSingleton<LobbyManager>.GetInstance().set_SelectedRoomId(0);
         }
     }
 
@@ -239,9 +239,9 @@ public class UIBroadcast : MonoBehaviour
         {
             if (UIGame30Root.GetInstance() != null)
             {
-                UIGame30Root.GetInstance().UpdateJDTGValue(LMMonoSingleton<LobbyManager>.GetInstance().RoomStatus());
+                UIGame30Root.GetInstance().UpdateJDTGValue(LMMonoSingleton<LobbyManager>.GetInstance().RoomStatus);
             }
-            LMMonoSingleton<LobbyManager>.GetInstance().SetJDTGValue(0);
+            LMMonoSingleton<LobbyManager>.GetInstance().set_SelectedRoomId(0);
         }
     }
 }

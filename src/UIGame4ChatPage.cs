@@ -103,7 +103,7 @@ public class UIGame4ChatPage : MonoBehaviour
             }    
         }
 
-        List<ChadraviVelItem> showShortMsgList = LobbyManager.GetInstance().GedraviVelList("4");
+        List<ChadraviVelItem> showShortMsgList = LobbyManager.GetInstance().GetItemsByGameId("4");
         for (int index = 0; index < showShortMsgList.Count; index += 1)
         {
             GameObject itemObj = GameObject.Instantiate(mShorMsgPrefabObj);

@@ -750,7 +750,7 @@ public partial class UIGame5Root : MonoBehaviour
     private void HandleJackpotPush(int eventId, object param)
     {
         JackpotEvent Package = (JackpotEvent)param;
-        SC_CMD_JACKPOT_PUSH _spinRes = Package.pn;
+        SC_CMD_JACKPOT_PUSH _spinRes = Package.mRefershType;
         ChangeJackpotValue(_spinRes.body.coin);
         // The jump start is set to the pushed coin value, so the next StartJumpTo rolls from it.
         mCurJumpValue = _spinRes.body.coin;

@@ -340,25 +340,25 @@ public partial class UIGame5Root : MonoBehaviour
     {
         RoomSitdownEvent uI_SIT_DOWN_EVENT = (RoomSitdownEvent)argv;
         int iSelfSeverChairPos = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
-        string sitterName = uI_SIT_DOWN_EVENT.mx.member.name;
+        string sitterName = uI_SIT_DOWN_EVENT.memberInfo.member.name;
         // Our own sit-down only refreshes the chip display; seating work below is for other
         // players.
-        if (uI_SIT_DOWN_EVENT.mv == iSelfSeverChairPos)
+        if (uI_SIT_DOWN_EVENT.chairId == iSelfSeverChairPos)
         {
             updateJetton(sitterName);
             return;
         }
 
-        int idx = uI_SIT_DOWN_EVENT.mx.logicSeq;
+        int idx = uI_SIT_DOWN_EVENT.memberInfo.logicSeq;
         // Events whose logic sequence fails the check are dropped before any seat change.
         if (CheckLogicSeqAndRevert(idx))
         {
             return;
         }
         UnityEngine.Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" +
-                              uI_SIT_DOWN_EVENT.mx.member.jetton);
+                              uI_SIT_DOWN_EVENT.memberInfo.member.jetton);
         updateJetton(sitterName);
-        int position = uI_SIT_DOWN_EVENT.mv;
+        int position = uI_SIT_DOWN_EVENT.chairId;
         // A negative seat means the sit-down failed; a message box is shown and nothing is seated.
         if (position < 0)
         {
@@ -380,7 +380,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance()
             .GetSoundName(SoundIds2.DOMINO_PLAYER_SIT));
-        ClientProto.RoomMember newJoinMember = uI_SIT_DOWN_EVENT.mx.member;
+        ClientProto.RoomMember newJoinMember = uI_SIT_DOWN_EVENT.memberInfo.member;
         ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBodyData = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         ClientProto.RoomMember[] oldMemberList = roomEnterBodyData.memberlist;
 
@@ -471,7 +471,7 @@ public partial class UIGame5Root : MonoBehaviour
     void HandleJackpotPush2(int command, object data)
     {
         JackpotEvent msg = (JackpotEvent) data;
-        ClientProto.SC_CMD_JACKPOT_PUSH p = msg.pn;
+        ClientProto.SC_CMD_JACKPOT_PUSH p = msg.mRefershType;
         
         // The jackpot value is both shown and kept in mCurJumpValue for later jackpot display
         // updates.

@@ -505,11 +505,11 @@ public partial class UIGame5Root : MonoBehaviour {
 		int myChair = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
         StandUpEventArgs standUpEvent = (StandUpEventArgs)data;
         // Events carrying the current logic sequence are ignored.
-        if (IsCurrentLogicSeq(standUpEvent.mw.logicSeq))
+        if (IsCurrentLogicSeq(standUpEvent.roomEvent.logicSeq))
         {
             return;
         }
-		int seat = standUpEvent.mv;
+		int seat = standUpEvent.chair;
 		AddPlayerLeaveHistory(mGamePlayerList[seat].GetPlayerName());
 		// The turn total is read before the mode change, so OnPlayerLost receives the chips from
 		// before the player stood up.
@@ -547,8 +547,8 @@ public partial class UIGame5Root : MonoBehaviour {
 		RefreshChatAndJackpotButtons();
 		// The reason text is parsed as an integer, and a non-numeric reason throws. The tip
 		// appears only for the local chair with a positive reason.
-		if (standUpEvent.mw.reason != null && standUpEvent.mw.reason.Length > 0 && standUpEvent.mw.chair == myChair && int.Parse(standUpEvent.mw.reason) > 0) {
-			GameManager.ShowErrorTips(standUpEvent.mw.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
+		if (standUpEvent.roomEvent.reason != null && standUpEvent.roomEvent.reason.Length > 0 && standUpEvent.roomEvent.chair == myChair && int.Parse(standUpEvent.roomEvent.reason) > 0) {
+			GameManager.ShowErrorTips(standUpEvent.roomEvent.reason, GameManager.MessageBoxKind.enType_Tip, string.Empty);
 		}
     }
 

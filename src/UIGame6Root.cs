@@ -331,7 +331,7 @@ public class UIGame6Root : MonoBehaviour
             mCashierButton.gameObject.SetActive(false);
         }
         InitRoomInfoFromServerData();
-        LMMonoSingleton<LobbyManager>.GetInstance().MarqueeQueue.Clear();
+        LMMonoSingleton<LobbyManager>.GetInstance().MarqueeQueue().Clear();
         // With a coin-to-cash rate of 100, {CASH} becomes "100", while {CHIPS} always becomes "1".
         ShowTipsPage(LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_INFO_SCALE).Replace(INFO_CASH, GetCoinToCash().ToString()).Replace(INFO_CHIPS, "1"));
         // Set to SPROT only so the toggle below flips it. The table therefore always opens in CARD

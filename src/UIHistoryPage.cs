@@ -262,11 +262,11 @@ public class UIHistoryPage : MonoBehaviour
         // Reverses the server list so item 0 holds its last entry.
         GameHistoryEvent notifyHistoryData = (GameHistoryEvent)param;
         mHistoryList.Clear();
-        if (notifyHistoryData.hisList != null)
+        if (notifyHistoryData.msgHistory != null)
         {
-            for (int i = notifyHistoryData.hisList.Count - 1; i >= 0; i--)
+            for (int i = notifyHistoryData.msgHistory.Count - 1; i >= 0; i--)
             {
-                mHistoryList.Add(notifyHistoryData.hisList[i]);
+                mHistoryList.Add(notifyHistoryData.msgHistory[i]);
             }
         }
         // On an empty reply the panels stay hidden and old item rows keep their previous state.

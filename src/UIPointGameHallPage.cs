@@ -296,7 +296,7 @@ public class UIPointGameHallPage : MonoBehaviour
         mGameID = gameid;
         HandleTapChangeEvent(gameid, -10);
 
-        if (LMMonoSingleton<LobbyManager>.GetInstance().GetGameRoomList() == null)
+        if (LMMonoSingleton<LobbyManager>.GetInstance().QuickSeatInfo == null)
         {
             LMMonoSingleton<LobbyManager>.GetInstance().SendQuickSeat(gameid);
         }
@@ -305,7 +305,7 @@ public class UIPointGameHallPage : MonoBehaviour
     void HandleClickCountEvent(int col, object param)
     {
         RoomPlayerCountEvent evt = (RoomPlayerCountEvent)param;
-        ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT obj = evt.packet;
+        ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT obj = evt.SC_CMD_QUERY_ROOM_PLAYER_COUNT;
 
         // The jackpot is capped at 999,999,999 so the formatted text keeps its width.
         long longJackpotValue = obj.body.jackpotCoin;

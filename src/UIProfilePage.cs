@@ -137,7 +137,7 @@ public class UIProfilePage : MonoBehaviour
                 {
                     if (mConfirmPasswordInputField.text.Equals(mNewPasswordInputField.text))
                     {
-                        LobbyManager.GetInstance().RequestModifyPassword(mOldPasswordInputField.text, mNewPasswordInputField.text);
+                        LobbyManager.GetInstance().RequestChangePassword(mOldPasswordInputField.text, mNewPasswordInputField.text);
                         return;
                     }
                     else

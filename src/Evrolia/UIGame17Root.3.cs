@@ -141,7 +141,7 @@ namespace Evrolia
             if (StateManager.GetLastStateName() == "CStateGame")
             {
                 StateManager.SwitchState("CStateHome", false);
-                LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(GameManager.GetServerLocTextByContent(_sKnickReason));
+                LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = GameManager.GetServerLocTextByContent(_sKnickReason);
             }
         }
 

@@ -1018,7 +1018,7 @@ namespace Game12
                 if (StateManager.GetLastStateName() == "CStateGame")
                 {
                     StateManager.SwitchState("CStateHome", false);
-                    LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(string.Empty);
+                    LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = string.Empty;
 
                     if (!string.IsNullOrEmpty(louhu.reason) && louhu.reason != "0")
                     {
@@ -1027,15 +1027,15 @@ namespace Game12
                         int value = 0;
                         if (int.TryParse(louhu.reason, out value))
                         {
-                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)value));
+                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)value);
                         }
                         else
                         {
-                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(louhu.reason);
+                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = louhu.reason;
                         }
                     }
 
-                    UnityEngine.Debug.LogError("backReason444:" + LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage() + ":");
+                    UnityEngine.Debug.LogError("backReason444:" + LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage + ":");
                 }
             }
             else

@@ -1216,19 +1216,19 @@ namespace Game13 {
                 // an empty one adds no message.
                 if (StateManager.GetLastStateName() == "CStateGame") {
                     StateManager.SwitchState("CStateHome", false);
-                    LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(string.Empty);
+                    LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = string.Empty;
                     if (!string.IsNullOrEmpty(msg.reason) && msg.reason != "0") {
                         int backCode = 0;
                         // A numeric reason is taken as a localization key. Any other text is shown
                         // as sent.
                         if (int.TryParse(msg.reason, out backCode)) {
-                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)backCode));
+                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)backCode);
                         }
                         else {
-                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(msg.reason);
+                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = msg.reason;
                         }
                     }
-                    UnityEngine.Debug.LogError("backReason444:" + LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage() + ":");
+                    UnityEngine.Debug.LogError("backReason444:" + LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage + ":");
                 }
             }
             else {

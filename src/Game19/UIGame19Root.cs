@@ -786,7 +786,7 @@ namespace Game19
             if (StateManager.GetLastStateName() == "CStateGame")
             {
                 StateManager.SwitchState("CStateHome", false);
-                LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage(GameManager.GetServerLocTextByContent(_sKnickReason));
+                LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = GameManager.GetServerLocTextByContent(_sKnickReason);
             }
         }
 

@@ -271,13 +271,13 @@ namespace Game5
             print("history page get from server time : " + Time.realtimeSinceStartup);
             GameHistoryEvent gameHistory = (GameHistoryEvent)msg;
             this.mHistoryList.Clear();
-            if (gameHistory.nb != null)
+            if (gameHistory.msgHistory != null)
             {
                 // Reversed, so the server's last entry fills the first item slot. Slots beyond the
                 // history count are hidden.
-                for (int i = gameHistory.nb.Count - 1; i >= 0; i--)
+                for (int i = gameHistory.msgHistory.Count - 1; i >= 0; i--)
                 {
-                    this.mHistoryList.Add(gameHistory.nb[i]);
+                    this.mHistoryList.Add(gameHistory.msgHistory[i]);
                 }
             }
             // An empty or missing list leaves both roots hidden and the item slots unchanged.

@@ -266,7 +266,7 @@ namespace PointGame
                     }
                 }
             }
-            List<ChadraviVelItem> list2 = LMMonoSingleton<LobbyManager>.GetInstance().bkg("4");
+            List<ChadraviVelItem> list2 = LMMonoSingleton<LobbyManager>.GetInstance().GetItemsByGameId("4");
             for (int j = 0; j < list2.Count; j++)
             {
                 GameObject gameObject2 = Instantiate<GameObject>(this.mShorMsgPrefabObj);

@@ -86,13 +86,13 @@ namespace PointGame
             // throws here.
             GameHistoryEvent historyEvent = (GameHistoryEvent) obj;
             mHistoryList.Clear();
-            if (historyEvent.games != null)
+            if (historyEvent.msgHistory != null)
             {
                 // Copied in reverse, so the server's last entry becomes item 0 and is the one
                 // selected first.
-                for (int i = historyEvent.games.Count - 1; i >= 0; i--)
+                for (int i = historyEvent.msgHistory.Count - 1; i >= 0; i--)
                 {
-                    mHistoryList.Add(historyEvent.games[i]);
+                    mHistoryList.Add(historyEvent.msgHistory[i]);
                 }
             }
             if (mHistoryList.Count > 0)

@@ -1,0 +1,9 @@
+/// <summary>
+/// Roulette message states as LobbyManager.6 tags its RouletteEvents; each value is the sub-id the
+/// same message has under game "7".
+/// </summary>
+public enum BasicNewRoulette_PushState
+{
+    CS_GAME_DEALING = 10,
+    CS_QUERY_ROW_HISTORY = 14,
+}

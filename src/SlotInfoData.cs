@@ -1,0 +1,7 @@
+/// <summary>
+/// The slot games' lobby info (channel 35): the server's soltList.
+/// </summary>
+public class SlotInfoData
+{
+    public string[] SlotList;
+}
