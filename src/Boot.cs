@@ -45,9 +45,23 @@ public class Boot : LMMonoSingleton<Boot>
         StateManager.RegisterState(LobbyLoadState.HomeStateName, new LobbyLoadState());
         StateManager.RegisterState(CStateGame.StateName, new CStateGame());
         SocketManager.Init();
+        SocketManager.RemoveConnectStateListener(OnConnectState);
+        SocketManager.AddConnectStateHandler(OnConnectState);
         LMMonoSingleton<LoginManager>.GetInstance().Init();
         LMMonoSingleton<LobbyManager>.GetInstance().Init();
         StateManager.SwitchState(CStateLaunch.StateName, false);
+    }
+
+    /// <summary>
+    /// The socket counts as connected once a connect listener hears it; on the login screen the net
+    /// tips page that waits for the connection is closed then.
+    /// </summary>
+    private void OnConnectState(bool connected)
+    {
+        if (StateManager.GetLastStateName() == CStateLogin.StateName)
+        {
+            PageManager.ClosePopupByKey(PageManager.NetTipsPagePrefab);
+        }
     }
 
     /// <summary>

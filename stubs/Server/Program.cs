@@ -23,7 +23,7 @@ namespace StandInServer
     public sealed class ScriptServer : IDisposable
     {
         const int HeartbeatCmd = 50;
-        readonly JObject script;
+        JObject script;
         readonly TcpListener listener;
         readonly CancellationTokenSource stop = new CancellationTokenSource();
         readonly List<WebSocket> clients = new List<WebSocket>();
@@ -37,6 +37,9 @@ namespace StandInServer
             script = JObject.Parse(scriptJson);
             listener = new TcpListener(IPAddress.Loopback, port);
         }
+
+        /// <summary>Replies from another script from now on.</summary>
+        public void Load(string scriptJson) => script = JObject.Parse(scriptJson);
 
         public void Start()
         {

@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using StandInServer;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The stand-in server on one loopback port for the whole run (SocketManager keeps the first address it
+    /// was given), and the program started the way the host starts it, with the config pointed at that port.
+    /// </summary>
+    public sealed class ServerFixture : IDisposable
+    {
+        public readonly ScriptServer Server = new ScriptServer("{}");
+        public readonly string Resources;
+
+        public ServerFixture()
+        {
+            Server.Start();
+            Resources = Path.Combine(Path.GetTempPath(), "game-tests-res-" + Guid.NewGuid().ToString("N"));
+            foreach (var file in Directory.GetFiles(EngineLoop.ResourcesFolder, "*", SearchOption.AllDirectories))
+            {
+                var target = Path.Combine(Resources, Path.GetRelativePath(EngineLoop.ResourcesFolder, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            var config = File.ReadAllText(Path.Combine(Resources, "GameConfig.json"));
+            File.WriteAllText(Path.Combine(Resources, "GameConfig.json"), config.Replace("9000", Server.Port.ToString()));
+        }
+
+        public void Dispose() => Server.Dispose();
+    }
+
+    [CollectionDefinition("server")]
+    public class ServerCollection : ICollectionFixture<ServerFixture> { }
+
+    [Collection("server")]
+    public abstract class ProgramTest : EngineTest
+    {
+        protected readonly ScriptServer Server;
+
+        protected ProgramTest(ServerFixture fixture)
+        {
+            Server = fixture.Server;
+            EngineLoop.ResourcesFolder = fixture.Resources;
+            lock (Server.Received) Server.Received.Clear();
+            foreach (var scene in new[] { "Logo", "Login", "Lobby" })
+            {
+                EngineLoop.AddScene(scene, "Camera", typeof(Camera));
+                EngineLoop.AddScene(scene, "DyUIRoot", typeof(Canvas));
+            }
+            EngineLoop.AddScene("Login", "UILogin", typeof(UILogin));
+            EngineLoop.AddScene("Login", "UILoginPage", typeof(UILoginPage));
+            EngineLoop.Prefabs[PageManager.NetTipsPagePrefab] = new Type[0];
+            EngineLoop.Prefabs[PageManager.WaitTipsPagePrefab] = new Type[0];
+            foreach (var path in new[] { "Prefabs/UI/MessageBoxPage", "Prefabs/Special/MessageBoxPageVertical" })
+                EngineLoop.Prefabs[path] = new[] { typeof(UIMessageBoxPage) };
+            foreach (var path in new[] { "Prefabs/UI/TipsPage", "Prefabs/Special/TipsPageVertical" })
+                EngineLoop.Prefabs[path] = new[] { typeof(UITipsPage) };
+        }
+
+        /// <summary>The program starts as the host starts it.</summary>
+        protected static void Start() => new GameObject("Boot").AddComponent<Boot>();
+
+        /// <summary>Steps frames of 0.05 s (waiting a little for the network each time) until the condition holds.</summary>
+        protected static bool RunUntil(Func<bool> condition, int frames = 400)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                if (condition()) return true;
+                EngineLoop.Step(0.05f);
+                Thread.Sleep(5);
+            }
+            return condition();
+        }
+
+        protected string[] Sent(string cmd)
+        {
+            lock (Server.Received) return Server.Received.Where(m => m.Contains("\"cmd\":" + cmd + ",") || m.Contains("\"cmd\":" + cmd + "}")).ToArray();
+        }
+
+        protected static T Top<T>() where T : Component
+        {
+            var top = PageManager.GetTopPageObject();
+            return top == null ? null : top.GetComponent<T>();
+        }
+    }
+}
