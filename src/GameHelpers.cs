@@ -327,7 +327,7 @@ internal static class GameHelpers
 		// Stores 1 for true and 0 for false under the same key that IsSoundEnabled and
 		// HasNoSoundSetting read.
 		int value = (onoff ? 1 : 0);
-		PlayerPrefs.SetInt(PlayerPrefKeys.wk, value);
+		PlayerPrefs.SetInt(PlayerPrefKeys.SettingMusicKey, value);
 		// Called after the write so the sound manager sees the new stored value.
 		LMMonoSingleton<SoundManager>.GetInstance().RefreshMusicSetting();
 	}
@@ -335,13 +335,13 @@ internal static class GameHelpers
 	internal static void SaveSoundPreference(bool onoff)
 	{
 		int value = (onoff ? 1 : 0);
-		PlayerPrefs.SetInt(PlayerPrefKeys.wk, value);
+		PlayerPrefs.SetInt(PlayerPrefKeys.SettingMusicKey, value);
 		LMMonoSingleton<SoundManager>.GetInstance().RefreshMusicSetting();
 	}
 
 	internal static bool IsSoundEnabled()
 	{
-		int @int = PlayerPrefs.GetInt(PlayerPrefKeys.wk, 0);
+		int @int = PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey, 0);
 		// True when the stored value is 0 or the key is missing, so a saved "on" (1) reads as
 		// false here. SaveSoundSetting(false) therefore makes this return true.
 		return @int <= 0;
@@ -349,7 +349,7 @@ internal static class GameHelpers
 
 	internal static bool HasNoSoundSetting()
 	{
-		int @int = PlayerPrefs.GetInt(PlayerPrefKeys.wk, 0);
+		int @int = PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey, 0);
 		return @int <= 0;
 	}
 

@@ -17,6 +17,7 @@ public class LastAmountManager : MonoBehaviour {
 
 
     int target = 12345;
+    int mEndDigit; // the first digit that rolls reports the end
     bool isH = true;
 
     void Update()
@@ -24,13 +25,13 @@ public class LastAmountManager : MonoBehaviour {
     }
     private void OnEnable()
     {
-        // Only the first digit's end event is observed as the end of the roll.
-        localBouns[0].AttachEndHandler(FinishJackPot);
+        // Only the first rolling digit's end event is observed as the end of the roll.
+        localBouns[mEndDigit].AttachEndHandler(FinishJackPot);
     }
 
     private void OnDisable()
     {
-        localBouns[0].UnsubscribeEnd(FinishJackPot);
+        localBouns[mEndDigit].UnsubscribeEnd(FinishJackPot);
     }
 
     void Start()
@@ -74,6 +75,10 @@ public class LastAmountManager : MonoBehaviour {
         }
         char[] targetChar = target.ToString().PadLeft(numcun, '0').ToCharArray();
         char[] lastChar = last.ToString().PadLeft(numcun, '0').ToCharArray();
+        // The end handler moves to the first digit that rolls; an unchanged digit never ends.
+        localBouns[mEndDigit].UnsubscribeEnd(FinishJackPot);
+        for (mEndDigit = 0; mEndDigit < numcun - 1 && lastChar[mEndDigit] == targetChar[mEndDigit]; mEndDigit++) { }
+        localBouns[mEndDigit].AttachEndHandler(FinishJackPot);
         // Hides every slot first so slots beyond numcun stay hidden after a shorter layout.
         for (int i = 0; i < localBouns.Length; i++)
         {

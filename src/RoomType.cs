@@ -1,12 +1,13 @@
 /// <summary>
-/// A room's stake level, cast from the server's roomtype number and sent back as it. The numbers
-/// start at 1: the point-game hall's tabs ask for tab index + 2 (Small first), 2 by default.
+/// Stake class of a room, as the server numbers it. The hall's five tabs (smallest to VIP) ask
+/// for room type tab index + 2 and highlight tab roomType - 2 of a reply, so the classes are 2 to
+/// 6; the number is sent as is in room list and player count requests.
 /// </summary>
 public enum RoomType
 {
-    enRoomType_Smallest = 1,
-    enRoomType_Small,
-    enRoomType_Medium,
-    enRoomType_Large,
-    enRoomType_VIP,
+    enRoomType_Smallest = 2,
+    enRoomType_Small = 3,
+    enRoomType_Medium = 4,
+    enRoomType_Large = 5,
+    enRoomType_VIP = 6,
 }

@@ -44,7 +44,7 @@ public partial class RootForPointGame : MonoBehaviour {
             UITakeCoinPage comp = uiRoot.GetComponent<UITakeCoinPage>();
             if (comp != null)
             {
-                comp.cch(mGameMoney, gInfo.minGold, gInfo.maxGold, mRoomInfo.gameid, mRoomID, 2, -1, false, playerh);
+                comp.ShowTakeCoinInfo(mGameMoney, gInfo.minGold, gInfo.maxGold, mRoomInfo.gameid, mRoomID, 2, -1, false, playerh);
             }
         }
     }

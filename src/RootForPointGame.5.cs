@@ -817,7 +817,7 @@ public partial class RootForPointGame : MonoBehaviour
             UITakeCoinPage mgPage = tcPage.GetComponent<UITakeCoinPage>();
             if (mgPage != null)
             {
-                mgPage.SetValue(remainCoin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, roomIn.gameid, mRoomID, 2, -1, false, allPackCoin);
+                mgPage.ShowTakeCoinInfo(remainCoin, fixRoomTexasInfo.minGold, fixRoomTexasInfo.maxGold, roomIn.gameid, mRoomID, 2, -1, false, allPackCoin);
             }
         }
     }

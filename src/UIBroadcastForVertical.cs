@@ -123,9 +123,9 @@ public class UIBroadcastForVertical : MonoBehaviour
             });
             if (array.Length > 1)
             {
-                if (Evrolia.UIGame17Root.hwn() != null)
+                if (Evrolia.UIGame17Root.Instance() != null)
                 {
-                    Evrolia.UIGame17Root.hwn().PlayGambleWinSound2(array[0]);
+                    Evrolia.UIGame17Root.Instance().PlayGambleWinSound2(array[0]);
                 }
                 // With a '`' separator, the part before it goes to game 17's win sound and the
                 // part after it is shown.

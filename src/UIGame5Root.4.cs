@@ -280,7 +280,7 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 // The dialog receives the user's whole coin balance, the room's min and max
                 // buy-in, and the chips already on the table for this seat.
-                uiTakeCoinPage.SelectTakeCoin(moneySum, fix.minGold, fix.maxGold, roomModel.gameid, mRoomID, 2, -1, false, oldMoney);
+                uiTakeCoinPage.ShowTakeCoinInfo(moneySum, fix.minGold, fix.maxGold, roomModel.gameid, mRoomID, 2, -1, false, oldMoney);
             }
         }
     }

@@ -119,7 +119,7 @@ public class UIMailPageForVertical : MonoBehaviour
             UISendMailPage data = obj.GetComponent<UISendMailPage>();
             if (data != null)
             {
-                data.SetReceiver(string.Empty);
+                data.SetCurrRecipient(string.Empty);
             }
         }
     }

@@ -109,13 +109,13 @@ public class UIPointGameHallPage : MonoBehaviour
         LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(EVENT_ROOM_PLAYER_COUNT, HandleClickCountEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(EVENT_ROOM_PLAYER_COUNT, HandleClickCountEvent);
 
-        // The cashier appears only in try-play mode or for proxy accounts.
-        if (LMMonoSingleton<LoginManager>.GetInstance().IsInTryPlayMode())
+        // The cashier shows when the login allows it, as on the game tables' cashier buttons.
+        if (LMMonoSingleton<LoginManager>.GetInstance().CanShowCashier())
             mCashierButton.gameObject.SetActive(true);
         else
             mCashierButton.gameObject.SetActive(false);
 
-        if (LMMonoSingleton<LoginManager>.GetInstance().IsProxy())
+        if (LMMonoSingleton<LoginManager>.GetInstance().HasCashier())
             mCashierButton.gameObject.SetActive(true);
 
 

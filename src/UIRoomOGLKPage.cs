@@ -72,7 +72,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
     private int CurTable24AllPlayerCount = 0;
 
     /// <summary>
-    /// Unhooks all button listeners and the room-list event, matching what Start registers.
+    /// Unhooks all button listeners and the room-list event, matching what OnEnable registers.
     /// </summary>
     private void OnDisable()
     {
@@ -94,7 +94,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
         }
     }
     
-    void Start()
+    void OnEnable()
     {
         mOklgTableRoot.SetActive(false);
         mOklgTableRootV.SetActive(false);

@@ -146,7 +146,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 		mBkgBtnV.onClick.RemoveAllListeners();
 	}
 
-	private void Start()
+	private void OnEnable()
 	{
 		mOklgTableRoot.SetActive(false);
 		mOklgTableRootV.SetActive(false);
@@ -163,7 +163,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 		mTable4BtnV.onClick.AddListener(OnTable4VClick);
 		mTableBtn.onClick.AddListener(OnTableButtonClick);
 		mTableBtnV.onClick.AddListener(OnTableButtonClick);
-		// Unregistering first keeps a second Start or a re-enable from adding HandleRoomListMsg
+		// Unregistering first keeps a re-enable from adding HandleRoomListMsg
 		// twice.
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(32, HandleRoomListMsg);
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(32, HandleRoomListMsg);

@@ -158,7 +158,7 @@ public class UISettingGame40Page : MonoBehaviour {
         UGUILocText[] textArrys = UnityEngine.Object.FindObjectsOfType<UGUILocText>();
         foreach (var item in textArrys)
         {
-            item.RefreshKey();
+            item.UpdateText();
         }
     }
     public void FillLanguageDropdown()

@@ -31,7 +31,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
 	{
 		for (int i = 0; i < this.mNumberButton.Length; i++)
 		{
-			EventTriggerListener.sx(this.mNumberButton[i].gameObject).onClick += new EventTriggerListener.PointerClickHandler(this.OnNumberClick);
+			EventTriggerListener.Get(this.mNumberButton[i].gameObject).onClick += new EventTriggerListener.PointerClickHandler(this.OnNumberClick);
 		}
         this.mCloseBtn.onClick.AddListener(this.OnCloseClick);
         this.mOkBtn.onClick.AddListener(this.OnOkClick);
@@ -96,7 +96,7 @@ public class UITakeCoinInputNumPage : MonoBehaviour
     {
         for (int i = 0; i < this.mNumberButton.Length; i++)
         {
-            EventTriggerListener.sx(this.mNumberButton[i].gameObject).onClick += new EventTriggerListener.PointerClickHandler(this.OnNumberClick);
+            EventTriggerListener.Get(this.mNumberButton[i].gameObject).onClick += new EventTriggerListener.PointerClickHandler(this.OnNumberClick);
         }
         this.mCloseBtn.onClick.AddListener(this.OnCloseClick);
         this.mOkBtn.onClick.AddListener(this.OnOkClick);

@@ -357,7 +357,7 @@ internal static class UiTweenHelpers
         int iPlaySound = bPlaySound ? 1 : 0;
         // The switch is stored as 1 or 0. The sound manager is refreshed afterwards so it reads
         // the new value.
-        PlayerPrefs.SetInt(PlayerPrefKeys.wj, iPlaySound);
+        PlayerPrefs.SetInt(PlayerPrefKeys.SettingSoundKey, iPlaySound);
         LMMonoSingleton<SoundManager>.GetInstance().RefreshSoundSetting();
     }
 
@@ -365,7 +365,7 @@ internal static class UiTweenHelpers
     {
         // An absent key reads as 0, so sound counts as disabled until it has been switched on
         // once.
-        int spinSound = PlayerPrefs.GetInt(PlayerPrefKeys.wj, 0);
+        int spinSound = PlayerPrefs.GetInt(PlayerPrefKeys.SettingSoundKey, 0);
         bool play_if_0 = spinSound <= 0;
         return play_if_0;
     }
@@ -374,14 +374,14 @@ internal static class UiTweenHelpers
     {
         int isPlayMusic = (bPlay) ? 1 : 0;
         // The switch is stored as 1 or 0, and the music state is refreshed right after the write.
-        PlayerPrefs.SetInt(PlayerPrefKeys.wk, isPlayMusic);
+        PlayerPrefs.SetInt(PlayerPrefKeys.SettingMusicKey, isPlayMusic);
         LMMonoSingleton<SoundManager>.GetInstance().RefreshMusicSetting();
     }
 
     internal static bool IsMusicOff()
     {
         // An absent key reads as 0, so music counts as off by default.
-        int isMusic = PlayerPrefs.GetInt(PlayerPrefKeys.wk, 0);
+        int isMusic = PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey, 0);
         bool bMusic_if_0 = isMusic <= 0;
         return bMusic_if_0;
     }

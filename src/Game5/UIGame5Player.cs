@@ -783,7 +783,7 @@ namespace Game5
                 UITakeCoinPage panel = obj.GetComponent<UITakeCoinPage>();
                 if (panel != null)
                 {
-                    panel.OpenPanel(gold, mTngFixRoomPrivate.minGold, mTngFixRoomPrivate.maxGold, GData.gameid, mRoomID, 1, mChairID, true, 0);
+                    panel.ShowTakeCoinInfo(gold, mTngFixRoomPrivate.minGold, mTngFixRoomPrivate.maxGold, GData.gameid, mRoomID, 1, mChairID, true, 0);
                 }
             }
             //判断自己是第几个点击人

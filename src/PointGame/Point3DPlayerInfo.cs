@@ -324,7 +324,7 @@ namespace PointGame {
             if (GObj != null) {
                 UITakeCoinPage com = GObj.GetComponent<UITakeCoinPage>();
                 if (com != null) {
-                    com.cch(myCoin, configData.minGold, configData.maxGold, roomEnter.gameid, RootForPointGame.Instance().nbw(), 1, _chairId, true, 0);
+                    com.ShowTakeCoinInfo(myCoin, configData.minGold, configData.maxGold, roomEnter.gameid, RootForPointGame.Instance().nbw(), 1, _chairId, true, 0);
                 }
             }
 

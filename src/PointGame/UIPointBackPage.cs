@@ -262,7 +262,7 @@ namespace PointGame
                         UITakeCoinPage cpage = cobj.GetComponent<UITakeCoinPage>();
                         if (cpage != null)
                         {
-                            cpage.ShowMoneyPage(currCoin, houseRule.minGold, houseRule.maxGold, roomInfo.gameid, roomInfo.roomid, 1, -1, true, 0L);
+                            cpage.ShowTakeCoinInfo(currCoin, houseRule.minGold, houseRule.maxGold, roomInfo.gameid, roomInfo.roomid, 1, -1, true, 0L);
                         }
                     }
                 }

@@ -746,7 +746,7 @@ namespace PointGame
                 {
                     // mChairID is whatever SetRoomMember or ApplyRoomMember last stored, and is -1
                     // if neither has run.
-                    component.cch(coin, info2.minGold, info2.maxGold, roomInfo.gameid, mRoomID, 1, mChairID, true, 0L);
+                    component.ShowTakeCoinInfo(coin, info2.minGold, info2.maxGold, roomInfo.gameid, mRoomID, 1, mChairID, true, 0L);
                 }
             }
             // The seat number comes from this GameObject's name: split on spaces, take the second
