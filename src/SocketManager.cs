@@ -446,9 +446,9 @@ public static partial class SocketManager
         {
 	         _logicSeq = Lorvivio.UIGame18Root.GetInstance().GetLogicSeq();
 	    }
-        else if (Game19.UIGame19Root.Instance() != null)
+        else if (Game19.UIGame19Root.Instance != null)
         {
-            _logicSeq = Game19.UIGame19Root.Instance().LogicSeqValue();
+            _logicSeq = Game19.UIGame19Root.Instance.LogicSeqValue;
         }
         else if (Game20.UIGame20Root.GetInstance() != null)
         {

@@ -92,7 +92,7 @@ namespace Game19
                 // The button is greyed while auto-play runs or while the root still has a request
                 // outstanding, so a second spin cannot be sent before the previous one is
                 // answered.
-                bool isStop = isAutoRunning || UIGame19Root.Instance().IsRequestPending();
+                bool isStop = isAutoRunning || UIGame19Root.Instance.IsRequestPending;
                 if (isStop)
                 {
                     GrayOutSpinButton();
@@ -221,7 +221,7 @@ namespace Game19
             if (m_BankButton != null)
             {
                 m_BankButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().CanShowCashier());
-                m_BankButton.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().IsExtendedSkin());
+                m_BankButton.gameObject.SetActive(m_BankButton.gameObject.activeSelf && !LMMonoSingleton<LoginManager>.GetInstance().IsExtendedSkin());
                 m_BankButton.onClick.AddListener(OnBankClicked);
             }
 
@@ -375,7 +375,7 @@ namespace Game19
         /// <param name="betIndex"></param>
         private void OnBetMenuItemClicked(int betIndex)
         {
-            UIGame19Root.Instance().SendBetIndex(betIndex);
+            UIGame19Root.Instance.SendBetIndex(betIndex);
         }
 
         /// <summary>
@@ -508,7 +508,7 @@ namespace Game19
         {
             // The click sound plays only when the root accepts the spin, so a refused spin gives
             // no audio feedback.
-            if (UIGame19Root.Instance().RequestGameStart())
+            if (UIGame19Root.Instance.RequestGameStart())
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_SPINCLICK));
             }
@@ -517,31 +517,31 @@ namespace Game19
         private void OnScrollClicked()
         {
             // Ignored unless it is this player's turn.
-            if (!UIGame19Root.Instance().IsMyPlayNow())
+            if (!UIGame19Root.Instance.IsMyPlayNow)
             {
                 return;
             }
 
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
-            UIGame19Root.Instance().HandleScrollState();
+            UIGame19Root.Instance.HandleScrollState();
         }
 
         private void OnAutoCancelClicked()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
-            UIGame19Root.Instance().ClearAutoPlay();
+            UIGame19Root.Instance.ClearAutoPlay();
         }
 
         private void OnAutoRefreshClicked()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
-            UIGame19Root.Instance().RefreshButtonsAfterAutoAlt();
+            UIGame19Root.Instance.RefreshButtonsAfterAutoAlt();
         }
 
         private void OnAutoPauseClicked()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
-            UIGame19Root.Instance().ApplyAutoPausedState();
+            UIGame19Root.Instance.ApplyAutoPausedState();
         }
 
         private void OnBetMenuClicked()
@@ -550,7 +550,7 @@ namespace Game19
             {
                 // When spinning is not allowed the menu is forced shut and no click sound plays,
                 // so it cannot stay open during a round.
-                if (!UIGame19Root.Instance().CanSpinCheck())
+                if (!UIGame19Root.Instance.CanSpinCheck())
                 {
                     m_BetRootGo.SetActive(false);
                     return;
@@ -572,20 +572,20 @@ namespace Game19
         private void OnRuleOpenClicked()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
-            UIGame19Root.Instance().ShowRulePageAlt();
+            UIGame19Root.Instance.ShowRulePageAlt();
         }
 
         private void OnSkipAniClicked()
         {
             // Ignored unless it is this player's turn, so skipping animations cannot change
             // another player's round.
-            if (!UIGame19Root.Instance().IsMyPlayNow())
+            if (!UIGame19Root.Instance.IsMyPlayNow)
             {
                 return;
             }
 
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
-            UIGame19Root.Instance().HandleSpinButtonState();
+            UIGame19Root.Instance.HandleSpinButtonState();
         }
 
         /// <summary>
@@ -809,7 +809,7 @@ namespace Game19
         private void OnLeaveClicked()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
-            UIGame19Root.Instance().ToggleQuitBoxAlt();
+            UIGame19Root.Instance.ToggleQuitBoxAlt();
         }
 
         private void OnMusicClicked()
@@ -852,14 +852,14 @@ namespace Game19
         private void OnRefreshClicked()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
-            UIGame19Root.Instance().RequestBalanceRefresh();
+            UIGame19Root.Instance.RequestBalanceRefresh();
         }
 
         private void ChangeBet(int step)
         {
             // The click sound plays only when the root reports the bet actually changed, for
             // example not at the bet limit.
-            if (UIGame19Root.Instance().ChangeBetByStep(step))
+            if (UIGame19Root.Instance.ChangeBetByStep(step))
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             }
@@ -868,7 +868,7 @@ namespace Game19
         private void OnHoldClicked(int holdIndex)
         {
             // Sound plays only if the hold request was accepted.
-            if (UIGame19Root.Instance().SendHoldReel(holdIndex, false))
+            if (UIGame19Root.Instance.SendHoldReel(holdIndex, false))
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
             }
@@ -877,7 +877,7 @@ namespace Game19
         private void OnHoldReelClicked(int holdIndex)
         {
             // Sound plays only if the reel hold was accepted.
-            if (UIGame19Root.Instance().TryHoldReel(holdIndex))
+            if (UIGame19Root.Instance.TryHoldReel(holdIndex))
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             }
@@ -886,7 +886,7 @@ namespace Game19
         private void OnAutoTimesClicked(int autoTimes)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
-            UIGame19Root.Instance().SendAutoTimes2(autoTimes);
+            UIGame19Root.Instance.SendAutoTimes2(autoTimes);
         }
 
         /// <summary>

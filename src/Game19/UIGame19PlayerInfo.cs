@@ -65,7 +65,7 @@ namespace Game19
             
             // Stored chips are scaled down by the room multiplier for display, e.g. 5000 stored in
             // a room with multiplier 10 shows as 500. Both labels target this value.
-            _chipsCountForShow = UiTweenHelpers.DoubleToLong(_curChipsCount/UIGame19Root.Instance().RoomMultiplier());
+            _chipsCountForShow = UiTweenHelpers.DoubleToLong(_curChipsCount/UIGame19Root.Instance.RoomMultiplier);
             
             long originalValue = 0;
             // The tween starts from whatever the horizontal label currently shows, with commas
@@ -89,7 +89,7 @@ namespace Game19
         {
             // The display value is recomputed before the kills, so the snap shows the latest
             // balance even while an animation was still running.
-            _chipsCountForShow = UiTweenHelpers.DoubleToLong(_curChipsCount/UIGame19Root.Instance().RoomMultiplier());
+            _chipsCountForShow = UiTweenHelpers.DoubleToLong(_curChipsCount/UIGame19Root.Instance.RoomMultiplier);
             
             if (_textJumpTweener != null)
             {

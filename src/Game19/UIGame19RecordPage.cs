@@ -168,9 +168,9 @@ namespace Game19
                 StringBuilder sb = new StringBuilder();
                 if (redBody.te > 0)
                 {
-                    // Gives the win as a multiple of the shown bet, e.g. te 500 with iGold 25
-                    // gives 20. A bet under 10 makes iGold 0, and this division then throws.
-                    int iCar = redBody.te / iGold;
+                    // Gives the win as a multiple of the bet, from the stored bet (ten per coin)
+                    // so that a bet under 10 does not divide by 0: te 500 with bet 250 gives 20.
+                    int iCar = redBody.bet > 0 ? (int)(redBody.te * 10L / redBody.bet) : 0;
                     sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysGame19.KEY_GAME19_RECORDS_BASEGAME_WIN), iGold, iCar, redBody.te));
                 }
                 else

@@ -125,7 +125,7 @@ namespace Game19
             get { return _curGameStatus; }
         }
 
-        internal PlayerState3 PlayerStatusAlt
+        internal PlayerState2 PlayerStatusAlt
         {
             get { return _curPlayerStatus; }
         }
@@ -224,6 +224,13 @@ namespace Game19
             _instance = this;
         }
 
+        void Start()
+        {
+            // The game scene is loaded after the room-enter reply, so the table is built
+            // from it as soon as the screen starts.
+            EnterGame();
+        }
+
         void OnEnable()
         {
 
@@ -246,7 +253,7 @@ namespace Game19
                         OnClickAutoBtn(_iAutoTimes);
                         RequestGameStart();
                     }
-                    else if (m_SpinButton != null && m_SpinButton.Do_BetBtnState() == UIGame19SpinButton.SpinButtonClickState.LongStatus)
+                    else if (m_SpinButton != null && m_SpinButton.GetClickState() == UIGame19SpinButton.ClickState.LongStatus)
                     {
                         _fAutoNextTime = -1;
                         RequestGameStart();
@@ -664,7 +671,7 @@ namespace Game19
 
             // The player status is applied before the last message is replayed, so the replay runs
             // against the restored game state.
-            CallBack_ChangePlayerStatus((PlayerState3)jbPrivateData.playerState, jbPrivateData.sceneInfo);
+            CallBack_ChangePlayerStatus((PlayerState2)jbPrivateData.playerState, jbPrivateData.sceneInfo);
             // The last sub-message is replayed with force on, so a round that was in progress is
             // shown again after reconnect.
             _CallBack_ProcessGameMessageCommand(jbPrivateData.lastSubMessage); 
@@ -804,7 +811,7 @@ namespace Game19
                 SetAutoBtnPasume(false);
             }
             // After auto-play ends, a spin button that is still held keeps the repeat timer going.
-            if (m_SpinButton != null && m_SpinButton.Do_BetBtnState() == UIGame19SpinButton.SpinButtonClickState.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.GetClickState() == UIGame19SpinButton.ClickState.LongStatus)
             {
                 SetAutoUpdateTimer(false);
             }
@@ -818,7 +825,7 @@ namespace Game19
         {
             // The balance is only asked for between spins, so a refresh cannot overwrite the chips
             // that the reel animation is still settling.
-            if (m_ScrollWhirlScp.GetOverallWhirlStatus() != UIGame19ScrollWhirlScp.WhirlStatus.Closed)
+            if (m_ScrollWhirlScp.GetOverallWhirlStatus() != UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 return;
             }
@@ -875,18 +882,18 @@ namespace Game19
         /// <param name="a_eEvent"></param>
         void OnSpinScrollWhirlStatusChange(UIGame19ScrollWhirlScp.WhirlStatus a_eEvent)
         {
-            if (a_eEvent == UIGame19ScrollWhirlScp.WhirlStatus.Closed)
+            if (a_eEvent == UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 // IsRequestPending follows the reel state: true while the reels scroll or settle,
                 // false once they close. This is what blocks a new start and enables holds.
                 IsRequestPending = false;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetBetControlButton(UIGame19SpinButton.SpinButtonState.Defalut);
+                    m_SpinButton.ApplyButtonState(UIGame19SpinButton.ButtonState.Defalut);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetBetControlButton(UIGame19SpinButton.SpinButtonState.Defalut);
+                    m_SpinButtonV.ApplyButtonState(UIGame19SpinButton.ButtonState.Defalut);
                 }
             }
             else if (a_eEvent == UIGame19ScrollWhirlScp.WhirlStatus.Scrolling)
@@ -894,11 +901,11 @@ namespace Game19
                 IsRequestPending = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetBetControlButton(UIGame19SpinButton.SpinButtonState.StopScroll);
+                    m_SpinButton.ApplyButtonState(UIGame19SpinButton.ButtonState.StopScroll);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetBetControlButton(UIGame19SpinButton.SpinButtonState.StopScroll);
+                    m_SpinButtonV.ApplyButtonState(UIGame19SpinButton.ButtonState.StopScroll);
                 }
             }
             else if (a_eEvent == UIGame19ScrollWhirlScp.WhirlStatus.Settlement)
@@ -906,11 +913,11 @@ namespace Game19
                 IsRequestPending = true;
                 if (m_SpinButton != null)
                 {
-                    m_SpinButton.SetBetControlButton(UIGame19SpinButton.SpinButtonState.StopSettlement);
+                    m_SpinButton.ApplyButtonState(UIGame19SpinButton.ButtonState.StopSettlement);
                 }
                 if (m_SpinButtonV != null)
                 {
-                    m_SpinButtonV.SetBetControlButton(UIGame19SpinButton.SpinButtonState.StopSettlement);
+                    m_SpinButtonV.ApplyButtonState(UIGame19SpinButton.ButtonState.StopSettlement);
                 }
             }
         }
@@ -961,7 +968,7 @@ namespace Game19
             {
                 // A leave from another player frees the seat, so this client takes over as the
                 // player with empty totals.
-                CallBack_ChangePlayerStatus(PlayerState3.enPlayerState_Init, string.Empty);
+                CallBack_ChangePlayerStatus(PlayerState2.enPlayerState_Init, string.Empty);
                 m_GameTextScp.SetTotalWinValue(0);
                 m_GameTextScp.SetTotalBet(0);
                 SetMyPlayingState(true);
@@ -988,7 +995,7 @@ namespace Game19
                 {
                     _ActiveHomeCommon();
                 }
-                else if (m_ScrollWhirlScp.GetOverallWhirlStatus() != UIGame19ScrollWhirlScp.WhirlStatus.Closed && GameStatusAlt == CommonGameState.enGameState_In_CommonGame)
+                else if (m_ScrollWhirlScp.GetOverallWhirlStatus() != UIGame19ScrollWhirlScp.WhirlStatus.None && GameStatusAlt == CommonGameState.enGameState_In_CommonGame)
                 {
                     /// 需要等待转完
                     _bKnickFromServerForGetoutAfterScroll = true;
@@ -1223,7 +1230,7 @@ namespace Game19
                 B_Set = true;
             }
 
-            if (m_SpinButton != null && m_SpinButton.Do_BetBtnState() == UIGame19SpinButton.SpinButtonClickState.LongStatus)
+            if (m_SpinButton != null && m_SpinButton.GetClickState() == UIGame19SpinButton.ClickState.LongStatus)
             {
                 B_Set = true;
             }
@@ -1327,18 +1334,18 @@ namespace Game19
             bool bCanProcess = false;
             // With the reels closed, a hold tap starts a spin; while they turn, it holds that
             // reel.
-            if (m_ScrollWhirlScp.GetOverallWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Closed)
+            if (m_ScrollWhirlScp.GetOverallWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
                 if (RequestGameStart())
                 {
                     bCanProcess = true;
                     if (m_SpinButton != null)
                     {
-                        m_SpinButton.SetBetControlButton(UIGame19SpinButton.SpinButtonState.CanNotClick);
+                        m_SpinButton.ApplyButtonState(UIGame19SpinButton.ButtonState.CanNotClick);
                     }
                     if (m_SpinButtonV != null)
                     {
-                        m_SpinButtonV.SetBetControlButton(UIGame19SpinButton.SpinButtonState.CanNotClick);
+                        m_SpinButtonV.ApplyButtonState(UIGame19SpinButton.ButtonState.CanNotClick);
                     }
                 }
             }
@@ -1351,14 +1358,14 @@ namespace Game19
 
         internal void HandleSpinButtonState()
         {
-            if (m_ScrollWhirlScp.GetOverallWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Closed && GameStatusAlt == CommonGameState.enGameState_In_CommonGame && m_SpinButton.GetBetControlButton() != UIGame19SpinButton.SpinButtonState.CanNotClick)
+            if (m_ScrollWhirlScp.GetOverallWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.None && GameStatusAlt == CommonGameState.enGameState_In_CommonGame && m_SpinButton.GetButtonState() != UIGame19SpinButton.ButtonState.CanNotClick)
             {
                 if (RequestGameStart())
                 {
-                    m_SpinButton.SetBetControlButton(UIGame19SpinButton.SpinButtonState.CanNotClick);
+                    m_SpinButton.ApplyButtonState(UIGame19SpinButton.ButtonState.CanNotClick);
                     if (m_SpinButtonV != null)
                     {
-                        m_SpinButtonV.SetBetControlButton(UIGame19SpinButton.SpinButtonState.CanNotClick);
+                        m_SpinButtonV.ApplyButtonState(UIGame19SpinButton.ButtonState.CanNotClick);
                     }
                 }
             }
@@ -1433,7 +1440,7 @@ namespace Game19
 
             if (GameStatusAlt == CommonGameState.enGameState_Init || GameStatusAlt == CommonGameState.enGameState_In_CommonGame)
             {
-                if (m_ScrollWhirlScp.GetOverallWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.Closed)
+                if (m_ScrollWhirlScp.GetOverallWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.None)
                 {
                     B_Return = true;
                 }
@@ -1520,9 +1527,9 @@ namespace Game19
                     m_GameButtonScp.SetBetMenuVisible(true);
                     if (m_GameButtonScpV != null)
                         m_GameButtonScpV.SetBetMenuVisible(true);
-                    m_SpinButton.SetPlayState();
+                    m_SpinButton.ClearLimitState();
                     if (m_SpinButtonV != null)
-                        m_SpinButtonV.SetPlayState();
+                        m_SpinButtonV.ClearLimitState();
                     break;
                 default:
                     /// 其他状态都不用初始化
@@ -1530,7 +1537,7 @@ namespace Game19
             }
         }
 
-        void CallBack_ChangePlayerStatus(PlayerState3 a_eState, string a_sSceneInfo)
+        void CallBack_ChangePlayerStatus(PlayerState2 a_eState, string a_sSceneInfo)
         {
             if (!m_PlayerInfoScp)
             {
@@ -1539,22 +1546,22 @@ namespace Game19
             _curPlayerStatus = a_eState;
             switch (a_eState)
             {
-                case PlayerState3.enPlayerState_Null:
-                case PlayerState3.enPlayerState_Init:
+                case PlayerState2.enPlayerState_Null:
+                case PlayerState2.enPlayerState_Init:
                     m_PlayerInfoScp.ConcealPlayerRoots();
                     CallBack_GameChangeState(CommonGameState.enGameState_In_CommonGame);
                     break;
 
-                case PlayerState3.enPlayerState_Sit:
+                case PlayerState2.enPlayerState_Sit:
                     m_PlayerInfoScp.SetChipsDisplay(false);
                     CallBack_GameChangeState(CommonGameState.enGameState_In_CommonGame);
                     break;
-                case PlayerState3.enPlayerState_Playing_CommonGame_Show:
+                case PlayerState2.enPlayerState_Playing_CommonGame_Show:
                     m_PlayerInfoScp.SetChipsDisplay(false);
                     CallBack_GameChangeState(CommonGameState.enGameState_In_CommonGame);
                     _ProcessCommonGame_ShowSceneCommand(a_sSceneInfo);
                     break;
-                case PlayerState3.enPlayerState_OffLine:
+                case PlayerState2.enPlayerState_OffLine:
                         m_PlayerInfoScp.ConcealPlayerRoots();
                         break;
                 default:
@@ -1623,8 +1630,8 @@ namespace Game19
         IEnumerator _Do_FreeGameTrigger(bool a_bIsForce)
         {
             // Both spin buttons are used here without null checks, unlike elsewhere.
-            m_SpinButton.SetBetControlButton(UIGame19SpinButton.SpinButtonState.CanNotClick);
-            m_SpinButtonV.SetBetControlButton(UIGame19SpinButton.SpinButtonState.CanNotClick);
+            m_SpinButton.ApplyButtonState(UIGame19SpinButton.ButtonState.CanNotClick);
+            m_SpinButtonV.ApplyButtonState(UIGame19SpinButton.ButtonState.CanNotClick);
             yield return new WaitForSeconds(1.5f);
         }
         #endregion
@@ -1935,7 +1942,7 @@ namespace Game19
         /// <summary>
         /// 玩家在本局游戏中的状态()
         /// </summary>
-        private PlayerState3 _curPlayerStatus = PlayerState3.enPlayerState_Init;
+        private PlayerState2 _curPlayerStatus = PlayerState2.enPlayerState_Init;
         /// <summary>
         /// 线数
         /// </summary>
@@ -1952,7 +1959,7 @@ namespace Game19
         #endregion
         #region "gamebutton调用"
 
-        internal void SetSpinButtonStatus(UIGame19SpinButton.SpinButtonClickState eState)
+        internal void SetSpinButtonStatus(UIGame19SpinButton.ClickState eState)
         {
             if (_curGameStatus == CommonGameState.enGameState_In_CommonGame)
             {
@@ -1964,7 +1971,7 @@ namespace Game19
                 {
                     m_SpinButtonV.SetClickState(eState);
                 }
-                if (eState == UIGame19SpinButton.SpinButtonClickState.LongStatus)
+                if (eState == UIGame19SpinButton.ClickState.LongStatus)
                     RequestGameStart();
             }
         }

@@ -65,7 +65,7 @@ namespace Game19
         private void OnClose_UIGame19RulePage()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_CLICK));
-            UIGame19Root.Instance().CloseRulePage();
+            UIGame19Root.Instance.CloseRulePage();
         }
 
         #endregion

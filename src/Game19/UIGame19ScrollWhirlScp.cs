@@ -100,7 +100,7 @@ namespace Game19
         private UIGame19SpecialAniForScroll m_NewAniForScroll;
 
         [SerializeField]
-        private UIGame19ScrollReal m_NewAniForScroll2;
+        private Game20.UIGame20ScrollReal m_NewAniForScroll2;
 
         [Header("Win Ani")]
         [SerializeField]
@@ -228,7 +228,7 @@ namespace Game19
             _curWinSymbol = curWinSymbol;
             if (m_NewAniForScroll2 != null)
             {
-                m_NewAniForScroll2.ShowWinEffect(_curWinSymbol);
+                m_NewAniForScroll2.SetWinData(_curWinSymbol);
             }
         }
 
@@ -364,7 +364,7 @@ namespace Game19
             {
                 m_WinRootV.gameObject.SetActive(false);
             }
-            GameObject[][] curSpecialAni = m_NewAniForScroll2.ShowWinObj();
+            GameObject[][] curSpecialAni = m_NewAniForScroll2.GetScrollObjects();
 
             if (curSpecialAni != null)
             {
@@ -417,7 +417,7 @@ namespace Game19
             }
             if (m_NewAniForScroll2 != null)
             {
-                m_NewAniForScroll2.InitStatus();
+                m_NewAniForScroll2.InitializeState();
                 // Subscribes without unsubscribing first, so each call to this method adds another
                 // handler. OnDestroy removes only one.
                 m_NewAniForScroll2.onStatusChange += OnNewAniStatusChange;
@@ -465,7 +465,7 @@ namespace Game19
             }
             OnWindStart();
             _iWindCount = 0;
-            m_NewAniForScroll2.ShowFirstAni(waitTime);
+            m_NewAniForScroll2.BeginStopAtTime(waitTime);
             // Every reel is marked Scrolling before the status event fires, so listeners see
             // Scrolling as the overall status.
             for (int i = 0; i < _enCurWhirlStatus.Length; i++)
@@ -607,17 +607,17 @@ namespace Game19
         /// 缓动状态
         /// </summary>
         /// <param name="scrIndex"></param>
-        private void OnNewAniStatusChange(int scrIndex, UIGame19ScrollReal.ScrollRealStatus value)
+        private void OnNewAniStatusChange(int scrIndex, Game20.UIGame20ScrollReal.ScrollStatus value)
         {
             switch (value)
             {
-                case UIGame19ScrollReal.ScrollRealStatus.Default:
+                case Game20.UIGame20ScrollReal.ScrollStatus.Default:
                     break;
-                case UIGame19ScrollReal.ScrollRealStatus.StartAccelerate:
+                case Game20.UIGame20ScrollReal.ScrollStatus.StartAccelerate:
                     break;
-                case UIGame19ScrollReal.ScrollRealStatus.FullSpeed:
+                case Game20.UIGame20ScrollReal.ScrollStatus.FullSpeed:
                     break;
-                case UIGame19ScrollReal.ScrollRealStatus.StartSlowdown:
+                case Game20.UIGame20ScrollReal.ScrollStatus.StartSlowdown:
                     if (onPlaySound != null)
                     {
                         onPlaySound(SuperDragonEvent.SUPERDRAGON_REELSTOP, false);
@@ -629,7 +629,7 @@ namespace Game19
                         onStopSound(SuperDragonEvent.SUPERDRAGON_REELSTART, false);
                     }
                     break;
-                case UIGame19ScrollReal.ScrollRealStatus.ScrollEnd:
+                case Game20.UIGame20ScrollReal.ScrollStatus.ScrollEnd:
                     // This is one of two paths that count reel stops. The other is the completion
                     // in _ScrollMove. Both call PlayWinData at 3 or more, so running both for one
                     // reel would count it twice.
@@ -792,7 +792,7 @@ namespace Game19
                 // wait.
                 remainTime += UiTweenHelpers.CountTweenDuration;
             }
-            GameObject[][] winObjs = m_NewAniForScroll2.ShowWinObj();
+            GameObject[][] winObjs = m_NewAniForScroll2.GetScrollObjects();
             ShowWithFlickFinish(_iCurWinType);
             // Each pass fades every win symbol out and back in. The passes are
             // _cubeFlickerWaiteTime apart, which is longer than one fade pair (0.02 + 0.16 +
@@ -1103,7 +1103,7 @@ namespace Game19
                 if (_enCurWhirlStatus[stopIndex] == WhirlStatus.Scrolling)
                 {
                     _tweenerForScrollLst[stopIndex].ForEach(q => { q.Kill(); });
-                    m_NewAniForScroll2.StopScrollAni(stopIndex);
+                    m_NewAniForScroll2.ShiftToStopWindow(stopIndex);
                 }
                 else
                 {

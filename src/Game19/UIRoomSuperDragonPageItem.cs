@@ -7,7 +7,7 @@ namespace Game19
         /// <summary>
         /// Stripes are based on the row: even rows show the background image.
         /// </summary>
-        internal override bool ApplyItemData(int idxRow, int colum, string strAddress)
+        internal override bool SetRoom(int idxRow, int colum, string strAddress)
         {
             var suc = base.UpdateRoom(idxRow, colum, strAddress);
             m_BkgImage.enabled = (idxRow % 2 == 0);

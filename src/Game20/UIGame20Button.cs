@@ -57,7 +57,7 @@ namespace Game20
             if (m_BetRootGo != null)
             {
                 // Outside a game round, a click only closes the bet menu, and no sound plays.
-                if (!UIGame20Root.Instance().IsGaming())
+                if (!UIGame20Root.GetInstance().IsGaming())
                 {
                     m_BetRootGo.SetActive(false);
                     return;
@@ -97,7 +97,7 @@ namespace Game20
             if(m_BankButton != null)
             {
                 m_BankButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().CanShowCashier());
-                m_BankButton.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().IsExtendedSkin());
+                m_BankButton.gameObject.SetActive(m_BankButton.gameObject.activeSelf && !LMMonoSingleton<LoginManager>.GetInstance().IsExtendedSkin());
 
                 m_BankButton.onClick.AddListener(onBankButtonClick);
             }
@@ -176,12 +176,12 @@ namespace Game20
         private void onMenuButtonClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
-            UIGame20Root.Instance().turnOnMenu();
+            UIGame20Root.GetInstance().turnOnMenu();
         }
 
         private void onHoldReelClick(int p)
         {
-            if (UIGame20Root.Instance().clickHoldIcon(p))
+            if (UIGame20Root.GetInstance().clickHoldIcon(p))
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             }
@@ -218,7 +218,7 @@ namespace Game20
         private void onRefreshGameUIClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
-            UIGame20Root.Instance().onTurnOnRefresh();
+            UIGame20Root.GetInstance().onTurnOnRefresh();
         }
 
         /// <summary>
@@ -332,7 +332,7 @@ namespace Game20
                 // usable otherwise.
                 if (!canClick)
                 {
-                    if (UIGame20Root.Instance().IsSpecial)
+                    if (UIGame20Root.GetInstance().IsSpecial)
                     {
                         DisableSpinButton();
                     }
@@ -441,7 +441,7 @@ namespace Game20
 
             // p is a step passed to the root: -1 for bet down, +1 for bet up. Sound plays only if
             // the root accepts the change.
-            if (UIGame20Root.Instance().changeBetMenu(p))
+            if (UIGame20Root.GetInstance().changeBetMenu(p))
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             }
@@ -473,7 +473,7 @@ namespace Game20
         private void onQuitGameButtonClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
-            UIGame20Root.Instance().onTurnOnExit();
+            UIGame20Root.GetInstance().turnOnMenu();
         }
 
         /// <summary>
@@ -482,7 +482,7 @@ namespace Game20
         private void onClikcSpinButton()
         {
             // Spin sound plays only when the root actually starts the reels.
-            if (UIGame20Root.Instance().rotateReel())
+            if (UIGame20Root.GetInstance().rotateReel())
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK_SPIN));
             }
@@ -495,7 +495,7 @@ namespace Game20
         private void onClickHoldButton(int p)
         {
             // Sound only when the root accepts the hold change for index p.
-            if (UIGame20Root.Instance().refreshholdState(p, false))
+            if (UIGame20Root.GetInstance().refreshholdState(p, false))
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
             }
@@ -537,7 +537,7 @@ namespace Game20
         private void onRestoreNormalButtonClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
-            UIGame20Root.Instance().onRestoreNormal();
+            UIGame20Root.GetInstance().onRestoreNormal();
         }
 
 
@@ -583,7 +583,7 @@ namespace Game20
         private void onTurnOnRuleClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
-            UIGame20Root.Instance().onTurnOnRule();
+            UIGame20Root.GetInstance().onTurnOnRule();
         }
 
         #region ui interface
@@ -702,13 +702,13 @@ namespace Game20
         private void onClickMenuIndexButton(int p)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
-            UIGame20Root.Instance().onChangeBetMenu(p);
+            UIGame20Root.GetInstance().onAddBetByMenu(p);
         }
 
         private void OnBtnEventMenu()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
-            UIGame20Root.Instance().onMenuButton();
+            UIGame20Root.GetInstance().turnOnMenu();
         }
 
         private void onCutBetButton()
@@ -734,19 +734,19 @@ namespace Game20
         private void onSkipAniClick()
         {
             // Sound and skip both happen only when the root allows skipping.
-            if (UIGame20Root.Instance().canSkipAni())
+            if (UIGame20Root.GetInstance().canSkipAni())
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
-                UIGame20Root.Instance().onSkipAni();
+                UIGame20Root.GetInstance().onSkipAni();
             }
         }
 
         private void onSkipFreeAniClick()
         {
-            if (UIGame20Root.Instance().canSkipAni())
+            if (UIGame20Root.GetInstance().canSkipAni())
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SE.SDDELUXE_CLICK));
-                UIGame20Root.Instance().onSkipFreeAni();
+                UIGame20Root.GetInstance().onSkipAni();
             }
         }
 
@@ -765,7 +765,7 @@ namespace Game20
         private void onClickBetOption(int p)
         {
             // No sound is played here; any feedback is left to the root.
-            UIGame20Root.Instance().onAddBetByMenu(p);
+            UIGame20Root.GetInstance().onAddBetByMenu(p);
         }
     }
 }

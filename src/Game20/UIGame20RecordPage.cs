@@ -307,8 +307,9 @@ namespace Game20
                 StringBuilder sb = new StringBuilder();
                 if (rec.te>0)
                 {
-                    // Win multiple of the shown bet. For example, te 250 with perBet 50 gives 5.
-                    int mult = rec.te / perBet;
+                    // Win multiple of the bet, from the stored bet (ten per coin) so that a bet
+                    // under 10 does not divide by 0. For example, te 250 with bet 500 gives 5.
+                    int mult = rec.bet > 0 ? (int)(rec.te * 10L / rec.bet) : 0;
                     sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game20TextKey.KEY_GAME20_RECORDS_BASEGAME_WIN), perBet, mult, rec.te));
                 }
                 else

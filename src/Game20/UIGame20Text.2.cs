@@ -46,7 +46,7 @@ namespace Game20
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = amount.ToStringCommaSplit();
+                m_GameTotalBetText.text = CoinFormatter.MoneyMinus(amount);
             }
             if (m_GameTotalBetTextV)
             {
@@ -74,7 +74,7 @@ namespace Game20
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = amount.ToStringCommaSplit();
+                m_GameTotalWinText.text = CoinFormatter.MoneyMinus(amount);
             }
 
             if (m_GameTotalWinTextV)
@@ -108,7 +108,7 @@ namespace Game20
                 {
                     // On completion the text is set to the exact formatted target, so the display
                     // ends on that value whatever the tween last drew.
-                    m_GameTotalWinText.text = targetAmount.ToStringCommaSplit();
+                    m_GameTotalWinText.text = CoinFormatter.MoneyMinus(targetAmount);
                     _tweenerLst.Remove(delayTween);
                 }).SetDelay(delay);
 
@@ -122,7 +122,7 @@ namespace Game20
                 // step.
                 delayTweenV = GameHelpers.TweenTextNumberAsExtension(m_GameTotalWinTextV, currentAmount, targetAmount, false).OnComplete(() =>
                 {
-                    m_GameTotalWinTextV.text = targetAmount.ToStringCommaSplit();
+                    m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(targetAmount);
                     _tweenerLst.Remove(delayTweenV);
                 }).SetDelay(delay);
 
@@ -144,7 +144,7 @@ namespace Game20
                 // Counts up from 0 every time, not from the value on screen.
                 delayTween = GameHelpers.TweenTextWithBackground(m_FreeGameTotalWinText, 0, amount).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = amount.ToStringCommaSplit();
+                    m_FreeGameTotalWinText.text = CoinFormatter.MoneyMinus(amount);
 
                     // 做最後大數字得分的動態
                     delayTweenV = GameHelpers.PulseText(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
@@ -180,7 +180,7 @@ namespace Game20
                 // 先跳動到固定值
                 delayTween = GameHelpers.TweenTextWithBackground(m_FreeGameTotalWinTextV, 0, amount).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = amount.ToStringCommaSplit();
+                    m_FreeGameTotalWinTextV.text = CoinFormatter.MoneyMinus(amount);
 
                     // 做最後大數字得分的動態
                     delayTweenV = GameHelpers.PulseText(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
@@ -326,7 +326,7 @@ namespace Game20
             {
                 // Formatted with thousands separators. The portrait text then copies the result,
                 // so both layouts match.
-                m_GameTotalBetText.text = amount.ToStringCommaSplit();
+                m_GameTotalBetText.text = CoinFormatter.MoneyMinus(amount);
             }
             if (m_GameTotalBetTextV)
             {
@@ -358,7 +358,7 @@ namespace Game20
             {
                 // Replaces the value immediately with no animation. Any running win tween still in
                 // _tweenerLst can overwrite it when it completes.
-                m_GameTotalWinText.text = amount.ToStringCommaSplit();
+                m_GameTotalWinText.text = CoinFormatter.MoneyMinus(amount);
             }
 
             if (m_GameTotalWinTextV)
@@ -389,7 +389,7 @@ namespace Game20
                 {
                     // Snaps to the exact target on completion and removes this tween from
                     // tracking.
-                    m_GameTotalWinText.text = targetAmount.ToStringCommaSplit();
+                    m_GameTotalWinText.text = CoinFormatter.MoneyMinus(targetAmount);
                     _tweenerLst.Remove(delayTween);
                 }).SetDelay(delay);
 
@@ -399,7 +399,7 @@ namespace Game20
                 Tweener delayTweenV = null;
                 delayTweenV = GameHelpers.TweenTextNumberAsExtension(m_GameTotalWinTextV, currentAmount, targetAmount, false).OnComplete(() =>
                 {
-                    m_GameTotalWinTextV.text = targetAmount.ToStringCommaSplit();
+                    m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(targetAmount);
                     _tweenerLst.Remove(delayTweenV);
                 }).SetDelay(delay);
 
@@ -422,7 +422,7 @@ namespace Game20
                 // at 1.5, then reset scale.
                 delayTween = GameHelpers.TweenTextWithBackground(m_FreeGameTotalWinText, 0, amount).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = amount.ToStringCommaSplit();
+                    m_FreeGameTotalWinText.text = CoinFormatter.MoneyMinus(amount);
 
                     // 做最後大數字得分的動態
                     delayTweenV = GameHelpers.PulseText(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
@@ -453,7 +453,7 @@ namespace Game20
                 // 先跳動到固定值
                 delayTween = GameHelpers.TweenTextWithBackground(m_FreeGameTotalWinTextV, 0, amount).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = amount.ToStringCommaSplit();
+                    m_FreeGameTotalWinTextV.text = CoinFormatter.MoneyMinus(amount);
 
                     // 做最後大數字得分的動態
                     delayTweenV = GameHelpers.PulseText(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>

@@ -1,0 +1,15 @@
+namespace Game19
+{
+    /// <summary>
+    /// The Super Dragon (game 19) sub-commands that a reconnect replays from
+    /// TableInfo.lastSubMessage; the numbers are the wire sub-ids (UIGame19Root dispatches the
+    /// same numbers).
+    /// </summary>
+    internal enum SubCommand
+    {
+        SUBS_GAME_START = 1,
+        SUBS_LEAVE = 8,
+        SUBS_BROAD_CHANGE_BET = 10,
+        SUBS_SET_AUTO_TIMES = 15,
+    }
+}
