@@ -42,7 +42,7 @@ namespace Game19
             }
 			if(m_whirlScp!=null)
 			{
-				m_whirlScp.OnWhirlBack (ConnectPack);
+				m_whirlScp.AddDirectionListener (ConnectPack);
 			}
         }
 

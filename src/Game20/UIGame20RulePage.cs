@@ -143,7 +143,7 @@ namespace Game20
       if (m_whirlScp != null)
       {
         // The callback body is empty.
-        m_whirlScp.SetJackPotViewOpenCallback(new UIWhirlScp.WhirlCallback(RuleEvent_OnJackPotOnOpen));
+        m_whirlScp.AddDirectionListener(new UIWhirlScp.WhirlCallback(RuleEvent_OnJackPotOnOpen));
       }
     }
 

@@ -184,7 +184,7 @@ namespace Lorvivio
             if (m_WhirlScp != null)
             {
                 // A layout change schedules the same delayed resize as a freshly loaded record.
-                m_WhirlScp.OnStateChanged(OnWhirlChanged);
+                m_WhirlScp.AddDirectionListener(OnWhirlChanged);
             }
 
             // The same applies here: each call adds another MessageUpdateHandle subscription.
