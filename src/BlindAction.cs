@@ -9,5 +9,7 @@ public enum BlindAction
 	FOLD,
 	CHECK,
 	RIASE,
-	ALLIN
+	ALLIN,
+	/// <summary>No action: the chip pile shows no action text.</summary>
+	NONE
 }

@@ -34,27 +34,27 @@ public class CalendarAni : MonoBehaviour
         // digit sprites are not reassigned on this path.
         if (current == target)
         {
-            UIGame40Root.hhy().hin();
+            UIGame40Root.GetInstance().OnSpinArrived();
             iamgeUp.gameObject.SetActive(true);
             imageMid.gameObject.SetActive(false);
             imageMid.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-            UIGame40Root.hhy().imageMask.SetActive(false);
+            UIGame40Root.GetInstance().imageMask.SetActive(false);
             return;
         }
         curLucklyN = current;
         targetLucklyN = target;
         Debug.Log("当前的值为：" + curLucklyN + "  目标值为：" + target);
         // current indexes betNums directly and frame 3 wraps at 9, so it must be in 0..9.
-        imageDown.sprite = UIGame40Root.hhy().betNums[current];
-        imageMid.sprite = UIGame40Root.hhy().betNums[current];
-        iamgeUp.sprite = UIGame40Root.hhy().betNums[current];
+        imageDown.sprite = UIGame40Root.GetInstance().betNums[current];
+        imageMid.sprite = UIGame40Root.GetInstance().betNums[current];
+        iamgeUp.sprite = UIGame40Root.GetInstance().betNums[current];
         gameObject.SetActive(true);
         imageMid.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
         imageMid.fillOrigin = (int)Image.OriginVertical.Top;
         imageMid.gameObject.SetActive(true);
         // Frame callbacks stay subscribed only while this object is enabled, so it is activated
         // just before this call.
-        calendarAni.cbr(false);
+        calendarAni.Begin(false);
     }
 
     // Use this for initialization
@@ -110,9 +110,9 @@ public class CalendarAni : MonoBehaviour
                 {
                     curLucklyN++;
                 }
-                iamgeUp.sprite = UIGame40Root.hhy().betNums[curLucklyN];
-                imageMid.sprite = UIGame40Root.hhy().betNums[curLucklyN];
-                imageDown.sprite = UIGame40Root.hhy().betNums[curLucklyN];
+                iamgeUp.sprite = UIGame40Root.GetInstance().betNums[curLucklyN];
+                imageMid.sprite = UIGame40Root.GetInstance().betNums[curLucklyN];
+                imageDown.sprite = UIGame40Root.GetInstance().betNums[curLucklyN];
                 iamgeUp.gameObject.SetActive(true);
                 imageDown.gameObject.SetActive(false);
                 // The fill origin flips to the bottom so the second half of the fold shows the new
@@ -139,7 +139,7 @@ public class CalendarAni : MonoBehaviour
         calendarAni.Stop();
         state = SpinState.stop;
         base.gameObject.SetActive(false);
-        UIGame40Root.hhy().hid(myTarget);
+        UIGame40Root.GetInstance().OnSpinFinished(myTarget);
     }
 
     public enum SpinState

@@ -129,7 +129,7 @@ public class Game14Item : MonoBehaviour
     /// <param name="trans"></param>
     private void ButtonNumOrBet(Transform trans)
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.ButtonMode.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.bet;
         SetOtherButtonImage(trans);
         curBtn = trans.gameObject;
 
@@ -152,7 +152,7 @@ public class Game14Item : MonoBehaviour
     /// <param name="_index">数字0-1</param>
     private void Button4Num(Transform trans, int _index)
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.ButtonMode.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.num;
         SetOtherButtonImage(trans);
         this.index = _index;
         curBtn = trans.gameObject;
@@ -190,9 +190,9 @@ public class Game14Item : MonoBehaviour
     {
         // Stops any running flash first, so two LoopFlash loops never toggle the same TextS.
         StopCoroutine("LoopFlash");
-        UIGame40Root.Instance.CancelNumImag();
-        UIGame40Root.Instance.LuckyNumFalse();
-        UIGame40Root.Instance.ResetBtn(curItemId);
+        UIGame40Root.GetInstance().AddBetToAccount();
+        UIGame40Root.GetInstance().RefreshItemStatus();
+        UIGame40Root.GetInstance().SetCurItemData(curItemId);
 
         curTans.Find("ImageBg").gameObject.SetActive(true);
         curTans.Find("Texth").gameObject.SetActive(false);
@@ -306,11 +306,11 @@ public class Game14Item : MonoBehaviour
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         }
-        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+        else if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += num;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += num;
         }
@@ -533,11 +533,11 @@ public class Game14Item : MonoBehaviour
         // The all-in option is enabled only when both digits are chosen.
         if (numBet[0] == -1 || numBet[1] == -1)
         {
-            UIGame40Root.Instance.CancelAllIn(false);
+            UIGame40Root.GetInstance().GetOmpsSendMsg(false);
         }
         else
         {
-            UIGame40Root.Instance.CancelAllIn(true);
+            UIGame40Root.GetInstance().GetOmpsSendMsg(true);
         }
     }
 
@@ -573,16 +573,16 @@ public class Game14Item : MonoBehaviour
     {
         LotteryProto.oneBet bet = new LotteryProto.oneBet();
 
-        bet.countryType = UIGame40Root.Instance.curCountryId;
+        bet.countryType = UIGame40Root.GetInstance().curCountryId;
 
         // Game ids from 4 up are sent as their own room type; lower ids all use speace4D.
-        if (UIGame40Root.Instance.curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            bet.roomType = UIGame40Root.Instance.curGameId;
+            bet.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            bet.roomType = UIGame40Root.Instance.speace4D;
+            bet.roomType = UIGame40Root.GetInstance().speace4D;
         }
 
         bet.betType = numType;

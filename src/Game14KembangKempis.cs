@@ -100,8 +100,8 @@ public class Game14KembangKempis : GameIDManager
             objItem[i].GetComponent<Game14Item>().SetBetMultiplier(curRoomList.multiple);
             // Each item's odds are looked up by its number type, with 12 passed as the second
             // argument.
-            objItem[i].GetComponent<Game14Item>().SetOddsValue(UIGame40Root.Instance.
-                getOddsAndID(objItem[i].GetComponent<Game14Item>().GetNumberType(), 12).odds);
+            objItem[i].GetComponent<Game14Item>().SetOddsValue(UIGame40Root.GetInstance().
+                GetOdd(objItem[i].GetComponent<Game14Item>().GetNumberType(), 12).odds);
         }
 
     }
@@ -158,7 +158,7 @@ public class Game14KembangKempis : GameIDManager
                 else
                 {
                     string str = "Line " + (i+ 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin+ "in row" + (i+1);
-                    UIGame40Root.Instance.setPopupTween(str); 
+                    UIGame40Root.GetInstance().ShowTips(str); 
                     return;
                 }
             }
@@ -198,7 +198,7 @@ public class Game14KembangKempis : GameIDManager
                 if (messageBox != null)
                 {
                     messageBox.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm"
-                        , UIGame40Root.Instance.sendText, sendMessageMessageBoxCallback);
+                        , UIGame40Root.GetInstance().sendText, sendMessageMessageBoxCallback);
                 }
             }
         }
@@ -294,7 +294,7 @@ public class Game14KembangKempis : GameIDManager
 
     public override void OnBetStart()
     {
-        UIGame40Root.Instance.hideAllRoomPoll();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         // Hiding the room polls also drops the current item's selected button.
         objItem[ItemId].GetComponent<Game14Item>().ClearSelectedButton();
     }
@@ -304,7 +304,7 @@ public class Game14KembangKempis : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             objItem[i].GetComponent<Game14Item>().SetCurrentItem(i);
-            objItem[i].GetComponent<Game14Item>().writeOdds += actionAddOdds;
+            objItem[i].GetComponent<Game14Item>().writeOdds = actionAddOdds;
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";

@@ -73,8 +73,8 @@ public class Game15Item : MonoBehaviour {
             // sharing j.
             int num = j;
             typeObj[j].onValueChanged.AddListener((a) => {
-                UIGame40Root.GetInstance().BetSelect(curItemId);
-                UIGame40Root.GetInstance().OnSelect();
+                UIGame40Root.GetInstance().SetCurItemData(curItemId);
+                UIGame40Root.GetInstance().ResetRoomTotalFakeData();
                 ChangeTypeNum(a, num);
             });
         }
@@ -244,10 +244,9 @@ public class Game15Item : MonoBehaviour {
                 {
                     if (typeBetOn[i] == b)
                     {
-                        // The new option is appended at the end while typeBetOn keeps b in its old
-                        // slot. After this the pairing only holds if b was already the last entry.
-                        typeNum.RemoveAt(i);
-                        typeNum.Add(a);
+                        // The new option replaces the old one in the same slot, so typeNum stays
+                        // paired with typeBetOn.
+                        typeNum[i] = a;
                         break;
                     }
                 }
@@ -378,9 +377,9 @@ public class Game15Item : MonoBehaviour {
     {
         // Clears the highlight on every row before this one is highlighted, so only one input is
         // active on screen.
-        UIGame40Root.GetInstance().ResetAllBtn();
-        UIGame40Root.GetInstance().ResetAll1();
-        UIGame40Root.GetInstance().BetSelect(curItemId);
+        UIGame40Root.GetInstance().AddBetToAccount();
+        UIGame40Root.GetInstance().RefreshItemStatus();
+        UIGame40Root.GetInstance().SetCurItemData(curItemId);
 
         operaB.Find("ImageBg").gameObject.SetActive(true);
         operaB.Find("Texth").gameObject.SetActive(false);

@@ -45,7 +45,7 @@ public class Game15Kombinasi : GameIDManager
     private List<LotteryProto.oneBet> bets = new List<LotteryProto.oneBet>();
     public Game15Kombinasi() {}
 
-    public override void OnItemStateChanged(int id)
+    public void OnItemStateChanged(int id)
     {}
 
     /// <summary>
@@ -63,7 +63,7 @@ public class Game15Kombinasi : GameIDManager
             if (objItem[i].GetComponent<Game15Item>().GetBetAmount() > 0 && objItem[i].GetComponent<Game15Item>().GetTypeCount() != 2)
             {
                 string str = "Line " + (i + 1) + " has the wrong type";
-                UIGame40Root.hhy().hja(str);
+                UIGame40Root.GetInstance().ShowTips(str);
                 return;
             }
             // When the type is set but the amount is 0, the range message shows, the same as for
@@ -71,7 +71,7 @@ public class Game15Kombinasi : GameIDManager
             if (objItem[i].GetComponent<Game15Item>().GetBetAmount() == 0 && objItem[i].GetComponent<Game15Item>().GetTypeCount() == 2)
             {
                 string str = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin + "in row" + (i + 1);
-                UIGame40Root.hhy().hja(str);
+                UIGame40Root.GetInstance().ShowTips(str);
                 return;
             }
             if (objItem[i].GetComponent<Game15Item>().GetBetAmount() > 0 && objItem[i].GetComponent<Game15Item>().GetTypeCount() == 2)
@@ -85,7 +85,7 @@ public class Game15Kombinasi : GameIDManager
                 else
                 {
                     string str = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.hhy().hja(str);
+                    UIGame40Root.GetInstance().ShowTips(str);
                     return;
                 }
             }
@@ -103,7 +103,7 @@ public class Game15Kombinasi : GameIDManager
                 UIMessageBoxPage messagePage = menuRootPage.GetComponent<UIMessageBoxPage>();
                 if (messagePage != null)
                 {
-                    messagePage.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hhy().sendText, OnConfirmBets);
+                    messagePage.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, OnConfirmBets);
                 }
             }
         }
@@ -132,18 +132,18 @@ public class Game15Kombinasi : GameIDManager
     /// <summary>
     /// Every per-item call indexes objItem by ItemId, so ItemId has to stay within the array.
     /// </summary>
-    public override void ApplyCurrentItemValue(int items)
+    public void ApplyCurrentItemValue(int items)
     {
         objItem[ItemId].GetComponent<Game15Item>().SetBetPreset(items);
     }
 
-    public override void SetCurrentItemAmount(int addValue)
+    public void SetCurrentItemAmount(int addValue)
     {
         objItem[ItemId].GetComponent<Game15Item>().AppendBetDigit(addValue);
         UpdateTotals();
     }
 
-    public override void SelectItem(int items)
+    public void SelectItem(int items)
     {
         // Lines from index 6 onward need the content scrolled. This only happens when the "Screen"
         // preference is 1.
@@ -164,9 +164,9 @@ public class Game15Kombinasi : GameIDManager
         Debug.Log("当前点击的item为" + items);
     }
 
-    public override void CancelItemSelection()
+    public void CancelItemSelection()
     {
-        UIGame40Root.hhy().hic();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         objItem[ItemId].GetComponent<Game15Item>().ResetCurrentButton();
     }
 
@@ -212,7 +212,7 @@ public class Game15Kombinasi : GameIDManager
 
     public override void OnBetStart()
     {
-        UIGame40Root.hhy().hic();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         objItem[ItemId].GetComponent<Game15Item>().ResetCurrentButton();
     }
 
@@ -237,8 +237,8 @@ public class Game15Kombinasi : GameIDManager
     }
 
     /// <summary>
-    /// The bet range comes from the room. Handlers are attached again through InitItems every time
-    /// a room arrives.
+    /// The bet range comes from the room. InitItems sets the odds handler again every time a room
+    /// arrives, replacing the earlier one.
     /// </summary>
     public override void OnRoomUpdated(LotteryProto.oneRoom roomList)
     {
@@ -255,7 +255,7 @@ public class Game15Kombinasi : GameIDManager
     /// <summary>
     /// The checks are the same as in OnBetEnd, so a change to one must also be made in the other.
     /// </summary>
-    public override void SubmitBetsCheck()
+    public void SubmitBetsCheck()
     {
         bets.Clear();
         for (int i = 0; i < objItem.Length; i++)
@@ -263,13 +263,13 @@ public class Game15Kombinasi : GameIDManager
             if (objItem[i].GetComponent<Game15Item>().GetBetAmount() > 0 && objItem[i].GetComponent<Game15Item>().GetTypeCount() != 2)
             {
                 string str = "Line " + (i + 1) + " has the wrong type";
-                UIGame40Root.hhy().hja(str);
+                UIGame40Root.GetInstance().ShowTips(str);
                 return;
             }
             if (objItem[i].GetComponent<Game15Item>().GetBetAmount() == 0 && objItem[i].GetComponent<Game15Item>().GetTypeCount() == 2)
             {
                 string str = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin + "in row" + (i + 1);
-                UIGame40Root.hhy().hja(str);
+                UIGame40Root.GetInstance().ShowTips(str);
                 return;
             }
             if (objItem[i].GetComponent<Game15Item>().GetBetAmount() > 0 && objItem[i].GetComponent<Game15Item>().GetTypeCount() == 2)
@@ -281,7 +281,7 @@ public class Game15Kombinasi : GameIDManager
                 else
                 {
                     string str = "Line " + (i + 1) + " The bet must be >=" + minCoin + "and less than <=" + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.hhy().hja(str);
+                    UIGame40Root.GetInstance().ShowTips(str);
                     return;
                 }
             }
@@ -297,7 +297,7 @@ public class Game15Kombinasi : GameIDManager
                 UIMessageBoxPage messagePage = menuRootPage.GetComponent<UIMessageBoxPage>();
                 if (messagePage != null)
                 {
-                    messagePage.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hhy().sendText, OnConfirmBets);
+                    messagePage.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, OnConfirmBets);
                 }
             }
         }
@@ -350,7 +350,7 @@ public class Game15Kombinasi : GameIDManager
         }
     }
 
-    public override void OnShown()
+    public void OnShown()
     {}
 
     /// <summary>
@@ -427,7 +427,7 @@ public class Game15Kombinasi : GameIDManager
     /// <summary>
     /// This does the same as OnRoomUpdated.
     /// </summary>
-    public override void ReceiveRoomConfig(LotteryProto.oneRoom roomList)
+    public void ReceiveRoomConfig(LotteryProto.oneRoom roomList)
     {
         curRoomList = roomList;
         minCoin = roomList.minBet;
@@ -442,7 +442,7 @@ public class Game15Kombinasi : GameIDManager
     private void Update()
     {}
 
-    public override void MarkItemIllegal(bool illegal)
+    public void MarkItemIllegal(bool illegal)
     {
         if (illegalItem.Contains(ItemId))
         {
@@ -471,9 +471,9 @@ public class Game15Kombinasi : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             objItem[i].GetComponent<Game15Item>().SetItemIndex(i);
-            // This adds one more handler on each call. Calling it for several rooms makes
-            // RefreshCurrentItemOdds run once for every handler added.
-            objItem[i].GetComponent<Game15Item>().writeOdds += new Game15Item.OddsChangeHandler(RefreshCurrentItemOdds);
+            // The handler is assigned, not added, so a later room update does not stack a second
+            // one.
+            objItem[i].GetComponent<Game15Item>().writeOdds = new Game15Item.OddsChangeHandler(RefreshCurrentItemOdds);
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
@@ -496,7 +496,7 @@ public class Game15Kombinasi : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void ResetItemsAndDisplay()
+    public void ResetItemsAndDisplay()
     {
         RefreshCurrentItemOdds();
         for (int i = 0; i < objItem.Length; i++)
@@ -508,7 +508,7 @@ public class Game15Kombinasi : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void SetRoomType2(int toogleType)
+    public void SetRoomType2(int toogleType)
     {
         curRoomType = toogleType;
     }

@@ -35,7 +35,7 @@ public class Game16Item1 : MonoBehaviour, IRoomView
 
     public void ClearRoom()
     {
-        UIGame40Root.hhy().hic();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         betType = 0;
         odds = 0f;
         ClearBetSelection();
@@ -69,18 +69,18 @@ public class Game16Item1 : MonoBehaviour, IRoomView
         itemId = id;
         oddList.Clear();
         int num = 0;
-        num = UIGame40Root.hhy().hjg(id * 4 + 801, 10).odds;
+        num = UIGame40Root.GetInstance().GetOdd(id * 4 + 801, 10).odds;
         WriteAllCoinData.SetOddsText(oddsT[2], num);
         // The integer division runs before the cast, so the fraction is dropped. 25000 is stored
         // as 2, and any value under 10000 is stored as 0.
         oddList.Add(2, (float)(num / 10000));
-        num = UIGame40Root.hhy().hjg(id * 4 + 802, 10).odds;
+        num = UIGame40Root.GetInstance().GetOdd(id * 4 + 802, 10).odds;
         WriteAllCoinData.SetOddsText(oddsT[3], num);
         oddList.Add(3, (float)(num / 10000));
-        num = UIGame40Root.hhy().hjg(id * 4 + 803, 10).odds;
+        num = UIGame40Root.GetInstance().GetOdd(id * 4 + 803, 10).odds;
         WriteAllCoinData.SetOddsText(oddsT[0], num);
         oddList.Add(0, (float)(num / 10000));
-        num = UIGame40Root.hhy().hjg(id * 4 + 804, 10).odds;
+        num = UIGame40Root.GetInstance().GetOdd(id * 4 + 804, 10).odds;
         WriteAllCoinData.SetOddsText(oddsT[1], num);
         oddList.Add(1, (float)(num / 10000));
     }
@@ -96,16 +96,16 @@ public class Game16Item1 : MonoBehaviour, IRoomView
         itemId = id;
         oddList.Clear();
         int num = 0;
-        num = UIGame40Root.hhy().hjg(id * 4 + 801, 10).odds;
+        num = UIGame40Root.GetInstance().GetOdd(id * 4 + 801, 10).odds;
         WriteAllCoinData.SetOddsText(oddsT[2], num);
         oddList.Add(2, (float)(num / 10000));
-        num = UIGame40Root.hhy().hjg(id * 4 + 802, 10).odds;
+        num = UIGame40Root.GetInstance().GetOdd(id * 4 + 802, 10).odds;
         WriteAllCoinData.SetOddsText(oddsT[3], num);
         oddList.Add(3, (float)(num / 10000));
-        num = UIGame40Root.hhy().hjg(id * 4 + 803, 10).odds;
+        num = UIGame40Root.GetInstance().GetOdd(id * 4 + 803, 10).odds;
         WriteAllCoinData.SetOddsText(oddsT[0], num);
         oddList.Add(0, (float)(num / 10000));
-        num = UIGame40Root.hhy().hjg(id * 4 + 804, 10).odds;
+        num = UIGame40Root.GetInstance().GetOdd(id * 4 + 804, 10).odds;
         WriteAllCoinData.SetOddsText(oddsT[1], num);
         oddList.Add(1, (float)(num / 10000));
     }
@@ -123,7 +123,7 @@ public class Game16Item1 : MonoBehaviour, IRoomView
 
     public void ResetBetSelection()
     {
-        UIGame40Root.hhy().hic();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         betType = 0;
         odds = 0f;
         ClearBetSelection();
@@ -173,21 +173,21 @@ public class Game16Item1 : MonoBehaviour, IRoomView
         {
             if (index == i)
             {
-                // typeLast holds a mapped suffix, but index runs from 0 to 3. For index 0,
-                // typeLast becomes 3 and never equals 0, so the same toggle does not always clear.
-                if (typeLast == index)
+                // typeLast holds the mapped suffix (buttons 0, 1, 2, 3 -> 3, 4, 1, 2), so the
+                // index is mapped the same way before the compare.
+                if (typeLast == (index + 2) % 4 + 1)
                 {
                     typeLast = -1;
                     toogleType[index].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.hhy().hic();
+                    UIGame40Root.GetInstance().ResetRoomTotalFakeData();
                     betType = 0;
                     odds = 0f;
                 }
                 else
                 {
-                    UIGame40Root.hhy().hik();
-                    UIGame40Root.hhy().hie(curItemId);
-                    UIGame40Root.hhy().hib();
+                    UIGame40Root.GetInstance().AddBetToAccount();
+                    UIGame40Root.GetInstance().SetCurItemData(curItemId);
+                    UIGame40Root.GetInstance().RefreshItemStatus();
                     switch (index)
                     {
                         case 0:

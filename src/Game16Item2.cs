@@ -48,14 +48,14 @@ public class Game16Item2 : MonoBehaviour ,IRoomView{
 
     public void CancelBet()
     {
-        UIGame40Root.instance.ResetRoomTotalFakeData();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         betType = 0;
         ClearSelection();
     }
 
     public void ClearRoom()
     {
-        UIGame40Root.instance.ResetRoomTotalFakeData();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         betType = 0;
         ClearSelection();
     }
@@ -98,7 +98,7 @@ public class Game16Item2 : MonoBehaviour ,IRoomView{
                 {
                     typeLast = -1;
                     toogleType[a].transform.Find("Image").gameObject.SetActive(false);
-                    UIGame40Root.instance.ResetRoomTotalFakeData();
+                    UIGame40Root.GetInstance().ResetRoomTotalFakeData();
                     betType = 0;
                     odds = 0;
                 }
@@ -109,9 +109,9 @@ public class Game16Item2 : MonoBehaviour ,IRoomView{
                     // Odds are read back from the shown label; float.Parse throws if the label
                     // text is not a plain number.
                     odds = float.Parse( oddsT[a].text.Substring(0, oddsT[a].text.Length));
-                    UIGame40Root.instance.AddBetToAccount();
-                    UIGame40Root.instance.SetCurItemData(curItemId);
-                    UIGame40Root.instance.RefreshItemStatus();
+                    UIGame40Root.GetInstance().AddBetToAccount();
+                    UIGame40Root.GetInstance().SetCurItemData(curItemId);
+                    UIGame40Root.GetInstance().RefreshItemStatus();
                     switch (a)
                     {
                         case 0:
@@ -143,10 +143,10 @@ public class Game16Item2 : MonoBehaviour ,IRoomView{
     public void ShowRoom(LotteryProto.oneRoom info)
     {
         // Labels are filled in the button order of typeMap, not in ascending bet type order.
-        WriteAllCoinData.SetOddsText(oddsT[2],UIGame40Root.instance.GetOdd(701, 9).odds);
-        WriteAllCoinData.SetOddsText(oddsT[3],UIGame40Root.instance.GetOdd(702, 9).odds);
-        WriteAllCoinData.SetOddsText(oddsT[0],UIGame40Root.instance.GetOdd(703, 9).odds);
-        WriteAllCoinData.SetOddsText(oddsT[1],UIGame40Root.instance.GetOdd(704, 9).odds);
+        WriteAllCoinData.SetOddsText(oddsT[2],UIGame40Root.GetInstance().GetOdd(701, 9).odds);
+        WriteAllCoinData.SetOddsText(oddsT[3],UIGame40Root.GetInstance().GetOdd(702, 9).odds);
+        WriteAllCoinData.SetOddsText(oddsT[0],UIGame40Root.GetInstance().GetOdd(703, 9).odds);
+        WriteAllCoinData.SetOddsText(oddsT[1],UIGame40Root.GetInstance().GetOdd(704, 9).odds);
 
     }
 
@@ -161,10 +161,10 @@ public class Game16Item2 : MonoBehaviour ,IRoomView{
 
     public void UpdateOddsDisplay(LotteryProto.oneRoom info)
     {
-        WriteAllCoinData.SetOddsText(oddsT[2],UIGame40Root.instance.GetOdd(701, 9).odds);
-        WriteAllCoinData.SetOddsText(oddsT[3],UIGame40Root.instance.GetOdd(702, 9).odds);
-        WriteAllCoinData.SetOddsText(oddsT[0],UIGame40Root.instance.GetOdd(703, 9).odds);
-        WriteAllCoinData.SetOddsText(oddsT[1],UIGame40Root.instance.GetOdd(704, 9).odds);
+        WriteAllCoinData.SetOddsText(oddsT[2],UIGame40Root.GetInstance().GetOdd(701, 9).odds);
+        WriteAllCoinData.SetOddsText(oddsT[3],UIGame40Root.GetInstance().GetOdd(702, 9).odds);
+        WriteAllCoinData.SetOddsText(oddsT[0],UIGame40Root.GetInstance().GetOdd(703, 9).odds);
+        WriteAllCoinData.SetOddsText(oddsT[1],UIGame40Root.GetInstance().GetOdd(704, 9).odds);
     }
 
     /// <summary>

@@ -21,10 +21,10 @@ public class Game16Item3 : MonoBehaviour,IRoomView {
 
     public void ShowRoom(LotteryProto.oneRoom info)
     {
-        int odd = UIGame40Root.instance.GetOdd(601, 8).odds;
+        int odd = UIGame40Root.GetInstance().GetOdd(601, 8).odds;
         WriteAllCoinData.SetOddsText(oddsT[0],odd);
 
-        odd = UIGame40Root.instance.GetOdd(602, 8).odds;
+        odd = UIGame40Root.GetInstance().GetOdd(602, 8).odds;
         WriteAllCoinData.SetOddsText(oddsT[1],odd);
     }
 
@@ -50,7 +50,7 @@ public class Game16Item3 : MonoBehaviour,IRoomView {
 				if (typeLast == a) {//取消选择
 					typeLast = -1;
 					toogleType [a].transform.Find ("Image").gameObject.SetActive (false);
-					UIGame40Root.instance.ResetRoomTotalFakeData ();
+					UIGame40Root.GetInstance().ResetRoomTotalFakeData ();
 					betType = 0;
 					odds = 0;
 				}else
@@ -63,9 +63,9 @@ public class Game16Item3 : MonoBehaviour,IRoomView {
                     betType = 601 + typeLast;
                     // Parsing the label throws if its text is not a plain number.
                     odds = float.Parse(oddsT[a].text.Substring(0, oddsT[a].text.Length));
-                    UIGame40Root.instance.AddBetToAccount();
-                    UIGame40Root.instance.SetCurItemData(curItemId);
-                    UIGame40Root.instance.RefreshItemStatus();
+                    UIGame40Root.GetInstance().AddBetToAccount();
+                    UIGame40Root.GetInstance().SetCurItemData(curItemId);
+                    UIGame40Root.GetInstance().RefreshItemStatus();
                 }
             }
             else
@@ -78,7 +78,7 @@ public class Game16Item3 : MonoBehaviour,IRoomView {
 
     public void ClearRoom()
     {
-        UIGame40Root.instance.ResetRoomTotalFakeData();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         betType = 0;
         ClearSelection();
     }
@@ -97,7 +97,7 @@ public class Game16Item3 : MonoBehaviour,IRoomView {
 
     public void CancelBet()
     {
-        UIGame40Root.instance.ResetRoomTotalFakeData();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         betType = 0;
         ClearSelection();
     }
@@ -118,10 +118,10 @@ public class Game16Item3 : MonoBehaviour,IRoomView {
 
     public void UpdateOddsDisplay(LotteryProto.oneRoom info)
     {
-        int odd = UIGame40Root.instance.GetOdd(601, 8).odds;
+        int odd = UIGame40Root.GetInstance().GetOdd(601, 8).odds;
         WriteAllCoinData.SetOddsText(oddsT[0], odd);
 
-        odd = UIGame40Root.instance.GetOdd(602, 8).odds;
+        odd = UIGame40Root.GetInstance().GetOdd(602, 8).odds;
         WriteAllCoinData.SetOddsText(oddsT[1], odd);
     }
     public void ResetSelection()

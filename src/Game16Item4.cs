@@ -44,7 +44,7 @@ public class Game16Item4 : MonoBehaviour, IRoomView {
                     toogleType[a].transform.Find("Image").gameObject.SetActive(false);
                     betType = 0;
                     odds = 0;
-                    UIGame40Root.instance.ResetRoomTotalFakeData();
+                    UIGame40Root.GetInstance().ResetRoomTotalFakeData();
                 }
                 else
                 {
@@ -57,9 +57,9 @@ public class Game16Item4 : MonoBehaviour, IRoomView {
                     // The odds come from the label text, so the label must already hold a plain
                     // number or float.Parse throws.
                     odds = float.Parse(oddsT[a].text.Substring(0, oddsT[a].text.Length));
-                    UIGame40Root.instance.AddBetToAccount();
-                    UIGame40Root.instance.SetCurItemData(curItemId);
-                    UIGame40Root.instance.RefreshItemStatus();
+                    UIGame40Root.GetInstance().AddBetToAccount();
+                    UIGame40Root.GetInstance().SetCurItemData(curItemId);
+                    UIGame40Root.GetInstance().RefreshItemStatus();
                 }
             }
             else
@@ -73,10 +73,10 @@ public class Game16Item4 : MonoBehaviour, IRoomView {
         this.itemId = itemId;
         // Must use the same formula as OnClick, or the shown odds would belong to a different bet
         // type.
-        int odd = UIGame40Root.instance.GetOdd(itemId * 2 + 901, 11).odds;
+        int odd = UIGame40Root.GetInstance().GetOdd(itemId * 2 + 901, 11).odds;
         WriteAllCoinData.SetOddsText(oddsT[0], odd);
 
-        odd = UIGame40Root.instance.GetOdd(itemId * 2 + 902, 11).odds;
+        odd = UIGame40Root.GetInstance().GetOdd(itemId * 2 + 902, 11).odds;
         WriteAllCoinData.SetOddsText(oddsT[1], odd);
     }
     public float GetElapsedTime()
@@ -85,7 +85,7 @@ public class Game16Item4 : MonoBehaviour, IRoomView {
     }
     public void CancelBet()
     {
-        UIGame40Root.instance.ResetRoomTotalFakeData();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         betType = 0;
         ClearSelection();
     }
@@ -108,9 +108,9 @@ public class Game16Item4 : MonoBehaviour, IRoomView {
     public void ApplyItemOdds(List<LotteryProto.roomOdds> a, int b)
     {
         this.itemId = b;
-        int odd = UIGame40Root.instance.GetOdd(b * 2 + 901, 11).odds;
+        int odd = UIGame40Root.GetInstance().GetOdd(b * 2 + 901, 11).odds;
         WriteAllCoinData.SetOddsText(oddsT[0], odd);
-        odd = UIGame40Root.instance.GetOdd(b * 2 + 902, 11).odds;
+        odd = UIGame40Root.GetInstance().GetOdd(b * 2 + 902, 11).odds;
         WriteAllCoinData.SetOddsText(oddsT[1], odd);
     }
 
@@ -136,7 +136,7 @@ public class Game16Item4 : MonoBehaviour, IRoomView {
 
     public void ClearRoom()
     {
-        UIGame40Root.instance.ResetRoomTotalFakeData();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         betType = 0;
         ClearSelection();
     }

@@ -27,13 +27,13 @@ public class Game16Item5 : MonoBehaviour, IRoomView {
     {
         this.itemId = itemId;
         // Each item takes a block of three types: itemId 2 uses 1007, 1008 and 1009.
-        int odd = UIGame40Root.instance.GetOdd(itemId*3 + 1001, 12).odds;
+        int odd = UIGame40Root.GetInstance().GetOdd(itemId*3 + 1001, 12).odds;
         WriteAllCoinData.SetOddsText(oddsT[0], odd);
 
-        odd = UIGame40Root.instance.GetOdd(itemId*3 + 1002, 12).odds;
+        odd = UIGame40Root.GetInstance().GetOdd(itemId*3 + 1002, 12).odds;
         WriteAllCoinData.SetOddsText(oddsT[1], odd);
 
-        odd = UIGame40Root.instance.GetOdd(itemId*3 + 1003, 12).odds;
+        odd = UIGame40Root.GetInstance().GetOdd(itemId*3 + 1003, 12).odds;
         WriteAllCoinData.SetOddsText(oddsT[2], odd);
     }
 
@@ -75,7 +75,7 @@ public class Game16Item5 : MonoBehaviour, IRoomView {
                     toogleType[a].transform.Find("Image").gameObject.SetActive(false);
                     betType = 0;
                     odds = 0;
-                    UIGame40Root.instance.ResetRoomTotalFakeData();
+                    UIGame40Root.GetInstance().ResetRoomTotalFakeData();
                 }
                 else
                 {
@@ -87,9 +87,9 @@ public class Game16Item5 : MonoBehaviour, IRoomView {
                     betType = itemId * 3 + (1001 + typeLast);
                     // float.Parse throws if the label does not hold a plain number.
                     odds = float.Parse(oddsT[a].text.Substring(0, oddsT[a].text.Length));
-                    UIGame40Root.instance.AddBetToAccount();
-                    UIGame40Root.instance.SetCurItemData(curItemId);
-                    UIGame40Root.instance.RefreshItemStatus();
+                    UIGame40Root.GetInstance().AddBetToAccount();
+                    UIGame40Root.GetInstance().SetCurItemData(curItemId);
+                    UIGame40Root.GetInstance().RefreshItemStatus();
                 }
             }
             else
@@ -101,14 +101,14 @@ public class Game16Item5 : MonoBehaviour, IRoomView {
 
     public void CancelBet()
     {
-        UIGame40Root.instance.ResetRoomTotalFakeData();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         betType = 0;
         ClearSelection();
     }
 
     public void ClearRoom()
     {
-        UIGame40Root.instance.ResetRoomTotalFakeData();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         betType = 0;
         ClearSelection();
     }
@@ -133,13 +133,13 @@ public class Game16Item5 : MonoBehaviour, IRoomView {
     public void ApplyItemOdds(List<LotteryProto.roomOdds> info,int itemId)
     {
         this.itemId = itemId;
-        int odd = UIGame40Root.instance.GetOdd(itemId * 3 + 1001, 12).odds;
+        int odd = UIGame40Root.GetInstance().GetOdd(itemId * 3 + 1001, 12).odds;
         WriteAllCoinData.SetOddsText(oddsT[0], odd);
 
-        odd = UIGame40Root.instance.GetOdd(itemId * 3 + 1002, 12).odds;
+        odd = UIGame40Root.GetInstance().GetOdd(itemId * 3 + 1002, 12).odds;
         WriteAllCoinData.SetOddsText(oddsT[1], odd);
 
-        odd = UIGame40Root.instance.GetOdd(itemId * 3 + 1003, 12).odds;
+        odd = UIGame40Root.GetInstance().GetOdd(itemId * 3 + 1003, 12).odds;
         WriteAllCoinData.SetOddsText(oddsT[2], odd);
     }
     public void ShowRoom(LotteryProto.oneRoom info)

@@ -55,14 +55,14 @@ public class Game16QuickBet : GameIDManager
     {
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
-            maskObj = UIGame40Root.hhy().transform.Find("RootH/Game/ImageMask").GetComponent<Button>();
+            maskObj = UIGame40Root.GetInstance().transform.Find("RootH/Game/ImageMask").GetComponent<Button>();
             // Content width is fixed. The height is the sum of the visible groups' heights plus
             // 100, so ApplyRoomHeight must run before the panel is enabled for the size to match.
             content.GetComponent<RectTransform>().sizeDelta = new Vector2(1077, contenHeightHor + 100);
         }
         else
         {
-            maskObj = UIGame40Root.hhy().transform.Find("RootV/GamePage/ImageMask").GetComponent<Button>();
+            maskObj = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/ImageMask").GetComponent<Button>();
             content.GetComponent<RectTransform>().sizeDelta = new Vector2(1077, contenHeightVer + 100);
         }
 
@@ -86,15 +86,15 @@ public class Game16QuickBet : GameIDManager
     {
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
-            payBtn = UIGame40Root.hhy().transform.Find("RootH/Game/KeyS/GameObjectPay/ButtonBet").gameObject;
-            pay = UIGame40Root.hhy().transform.Find("RootH/Game/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
-            payOut = UIGame40Root.hhy().transform.Find("RootH/Game/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
+            payBtn = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/ButtonBet").gameObject;
+            pay = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
+            payOut = UIGame40Root.GetInstance().transform.Find("RootH/Game/KeyS/GameObjectPay/TextPayOut").GetComponent<Text>();
         }
         else
         {
-            payBtn = UIGame40Root.hhy().transform.Find("RootV/GamePage/KeyS/GameObjectPay/ButtonBet").gameObject;
-            pay = UIGame40Root.hhy().transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
-            payOut = UIGame40Root.hhy().transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPayOut")
+            payBtn = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/ButtonBet").gameObject;
+            pay = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPay").GetComponent<Text>();
+            payOut = UIGame40Root.GetInstance().transform.Find("RootV/GamePage/KeyS/GameObjectPay/TextPayOut")
                 .GetComponent<Text>();
         }
 
@@ -121,7 +121,7 @@ public class Game16QuickBet : GameIDManager
         Debug.Log("当前点击的item为" + hs);
     }
 
-    public override void SelectItem(int hs)
+    public void SelectItem(int hs)
     {
         OnPlayerJoined(hs);
     }
@@ -156,8 +156,8 @@ public class Game16QuickBet : GameIDManager
                 break;
         }
 
-        // The first room whose type matches wins. Rooms are only ever appended, so a repeated room
-        // type keeps its earliest entry. If no room matches, curRoomOne stays as it was.
+        // The room whose type matches wins; OnRoomUpdated keeps one entry per room type, the
+        // latest. If no room matches, curRoomOne stays as it was.
         for (int i = 0; i < allRoomList.Count; i++)
         {
             if (allRoomList[i].roomType == gameType)
@@ -197,14 +197,15 @@ public class Game16QuickBet : GameIDManager
         ResolveGameTypeForItem();
         bets.Clear();
 
-        // The empty check must come first because int.Parse throws on an empty string. The room
-        // limits apply to the amount after the multiple is applied, not to the typed digits.
-        if (curBet == string.Empty ||
+        // No option picked yet, or an empty amount, is refused first: int.Parse throws on an empty
+        // string. The room limits apply to the amount after the multiple is applied, not to the
+        // typed digits.
+        if (ItemId == -1 || curBet == string.Empty ||
             int.Parse(curBet) * curRoomOne.multiple < curRoomOne.minBet ||
             int.Parse(curBet) * curRoomOne.multiple > curRoomOne.maxBet)
         {
             string stip = "The bet Number must be >= " + curRoomOne.minBet + " and <= " + curRoomOne.maxBet;
-            UIGame40Root.hhy().hja(stip);
+            UIGame40Root.GetInstance().ShowTips(stip);
             return;
         }
 
@@ -216,7 +217,7 @@ public class Game16QuickBet : GameIDManager
         CS_SUBS_SEND_BET bet = new CS_SUBS_SEND_BET();
         oneBet one = new oneBet();
 
-        one.countryType = UIGame40Root.hhy().curCountryId;
+        one.countryType = UIGame40Root.GetInstance().curCountryId;
         one.roomType = gameType;
         one.betType = objItem[ItemId].GetComponent<IRoomView>().GetRoomId();
         // The stake sent is the typed amount times the room multiple. This is the same value that
@@ -239,7 +240,7 @@ public class Game16QuickBet : GameIDManager
         // This hides the mask, clears the selection, the amount and the texts, and restarts the
         // blinking prompt.
         maskObj.gameObject.SetActive(false);
-        objItem[ItemId].GetComponent<IRoomView>().ClearRoom();
+        if (ItemId != -1) objItem[ItemId].GetComponent<IRoomView>().ClearRoom();
         pay.text = string.Empty;
         payOut.text = string.Empty;
         curBet = string.Empty;
@@ -248,7 +249,7 @@ public class Game16QuickBet : GameIDManager
         StartCoroutine("LoopFlash");
     }
 
-    public override void ResetBetState()
+    public void ResetBetState()
     {
         OnBetStart();
     }
@@ -261,7 +262,7 @@ public class Game16QuickBet : GameIDManager
         }
     }
 
-    public override void CancelSelectedItem()
+    public void CancelSelectedItem()
     {
         OnHistoryLoaded();
     }
@@ -282,19 +283,19 @@ public class Game16QuickBet : GameIDManager
     {
     }
 
-    public override void OnRoundStarted()
+    public void OnRoundStarted()
     {
     }
 
-    public override void OnRoundEnded(int roomType)
+    public void OnRoundEnded(int roomType)
     {
     }
 
-    public override void OnBetPanelToggled(bool isOpen)
+    public void OnBetPanelToggled(bool isOpen)
     {
     }
 
-    public override void OnPayoutChanged(int value)
+    public void OnPayoutChanged(int value)
     {
     }
 
@@ -303,7 +304,7 @@ public class Game16QuickBet : GameIDManager
         curRoomType = roomType;
     }
 
-    public override void SetRoomTypeFromUi(int roomType)
+    public void SetRoomTypeFromUi(int roomType)
     {
         curRoomType = roomType;
     }
@@ -314,8 +315,9 @@ public class Game16QuickBet : GameIDManager
     /// <param name="oneRoom"></param>
     public override void OnRoomUpdated(oneRoom oneRoom)
     {
-        // Every update is appended without removing older entries, and it redraws that group and
-        // the item indices.
+        // An update replaces the earlier entry of the same room type, and it redraws that group
+        // and the item indices.
+        allRoomList.RemoveAll(r => r.roomType == oneRoom.roomType);
         allRoomList.Add(oneRoom);
 
         Debug.Log("走了热几次 " + oneRoom.roomType);
@@ -341,7 +343,7 @@ public class Game16QuickBet : GameIDManager
         InitPayItem();
     }
 
-    public override void AddRoomData(oneRoom oneRoom)
+    public void AddRoomData(oneRoom oneRoom)
     {
         OnRoomUpdated(oneRoom);
     }
@@ -351,14 +353,14 @@ public class Game16QuickBet : GameIDManager
         SendBet();
     }
 
-    public override void PlaceBetFromPanel()
+    public void PlaceBetFromPanel()
     {
         SendBet();
     }
 
     private void InitPayItem()
     {
-        UIGame40Root.hhy().btnData = UIGame40Root.ButtonMode.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.bet;
         for (int i = 0; i < objItem.Length; i++)
         {
             // Each item is given its own index in objItem.
@@ -382,14 +384,14 @@ public class Game16QuickBet : GameIDManager
             {
                 // A first digit of 0 is dropped, so the amount never has a leading zero. The
                 // length is capped at betCount digits.
-                if (num != 0 && curBet.Length < UIGame40Root.hhy().betCount)
+                if (num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
                 {
                     curBet += num;
                 }
             }
             else
             {
-                if (curBet.Length < UIGame40Root.hhy().betCount)
+                if (curBet.Length < UIGame40Root.GetInstance().betCount)
                 {
                     curBet += num;
                 }
@@ -403,7 +405,7 @@ public class Game16QuickBet : GameIDManager
             payBtn.transform.Find("TextNum").gameObject.SetActive(true);
             payBtn.transform.Find("TextS").gameObject.SetActive(false);
 
-            float itemMoney = objItem[ItemId].GetComponent<IRoomView>().GetElapsedTime();
+            float itemMoney = ItemId == -1 ? -1 : objItem[ItemId].GetComponent<IRoomView>().GetElapsedTime();
 
             int multiple = curRoomOne.multiple;
             Debug.Log("当前的倍率：" + multiple + " 当前的钱数：" + curBet + " 当前的DISC：" +
@@ -430,7 +432,7 @@ public class Game16QuickBet : GameIDManager
         }
     }
 
-    public override void ApplyBetDigit(int num)
+    public void ApplyBetDigit(int num)
     {
         OnCoinChanged(num);
     }

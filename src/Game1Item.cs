@@ -100,9 +100,9 @@ public class Game1Item : MonoBehaviour
 		StopCoroutine ("LoopFlash");
 
 		//更新UI
-		UIGame40Root.GetInstance().CloseAllBtn();
-		UIGame40Root.GetInstance().CloseKeyboard();
-		UIGame40Root.GetInstance().hidCurNum(curItemId);
+		UIGame40Root.GetInstance().AddBetToAccount();
+		UIGame40Root.GetInstance().RefreshItemStatus();
+		UIGame40Root.GetInstance().SetCurItemData(curItemId);
 		
 		trans.Find ("ImageBg").gameObject.SetActive (true);
 		trans.Find ("Texth").gameObject.SetActive (false);
@@ -285,7 +285,7 @@ public class Game1Item : MonoBehaviour
 		numType = 0;
 		curDisNum = 0;
 
-		UIGame40Root.GetInstance().ClearAllNumBtn3D(true);
+		UIGame40Root.GetInstance().GetOmpsSendMsg(true);
 
 		// Only these contiguous patterns make a bet: all four, the last three, or a pair in rear,
 		// middle or front position. A gap, such as thousands and units only, falls through to N/A.
@@ -329,7 +329,7 @@ public class Game1Item : MonoBehaviour
 				return;
 			}
 
-			UIGame40Root.GetInstance().ClearAllNumBtn3D(false);
+			UIGame40Root.GetInstance().GetOmpsSendMsg(false);
 		}
 
 		// A partial, non-contiguous pick is marked -1 so it maps to no valid bet type.
@@ -498,7 +498,7 @@ public class Game1Item : MonoBehaviour
 		// curBet must be non-empty here, since long.Parse throws on an empty string.
 		bet.betJetton = long.Parse (curBet) * multiple;
 		bet.betType_2 = 0;
-		bet.betActualJetton = (long)(long.Parse (curBet) - long.Parse (curBet) * curDisNum);
+		bet.betActualJetton = (long)(long.Parse (curBet) * multiple - long.Parse (curBet) * multiple * (curDisNum / 10000.0f));
 
 		return bet;
 	}

@@ -69,7 +69,7 @@ public class Game2Item : MonoBehaviour
     //子节点按钮点击回调
     private void NumsBtnClick(Transform txtBtn, int idx)
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.ButtonMode.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.num;
         ClearLastBtn(txtBtn);
 
         index = idx;
@@ -91,7 +91,7 @@ public class Game2Item : MonoBehaviour
     //钱按钮点击回调
     private void BetBtnClick(Transform txtBtn)
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.ButtonMode.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.bet;
         ClearLastBtn(txtBtn);
         curBtn = txtBtn.gameObject;
         if (curBet != string.Empty)
@@ -112,9 +112,9 @@ public class Game2Item : MonoBehaviour
         // This has to run before curBtn changes, or the old blink loop would go on toggling the
         // button that is about to become current.
         StopCoroutine("LoopFlash");
-        UIGame40Root.Instance.BlockUI();
-        UIGame40Root.Instance.BlockGame2UI();
-        UIGame40Root.Instance.SetSureButtonInteract(curItemId);
+        UIGame40Root.GetInstance().AddBetToAccount();
+        UIGame40Root.GetInstance().RefreshItemStatus();
+        UIGame40Root.GetInstance().SetCurItemData(curItemId);
 
         txtBtn.Find("ImageBg").gameObject.SetActive(true);
         txtBtn.Find("Texth").gameObject.SetActive(false);
@@ -216,9 +216,9 @@ public class Game2Item : MonoBehaviour
         {
             // A stake cannot start with 0, and it stops growing at betCount digits. Example: if
             // betCount is 3, typing 1, 0, 0, 5 leaves "100".
-            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+            if (curBet == string.Empty && num != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
                 curBet += num;
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
                 curBet += num;
         }
 
@@ -287,7 +287,7 @@ public class Game2Item : MonoBehaviour
     {
         // Special rooms (speace4D other than 1) move every bet type up by 20. BuildBetRequest uses
         // the same rule, so the two must be kept in step.
-        return UIGame40Root.Instance.speace4D == 1 ? numType : numType + 20;
+        return UIGame40Root.GetInstance().speace4D == 1 ? numType : numType + 20;
     }
 
     //下注完成后重置列表
@@ -372,7 +372,7 @@ public class Game2Item : MonoBehaviour
 
         // dd is 20 in special rooms. Only bet types 21 and 22 there show the two extra odds
         // labels.
-        var dd = UIGame40Root.Instance.speace4D == 2 ? 20 : 0;
+        var dd = UIGame40Root.GetInstance().speace4D == 2 ? 20 : 0;
         // Layout for three odds lines. The main label moves up to make room for TextOdds2 and
         // TextOdds3.
         if (omp.betType >= 1 + dd && omp.betType <= 2 + dd && dd == 20)
@@ -441,17 +441,17 @@ public class Game2Item : MonoBehaviour
     {
         //获得选择的数字格式
         var oneBet = new LotteryProto.oneBet();
-        oneBet.countryType = UIGame40Root.Instance.curCountryId;
+        oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
 
         // Game ids from 4 upward pick the room themselves. Below that, the room comes from the 4D
         // mode.
-        if (UIGame40Root.Instance.curGameId >= 4)
-            oneBet.roomType = UIGame40Root.Instance.curGameId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
+            oneBet.roomType = UIGame40Root.GetInstance().curGameId;
         else
-            oneBet.roomType = UIGame40Root.Instance.speace4D;
+            oneBet.roomType = UIGame40Root.GetInstance().speace4D;
 
         //投注玩法类型
-        if (UIGame40Root.Instance.speace4D == 1) //正常
+        if (UIGame40Root.GetInstance().speace4D == 1) //正常
             oneBet.betType = numType;
         else //special game
             oneBet.betType = numType + 20;
@@ -484,7 +484,7 @@ public class Game2Item : MonoBehaviour
         curDisNum = 0;
         // Requests odds for the current type. It is called again with false when the digits form
         // no valid pattern.
-        UIGame40Root.Instance.GetOmpsSendMsg(true);
+        UIGame40Root.GetInstance().GetOmpsSendMsg(true);
         // Slot 0 is the leftmost digit. A valid bet is a block of filled slots, and any gap or
         // other pattern counts as invalid.
         if (numBet[3] != -1 && numBet[2] != -1 && numBet[1] != -1 && numBet[0] != -1)
@@ -529,7 +529,7 @@ public class Game2Item : MonoBehaviour
                 return;
             }
 
-            UIGame40Root.Instance.GetOmpsSendMsg(false);
+            UIGame40Root.GetInstance().GetOmpsSendMsg(false);
         }
 
         if (type == "N/A")

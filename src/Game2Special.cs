@@ -39,7 +39,7 @@ public class Game2Special : GameIDManager
     }
     
 
-    public override void OnItemIndexChanged(int a)
+    public void OnItemIndexChanged(int a)
     {
         // The previous row's selection is reset before the index moves, so only one row ever holds
         // a live selection.
@@ -60,7 +60,7 @@ public class Game2Special : GameIDManager
     /// This keeps illegalItem free of duplicates. true removes the current row, false adds it, and
     /// any other case leaves the list unchanged.
     /// </summary>
-    public override void SetIllegalState(bool t)
+    public void SetIllegalState(bool t)
     {
         if (illegalItem.Contains(ItemId))
         {
@@ -136,7 +136,7 @@ public class Game2Special : GameIDManager
             if (objItem[i].GetComponent<Game2Item>().IsBlocked())
             {
                 string blockText = objItem[i].GetComponent<Game2Item>().GetNumberString() + " is block";
-                UIGame40Root.instance.GetSmallMsgPop(blockText);
+                UIGame40Root.GetInstance().ShowTips(blockText);
                 return;
             }
             // A row with no stake is skipped only when its bet type is at or below the threshold:
@@ -144,7 +144,7 @@ public class Game2Special : GameIDManager
             // to the checks below.
             if (objItem[i].GetComponent<Game2Item>().GetTotalStakeValue() <= 0)
             {
-                if (objItem[i].GetComponent<Game2Item>().GetAdjustedBetType() <= (UIGame40Root.instance.speace4D == 1 ? 0 : 20))
+                if (objItem[i].GetComponent<Game2Item>().GetAdjustedBetType() <= (UIGame40Root.GetInstance().speace4D == 1 ? 0 : 20))
                 {
                     continue;
                 }
@@ -152,7 +152,7 @@ public class Game2Special : GameIDManager
             if (objItem[i].GetComponent<Game2Item>().GetAdjustedBetType() <= 0)
             {
                 string s = "Line " + (i + 1) + " has the wrong type";
-                UIGame40Root.instance.GetSmallMsgPop(s);
+                UIGame40Root.GetInstance().ShowTips(s);
                 return;
             }
 
@@ -166,7 +166,7 @@ public class Game2Special : GameIDManager
             else
             {
                 string text = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + " in row" +(i+1);
-                UIGame40Root.instance.GetSmallMsgPop(text);
+                UIGame40Root.GetInstance().ShowTips(text);
                 return;
             }
         }
@@ -183,7 +183,7 @@ public class Game2Special : GameIDManager
                 UIMessageBoxPage msgPage = msgBox.GetComponent<UIMessageBoxPage>();
                 if (msgPage != null)
                 {
-                    msgPage.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.instance.sendText, (MessageBoxCallback)(a =>
+                    msgPage.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (MessageBoxCallback)(a =>
                     {
                         PageManager.ClosePopupByKey(PageManager.MessageBoxPageAltPath());
 
@@ -229,7 +229,7 @@ public class Game2Special : GameIDManager
         }
     }
 
-    public override void ValidateBets()
+    public void ValidateBets()
     {
         OnBetEnd();
     }
@@ -258,15 +258,15 @@ public class Game2Special : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void ResetBetItemsAll()
+    public void ResetBetItemsAll()
     {
         OnHistoryLoaded();
     }
 
-    public override void ExitGame()
+    public void ExitGame()
     {
         Debug.Log("退出按钮状态");
-        UIGame40Root.instance.SetChooseBoard();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         objItem[ItemId].GetComponent<Game2Item>().ResetSelection();
     }
 
@@ -280,7 +280,7 @@ public class Game2Special : GameIDManager
         mask.onClick.RemoveListener(OnBetStart);
     }
 
-    public override void PlaceBet(int type)
+    public void PlaceBet(int type)
     {
         objItem[ItemId].GetComponent<Game2Item>().SetCurrentNumber(type);
         int betType = objItem[ItemId].GetComponent<Game2Item>().GetAdjustedBetType();
@@ -407,12 +407,12 @@ public class Game2Special : GameIDManager
         objItem[ItemId].GetComponent<Game2Item>().StopCurrentCalendarAnimation();
     }
 
-    public override void ResetCurrentItem()
+    public void ResetCurrentItem()
     {
         OnTimerStart();
     }
 
-    public override void SetRoomData(LotteryProto.oneRoom roomDetail)
+    public void SetRoomData(LotteryProto.oneRoom roomDetail)
     {
         curRoomList = roomDetail;
         txtMultiple.text = "(x" + roomDetail.multiple.ToString() + ")";
@@ -434,7 +434,7 @@ public class Game2Special : GameIDManager
         SetRoomData(roomDetail);
     }
 
-    public override void SetCurrentItemAmount(int num)
+    public void SetCurrentItemAmount(int num)
     {
         objItem[ItemId].GetComponent<Game2Item>().AdvanceLuckyNumber(num);
     }
@@ -445,7 +445,7 @@ public class Game2Special : GameIDManager
         GetAllEstimatedMoney();
     }
 
-    public override void SetItemChip(int num)
+    public void SetItemChip(int num)
     {
         OnCoinChanged(num);
     }
@@ -476,7 +476,7 @@ public class Game2Special : GameIDManager
         curRoomType = part;
     }
 
-    public override void SetRoomTypeId(int part)
+    public void SetRoomTypeId(int part)
     {
         curRoomType = part;
     }

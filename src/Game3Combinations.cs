@@ -50,7 +50,7 @@ public class Game3Combinations : GameIDManager
     private List<LotteryProto.oneBet> oneBet = new List<LotteryProto.oneBet>(); // 投注列表
     private LotteryProto.oneRoom curRoomList = new LotteryProto.oneRoom(); // 当前房间数据
 
-    public override void OnClearBets()
+    public void OnClearBets()
     {
 
     }
@@ -58,23 +58,23 @@ public class Game3Combinations : GameIDManager
     /// <summary>
     /// 确定投注请求
     /// </summary>
-    public override void BuildBetOrders()
+    public void BuildBetOrders()
     {
         oneBet.Clear();
         for (int i = 0; i < allTNums1.Count; i++)
         {
             LotteryProto.oneBet oneB = new LotteryProto.oneBet();
-            oneB.countryType = UIGame40Root.Instance.curCountryId;
-            int gee = UIGame40Root.Instance.curGameId;
+            oneB.countryType = UIGame40Root.GetInstance().curCountryId;
+            int gee = UIGame40Root.GetInstance().curGameId;
             // Game ids of 4 and above are sent as the room type directly; lower ids send speace4D
             // instead.
             if (gee >= 4)
             {
-                oneB.roomType = UIGame40Root.Instance.curGameId;
+                oneB.roomType = UIGame40Root.GetInstance().curGameId;
             }
             else
             {
-                oneB.roomType = UIGame40Root.Instance.speace4D;
+                oneB.roomType = UIGame40Root.GetInstance().speace4D;
             }
             // Three-character entries are either a three-digit number or two digits plus a F, M or
             // R marker from TwoCombinations. Only the first two characters are sent for marked
@@ -109,7 +109,7 @@ public class Game3Combinations : GameIDManager
             }
             // When speace4D is 2, every bet type is shifted by 20, so block lists for that mode
             // must use the shifted values too.
-            if (UIGame40Root.Instance.speace4D == 2)
+            if (UIGame40Root.GetInstance().speace4D == 2)
             {
                 oneB.betType = oneB.betType + 20;
             }
@@ -124,7 +124,7 @@ public class Game3Combinations : GameIDManager
                         if (oneB.betNumber == curRoomList.blockNum[nn].detail[kk].specalNum)
                         {
                             string k = oneB.betNumber + " is block";
-                            UIGame40Root.Instance.GetErrorText(k);
+                            UIGame40Root.GetInstance().ShowTips(k);
                             return;
                         }
                     }
@@ -145,7 +145,7 @@ public class Game3Combinations : GameIDManager
             UIMessageBoxPage uiBox = mm.GetComponent<UIMessageBoxPage>();
             if (uiBox != null)
             {
-                uiBox.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText,
+                uiBox.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText,
                     OnBetGenerateNetMsg);
             }
         }
@@ -154,7 +154,7 @@ public class Game3Combinations : GameIDManager
     /// <summary>
     /// 重置所有选择
     /// </summary>
-    public override void ResetAllSelections()
+    public void ResetAllSelections()
     {
         numCombination.transform.Find("TextNum").gameObject.SetActive(false);
         numCombination.transform.Find("ImageBg").gameObject.SetActive(false);
@@ -184,7 +184,7 @@ public class Game3Combinations : GameIDManager
         StartGenerate();
     }
 
-    public override void SetCurrentRoomType(int roomType)
+    public void SetCurrentRoomType(int roomType)
     {
         curRoomType = roomType;
     }
@@ -195,7 +195,7 @@ public class Game3Combinations : GameIDManager
     /// </summary>
     private void OnNumClick()
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.ButtonMode.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.num;
         GetBtnClick(numCombination.transform);
         curBtn = numCombination.gameObject;
         if (curFiveNums != string.Empty)
@@ -217,7 +217,7 @@ public class Game3Combinations : GameIDManager
     /// </summary>
     private void OnBetClick()
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.ButtonMode.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.bet;
         GetBtnClick(curBet.transform);
         curBtn = curBet.gameObject;
         if (curBetNum != string.Empty)
@@ -240,8 +240,8 @@ public class Game3Combinations : GameIDManager
 
     private void OnEnable()
     {
-        btnConbet = UIGame40Root.Instance.ButtonConbet.gameObject;
-        btnConbetS = UIGame40Root.Instance.ButtonConbetS.gameObject;
+        btnConbet = UIGame40Root.GetInstance().ButtonConbet.gameObject;
+        btnConbetS = UIGame40Root.GetInstance().ButtonConbetS.gameObject;
         mask.onClick.AddListener(OnBetStart);
         for (int i = 0; i < toggleComb.Length; i++)
         {
@@ -268,11 +268,11 @@ public class Game3Combinations : GameIDManager
         // one. Update and GetCombText use the same switch.
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
-            getBackGenerate = UIGame40Root.Instance.btnReturnScend;
+            getBackGenerate = UIGame40Root.GetInstance().btnReturnScend;
         }
         else
         {
-            getBackGenerate = UIGame40Root.Instance.btnReturnScendS;
+            getBackGenerate = UIGame40Root.GetInstance().btnReturnScendS;
         }
         getBackGenerate.onClick.AddListener(StartGenerate);
     }
@@ -382,15 +382,15 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    public override void HideMask()
+    public void HideMask()
     {
-        UIGame40Root.Instance.CloseClick();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         maskObj.gameObject.SetActive(false);
     }
 
     public override void OnBetStart()
     {
-        UIGame40Root.Instance.CloseClick();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         maskObj.gameObject.SetActive(false);
     }
 
@@ -452,7 +452,7 @@ public class Game3Combinations : GameIDManager
             else
             {
                 // Later digits are capped at betCount characters, which bounds the parsed amount.
-                if (curBetNum != string.Empty && curBetNum.Length < UIGame40Root.Instance.betCount)
+                if (curBetNum != string.Empty && curBetNum.Length < UIGame40Root.GetInstance().betCount)
                 {
                     curBetNum += a;
                 }
@@ -472,13 +472,13 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    public override void OnPanelStateChanged(bool state)
+    public void OnPanelStateChanged(bool state)
     {
 
     }
 
     // 输入投注金额
-    public override void AppendBetDigitOverride(int a)
+    public void AppendBetDigitOverride(int a)
     {
         // Same input rules as OnCoinChanged: -1 deletes the last digit.
         if (a == -1)
@@ -496,7 +496,7 @@ public class Game3Combinations : GameIDManager
             }
             else
             {
-                if (curBetNum != string.Empty && curBetNum.Length < UIGame40Root.Instance.betCount)
+                if (curBetNum != string.Empty && curBetNum.Length < UIGame40Root.GetInstance().betCount)
                 {
                     curBetNum += a;
                 }
@@ -516,12 +516,12 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    public override void OnBetIndexChanged(int index)
+    public void OnBetIndexChanged(int index)
     {
 
     }
 
-    public override void LogClickedItem(int index)
+    public void LogClickedItem(int index)
     {
         Debug.Log("当前点击的item为" + index);
     }
@@ -752,7 +752,7 @@ public class Game3Combinations : GameIDManager
     /// 设置当前房间数据
     /// </summary>
     /// <param name="room"></param>
-    public override void SetRoomData(LotteryProto.oneRoom room)
+    public void SetRoomData(LotteryProto.oneRoom room)
     {
         curRoomList = room;
         txtMultiple.text = "(x" + room.multiple.ToString() + ")";
@@ -796,7 +796,7 @@ public class Game3Combinations : GameIDManager
     /// <summary>
     /// 输入投注数字
     /// </summary>
-    public override void AppendFiveDigit(int digit)
+    public void AppendFiveDigit(int digit)
     {
         // -1 deletes the last digit; zeros are allowed anywhere in the number.
         if (digit == -1)
@@ -880,7 +880,7 @@ public class Game3Combinations : GameIDManager
         string tip = "has the wrong type or amount";
         if (illegalItem.Count <= 0 || curBetNum == string.Empty)
         {
-            UIGame40Root.Instance.GetErrorText(tip);
+            UIGame40Root.GetInstance().ShowTips(tip);
             return;
         }
         tip = "The bet must be >=" + minCoin + "and less than <=" + maxCoin;
@@ -889,7 +889,7 @@ public class Game3Combinations : GameIDManager
         // range.
         if (int.Parse(curBetNum) * multiple < minCoin || int.Parse(curBetNum) * multiple > maxCoin)
         {
-            UIGame40Root.Instance.GetErrorText(tip);
+            UIGame40Root.GetInstance().ShowTips(tip);
             return;
         }
         allTNums1.Clear();
@@ -961,8 +961,8 @@ public class Game3Combinations : GameIDManager
     private void GetBtnClick(Transform btn)
     {
         StopCoroutine("LoopFlash");
-        UIGame40Root.Instance.CleanGenerator();
-        UIGame40Root.Instance.CloseToBottom();
+        UIGame40Root.GetInstance().AddBetToAccount();
+        UIGame40Root.GetInstance().RefreshItemStatus();
         btn.Find("ImageBg").gameObject.SetActive(true);
         btn.Find("Texth").gameObject.SetActive(false);
         maskObj.gameObject.SetActive(true);
@@ -1031,7 +1031,7 @@ public class Game3Combinations : GameIDManager
                 {
                     height = index * -163f - 82;
                 }
-                item.GetComponent<Game3Item>().GetInit(index,
+                item.GetComponent<Game3Item>().ShowBetNumbers(index,
                     curBetNum, allTNums1[index], curRoomList);
                 if (wide)
                 {

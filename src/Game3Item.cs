@@ -203,7 +203,7 @@ public class Game3Item : MonoBehaviour
         }
         // When this mode is 2, bet types move into the 20s range (1→21, 2→22, 3–5→23–25). Every
         // later lookup in the odds, block and fixed-odds tables uses the shifted value.
-        if (UIGame40Root.hhy().speace4D == 2)
+        if (UIGame40Root.GetInstance().speace4D == 2)
         {
             numType += 20;
         }
@@ -400,7 +400,7 @@ public class Game3Item : MonoBehaviour
         }
         // The same bet-type shift as in ShowBetNumbers. It must come after the switch and before
         // any table lookup.
-        if (UIGame40Root.hhy().speace4D == 2)
+        if (UIGame40Root.GetInstance().speace4D == 2)
         {
             numType += 20;
         }

@@ -91,7 +91,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     /// 当前房间类型
     /// </summary>
     /// <param name="roomId"></param>
-    public override void SetRoomType4  (int roomId) {
+    public void SetRoomType4  (int roomId) {
         curRoomType = roomId;
     }
 
@@ -132,29 +132,29 @@ public class Game4DDCOMBINATIONS : GameIDManager {
         this.OnClickSyncToRichText(null);
     }
 
-    public override void OnBigSmallSelected(int indexId)
+    public void OnBigSmallSelected(int indexId)
     {
     }
 
     #endregion
 
-    public override void OnNumberSelected(int indexId)
+    public void OnNumberSelected(int indexId)
     {
     }
 
-    public override void OnNumberInputEnded(int indexId)
+    public void OnNumberInputEnded(int indexId)
     {
     }
 
-    public override void OnBetStatusChanged(bool status)
+    public void OnBetStatusChanged(bool status)
     {
     }
 
-    public override void OnResultReceived()
+    public void OnResultReceived()
     {
     }
 
-    public override void OnRoundEnded()
+    public void OnRoundEnded()
     {
     }
 
@@ -219,16 +219,16 @@ public class Game4DDCOMBINATIONS : GameIDManager {
         // start from a known state.
         StopCoroutine("LoopFlash");
         betNums.transform.Find("TextS").gameObject.SetActive(false);
-        UIGame40Root.Instance.ResetKeyboard();
+        UIGame40Root.GetInstance().RefreshItemStatus();
         if (target != null && target.name == "ButtonBet")
         {
-            UIGame40Root.Instance.ShowKeyboard();
+            UIGame40Root.GetInstance().AddBetToAccount();
             target.Find("ImageBg").gameObject.SetActive(true);
             target.Find("Texth").gameObject.SetActive(false);
         }
         else
         {
-            UIGame40Root.Instance.HideKeyboard();
+            UIGame40Root.GetInstance().ResetRoomTotalFakeData();
             betNums.transform.Find("ImageBg").gameObject.SetActive(false);
             // The hint text returns only when no stake has been typed.
             if (curBetNum == string.Empty)
@@ -240,7 +240,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
 
     private void OnBetNumsClick()
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.ButtonMode.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.bet;
         OnClickSyncToRichText(betNums.transform);
         if (curBetNum != string.Empty)
         {
@@ -257,7 +257,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     /// <summary>
     /// 输入下注金额  -1 删除一位
     /// </summary>
-    public override void AppendBetDigit(int digit)
+    public void AppendBetDigit(int digit)
     {
         if (digit == -1)
         {
@@ -270,7 +270,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
         {
             curBetNum += digit;
         }
-        else if (curBetNum != string.Empty && curBetNum.Length < UIGame40Root.Instance.betCount)
+        else if (curBetNum != string.Empty && curBetNum.Length < UIGame40Root.GetInstance().betCount)
         {
             curBetNum += digit;
         }
@@ -301,14 +301,14 @@ public class Game4DDCOMBINATIONS : GameIDManager {
         returnBtn.gameObject.SetActive(true);
         if (typeLast == -1 || curBetNum == string.Empty)
         {
-            UIGame40Root.Instance.ShowTips(tips);
+            UIGame40Root.GetInstance().ShowTips(tips);
             return;
         }
         // The stake is checked after it is multiplied by the room multiple, so minBet and maxBet
         // bound the per-number amount, not the typed value.
         if (int.Parse(curBetNum) * multiple < minCoin || int.Parse(curBetNum) * multiple > maxCoin)
         {
-            UIGame40Root.Instance.ShowTips(tips);
+            UIGame40Root.GetInstance().ShowTips(tips);
             return;
         }
         ShowBetBtn(true);
@@ -543,7 +543,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     }
 
     // 弹出确认框
-    public override void ShowInvalidBetDialog()
+    public void ShowInvalidBetDialog()
     {
         GameObject page = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         Debug.Log("没有不合法的 押注");
@@ -552,7 +552,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
             UIMessageBoxPage messageBox = page.GetComponent<UIMessageBoxPage>();
             if (messageBox != null)
             {
-                messageBox.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText, new MessageBoxCallback(OnSubMessageBox));
+                messageBox.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, new MessageBoxCallback(OnSubMessageBox));
             }
         }
     }
@@ -605,7 +605,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     /// <summary>
     /// 清除数据
     /// </summary>
-    public override void ResetSelections()
+    public void ResetSelections()
     {
         betNums.transform.Find("TextNum").gameObject.SetActive(false);
         betNums.transform.Find("ImageBg").gameObject.SetActive(false);
@@ -705,12 +705,12 @@ public class Game4DDCOMBINATIONS : GameIDManager {
         for (int i = 0; i < myNumsBet.Count; i++)
         {
             LotteryProto.oneBet onebit = new LotteryProto.oneBet();
-            onebit.countryType = UIGame40Root.Instance.curCountryId;
-            onebit.roomType = UIGame40Root.Instance.speace4D;
+            onebit.countryType = UIGame40Root.GetInstance().curCountryId;
+            onebit.roomType = UIGame40Root.GetInstance().speace4D;
             // The group choice maps 0, 1 and anything else to bet types 3, 4 and 5; when speace4D
             // is 2 the type is shifted by 20, so group 1 becomes 24.
             int num = (typeLast == 0) ? 3 : (typeLast == 1) ? 4 : 5;
-            onebit.betType = UIGame40Root.Instance.speace4D == 2 ? (num + 20) : (num);
+            onebit.betType = UIGame40Root.GetInstance().speace4D == 2 ? (num + 20) : (num);
             onebit.betNumber = int.Parse(myNumsBet[i]) < 10 ? ("0" + myNumsBet[i]) : myNumsBet[i];
 
             // Each number carries the same amount, the typed stake times the room multiple.
@@ -731,8 +731,8 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     {
         // The confirm buttons come from the root each time the screen is enabled, so ShowBetBtn
         // acts on whichever instances the root holds at that moment.
-        btnConbet = UIGame40Root.Instance.ButtonConbet.gameObject;
-        btnConbetS = UIGame40Root.Instance.ButtonConbetS.gameObject;
+        btnConbet = UIGame40Root.GetInstance().ButtonConbet.gameObject;
+        btnConbetS = UIGame40Root.GetInstance().ButtonConbetS.gameObject;
         for (int i = 0; i < toogleType.Length; i++)
         {
             int index = i;
@@ -759,11 +759,11 @@ public class Game4DDCOMBINATIONS : GameIDManager {
         // same button loses its listener.
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
-            returnBtn = UIGame40Root.Instance.btnReturnScend;
+            returnBtn = UIGame40Root.GetInstance().btnReturnScend;
         }
         else
         {
-            returnBtn = UIGame40Root.Instance.btnReturnScendS;
+            returnBtn = UIGame40Root.GetInstance().btnReturnScendS;
         }
         returnBtn.onClick.AddListener(OnMyReturn);
         mainPage.SetActive(true);
@@ -800,7 +800,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     /// 设置倍率 获取最大最小 筹码
     /// </summary>
     /// <param name="res"></param>
-    public override void ApplyRoomData (LotteryProto.oneRoom res)
+    public void ApplyRoomData (LotteryProto.oneRoom res)
     {
         curRoomList = res;
         txtMultiple.text = "("+res.multiple.ToString()+")";

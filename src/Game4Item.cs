@@ -103,7 +103,7 @@ public class Game4Item : MonoBehaviour
 		this.curBet = curBet;
 		payBet.transform.Find("TextNum").GetComponent<Text>().text = curBet;
 		int num = 0;
-		if (UIGame40Root.PDSource().speace4D == 2)
+		if (UIGame40Root.GetInstance().speace4D == 2)
 		{
 			// The bet-type key is built as 20 when speace4D is 2, plus 3, 4 or 5 for front, middle
 			// or rear. Example: speace4D 2 with a middle bet gives key 24. Otherwise the key is 3,
@@ -224,7 +224,7 @@ public class Game4Item : MonoBehaviour
 		this.curBet = curBet;
 		payBet.transform.Find("TextNum").GetComponent<Text>().text = curBet;
 		int num = 0;
-		if (UIGame40Root.PDSource().speace4D == 2)
+		if (UIGame40Root.GetInstance().speace4D == 2)
 		{
 			num += 20;
 		}

@@ -30,11 +30,11 @@ public class Game5Colok : GameIDManager {
         curRoomType = a;
     }
 
-    public override void SetCurrentRoomType(int a) {
+    public void SetCurrentRoomType(int a) {
         curRoomType = a;
     }
 
-    public override void SetItemAmount(int a) {
+    public void SetItemAmount(int a) {
         objItem[ItemId].GetComponent<Game5ColokItem>().StartNumberAnimation(a);
     }
 
@@ -53,7 +53,7 @@ public class Game5Colok : GameIDManager {
         contentAll.GetComponent<RectTransform>().DOAnchorPosY(435, 0.2f);
     }
 
-    public override void OnItemClicked(int a) {
+    public void OnItemClicked(int a) {
         // Rows from index 6 on sit lower on the page, so in the mode stored as Screen 1 the
         // content is scrolled up after a short delay.
         if (a >= 6 && PlayerPrefs.GetInt("Screen") == 1) {
@@ -81,7 +81,7 @@ public class Game5Colok : GameIDManager {
         DisableItem();
     }
 
-    public override void ConfirmBets() {
+    public void ConfirmBets() {
         // The list is rebuilt on every confirmation, so a cancelled dialog leaves no stale rows to
         // be sent later.
         bets.Clear();
@@ -150,7 +150,7 @@ public class Game5Colok : GameIDManager {
     void Update() {
     }
 
-    public override void ApplyRoomData(LotteryProto.oneRoom a) {
+    public void ApplyRoomData(LotteryProto.oneRoom a) {
         // The stored room supplies the odds tables used later by OnRoomOpened, so it must be
         // applied before rows ask for odds.
         curRoomList = a;
@@ -180,7 +180,7 @@ public class Game5Colok : GameIDManager {
         }
     }
 
-    public override void ResetAllBets() {
+    public void ResetAllBets() {
         for (int i = 0; i < objItem.Length; i++) {
             objItem[i].GetComponent<Game5ColokItem>().ResetBetState();
         }
@@ -246,11 +246,11 @@ public class Game5Colok : GameIDManager {
         }
     }
 
-    public override void ApplyItemOdds(int a) {
+    public void ApplyItemOdds(int a) {
         OnRoomOpened(a);
     }
 
-    public override void OnItemBetChanged(int a) {
+    public void OnItemBetChanged(int a) {
         objItem[ItemId].GetComponent<Game5ColokItem>().AppendDigit(a);
         MoneyStatistics();
     }
@@ -291,15 +291,15 @@ public class Game5Colok : GameIDManager {
     }
 
     public override void OnBetStart() {
-        UIGame40Root.GetInstance().SubmitText();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         objItem[ItemId].GetComponent<Game5ColokItem>().ClearSelection();
     }
 
-    public override void ShowItemPanel() {
+    public void ShowItemPanel() {
         OnBetStart();
     }
 
-    public override void HideItemDetail() {
+    public void HideItemDetail() {
         objItem[ItemId].GetComponent<Game5ColokItem>().ShowCalendarAnimation();
     }
 
@@ -307,7 +307,7 @@ public class Game5Colok : GameIDManager {
         objItem[ItemId].GetComponent<Game5ColokItem>().ShowCalendarAnimation();
     }
 
-    public override void OnToggleChanged(bool a) {
+    public void OnToggleChanged(bool a) {
     }
 
     private void SendOk(MessageBoxResult result) {

@@ -77,12 +77,12 @@ public class Game5ColokItem : MonoBehaviour{
         // This runs before index and curBtn are reassigned, so SetBtnText below still acts on the
         // previously active button.
         this.StopCoroutine("LoopFlash");
-        UIGame40Root.Instance.DestoryNumBet();
+        UIGame40Root.GetInstance().AddBetToAccount();
 
-        UIGame40Root.Instance.CloseRmGameObject();
+        UIGame40Root.GetInstance().RefreshItemStatus();
 
 
-        UIGame40Root.Instance.ClearChip(curItemId);
+        UIGame40Root.GetInstance().SetCurItemData(curItemId);
 
         
 
@@ -220,7 +220,7 @@ public class Game5ColokItem : MonoBehaviour{
     /// </summary>
     private void ClickNumBtn(Transform curTran, int curIndex)
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.ButtonMode.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.num;
         //清除数据并添加数据
 
         ClearAllDta(curTran);
@@ -317,7 +317,7 @@ public class Game5ColokItem : MonoBehaviour{
 
         //赋值该条记录
 
-        oneItem.countryType = UIGame40Root.Instance.curCountryId;//当前国家
+        oneItem.countryType = UIGame40Root.GetInstance().curCountryId;//当前国家
 
 
         oneItem.roomType = 3;//房间类型
@@ -473,7 +473,7 @@ public class Game5ColokItem : MonoBehaviour{
     /// </summary>
     private void ClickBetBtn(Transform curTran)
     {
-        UIGame40Root.Instance.btnData = UIGame40Root.ButtonMode.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.bet;
 
         //清空数据并添加数据
         ClearAllDta(curTran);
@@ -557,11 +557,11 @@ public class Game5ColokItem : MonoBehaviour{
                 curBet = curBet.Substring(0, curBet.Length - 1);
             }
         }
-        else if (curBet == string.Empty && changeCost != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+        else if (curBet == string.Empty && changeCost != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += changeCost;
         }
-        else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+        else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
         {
             curBet += changeCost;
         }

@@ -22,7 +22,7 @@ public class Game6ColokBebas : GameIDManager {
     List<LotteryProto.oneBet> bets = new List<LotteryProto.oneBet>();
 
 
-    public override void SelectItem(int ora) {
+    public void SelectItem(int ora) {
         // The scroll is nudged only for items from index 6 onward and only when the Screen
         // preference equals 1.
         if (ora >= 6 && PlayerPrefs.GetInt("Screen") == 1 && PlayerPrefs.GetInt("Screen") == 1) {
@@ -51,12 +51,12 @@ public class Game6ColokBebas : GameIDManager {
     }
 
     public override void OnBetStart() {
-        UIGame40Root.hhy().hic();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         objItem[ItemId].GetComponent<Game6Item>().HandlePayBetRelease();
 
     }
 
-    public override void SetRoomType5(int oqx) {
+    public void SetRoomType5(int oqx) {
         curRoomType = oqx;
     }
     /// <summary>
@@ -103,7 +103,7 @@ public class Game6ColokBebas : GameIDManager {
                     bets.Add(objItem[i].GetComponent<Game6Item>().BuildBetMessage());
                 } else {
                     string txt = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.hhy().hja(txt);
+                    UIGame40Root.GetInstance().ShowTips(txt);
                     // One out-of-range number aborts the entire submission; bets already gathered
                     // into the list stay there but are not sent, and the next call clears them
                     // first.
@@ -121,7 +121,7 @@ public class Game6ColokBebas : GameIDManager {
             if (obj != null) {
                 UIMessageBoxPage mBoxPageDataModel = obj.GetComponent<UIMessageBoxPage>();
                 if (mBoxPageDataModel != null) {
-                    mBoxPageDataModel.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hhy().sendText, OnConfirmBets);
+                    mBoxPageDataModel.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, OnConfirmBets);
                 }
             }
         } else {
@@ -211,7 +211,7 @@ public class Game6ColokBebas : GameIDManager {
     /// Each call feeds one digit into the selected number's stake and recomputes the panel totals
     /// straight away.
     /// </summary>
-    public override void SetBetAmount(int oqz) {
+    public void SetBetAmount(int oqz) {
         objItem[ItemId].GetComponent<Game6Item>().AppendBetDigit(oqz);
         RefreshTotals();
     }
@@ -248,11 +248,11 @@ public class Game6ColokBebas : GameIDManager {
 
     }
 
-    public override void OnFlagChanged(bool orb) {
+    public void OnFlagChanged(bool orb) {
 
     }
 
-    public override void OnIndexChanged(int orc) {
+    public void OnIndexChanged(int orc) {
 
     }
 
@@ -268,7 +268,7 @@ public class Game6ColokBebas : GameIDManager {
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void PlaceBets() {
+    public void PlaceBets() {
         bets.Clear();
         for (int i = 0; i < 10; i++) {
             if (objItem[i].GetComponent<Game6Item>().GetBetTotal() > 0) {
@@ -276,7 +276,7 @@ public class Game6ColokBebas : GameIDManager {
                     bets.Add(objItem[i].GetComponent<Game6Item>().BuildBetMessage());
                 } else {
                     string txt = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.hhy().hja(txt);
+                    UIGame40Root.GetInstance().ShowTips(txt);
                     return;
                 }
             }
@@ -287,7 +287,7 @@ public class Game6ColokBebas : GameIDManager {
             if (obj != null) {
                 UIMessageBoxPage mBoxPageDataModel = obj.GetComponent<UIMessageBoxPage>();
                 if (mBoxPageDataModel != null) {
-                    mBoxPageDataModel.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.hhy().sendText, OnConfirmBets);
+                    mBoxPageDataModel.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, OnConfirmBets);
                 }
             }
         } else {
@@ -302,7 +302,7 @@ public class Game6ColokBebas : GameIDManager {
         }
     }
 
-    public override void ResetDisplayValues() {
+    public void ResetDisplayValues() {
         for (int i = 0; i < objItem.Length; i++) {
             objItem[i].GetComponent<Game6Item>().ResetBetState();
         }
@@ -316,7 +316,7 @@ public class Game6ColokBebas : GameIDManager {
     }
 
 
-    public override void OnStartRound() {
+    public void OnStartRound() {
     }
 
     /// <summary>
@@ -331,7 +331,7 @@ public class Game6ColokBebas : GameIDManager {
         ((Button.ButtonClickedEvent) maskObj.onClick).AddListener(OnBetStart);
     }
 
-    public override void ApplyRoomSettings(LotteryProto.oneRoom ord) {
+    public void ApplyRoomSettings(LotteryProto.oneRoom ord) {
         curRoomList = ord;
         txtMultiple.text = "(x" + ord.multiple.ToString() + ")";
         minCoin = ord.minBet;
@@ -354,12 +354,12 @@ public class Game6ColokBebas : GameIDManager {
         }
     }
 
-    public override void ReturnToLobby() {
-        UIGame40Root.hhy().hic();
+    public void ReturnToLobby() {
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         objItem[ItemId].GetComponent<Game6Item>().HandlePayBetRelease();
     }    
 
-    public override void OnCountChanged(int oqy) {
+    public void OnCountChanged(int oqy) {
         
     }
 

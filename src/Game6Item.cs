@@ -94,9 +94,9 @@ public class Game6Item : MonoBehaviour {
             // A leading zero is never accepted, so a non-empty stake never starts with 0 and
             // int.Parse sees at least 1. Length is capped at the root's betCount; -1 removes the
             // last digit instead.
-            if (curBet == string.Empty && str != 0 && curBet.Length < UIGame40Root.Instance.betCount)              
+            if (curBet == string.Empty && str != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)              
                 curBet += str;
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)             
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)             
                 curBet += str;
         }
         if (curBet != string.Empty)
@@ -132,9 +132,9 @@ public class Game6Item : MonoBehaviour {
         }
         else
         {
-            if (curBet == string.Empty && str != 0 && curBet.Length < UIGame40Root.Instance.betCount)
+            if (curBet == string.Empty && str != 0 && curBet.Length < UIGame40Root.GetInstance().betCount)
                 curBet += str;
-            else if (curBet != string.Empty && curBet.Length < UIGame40Root.Instance.betCount)
+            else if (curBet != string.Empty && curBet.Length < UIGame40Root.GetInstance().betCount)
                 curBet += str;
         }
         if (curBet != string.Empty)
@@ -179,16 +179,16 @@ public class Game6Item : MonoBehaviour {
     public LotteryProto.oneBet BuildBetProto()
     {
         LotteryProto.oneBet oneBet=new LotteryProto.oneBet();
-        oneBet.countryType=UIGame40Root.Instance.curCountryId;
+        oneBet.countryType=UIGame40Root.GetInstance().curCountryId;
 
         // Game ids 4 and above are sent as the room type; lower ids send the root's speace4D
         // value.
-        if (UIGame40Root.Instance.curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            oneBet.roomType = UIGame40Root.Instance.curGameId;
+            oneBet.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else {
-            oneBet.roomType = UIGame40Root.Instance.speace4D;
+            oneBet.roomType = UIGame40Root.GetInstance().speace4D;
         }
         // Every row is sent with bet type 201 and its item id as the bet number.
         oneBet.betType=201;
@@ -248,15 +248,15 @@ public class Game6Item : MonoBehaviour {
     public LotteryProto.oneBet BuildBetMessage()
     {
         LotteryProto.oneBet oneBet = new LotteryProto.oneBet();
-        oneBet.countryType = UIGame40Root.Instance.curCountryId;
+        oneBet.countryType = UIGame40Root.GetInstance().curCountryId;
 
-        if (UIGame40Root.Instance.curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            oneBet.roomType = UIGame40Root.Instance.curGameId;
+            oneBet.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            oneBet.roomType = UIGame40Root.Instance.speace4D;
+            oneBet.roomType = UIGame40Root.GetInstance().speace4D;
         }
         oneBet.betType = 201;
         oneBet.betNumber = curItemId.ToString();
@@ -382,10 +382,10 @@ public class Game6Item : MonoBehaviour {
     {
         // Clicking a row puts the root in bet mode and makes this row the target of the digit
         // keys.
-        UIGame40Root.Instance.btnData=UIGame40Root.ButtonMode.bet;
-        UIGame40Root.Instance.ShowBetSelect();
-        UIGame40Root.Instance.upNumsSelect();
-        UIGame40Root.Instance.setMyBcNumber(curItemId);
+        UIGame40Root.GetInstance().btnData=UIGame40Root.ButtonMode.bet;
+        UIGame40Root.GetInstance().AddBetToAccount();
+        UIGame40Root.GetInstance().RefreshItemStatus();
+        UIGame40Root.GetInstance().SetCurItemData(curItemId);
         payBet.transform.Find("ImageBg").gameObject.SetActive(true);
         payBet.transform.Find("Texth").gameObject.SetActive(false);
         if (curBet != string.Empty)

@@ -67,7 +67,7 @@ public class Game7ColokBebas2D : GameIDManager
         Debug.Log("当前点击的item为" + NumberId);
     }
 
-    public override void SelectItem(int NumberId)
+    public void SelectItem(int NumberId)
     {
         if(NumberId >= 6)
         {
@@ -141,7 +141,7 @@ public class Game7ColokBebas2D : GameIDManager
         }
     }
 
-    public override void ApplyItemBet(int DleNumber)
+    public void ApplyItemBet(int DleNumber)
     {
         objItem[ItemId].GetComponent<Game7Item>().SetNumberBet(DleNumber);
         int type = objItem[ItemId].GetComponent<Game7Item>().GetNumType();
@@ -217,12 +217,12 @@ public class Game7ColokBebas2D : GameIDManager
         
     }
 
-    public override void OnStateChanged(bool issel)
+    public void OnStateChanged(bool issel)
     {
         
     }
 
-    public override void ApplyItemValue(int delectType)
+    public void ApplyItemValue(int delectType)
     {
         objItem[ItemId].GetComponent<Game7Item>().InputDigit(delectType);
         RefreshTotalBet();
@@ -239,7 +239,7 @@ public class Game7ColokBebas2D : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void ClearItemSelection()
+    public void ClearItemSelection()
     {
         objItem[ItemId].GetComponent<Game7Item>().PlayCalendarAnimation();
     }
@@ -264,7 +264,7 @@ public class Game7ColokBebas2D : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void ClearBoard()
+    public void ClearBoard()
     {
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -277,13 +277,13 @@ public class Game7ColokBebas2D : GameIDManager
 
     public override void OnBetStart()
     {
-        UIGame40Root.Instance.SetStartUI();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         objItem[ItemId].GetComponent<Game7Item>().ClearSelection();
     }
 
-    public override void ShowRoomPanel()
+    public void ShowRoomPanel()
     {
-        UIGame40Root.Instance.SetStartUI();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         objItem[ItemId].GetComponent<Game7Item>().ClearSelection();
     }
 
@@ -302,7 +302,7 @@ public class Game7ColokBebas2D : GameIDManager
                 if (objItem[i].GetComponent<Game7Item>().GetNumType() <= 0)
                 {
                     string error = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.Instance.ShowTip(error);
+                    UIGame40Root.GetInstance().ShowTips(error);
                     return;
                 }
                 // The stake range is inclusive at both ends, using the limits stored from room
@@ -314,7 +314,7 @@ public class Game7ColokBebas2D : GameIDManager
                 else
                 {
                     string error = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.Instance.ShowTip(error);
+                    UIGame40Root.GetInstance().ShowTips(error);
                     return;
                 }
             }
@@ -330,7 +330,7 @@ public class Game7ColokBebas2D : GameIDManager
             {
                 UIMessageBoxPage mbp = messageBoxPagePrefab.GetComponent<UIMessageBoxPage>();
                 if (mbp != null)
-                    mbp.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText, (type) =>
+                    mbp.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (type) =>
                     {
                        // The popup closes before the result is checked, so both OK and Cancel
                        // dismiss it. Only OK sends the bets.
@@ -360,7 +360,7 @@ public class Game7ColokBebas2D : GameIDManager
         }
     }
 
-    public override void SubmitBets()
+    public void SubmitBets()
     {
         bets.Clear();
         for (int i = 0; i < 10; i++)
@@ -372,7 +372,7 @@ public class Game7ColokBebas2D : GameIDManager
                 if (objItem[i].GetComponent<Game7Item>().GetNumType() <= 0)
                 {
                     string error = "Line " + (i + 1) + " has the wrong type";
-                    UIGame40Root.Instance.ShowTip(error);
+                    UIGame40Root.GetInstance().ShowTips(error);
                     return;
                 }
                 if (objItem[i].GetComponent<Game7Item>().GetBetTotal() >= minCoin && objItem[i].GetComponent<Game7Item>().GetBetTotal() <= maxCoin)
@@ -382,7 +382,7 @@ public class Game7ColokBebas2D : GameIDManager
                 else
                 {
                     string error = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + "in row" + (i + 1);
-                    UIGame40Root.Instance.ShowTip(error);
+                    UIGame40Root.GetInstance().ShowTips(error);
                     return;
                 }
             }
@@ -396,7 +396,7 @@ public class Game7ColokBebas2D : GameIDManager
             {
                 UIMessageBoxPage mbp = messageBoxPagePrefab.GetComponent<UIMessageBoxPage>();
                 if (mbp != null)
-                    mbp.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.Instance.sendText, (type) =>
+                    mbp.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (type) =>
                     {
                        // The popup is closed before the result is checked, so Cancel also
                        // dismisses it.
@@ -464,7 +464,7 @@ public class Game7ColokBebas2D : GameIDManager
         }
     }
 
-    public override void ApplyRoomInfo(oneRoom roomsList)
+    public void ApplyRoomInfo(oneRoom roomsList)
     {
         curRoomList = roomsList;
         txtMultiple.text = "(x" + roomsList.multiple + ")";
@@ -477,7 +477,7 @@ public class Game7ColokBebas2D : GameIDManager
         }
     }
 
-    public override void SetRoomType3(int curType)
+    public void SetRoomType3(int curType)
     {
         curRoomType = curType;
     }
@@ -500,7 +500,7 @@ public class Game7ColokBebas2D : GameIDManager
         objItem[ItemId].GetComponent<Game7Item>().AdvanceLuckyNum(NumberId);
     }
 
-    public override void SetSelectedItemValue(int NumberId)
+    public void SetSelectedItemValue(int NumberId)
     {
         objItem[ItemId].GetComponent<Game7Item>().AdvanceLuckyNum(NumberId);
     }

@@ -66,11 +66,11 @@ public class Game7Item : MonoBehaviour
         {
             // A leading 0 is dropped here, so "0" or "05" can never be built and int.Parse below
             // always sees a positive value.
-            if (curBet == string.Empty && num != 0 && curBet.Length < (UIGame40Root.Instance().betCount))
+            if (curBet == string.Empty && num != 0 && curBet.Length < (UIGame40Root.GetInstance().betCount))
             {
                 curBet += num;
             }
-            else if (curBet != string.Empty && curBet.Length < (UIGame40Root.Instance().betCount))
+            else if (curBet != string.Empty && curBet.Length < (UIGame40Root.GetInstance().betCount))
             {
                 curBet += num;
             }
@@ -281,7 +281,7 @@ public class Game7Item : MonoBehaviour
     private void GoNum(Transform goNum, int index)
     {
         // Tells the shared keypad that input now goes to a digit field.
-        UIGame40Root.Instance().btnData = UIGame40Root.ButtonMode.num;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.num;
         LightBetBtn(goNum);
         this.index = index;
         curBtn = goNum.gameObject;
@@ -382,7 +382,7 @@ public class Game7Item : MonoBehaviour
     private void GoBet(Transform bet)
     {
         // Tells the shared keypad that input now goes to the stake.
-        UIGame40Root.Instance().btnData = UIGame40Root.ButtonMode.bet;
+        UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.bet;
         LightBetBtn(bet);
         curBtn = bet.gameObject;
         if (curBet != string.Empty)
@@ -467,15 +467,15 @@ public class Game7Item : MonoBehaviour
     {
         LotteryProto.oneBet bet = new LotteryProto.oneBet();
 
-        bet.countryType = UIGame40Root.Instance().curCountryId;
+        bet.countryType = UIGame40Root.GetInstance().curCountryId;
         // A curGameId below 4 uses speace4D as the room type.
-        if (UIGame40Root.Instance().curGameId >= 4)
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            bet.roomType = UIGame40Root.Instance().curGameId;
+            bet.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            bet.roomType = UIGame40Root.Instance().speace4D;
+            bet.roomType = UIGame40Root.GetInstance().speace4D;
         }
         bet.betType = 301;
         if (numBet[0] != -1 && numBet[1] != -1)
@@ -518,14 +518,14 @@ public class Game7Item : MonoBehaviour
     {
         LotteryProto.oneBet bet = new LotteryProto.oneBet();
 
-        bet.countryType = UIGame40Root.Instance().curCountryId;
-        if (UIGame40Root.Instance().curGameId >= 4)
+        bet.countryType = UIGame40Root.GetInstance().curCountryId;
+        if (UIGame40Root.GetInstance().curGameId >= 4)
         {
-            bet.roomType = UIGame40Root.Instance().curGameId;
+            bet.roomType = UIGame40Root.GetInstance().curGameId;
         }
         else
         {
-            bet.roomType = UIGame40Root.Instance().speace4D;
+            bet.roomType = UIGame40Root.GetInstance().speace4D;
         }
         bet.betType = 301;
         if (numBet[0] != -1 && numBet[1] != -1)
@@ -710,10 +710,10 @@ public class Game7Item : MonoBehaviour
     private void LightBetBtn(Transform bgLight)
     {
         StopCoroutine("LoopFlash");
-        // ClearTypeBtn receives this row's id, so the root can tell which row is taking focus.
-        UIGame40Root.Instance().ClearNumBtn();
-        UIGame40Root.Instance().ClearBetBtn();
-        UIGame40Root.Instance().ClearTypeBtn(curItemId);
+        // SetCurItemData receives this row's id, so the root can tell which row is taking focus.
+        UIGame40Root.GetInstance().AddBetToAccount();
+        UIGame40Root.GetInstance().RefreshItemStatus();
+        UIGame40Root.GetInstance().SetCurItemData(curItemId);
 
         bgLight.Find("ImageBg").gameObject.SetActive(true);
         bgLight.Find("Texth").gameObject.SetActive(false);
@@ -813,11 +813,11 @@ public class Game7Item : MonoBehaviour
         }
         else
         {
-            if (curBet == string.Empty && num != 0 && curBet.Length < (UIGame40Root.Instance().betCount))
+            if (curBet == string.Empty && num != 0 && curBet.Length < (UIGame40Root.GetInstance().betCount))
             {
                 curBet += num;
             }
-            else if (curBet != string.Empty && curBet.Length < (UIGame40Root.Instance().betCount))
+            else if (curBet != string.Empty && curBet.Length < (UIGame40Root.GetInstance().betCount))
             {
                 curBet += num;
             }

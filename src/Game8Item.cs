@@ -258,9 +258,9 @@ public class Game8Item : MonoBehaviour
 		// is marked current, so only one field blinks on screen.
 		StopCoroutine ("LoopFlash");
         //清空之前的状态
-        UIGame40Root.GetInstance().ClearAllLotteryItemColor();
-        UIGame40Root.GetInstance().ClearCurNumItemColor();
-        UIGame40Root.GetInstance().SetCurLoactionItem(curItemId);
+        UIGame40Root.GetInstance().AddBetToAccount();
+        UIGame40Root.GetInstance().RefreshItemStatus();
+        UIGame40Root.GetInstance().SetCurItemData(curItemId);
         obj.Find("ImageBg").gameObject.SetActive(true);
         obj.Find("Texth").gameObject.SetActive(false);
         // When focus leaves a different button, its background is hidden and its placeholder comes
@@ -553,10 +553,9 @@ public class Game8Item : MonoBehaviour
         oneBet.betJetton = long.Parse(curBet) * multiple;
         oneBet.betType_2 = 0;
 
-        // Integer division: curDisNum / 10000 is 0 for any discount below 10000, so the server
-        // actual amount equals the full stake here, unlike GetNetAmount and RefreshTotals which
-        // divide by 10000f.
-        long allM = long.Parse(curBet) * multiple - long.Parse(curBet) * multiple * (curDisNum / 10000);
+        // The discount is in ten-thousandths and divided as a float, as in GetNetAmount and
+        // RefreshTotals.
+        long allM = (long)(long.Parse(curBet) * multiple - long.Parse(curBet) * multiple * (curDisNum / 10000f));
         oneBet.betActualJetton = allM;
         Debug.Log("当前传入服务器真实的钱数为：" + allM);
         return oneBet;

@@ -206,7 +206,7 @@ public class GameSlipItem : MonoBehaviour
             betText.fontSize = 40;
         }
         subText.text = CoinFormatter.MoneyMinus(bet.betActualJetton);
-        LotteryProto.roomOdds roomOdds = UIGame40Root.hhy().hjg(402, 6);
+        LotteryProto.roomOdds roomOdds = UIGame40Root.GetInstance().GetOdd(402, 6);
         disCountText.text = CoinFormatter.MoneyMinus(bet.betJetton - bet.betActualJetton);
         // Odds arrive scaled by 10000, so 18000 prints as "3D 1.8x". The 4D line comes from the
         // room odds looked up with 402 and 6.
@@ -283,8 +283,8 @@ public class GameSlipItem : MonoBehaviour
         oddsText[0].text = "2D " + (float)bet.odds / 10000f + "x";
         // The 3D and 4D payouts shown alongside a 2D bet come from room odds looked up with 303
         // and 302 under game type 5.
-        LotteryProto.roomOdds roomOdds = UIGame40Root.hhy().hjg(302, 5);
-        LotteryProto.roomOdds roomOdds2 = UIGame40Root.hhy().hjg(303, 5);
+        LotteryProto.roomOdds roomOdds = UIGame40Root.GetInstance().GetOdd(302, 5);
+        LotteryProto.roomOdds roomOdds2 = UIGame40Root.GetInstance().GetOdd(303, 5);
         oddsText[1].text = "3D " + (float)roomOdds.odds / 10000f + "x";
         oddsText[2].text = "4D " + (float)roomOdds2.odds / 10000f + "x";
         oddsText[1].gameObject.SetActive(true);
@@ -397,7 +397,7 @@ public class GameSlipItem : MonoBehaviour
         WriteAllCoinData.SetOddsMultiplierLabel(oddsText[0], bet.odds);
         // Animal sprites and their name keys are indexed from bet type 501, so bet type 501 shows
         // animalSprite[0] and text key 43; each later type moves both by one.
-        itemNum[0].GetComponent<Image>().sprite = UIGame40Root.hhy().animalSprite[bet.betType - 501];
+        itemNum[0].GetComponent<Image>().sprite = UIGame40Root.GetInstance().animalSprite[bet.betType - 501];
         itemNum[0].transform.Find("TextName").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText((GameTextKey)(bet.betType - 501 + 43));
     }
 
@@ -459,7 +459,7 @@ public class GameSlipItem : MonoBehaviour
 
     private void OnClearClicked()
     {
-        UIGame40Root.hhy().hic();
+        UIGame40Root.GetInstance().ResetRoomTotalFakeData();
         // This throws if nothing has subscribed; it reports the id last set by SetItemIdTinted or
         // SetItemIdAndTint.
         DClear.Invoke(curItemId);

@@ -49,13 +49,13 @@ public class LastAmountManager : MonoBehaviour {
         {
             localBouns[i].StopJump();
         }
-        UIGame40Root.Instance().OnFinishJackPot(target);
+        UIGame40Root.GetInstance().OnFinishJackPot(target);
         base.gameObject.SetActive(false);
     }
 
     void FinishJackPot()
     {
-        UIGame40Root.Instance().OnFinishJackPot();
+        UIGame40Root.GetInstance().OnFinishJackPot();
     }
 
     #region 2.0.1.6

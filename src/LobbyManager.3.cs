@@ -296,6 +296,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.RegisterNamedHandler(gameKey30, 20, new SocketManager.MessageHandler(OnRoomGameLog));
 
 		string gameKey40 = "40";
+		SocketManager.RegisterNamedHandler(gameKey40, 1, new SocketManager.MessageHandler(OnLotteryMessage));
 		SocketManager.RegisterNamedHandler(gameKey40, 12, new SocketManager.MessageHandler(OnLobbyBackNotify));
 		SocketManager.RegisterNamedHandler(gameKey40, 11, new SocketManager.MessageHandler(HandleLotteryCountryList));
 

@@ -276,6 +276,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(jokerGameId, 20, new SocketManager.MessageHandler(OnRoomGameLog));
 
         string lotteryGameId = "40";
+        SocketManager.ClearNamedHandler(lotteryGameId, 1, new SocketManager.MessageHandler(OnLotteryMessage));
         SocketManager.ClearNamedHandler(lotteryGameId, 12, new SocketManager.MessageHandler(OnLobbyBackNotify));
         SocketManager.ClearNamedHandler(lotteryGameId, 11, new SocketManager.MessageHandler(HandleLotteryCountryList));
     }

@@ -441,7 +441,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				}
 				else if (RootForPointGame.Instance() != null)
 				{
-					RootForPointGame.Instance().UpdateReceiveChat(sC_CMD_CHAT);
+					RootForPointGame.Instance().ShowChatBubble(sC_CMD_CHAT);
 				}
 			}
 		}
@@ -472,7 +472,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				}
 				else if (RootForPointGame.Instance() != null)
 				{
-					RootForPointGame.Instance().UpdateReceiveChat(sC_CMD_CHAT);
+					RootForPointGame.Instance().ShowChatBubble(sC_CMD_CHAT);
 				}
 			}
 		}

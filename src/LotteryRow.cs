@@ -9,8 +9,8 @@ public class LotteryRow
     public float Position;
     public float length;
     public GameObject RowObject;
-    public UIGame40HisBetList.b HistoryBet;
-    public UILotteryDetailsPage.b DetailsBet;
+    public UIGame40HisBetList.BetRow HistoryBet;
+    public UILotteryDetailsPage.BetRow DetailsBet;
     public LotteryProto.oneBet ProtoBet;
     public ClientProto.oneBetHistory_Lottery ClientBetHistory;
     public int Slot;
@@ -21,8 +21,8 @@ public class LotteryRow
     /// </summary>
     public float GetDetailsPageTop()
     {
-        // A positive bkg drops the top 116 below Position instead of 100.
-        if (DetailsBet.bkg > 0)
+        // A positive slot drops the top 116 below Position instead of 100.
+        if (DetailsBet.slot > 0)
         {
             return Position - 116;
         }
@@ -31,7 +31,7 @@ public class LotteryRow
 
     public float GetHistoryListTop()
     {
-        if (HistoryBet.bkg > 0)
+        if (HistoryBet.slot > 0)
         {
             return Position - 116;
         }
@@ -62,13 +62,13 @@ public class LotteryRow
         length = 100;
         Slot = slot;
     }
-    public LotteryRow(float position, UIGame40HisBetList.b bet, LotteryItemPool.BetKind kind = LotteryItemPool.BetKind.Title)
+    public LotteryRow(float position, UIGame40HisBetList.BetRow bet, LotteryItemPool.BetKind kind = LotteryItemPool.BetKind.Title)
     {
         HistoryBet = bet;
         ItemKind = kind;
         Position = position * -1;
         length = 116;
-        Slot = bet.bkg;
+        Slot = bet.slot;
     }
 
     public LotteryRow(float position, LotteryProto.oneBet bet, LotteryItemPool.BetKind kind)
@@ -89,12 +89,12 @@ public class LotteryRow
         }
     }
 
-    public LotteryRow(float position, UILotteryDetailsPage.b bet)
+    public LotteryRow(float position, UILotteryDetailsPage.BetRow bet)
     {
         DetailsBet = bet;
         Position = position * -1;
         length = 116;
-        Slot = bet.bkg;
+        Slot = bet.slot;
     }
 
     /// <summary>

@@ -10,28 +10,28 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     switch (dominoEvent.Id)
     {
       case 1:
-        flag = this.CheckNeedRevert(dominoEvent.sendHandCard.logicSeq);
+        flag = this.CheckLogicSequence(dominoEvent.sendHandCard.logicSeq);
         break;
       case 2:
-        flag = this.CheckNeedRevert(dominoEvent.sendPublicCards.logicSeq);
+        flag = this.CheckLogicSequence(dominoEvent.sendPublicCards.logicSeq);
         break;
       case 3:
-        flag = this.CheckNeedRevert(dominoEvent.noticeBet.logicSeq);
+        flag = this.CheckLogicSequence(dominoEvent.noticeBet.logicSeq);
         break;
       case 4:
-        flag = this.CheckNeedRevert(dominoEvent.sendBet.logicSeq);
+        flag = this.CheckLogicSequence(dominoEvent.sendBet.logicSeq);
         break;
       case 5:
-        flag = this.CheckNeedRevert(dominoEvent.compCardsRes.logicSeq);
+        flag = this.CheckLogicSequence(dominoEvent.compCardsRes.logicSeq);
         break;
       case 7:
-        flag = this.CheckNeedRevert(dominoEvent.gameStart.logicSeq);
+        flag = this.CheckLogicSequence(dominoEvent.gameStart.logicSeq);
         break;
       case 12:
-        flag = this.CheckNeedRevert(dominoEvent.potList.logicSeq);
+        flag = this.CheckLogicSequence(dominoEvent.potList.logicSeq);
         break;
       case 14:
-        flag = this.CheckNeedRevert(dominoEvent.addChips.logicSeq);
+        flag = this.CheckLogicSequence(dominoEvent.addChips.logicSeq);
         break;
     }
     // When CheckNeedRevert returns true the whole event is dropped, including its handler, so a
@@ -77,24 +77,24 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     this.ApplyRoomEnter();
   }
 
-  private void ShowLastCard(DominoProto.SC_SUBS_SHOW_LAST_CARD lastCard)
+  private void OnShowLastCard(DominoProto.SC_SUBS_SHOW_LAST_CARD lastCard)
   {
     // The last card is passed with its final flag set only when it belongs to the local player's
     // own seat.
     int num = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair() != lastCard.iCharId ? 0 : 1;
-    this.m_3DController.niy(lastCard.iCharId, lastCard.card, true, true, num != 0);
+    this.m_3DController.SetCardState(lastCard.iCharId, lastCard.card, true, true, num != 0);
   }
 
   public void OnShowPot(DominoProto.PotCmpRes potResult, bool isBig)
   {
-    this.ShowPotCompareResult(potResult, 4f, isBig);
+    this.ShowCompareResult(potResult, 4f, isBig);
     // A big pot writes history key 75 and a small pot writes 74. Only the first entry of
     // CmpPlayerList is recorded, so the list must not be empty.
     int key = !isBig ? 74 : 75;
     this.AppendMoveHistoryEntry(potResult.CmpPlayerList[0].nickName, key, potResult.CmpPlayerList[0].winJetton, potResult.CmpPlayerList[0].feeJetton, potResult.CmpPlayerList[0].cardType, potResult.CmpPlayerList[0].cardList);
   }
 
-  private string GetRoomTypeName(RoomType roomType)
+  private string GetRoomTypeText(RoomType roomType)
   {
     string key = string.Empty;
     switch (roomType)
@@ -146,8 +146,8 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     string id = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().id;
     for (int index = 0; index < memberlist.Length; ++index)
     {
-      // If the local login id is found in the room member list, every seat gets mwb(false);
-      // otherwise every seat gets mwb(true).
+      // If the local login id is found in the room member list, every seat gets ToggleInviteSitdown(false);
+      // otherwise every seat gets ToggleInviteSitdown(true).
       if (memberlist[index].id == id)
       {
         flag = true;
@@ -155,7 +155,7 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
       }
     }
     for (int index = 0; index < this.mGamePlayerList.Count; ++index)
-      this.mGamePlayerList[index].mwb(!flag);
+      this.mGamePlayerList[index].ToggleInviteSitdown(!flag);
   }
 
   private void AppendBetHistory(string playerName, int betType, long money)
@@ -198,8 +198,8 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
       return;
     this.mGameResultControl.Stop();
     this.ResetTableVisuals();
-    this.m_3DController.nin(false);
-    this.m_3DController.nja(true);
+    this.m_3DController.ResetTable(false);
+    this.m_3DController.RefreshCardPositions(true);
   }
 
   private void Update()
@@ -253,16 +253,16 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     System.Collections.Generic.List<int> intList = new System.Collections.Generic.List<int>();
     // Seats are ordered starting from the one after mZhuangJiaChair and wrapping round to it, so
     // the dealer chair is dealt last. Example: with 4 seats and dealer chair 1 the order is 2, 3,
-    // 0, 1. Seats where mwp() is false or mvj() is true are left out.
+    // 0, 1. Seats where IsActivePlaying() is false or IsPlayerFolded() is true are left out.
     for (int index = this.mZhuangJiaChair + 1; index < this.mGamePlayerList.Count; ++index)
     {
-      if (this.mGamePlayerList[index].mwp() && !this.mGamePlayerList[index].mvj())
-        intList.Add(this.mGamePlayerList[index].mvm());
+      if (this.mGamePlayerList[index].IsActivePlaying() && !this.mGamePlayerList[index].IsPlayerFolded())
+        intList.Add(this.mGamePlayerList[index].GetChairIndex());
     }
     for (int index = 0; index < this.mZhuangJiaChair + 1; ++index)
     {
-      if (this.mGamePlayerList[index].mwp() && !this.mGamePlayerList[index].mvj())
-        intList.Add(this.mGamePlayerList[index].mvm());
+      if (this.mGamePlayerList[index].IsActivePlaying() && !this.mGamePlayerList[index].IsPlayerFolded())
+        intList.Add(this.mGamePlayerList[index].GetChairIndex());
     }
     int num = 0;
     int toCardNum = 4;
@@ -278,7 +278,7 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
       num = 3;
       toCardNum = 1;
     }
-    this.m_3DController.nis(intList.ToArray(), handCard.cardList, num, toCardNum, 0, handCard.isFirstTurn);
+    this.m_3DController.DealCards(intList.ToArray(), handCard.cardList, num, toCardNum, 0, handCard.isFirstTurn);
   }
 
   private void OnSitDownFailClosed(MessageBoxResult result)
@@ -311,8 +311,8 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
   private void OnNoticeBet(DominoProto.SC_SUBS_NOTICE_BET noticeBet)
   {
     this.StopRunningEffects();
-    this.m_3DController.niu();
-    this.mGame4PlayerArray[0].mxn();
+    this.m_3DController.RemoveFinishedMidCards();
+    this.mGame4PlayerArray[0].KillMoveTweens();
     int iCharId = noticeBet.iCharId;
     int remaindSec = noticeBet.remaindSec;
     int roomChar = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
@@ -323,26 +323,26 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     if (roomChar == iCharId)
       this.ShowTip(this.BuildBetNoticeText(noticeBet));
     if (remaindSec > 0)
-      this.m_3DController.njw(iCharId, remaindSec, remaindSec);
+      this.m_3DController.UpdatePlayerInfoValues(iCharId, remaindSec, remaindSec);
     if (roomChar == iCharId)
     {
       if ((UnityEngine.Object) this.mUserBar != (UnityEngine.Object) null)
-        this.mUserBar.mun();
+        this.mUserBar.ExitPreSelect();
       // Without a turn bar the turn sound and bet controls are skipped, but the user bar has
       // already been updated.
       if (!((UnityEngine.Object) this.mTurnBar != (UnityEngine.Object) null))
         return;
       // Seats are indexed directly by chair id here, so iCharId must be within mGamePlayerList.
-      long totalBet = this.mGamePlayerList[iCharId].mwm();
-      long betGoldToServer = this.mGamePlayerList[iCharId].mwu();
+      long totalBet = this.mGamePlayerList[iCharId].GetTurnAllChip();
+      long betGoldToServer = this.mGamePlayerList[iCharId].GetChipTurnAmount();
       LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(global::SoundIds2.DOMINO_TRUN_ON));
-      this.mTurnBar.muc(noticeBet, totalBet, betGoldToServer);
+      this.mTurnBar.ShowNoticeBet(noticeBet, totalBet, betGoldToServer);
     }
     else
     {
       if (!((UnityEngine.Object) this.mTurnBar != (UnityEngine.Object) null))
         return;
-      this.mTurnBar.mud();
+      this.mTurnBar.AnimateHideBarDelayed();
     }
   }
 
@@ -353,11 +353,11 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     // All seats are reset before the cards are revealed. The local player's own cards are never
     // shown again by this loop.
     for (int index = 0; index < this.mGamePlayerList.Count; ++index)
-      this.mGamePlayerList[index].mxc();
+      this.mGamePlayerList[index].ResetPokerGame();
     for (int index = 0; index < allPlayerCmpRes.Length; ++index)
     {
       if (num != allPlayerCmpRes[index].CharId)
-        this.m_3DController.nix(allPlayerCmpRes[index].CharId, allPlayerCmpRes[index].holeCards, true);
+        this.m_3DController.UpdateSeatCards(allPlayerCmpRes[index].CharId, allPlayerCmpRes[index].holeCards, true);
     }
   }
 
@@ -373,8 +373,8 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
       uiPointPlayer = this.FindActivePlayerById(players[index].playerid);
       if ((UnityEngine.Object) uiPointPlayer != (UnityEngine.Object) null)
       {
-        uiPointPlayer.mwa(players[index].totalJetton);
-        this.m_3DController.njh(uiPointPlayer.mvm(), players[index].totalJetton);
+        uiPointPlayer.ShowChipAmount(players[index].totalJetton);
+        this.m_3DController.SetSeatJetton(uiPointPlayer.GetChairIndex(), players[index].totalJetton);
       }
     }
   }
@@ -442,7 +442,7 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
   private void ResetAllPlayerFlags()
   {
     for (int index = 0; index < this.mGame4PlayerArray.Length; ++index)
-      this.mGame4PlayerArray[index].mwd(false);
+      this.mGame4PlayerArray[index].SetPlaying(false);
   }
 
   private void UpdateSeatedButtons()

@@ -36,7 +36,7 @@ public partial class RootForPointGame : MonoBehaviour {
         {
             return;
         }
-        long playerh = mGamePlayerList[index].mwu();
+        long playerh = mGamePlayerList[index].GetChipTurnAmount();
 
         GameObject uiRoot = PageManager.OpenPage(PageManager.TakeCoinPageAltPath(), false);
         if (uiRoot != null)
@@ -77,14 +77,14 @@ public partial class RootForPointGame : MonoBehaviour {
     private void AnimateChipsTo(long amount, GameObject chipsRoot = null, bool reserved = false, float delay = 0.1f, bool relocation = false) {
 
         if (chipsRoot == null)
-            chipsRoot = nfl(false).transform.parent.gameObject;
+            chipsRoot = ShowAllInChips(false).transform.parent.gameObject;
         // This undoes the collapsed y scale set by AcquireChipsText, so the root becomes visible
         // again before chips animate in.
         if (chipsRoot.GetComponent<RectTransform>().localScale == new Vector3(1, 0, 1))
             chipsRoot.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 
-        int chipsCount = nea(amount);
-        chipsCoroutine = StartCoroutine(neb(chipsCount, true, chipsRoot, amount, delay, relocation));
+        int chipsCount = GetBetRangeLevel(amount);
+        chipsCoroutine = StartCoroutine(ChipsFlyRoutine(chipsCount, true, chipsRoot, amount, delay, relocation));
     }
     #endregion
 
@@ -140,15 +140,15 @@ public partial class RootForPointGame : MonoBehaviour {
         // seats from the previous hand do not show through.
         for (var j = 0; j < mGamePlayerList.Count; ++j) {
             m_3DController.ClearPlayerInfo(j);
-            mGamePlayerList[j].mxg();
+            mGamePlayerList[j].ResetPokerGame();
         }
           
         for (var i = 0; i < playerList.Length; ++i)
         {
-            UIPointPlayer player = ndu(playerList[i].playerid);
+            UIPointPlayer player = FindActivePlayerById(playerList[i].playerid);
             if (player != null)
             {
-                player.mxd(result);
+                player.ShowPotResult(result);
 
                 //赢得的筹码
                 long winJetton = playerList[i].winJetton;
@@ -160,9 +160,9 @@ public partial class RootForPointGame : MonoBehaviour {
 
                 if (mAllGameChip < 0) mAllGameChip = 0;
 
-                nfk(mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
+                AnimatePotChange(mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_GET_CHIPS));
-                m_3DController.DistributeWinnings(player.mvm(), winJetton, totalJetton, playerList[i].feeJetton, true);
+                m_3DController.DistributeWinnings(player.GetChairIndex(), winJetton, totalJetton, playerList[i].feeJetton, true);
             }
         }
 
@@ -206,14 +206,14 @@ public partial class RootForPointGame : MonoBehaviour {
         for (var j = 0; j < mGamePlayerList.Count; ++j) {
             // All players are reset before only the listed compared players are given cards and
             // key cards.
-            mGamePlayerList[j].mxe();
+            mGamePlayerList[j].PlayPokerTurn();
         }
         for (int i = 0; i < playerList.Length; ++i)
         {
-            UIPointPlayer player = ndu(playerList[i].playerid);
+            UIPointPlayer player = FindActivePlayerById(playerList[i].playerid);
             if (player != null)
             {
-                player.mxf(playerList[i], isKeyList);
+                player.ShowCompareResult(playerList[i], isKeyList);
             }
         }
         
@@ -347,24 +347,24 @@ public partial class RootForPointGame : MonoBehaviour {
         Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
         int mMyChairID = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
         StandUpEventArgs rProtoInfo = (StandUpEventArgs)data;
-        // ndh returns true for events whose logicSeq should be ignored. In that case no seat or
+        // CheckLogicSequence returns true for events whose logicSeq should be ignored. In that case no seat or
         // room state changes.
-        if (ndh(rProtoInfo.roomEvent.logicSeq) == true)
+        if (CheckLogicSequence(rProtoInfo.roomEvent.logicSeq) == true)
             return;
 
         int gChair = rProtoInfo.chair;
-        nem(mGamePlayerList[gChair].mxk());
+        AppendStandUpHistory(mGamePlayerList[gChair].GetPlayerName());
         // The seat's chips are read before the seat is reset, so SeatJoin below can still show
         // that amount.
-        long mChairJetton = mGamePlayerList[gChair].mwm();
+        long mChairJetton = mGamePlayerList[gChair].GetTurnAllChip();
 
 
-        if (mGamePlayerList[gChair].mxm())
+        if (mGamePlayerList[gChair].HasSeparateWatchView())
         {//如果移除游戏的是自己时                                
-            mGamePlayerList[gChair].mvz(PlayerMode2.enPlayerMode_Watch, true);
-            m_3DController.ApplyStateToAllSeats(PlayerMode2.enPlayerMode_Watch);
+            mGamePlayerList[gChair].SetPlayerMode(PlayerMode.enPlayerMode_Watch, true);
+            m_3DController.ApplyStateToAllSeats(PlayerMode.enPlayerMode_Watch);
             ReleaseSeatIfSeated();
-            nfq(mAddChipsButton, false);
+            SetButtonInteractable2(mAddChipsButton, false);
         }
 
         //更新房间信息
@@ -393,13 +393,13 @@ public partial class RootForPointGame : MonoBehaviour {
         }//构建房间信息
 
         if (mUserBar != null) {
-            mUserBar.mun();
+            mUserBar.ExitPreSelect();
         }
 
-        mGamePlayerList[gChair].mvu(mChairJetton);
+        mGamePlayerList[gChair].HandleTurnEnd(mChairJetton);
 
         m_3DController.SeatJoin(gChair, mChairJetton);
-        ner();
+        UpdateSeatedButtons();
 
 
         //提示信息
@@ -419,32 +419,32 @@ public partial class RootForPointGame : MonoBehaviour {
         long maxJetton = 0;
         for (int i = 0; i < mGamePlayerList.Count; ++i)
         {
-            // This finds the largest mwm value among other seats for which mwh is true, leaving
+            // This finds the largest GetTurnAllChip value among other seats for which IsPlayingNow is true, leaving
             // our own seat out of the comparison.
-            if (mGamePlayerList[i].mwh() && i != myChair && mGamePlayerList[i].mwm() > maxJetton)
-                maxJetton = mGamePlayerList[i].mwm();
+            if (mGamePlayerList[i].IsPlayingNow() && i != myChair && mGamePlayerList[i].GetTurnAllChip() > maxJetton)
+                maxJetton = mGamePlayerList[i].GetTurnAllChip();
         }
 
         UIPointPlayer myPlayer = mGamePlayerList[myChair];
-        if (myPlayer.mwu() > 0)
+        if (myPlayer.GetChipTurnAmount() > 0)
         {
             if (mUserBar != null)
             {
                 // This picks the bar mode: 2 when even all of our remaining chips, plus what is
                 // already in, cannot exceed the maximum; 1 when we are below the maximum but can
                 // cover it; 0 when we already match or exceed it. For example, with a maximum of
-                // 500, in 100 and mwu 300, the mode is 2.
-                if (myPlayer.mwu() + myPlayer.mwm() <= maxJetton)
-                    mUserBar.mum(2);
-                else if (myPlayer.mwm() < maxJetton)
-                    mUserBar.mum(1);
+                // 500, in 100 and GetChipTurnAmount 300, the mode is 2.
+                if (myPlayer.GetChipTurnAmount() + myPlayer.GetTurnAllChip() <= maxJetton)
+                    mUserBar.EditerSetMaxChip(2);
+                else if (myPlayer.GetTurnAllChip() < maxJetton)
+                    mUserBar.EditerSetMaxChip(1);
                 else
-                    mUserBar.mum(0);
+                    mUserBar.EditerSetMaxChip(0);
             }
         }
         else if (mUserBar != null)
         {
-            mUserBar.mun();
+            mUserBar.ExitPreSelect();
         }
     }
 
@@ -501,19 +501,21 @@ public partial class RootForPointGame : MonoBehaviour {
     }
 
     private void ProcessCompCardsResult(SC_SUBS_COMP_CARDS_RES res) {
-        // res.GameResult is read here, before the null check below, so a null res throws at this
-        // line.
-        Debug.LogError("====ProcessCompCardsRes==" + res.GameResult.Length);
+        // A null result is logged and dropped.
+        Debug.LogError("====ProcessCompCardsRes==" + res?.GameResult?.Length);
         mIsStartPlayResult = true;
         if (res == null)
+        {
             Debug.LogError("1.后台数据错误！！！");
+            return;
+        }
 
         mIsGameStart = false;
         ResetPlayerSeats2();
-        ncn();
+        ResetGame4Players();
 
         if (mUserBar != null)
-            mUserBar.mun();
+            mUserBar.ExitPreSelect();
 
         if (mTurnBar != null)
             mTurnBar.AnimateHideBarDelayed();
@@ -535,8 +537,8 @@ public partial class RootForPointGame : MonoBehaviour {
 
         if (mTablePKGo != null)
         {
-            nds();
-            pkCoroutine = StartCoroutine(ndq(res));
+            StopRunningEffects();
+            pkCoroutine = StartCoroutine(CompareCardsRoutine(res));
         }
     }
 
@@ -550,14 +552,14 @@ public partial class RootForPointGame : MonoBehaviour {
 
         mGamePlayerList.Clear();
         for (int seat = offset; seat < mMaxPlayer; ++seat)
-            mGamePlayerList.Add(ndb(seat));
+            mGamePlayerList.Add(GetPlayerByChairId(seat));
         for (int seat = 0; seat < offset; ++seat)
-            mGamePlayerList.Add(ndb(seat));
+            mGamePlayerList.Add(GetPlayerByChairId(seat));
 
         for (int i = 0; i < mGamePlayerList.Count; ++i)
         {
             m_3DController.InitSeatCards(i);
-            mGamePlayerList[i].mwc(null, i, mRoomID);
+            mGamePlayerList[i].SetRoomMember(null, i, mRoomID);
         }
 
         ClientProto.RoomMember[] members = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().memberlist;
@@ -565,7 +567,7 @@ public partial class RootForPointGame : MonoBehaviour {
         {
             // members[i].chair is used directly as an index into the rotated list, so a member's
             // server chair selects a rotated position, not its original seat.
-            mGamePlayerList[members[i].chair].mwc(members[i], members[i].chair, mRoomID);
+            mGamePlayerList[members[i].chair].SetRoomMember(members[i], members[i].chair, mRoomID);
             m_3DController.SyncSeatFromMember(members[i]);
         }
     }
@@ -581,7 +583,7 @@ public partial class RootForPointGame : MonoBehaviour {
         {
             msgPop.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
                 LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE),
-                LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ESCAPE_TABLE), new MessageBoxCallback(ncj));
+                LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ESCAPE_TABLE), new MessageBoxCallback(OnBackLobbyConfirm));
         }
     }
     //筹码结算
@@ -594,7 +596,7 @@ public partial class RootForPointGame : MonoBehaviour {
             return;
         }
 
-        nds();
+        StopRunningEffects();
 
         //show pot chips
         int length = potInfo.potShow.Length - 1;
@@ -608,7 +610,7 @@ public partial class RootForPointGame : MonoBehaviour {
                 && curValue != potInfo.potShow[i])
             {
                 AnimateChipsTo(potInfo.potShow[i], mGame5AllinChipsRoot[i], false, 0f, false);
-                nfk(potInfo.potShow[i], mGame5AllinChipsText[i], false, true, () => {
+                AnimatePotChange(potInfo.potShow[i], mGame5AllinChipsText[i], false, true, () => {
 
                 }, 0.5f);
             }
@@ -626,8 +628,8 @@ public partial class RootForPointGame : MonoBehaviour {
         long changeValue = add - mAllGameChip;
         mAllGameChip = add;
 
-        GameObject text = null;
-        text = nfl(changeValue != 0);
+        Text text = null;
+        text = ShowAllInChips(changeValue != 0);
 
         if (changeValue != 0)
         {
@@ -635,7 +637,7 @@ public partial class RootForPointGame : MonoBehaviour {
         }
 
         for (int i = 0; i < mGamePlayerList.Count; ++i) {
-            mGamePlayerList[i].mwx(() => {
+            mGamePlayerList[i].PrepareChipBet(() => {
             }, false);
         }
 
@@ -643,7 +645,7 @@ public partial class RootForPointGame : MonoBehaviour {
             if (text != null)
             {
                 // The floating text is released only after the 3D chip payout finishes.
-                PageManager.bat(text);
+                ResizeNameBackground(text);
                 text = null;
             }
         });
@@ -659,28 +661,28 @@ public partial class RootForPointGame : MonoBehaviour {
         switch (rProtoInfo.Id)
         {
             case 14:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.addChips.logicSeq);
+                mIsTempIgnoreResEvnet = CheckLogicSequence(rProtoInfo.addChips.logicSeq);
                 break;
             case 7:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.gameStart.logicSeq);
+                mIsTempIgnoreResEvnet = CheckLogicSequence(rProtoInfo.gameStart.logicSeq);
                 break;
             case 1:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.sendHandCard.logicSeq);
+                mIsTempIgnoreResEvnet = CheckLogicSequence(rProtoInfo.sendHandCard.logicSeq);
                 break;
             case 2:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.sendPublicCards.logicSeq);
+                mIsTempIgnoreResEvnet = CheckLogicSequence(rProtoInfo.sendPublicCards.logicSeq);
                 break;
             case 3:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.noticeBet.logicSeq);
+                mIsTempIgnoreResEvnet = CheckLogicSequence(rProtoInfo.noticeBet.logicSeq);
                 break;
             case 4:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.sendBet.logicSeq);
+                mIsTempIgnoreResEvnet = CheckLogicSequence(rProtoInfo.sendBet.logicSeq);
                 break;
             case 5:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.compCardsRes.logicSeq);
+                mIsTempIgnoreResEvnet = CheckLogicSequence(rProtoInfo.compCardsRes.logicSeq);
                 break;
             case 12:
-                mIsTempIgnoreResEvnet = ndh(rProtoInfo.potList.logicSeq);
+                mIsTempIgnoreResEvnet = CheckLogicSequence(rProtoInfo.potList.logicSeq);
                 break;
             default:
                 mIsTempIgnoreResEvnet = false;
@@ -693,24 +695,24 @@ public partial class RootForPointGame : MonoBehaviour {
         switch (rProtoInfo.Id)
         {
             case 14:
-                ndi(rProtoInfo.addChips);
+                HandleAddChips(rProtoInfo.addChips);
                 break;
             case 7:
-                ndj(rProtoInfo.gameStart);
+                HandleGameStart(rProtoInfo.gameStart);
                 break;
             case 1:
-                ndk(rProtoInfo.sendHandCard);
+                OnSendHandCard(rProtoInfo.sendHandCard);
                 break;
             case 2:
                 break;
             case 3:
-                ndl(rProtoInfo.noticeBet);
+                OnNoticeBet(rProtoInfo.noticeBet);
                 break;
             case 4:
                 OnPlayerBet(rProtoInfo.sendBet, true);
                 break;
             case 5:
-                ndp(rProtoInfo.compCardsRes);
+                ProcessCompCardsResult2(rProtoInfo.compCardsRes);
                 break;
             case 8:
                 break;
@@ -722,7 +724,7 @@ public partial class RootForPointGame : MonoBehaviour {
                 UpdatePotList(rProtoInfo.potList);
                 break;
             case 16:
-                nfp(rProtoInfo.lastCard);
+                ShowLastCard(rProtoInfo.lastCard);
                 break;
         }
     }
@@ -733,11 +735,11 @@ public partial class RootForPointGame : MonoBehaviour {
         // target and method, so these removals line up with the registrations.
         mBackButton.onClick.RemoveListener(new UnityEngine.Events.UnityAction(OnBackClicked));
 
-        mChatButton.onClick.RemoveListener(new UnityEngine.Events.UnityAction(nfg));
+        mChatButton.onClick.RemoveListener(new UnityEngine.Events.UnityAction(OnChatClicked));
 
-        mJackpotButton.onClick.RemoveListener(new UnityEngine.Events.UnityAction(nfh));
+        mJackpotButton.onClick.RemoveListener(new UnityEngine.Events.UnityAction(OnJackpotButtonClick));
 
-        mHistoryButton.onClick.RemoveListener(new UnityEngine.Events.UnityAction(nfj));
+        mHistoryButton.onClick.RemoveListener(new UnityEngine.Events.UnityAction(OpenHistoryPage));
 
         mAddChipsButton.onClick.RemoveListener(new UnityEngine.Events.UnityAction(OnAddChipsClicked));
     }
@@ -754,20 +756,20 @@ public partial class RootForPointGame : MonoBehaviour {
             Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
             int mMyChairID = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
             StandUpEventArgs rProtoInfo = (StandUpEventArgs)data;
-            if (ndh(rProtoInfo.roomEvent.logicSeq) == true)
+            if (CheckLogicSequence(rProtoInfo.roomEvent.logicSeq) == true)
                 return;
 
             int gChair = rProtoInfo.chair;
-            nem(mGamePlayerList[gChair].mxk());
-            long mChairJetton = mGamePlayerList[gChair].mwm();
+            AppendStandUpHistory(mGamePlayerList[gChair].GetPlayerName());
+            long mChairJetton = mGamePlayerList[gChair].GetTurnAllChip();
 
 
-            if (mGamePlayerList[gChair].mxm())
+            if (mGamePlayerList[gChair].HasSeparateWatchView())
             {//如果移除游戏的是自己时                                
-                mGamePlayerList[gChair].mvz(PlayerMode2.enPlayerMode_Watch, true);
-                m_3DController.ApplyStateToAllSeats(PlayerMode2.enPlayerMode_Watch);
+                mGamePlayerList[gChair].SetPlayerMode(PlayerMode.enPlayerMode_Watch, true);
+                m_3DController.ApplyStateToAllSeats(PlayerMode.enPlayerMode_Watch);
                 ReleaseSeatIfSeated();
-                nfq(mAddChipsButton, false);
+                SetButtonInteractable2(mAddChipsButton, false);
             }
 
             //更新房间信息
@@ -794,13 +796,13 @@ public partial class RootForPointGame : MonoBehaviour {
 
             if (mUserBar != null)
             {
-                mUserBar.mun();
+                mUserBar.ExitPreSelect();
             }
 
-            mGamePlayerList[gChair].mvu(mChairJetton);
+            mGamePlayerList[gChair].HandleTurnEnd(mChairJetton);
 
             m_3DController.SeatJoin(gChair, mChairJetton);
-            ner();
+            UpdateSeatedButtons();
 
 
             //提示信息
@@ -836,7 +838,7 @@ public partial class RootForPointGame : MonoBehaviour {
         // sets.
         if (mIsStartPlayResult) {
             mGameResultControl.Stop();
-            nev();
+            ResetTableVisuals();
             m_3DController.ResetTable(false);
             m_3DController.RefreshCardPositions(true);
         }
@@ -890,7 +892,7 @@ public partial class RootForPointGame : MonoBehaviour {
 
     private void ResetGame4Players() {
         for (int i = 0; i < mGame4PlayerArray.Length; ++i) {
-            mGame4PlayerArray[i].mwj();
+            mGame4PlayerArray[i].ClearBetState();
         }
     }
 }

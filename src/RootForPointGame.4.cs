@@ -40,7 +40,7 @@ public partial class RootForPointGame : MonoBehaviour
             int index = mCurSitNum;
             for (int i = 0; i < mGame4PlayerArray.Length && mCurSitNum != -1; i++)
             {
-                mGame4PlayerArray[i].ShowSitDownState((index), -1);
+                mGame4PlayerArray[i].LayoutByRoomCount((index), -1);
                 index++;
                 // This wraps the index, so with a capacity of 5 the seats after 4 continue at 0.
                 index = index > mMaxTableCapatily - 1 ? 0 : index;
@@ -48,27 +48,27 @@ public partial class RootForPointGame : MonoBehaviour
 
             for (int i = 0; i < mMaxTableCapatily && mCurSitNum != -1; i++)
             {
-                mGame4PlayerArray[i].ShowPlayerInfoState();
+                mGame4PlayerArray[i].LayoutByRoomCount();
             }
         }
         else
         {
             for (int i = 0; i < mMaxTableCapatily && mCurSitNum != -1; i++)
             {
-                mGame4PlayerArray[i].ShowLookState();
+                mGame4PlayerArray[i].KillMoveTweens();
             }
             InitPlayersHead(roomEnterinfo.roomInfo.maxmember);
-            InitPlayersInfoBoard();
+            RebuildPlayerList();
         }
         if (mTurnBar != null)
         {
-            mTurnBar.InitUI();
+            mTurnBar.CloseTurnBarImmediately();
         }
         if (mUserBar != null)
         {
             mUserBar.InitUI();
         }
-        ResetTableCard();
+        StopRunningEffects();
         if (mCheckCardCor != null)
         {
             StopCoroutine(mCheckCardCor);
@@ -81,13 +81,13 @@ public partial class RootForPointGame : MonoBehaviour
         }
         if (mTablePKGo != null)
         {
-            SetTablePkState(0);
+            ResetPkPosition(0);
         }
         if (mChipTextChangeCor != null)
         {
             StopCoroutine(mChipTextChangeCor);
             mChipTextChangeCor = null;
-            SetTablePkState(0);
+            ResetPkPosition(0);
         }
 
         if (mGame5AllinChipsRoot != null)
@@ -160,7 +160,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             sRoomID = iRoomID.ToString();
         }
-        mTypeText.text = GetRoomTypeStr((RoomType)fixRoomObj.roomtype) + " " + sRoomID;
+        mTypeText.text = GetRoomTypeName((RoomType)fixRoomObj.roomtype) + " " + sRoomID;
         mChipsText.text = CoinFormatter.MoneyMinus(fixRoomTexasInfo.smallStake); 
         mSmallBlind = fixRoomTexasInfo.smallStake;
         mMaxPlayer = fixRoomObj.maxmember;
@@ -168,7 +168,7 @@ public partial class RootForPointGame : MonoBehaviour
         mRoomID = roomEnterinfo.roomid;
         if (mGame4BuyJackpot != null)
         {
-            mGame4BuyJackpot.InitButtonState(fixRoomTexasInfo.buyjackpot1, fixRoomTexasInfo.buyjackpot2, fixRoomTexasInfo.buyjackpot3);
+            mGame4BuyJackpot.ApplyJackpotValues(fixRoomTexasInfo.buyjackpot1, fixRoomTexasInfo.buyjackpot2, fixRoomTexasInfo.buyjackpot3);
         }
 
         if (roomEnterinfo.isCountDownStart)
@@ -186,19 +186,19 @@ public partial class RootForPointGame : MonoBehaviour
             // marked 1 are used for that table size.
             if (mSetOpenSet[mMaxPlayer, i] == 1)
             {
-                mGame4PlayerArray[i].Init(PlayerMode2.enPlayerMode_Default, false);
+                mGame4PlayerArray[i].SetPlayerMode(PlayerMode.enPlayerMode_Default, false);
             }
         }
 
-        m_3DController.Init(PlayerMode2.enPlayerMode_Default);
+        m_3DController.ApplyStateToAllSeats(PlayerMode.enPlayerMode_Default);
         // The logic sequence is taken from the snapshot before UpdateGameStatus applies it.
         mLogicSeq = fixRoomTexasInfo.gameStatus.logicSeq;
 
-        InitEnterRoom(roomEnterinfo);
+        ProcessPlayerLayout(roomEnterinfo);
         Debug.LogError("isContDownStart:" + roomEnterinfo.isCountDownStart);
         // Status must be applied after InitEnterRoom has set up seats and players.
-        UpdateGameStatus(fixRoomTexasInfo.gameStatus, roomEnterinfo.isCountDownStart);
-        UpdateRoomHandCard();
+        ApplyGameStatus(fixRoomTexasInfo.gameStatus, roomEnterinfo.isCountDownStart);
+        UpdateSeatedButtons();
     }
 
     private void TickEveryFrame()
@@ -257,13 +257,13 @@ public partial class RootForPointGame : MonoBehaviour
         // leaving out non-players and all-in players; the deal order depends on this sequence.
         for (int i = mZhuangJiaChair + 1; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].IsGamePlyaer() && !mGamePlayerList[i].GetPlayerAllIn())
-                iCurGameUserCharList.Add(mGamePlayerList[i].GetPlayerChair());
+            if (mGamePlayerList[i].IsActivePlaying() && !mGamePlayerList[i].IsPlayerFolded())
+                iCurGameUserCharList.Add(mGamePlayerList[i].GetChairIndex());
         }
         for (int i = 0; i < mZhuangJiaChair + 1; i++)
         {
-            if (mGamePlayerList[i].IsGamePlyaer() && !mGamePlayerList[i].GetPlayerAllIn())
-                iCurGameUserCharList.Add(mGamePlayerList[i].GetPlayerChair());
+            if (mGamePlayerList[i].IsActivePlaying() && !mGamePlayerList[i].IsPlayerFolded())
+                iCurGameUserCharList.Add(mGamePlayerList[i].GetChairIndex());
         }
 
         int iSendCount = 0;
@@ -299,7 +299,7 @@ public partial class RootForPointGame : MonoBehaviour
         // This is the number of dealing steps left after removing the final player's offset,
         // passed to the deal animation.
         int iLastSendNumIndex = iSendCount - iFinalPlayerChair;
-        m_3DController.DealCard(iCurGameUserCharList.ToArray(), iCards, iBeginPalyerChair, iPingType, iLastSendNumIndex, isDealCard);
+        m_3DController.DealCards(iCurGameUserCharList.ToArray(), iCards, iBeginPalyerChair, iPingType, iLastSendNumIndex, isDealCard);
     }
 
     void OnJackpotPush(int args, object data)
@@ -338,11 +338,11 @@ public partial class RootForPointGame : MonoBehaviour
     {
         if (mUserBar != null)
         {
-            mUserBar.ShowBankerNum();
+            mUserBar.ClearLogData();
         }
         if (mTurnBar != null)
         {
-            mTurnBar.ShowTime();
+            mTurnBar.AnimateHideBarDelayed();
         }
         ReleaseSeatIfSeated();
         AppendMoveHistory(string.Empty);
@@ -351,15 +351,15 @@ public partial class RootForPointGame : MonoBehaviour
         // placement both depend on it.
         mZhuangJiaChair = obj.button;
         Debug.Log("========================ProcessGameStart============================");
-        SetInteractable(mAddChipsButton, false);
+        SetButtonInteractable2(mAddChipsButton, false);
         mGameResultControl.Stop();
 
-        HandleFastGoldText();
-        m_3DController.TooglePlayerChipState(true);
-        m_3DController.SetShowBet(false);
+        ResetTableVisuals();
+        m_3DController.RefreshCardPositions(true);
+        m_3DController.ResetTable(false);
         SetPreSelectIndex2(0);
 
-        ResetTableCard();
+        StopRunningEffects();
         mIsGameStart = true;
         mRoomUniqueId.text = LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_ROOMID_PRE) + obj.gameUniqueId;
         if (obj.gameUniqueId <= 0)
@@ -417,11 +417,11 @@ public partial class RootForPointGame : MonoBehaviour
         curChipsLevel = 0;
         ResizeNameBackground(mGame4ChipsText);
 
-        m_3DController.PPlayerLay();
+        m_3DController.ResetChipsAndSend();
 
         mLastTurnBuyJackPotValue.gameObject.SetActive(false);
         //设置商店中开奖信息
-        ResetAwardPoolNotice(obj.gameUniqueId);
+        AppendGameStartHistory(obj.gameUniqueId);
 
         // Only the local player's entry updates wallet data and the jackpot purchase display.
         int mCurSeatId = LobbyManager.GetInstance().FindMySeatChair();
@@ -431,7 +431,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         for (int i = 0; i < obj.playerIdList.Length; i++)
         {
-            mGamePlayerList[obj.playerIdList[i].charId].InitPlayerInfo(true);
+            mGamePlayerList[obj.playerIdList[i].charId].SetPlaying(true);
             if (mCurSeatId == obj.playerIdList[i].charId)
             {
                 LoginManager.GetInstance().SetCoinAmount(obj.playerIdList[i].allPacketJetton);
@@ -448,7 +448,7 @@ public partial class RootForPointGame : MonoBehaviour
                 }
                 if (obj.playerIdList[i].thisTurnBuyJackpot > 0)
                 {
-                    mGame4BuyJackpot.BuyJackpotSuccess(obj.playerIdList[i].thisTurnBuyJackpot);
+                    mGame4BuyJackpot.SetSelectedJackpot(obj.playerIdList[i].thisTurnBuyJackpot);
                 }
             }
         }
@@ -460,7 +460,7 @@ public partial class RootForPointGame : MonoBehaviour
         // is still passed to OnPlayerBet.
         for (; index < obj.playerIdList.Length; index++)
         {
-            m_3DController.ShowChip(obj.playerIdList[index].charId, obj.playerIdList[index].totalJetton);
+            m_3DController.SetSeatJetton(obj.playerIdList[index].charId, obj.playerIdList[index].totalJetton);
             if (obj.playerIdList[index].betType == 7)
             {
                 obj2.betType = 7;
@@ -472,7 +472,7 @@ public partial class RootForPointGame : MonoBehaviour
                 if (mCurSelect == 0)
                 {
 
-                    AddMoveHis(string.Empty, obj2.betType, obj2.betCount);
+                    AppendBetHistory(string.Empty, obj2.betType, obj2.betCount);
                     mCurSelect = 1;
                 }
             }
@@ -481,13 +481,13 @@ public partial class RootForPointGame : MonoBehaviour
         // show the final totals.
         for (int i = 0; i < obj.playerIdList.Length; i++)
         {
-            mGamePlayerList[obj.playerIdList[i].charId].SetChipText(obj.playerIdList[i].totalJetton, false);
-            m_3DController.ShowChip(obj.playerIdList[i].charId, obj.playerIdList[i].totalJetton);
+            mGamePlayerList[obj.playerIdList[i].charId].UpdateChipView(obj.playerIdList[i].totalJetton, false);
+            m_3DController.SetSeatJetton(obj.playerIdList[i].charId, obj.playerIdList[i].totalJetton);
         }
 
         for (int i = 0; i < obj.playerIdList.Length; i++)
         {
-            mGamePlayerList[obj.playerIdList[i].charId].GetComponent<UIPointPlayer>().ChangeJackpotGameStatus(false);
+            mGamePlayerList[obj.playerIdList[i].charId].GetComponent<UIPointPlayer>().SetPlayerFold(false);
         }
         MonoBehaviour.print("-----------D切换位置开始-----------");
 
@@ -497,7 +497,7 @@ public partial class RootForPointGame : MonoBehaviour
         // marker appears at the new banker with no start position and uses the second callback.
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mStartTrans = mGamePlayerList[i].GetBankerPos();
+            mStartTrans = mGamePlayerList[i].GetSeatTransform();
             if (mStartTrans != null)
             {
                 mStartPos = i;
@@ -507,34 +507,34 @@ public partial class RootForPointGame : MonoBehaviour
         // Every marker is cleared before the new one is placed, so only the banker seat keeps it.
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].TransBanker(false, null, false);
+            mGamePlayerList[i].MoveSeatTween(false, null, false);
         }
         if (mStartPos >= 0)
         {
-            Tween mTween = mGamePlayerList[obj.button].TransBanker(true, mStartTrans, false);
+            Tween mTween = mGamePlayerList[obj.button].MoveSeatTween(true, mStartTrans, false);
             // Callback delegates are created once and reused on later rounds.
             if (mOnShowBankerTweenCallBackAct == null)
             {
-                mOnShowBankerTweenCallBackAct = new TweenCallback(OnShowBankerTweenCallBack);
+                mOnShowBankerTweenCallBackAct = new TweenCallback(OnSwitchAnimationFinished);
             }
             mTween.OnComplete(mOnShowBankerTweenCallBackAct);
         }
         else
         {
-            Tween mTween = mGamePlayerList[obj.button].TransBanker(true, null, false);
+            Tween mTween = mGamePlayerList[obj.button].MoveSeatTween(true, null, false);
             if (mOnShowBankerTweenCallBackAct2 == null)
             {
-                mOnShowBankerTweenCallBackAct2 = new TweenCallback(OnShowBankerTweenCallBack2);
+                mOnShowBankerTweenCallBackAct2 = new TweenCallback(OnSwitchAnimationFinished);
             }
             mTween.OnComplete(mOnShowBankerTweenCallBackAct2);
         }
-        m_3DController.SetTablePos(obj.button, true);
+        m_3DController.MoveDToSeat(obj.button, true);
         SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_GAME_START));
     }
 
-    void OnSendHandCard(SC_SUBS_SEND_HAND_CARD obj)
+    void ProcessSendHandCard(SC_SUBS_SEND_HAND_CARD obj)
     {
-        ResetTableCard();
+        StopRunningEffects();
         if (obj.isFirstTurn)
         {
             SetController3DActive(false);
@@ -544,13 +544,13 @@ public partial class RootForPointGame : MonoBehaviour
         List<int> iCurGameUserCharList = new List<int>();
         for (int i = mZhuangJiaChair + 1; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].IsGamePlyaer() && !mGamePlayerList[i].GetPlayerAllIn())
-                iCurGameUserCharList.Add(mGamePlayerList[i].GetPlayerChair());
+            if (mGamePlayerList[i].IsActivePlaying() && !mGamePlayerList[i].IsPlayerFolded())
+                iCurGameUserCharList.Add(mGamePlayerList[i].GetChairIndex());
         }
         for (int i = 0; i < mZhuangJiaChair + 1; i++)
         {
-            if (mGamePlayerList[i].IsGamePlyaer() && !mGamePlayerList[i].GetPlayerAllIn())
-                iCurGameUserCharList.Add(mGamePlayerList[i].GetPlayerChair());
+            if (mGamePlayerList[i].IsActivePlaying() && !mGamePlayerList[i].IsPlayerFolded())
+                iCurGameUserCharList.Add(mGamePlayerList[i].GetChairIndex());
         }
 
         int iBeginPlayerChair = 0;
@@ -569,7 +569,7 @@ public partial class RootForPointGame : MonoBehaviour
             iPingType = 1;
         }
 
-        m_3DController.DealCard(iCurGameUserCharList.ToArray(), obj.cardList, iBeginPlayerChair, iPingType, 0, obj.isFirstTurn);
+        m_3DController.DealCards(iCurGameUserCharList.ToArray(), obj.cardList, iBeginPlayerChair, iPingType, 0, obj.isFirstTurn);
     }
 
     string BuildBetNoticeText(SC_SUBS_NOTICE_BET description)
@@ -746,7 +746,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
-            mGame4PlayerArray[i].InitPlayerInfo(false);
+            mGame4PlayerArray[i].SetPlaying(false);
         }
     }
 
@@ -777,19 +777,19 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 if (status.gamePlayingStatus == 2)
                 {
-                    m_3DController.ShowHandCardBack(status.chairStatusList[i].charId, null, 3);
+                    m_3DController.UpdateSeatHandCards(status.chairStatusList[i].charId, null, 3);
                 }
                 else if (status.gamePlayingStatus == 3)
                 {
-                    m_3DController.ShowHandCardBack(status.chairStatusList[i].charId, null, 3);
+                    m_3DController.UpdateSeatHandCards(status.chairStatusList[i].charId, null, 3);
                 }
                 else if (status.gamePlayingStatus == 4)
                 {
-                    m_3DController.ShowHandCardBack(status.chairStatusList[i].charId, null, 4);
+                    m_3DController.UpdateSeatHandCards(status.chairStatusList[i].charId, null, 4);
                 }
                 else if (status.gamePlayingStatus == 9)
                 {
-                    m_3DController.ShowHandCardBack(status.chairStatusList[i].charId, null, 4);
+                    m_3DController.UpdateSeatHandCards(status.chairStatusList[i].charId, null, 4);
                 }
             }
         }

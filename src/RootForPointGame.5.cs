@@ -21,21 +21,21 @@ public partial class RootForPointGame : MonoBehaviour
 
         mGameResultControl.Stop();
 
-        ResetAllPlayers();
+        ResetGame4Players();
 
         SetButtonInteractable2(mAddChipsButton, false);
         //关闭结算盈注界面
-        CloseResultWinPanel();
+        ResetAllPlayerFlags();
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].IsPlaying())
+            if (mGamePlayerList[i].IsPlayingNow())
             {
-                mGamePlayerList[i].EntryReadyStatus();
+                mGamePlayerList[i].ResetPlayerSeat();
             }
         }
 
         // The 3D table is cleared first so the pot and seat moves below start from an empty table.
-        m_3DController.ClearRound(true);
+        m_3DController.ResetTable(true);
 
         mRoomUniqueId.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_ROOMID_PRE) + _gameStatus.gameUniqueId;
         // A unique id of zero or less means no round id, so the label is hidden even though its
@@ -105,31 +105,31 @@ public partial class RootForPointGame : MonoBehaviour
                     ResizeNameBackground(ShowAllInChips(false));
                     AnimateChipsTo(_gameStatus.potShow[i],
                         potNode, true, 0f, false);
-                    m_3DController.MoveGameChip(i, _gameStatus.potShow[i]);
+                    m_3DController.ApplyPoolChip(i, _gameStatus.potShow[i]);
                 }
             }
         }
         // The pot total is shown as nine zero-padded digits, for example 12345 becomes 000012345;
         // larger totals simply grow past nine characters.
         mTableJackPotText.text = allGameChip.ToString().PadLeft(9, '0');
-        m_3DController.SetAllGameChip(allGameChip);
+        m_3DController.SetPoolCountText(allGameChip);
         mAllGameChip = allGameChip;
         Debug.LogError("allGameChip:" + mAllGameChip);
 
         int localPlayercId = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].SetLightStatus(false, null, false);
+            mGamePlayerList[i].MoveSeatTween(false, null, false);
 
         }
         Debug.LogError("Dutton:" + _gameStatus.button + ":" + localPlayercId);
         // The button chair indexes mGamePlayerList directly; it must be a valid index because the
         // returned tween is used without a null check.
-        Tween moveAni = mGamePlayerList[_gameStatus.button].SetLightStatus(true, null, true);
+        Tween moveAni = mGamePlayerList[_gameStatus.button].MoveSeatTween(true, null, true);
         // The static handlers are reset only after the dealer marker tween completes, so they are
         // not touched while it is still moving.
         moveAni.OnComplete(ResetStaticHandlers);
-        m_3DController.SetDealBtnPosition(_gameStatus.button, false);
+        m_3DController.MoveDToSeat(_gameStatus.button, false);
 
         mIsGameStart = false;
         // Seats, bets, hands and timers are restored only while status 2 holds; in any other
@@ -138,11 +138,11 @@ public partial class RootForPointGame : MonoBehaviour
         {
             for (int i = 0; i < _gameStatus.chairStatusList.Length; i++)
             {
-                mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetTurnChipsNum(_gameStatus.chairStatusList[i].iTurnJetton);
+                mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetTurnChip(_gameStatus.chairStatusList[i].iTurnJetton);
 
-                mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetLastActionType(_gameStatus.chairStatusList[i].betType);
-                mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetPlayingState(_gameStatus.chairStatusList[i].isPlaying);
-                mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetAllotChip(_gameStatus.chairStatusList[i].totalJetton, false);
+                mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetBetState(_gameStatus.chairStatusList[i].betType);
+                mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetPlaying(_gameStatus.chairStatusList[i].isPlaying);
+                mGamePlayerList[_gameStatus.chairStatusList[i].charId].UpdateChipView(_gameStatus.chairStatusList[i].totalJetton, false);
 
                 // A positive betType means the chair acted this round; an all-in (3) with no chips
                 // this turn shows nothing, a fold (1) hides every card, and other types show their
@@ -157,25 +157,25 @@ public partial class RootForPointGame : MonoBehaviour
                     // FOLD
                     else if (_gameStatus.chairStatusList[i].betType == 1)
                     {
-                        mGamePlayerList[_gameStatus.chairStatusList[i].charId].CloseHandCard();
-                        mGamePlayerList[_gameStatus.chairStatusList[i].charId].HideLotCard();
-                        m_3DController.HidePocketCard(_gameStatus.chairStatusList[i].charId, false);
+                        mGamePlayerList[_gameStatus.chairStatusList[i].charId].FoldPlayer();
+                        mGamePlayerList[_gameStatus.chairStatusList[i].charId].FoldPlayer();
+                        m_3DController.ShowPlayerCard(_gameStatus.chairStatusList[i].charId, false);
                         // A folded chair that had already put chips in this turn still shows that
                         // partial bet under the fold label.
                         if (_gameStatus.chairStatusList[i].iTurnJetton > 0)
                         {
-                            mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetTurnChipsNum(0);
+                            mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetTurnChip(0);
                             //部分投注还是要显示下注信息
-                            mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetBetInfo(BetActionType.enTPBetState_FOLD, _gameStatus.chairStatusList[i].iTurnJetton, true);
+                            mGamePlayerList[_gameStatus.chairStatusList[i].charId].AddBet(BetActionType.enTPBetState_FOLD, _gameStatus.chairStatusList[i].iTurnJetton, true);
                         }
                     }
                     else
                     {
-                        mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetTurnChipsNum(0);
-                        mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetBetInfo((BetActionType)_gameStatus.chairStatusList[i].betType, _gameStatus.chairStatusList[i].iTurnJetton, true);
+                        mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetTurnChip(0);
+                        mGamePlayerList[_gameStatus.chairStatusList[i].charId].AddBet((BetActionType)_gameStatus.chairStatusList[i].betType, _gameStatus.chairStatusList[i].iTurnJetton, true);
                     }
 
-                    m_3DController.MoveBetChipsToAllnIn((BetActionType)_gameStatus.chairStatusList[i].betType, _gameStatus.chairStatusList[i].charId, _gameStatus.chairStatusList[i].iTurnJetton);
+                    m_3DController.ApplyChipActionFromState((BetActionType)_gameStatus.chairStatusList[i].betType, _gameStatus.chairStatusList[i].charId, _gameStatus.chairStatusList[i].iTurnJetton);
                 }
                 else
                 {
@@ -183,17 +183,17 @@ public partial class RootForPointGame : MonoBehaviour
                     // is shown as a fold-style bet so the chips stay visible.
                     if (_gameStatus.chairStatusList[i].iTurnJetton > 0)
                     {
-                        mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetTurnChipsNum(0);
+                        mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetTurnChip(0);
                         //部分投注还是要显示下注信息
-                        mGamePlayerList[_gameStatus.chairStatusList[i].charId].SetBetInfo(BetActionType.enTPBetState_FOLD, _gameStatus.chairStatusList[i].iTurnJetton, true);
-                        m_3DController.MoveBetChipsToAllnIn((BetActionType)_gameStatus.chairStatusList[i].betType, _gameStatus.chairStatusList[i].charId, _gameStatus.chairStatusList[i].iTurnJetton);
+                        mGamePlayerList[_gameStatus.chairStatusList[i].charId].AddBet(BetActionType.enTPBetState_FOLD, _gameStatus.chairStatusList[i].iTurnJetton, true);
+                        m_3DController.ApplyChipActionFromState((BetActionType)_gameStatus.chairStatusList[i].betType, _gameStatus.chairStatusList[i].charId, _gameStatus.chairStatusList[i].iTurnJetton);
                     }
                 }
 
                 //没有状态的 关闭头像上的手牌
                 if (_gameStatus.chairStatusList[i].isPlaying == false)
                 {
-                    mGamePlayerList[_gameStatus.chairStatusList[i].charId].CloseHandCard();
+                    mGamePlayerList[_gameStatus.chairStatusList[i].charId].FoldPlayer();
                 }
                 //有一个在线就算开始了
                 if (_gameStatus.chairStatusList[i].isPlaying == true)
@@ -201,7 +201,7 @@ public partial class RootForPointGame : MonoBehaviour
                     mIsGameStart = true;
                 }
 
-                m_3DController.RelsetHandCard(_gameStatus.chairStatusList[i].charId, _gameStatus.chairStatusList[i]);
+                m_3DController.SetSeatStatus(_gameStatus.chairStatusList[i].charId, _gameStatus.chairStatusList[i]);
             }
 
             if (mIsGameStart)
@@ -212,8 +212,8 @@ public partial class RootForPointGame : MonoBehaviour
                 {
                     // After reconnecting, only the local account's seat that is still in the hand
                     // gets its cards turned face down again.
-                    if(mGamePlayerList[i].isPlaySeat() && !mGamePlayerList[i].IsFold() && mGamePlayerList[i].GetUID() == account.id)
-                        mGamePlayerList[i].CloseHandCardWithLot(true);
+                    if(mGamePlayerList[i].HasSeparateWatchView() && !mGamePlayerList[i].IsPlayingNow() && mGamePlayerList[i].GetPlayerId() == account.id)
+                        mGamePlayerList[i].SetGameTurnVisible(true);
                 }
             }
                 
@@ -291,7 +291,7 @@ public partial class RootForPointGame : MonoBehaviour
                         if (!isShowCard && _gameStatus.gamePlayingStatus >= 2)
                         {
                             int type = (_gameStatus.gamePlayingStatus < 4 ? 3 : 4);
-                            m_3DController.SetHandCardValue(_gameStatus.chairStatusList[i].charId, _gameStatus.chairStatusList[i].holeCards, type);
+                            m_3DController.UpdateSeatHandCards(_gameStatus.chairStatusList[i].charId, _gameStatus.chairStatusList[i].holeCards, type);
                             isChangeCamera = false;
                         }
                         else if (_gameStatus.gamePlayingStatus != 1)
@@ -302,9 +302,9 @@ public partial class RootForPointGame : MonoBehaviour
                             if (_gameStatus.chairStatusList[i].throughCardShow != -1)
                             {
                                 type = 4;
-                                m_3DController.SetLotCardValue(_gameStatus.chairStatusList[i].charId, _gameStatus.chairStatusList[i].throughCardShow, false, false, false);
+                                m_3DController.SetCardState(_gameStatus.chairStatusList[i].charId, _gameStatus.chairStatusList[i].throughCardShow, false, false, false);
                             }
-                            m_3DController.SetHandCardValue(_gameStatus.chairStatusList[i].charId, mSendHandCard.cardList, type);
+                            m_3DController.UpdateSeatHandCards(_gameStatus.chairStatusList[i].charId, mSendHandCard.cardList, type);
                         }
 
                         // The hand-type label is shown only when the local hand has exactly four
@@ -312,7 +312,7 @@ public partial class RootForPointGame : MonoBehaviour
                         if (mSendHandCard.cardList.Length == 4)
                         {
                             string cardType = CardTypeJudge.GetWinTypeText(mSendHandCard.cardList);
-                            mGamePlayerList[localPlayercId].ShowCardTypeLabel(cardType, 0f);
+                            mGamePlayerList[localPlayercId].ShowFloatingText(cardType, 0f);
                             
                         }
                         // At most one chair can be local, so the scan stops once it is handled.
@@ -322,7 +322,7 @@ public partial class RootForPointGame : MonoBehaviour
                     {
                         if (_gameStatus.chairStatusList[i].throughCardShow != -1)
                         {
-                            m_3DController.SetLotCardValue(_gameStatus.chairStatusList[i].charId, _gameStatus.chairStatusList[i].throughCardShow, false, false, false);
+                            m_3DController.SetCardState(_gameStatus.chairStatusList[i].charId, _gameStatus.chairStatusList[i].throughCardShow, false, false, false);
                         }
                     }
                 }
@@ -339,13 +339,13 @@ public partial class RootForPointGame : MonoBehaviour
             //两个人跟到底//新增加条件客户端自己开始计时玩家才计时
             if (_gameStatus.noticeBet != null && localChairId == _gameStatus.curOpChair)
             {
-                ProcessNoticeBet(_gameStatus.noticeBet);
+                OnNoticeBet(_gameStatus.noticeBet);
             }
             //预选操作
             if (localChairId != _gameStatus.curOpChair && localPlayercId >= 0)
             {
-                Debug.LogError("mastPlaying:" + mGamePlayerList[localPlayercId].IsFold() );
-                if (mGamePlayerList[localPlayercId].IsFold() && mGamePlayerList[localPlayercId].GetState() != 1)
+                Debug.LogError("mastPlaying:" + mGamePlayerList[localPlayercId].IsPlayingNow() );
+                if (mGamePlayerList[localPlayercId].IsPlayingNow() && mGamePlayerList[localPlayercId].GetBetState() != 1)
                 {
                     RefreshUserBarState();
                 }
@@ -354,7 +354,7 @@ public partial class RootForPointGame : MonoBehaviour
             if (_gameStatus.curOpRemainSec > 0 && _gameStatus.curOpChair >= 0)
             {
 
-                m_3DController.ShowRoundCountDown(_gameStatus.curOpChair, _gameStatus.curOpRemainSec, _gameStatus.curOpAllSce);
+                m_3DController.UpdatePlayerInfoValues(_gameStatus.curOpChair, _gameStatus.curOpRemainSec, _gameStatus.curOpAllSce);
             }
 
         }
@@ -370,7 +370,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         if (mGame4BuyJackpot != null)
         {
-            mGame4BuyJackpot.SetValue(buyJpValue);
+            mGame4BuyJackpot.SetSelectedJackpot(buyJpValue);
         }
         // The coin balance prefers the local chair's pocket total; if the chair is absent,
         // myAllPackageMoney is used only when non-negative.
@@ -433,7 +433,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].SetWaitBoutInfo(!isInTable);
+            mGamePlayerList[i].ToggleInviteSitdown(!isInTable);
         }
     }
     private void ShowLastCard(DominoProto.SC_SUBS_SHOW_LAST_CARD showCard)
@@ -441,7 +441,7 @@ public partial class RootForPointGame : MonoBehaviour
         int localCharId = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
         // Only the local chair's revealed card gets the local treatment.
         bool isLocal = (localCharId == showCard.iCharId ? true : false);
-        m_3DController.SetLotCardValue(showCard.iCharId, showCard.card, true, true, isLocal);
+        m_3DController.SetCardState(showCard.iCharId, showCard.card, true, true, isLocal);
     }
 
     public void AnimatePotChange(long num, Text token, bool visible, bool isMove, ChipTweenCallback onEndFunc = null, float time = 0.5f)
@@ -481,9 +481,9 @@ public partial class RootForPointGame : MonoBehaviour
     {
         for (int n = 0; n < mGamePlayerList.Count; n++)
         {
-            if (mGamePlayerList[n].gameObject.activeSelf && mGamePlayerList[n].GetUID() == rsp.body.playerId)
+            if (mGamePlayerList[n].gameObject.activeSelf && mGamePlayerList[n].GetPlayerId() == rsp.body.playerId)
             {
-                mGamePlayerList[n].ShowEmojChat(rsp.body.content.type == 3 ? true : false, rsp.body.content.tent, mEmojAllSpriteLists);
+                mGamePlayerList[n].ShowTalkMessage(rsp.body.content.type == 3 ? true : false, rsp.body.content.tent, mEmojAllSpriteLists);
             }
         }
 
@@ -554,7 +554,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].GetChairId() == chairId && !string.IsNullOrEmpty(mGamePlayerList[i].GetUID()))
+            if (mGamePlayerList[i].GetChairIndex() == chairId && !string.IsNullOrEmpty(mGamePlayerList[i].GetPlayerId()))
             {
                 return true;
             }
@@ -564,18 +564,18 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void ProcessCompCardsResult2(DominoProto.SC_SUBS_COMP_CARDS_RES _msg)
     {
-        Debug.LogError("====ProcessCompCardsRes==" + _msg.GameResult.Length);
-        // The result flag is set before the null checks, and the null message is logged but still
-        // used, so a null message throws on the first line.
+        Debug.LogError("====ProcessCompCardsRes==" + _msg?.GameResult?.Length);
+        // The result flag is set before the null checks; a null message is logged and dropped.
         mIsStartPlayResult = true;
         if (_msg == null)
         {
             Debug.LogError("1.后台数据错误！！！");
+            return;
         }
         mIsGameStart = false;
 
         ResetPlayerSeats2();
-        ResetAllPlayers();
+        ResetGame4Players();
 
         if (mUserBar != null)
         {
@@ -584,7 +584,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         if (mTurnBar != null)
         {
-            mTurnBar.Hide();
+            mTurnBar.AnimateHideBarDelayed();
         }
 
         int localPlayer = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
@@ -619,9 +619,9 @@ public partial class RootForPointGame : MonoBehaviour
     {
         for (int n = 0; n < mGamePlayerList.Count; n++)
         {
-            if (mGamePlayerList[n].gameObject.activeSelf && mGamePlayerList[n].GetUID() == rsp.body.playerId)
+            if (mGamePlayerList[n].gameObject.activeSelf && mGamePlayerList[n].GetPlayerId() == rsp.body.playerId)
             {
-                mGamePlayerList[n].ShowEmojChat(rsp.body.content.type == 3 ? true : false, rsp.body.content.tent, mEmojAllSpriteLists);
+                mGamePlayerList[n].ShowTalkMessage(rsp.body.content.type == 3 ? true : false, rsp.body.content.tent, mEmojAllSpriteLists);
             }
         }
     }
@@ -650,7 +650,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         int localViewId = LMMonoSingleton<LobbyManager>.GetInstance().GetMyChairIndex();
         int headCountTable = GetRelativeSeat(localViewId);
-        m_3DController.SetLocalChairID(headCountTable);
+        m_3DController.ShiftChairMap(headCountTable);
         UpdateGame4PlayerVisibility();
         mGamePlayerList.Clear();
 
@@ -666,8 +666,8 @@ public partial class RootForPointGame : MonoBehaviour
         }
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            m_3DController.RecoverDongwei(i);
-            mGamePlayerList[i].SetUserInfo(null, i, mRoomID);
+            m_3DController.InitSeatCards(i);
+            mGamePlayerList[i].SetRoomMember(null, i, mRoomID);
         }
 
         ClientProto.SC_CMD_ROOM_ENTER_body EnterRoomInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
@@ -676,8 +676,8 @@ public partial class RootForPointGame : MonoBehaviour
         {
             // Members are indexed by their server chair directly, so chair values must lie below
             // the list count or this throws.
-            mGamePlayerList[list[i].chair].SetUserInfo(list[i], list[i].chair, mRoomID);
-            m_3DController.InitOtherPlayer(list[i]);
+            mGamePlayerList[list[i].chair].SetRoomMember(list[i], list[i].chair, mRoomID);
+            m_3DController.SyncSeatFromMember(list[i]);
         }
     }
 
@@ -735,9 +735,9 @@ public partial class RootForPointGame : MonoBehaviour
         LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_RSP, OnJackpotPush2);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_SELF_RSP, OnJackpotPush2);
 
-        mGameResultControl.OnShowPlayerCard += ShowPlayerCardHand;
-        mGameResultControl.OnShowPot += ShowPotChangeHand;
-        mGameResultControl.OnEnd += ShowResultOverHandle;
+        mGameResultControl.OnShowPlayerCard += OnShowPlayerCard;
+        mGameResultControl.OnShowPot += OnShowPot;
+        mGameResultControl.OnEnd += OnResultEnd;
         mGameResultControl.OnShowJackPotWin += ShowJackpotWin2;
         mGameResultControl.OnSetFinalJetton += SetResultFinalJetton;
 
@@ -787,7 +787,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].EntryReadyStatus();
+            mGamePlayerList[i].ResetPlayerSeat();
         }
 
         if (mUserBar != null)
@@ -810,7 +810,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             return;
         }
-        long allPackCoin = mGamePlayerList[localChairId].GetCoinAllPack();
+        long allPackCoin = mGamePlayerList[localChairId].GetChipTurnAmount();
         GameObject tcPage = PageManager.OpenPage(PageManager.TakeCoinPageAltPath(), false);
         if (tcPage != null)
         {
@@ -824,6 +824,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void OnDestroy()
     {
+        RemoveGameListener();
         // Without creating it, an already destroyed notifier is not rebuilt during teardown.
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
@@ -840,9 +841,9 @@ public partial class RootForPointGame : MonoBehaviour
 
         if (mGameResultControl != null)
         {
-            mGameResultControl.OnShowPlayerCard -= ShowPlayerCardHand;
-            mGameResultControl.OnShowPot -= ShowPotChangeHand;
-            mGameResultControl.OnEnd -= ShowResultOverHandle;
+            mGameResultControl.OnShowPlayerCard -= OnShowPlayerCard;
+            mGameResultControl.OnShowPot -= OnShowPot;
+            mGameResultControl.OnEnd -= OnResultEnd;
             mGameResultControl.OnShowJackPotWin -= ShowJackpotWin2;
             mGameResultControl.OnSetFinalJetton -= SetResultFinalJetton;
         }

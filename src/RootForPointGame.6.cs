@@ -55,7 +55,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         else
         {
-            num = 3;
+            num = 4;
         }
 
         return num;
@@ -81,7 +81,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         else
         {
-            num = 3;
+            num = 4;
         }
 
         return num;
@@ -208,7 +208,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
-            mGame4PlayerArray[i].mwi();
+            mGame4PlayerArray[i].ClearTurnChip();
         }
     }
 
@@ -243,7 +243,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void OnPlayerBet(DominoProto.SC_SUBS_SEND_BET betInfo, bool addHistory = true)
     {
-        HideOperatePanel();
+        StopRunningEffects();
         PointGame.UGUIHelper.ShowObjectName(LMMonoSingleton<PointGame.UGUIHelper>.GetInstance().GetConfirmPagePrefab());
         // chair indexes mGamePlayerList directly, so it must be a valid seat index.
         long betCount = betInfo.betCount;
@@ -257,7 +257,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             // A bet that leaves totalJetton at or below zero is logged as action 3 in the history,
             // whatever betType was sent.
-            AppendBetHistory(mGamePlayerList[chair].mxk(), betInfo.totalJetton <= 0 ? 3 : betInfo.betType, betInfo.betCount);
+            AppendBetHistory(mGamePlayerList[chair].GetPlayerName(), betInfo.totalJetton <= 0 ? 3 : betInfo.betType, betInfo.betCount);
         }
 
         m_3DController.ClearPlayerInfo(chair);
@@ -277,7 +277,7 @@ public partial class RootForPointGame : MonoBehaviour
                     LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.fixRoomPrivate);
                 if (fixRoom.maxGold > betInfo.totalJetton)
                 {
-                    SetButtonActive(mAddChipsButton, true);
+                    SetButtonInteractable2(mAddChipsButton, true);
                 }
             }
         }
@@ -286,7 +286,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_FOLD));
             m_3DController.ShowPlayerCard(chair, true);
-            mGamePlayerList[chair].mwv();
+            mGamePlayerList[chair].FoldPlayer();
         }
 
         if (betType == 2)
@@ -304,26 +304,26 @@ public partial class RootForPointGame : MonoBehaviour
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ALL_IN));
         }
 
-        mGamePlayerList[chair].mwo(totalJetton, true);
-        mGamePlayerList[chair].mww((BetActionType)betType, betCount, false);
+        mGamePlayerList[chair].UpdateChipView(totalJetton, true);
+        mGamePlayerList[chair].AddBet((BetActionType)betType, betCount, false);
         m_3DController.ApplyBetFromState((BetActionType)betType, chair, totalJetton, betCount, true);
         // Type 7 bets never refresh the user bar. The bar is also left alone when the local seat's
-        // mwn() equals 1.
-        if (betInfo.betType != 7 && mySeat >= 0 && mGamePlayerList[mySeat].mwh() && mGamePlayerList[mySeat].mwn() != 1)
+        // GetBetState() equals 1.
+        if (betInfo.betType != 7 && mySeat >= 0 && mGamePlayerList[mySeat].IsPlayingNow() && mGamePlayerList[mySeat].GetBetState() != 1)
         {
             RefreshUserBarState();
         }
 
-        if (mGamePlayerList[chair].mwh() && betType == 8)
+        if (mGamePlayerList[chair].IsPlayingNow() && betType == 8)
         {
-            mUserBar.mup();
+            mUserBar.CheckCard();
         }
     }
 
     /// <summary>
-    /// Picks the local bar state from the largest mwm() among the other seats where mwh() is true.
-    /// If mwu() + mwm() cannot exceed that maximum, the mode is 2. If the player is only behind,
-    /// the mode is 1. Otherwise it is 0. For example, with maxBet 500, mwm 100 and mwu 300, 400
+    /// Picks the local bar state from the largest GetTurnAllChip() among the other seats where IsPlayingNow() is true.
+    /// If GetChipTurnAmount() + GetTurnAllChip() cannot exceed that maximum, the mode is 2. If the player is only behind,
+    /// the mode is 1. Otherwise it is 0. For example, with maxBet 500, GetTurnAllChip 100 and GetChipTurnAmount 300, 400
     /// &lt;= 500, so the mode is 2.
     /// </summary>
     void UpdateUserBarState()
@@ -337,34 +337,34 @@ public partial class RootForPointGame : MonoBehaviour
         long maxBet = 0;
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].mwh() && i != mySeat && mGamePlayerList[i].mwm() > maxBet)
+            if (mGamePlayerList[i].IsPlayingNow() && i != mySeat && mGamePlayerList[i].GetTurnAllChip() > maxBet)
             {
-                maxBet = mGamePlayerList[i].mwm();
+                maxBet = mGamePlayerList[i].GetTurnAllChip();
             }
         }
 
-        // A seat with mwu() at or below zero gets the bar reset through mun() instead.
-        if (mGamePlayerList[mySeat].mwu() > 0)
+        // A seat with GetChipTurnAmount() at or below zero gets the bar reset through ExitPreSelect() instead.
+        if (mGamePlayerList[mySeat].GetChipTurnAmount() > 0)
         {
             if (mUserBar != null)
             {
-                if (mGamePlayerList[mySeat].mwu() + mGamePlayerList[mySeat].mwm() <= maxBet)
+                if (mGamePlayerList[mySeat].GetChipTurnAmount() + mGamePlayerList[mySeat].GetTurnAllChip() <= maxBet)
                 {
-                    mUserBar.mum(2);
+                    mUserBar.EditerSetMaxChip(2);
                 }
-                else if (mGamePlayerList[mySeat].mwm() < maxBet)
+                else if (mGamePlayerList[mySeat].GetTurnAllChip() < maxBet)
                 {
-                    mUserBar.mum(1);
+                    mUserBar.EditerSetMaxChip(1);
                 }
                 else
                 {
-                    mUserBar.mum(0);
+                    mUserBar.EditerSetMaxChip(0);
                 }
             }
         }
         else if (mUserBar != null)
         {
-            mUserBar.mun();
+            mUserBar.ExitPreSelect();
         }
     }
 
@@ -377,7 +377,7 @@ public partial class RootForPointGame : MonoBehaviour
     /// </summary>
     public void ShowPotCompareResult(DominoProto.PotCmpRes a, bool b)
     {
-        showOtherResult(a, 4f, b);
+        ShowCompareResult(a, 4f, b);
         // Text key 75 is used when b is true and 74 otherwise. Only the first entry of
         // CmpPlayerList is logged, so the list must not be empty.
         int textKey = b ? 75 : 74;
@@ -488,12 +488,12 @@ public partial class RootForPointGame : MonoBehaviour
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].mvy();
+            mGamePlayerList[i].ResetPlayerSeat();
         }
 
         if (mUserBar != null)
         {
-            mUserBar.mun();
+            mUserBar.ExitPreSelect();
         }
 
         SetController3DActive(false);
@@ -575,7 +575,7 @@ public partial class RootForPointGame : MonoBehaviour
                         break;
                     }
 
-                    mGame4PlayerArray[i].mvq(j, -1);
+                    mGame4PlayerArray[i].LayoutByRoomCount(j, -1);
                     j++;
                     j = (j > mMaxTableCapatily - 1) ? 0 : j;
                 }
@@ -587,7 +587,7 @@ public partial class RootForPointGame : MonoBehaviour
                         break;
                     }
 
-                    mGame4PlayerArray[i].mvr();
+                    mGame4PlayerArray[i].LayoutByRoomCount();
                 }
             }
             else
@@ -599,24 +599,24 @@ public partial class RootForPointGame : MonoBehaviour
                         break;
                     }
 
-                    mGame4PlayerArray[i].mvt();
+                    mGame4PlayerArray[i].KillMoveTweens();
                 }
 
-                do4PlayerTableUI(info.roomInfo.maxmember);
-                doBuyJackpotUI();
+                InitPlayersHead(info.roomInfo.maxmember);
+                RebuildPlayerList();
             }
 
             if (mTurnBar != null)
             {
-                mTurnBar.mue();
+                mTurnBar.CloseTurnBarImmediately();
             }
 
             if (mUserBar != null)
             {
-                mUserBar.muo();
+                mUserBar.InitUI();
             }
 
-            HideOperatePanel();
+            StopRunningEffects();
 
             if (mCheckCardCor != null)
             {
@@ -632,7 +632,7 @@ public partial class RootForPointGame : MonoBehaviour
 
             if (mTablePKGo != null)
             {
-                setPublicCardForSendStatus(0);
+                ResetPkPosition(0);
             }
 
             // Stopping the chip text routine also resets the public card send status to 0, which
@@ -641,7 +641,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 StopCoroutine(mChipTextChangeCor);
                 mChipTextChangeCor = null;
-                setPublicCardForSendStatus(0);
+                ResetPkPosition(0);
             }
 
             if (mGame5AllinChipsRoot != null)
@@ -720,7 +720,7 @@ public partial class RootForPointGame : MonoBehaviour
                 numstr = type.ToString();
             }
 
-            mTypeText.text = TextTitleColor((RoomType) roomInfo.roomtype) + " " + numstr;
+            mTypeText.text = GetRoomTypeName((RoomType) roomInfo.roomtype) + " " + numstr;
 
             mChipsText.text = CoinFormatter.MoneyMinus(fixRoom.smallStake);
 
@@ -751,23 +751,23 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
                 {
-                    mGame4PlayerArray[i].mvz(PlayerMode2.enPlayerMode_Default, false);
+                    mGame4PlayerArray[i].SetPlayerMode(PlayerMode.enPlayerMode_Default, false);
                 }
             }
 
-            m_3DController.ApplyStateToAllSeats(PlayerMode2.enPlayerMode_Default);
+            m_3DController.ApplyStateToAllSeats(PlayerMode.enPlayerMode_Default);
 
             // This is the sequence number that OnRoomSync and OnRoomReset compare against on
             // reconnect.
             mLogicSeq = fixRoom.gameStatus.logicSeq;
 
-            OnRoomRecnCountDownCoroutine(info);
+            ProcessPlayerLayout(info);
 
             Debug.LogError("isContDownStart:" + info.isCountDownStart);
             
-            rootForPoint(fixRoom.gameStatus, info.isCountDownStart);
+            ApplyGameStatus(fixRoom.gameStatus, info.isCountDownStart);
             
-            hotreload();
+            UpdateSeatedButtons();
         }
     }
 
@@ -782,11 +782,11 @@ public partial class RootForPointGame : MonoBehaviour
         (uiText.transform.parent.GetComponent<Animator>()).enabled = true;
         uiText.transform.parent.GetComponent<RectTransform>().DOScaleY(1f, 0.4f);
         AnimateChipsTo(ChipValue, uiText.transform.parent.gameObject, true, 0.1f, false);
-        _AnimChipPotText(ChipValue, uiText, false, true, delegate ()
+        AnimatePotChange(ChipValue, uiText, false, true, delegate ()
         {
             AnimTextColor(uiText, false);
         }, 0.5f);
-        _AnimChipPotText(mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
+        AnimatePotChange(mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
     }
 
     /// <summary>

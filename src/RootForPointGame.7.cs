@@ -119,7 +119,7 @@ public partial class RootForPointGame : MonoBehaviour {
         {
                 // mGamePlayerList is indexed by charId, so every charId sent by the server must be
                 // a valid seat index.
-                mGamePlayerList[result.playerIdList[i].charId].PlayerStartGame(true);
+                mGamePlayerList[result.playerIdList[i].charId].SetPlaying(true);
             if (mycharId == result.playerIdList[i].charId)
             {
                 isfindself = true;
@@ -165,7 +165,7 @@ public partial class RootForPointGame : MonoBehaviour {
                 OnPlayerBet(SendBetObj, false);
                 if (HasShowBigCall == 0)
                 {
-                    TurnBarAddBetAction(string.Empty, SendBetObj.betType, SendBetObj.betCount);
+                    AppendBetHistory(string.Empty, SendBetObj.betType, SendBetObj.betCount);
                     HasShowBigCall = 1;
                 }
 
@@ -175,14 +175,14 @@ public partial class RootForPointGame : MonoBehaviour {
         // Chip stacks are set without animation after the bets are replayed.
         for (int i = 0; i < result.playerIdList.Length; i++)
         {
-            mGamePlayerList[result.playerIdList[i].charId].AddChipsImmediately(result.playerIdList[i].totalJetton,false);
+            mGamePlayerList[result.playerIdList[i].charId].UpdateChipView(result.playerIdList[i].totalJetton,false);
             m_3DController.SetSeatJetton(result.playerIdList[i].charId, result.playerIdList[i].totalJetton);
         }
 
         //状态
         for (int i = 0; i < result.playerIdList.Length; i++)
         {
-            mGamePlayerList[result.playerIdList[i].charId].GetComponent<UIPointPlayer>().ShowStateRes(false);
+            mGamePlayerList[result.playerIdList[i].charId].GetComponent<UIPointPlayer>().SetPlayerFold(false);
         }
 
         //座位切换
@@ -193,7 +193,7 @@ public partial class RootForPointGame : MonoBehaviour {
         // reset, so the new tween can start from the old button.
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            zhuangJiaButton = mGamePlayerList[i].GetDEButton();
+            zhuangJiaButton = mGamePlayerList[i].GetSeatTransform();
             if (zhuangJiaButton != null)
             {
                 zhuangJiaInOldList = i;
@@ -203,13 +203,13 @@ public partial class RootForPointGame : MonoBehaviour {
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].PlayDEButtonTween(false, null, false);
+            mGamePlayerList[i].MoveSeatTween(false, null, false);
         }
         // Without a previous button, the tween on the new dealer seat starts without a source
         // position.
         if (zhuangJiaInOldList >= 0)
         {
-            Tween ss = mGamePlayerList[result.button].PlayDEButtonTween(true, zhuangJiaButton, false);
+            Tween ss = mGamePlayerList[result.button].MoveSeatTween(true, zhuangJiaButton, false);
             ss.OnComplete(() =>
             {
                 print("=================结束了==================");
@@ -217,7 +217,7 @@ public partial class RootForPointGame : MonoBehaviour {
         }
         else
         {
-            Tween ss =  mGamePlayerList[result.button].PlayDEButtonTween(true, null, false);
+            Tween ss =  mGamePlayerList[result.button].MoveSeatTween(true, null, false);
             ss.OnComplete(() => {
                 print("=================结束了==================");
             });
@@ -285,7 +285,7 @@ public partial class RootForPointGame : MonoBehaviour {
                 case 1:
                     // With no win notice, or an empty GameResult, the scale tween and its wait are
                     // skipped and the break goes straight to showing the result.
-                    if (this.pkResult.GameResult.Length > 0 && this.pkResult.GameResult[0].winNoticeType != DominoProto.SC_SUBS_COMP_CARDS_RES.Types.winNoticeType.Nothing)
+                    if (this.pkResult.GameResult.Length > 0 && this.pkResult.GameResult[0].winNoticeType != 0)
                     {
                         // Kill(true) completes this tween, so ClearPkGoTweener runs and
                         // mPkGoTweener returns to null whether the tween finishes or is stopped.
@@ -310,7 +310,7 @@ public partial class RootForPointGame : MonoBehaviour {
             this.owner.pkCoroutine = null;
             this.owner.mGameResultControl.StartResult(this.pkResult, this.owner);
             for (int index = 0; index < this.pkResult.AllPlayerCmpRes.Length; ++index)
-                this.owner.TurnBarPKAction(this.pkResult.AllPlayerCmpRes[index].nickName, this.pkResult.AllPlayerCmpRes[index].cardList, this.pkResult.AllPlayerCmpRes[index].cardType);
+                this.owner.AppendWinTypeLog(this.pkResult.AllPlayerCmpRes[index].nickName, this.pkResult.AllPlayerCmpRes[index].cardList, this.pkResult.AllPlayerCmpRes[index].cardType);
             this.state = -1;
             return false;
         }
@@ -361,7 +361,7 @@ public partial class RootForPointGame : MonoBehaviour {
 
         // The name background is resized only after the seat's chip text has finished changing, so
         // it fits the final number.
-        AnimatePotChange(chipCount, nowChipCount, false, true, (transform) =>
+        AnimatePotChange(chipCount, nowChipCount, false, true, () =>
         {
             ResizeNameBackground(nowChipCount);
         }, 0.5f);

@@ -19,11 +19,11 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
                 {
-                    mGame4PlayerArray[i].Init_3Dmedol(PlayerMode2.enPlayerMode_Watch, true);
+                    mGame4PlayerArray[i].SetPlayerMode(PlayerMode.enPlayerMode_Watch, true);
                 }
             }
 
-            m_3DController.SetPlayerModel(PlayerMode2.enPlayerMode_Watch);
+            m_3DController.ApplyStateToAllSeats(PlayerMode.enPlayerMode_Watch);
             RebuildPlayerList();
         }
         else
@@ -32,11 +32,11 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
                 {
-                    mGame4PlayerArray[i].Init_3Dmedol(PlayerMode2.enPlayerMode_Game, true);
+                    mGame4PlayerArray[i].SetPlayerMode(PlayerMode.enPlayerMode_Game, true);
                 }
             }
 
-            m_3DController.SetPlayerModel(PlayerMode2.enPlayerMode_Game);
+            m_3DController.ApplyStateToAllSeats(PlayerMode.enPlayerMode_Game);
             RebuildPlayerList();
         }
     }
@@ -87,7 +87,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             _page.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL,
             LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NOTICE_TITLE),
-            LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ESCAPE_TABLE), new MessageBoxCallback(OnEscapeTable));
+            LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_ESCAPE_TABLE), new MessageBoxCallback(OnBackLobbyConfirm));
         }
     }
 
@@ -138,7 +138,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].GetChairId() == chairId && !string.IsNullOrEmpty(mGamePlayerList[i].GetPlayerId()))
+            if (mGamePlayerList[i].GetChairIndex() == chairId && !string.IsNullOrEmpty(mGamePlayerList[i].GetPlayerId()))
             {
                 return true;
             }
@@ -250,19 +250,19 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 if (req.gamePlayingStatus == 2)
                 {
-                    m_3DController.SetAnimationSpeed(req.chairStatusList[i].charId, null, 3);
+                    m_3DController.UpdateSeatHandCards(req.chairStatusList[i].charId, null, 3);
                 }
                 else if (req.gamePlayingStatus == 3)
                 {
-                    m_3DController.SetAnimationSpeed(req.chairStatusList[i].charId, null, 3);
+                    m_3DController.UpdateSeatHandCards(req.chairStatusList[i].charId, null, 3);
                 }
                 else if (req.gamePlayingStatus == 4)
                 {
-                    m_3DController.SetAnimationSpeed(req.chairStatusList[i].charId, null, 4);
+                    m_3DController.UpdateSeatHandCards(req.chairStatusList[i].charId, null, 4);
                 }
                 else if (req.gamePlayingStatus == 9)
                 {
-                    m_3DController.SetAnimationSpeed(req.chairStatusList[i].charId, null, 4);
+                    m_3DController.UpdateSeatHandCards(req.chairStatusList[i].charId, null, 4);
                 }
             }
         }
@@ -277,16 +277,16 @@ public partial class RootForPointGame : MonoBehaviour
         // goes last. Folded and disabled seats are skipped.
         for (int i = mZhuangJiaChair + 1; i < mGamePlayerList.Count; ++i)
         {
-            if (mGamePlayerList[i].IsUserEnable() && !mGamePlayerList[i].IsUserFold())
+            if (mGamePlayerList[i].IsActivePlaying() && !mGamePlayerList[i].IsPlayerFolded())
             {
-                _needCMPCardChairID.Add(mGamePlayerList[i].GetChairId());
+                _needCMPCardChairID.Add(mGamePlayerList[i].GetChairIndex());
             }
         }
         for (int i = 0; i < mZhuangJiaChair + 1; ++i)
         {
-            if (mGamePlayerList[i].IsUserEnable() && !mGamePlayerList[i].IsUserFold())
+            if (mGamePlayerList[i].IsActivePlaying() && !mGamePlayerList[i].IsPlayerFolded())
             {
-                _needCMPCardChairID.Add(mGamePlayerList[i].GetChairId());
+                _needCMPCardChairID.Add(mGamePlayerList[i].GetChairIndex());
             }
         }
         int _totalChickTimes = 0;
@@ -318,7 +318,7 @@ public partial class RootForPointGame : MonoBehaviour
             mCheckCardEndTime = -1;
         }
         int delayTime = _totalChickTimes - checkTime;
-        m_3DController.PlayCompCards(_needCMPCardChairID.ToArray(), targetCard, _delayTime, delAniSpeed, delayTime, nst);
+        m_3DController.DealCards(_needCMPCardChairID.ToArray(), targetCard, _delayTime, delAniSpeed, delayTime, nst);
     }
 
     public int GetLogicSeq2()
@@ -392,15 +392,15 @@ public partial class RootForPointGame : MonoBehaviour
         Debug.Log("==== ProcessPreSelection ====");
         if (mUserBar != null)
         {
-            mUserBar.OnShowPreSelect(request);
+            mUserBar.OnPreSelection(request);
         }
     }
 
     private void RemoveButtonListeners()
     {
         mBackButton.onClick.RemoveListener(OnBackClicked);
-        mChatButton.onClick.RemoveListener(OnChatClicked2);
-        mJackpotButton.onClick.RemoveListener(OnBtnClickJackpot);
+        mChatButton.onClick.RemoveListener(OnChatClicked);
+        mJackpotButton.onClick.RemoveListener(OnJackpotButtonClick);
         mHistoryButton.onClick.RemoveListener(OpenHistoryPage);
         mAddChipsButton.onClick.RemoveListener(OnAddChipsClicked);
     }
@@ -435,15 +435,15 @@ public partial class RootForPointGame : MonoBehaviour
         {
             // When the player's total chips drop to 0 or below, chip animation type 3 is used
             // instead of the bet type.
-            ShowBetChipsAni(mGamePlayerList[curBetChairId].GetPlayerGameObject(), bet.totalJetton <= 0 ? 3 : bet.betType, bet.betCount);
+            AppendBetHistory(mGamePlayerList[curBetChairId].GetPlayerName(), bet.totalJetton <= 0 ? 3 : bet.betType, bet.betCount);
         }
         // 首先轮到动音动画
-        m_3DController.TurnNextPlayer(curBetChairId);
+        m_3DController.ClearPlayerInfo(curBetChairId);
         if (chairId == curBetChairId)
         {
             if (mTurnBar != null)
             {
-                mTurnBar.OnShowNext();
+                mTurnBar.AnimateHideBarDelayed();
             }
             LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(bet.allPacketJetton);
             // Bet type 1 is a fold. For the local player it enables the add-chips button while the
@@ -462,8 +462,8 @@ public partial class RootForPointGame : MonoBehaviour
         if (cur_bettype == 1)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_FOLD));
-            m_3DController.PlayerHandCardAddGrayColce(curBetChairId, true);
-            mGamePlayerList[curBetChairId].EffCardFold();
+            m_3DController.ShowPlayerCard(curBetChairId, true);
+            mGamePlayerList[curBetChairId].FoldPlayer();
         }
         if (cur_bettype == 2)
         {
@@ -494,19 +494,19 @@ public partial class RootForPointGame : MonoBehaviour
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_ALL_IN));
         }
-        mGamePlayerList[curBetChairId].SetChips(totalJetton, true);
-        mGamePlayerList[curBetChairId].SetPlayerBetState((BetActionType)cur_bettype, curjetton, false);
+        mGamePlayerList[curBetChairId].UpdateChipView(totalJetton, true);
+        mGamePlayerList[curBetChairId].AddBet((BetActionType)cur_bettype, curjetton, false);
         // 播放下注动画
-        m_3DController.PlayerBtnBetById((BetActionType)cur_bettype, curBetChairId, totalJetton, curjetton, true);
+        m_3DController.ApplyBetFromState((BetActionType)cur_bettype, curBetChairId, totalJetton, curjetton, true);
         // A bet of type 7 does not refresh the local user's bar.
         if (bet.betType != 7)
         {
-            if (chairId >= 0 && mGamePlayerList[chairId].IsPlaying() && mGamePlayerList[chairId].GetPlayerStatus() != 1)
+            if (chairId >= 0 && mGamePlayerList[chairId].IsPlayingNow() && mGamePlayerList[chairId].GetBetState() != 1)
             {
                 RefreshUserBarState();
             }
         }
-        if (mGamePlayerList[curBetChairId].IsPlaying() && cur_bettype == 8)
+        if (mGamePlayerList[curBetChairId].IsPlayingNow() && cur_bettype == 8)
         {
             mUserBar.CheckCard();
         }
@@ -518,7 +518,7 @@ public partial class RootForPointGame : MonoBehaviour
         int curUserId = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
         for (int i = 0; i < mGamePlayerList.Count; ++i)
         {
-            mGamePlayerList[i].ResetCmpCard();
+            mGamePlayerList[i].ResetPokerGame();
         }
         for (int i = 0; i < cmpPlayerArray.Length; ++i)
         {
@@ -527,7 +527,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 continue;
             }
-            m_3DController.PlayersHandCard(cmpPlayerArray[i].CharId, cmpPlayerArray[i].holeCards, true);
+            m_3DController.UpdateSeatCards(cmpPlayerArray[i].CharId, cmpPlayerArray[i].holeCards, true);
         }
     }
     private void SetButtonInteractable2(Button button, bool isEnable)
@@ -587,17 +587,17 @@ public partial class RootForPointGame : MonoBehaviour
         mCheckCardTimeText.text = string.Empty;
         mCheckCardEndTime = 0;
         mGameResultControl.Stop();
-        ResetAllPlayers();
+        ResetGame4Players();
         SetButtonInteractable2(mAddChipsButton, false);
-        RegainAllUserSeat();
+        ResetAllPlayerFlags();
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            if (mGamePlayerList[i].IsUserEnable())
+            if (mGamePlayerList[i].IsActivePlaying())
             {
-                mGamePlayerList[i].Reset();
+                mGamePlayerList[i].ResetPlayerSeat();
             }
         }
-        m_3DController.SetAllDominoHiden(true);
+        m_3DController.ResetTable(true);
         mRoomUniqueId.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_ROOMID_PRE) + req.gameUniqueId;
         // A game id of 0 or less hides the room id label.
         if (req.gameUniqueId <= 0)
@@ -663,31 +663,31 @@ public partial class RootForPointGame : MonoBehaviour
 
                     ResizeNameBackground(ShowAllInChips());
                     AnimateChipsTo(req.potShow[i], uigameObject, true, 0f, false);
-                    m_3DController.PlayPotSound(i, req.potShow[i]);
+                    m_3DController.ApplyPoolChip(i, req.potShow[i]);
                 }
             }
         }
 
         // The pot total is shown padded to 9 digits, so 1234 becomes 000001234.
         mTableJackPotText.text = iJetton.ToString().PadLeft(9, '0');
-        m_3DController.UpdateMainPotValue(iJetton);
+        m_3DController.SetPoolCountText(iJetton);
         mAllGameChip = iJetton;
         Debug.LogError("allGameChip:" + mAllGameChip);
         int curUserId = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
-            mGamePlayerList[i].SetDealtCardAni(false, null, false);
+            mGamePlayerList[i].MoveSeatTween(false, null, false);
         }
         Debug.LogError("Dutton:" + req.button + ":" + curUserId);
         // The dealer's deal tween runs the static-handler reset when it completes. The callback is
         // created once and reused.
-        Tween _dealtTween = mGamePlayerList[req.button].SetDealtCardAni(true, null, true);
+        Tween _dealtTween = mGamePlayerList[req.button].MoveSeatTween(true, null, true);
         if (null == PkCompleteCallback)
         {
             PkCompleteCallback = ResetStaticHandlers;
         }
         _dealtTween.OnComplete(PkCompleteCallback);
-        m_3DController.SetGameBtn(req.button, false);
+        m_3DController.MoveDToSeat(req.button, false);
         mIsGameStart = false;
         // Game status 2 means a hand is in progress. Only then are the per-chair bets, hands and
         // turn timer restored.
@@ -696,11 +696,11 @@ public partial class RootForPointGame : MonoBehaviour
             //处理玩家筹码显示
             for (int i = 0; i < req.chairStatusList.Length; ++i)
             {
-                mGamePlayerList[req.chairStatusList[i].charId].SetBetText(req.chairStatusList[i].iTurnJetton);
-                mGamePlayerList[req.chairStatusList[i].charId].SetBetType(req.chairStatusList[i].betType);
+                mGamePlayerList[req.chairStatusList[i].charId].SetTurnChip(req.chairStatusList[i].iTurnJetton);
+                mGamePlayerList[req.chairStatusList[i].charId].SetBetState(req.chairStatusList[i].betType);
                 mGamePlayerList[req.chairStatusList[i].charId].SetPlaying(req.chairStatusList[i].isPlaying);
 
-                mGamePlayerList[req.chairStatusList[i].charId].SetChips(req.chairStatusList[i].totalJetton, false);
+                mGamePlayerList[req.chairStatusList[i].charId].UpdateChipView(req.chairStatusList[i].totalJetton, false);
                 if (req.chairStatusList[i].betType > 0)
                 {
                     // A bet of type 3 with 0 chips this turn leaves the bet state untouched.
@@ -709,38 +709,38 @@ public partial class RootForPointGame : MonoBehaviour
                     }
                     else if (req.chairStatusList[i].betType == 1)
                     {
-                        mGamePlayerList[req.chairStatusList[i].charId].ResetBetText();
-                        mGamePlayerList[req.chairStatusList[i].charId].EffCardFold();
-                        m_3DController.PlayerHandCardAddGrayColce(req.chairStatusList[i].charId, false);
+                        mGamePlayerList[req.chairStatusList[i].charId].FoldPlayer();
+                        mGamePlayerList[req.chairStatusList[i].charId].FoldPlayer();
+                        m_3DController.ShowPlayerCard(req.chairStatusList[i].charId, false);
                         if (req.chairStatusList[i].iTurnJetton > 0)
                         {
-                            mGamePlayerList[req.chairStatusList[i].charId].SetBetText(0);
-                            mGamePlayerList[req.chairStatusList[i].charId].SetPlayerBetState(BetActionType.enTPBetState_FOLD, req.chairStatusList[i].iTurnJetton, true);
+                            mGamePlayerList[req.chairStatusList[i].charId].SetTurnChip(0);
+                            mGamePlayerList[req.chairStatusList[i].charId].AddBet(BetActionType.enTPBetState_FOLD, req.chairStatusList[i].iTurnJetton, true);
                         }
                     }
                     else
                     {
-                        mGamePlayerList[req.chairStatusList[i].charId].SetBetText(0);
-                        mGamePlayerList[req.chairStatusList[i].charId].SetPlayerBetState((BetActionType)req.chairStatusList[i].betType, req.chairStatusList[i].iTurnJetton, true);
+                        mGamePlayerList[req.chairStatusList[i].charId].SetTurnChip(0);
+                        mGamePlayerList[req.chairStatusList[i].charId].AddBet((BetActionType)req.chairStatusList[i].betType, req.chairStatusList[i].iTurnJetton, true);
                     }
-                    m_3DController.PlayerBtnBetById((BetActionType)req.chairStatusList[i].betType, req.chairStatusList[i].charId, req.chairStatusList[i].iTurnJetton);
+                    m_3DController.ApplyChipActionFromState((BetActionType)req.chairStatusList[i].betType, req.chairStatusList[i].charId, req.chairStatusList[i].iTurnJetton);
                 }
                 else if (req.chairStatusList[i].iTurnJetton > 0)
                 {
-                    mGamePlayerList[req.chairStatusList[i].charId].SetBetText(0);
-                    mGamePlayerList[req.chairStatusList[i].charId].SetPlayerBetState((BetActionType.enTPBetState_FOLD), req.chairStatusList[i].iTurnJetton, true);
-                    m_3DController.PlayerBtnBetById((BetActionType)req.chairStatusList[i].betType, req.chairStatusList[i].charId, req.chairStatusList[i].iTurnJetton);
+                    mGamePlayerList[req.chairStatusList[i].charId].SetTurnChip(0);
+                    mGamePlayerList[req.chairStatusList[i].charId].AddBet((BetActionType.enTPBetState_FOLD), req.chairStatusList[i].iTurnJetton, true);
+                    m_3DController.ApplyChipActionFromState((BetActionType)req.chairStatusList[i].betType, req.chairStatusList[i].charId, req.chairStatusList[i].iTurnJetton);
                 }
                 if (!req.chairStatusList[i].isPlaying)
                 {
-                    mGamePlayerList[req.chairStatusList[i].charId].ResetBetText();
+                    mGamePlayerList[req.chairStatusList[i].charId].FoldPlayer();
                 }
                 if (req.chairStatusList[i].isPlaying)
                 {
                     mIsGameStart = true;
                 }
                 //播放发牌
-                m_3DController.PlayHoldCardAD(req.chairStatusList[i].charId, req.chairStatusList[i]);
+                m_3DController.SetSeatStatus(req.chairStatusList[i].charId, req.chairStatusList[i]);
 
             }
 
@@ -751,9 +751,9 @@ public partial class RootForPointGame : MonoBehaviour
                 {
                     // Fixes up the local player when the snapshot has them in the game but not
                     // flagged as playing while others are.
-                    if (mGamePlayerList[i].IsInGameState() && !mGamePlayerList[i].IsPlaying() && mGamePlayerList[i].GetPlayerId() == userInfo.id)
+                    if (mGamePlayerList[i].HasSeparateWatchView() && !mGamePlayerList[i].IsPlayingNow() && mGamePlayerList[i].GetPlayerId() == userInfo.id)
                     {
-                        mGamePlayerList[i].SetPlaing(true);
+                        mGamePlayerList[i].SetGameTurnVisible(true);
                     }
                 }
             }
@@ -816,7 +816,7 @@ public partial class RootForPointGame : MonoBehaviour
                         if (!isShowCard && req.gamePlayingStatus >= 2)
                         {
                             int speed = req.gamePlayingStatus < 4 ? 3 : 4;
-                            m_3DController.SetAnimationSpeed(req.chairStatusList[i].charId, req.chairStatusList[i].holeCards, speed);
+                            m_3DController.UpdateSeatHandCards(req.chairStatusList[i].charId, req.chairStatusList[i].holeCards, speed);
                             resetCard = false;
                         }
                         else if (req.gamePlayingStatus != 1)
@@ -827,15 +827,15 @@ public partial class RootForPointGame : MonoBehaviour
                             if (req.chairStatusList[i].throughCardShow != -1)
                             {
                                 speed = 4;
-                                m_3DController.ChangePublicCardByIndex(req.chairStatusList[i].charId, req.chairStatusList[i].throughCardShow, false, false, false);
+                                m_3DController.SetCardState(req.chairStatusList[i].charId, req.chairStatusList[i].throughCardShow, false, false, false);
                             }
-                            m_3DController.SetAnimationSpeed(req.chairStatusList[i].charId, mSendHandCard.cardList, speed);
+                            m_3DController.UpdateSeatHandCards(req.chairStatusList[i].charId, mSendHandCard.cardList, speed);
                         }
                         // The hand type label appears only once all 4 tiles are held.
                         if (mSendHandCard.cardList.Length == 4)
                         {
                             string cardType = CardTypeJudge.GetWinTypeText(mSendHandCard.cardList);
-                            mGamePlayerList[curUserId].ShowResult(cardType, 0);
+                            mGamePlayerList[curUserId].ShowFloatingText(cardType, 0);
                         }
                         // Stops at the local chair, so other chairs listed after it never get
                         // their public card shown in this loop.
@@ -845,7 +845,7 @@ public partial class RootForPointGame : MonoBehaviour
                     {
                         if (req.chairStatusList[i].throughCardShow != -1)
                         {
-                            m_3DController.ChangePublicCardByIndex(req.chairStatusList[i].charId, req.chairStatusList[i].throughCardShow, false, false, false);
+                            m_3DController.SetCardState(req.chairStatusList[i].charId, req.chairStatusList[i].throughCardShow, false, false, false);
                         }
                     }
                 }
@@ -861,21 +861,21 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 if (req.noticeBet != null && chairId == req.curOpChair)
                 {
-                    NoticeBetResult(req.noticeBet);
+                    OnNoticeBet(req.noticeBet);
                 }
             }
 
             if (chairId != req.curOpChair && curUserId >= 0)
             {
-                Debug.LogError("mastPlaying:" + mGamePlayerList[curUserId].IsPlaying());
-                if (mGamePlayerList[curUserId].IsPlaying() && mGamePlayerList[curUserId].GetPlayerStatus() != 1)
+                Debug.LogError("mastPlaying:" + mGamePlayerList[curUserId].IsPlayingNow());
+                if (mGamePlayerList[curUserId].IsPlayingNow() && mGamePlayerList[curUserId].GetBetState() != 1)
                 {
                     RefreshUserBarState();
                 }
             }
             if (req.curOpRemainSec > 0 && req.curOpChair >= 0)
             {
-                m_3DController.TurnOpPlayer(req.curOpChair, req.curOpRemainSec, req.curOpAllSce);
+                m_3DController.UpdatePlayerInfoValues(req.curOpChair, req.curOpRemainSec, req.curOpAllSce);
             }
         }
         // If the local chair appears more than once, the last entry's jackpot purchase wins.
@@ -889,7 +889,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         if (mGame4BuyJackpot != null)
         {
-            mGame4BuyJackpot.GetJackpotData(BoughtJackpot);
+            mGame4BuyJackpot.SetSelectedJackpot(BoughtJackpot);
         }
         bool hasMyinfo = false;
         for (int i = 0; i < req.chairStatusList.Length; ++i)

@@ -54,11 +54,11 @@ public class UIGame40Keys : MonoBehaviour
         Debug.Log("退出长按 隐藏图片");
         clickD = false;
         // For game 14 only, releasing a key puts the root back into bet mode.
-        if (UIGame40Root.Instance.curGameId == 14)
+        if (UIGame40Root.GetInstance().curGameId == 14)
         {
-            UIGame40Root.Instance.btnData = UIGame40Root.ButtonMode.bet;
+            UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.bet;
         }
-        UIGame40Root.Instance.SelectMoneyStateExit(int.Parse(evenData.pointerPress.name));
+        UIGame40Root.GetInstance().SelectMoneyStateExit(int.Parse(evenData.pointerPress.name));
         if (curImage != null)
         {
             curImage.SetActive(false);
@@ -118,27 +118,27 @@ public class UIGame40Keys : MonoBehaviour
     void ClearClick()
     {
         // Passes -1 as the selection, unlike a key release, which passes the key's own number.
-        UIGame40Root.Instance.SelectMoneyStateExit(-1);
+        UIGame40Root.GetInstance().SelectMoneyStateExit(-1);
     }
 
     void LucklyBetClick()
     {
-        UIGame40Root.Instance.CallLuckCoin();
+        UIGame40Root.GetInstance().CallLuckCoin();
     }
 
     void BetConfire()
     {
-        UIGame40Root.Instance.RequestBet();
+        UIGame40Root.GetInstance().RequestBet();
     }
 
     void AddSlipClick()
     {
-        UIGame40Root.Instance.SetBetSlip();
+        UIGame40Root.GetInstance().SetBetSlip();
     }
 
     void LastAmountClick()
     {
-        UIGame40Root.Instance.SetLastBet();
+        UIGame40Root.GetInstance().SetLastBet();
     }
 
     /// <summary>
@@ -167,7 +167,7 @@ public class UIGame40Keys : MonoBehaviour
     /// </summary>
     public void SetLastAmountInteractable(bool isLuckCoin)
     {
-        if (UIGame40Root.Instance.btnData == UIGame40Root.ButtonMode.bet && isLuckCoin)
+        if (UIGame40Root.GetInstance().btnData == UIGame40Root.ButtonMode.bet && isLuckCoin)
         {
             LastAmount.GetComponent<Image>().color = new Color(1, 1, 1, 1);
             LastAmount.transform.Find("Text").GetComponent<Text>().color = new Color(1, 1, 1, 1);
@@ -260,9 +260,9 @@ public class UIGame40Keys : MonoBehaviour
     /// </summary>
     public void UpdateLuckyButton()
     {
-        Debug.Log("当前游戏的ID为：" + UIGame40Root.Instance.curGameId + "当前的DrowRowpID为：" + UIGame40Root.Instance.currentItem);
+        Debug.Log("当前游戏的ID为：" + UIGame40Root.GetInstance().curGameId + "当前的DrowRowpID为：" + UIGame40Root.GetInstance().currentItem);
         // Lucky pick is enabled only in bet mode and when currentItem is neither 2 nor 3.
-        if (UIGame40Root.Instance.btnData == UIGame40Root.ButtonMode.bet && UIGame40Root.Instance.currentItem!=2&&UIGame40Root.Instance.currentItem!=3)
+        if (UIGame40Root.GetInstance().btnData == UIGame40Root.ButtonMode.bet && UIGame40Root.GetInstance().currentItem!=2&&UIGame40Root.GetInstance().currentItem!=3)
         {
             luckly.GetComponent<Image>().color = new Color(1, 1, 1, 1);
             luckly.transform.Find("Text").GetComponent<Text>().color = new Color(1, 1, 1, 1);
@@ -281,8 +281,8 @@ public class UIGame40Keys : MonoBehaviour
     /// </summary>
     public void RefreshLuckyButton()
     {
-        Debug.Log("当前游戏的ID为：" + UIGame40Root.Instance.curGameId + "当前的DrowRowpID为：" + UIGame40Root.Instance.currentItem);
-        if (UIGame40Root.Instance.btnData == UIGame40Root.ButtonMode.bet && UIGame40Root.Instance.currentItem != 2 && UIGame40Root.Instance.currentItem != 3)
+        Debug.Log("当前游戏的ID为：" + UIGame40Root.GetInstance().curGameId + "当前的DrowRowpID为：" + UIGame40Root.GetInstance().currentItem);
+        if (UIGame40Root.GetInstance().btnData == UIGame40Root.ButtonMode.bet && UIGame40Root.GetInstance().currentItem != 2 && UIGame40Root.GetInstance().currentItem != 3)
         {
             luckly.GetComponent<Image>().color = new Color(1, 1, 1, 1);
             luckly.transform.Find("Text").GetComponent<Text>().color = new Color(1, 1, 1, 1);

@@ -15,13 +15,14 @@ public partial class UIGame5Root : MonoBehaviour
     /// </summary>
     private void OnCompCardsResult(DominoProto.SC_SUBS_COMP_CARDS_RES rsp)
     {
-        Debug.LogError("====ProcessCompCardsRes==" + rsp.GameResult.Length);
+        Debug.LogError("====ProcessCompCardsRes==" + rsp?.GameResult?.Length);
         // Set before anything else so the rest of the screen knows a result is being shown. The
         // game-start handler clears it again.
         mIsStartPlayResult = true;
         if (rsp == null)
         {
             Debug.LogError("1.后台数据错误！！！");
+            return;
         }
 
         PageManager.ClosePopupByKey(PageManager.CheckCardPageAssetPath());
@@ -30,7 +31,7 @@ public partial class UIGame5Root : MonoBehaviour
         // state.
         ResetPlayerHands();
         ResetAllPlayers();
-        SetCountdownTimer(false);
+        SetShuffleVisible(false);
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             mGamePlayerList[i].InitStartUpChip();
@@ -71,7 +72,7 @@ public partial class UIGame5Root : MonoBehaviour
             // Running effects are stopped first so that the new showdown coroutine does not
             // overlap an older one.
             StopRunningEffects();
-            pkCoroutine = StartCoroutine(ShowingCompCards(rsp));
+            pkCoroutine = StartCoroutine(CompCardsRoutine(rsp));
         }
      }
 
@@ -175,7 +176,7 @@ public partial class UIGame5Root : MonoBehaviour
                     GetChipsText(false).text = CoinFormatter.MoneyMinus(gameStatus.potShow[i]);
                     // 调整牌桌筹码背景框的宽度
                     ResizeChipsBox(GetChipsText(false));
-                    MoveFromCenterToChipMove(gameStatus.potShow[i], go, true, 0, false);
+                    StartChipsAnimation(gameStatus.potShow[i], go, true, 0, false);
                 }
             }
         }
@@ -304,7 +305,7 @@ public partial class UIGame5Root : MonoBehaviour
 
             if (gameStatus.gamePlayingStatus == 1)
             {
-                SetCountdownTimer(true);
+                SetShuffleVisible(true);
             }
 
             // Only the local player's chair restores hole cards. The loop stops at that chair, so
@@ -350,7 +351,7 @@ public partial class UIGame5Root : MonoBehaviour
                         if (!isShowCard && gameStatus.gamePlayingStatus >= 2)
                         {
                             mGamePlayerList[myChirId].ShowCardsDefault(mSendHandCard.cardList, false, 0f, true, gameStatus.chairStatusList[i].throughCardShow);
-                            mGamePlayerList[myChirId].GetSendCardAnimation().PlayAnim(3, true);
+                            mGamePlayerList[myChirId].GetSendCardAnimation().SetCardState(3, true);
                             
                             PlaySendCardAnimation(gameStatus.chairStatusList[i].holeCards, gameStatus.leftSendCardTime, (gameStatus.gamePlayingStatus < 4));
                             
@@ -422,7 +423,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         if (mGame4BuyJackpot != null)
         {
-            mGame4BuyJackpot.InitJackPotNumValue(jpValue);
+            mGame4BuyJackpot.ShowSelectedCheck(jpValue);
         }
 
         bool haveMeChair = false;
@@ -516,7 +517,7 @@ public partial class UIGame5Root : MonoBehaviour
         PageManager.ClosePopupByKey(PageManager.WinJackpotPagePrefab);
         mAddChipsButton.gameObject.SetActive(false);
                 mGameResultControl.Stop();
-        SetupRabbit();
+        ResetTableForNewRound();
         SetPreSelectIndex(0);
         StopRunningEffects();
         mIsGameStart = true;
@@ -532,7 +533,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         if (mGame4CutdownRoot != null)
         {
-            SetCountdownTimer(true);
+            SetShuffleVisible(true);
         }
 
         
@@ -616,7 +617,7 @@ public partial class UIGame5Root : MonoBehaviour
                 // above.
                 if (gameStart.playerIdList[i].thisTurnBuyJackpot > 0)
                 {
-                    mGame4BuyJackpot.InitJackPotNumValue(gameStart.playerIdList[i].thisTurnBuyJackpot);
+                    mGame4BuyJackpot.ShowSelectedCheck(gameStart.playerIdList[i].thisTurnBuyJackpot);
                 }
             }
         }
@@ -636,7 +637,7 @@ public partial class UIGame5Root : MonoBehaviour
                 betCur.totalJetton = gameStart.playerIdList[i1].totalJetton;
                 betCur.iCharId = gameStart.playerIdList[i1].charId;
                 betCur.allPacketJetton = gameStart.playerIdList[i1].allPacketJetton;
-                ProcessPlayerBet(betCur, false);
+                ProcessSendBet(betCur, false);
                 if (flag == 0)
                 {
                     AddMoveHistory(string.Empty, betCur.betType, betCur.betCount);
@@ -693,7 +694,7 @@ public partial class UIGame5Root : MonoBehaviour
     public int GetChipsLevel(long _chip)
     {
         int serverChipType = 1;
-        if (_chip < mMaxGold / 4)
+        if (_chip <= mMaxGold / 4)
         {
             serverChipType = 1;
         }
@@ -707,7 +708,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         else
         {
-            serverChipType = 3;
+            serverChipType = 4;
         }
         return serverChipType;
     }
@@ -837,7 +838,7 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 if (temOneiMoney != potlist.potShow[i])
                 {
-                    MoveFromCenterToChipMove(potlist.potShow[i], mGame5AllinChipsRoot[i], false, 0, false);
+                    StartChipsAnimation(potlist.potShow[i], mGame5AllinChipsRoot[i], false, 0, false);
                     TweenPotValue(potlist.potShow[i], mGame5AllinChipsText[i], false, true, delegate ()
                     {
 
@@ -899,7 +900,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void ShowBuyJackpotTip(int dataType, object value)
     {
-        SendWindowMessage(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+        ShowTipsText(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_3));
     }
 
     private static void DoNothing()

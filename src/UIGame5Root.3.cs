@@ -55,7 +55,7 @@ public partial class UIGame5Root : MonoBehaviour
     private void OnRoomDataUpdated(int eventId, object param)
     {
         Debug.Log("==========HandleUpdateRoomDataEvent=========");
-        RefreshGameMiddleDisplay();
+        OnRoomEntered();
     }
 
     /// <summary>
@@ -76,7 +76,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             // The tween value is cast to int, so pots above int.MaxValue show the wrong amount
             // while rolling.
-            text.text = UIUtil.GetChipValueText((int)x);
+            text.text = CoinFormatter.MoneyMinus((int)x);
 
             // The pre-dizhu roll only updates the text and skips the bet level.
             if (isPreDizhu)
@@ -148,7 +148,7 @@ public partial class UIGame5Root : MonoBehaviour
     private void HandleDealHandCards(SC_SUBS_SEND_HAND_CARD handCard)
     {
         StopRunningEffects();
-        ShowTableCards(false);
+        SetShuffleVisible(false);
         mSendHandCard = handCard;
         // On the first turn, players left folded from the last round have their fold state
         // refreshed.
@@ -166,7 +166,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         // The full card list is passed as table cards. Only a list of two or more cards is also
         // shown face up for the local seat.
-        ShowTableCardList(handCard.cardList, 5000000, handCard.isFirstTurn);
+        PlaySendCardAnimation(handCard.cardList, 5000000, handCard.isFirstTurn);
         int _myChair = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
         if (_myChair >= 0 && handCard.cardList != null && handCard.cardList.Length > 1)
         {
@@ -197,15 +197,15 @@ public partial class UIGame5Root : MonoBehaviour
     {
         if (chipsRoot == null)
         {
-            chipsRoot = GetPotText(false).transform.parent.gameObject;
+            chipsRoot = GetChipsText(false).transform.parent.gameObject;
         }
         // A root hidden by a Y scale of 0 is shown again before chips fly into it.
         if (chipsRoot.GetComponent<RectTransform>().localScale == new Vector3(1f, 0f, 1f))
         {
             chipsRoot.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
         }
-        int _chipsCount = GetChipsCount(chipValue);
-        chipsCoroutine = StartCoroutine(PlayChipsRoutine(_chipsCount, true, chipsRoot, chipValue, interval, fromPlayer));
+        int _chipsCount = GetBetLevel(chipValue);
+        chipsCoroutine = StartCoroutine(ChipAnimationRoutine(_chipsCount, true, chipsRoot, chipValue, interval, fromPlayer));
     }
 
     private void ResetAllPlayers()
@@ -231,7 +231,7 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 foreach (UIGame5BackPage backPage in backPages)
                 {
-                    backPage.OpenPage();
+                    backPage.SetCurrentPath();
                 }
             }
         }
@@ -332,7 +332,7 @@ public partial class UIGame5Root : MonoBehaviour
         // The localized text holds name and money placeholders, which are replaced here.
         _history = _history.Replace(MOVEHIS_KEY_NAME, playerName);
         _history = _history.Replace(MOVEHIS_KEY_MONEY, money.ToString());
-        AddHistoryMessage(_history);
+        AddMoveHistory(_history);
     }
 
     private void OpenChatPage()
@@ -383,7 +383,7 @@ public partial class UIGame5Root : MonoBehaviour
                 UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    tipsPage.ShowTips(GetBetNoticeTips(notice), 2f);
+                    tipsPage.ShowTips(BuildBetNoticeText(notice), 2f);
                 }
             }
             Debug.LogError("UGUITools.S_CHECKCARD");
@@ -399,19 +399,19 @@ public partial class UIGame5Root : MonoBehaviour
         {
             if (mUserBar != null)
             {
-                mUserBar.HideUserBar();
+                mUserBar.HidePanel();
             }
             if (mTurnBar != null)
             {
                 long _turnAllChip = mGamePlayerList[_chairId].GetTurnAllChip();
                 long _currentChip = mGamePlayerList[_chairId].GetCurrentChipValue();
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_TRUN_ON));
-                mTurnBar.ShowTurnBar(notice, _turnAllChip, _currentChip);
+                mTurnBar.ShowPanel(notice, _turnAllChip, _currentChip);
             }
         }
         else if (mTurnBar != null)
         {
-            mTurnBar.HideTurnBar();
+            mTurnBar.HidePanel();
         }
     }
 
@@ -495,7 +495,7 @@ public partial class UIGame5Root : MonoBehaviour
                 _tailPoint %= 10;
             }
             _result = "<color=#ffffff>  " + playerName + " : </color>" + _headPoint + "/" + _tailPoint;
-            AddHistoryMessage(_result);
+            AddMoveHistory(_result);
         }
         else
         {
@@ -511,7 +511,7 @@ public partial class UIGame5Root : MonoBehaviour
             // nothing.
             if (winType != 0)
             {
-                AddHistoryMessage(_result);
+                AddMoveHistory(_result);
             }
         }
     }
@@ -527,12 +527,12 @@ public partial class UIGame5Root : MonoBehaviour
         // elsewhere.
         if (_myChairID == Package.chairId)
         {
-            setCount(Package.memberInfo.member.name);
+            AddSitDownHistory(Package.memberInfo.member.name);
             return;
         }
 
         // Messages with an out-of-date logic sequence are dropped before anything changes.
-        if (ErrorForTempMsg(Package.memberInfo.logicSeq))
+        if (CheckLogicSeqAndRevert(Package.memberInfo.logicSeq))
         {
             return;
         }
@@ -540,7 +540,7 @@ public partial class UIGame5Root : MonoBehaviour
         Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" + Package.memberInfo.member.jetton);
 
         //在聊天中显示消息
-        setCount(Package.memberInfo.member.name);
+        AddSitDownHistory(Package.memberInfo.member.name);
 
         int _newChairID = Package.chairId;
 
@@ -557,7 +557,7 @@ public partial class UIGame5Root : MonoBehaviour
                     msgBoxPage.SetMessageBox(MessageBoxType.enMessageBoxType_OK,
                         LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_SITDOWN_FAIL_TITLE),
                         LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_SITDOWN_FAIL_CONTENT),
-                        new MessageBoxCallback(ConfirmFailbackToMainPage));
+                        new MessageBoxCallback(ExitRoomToLobby));
                 }
             }
 
@@ -712,7 +712,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         }
 
-        RefreshGameMiddleDisplay();
+        OnRoomEntered();
     }
 
     /// <summary>
@@ -751,7 +751,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         JackpotEvent Package = (JackpotEvent)param;
         SC_CMD_JACKPOT_PUSH _spinRes = Package.mRefershType;
-        ChangeJackpotValue(_spinRes.body.coin);
+        StartJumpTo(_spinRes.body.coin);
         // The jump start is set to the pushed coin value, so the next StartJumpTo rolls from it.
         mCurJumpValue = _spinRes.body.coin;
     }
@@ -760,10 +760,10 @@ public partial class UIGame5Root : MonoBehaviour
     public int GetBetLevel(long currentChip)
     {
         int currenttype = 1;
-        // Levels by share of mMaxGold: below a quarter is 1, up to a half is 2, anything above is
-        // 3. A value exactly at a quarter falls through to 3 because the first two tests both
-        // exclude it. With mMaxGold 400: 99 gives 1, 100 gives 3, 150 gives 2, 250 gives 3.
-        if (currentChip < mMaxGold / 4)
+        // Levels by share of mMaxGold: up to a quarter is 1, up to a half is 2, up to three
+        // quarters is 3, anything above is 4. With mMaxGold 400: 100 gives 1, 150 gives 2, 250
+        // gives 3, 350 gives 4.
+        if (currentChip <= mMaxGold / 4)
         {
             currenttype = 1;
         }
@@ -778,7 +778,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         else
         {
-            currenttype = 3;
+            currenttype = 4;
         }
         return currenttype;
     }

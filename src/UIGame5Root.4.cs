@@ -15,9 +15,9 @@ public partial class UIGame5Root : MonoBehaviour
     private void RefreshPlayerSeats()
     {
         int localIndex = LMMonoSingleton<LobbyManager>.GetInstance().GetMyChairIndex();
-        int localPos = GetSeatIndex(localIndex);
+        int localPos = ConvertChairIndex(localIndex);
 
-        RefeashPlayerInfo();
+        UpdatePlayerSeats();
         mGamePlayerList.Clear();
         // Seats are listed starting from the local player's seat and wrapping around, so index 0
         // of mGamePlayerList is always the local player's widget. Example: with mMaxPlayer 7 and
@@ -57,9 +57,9 @@ public partial class UIGame5Root : MonoBehaviour
             }
             if (j >= 0)
             {
-                // When j is larger than mMaxTableNum it is replaced by mMaxTableNum - j; j equal
-                // to mMaxTableNum is left unchanged and used as an index.
-                j = j > mMaxTableNum ? mMaxTableNum - j : j;
+                // A slot at or past mMaxTableNum wraps back into the range of the seat-number
+                // labels.
+                j = j >= mMaxTableNum ? j - mMaxTableNum : j;
                 mTableNum[j].gameObject.SetActive(true);
                 mTableNum[j].text = (i + 1).ToString();
             }
@@ -122,7 +122,7 @@ public partial class UIGame5Root : MonoBehaviour
         _text.transform.parent.GetComponent<RectTransform>().DOScaleY(1, 0.4f);
 
         //获得筹码动效
-        GetChips(money, _text.transform.parent.gameObject, true, 0.1f, false);
+        StartChipsAnimation(money, _text.transform.parent.gameObject, true, 0.1f, false);
 
         TweenPotValue(money, _text, false, true, () =>
         {
@@ -142,8 +142,8 @@ public partial class UIGame5Root : MonoBehaviour
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)LOCAL_EVENT_TYPE.LET_UPDATE_ROOM_EVENT, OnRoomDataUpdated);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)LOCAL_EVENT_TYPE.LET_UPDATE_ROOM_ADD_CHIPS_EVENT, HandleAddChipsEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)LOCAL_EVENT_TYPE.LET_UPDATE_ROOM_START_POKER, HandleGameStart);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)LOCAL_EVENT_TYPE.LET_UPDATE_ROOM_ADD_CHIPS_EVENT, HandleUnusedEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)LOCAL_EVENT_TYPE.LET_UPDATE_ROOM_START_POKER, HandleUnusedEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)LOCAL_EVENT_TYPE.LET_UPDATE_ROOM_SIT_DOWN_EVENT, HandleSitdownEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)LOCAL_EVENT_TYPE.LET_UPDATE_ROOM_STAND_UP_EVENT, HandleStandUp2);
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)LOCAL_EVENT_TYPE.LET_RESETPOT_NTF, ResetAllinChips);
@@ -156,7 +156,7 @@ public partial class UIGame5Root : MonoBehaviour
             mGameResultControl.OnShowPlayerCard -= ShowAllPlayerCards;
             mGameResultControl.OnShowPot -= ShowPotResult;
             mGameResultControl.OnEnd -= HandleEndResult;
-            mGameResultControl.OnShowJackPotWin -= HandleShowJackPotWin;
+            mGameResultControl.OnShowJackPotWin -= ShowJackpotWin;
             mGameResultControl.OnSetFinalJetton -= SetResultFinalJetton;
         }
 
@@ -165,7 +165,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             var state = mGrilAni.AnimationState;
             state.ClearTracks();
-            state.Complete -= GrilAnimationDone;
+            state.Complete -= OnGrilAnimationComplete;
         }
 
         mPlayerFivePtn = null;
@@ -294,7 +294,7 @@ public partial class UIGame5Root : MonoBehaviour
             for (int i = 0; i < players.Length; ++i)
             {
                 // Players with no matching widget are skipped silently.
-                target = GetUIGame5Player(players[i].playerid);
+                target = FindActivePlayer(players[i].playerid);
                 if (target)
                 {
                     Debug.LogError("SetFinaleJetton:"+ players[i].playerid+":"+ players[i].totalJetton);
@@ -307,7 +307,7 @@ public partial class UIGame5Root : MonoBehaviour
     private void HandleUpdateRoomData(int nType, object body)
     {
         Debug.Log("==========HandleUpdateRoomDataEvent=========");
-        RefreshRoom();
+        OnRoomEntered();
     }
 
     private void ShowWinTypeResult(string name, int[] cardValue, int resultType)
@@ -335,7 +335,7 @@ public partial class UIGame5Root : MonoBehaviour
                 second = second % 10;
             }
             moveContent = string.Format("<color=#ffffff>  {0} : </color>{1}/{2}", name, first, second);
-            HandleMoveHistory(moveContent);
+            AddMoveHistory(moveContent);
         }
         else
         {
@@ -358,7 +358,7 @@ public partial class UIGame5Root : MonoBehaviour
             // A resultType of 0 adds no history line. Any other value not listed in the switch
             // still writes the name with no result text.
             if (resultType != 0)
-                HandleMoveHistory(moveContent);
+                AddMoveHistory(moveContent);
         }
     }
 
@@ -375,7 +375,7 @@ public partial class UIGame5Root : MonoBehaviour
         string moveContent = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
         moveContent = moveContent.Replace(MOVEHIS_KEY_NAME, name);
         moveContent = moveContent.Replace(MOVEHIS_KEY_MONEY, chipsValue.ToString());
-        HandleMoveHistory(moveContent);
+        AddMoveHistory(moveContent);
     }
 
     private void HandleStandUp(int nType, object body)
@@ -385,18 +385,18 @@ public partial class UIGame5Root : MonoBehaviour
         StandUpEventArgs eStand = (StandUpEventArgs)body;
 		// Events that CheckSession rejects by their logicSeq are dropped before any seat state
 		// changes.
-		if (CheckSession(eStand.roomEvent.logicSeq))
+		if (CheckLogicSeqAndRevert(eStand.roomEvent.logicSeq))
 		{
 			return;
 		}
         int chair = eStand.chair;
-        SetReset(mGamePlayerList[chair].GetPlayerName());
+        AddPlayerLeaveHistory(mGamePlayerList[chair].GetPlayerName());
         // The seat's chips are read before OnPlayerLost is called with them.
         long oldChips = mGamePlayerList[chair].GetTurnAllChip();
         if (mGamePlayerList[chair].IsSeatWatching())
         {
             mGamePlayerList[chair].SetPlayerMode(PlayerRole.enPlayerMode_Watch, true);
-            RefreshPlayerTitle();
+            UpdateBanOnSeat();
             mAddChipsButton.gameObject.SetActive(false);
         }
         SC_CMD_ROOM_ENTER_body tagCmd = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
@@ -425,9 +425,9 @@ public partial class UIGame5Root : MonoBehaviour
         }
         if (mUserBar != null)
         {
-            mUserBar.RefreashUserBar();
+            mUserBar.DisplayUserBarInfo();
         }
-        ResetGames();
+        UpdateOpenSeat();
 
         RefreshChatAndJackpotButtons();
 
@@ -492,7 +492,7 @@ public partial class UIGame5Root : MonoBehaviour
         UIGame5Player target = null;
         for (int i = 0; i < cmpPlayers.Length; ++i)
         {
-            target = GetUIGame5Player(cmpPlayers[i].playerid);
+            target = FindActivePlayer(cmpPlayers[i].playerid);
             if (target)
             {
                 target.ShowPotResult(potCmpRes);
@@ -534,7 +534,7 @@ public partial class UIGame5Root : MonoBehaviour
                             }
                             else
                             {
-                                GetChips(leftMoney - moveMoney, mGame5AllinChipsRoot[j], false, 0.1f, true);
+                                StartChipsAnimation(leftMoney - moveMoney, mGame5AllinChipsRoot[j], false, 0.1f, true);
                                 int index = j;
                                 TweenPotValue(leftMoney - moveMoney, mGame5AllinChipsText[index], false, true, () =>
                                 {
@@ -593,7 +593,7 @@ public partial class UIGame5Root : MonoBehaviour
         // Compared hands are shown with the pot's key cards.
         for (int i = 0;i < cmpPlayers.Length;++i)
         {
-            target = GetUIGame5Player(cmpPlayers[i].playerid);
+            target = FindActivePlayer(cmpPlayers[i].playerid);
             if (target)
             {
                 target.ShowCompareCards(cmpPlayers[i], keyCard);

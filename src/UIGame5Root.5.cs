@@ -168,7 +168,7 @@ public partial class UIGame5Root : MonoBehaviour
                     {
                         if (((UnityEngine.Component)soursCard[d]).transform.parent.parent.GetComponent<UIGame5Player>().GetIsPlaying())
                         {
-                            soursCard[d].fpp(3,true);
+                            soursCard[d].SetCardState(3,true);
                             // Delay starts at Count/4 (integer division), so with fewer than 4
                             // seats the first card has no lead-in.
                             soursCard[d].Play(3,  soursCard.Count/4 + r - sugNum);
@@ -345,7 +345,7 @@ public partial class UIGame5Root : MonoBehaviour
         // players.
         if (uI_SIT_DOWN_EVENT.chairId == iSelfSeverChairPos)
         {
-            updateJetton(sitterName);
+            AddSitDownHistory(sitterName);
             return;
         }
 
@@ -357,7 +357,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         UnityEngine.Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" +
                               uI_SIT_DOWN_EVENT.memberInfo.member.jetton);
-        updateJetton(sitterName);
+        AddSitDownHistory(sitterName);
         int position = uI_SIT_DOWN_EVENT.chairId;
         // A negative seat means the sit-down failed; a message box is shown and nothing is seated.
         if (position < 0)
@@ -371,7 +371,7 @@ public partial class UIGame5Root : MonoBehaviour
                     messageBoxComponent.SetMessageBox(MessageBoxType.enMessageBoxType_OK,
                         LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys2.KEY_GAME5_SITDOWN_FAIL_TITLE),
                         LMMonoSingleton<LocManager>.GetInstance().GetText(global::LocKeys2.KEY_GAME5_SITDOWN_FAIL_CONTENT),
-                        OnClickConfrimSiteDown);
+                        ExitRoomToLobby);
                 }
             }
 
@@ -476,7 +476,7 @@ public partial class UIGame5Root : MonoBehaviour
         // The jackpot value is both shown and kept in mCurJumpValue for later jackpot display
         // updates.
         long v = p.body.coin;
-        ShowJackpotValue(p.body.coin);
+        StartJumpTo(p.body.coin);
         mCurJumpValue = p.body.coin;
     }
 }

@@ -27,7 +27,7 @@ public partial class UIGame5Root : MonoBehaviour {
 		mGameResultControl.Stop();
 		ResetAllPlayers();
 		mAddChipsButton.gameObject.SetActive(false);
-		ActiveCollider();
+		HideGame4Players();
 
 		for (int i = 0; i < mGamePlayerList.Count; i++) {
 			if (mGamePlayerList[i].IsActivePlaying()) {
@@ -72,11 +72,11 @@ public partial class UIGame5Root : MonoBehaviour {
 			for (int i = 0; i < gameData.potShow.Length; i ++) {
 				tempAllPotSum += gameData.potShow[i];
 				if (gameData.potShow[i] != 0) {
-					GameObject item = GetChip(true).transform.parent.gameObject;
+					GameObject item = GetChipsText(true).transform.parent.gameObject;
 					item.transform.localScale = new Vector3(1f, 1f, 1f);
-					GetChip(false).text = CoinFormatter.MoneyMinus(gameData.potShow[i]);
-					GetChipWin(GetChip(false));
-					GetAllInPoolChips(gameData.potShow[i], item, true, 0.0f, false);
+					GetChipsText(false).text = CoinFormatter.MoneyMinus(gameData.potShow[i]);
+					ResizeChipsBox(GetChipsText(false));
+					StartChipsAnimation(gameData.potShow[i], item, true, 0.0f, false);
 				}
 			}
 		}
@@ -96,7 +96,7 @@ public partial class UIGame5Root : MonoBehaviour {
 		// refreshes reuse the same delegate.
 		Tween tweenTemp = mGamePlayerList[gameData.button].TweenPlayerMove(true, null, true);
 		if (playerTweenCallback == null) {
-			playerTweenCallback = InitGameFinish;
+			playerTweenCallback = DoNothing2;
 		}
 		tweenTemp.OnComplete(playerTweenCallback);
 		ResetGrilAnimation();
@@ -156,7 +156,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
 			bool ShowPublicCard = true;
 			if (gameData.gamePlayingStatus >= 2) {
-				ShowPublicPoker(gameData);
+				RefreshPlayingStatus(gameData);
 			}
 			if (gameData.gamePlayingStatus >= 3 && gameData.leftCheckCardTime4 > 0) {
 				// leftCheckCardTime4 is in milliseconds and becomes an absolute end time on the
@@ -172,7 +172,7 @@ public partial class UIGame5Root : MonoBehaviour {
                 mCountSubTime = 0;
             }
 			if (gameData.gamePlayingStatus == 1) {
-				SetCenterShowPoker(true);
+				SetShuffleVisible(true);
 			}
 			for (int i = 0; i < gameData.chairStatusList.Length; i++) {
 				print(i + "-------chair is playing---------- " + gameData.chairStatusList[i].isPlaying);
@@ -189,7 +189,7 @@ public partial class UIGame5Root : MonoBehaviour {
 								mAddChipsButton.gameObject.SetActive(true);
 							}
 						} else {
-							SynButtonState();
+							UpdateBanOnSeat();
 						}
                         if (gameData.chairStatusList[i].lastTurnBuyJackpot > 0)
                         {
@@ -209,8 +209,8 @@ public partial class UIGame5Root : MonoBehaviour {
 						// SendPokers is not run a second time below.
 						if (!isShowCard && gameData.gamePlayingStatus >= 2) {
 							mGamePlayerList[temp].ShowCardsDefault(mSendHandCard.cardList, false, 0,true,gameData.chairStatusList[i].throughCardShow);
-							mGamePlayerList[temp].GetSendCardAnimation().SetPokerNum(3, true);
-							SendPokers(gameData.chairStatusList[i].holeCards, gameData.leftSendCardTime, gameData.gamePlayingStatus < 4);
+							mGamePlayerList[temp].GetSendCardAnimation().SetCardState(3, true);
+							PlaySendCardAnimation(gameData.chairStatusList[i].holeCards, gameData.leftSendCardTime, gameData.gamePlayingStatus < 4);
 							ShowPublicCard = false;
 						} else if (gameData.gamePlayingStatus != 1) {
 							mGamePlayerList[temp].ShowCardsDefault(mSendHandCard.cardList, true, 0.65f, true,gameData.chairStatusList[i].throughCardShow);
@@ -218,7 +218,7 @@ public partial class UIGame5Root : MonoBehaviour {
 						
 						// Only a four-card hand gets a hand-type hint.
 						if(mSendHandCard.cardList.Length == 4){
-							string pkType = CardTextFormatter.PokerType4(mSendHandCard.cardList);
+							string pkType = CardTextFormatter.GetWinTypeLabel(mSendHandCard.cardList);
 							mGamePlayerList[temp].ShowPlayerTextHint(pkType,0);
 						}
 						break;
@@ -233,12 +233,12 @@ public partial class UIGame5Root : MonoBehaviour {
 			// If the local player has no dealt hand in progress, the public cards alone are dealt
 			// for the remaining time.
 			if (!isShowCard && ShowPublicCard && gameData.gamePlayingStatus >= 2) {
-				SendPokers(null, gameData.leftSendCardTime, gameData.gamePlayingStatus < 4);
+				PlaySendCardAnimation(null, gameData.leftSendCardTime, gameData.gamePlayingStatus < 4);
 			}
 
 			int chair = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
 			if (gameData.noticeBet != null && chair == gameData.curOpChair) {
-				NoticeMovePan(gameData.noticeBet);
+				ProcessNoticeBet(gameData.noticeBet);
 			}
 
 			// When someone else is acting and the local player is still in without betState 1, the
@@ -246,7 +246,7 @@ public partial class UIGame5Root : MonoBehaviour {
 			if (chair != gameData.curOpChair && temp >= 0) {
 				Debug.LogError("mastPlaying:" + mGamePlayerList[temp].GetIsPlaying());
 				if (mGamePlayerList[temp].GetIsPlaying() && mGamePlayerList[temp].GetBetState() != 1) {
-					NoticeFinalResult();
+					UpdateUserBarState();
 				}
 			}
             if (gameData.curOpRemainSec > 0 && gameData.curOpChair >= 0)
@@ -294,7 +294,7 @@ public partial class UIGame5Root : MonoBehaviour {
 		// isNothing picks settlement code 74 or 75. Only the first compared player is summarised,
 		// so CmpPlayerList must not be empty.
 		int settlement = isNothing== false? 74:75;
-		ShowDefwinFiveInfo(settle.CmpPlayerList[0].nickName, settlement, settle.CmpPlayerList[0].winJetton
+		AddMoveHistoryEntry(settle.CmpPlayerList[0].nickName, settlement, settle.CmpPlayerList[0].winJetton
 		  		, settle.CmpPlayerList[0].feeJetton, settle.CmpPlayerList[0].cardType, settle.CmpPlayerList[0].cardList);
 	}
 
@@ -405,7 +405,7 @@ public partial class UIGame5Root : MonoBehaviour {
 	public void ShowPotComparison(DominoProto.PotCmpRes settle, bool isNothing) {
 		ShowPotResult(settle, 4, isNothing);
 		int settlement = isNothing== false? 74:75;
-		ShowDefwinFiveInfo(settle.CmpPlayerList[0].nickName, settlement, settle.CmpPlayerList[0].winJetton
+		AddMoveHistoryEntry(settle.CmpPlayerList[0].nickName, settlement, settle.CmpPlayerList[0].winJetton
 		  		, settle.CmpPlayerList[0].feeJetton, settle.CmpPlayerList[0].cardType, settle.CmpPlayerList[0].cardList);
 	}
 
@@ -463,7 +463,7 @@ public partial class UIGame5Root : MonoBehaviour {
 		if (mUserBar != null) {
 			mUserBar.DisplayUserBarInfo();
 		}
-		SetCenterShowPoker(false);
+		SetShuffleVisible(false);
 	}
 
 	private void HandleBackToLobby(MessageBoxResult result)
@@ -505,7 +505,7 @@ public partial class UIGame5Root : MonoBehaviour {
 		int myChair = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
         StandUpEventArgs standUpEvent = (StandUpEventArgs)data;
         // Events carrying the current logic sequence are ignored.
-        if (IsCurrentLogicSeq(standUpEvent.roomEvent.logicSeq))
+        if (CheckLogicSeqAndRevert(standUpEvent.roomEvent.logicSeq))
         {
             return;
         }
@@ -518,7 +518,7 @@ public partial class UIGame5Root : MonoBehaviour {
 		{
 			mGamePlayerList[seat].SetPlayerMode(PlayerRole.enPlayerMode_Watch, true);
 
-			SynButtonState();
+			UpdateBanOnSeat();
 			mAddChipsButton.gameObject.SetActive(false);
 		}
 
@@ -543,7 +543,7 @@ public partial class UIGame5Root : MonoBehaviour {
 		if (mUserBar != null) {
 			mUserBar.DisplayUserBarInfo();
 		}
-		InitUserData();
+		UpdateOpenSeat();
 		RefreshChatAndJackpotButtons();
 		// The reason text is parsed as an integer, and a non-numeric reason throws. The tip
 		// appears only for the local chair with a positive reason.
@@ -632,28 +632,28 @@ public partial class UIGame5Root : MonoBehaviour {
 		switch (netEvent.Id)
 		{
 		case 14:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.addChips.logicSeq);
+			isCurrentLogin = CheckLogicSeqAndRevert(netEvent.addChips.logicSeq);
 			break;
 		case 7:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.gameStart.logicSeq);
+			isCurrentLogin = CheckLogicSeqAndRevert(netEvent.gameStart.logicSeq);
 			break;
 		case 1:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.sendHandCard.logicSeq);
+			isCurrentLogin = CheckLogicSeqAndRevert(netEvent.sendHandCard.logicSeq);
 			break;
 		case 2:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.sendPublicCards.logicSeq);
+			isCurrentLogin = CheckLogicSeqAndRevert(netEvent.sendPublicCards.logicSeq);
 			break;
 		case 3:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.noticeBet.logicSeq);
+			isCurrentLogin = CheckLogicSeqAndRevert(netEvent.noticeBet.logicSeq);
 			break;
 		case 4:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.sendBet.logicSeq);
+			isCurrentLogin = CheckLogicSeqAndRevert(netEvent.sendBet.logicSeq);
 			break;
 		case 5:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.compCardsRes.logicSeq);
+			isCurrentLogin = CheckLogicSeqAndRevert(netEvent.compCardsRes.logicSeq);
 			break;
 		case 12:
-			isCurrentLogin = IsCurrentLogicSeq(netEvent.potList.logicSeq);
+			isCurrentLogin = CheckLogicSeqAndRevert(netEvent.potList.logicSeq);
 			break;
 		}
 
@@ -665,28 +665,28 @@ public partial class UIGame5Root : MonoBehaviour {
 		switch (netEvent.Id)
 		{
 		case 14:
-			NoticeAction(netEvent.addChips);
+			ProcessAddChips(netEvent.addChips);
 			break;
 		case 7:
-			PlayerSitDown(netEvent.gameStart);
+			OnGameStart(netEvent.gameStart);
 			break;
 		case 1:
 			HandleDealHandCards(netEvent.sendHandCard);
 			break;
 		case 3:
-			NoticeMovePan(netEvent.noticeBet);
+			ProcessNoticeBet(netEvent.noticeBet);
 			break;
 		case 4:
-			LeaveRoom(netEvent.sendBet, true);
+			ProcessSendBet(netEvent.sendBet, true);
 			break;
 		case 5:
-			StandUpPlayer(netEvent.compCardsRes);
+			OnCompCardsResult(netEvent.compCardsRes);
 			break;
 		case 12:
-			NoticeResult(netEvent.potList);
+			OnUpdatePotList(netEvent.potList);
 			break;
 		case 16:
-			MoneyChange(netEvent.lastCard);
+			OnShowLastCard(netEvent.lastCard);
 			break;
 		}
 	}

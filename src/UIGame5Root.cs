@@ -22,7 +22,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
       int index2 = 0;
       for (int index1 = 0; index1 < 9; ++index1)
       {
-        if (this.mSetOpenSet[this.mMaxPlayer, index1] == 1)
+        if (mSetOpenSet[this.mMaxPlayer, index1] == 1)
         {
           bool flag = false;
           for (int index3 = 0; index3 < length; ++index3)
@@ -57,7 +57,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
     // a message is not sent back and forth between the two.
     if (!this.gameObject.name.ToLower().EndsWith("h") || this.mAnotherGame5Root == null)
       return;
-    this.mAnotherGame5Root.ForwardChatMessage(chatMessage);
+    this.mAnotherGame5Root.ShowChatMessage(chatMessage);
   }
 
   private static void DoNothing2()
@@ -66,15 +66,18 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
 
   private void ProcessCompCardsRes(SC_SUBS_COMP_CARDS_RES result)
   {
-    Debug.LogError((object) ("====ProcessCompCardsRes==" + (object) result.GameResult.Length));
+    Debug.LogError((object) ("====ProcessCompCardsRes==" + (object) result?.GameResult?.Length));
     this.mIsStartPlayResult = true;
     if (result == null)
+    {
       Debug.LogError((object) "1.后台数据错误！！！");
+      return;
+    }
     PageManager.ClosePopupByKey(PageManager.CheckCardPageAssetPath());
     this.mIsGameStart = false;
     this.ResetPlayerHands();
     this.ResetAllPlayers();
-    this.SetCountDownActive(false);
+    this.SetShuffleVisible(false);
     for (int index = 0; index < this.mGamePlayerList.Count; ++index)
     {
       this.mGamePlayerList[index].InitStartUpChip();
@@ -102,14 +105,14 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
     if (this.mTablePKGo == null)
       return;
     this.StopRunningEffects();
-    this.pkCoroutine = this.StartCoroutine(this.PlayCompareResult(result));
+    this.pkCoroutine = this.StartCoroutine(this.CompCardsRoutine(result));
   }
 
   private void UpdatePlayerSeats()
   {
     for (int index = 0; index < this.mGame4PlayerArray.Length; ++index)
     {
-      if (this.mSetOpenSet[this.mMaxPlayer, index] == 0)
+      if (mSetOpenSet[this.mMaxPlayer, index] == 0)
         this.mGame4PlayerArray[index].gameObject.SetActive(false);
       else
         this.mGame4PlayerArray[index].gameObject.SetActive(true);
@@ -156,7 +159,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
       for (int index = 0; index < this.mMaxTableCapatily && this.mCurSitNum != -1; ++index)
         this.mGame4PlayerArray[index].KillMoveTweens();
       this.SetTableCount(scRoomEnterBody.roomInfo.maxmember);
-      this.RefreshTableSeats();
+      this.RefreshPlayerSeats();
     }
     if (this.mTurnBar != null)
       this.mTurnBar.ResetPanel();
@@ -250,12 +253,12 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
     if (this.mGame4BuyJackpot != null)
       this.mGame4BuyJackpot.SetJackpotPrices(fixRoomTexasInfo.buyjackpot1, fixRoomTexasInfo.buyjackpot2, fixRoomTexasInfo.buyjackpot3);
     if (scRoomEnterBody.isCountDownStart)
-      this.SetCountDownActive(true);
+      this.SetShuffleVisible(true);
     else
-      this.SetCountDownActive(false);
+      this.SetShuffleVisible(false);
     for (int index2 = 0; index2 < this.mGame4PlayerArray.Length; ++index2)
     {
-      if (this.mSetOpenSet[this.mMaxPlayer, index2] == 1)
+      if (mSetOpenSet[this.mMaxPlayer, index2] == 1)
         this.mGame4PlayerArray[index2].SetPlayerMode(PlayerRole.enPlayerMode_Default, false);
     }
     // The sequence baseline is reset from the server snapshot before any later event is checked
@@ -477,13 +480,13 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
         this.ProcessNoticeBet(evt.noticeBet);
         break;
       case 4:
-        this.HandleSendBet(evt.sendBet, true);
+        this.ProcessSendBet(evt.sendBet, true);
         break;
       case 5:
         this.OnCompCardsResult(evt.compCardsRes);
         break;
       case 7:
-        this.ProcessGameStatus(evt.gameStart);
+        this.OnGameStart(evt.gameStart);
         break;
       case 12:
         this.OnUpdatePotList(evt.potList);
@@ -492,7 +495,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
         this.ProcessAddChips(evt.addChips);
         break;
       case 16:
-        this.ProcessExtraEvent(evt.lastCard);
+        this.OnShowLastCard(evt.lastCard);
         break;
     }
   }
@@ -715,7 +718,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
     int iCharId = addChips.iCharId;
     int num1 = LobbyManager.GetInstance().FindMySeatChair();
     this.AddChipsHistory(this.mGamePlayerList[iCharId].GetPlayerName(), addChips.addToJetton);
-    this.SetCountDownActive(false);
+    this.SetShuffleVisible(false);
     this.mGamePlayerList[iCharId].ResetPokerChoice();
     if (num1 == iCharId)
     {

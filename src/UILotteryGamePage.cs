@@ -168,7 +168,7 @@ public class UILotteryGamePage : MonoBehaviour
         if (roomID <= 2)
         {
             gameBtn[1].gameObject.SetActive(true);
-            gameBtn[1].transform.name = UIGame40Root.hhy().speace4D.ToString(); ;
+            gameBtn[1].transform.name = UIGame40Root.GetInstance().speace4D.ToString(); ;
             gameBtn[1].GetComponent<Image>().sprite = gameSprite[1];
             return;
         }
@@ -190,7 +190,7 @@ public class UILotteryGamePage : MonoBehaviour
     {
         Debug.Log("发送数据: 当前国家为 " + mCountyrID + " 当前进入的小房间为" + countyrID);
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
-        UIGame40Root.hhy().EnterRoom(countyrID);
+        UIGame40Root.GetInstance().EnterRoom(countyrID);
         // The lobby hides itself after starting the room. OnDisable then removes every button
         // listener until the page is enabled again.
         this.gameObject.SetActive(false);
@@ -205,7 +205,7 @@ public class UILotteryGamePage : MonoBehaviour
         GameObject page = PageManager.OpenPage(PageManager.LotteryBetListPrefab, PlayerPrefKeys.LotteryName);
         if (page != null)
         {
-            page.GetComponent<UIGame40HisBetList>().initBetInfo(UIGame40Root.hhy().curCountryId, true);
+            page.GetComponent<UIGame40HisBetList>().initBetInfo(UIGame40Root.GetInstance().curCountryId, true);
         }
     }
 
@@ -253,7 +253,7 @@ public class UILotteryGamePage : MonoBehaviour
         GameObject page = PageManager.OpenPage(PageManager.LotteryNumbarPrefab, PlayerPrefKeys.LotteryName);
         if (page != null)
         {
-            page.GetComponent<UIGame40LotteryNumber>().initLotteryInfo(UIGame40Root.hhy().curCountryId, true);
+            page.GetComponent<UIGame40LotteryNumber>().initLotteryInfo(UIGame40Root.GetInstance().curCountryId, true);
         }
     }
 
@@ -278,7 +278,7 @@ public class UILotteryGamePage : MonoBehaviour
             FindObjectOfType<UIWhirlSet>().GetComponent<UIWhirlSet>().SetOrientationLandscape(true);
         }
         // The layout is reset after the orientation has been applied and saved.
-        UIGame40Root.hhy().ResetScreen();
+        UIGame40Root.GetInstance().ResetScreen();
     }
 
     /// <summary>

@@ -280,14 +280,14 @@ public class UISettingGame40Page : MonoBehaviour {
     void OnClickMusicSet()
     {
         UnityEngine.Debug.Log("音乐设置");
-        // A value above zero is treated as enabled, so the click turns the music off and writes 0.
-        // Zero or unset turns it on and writes 1.
+        // A value above zero means the music is off: the click switches it on, writes 0 and plays
+        // the lottery loop again. Zero or unset switches it off, writes 1 and stops the music.
         int enableMusic = PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey, 0);
         if (enableMusic > 0)
         {
             PlayerPrefs.SetInt(PlayerPrefKeys.SettingMusicKey, 0);
             mMusicImage.sprite = mOpenSprite;
-            LMMonoSingleton<SoundManager>.GetInstance().PlayBG(SoundIds4.LobbyMusic, false);
+            LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_LOST_BG), true);
         }
         else
         {

@@ -33,6 +33,14 @@ namespace ClientProto
     [Serializable]
     public class oneMoveListHistory_Lottery
     {
+        public int date;
+        /// <summary>
+        /// The bet reference (transaction number).
+        /// </summary>
+        public string strRef;
+        public int countryType;
+        public int roomType;
+        public oneBetHistory_Lottery[] betDetail;
     }
 
     /// <summary>
@@ -106,6 +114,9 @@ namespace ClientProto
     [Serializable]
     public class SC_WIN_NUMBER_LOTTERY
     {
+        public int countryType;
+        public string periode;
+        public winNumber_Lottery winNumber;
     }
 
     /// <summary>

@@ -172,7 +172,7 @@ namespace Game5
             string body = JsonUtility.ToJson(new CS_SUBS_BUY_JACKPOT() {jackpotVal = jackpotVal});
             // Sub-id 6 must match the sub-id registered in OnEnable, or the reply never reaches
             // __HandleBuyJackpotMsg.
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, UIGame5Root.Instance().mGameID, 6, body);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 6, body);
         }
 
         private void __ShowTipsInfo(string content)

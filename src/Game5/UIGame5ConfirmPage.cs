@@ -242,20 +242,20 @@ namespace Game5
             mMyJetton = noticeBet.iMyJetton;
             
             mTurnBet = noticeBet.iTurnJetton;
-            mSmallBlind = UIGame5Root.gcc().GetSmallBlind();
+            mSmallBlind = UIGame5Root.GetInstance().GetSmallBlind();
             // When the notice's all-in limit covers the player's whole stack, the cap is the stack
             // and the labels read as all-in. Otherwise the cap is iAllInMost and the max-raise
             // labels are used instead.
             if (noticeBet.iAllInMost >= noticeBet.iMyJetton)
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ghz(LocKeys2.KEY_GAME5_SLIDER_ALLIN_BTN);
-                mSliderTitle.ghz(LocKeys2.KEY_GAME5_SLIDER_ALLIN_TITLE);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetLoc(LocKeys2.KEY_GAME5_SLIDER_ALLIN_BTN);
+                mSliderTitle.SetLoc(LocKeys2.KEY_GAME5_SLIDER_ALLIN_TITLE);
                 mMaxRaiseValue = noticeBet.iMyJetton;
             }
             else
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ghz(LocKeys2.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
-                mSliderTitle.ghz(LocKeys2.KEY_GAME5_SLIDER_ALLIN_MAX);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetLoc(LocKeys2.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
+                mSliderTitle.SetLoc(LocKeys2.KEY_GAME5_SLIDER_ALLIN_MAX);
                 mMaxRaiseValue = noticeBet.iAllInMost;
             }
 
@@ -406,17 +406,17 @@ namespace Game5
             mMyJetton = noticeBet.iMyJetton;
 
             mTurnBet = noticeBet.iTurnJetton;
-            mSmallBlind = UIGame5Root.gcc().GetSmallBlind();
+            mSmallBlind = UIGame5Root.GetInstance().GetSmallBlind();
             if (noticeBet.iAllInMost >= noticeBet.iMyJetton)
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ghz(LocKeys2.KEY_GAME5_SLIDER_ALLIN_BTN);
-                mSliderTitle.ghz(LocKeys2.KEY_GAME5_SLIDER_ALLIN_TITLE);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetLoc(LocKeys2.KEY_GAME5_SLIDER_ALLIN_BTN);
+                mSliderTitle.SetLoc(LocKeys2.KEY_GAME5_SLIDER_ALLIN_TITLE);
                 mMaxRaiseValue = noticeBet.iMyJetton;
             }
             else
             {
-                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().ghz(LocKeys2.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
-                mSliderTitle.ghz(LocKeys2.KEY_GAME5_SLIDER_ALLIN_MAX);
+                mAllInButton.transform.Find("Text").GetComponent<UGUIGame5LocText>().SetLoc(LocKeys2.KEY_GAME5_SLIDER_ALLIN_MAX_BTN);
+                mSliderTitle.SetLoc(LocKeys2.KEY_GAME5_SLIDER_ALLIN_MAX);
                 mMaxRaiseValue = noticeBet.iAllInMost;
             }
 

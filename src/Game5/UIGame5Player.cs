@@ -768,7 +768,7 @@ namespace Game5
             DominoProto.FixRoomTexasInfo mTngFixRoomPrivate = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(GData.roomInfo.fixRoomPrivate);
             if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin < mTngFixRoomPrivate.minGold)
             {
-                UIGame5Root.GetInstance().showToast(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                UIGame5Root.GetInstance().ShowTipsText(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
@@ -984,7 +984,7 @@ namespace Game5
         /// </summary>
         public void PlaceAtSeat(int iPosition = -1, int roomCount = -1)
         {
-            mCurRoomCount = roomCount == -1 ? UIGame5Root.GetInstance().GetPlayerCount() : roomCount;
+            mCurRoomCount = roomCount == -1 ? UIGame5Root.GetInstance().MaxTableCapacity : roomCount;
             mCurPosition = iPosition;
             switch (mCurRoomCount)
             {

@@ -36,7 +36,7 @@ namespace Game5
             {
                 if (i < array.Length)
                 {
-                    mPokerArray[i].text = Game5GameHelper.GetPokerCharacter(array[i]);
+                    mPokerArray[i].text = CardResources.GetRankText(array[i]);
                 }
                 else
                 {
@@ -57,7 +57,7 @@ namespace Game5
             {
                 // Suit image comes from the first card only, so an empty array throws here after
                 // the slot loop has only logged errors.
-                mFlushImage.sprite = Game5GameHelper.GetFlushSprite(array[0]);
+                mFlushImage.sprite = CardResources.GetSuitSignSprite(array[0]);
             }
             gameObject.SetActive(true);
         }
@@ -79,7 +79,7 @@ namespace Game5
             {
                 if (i < array.Length)
                 {
-                    mPokerArray[i].text = Game5GameHelper.GetPokerCharacter(array[i]);
+                    mPokerArray[i].text = CardResources.GetRankText(array[i]);
                 }
                 else
                 {
@@ -97,7 +97,7 @@ namespace Game5
             }
             if (mFlushImage != null)
             {
-                mFlushImage.sprite = Game5GameHelper.GetFlushSprite(array[0]);
+                mFlushImage.sprite = CardResources.GetSuitSignSprite(array[0]);
             }
             gameObject.SetActive(true);
         }

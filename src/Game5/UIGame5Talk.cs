@@ -57,7 +57,7 @@ namespace Game5
 				animation.SpriteFrames = frames;
 				animation.Loop = true;
 				animation.FPS = 6f;
-				animation.cbr(false);
+				animation.Begin(false);
 			}
 			else
 			{
@@ -122,7 +122,7 @@ namespace Game5
 				animation.SpriteFrames = frames;
 				animation.Loop = true;
 				animation.FPS = 6f;
-				animation.cbr(false);
+				animation.Begin(false);
 			}
 			else
 			{

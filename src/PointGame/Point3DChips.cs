@@ -295,12 +295,12 @@ namespace PointGame
             RefreshChips(0);
         }
 
-        internal void SetActionAndChips(BetAction action, long chipsVal)
+        internal void SetActionAndChips(BlindAction action, long chipsVal)
         {
             SetChipsWithAction(action, chipsVal);
         }
 
-        internal void SetChipsWithAction(BetAction action, long chipsVal)
+        internal void SetChipsWithAction(BlindAction action, long chipsVal)
         {
             ShowActionText(action);
             _curTotalChipsCount = chipsVal;
@@ -320,7 +320,7 @@ namespace PointGame
             }
             _curTotalChipsCount += addVal;
             RefreshChips(_curTotalChipsCount);
-            ShowActionText(BetAction.NONE);
+            ShowActionText(BlindAction.NONE);
         }
 
         /// <summary>
@@ -602,28 +602,28 @@ namespace PointGame
             return GetChipPositions(heapCount);
         }
 
-        private void ShowActionText(BetAction action)
+        private void ShowActionText(BlindAction action)
         {
             if (m_CheckAndFoldShowText != null)
             {
                 switch (action)
                 {
-                    case BetAction.MIN_BLIND:
-                    case BetAction.BIG_BLIND:
+                    case BlindAction.MIN_BLIND:
+                    case BlindAction.BIG_BLIND:
                         m_CheckAndFoldShowText.text = string.Empty;
                         break;
-                    case BetAction.CALL:
+                    case BlindAction.CALL:
                         m_CheckAndFoldShowText.text = string.Empty;
                         break;
-                    case BetAction.FOLD:
+                    case BlindAction.FOLD:
                         m_CheckAndFoldShowText.text = "FOLD";
                         break;
-                    case BetAction.CHECK:
+                    case BlindAction.CHECK:
                         m_CheckAndFoldShowText.text = "CHECK";
                         break;
-                    case BetAction.NONE:
-                    case BetAction.RIASE:
-                    case BetAction.ALLIN:
+                    case BlindAction.NONE:
+                    case BlindAction.RIASE:
+                    case BlindAction.ALLIN:
                     default:
                         m_CheckAndFoldShowText.text = string.Empty;
                         break;
@@ -691,7 +691,7 @@ namespace PointGame
             // told that nothing flew.
             if (_curTotalChipsCount <= 0)
             {
-                ShowActionText(BetAction.NONE);
+                ShowActionText(BlindAction.NONE);
                 ResetChips();
                 if (callback != null)
                     callback(false);

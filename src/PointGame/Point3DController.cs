@@ -375,7 +375,7 @@ namespace PointGame
         /// <summary>
         /// 更新玩家的资料
         /// </summary>
-        internal void ApplyStateToAllSeats(PlayerMode2 api)
+        internal void ApplyStateToAllSeats(PlayerMode api)
         {
             for (int i = 0; i < _playerInfo.Length; i++)
             {
@@ -587,7 +587,7 @@ namespace PointGame
             ApplyChipAction(BetStateConvert(bet), chairId, chips);
         }
 
-        internal void ApplyChipAction(BetAction action, int chairId, long chips)
+        internal void ApplyChipAction(BlindAction action, int chairId, long chips)
         {
             if (!MapChairId(ref chairId))
             {
@@ -648,7 +648,7 @@ namespace PointGame
         internal void SeatJoin(int conChairId, long newJetton)
         {
             int realConChairId = conChairId;
-            ApplyChipAction(BetAction.NONE, conChairId, newJetton);
+            ApplyChipAction(BlindAction.NONE, conChairId, newJetton);
             if (!MapChairId(ref conChairId))
             {
                 // user not exit.
@@ -663,31 +663,31 @@ namespace PointGame
         /// <summary>
         /// All-in, bet and raise all show as a raise.
         /// </summary>
-        private BetAction BetStateConvert(BetActionType bet)
+        private BlindAction BetStateConvert(BetActionType bet)
         {
             // Unlisted actions fall back to the big blind.
-            BetAction tmpBetState = BetAction.BIG_BLIND;
+            BlindAction tmpBetState = BlindAction.BIG_BLIND;
             switch (bet)
             {
                 case BetActionType.enTPBetState_ALLIN:
                 case BetActionType.enTPBetState_BET:
                 case BetActionType.enTPBetState_RAISE:
-                    tmpBetState = BetAction.RIASE;
+                    tmpBetState = BlindAction.RIASE;
                     break;
                 case BetActionType.enTPBetState_BIGBLIND:
-                    tmpBetState = BetAction.BIG_BLIND;
+                    tmpBetState = BlindAction.BIG_BLIND;
                     break;
                 case BetActionType.enTPBetState_SMALLBLIND:
-                    tmpBetState = BetAction.MIN_BLIND;
+                    tmpBetState = BlindAction.MIN_BLIND;
                     break;
                 case BetActionType.enTPBetState_CHECK:
-                    tmpBetState = BetAction.CHECK;
+                    tmpBetState = BlindAction.CHECK;
                     break;
                 case BetActionType.enTPBetState_CALL:
-                    tmpBetState = BetAction.CALL;
+                    tmpBetState = BlindAction.CALL;
                     break;
                 case BetActionType.enTPBetState_FOLD:
-                    tmpBetState = BetAction.FOLD;
+                    tmpBetState = BlindAction.FOLD;
                     break;
                 default:
                     break;
@@ -774,8 +774,8 @@ namespace PointGame
                 meshIdx += 7 - i;
             }
             meshIdx += cardId % 10 - cardId10;
-            // Clamped at the low end so ids below the expected range still pick a mesh.
-            meshIdx = Mathf.Clamp(meshIdx, 0, m_CardMesh.Length);
+            // Clamped to the mesh array so ids outside the expected range still pick a mesh.
+            meshIdx = Mathf.Clamp(meshIdx, 0, m_CardMesh.Length - 1);
             return m_CardMesh[meshIdx];
         }
 
@@ -829,7 +829,7 @@ namespace PointGame
                 return;
             }
             HideChipsPlayerChips(chairId);
-            _tableChips[chairId].SetChipsWithAction(BetAction.NONE, value);
+            _tableChips[chairId].SetChipsWithAction(BlindAction.NONE, value);
         }
 
         private bool IsPoolIndexValid(int poolIndex)
@@ -913,7 +913,7 @@ namespace PointGame
             }
             HideChipsPlayerChips(chairId);
             _playerChips[chairId].PlayerChips.ResetChips();
-            _playerChips[chairId].PlayerChips.SetChipsWithAction(BetAction.NONE, jetton);
+            _playerChips[chairId].PlayerChips.SetChipsWithAction(BlindAction.NONE, jetton);
             _playerInfo[chairId].SetChipText(jetton);
         }
 
@@ -931,7 +931,7 @@ namespace PointGame
             }
             HideChipsPlayerChips(chairId);
             _playerChips[chairId].PlayerChips.ResetChips();
-            _playerChips[chairId].PlayerChips.SetChipsWithAction(BetAction.NONE, member.jetton);
+            _playerChips[chairId].PlayerChips.SetChipsWithAction(BlindAction.NONE, member.jetton);
             _playerInfo[chairId].ApplyRoomMember(member);
         }
 

@@ -116,17 +116,17 @@ namespace PointGame {
                 m_HeadMaskScp.StopCountdown();
             }
         }
-        PlayerMode2 _playerMode;
+        PlayerMode _playerMode;
 
         Texture LoadIconTexture(string iconUrl) {
-            return RootForPointGame.Instance().nby(iconUrl);
+            return RootForPointGame.Instance().GetHeadTexture(iconUrl);
         }
 
         /// <summary>
         /// Reapplies the current member so the empty-seat prompt matches the new mode: invite in
         /// game mode, sit down otherwise.
         /// </summary>
-        internal void ApplyPlayerMode(PlayerMode2 mode) {
+        internal void ApplyPlayerMode(PlayerMode mode) {
             _playerMode = mode;
             ApplyRoomMember(_playerInfo);
         }
@@ -151,11 +151,11 @@ namespace PointGame {
                 m_ChairText.text = (chairId + 1).ToString();
             }
 
-            if (_playerMode == PlayerMode2.enPlayerMode_Game) {
+            if (_playerMode == PlayerMode.enPlayerMode_Game) {
                 if (m_InviteGo != null) {
                     m_InviteGo.SetActive(true);
                 }
-            } else if (_playerMode == PlayerMode2.enPlayerMode_Watch) {
+            } else if (_playerMode == PlayerMode.enPlayerMode_Watch) {
                 if (m_SitdownGo != null) {
                     m_SitdownGo.SetActive(true);
                 }
@@ -186,7 +186,7 @@ namespace PointGame {
             if (_playerInfo != null) {
                 OnBtnInfoClick();
             } else {
-                if (_playerMode == PlayerMode2.enPlayerMode_Game) {
+                if (_playerMode == PlayerMode.enPlayerMode_Game) {
                     InvitePlayer();
                 } else {
                     SitDown();
@@ -324,7 +324,7 @@ namespace PointGame {
             if (GObj != null) {
                 UITakeCoinPage com = GObj.GetComponent<UITakeCoinPage>();
                 if (com != null) {
-                    com.ShowTakeCoinInfo(myCoin, configData.minGold, configData.maxGold, roomEnter.gameid, RootForPointGame.Instance().nbw(), 1, _chairId, true, 0);
+                    com.ShowTakeCoinInfo(myCoin, configData.minGold, configData.maxGold, roomEnter.gameid, RootForPointGame.Instance().GetRoomId(), 1, _chairId, true, 0);
                 }
             }
 
@@ -358,11 +358,11 @@ namespace PointGame {
                 SetBlackMaskActive(!playerInfo.bReady);
 
             } else {
-                if (_playerMode == PlayerMode2.enPlayerMode_Game) {
+                if (_playerMode == PlayerMode.enPlayerMode_Game) {
                     if (m_InviteGo != null) {
                         m_InviteGo.SetActive(true);
                     }
-                } else if (_playerMode == PlayerMode2.enPlayerMode_Watch) {
+                } else if (_playerMode == PlayerMode.enPlayerMode_Watch) {
                     if (m_SitdownGo != null) {
                         m_SitdownGo.SetActive(true);
                     }
@@ -388,7 +388,7 @@ namespace PointGame {
                 if (com != null) {
                     var detail = com.GetComponent<InfoDetailForPointGame>();
                     if (detail != null) {
-                        detail.msq();
+                        detail.Refresh();
                     }
                 }
             } else {
@@ -401,7 +401,7 @@ namespace PointGame {
                             if (detailItem != null) {
                                 // Every InfoDetailForPointGame under the new page receives the
                                 // same member.
-                                detailItem.msp(_playerInfo);
+                                detailItem.SetMember(_playerInfo);
                             }
                         }
                     }

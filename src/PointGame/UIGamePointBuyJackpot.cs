@@ -124,8 +124,8 @@ namespace PointGame
                 // here.
                 if (curMoney < mBuyJackpotMoney1)//余额必须大于选中的购买额度
                 {
-                    // In this handler the hint fires only when the option is not already checked;
-                    // the other two handlers test the opposite condition.
+                    // The hint fires only when the option is not already checked, so a bought option can
+                    // still be clicked.
                     if (!m500CheckImg.gameObject.activeSelf)
                     {
                         ShowHintText(LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_BUY_JACKPOT_TIPS_0));//余额不足，请及时充值
@@ -194,7 +194,7 @@ namespace PointGame
                 long curMoney = selfInfo.coin;
                 if (curMoney < mBuyJackpotMoney3)//余额必须大于选中的购买额度
                 {
-                    if (m2000CheckImg.gameObject.activeSelf)
+                    if (!m2000CheckImg.gameObject.activeSelf)
                     {
                         ShowHintText(LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_BUY_JACKPOT_TIPS_0));//余额不足，请及时充值
                         return;
@@ -239,7 +239,7 @@ namespace PointGame
                 long curMoney = selfInfo.coin;
                 if (curMoney < mBuyJackpotMoney2)//余额必须大于选中的购买额度
                 {
-                    if (m1000CheckImg.gameObject.activeSelf)
+                    if (!m1000CheckImg.gameObject.activeSelf)
                     {
                         ShowHintText(LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_BUY_JACKPOT_TIPS_0));//余额不足，请及时充值
                         return;

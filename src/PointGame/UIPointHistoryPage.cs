@@ -189,7 +189,7 @@ namespace PointGame
                 {
                     // iChairId indexes playerList directly, so it must be below maxPlayer;
                     // playerList is already rotated so the player's own seat appears first.
-                    playerList[memList[j].iChairId].UpdateView(memList[j], memList[j].iChairId == history.Button, true);
+                    playerList[memList[j].iChairId].SetSeatInfo(memList[j], memList[j].iChairId == history.Button, true);
                 }
             }
         }
@@ -320,7 +320,7 @@ namespace PointGame
                 {
                     // num is the table size, 5 or 7, and can differ from count: a count of 3 still
                     // uses the five-seat image.
-                    mGame5PlayerArray[i].UpdateTableImagePos(-1, num);
+                    mGame5PlayerArray[i].LayoutByRoomCount(-1, num);
                 }
                 else
                 {
@@ -415,7 +415,7 @@ namespace PointGame
                 }
             }
             Debug.LogError("收到比实际大的iChairId:" + index + " MaxPlayer:" + MaxPlayer);
-            // Returns null when the chair is beyond the open slots, and a later UpdateView on that
+            // Returns null when the chair is beyond the open slots, and a later SetSeatInfo on that
             // entry would throw.
             return null;
         }

@@ -40,7 +40,7 @@ namespace PointGame
         public void BindHistory(string json)
         {
              GameHistory history = JsonUtility.FromJson<GameHistory>(json);
-             mPlayer.UpdateView(history.memList[history.selfChair],history.memList[history.selfChair].iChairId == history.Button,false);       
+             mPlayer.SetSeatInfo(history.memList[history.selfChair],history.memList[history.selfChair].iChairId == history.Button,false);       
              // history.time is in Unix seconds and is shown as UTC+7, so 0 is displayed as 01-01
              // 07:00.
              System.DateTime times = new System.DateTime(1970, 1, 1);

@@ -44,7 +44,7 @@ namespace PointGame
         /// runtime.
         /// </summary>
         [SerializeField]
-        private PlayerMode2 mMode;
+        private PlayerMode mMode;
         private string mRoomID;
 
         private long mTurnAllChip;
@@ -92,16 +92,16 @@ namespace PointGame
 
         public void ResetPokerGame()
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.nal();
+                    mUIGame4PlayerPokerGame.ResetChoice();
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.nal();
+                mUIGame4PlayerPokerWatch.ResetChoice();
             }
         }
 
@@ -151,7 +151,7 @@ namespace PointGame
                 // Only the main seat's game view is refreshed, and only while that view is active.
                 if (this.IsMainPlayerSeat())
                 {
-                    mUIGame4PlayerPokerGame.mzi();
+                    mUIGame4PlayerPokerGame.SyncTimerStart();
                 }
             }
         }
@@ -164,16 +164,16 @@ namespace PointGame
 
         public UIPointSendCardAnimation GetSendCardAnimation()
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.nab();
+                    return mUIGame4PlayerPokerGame.GetSendCardAnimation();
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.nab();
+                return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
             }
             return null;
         }
@@ -185,16 +185,16 @@ namespace PointGame
 
         public void UpdateGameAmounts(int first, int second)
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.naa(first, second);
+                    mUIGame4PlayerPokerGame.ShowBetInfo(first, second);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.naa(first, second);
+                mUIGame4PlayerPokerWatch.ShowBetInfo(first, second);
             }
         }
 
@@ -203,24 +203,24 @@ namespace PointGame
             // The main seat is recognised only by the exact GameObject name "PlayerInfo_0 (0)"
             // while in game mode, so renaming that object in the scene changes the result. A seat
             // in watch mode is never the main seat.
-            return ((mMode == PlayerMode2.enPlayerMode_Game) && (base.gameObject.name == "PlayerInfo_0 (0)"));
+            return ((mMode == PlayerMode.enPlayerMode_Game) && (base.gameObject.name == "PlayerInfo_0 (0)"));
         }
 
         public void FoldPlayer()
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     // The view shows the fold first, then the local flag is set. If the mode has
                     // no view, neither happens.
-                    mUIGame4PlayerPokerGame.mzk(true);
+                    mUIGame4PlayerPokerGame.SetTurnAllChip(true);
                     SetPlayerFold(true);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.mzk(true);
+                mUIGame4PlayerPokerWatch.SetTurnAllChip(true);
                 SetPlayerFold(true);
             }
         }
@@ -252,7 +252,7 @@ namespace PointGame
                 {
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
-                mUIGame4PlayerPokerGame.mzd(info, flag, show);
+                mUIGame4PlayerPokerGame.InitHistoryInfo(info, flag, show);
             }
             else
             {
@@ -268,7 +268,7 @@ namespace PointGame
                 {
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
-                mUIGame4PlayerPokerGame.mzc();
+                mUIGame4PlayerPokerGame.ClearHistoryInfo();
             }
         }
 
@@ -282,7 +282,7 @@ namespace PointGame
         /// </summary>
         /// <param name="mode"></param>
         /// <param name="active"></param>
-        public void SetPlayerMode(PlayerMode2 mode, bool active)
+        public void SetPlayerMode(PlayerMode mode, bool active)
         {
             // The old occupant's id, name, turn total and playing flag are wiped before the mode
             // changes, so none of them carry into the new mode. Chair id, room id, bet state and
@@ -310,16 +310,16 @@ namespace PointGame
 
         public void PlayPokerTurn()
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.nac();
+                    mUIGame4PlayerPokerGame.BeginUsePoker();
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.nac();
+                mUIGame4PlayerPokerWatch.BeginUsePoker();
             }
         }
 
@@ -349,7 +349,7 @@ namespace PointGame
                 mPokerRootObj.gameObject.SetActive(false);
             }
             // An emptied seat offers an invite to a player and a sit-down to a spectator.
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mInviteRootObj != null)
                 {
@@ -360,7 +360,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mInviteRootObj != null)
                 {
@@ -377,13 +377,13 @@ namespace PointGame
             Debug.LogError("iTurnJetton:" + turnChip);
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.mza();
+                mUIGame4PlayerPokerWatch.AllocPokerObj();
             }
             // This check skips the second reset when both fields share one view, so that view is
             // reset only once.
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
-                mUIGame4PlayerPokerGame.mza();
+                mUIGame4PlayerPokerGame.AllocPokerObj();
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
@@ -423,9 +423,9 @@ namespace PointGame
             // The game view takes priority when it is active. The watch view is always told that
             // it is not the main seat.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
-                mUIGame4PlayerPokerGame.naq(this.IsMainPlayerSeat(), seat);
+                mUIGame4PlayerPokerGame.PlayerFireEmo(this.IsMainPlayerSeat(), seat);
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
-                mUIGame4PlayerPokerWatch.naq(false, seat);
+                mUIGame4PlayerPokerWatch.PlayerFireEmo(false, seat);
         }
 
         /// <summary>
@@ -445,31 +445,31 @@ namespace PointGame
 
         public void ShowCompareResult(CmpPlayer player, int[] values)
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.nam(player, values);
+                    mUIGame4PlayerPokerGame.PlayerCompareCards(player, values);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.nam(player, values);
+                mUIGame4PlayerPokerWatch.PlayerCompareCards(player, values);
             }
         }
 
         public void ApplyCompareResult(CmpPlayer player, int[] values)
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.nam(player, values);
+                    mUIGame4PlayerPokerGame.PlayerCompareCards(player, values);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.nam(player, values);
+                mUIGame4PlayerPokerWatch.PlayerCompareCards(player, values);
             }
         }
 
@@ -481,7 +481,7 @@ namespace PointGame
         public bool IsLocalPlayerSeat()
         {
             // Same test as IsMainPlayerSeat; change both together.
-            return ((mMode == PlayerMode2.enPlayerMode_Game) && (base.gameObject.name == "PlayerInfo_0 (0)"));
+            return ((mMode == PlayerMode.enPlayerMode_Game) && (base.gameObject.name == "PlayerInfo_0 (0)"));
         }
 
         public void ClearBetState()
@@ -503,7 +503,7 @@ namespace PointGame
             // -1 means "use the table's maximum capacity" from RootForPointGame.
             if (roomCount == -1)
             {
-                mCurRoomCount = RootForPointGame.Instance().MaxTableCapacity();
+                mCurRoomCount = RootForPointGame.Instance().MaxTableCapacity;
             }
             else
             {
@@ -553,11 +553,11 @@ namespace PointGame
                 {
                     // mIsPlaying is passed so the view's layout can depend on whether this seat is
                     // in the hand.
-                    mUIGame4PlayerPokerGame.myw(mCurRoomCount,mIsPlaying);
+                    mUIGame4PlayerPokerGame.ChangePostion(mCurRoomCount,mIsPlaying);
                 }
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.myw(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerWatch.ChangePostion(mCurRoomCount, mIsPlaying);
                 }
             }
         }
@@ -569,7 +569,7 @@ namespace PointGame
         {
             if (roomCount == -1)
             {
-                mCurRoomCount = RootForPointGame.Instance().MaxTableCapacity();
+                mCurRoomCount = RootForPointGame.Instance().MaxTableCapacity;
             }
             else
             {
@@ -608,11 +608,11 @@ namespace PointGame
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.myw(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerGame.ChangePostion(mCurRoomCount, mIsPlaying);
                 }
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.myw(mCurRoomCount, mIsPlaying);
+                    mUIGame4PlayerPokerWatch.ChangePostion(mCurRoomCount, mIsPlaying);
                 }
             }
         }
@@ -645,7 +645,7 @@ namespace PointGame
             {
                 mPokerRootObj.gameObject.SetActive(false);
             }
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mInviteRootObj != null)
                 {
@@ -656,7 +656,7 @@ namespace PointGame
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch)
+            else if (mMode == PlayerMode.enPlayerMode_Watch)
             {
                 if (mInviteRootObj != null)
                 {
@@ -672,11 +672,11 @@ namespace PointGame
             Debug.LogError("iTurnJetton:" + turnChip);
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.mza();
+                mUIGame4PlayerPokerWatch.AllocPokerObj();
             }
             if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
             {
-                mUIGame4PlayerPokerGame.mza();
+                mUIGame4PlayerPokerGame.AllocPokerObj();
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
@@ -694,16 +694,16 @@ namespace PointGame
 
         public void UpdateGameScores(int first, int second)
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.naa(first, second);
+                    mUIGame4PlayerPokerGame.ShowBetInfo(first, second);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.naa(first, second);
+                mUIGame4PlayerPokerWatch.ShowBetInfo(first, second);
             }
         }
 
@@ -765,26 +765,26 @@ namespace PointGame
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.nai();
+                mUIGame4PlayerPokerGame.HidePokerRoot();
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.nai();
+                mUIGame4PlayerPokerWatch.HidePokerRoot();
             }
         }
 
         public void SetGameTurnVisible(bool visible)
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.mzm(visible);
+                    mUIGame4PlayerPokerGame.SetPokerVisible(visible);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.mzm(visible);
+                mUIGame4PlayerPokerWatch.SetPokerVisible(visible);
             }
         }
 
@@ -795,22 +795,22 @@ namespace PointGame
 
         public void ResetGameDisplay()
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.nal();
+                    mUIGame4PlayerPokerGame.ResetChoice();
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.nal();
+                mUIGame4PlayerPokerWatch.ResetChoice();
             }
         }
 
         public void ApplyFoldState()
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
@@ -819,7 +819,7 @@ namespace PointGame
                     SetPlayerFold(true);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
                 SetPlayerFold(true);
             }
@@ -841,14 +841,14 @@ namespace PointGame
 
         public void SetFoldedState()
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     SetPlayerFold(true);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
                 SetPlayerFold(true);
             }
@@ -875,16 +875,16 @@ namespace PointGame
 
         public UIPointSendCardAnimation GetCardAnimation()
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.nab();
+                    return mUIGame4PlayerPokerGame.GetSendCardAnimation();
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.nab();
+                return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
             }
             return null;
         }
@@ -895,17 +895,17 @@ namespace PointGame
 
         public void FoldPlayerSilently()
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.mzk(true);
+                    mUIGame4PlayerPokerGame.SetTurnAllChip(true);
                     SetPlayerFold(true);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.mzk(true);
+                mUIGame4PlayerPokerWatch.SetTurnAllChip(true);
                 SetPlayerFold(true);
             }
         }
@@ -917,16 +917,16 @@ namespace PointGame
 
         public void ShowPotResult(PotCmpRes result)
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.nah(result);
+                    mUIGame4PlayerPokerGame.SetPokerCard(result);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.nah(result);
+                mUIGame4PlayerPokerWatch.SetPokerCard(result);
             }
         }
 
@@ -939,23 +939,23 @@ namespace PointGame
             {
                 if (this.IsMainPlayerSeat())
                 {
-                    mUIGame4PlayerPokerGame.mzi();
+                    mUIGame4PlayerPokerGame.SyncTimerStart();
                 }
             }
         }
 
         public Transform GetSeatTransform()
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.naj();
+                    return mUIGame4PlayerPokerGame.GetFokenNumParent();
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.naj();
+                return mUIGame4PlayerPokerWatch.GetFokenNumParent();
             }
             return null;
         }
@@ -969,15 +969,15 @@ namespace PointGame
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.myz();
+                mUIGame4PlayerPokerGame.SetSignalUsePoker();
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.myz();
+                mUIGame4PlayerPokerWatch.SetSignalUsePoker();
             }
         }
 
-        public void SetModeAndActive(PlayerMode2 mode, bool active)
+        public void SetModeAndActive(PlayerMode mode, bool active)
         {
             // Same steps as SetPlayerMode.
             ClearPlayerData();
@@ -991,23 +991,23 @@ namespace PointGame
         internal void NotifyActiveSeat(int seat)
         {
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
-                mUIGame4PlayerPokerGame.naq(this.IsMainPlayerSeat(), seat);
+                mUIGame4PlayerPokerGame.PlayerFireEmo(this.IsMainPlayerSeat(), seat);
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
-                mUIGame4PlayerPokerWatch.naq(false, seat);
+                mUIGame4PlayerPokerWatch.PlayerFireEmo(false, seat);
         }
 
         public void DisplayPotResult(PotCmpRes result)
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.nah(result);
+                    mUIGame4PlayerPokerGame.SetPokerCard(result);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.nah(result);
+                mUIGame4PlayerPokerWatch.SetPokerCard(result);
             }
         }
 
@@ -1054,11 +1054,11 @@ namespace PointGame
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.myz();
+                mUIGame4PlayerPokerGame.SetSignalUsePoker();
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.myz();
+                mUIGame4PlayerPokerWatch.SetSignalUsePoker();
             }
         }
 
@@ -1067,13 +1067,13 @@ namespace PointGame
             this.NoopPlayerReset();
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.mza();
+                mUIGame4PlayerPokerGame.AllocPokerObj();
             }
             // This resets the watch view only when it is a separate, non-null object, so a shared
             // view is not reset twice.
             if ((mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame) && (mUIGame4PlayerPokerWatch != null))
             {
-                mUIGame4PlayerPokerWatch.mza();
+                mUIGame4PlayerPokerWatch.AllocPokerObj();
             }
             if (mPlayerMoveCor != null)
             {
@@ -1131,7 +1131,7 @@ namespace PointGame
                 {
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
-                if (mMode == PlayerMode2.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
@@ -1140,13 +1140,13 @@ namespace PointGame
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerGame.mze(member);
+                        mUIGame4PlayerPokerGame.InitPokerInfo(member);
                         // The fold flag is cleared only on the game-mode path. In watch mode the
                         // seat keeps the fold flag from before.
                         SetPlayerFold(false);
                     }
                 }
-                else if (mMode == PlayerMode2.enPlayerMode_Watch)
+                else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
@@ -1157,7 +1157,7 @@ namespace PointGame
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
                         // In watch mode only the watch view gets the member, and the game view
                         // stays hidden.
-                        mUIGame4PlayerPokerWatch.mze(member);
+                        mUIGame4PlayerPokerWatch.InitPokerInfo(member);
                     }
                 }
             }
@@ -1175,7 +1175,7 @@ namespace PointGame
                 {
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
                 }
-                if (mMode == PlayerMode2.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -1186,7 +1186,7 @@ namespace PointGame
                         mSitdownRootObj.gameObject.SetActive(false);
                     }
                 }
-                else if (mMode == PlayerMode2.enPlayerMode_Watch)
+                else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -1207,16 +1207,16 @@ namespace PointGame
 
         public Transform GetSeatPosition()
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.naj();
+                    return mUIGame4PlayerPokerGame.GetFokenNumParent();
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.naj();
+                return mUIGame4PlayerPokerWatch.GetFokenNumParent();
             }
             return null;
         }
@@ -1235,16 +1235,16 @@ namespace PointGame
 
         public void SetGameSelected(bool selected)
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.mzm(selected);
+                    mUIGame4PlayerPokerGame.SetPokerVisible(selected);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.mzm(selected);
+                mUIGame4PlayerPokerWatch.SetPokerVisible(selected);
             }
         }
 
@@ -1252,32 +1252,32 @@ namespace PointGame
         {
             // This reads the amount held by the active view, which may differ from mTurnAllChip
             // kept here. It returns 0 when there is no view for the mode.
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.mzn();
+                    return mUIGame4PlayerPokerGame.GetTrunAllChip();
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.mzn();
+                return mUIGame4PlayerPokerWatch.GetTrunAllChip();
             }
             return 0L;
         }
 
         public void RefreshCardView()
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.nac();
+                    mUIGame4PlayerPokerGame.BeginUsePoker();
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.nac();
+                mUIGame4PlayerPokerWatch.BeginUsePoker();
             }
         }
 
@@ -1362,16 +1362,16 @@ namespace PointGame
             mTurnAllChip += chip;
             // The action is stored as its int value, and 0 is the cleared state.
             mBetState = (int)action;
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.nae(action, mTurnAllChip, flag);
+                    mUIGame4PlayerPokerGame.SetIsPlaying(action, mTurnAllChip, flag);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.nae(action, mTurnAllChip, flag);
+                mUIGame4PlayerPokerWatch.SetIsPlaying(action, mTurnAllChip, flag);
             }
         }
 
@@ -1384,9 +1384,9 @@ namespace PointGame
         {
             // Floating text appears only in game mode, and only when the game view is a separate
             // object from the watch view.
-            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == PlayerMode2.enPlayerMode_Game)
+            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == PlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.mzp(text, duration);
+                mUIGame4PlayerPokerGame.ShowMessage(text, duration);
             }
         }
 
@@ -1413,16 +1413,16 @@ namespace PointGame
 
         public void ShowChipAmount(long chip)
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.myy(chip, true);
+                    mUIGame4PlayerPokerGame.SetBetState(chip, true);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.myy(chip, true);
+                mUIGame4PlayerPokerWatch.SetBetState(chip, true);
             }
         }
 
@@ -1430,16 +1430,16 @@ namespace PointGame
         {
             if (show)
             {
-                if (mMode == PlayerMode2.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
-                        return mUIGame4PlayerPokerGame.nak(true, target, flag);
+                        return mUIGame4PlayerPokerGame.ChangeFokenNumParent(true, target, flag);
                     }
                 }
-                else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+                else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.nak(true, target, flag);
+                    return mUIGame4PlayerPokerWatch.ChangeFokenNumParent(true, target, flag);
                 }
             }
             else
@@ -1448,11 +1448,11 @@ namespace PointGame
                 // only the active view's tween.
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.nak(false, null, false);
+                    mUIGame4PlayerPokerGame.ChangeFokenNumParent(false, null, false);
                 }
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.nak(false, null, false);
+                    mUIGame4PlayerPokerWatch.ChangeFokenNumParent(false, null, false);
                 }
             }
             return null;
@@ -1460,18 +1460,18 @@ namespace PointGame
 
         public void UpdateChipView(long chip, bool flag = false)
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
                     // mIsPlaying is passed so the view can show the chips differently for a seat
                     // in the hand.
-                    mUIGame4PlayerPokerGame.mzb(chip, mIsPlaying, flag);
+                    mUIGame4PlayerPokerGame.SetIsPlaying(chip, mIsPlaying, flag);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.mzb(chip, mIsPlaying, flag);
+                mUIGame4PlayerPokerWatch.SetIsPlaying(chip, mIsPlaying, flag);
             }
         }
 
@@ -1480,11 +1480,11 @@ namespace PointGame
             NoopPlayerReset();
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.mza();
+                mUIGame4PlayerPokerGame.AllocPokerObj();
             }
             if ((mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame) && (mUIGame4PlayerPokerWatch != null))
             {
-                mUIGame4PlayerPokerWatch.mza();
+                mUIGame4PlayerPokerWatch.AllocPokerObj();
             }
             if (mPlayerMoveCor != null)
             {
@@ -1495,16 +1495,16 @@ namespace PointGame
 
         public void UpdateChipDisplay(long chip, bool flag = false)
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.mzb(chip, mIsPlaying, flag);
+                    mUIGame4PlayerPokerGame.SetIsPlaying(chip, mIsPlaying, flag);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.mzb(chip, mIsPlaying, flag);
+                mUIGame4PlayerPokerWatch.SetIsPlaying(chip, mIsPlaying, flag);
             }
         }
 
@@ -1515,16 +1515,16 @@ namespace PointGame
 
         public void ShowChipTotal(long chip)
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.myy(chip, true);
+                    mUIGame4PlayerPokerGame.SetBetState(chip, true);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.myy(chip, true);
+                mUIGame4PlayerPokerWatch.SetBetState(chip, true);
             }
         }
 
@@ -1568,7 +1568,7 @@ namespace PointGame
                 {
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
-                mUIGame4PlayerPokerGame.mzd(info, flag, show);
+                mUIGame4PlayerPokerGame.InitHistoryInfo(info, flag, show);
             }
             else
             {
@@ -1584,7 +1584,7 @@ namespace PointGame
                 {
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
-                mUIGame4PlayerPokerGame.mzc();
+                mUIGame4PlayerPokerGame.ClearHistoryInfo();
             }
         }
 
@@ -1617,7 +1617,7 @@ namespace PointGame
                 {
                     mSitdownRootObj.gameObject.SetActive(false);
                 }
-                if (mMode == PlayerMode2.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerWatch != null)
                     {
@@ -1626,11 +1626,11 @@ namespace PointGame
                     if (mUIGame4PlayerPokerGame != null)
                     {
                         mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerGame.mze(member);
+                        mUIGame4PlayerPokerGame.InitPokerInfo(member);
                         SetPlayerFold(false);
                     }
                 }
-                else if (mMode == PlayerMode2.enPlayerMode_Watch)
+                else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
@@ -1639,7 +1639,7 @@ namespace PointGame
                     if (mUIGame4PlayerPokerWatch != null)
                     {
                         mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-                        mUIGame4PlayerPokerWatch.mze(member);
+                        mUIGame4PlayerPokerWatch.InitPokerInfo(member);
                     }
                 }
             }
@@ -1657,7 +1657,7 @@ namespace PointGame
                 {
                     mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
                 }
-                if (mMode == PlayerMode2.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -1668,7 +1668,7 @@ namespace PointGame
                         mSitdownRootObj.gameObject.SetActive(false);
                     }
                 }
-                else if (mMode == PlayerMode2.enPlayerMode_Watch)
+                else if (mMode == PlayerMode.enPlayerMode_Watch)
                 {
                     if (mInviteRootObj != null)
                     {
@@ -1686,19 +1686,19 @@ namespace PointGame
         {
             if (mUIGame4PlayerPokerGame != null)
             {
-                mUIGame4PlayerPokerGame.nai();
+                mUIGame4PlayerPokerGame.HidePokerRoot();
             }
             if (mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.nai();
+                mUIGame4PlayerPokerWatch.HidePokerRoot();
             }
         }
 
         public void ShowFloatingMessage(string text, float duration = -1f)
         {
-            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == PlayerMode2.enPlayerMode_Game)
+            if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == PlayerMode.enPlayerMode_Game)
             {
-                mUIGame4PlayerPokerGame.mzp(text, duration);
+                mUIGame4PlayerPokerGame.ShowMessage(text, duration);
             }
         }
 
@@ -1718,27 +1718,27 @@ namespace PointGame
         {
             if (show)
             {
-                if (mMode == PlayerMode2.enPlayerMode_Game)
+                if (mMode == PlayerMode.enPlayerMode_Game)
                 {
                     if (mUIGame4PlayerPokerGame != null)
                     {
-                        return mUIGame4PlayerPokerGame.nak(true, target, flag);
+                        return mUIGame4PlayerPokerGame.ChangeFokenNumParent(true, target, flag);
                     }
                 }
-                else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+                else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
                 {
-                    return mUIGame4PlayerPokerWatch.nak(true, target, flag);
+                    return mUIGame4PlayerPokerWatch.ChangeFokenNumParent(true, target, flag);
                 }
             }
             else
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.nak(false, null, false);
+                    mUIGame4PlayerPokerGame.ChangeFokenNumParent(false, null, false);
                 }
                 if (mUIGame4PlayerPokerWatch != null)
                 {
-                    mUIGame4PlayerPokerWatch.nak(false, null, false);
+                    mUIGame4PlayerPokerWatch.ChangeFokenNumParent(false, null, false);
                 }
             }
             return null;
@@ -1751,16 +1751,16 @@ namespace PointGame
         {
             mTurnAllChip += chip;
             mBetState = (int)action;
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    mUIGame4PlayerPokerGame.nae(action, mTurnAllChip, flag);
+                    mUIGame4PlayerPokerGame.SetIsPlaying(action, mTurnAllChip, flag);
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                mUIGame4PlayerPokerWatch.nae(action, mTurnAllChip, flag);
+                mUIGame4PlayerPokerWatch.SetIsPlaying(action, mTurnAllChip, flag);
             }
         }
 
@@ -1769,16 +1769,16 @@ namespace PointGame
         /// </summary>
         public long GetTurnChipCount()
         {
-            if (mMode == PlayerMode2.enPlayerMode_Game)
+            if (mMode == PlayerMode.enPlayerMode_Game)
             {
                 if (mUIGame4PlayerPokerGame != null)
                 {
-                    return mUIGame4PlayerPokerGame.mzn();
+                    return mUIGame4PlayerPokerGame.GetTrunAllChip();
                 }
             }
-            else if (mMode == PlayerMode2.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
+            else if (mMode == PlayerMode.enPlayerMode_Watch && mUIGame4PlayerPokerWatch != null)
             {
-                return mUIGame4PlayerPokerWatch.mzn();
+                return mUIGame4PlayerPokerWatch.GetTrunAllChip();
             }
             return 0L;
         }

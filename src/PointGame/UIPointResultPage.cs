@@ -63,9 +63,9 @@ namespace PointGame
                 SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(SoundIds2.DOMINO_SIX_GOD));
             }
 
-            // cardType 1 maps to mResultItemArray[0]. A cardType of 0 or below passes this check
-            // but gives a negative index.
-            if (res[0].cardType - 1 < mResultItemArray.Length)
+            // cardType 1 maps to mResultItemArray[0]; a cardType of 0 or below has no item and is
+            // logged.
+            if (res[0].cardType >= 1 && res[0].cardType - 1 < mResultItemArray.Length)
             {
                 mResultItemArray[res[0].cardType - 1].ShowResult(keyCardIdList, winNoticeType);
             }

@@ -375,7 +375,7 @@ namespace PointGame
         /// </summary>
         void CheckHideCard()
         {
-            if (transform.parent.parent.GetComponent<UIPointPlayer>().mvl())
+            if (transform.parent.parent.GetComponent<UIPointPlayer>().IsPlayerFolded())
             {
                 mPokerImage[3].gameObject.SetActive(false);
             }

@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Game5
+{
+    /// <summary>
+    /// The domino table's chat page with its game-move tab. The table's move history is a list
+    /// whose slot 0 holds ChatStatus (UnDone when lines came in since the page last read it) and
+    /// whose slot 190, once the list is full, holds the index of the oldest line.
+    /// </summary>
+    public class UIGame5ChatPage : MonoBehaviour
+    {
+        public enum ChatStatus
+        {
+            UnDone,
+            Done,
+        }
+
+        [SerializeField] private Button mCloseButton;
+        [SerializeField] private Toggle mTapBarChat;
+        [SerializeField] private Toggle mTapBarGameMove;
+        [SerializeField] private GameObject mChatRoot;
+        [SerializeField] private GameObject mGameMoveRoot;
+        [SerializeField] private Text mGameMoveText;
+
+        private List<string> mMoveHistory;
+
+        private void OnEnable()
+        {
+            mCloseButton.onClick.AddListener(OnCloseButton);
+            mTapBarChat.onValueChanged.AddListener(OnTapBarChanged);
+        }
+
+        private void OnDisable()
+        {
+            mCloseButton.onClick.RemoveListener(OnCloseButton);
+            mTapBarChat.onValueChanged.RemoveListener(OnTapBarChanged);
+        }
+
+        /// <summary>Opens on the chat tab (isChat) or the move tab, with the table's move history.</summary>
+        public void InitChatPage(List<string> moveHistory, bool isChat)
+        {
+            mMoveHistory = moveHistory;
+            mTapBarChat.isOn = isChat;
+            mTapBarGameMove.isOn = !isChat;
+            ShowTab(isChat);
+            RefreshGameMove();
+        }
+
+        private void Update()
+        {
+            // New lines came in while the page is open.
+            if (mMoveHistory != null && mMoveHistory.Count > 0 && mMoveHistory[0] == ChatStatus.UnDone.ToString())
+            {
+                RefreshGameMove();
+            }
+        }
+
+        private void OnTapBarChanged(bool isChat)
+        {
+            ShowTab(isChat);
+        }
+
+        private void ShowTab(bool isChat)
+        {
+            mChatRoot.SetActive(isChat);
+            mGameMoveRoot.SetActive(!isChat);
+            if (UIGame5Root.GetInstance() != null)
+            {
+                UIGame5Root.GetInstance().SetChatPageIsChat(isChat);
+            }
+        }
+
+        private void RefreshGameMove()
+        {
+            if (mMoveHistory == null || mMoveHistory.Count == 0)
+            {
+                return;
+            }
+            mMoveHistory[0] = ChatStatus.Done.ToString();
+            List<string> lines = new List<string>();
+            if (mMoveHistory.Count > 190)
+            {
+                // Full: the oldest line is at the head index kept in slot 190.
+                int head = int.Parse(mMoveHistory[190]);
+                for (int i = head; i < 190; i++)
+                {
+                    lines.Add(mMoveHistory[i]);
+                }
+                for (int i = 1; i < head; i++)
+                {
+                    lines.Add(mMoveHistory[i]);
+                }
+            }
+            else
+            {
+                lines.AddRange(mMoveHistory.GetRange(1, mMoveHistory.Count - 1));
+            }
+            mGameMoveText.text = string.Join("\n", lines);
+        }
+
+        private void OnCloseButton()
+        {
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLOSE));
+            PageManager.ClosePopupByKey(PageManager.Game5ChatPagePath());
+        }
+    }
+}

@@ -1,0 +1,209 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The lottery's bet list ("LotteryBetList"): the bets of a country (cmd 106 with isBetList,
+/// answered on channel 11 as a LotteryHistoryEvent). Each transaction shows a title row
+/// (UIGame40HisTransItem) and then one row per bet of the kind its bet type needs
+/// (IBetResultView), laid out top down through LotteryRow and reused through LotteryItemPool.
+/// </summary>
+public class UIGame40HisBetList : MonoBehaviour
+{
+    private const int HistoryEvent = 11;
+
+    /// <summary>
+    /// Layout data of a transaction's title row (LotteryRow): slot is the transaction's place,
+    /// 0 the first.
+    /// </summary>
+    public class BetRow
+    {
+        public int slot;
+    }
+
+    [SerializeField]
+    private RectTransform content;
+    [SerializeField]
+    private GameObject titleItem;
+    [SerializeField]
+    private GameObject item4DC;
+    [SerializeField]
+    private GameObject item5050;
+    [SerializeField]
+    private GameObject itemKK;
+    [SerializeField]
+    private GameObject itemSHIO;
+    [SerializeField]
+    private LotteryItemPool pool;
+    [SerializeField]
+    private Button closeButton;
+
+    private int countryType;
+    private readonly List<KeyValuePair<LotteryItemPool.BetKind, GameObject>> rows = new List<KeyValuePair<LotteryItemPool.BetKind, GameObject>>();
+
+    void Awake()
+    {
+        pool.RebuildPools();
+    }
+
+    void OnEnable()
+    {
+        closeButton.onClick.AddListener(OnClose);
+    }
+
+    void OnDisable()
+    {
+        closeButton.onClick.RemoveListener(OnClose);
+    }
+
+    void OnDestroy()
+    {
+        if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        {
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(HistoryEvent, OnBetListGet);
+        }
+    }
+
+    private void OnClose()
+    {
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
+        PageManager.ClosePopupByKey(PageManager.LotteryBetListPrefab);
+    }
+
+    /// <summary>
+    /// Shows the bets of country countryId; request asks the server for them (the list is empty
+    /// until the reply).
+    /// </summary>
+    public void initBetInfo(int countryId, bool request)
+    {
+        countryType = countryId;
+        ClearRows();
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(HistoryEvent, OnBetListGet);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(HistoryEvent, OnBetListGet);
+        if (!request)
+        {
+            return;
+        }
+        PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
+        string text = JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY
+        {
+            cmd = (int)CommandCodes.CMD_QUERY_GAMEHISTORY_LOTTERY,
+            countryType = countryId,
+            isBetList = true,
+        });
+        SocketManager.SendRaw(text, false);
+    }
+
+    private void OnBetListGet(int eventId, object data)
+    {
+        LotteryHistoryEvent history = data as LotteryHistoryEvent;
+        // The transaction history (UIGame40HisTrans) answers on the same channel.
+        if (history == null || !history.isBetList)
+        {
+            return;
+        }
+        PageManager.ClosePopupByKey(PageManager.NetTipsPagePrefab);
+        ClearRows();
+        if (!history.isOK)
+        {
+            if (!string.IsNullOrEmpty(history.error))
+            {
+                GameManager.ShowErrorTips(history.error, GameManager.MessageBoxKind.enType_Tip, null);
+            }
+            return;
+        }
+        if (history.his == null)
+        {
+            return;
+        }
+        float top = 0;
+        for (int i = 0; i < history.his.Count; i++)
+        {
+            ClientProto.oneMoveListHistory_Lottery one = history.his[i];
+            GameObject title = TakeRow(LotteryItemPool.BetKind.Title);
+            LotteryRow titleRow = new LotteryRow(top, new BetRow { slot = i });
+            Place(title, titleRow);
+            top = -titleRow.GetBottom();
+            if (title != null && title.GetComponent<UIGame40HisTransItem>() != null)
+            {
+                title.GetComponent<UIGame40HisTransItem>().SetData(one);
+            }
+            if (one.betDetail == null)
+            {
+                continue;
+            }
+            for (int j = 0; j < one.betDetail.Length; j++)
+            {
+                ClientProto.oneBetHistory_Lottery bet = one.betDetail[j];
+                LotteryItemPool.BetKind kind = UILotteryDetailsPage.KindOfBetType(bet.betType);
+                GameObject obj = TakeRow(kind);
+                LotteryRow betRow = new LotteryRow(top, bet, j, kind);
+                Place(obj, betRow);
+                top = -betRow.GetBottom();
+                if (obj != null && obj.GetComponent<IBetResultView>() != null)
+                {
+                    obj.GetComponent<IBetResultView>().AddBetHistory(bet, UILotteryDetailsPage.GameIdOfBetType(bet.betType), false, false);
+                }
+            }
+        }
+        content.sizeDelta = new Vector2(content.sizeDelta.x, top);
+    }
+
+    private GameObject TakeRow(LotteryItemPool.BetKind kind)
+    {
+        GameObject obj = pool.GetFromPool(kind);
+        if (obj == null)
+        {
+            GameObject template = TemplateOf(kind);
+            if (template == null)
+            {
+                return null;
+            }
+            obj = Instantiate(template, content);
+        }
+        obj.SetActive(true);
+        rows.Add(new KeyValuePair<LotteryItemPool.BetKind, GameObject>(kind, obj));
+        return obj;
+    }
+
+    private static void Place(GameObject obj, LotteryRow row)
+    {
+        if (obj == null)
+        {
+            return;
+        }
+        row.RowObject = obj;
+        RectTransform rect = obj.GetComponent<RectTransform>();
+        if (rect != null)
+        {
+            rect.anchoredPosition = new Vector2(rect.anchoredPosition.x, row.Position);
+        }
+    }
+
+    private GameObject TemplateOf(LotteryItemPool.BetKind kind)
+    {
+        switch (kind)
+        {
+            case LotteryItemPool.BetKind.Title:
+                return titleItem;
+            case LotteryItemPool.BetKind.SHIO:
+                return itemSHIO;
+            case LotteryItemPool.BetKind.Fifty50:
+                return item5050;
+            case LotteryItemPool.BetKind.KOMBINASI:
+                return itemKK;
+            default:
+                return item4DC;
+        }
+    }
+
+    private void ClearRows()
+    {
+        foreach (KeyValuePair<LotteryItemPool.BetKind, GameObject> row in rows)
+        {
+            row.Value.SetActive(false);
+            pool.ReturnToPool(row.Value, row.Key);
+        }
+        rows.Clear();
+    }
+}
