@@ -5,6 +5,7 @@
 public class GameCommand
 {
     public int eventtype;
+    public LotteryProto.SC_SUBS_SEND_BET sendBet;
     public LotteryProto.SC_SUBS_ROOM_BACKLOBBY backLobby;
     public LotteryProto.SC_SUBS_QUERY_COUNTRYLIST mList;
 }
