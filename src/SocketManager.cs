@@ -438,9 +438,9 @@ public static partial class SocketManager
         else if (UIGame14Root.GetInstance() != null)
         {
             _logicSeq = UIGame14Root.GetInstance().GetLogicSeq();
-        }else if (Evrolia.UIGame17Root.GetInstance() != null)
+        }else if (Evrolia.UIGame17Root.Instance() != null)
         {
-            _logicSeq = Evrolia.UIGame17Root.GetInstance().GetLogicSeq();
+            _logicSeq = Evrolia.UIGame17Root.Instance().GetLogicSeq();
         }
         else if (Lorvivio.UIGame18Root.GetInstance() != null)
         {

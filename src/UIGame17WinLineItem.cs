@@ -25,6 +25,12 @@ internal sealed class UIGame17WinLineItem : MonoBehaviour
         RightBot,
 
         RightBotMax,
+
+        /// <summary>
+        /// The base of the line directions between neighbouring reels: base + move (-2..2) is a
+        /// Left* member, base + 5 - move a Right* one. Its value is LeftMid's.
+        /// </summary>
+        RightMidToLeftUp = 3,
     }
 
     internal enum WinLineType

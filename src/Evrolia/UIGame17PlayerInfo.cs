@@ -100,7 +100,7 @@ namespace Evrolia
             // The displayed count is the local balance divided by RoomType(), using integer
             // division. For example, 12345 with a RoomType of 100 becomes 123 before it is
             // formatted.
-            _chipsCountForShow = GameTiming.StringFormat(_curChipsCount / UIGame17Root.Instance().RoomType());
+            _chipsCountForShow = GameTiming.TruncateToLongExt(_curChipsCount / UIGame17Root.Instance().RoomType);
             // Any running count animation is killed first. Otherwise its OnComplete would later
             // overwrite the instant value with the value that animation was given.
             if (_textJumpTweener != null) _textJumpTweener.Kill();
@@ -281,16 +281,16 @@ namespace Evrolia
             // label ever writes to its text.
             if (_textJumpTweener != null) _textJumpTweener.Kill();
             if (_textJumpTweenerV != null) _textJumpTweenerV.Kill();
-            _chipsCountForShow = GameTiming.StringFormat(_curChipsCount / UIGame17Root.Instance().RoomType());
+            _chipsCountForShow = GameTiming.TruncateToLongExt(_curChipsCount / UIGame17Root.Instance().RoomType);
             long startCount = 0;
             // The tween starts from the number currently on the horizontal label with its commas
             // stripped, and the vertical tween uses the same start. If that text does not parse,
             // startCount stays 0 and the count runs up from zero.
             long.TryParse(m_PlayerChipsText.text.Replace(",", string.Empty), out startCount);
             if (m_PlayerChipsText)
-            { _textJumpTweener = GameTiming.TweenTextNumber(m_PlayerChipsText, startCount, _chipsCountForShow, false).OnComplete(TextNumberUpdateDone); }
+            { _textJumpTweener = GameTiming.AnimateTextCounterExt(m_PlayerChipsText, startCount, _chipsCountForShow, false).OnComplete(TextNumberUpdateDone); }
             if (m_PlayerChipsTextV)
-            { _textJumpTweenerV = GameTiming.TweenTextNumber(m_PlayerChipsTextV, startCount, _chipsCountForShow, false).OnComplete(TextNumberUpdateDoneV); }
+            { _textJumpTweenerV = GameTiming.AnimateTextCounterExt(m_PlayerChipsTextV, startCount, _chipsCountForShow, false).OnComplete(TextNumberUpdateDoneV); }
         }
 
         private void TextNumberUpdateDone()

@@ -96,7 +96,7 @@ namespace Evrolia
         /// </summary>
         void ShowLine(PayLineData lineInfo, Color color, SymbolList[] symbolInfo)
         {
-            int[] curWinLineInfo = GameTiming.payLineTable[lineInfo.iLineNum];
+            int[] curWinLineInfo = GameTiming.LinePatterns[lineInfo.iLineNum];
             bool isShowLongLine = true;
             m_WinLineItem[curWinLineInfo[0]].ShowWinLine(color, UIGame17WinLineItem.WinLineType.LongLine, UIGame17WinLineItem.LinePosition.LeftMid, -1);
             UIGame17WinLineItem.LinePosition preLineDirType = UIGame17WinLineItem.LinePosition.None;
@@ -419,8 +419,8 @@ namespace Evrolia
                         colorIndex = 0;
                         // The payLineTable lookup runs before the null check below, so an unknown
                         // line number throws and reaches the catch.
-                        int[] curLine = GameTiming.payLineTable[winLineDataAry[i].iLineNum];
-                        Color selectColor = GameTiming.lineColor[colorIndex];
+                        int[] curLine = GameTiming.LinePatterns[winLineDataAry[i].iLineNum];
+                        Color selectColor = GameTiming.HighlightColors[colorIndex];
                         if (winLineDataAry[i] != null)
                         {
                             ShowLine(winLineDataAry[i], selectColor, andDataAry);
@@ -428,7 +428,7 @@ namespace Evrolia
                         }
 
                         colorIndex++;
-                        colorIndex = colorIndex >= GameTiming.lineColor.Length ? 0 : colorIndex;
+                        colorIndex = colorIndex >= GameTiming.HighlightColors.Length ? 0 : colorIndex;
                         showIndex++;
 
                         // The sum uses scores already multiplied by _betCnt in PayLineProtoParse.

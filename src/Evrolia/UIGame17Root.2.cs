@@ -57,18 +57,18 @@ namespace Evrolia
             if (!_bIsAutoPasume && _iAutoTimes != 0)
             {
                 PauseAuto();
-                m_GameButtonScp.hpt(false, _iAutoTimes, false);
+                m_GameButtonScp.SetAutoTotalView(false, _iAutoTimes, false);
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.hpt(false, _iAutoTimes, false);
+                    m_GameButtonScpV.SetAutoTotalView(false, _iAutoTimes, false);
                 }
             }
             else
             {
-                m_GameButtonScp.hpu(false);
+                m_GameButtonScp.SetCloseBtn(false);
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.hpu(false);
+                    m_GameButtonScpV.SetCloseBtn(false);
                 }
             }
         }
@@ -78,7 +78,7 @@ namespace Evrolia
             var request = new CS_SUBS_SET_AUTO_TIMES();
             var json = UnityEngine.JsonUtility.ToJson(request);
             int messageId = 3;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, hwb(), messageId, json);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, messageId, json);
             // Each game message sent here moves the round counter on. Gamble select and balance
             // refresh are the only sends below that leave it alone.
             IncrementRound();
@@ -88,19 +88,19 @@ namespace Evrolia
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.hrw(startFrame, endFrame);
+                m_FrameAniScp.PlayRechargedAni(startFrame, endFrame);
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.hrw(startFrame, endFrame);
+                m_FrameAniScpV.PlayRechargedAni(startFrame, endFrame);
             }
         }
 
         void Update()
         {
             // -1 means no auto spin is scheduled. A spin fires only after the deadline has passed,
-            // while hwh() is false and while no resend/reconnect wait is pending.
-            if (_fAutoNextTime != -1f && _fAutoNextTime < Time.realtimeSinceStartup && !hwh() && _fLocalResendOrRecetStartTime == -1f)
+            // while IsSpinning() is false and while no resend/reconnect wait is pending.
+            if (_fAutoNextTime != -1f && _fAutoNextTime < Time.realtimeSinceStartup && !IsSpinning() && _fLocalResendOrRecetStartTime == -1f)
             {
                 if (_curGameStatus == GameState.enGameState_In_CommonGame || _curGameStatus == GameState.enGameState_Init)
                 {
@@ -130,7 +130,7 @@ namespace Evrolia
                     if (_curGameStatus == GameState.enGameState_In_SmallGame && _iFreeTimes > 0)
                     {
                         _fAutoNextTime = -1f;
-                        hyv();
+                        SendFreeGameStart();
                     }
                 }
             }
@@ -141,7 +141,7 @@ namespace Evrolia
             if (_fUpdateJackpotPoolTime < Time.time)
             {
                 SendJackpotPoolRequest();
-                _fUpdateJackpotPoolTime = Time.time + GameTiming.bto;
+                _fUpdateJackpotPoolTime = Time.time + GameTiming.ScrollSpeed;
             }
 
             // After the resend/reconnect deadline passes, any scheduled spin is cancelled. The
@@ -178,7 +178,7 @@ namespace Evrolia
             var request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             var json = UnityEngine.JsonUtility.ToJson(request);
             int messageId = 12;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, hwb(), messageId, json);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, messageId, json);
             IncrementRound();
         }
         internal void SendJackpotPoolRequest()
@@ -186,7 +186,7 @@ namespace Evrolia
             var request = new CS_SUBS_SET_AUTO_TIMES();
             var json = UnityEngine.JsonUtility.ToJson(request);
             int messageId = 3;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, hwb(), messageId, json);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, messageId, json);
             IncrementRound();
         }
 
@@ -201,8 +201,8 @@ namespace Evrolia
 
         private void HandleSmallGameStart(Dragons5Proto.SC_SUBS_GAME_SMALLGAME_START message, bool isReplay)
         {
-            m_PlayerInfoScp.hvd(message.curJetton);
-            hyo();
+            m_PlayerInfoScp.SetServerChipsCount(message.curJetton);
+            vCloseLineThenShowOtherRoot();
 
             // A start message from the server ends any local resend/reconnect wait, which lets
             // Update schedule spins again.
@@ -216,14 +216,14 @@ namespace Evrolia
             // Remaining free spins = total - used. For example, 10 total with 3 used leaves 7.
             _iFreeTimes = message.curTotalFreeTimes - message.curUseFreeTimes;
             _lCurTotalWin = message.iTotalWinScore;
-            hxz(GameState.enGameState_In_SmallGame);
+            OnSwitchGameStatus(GameState.enGameState_In_SmallGame);
             UpdateJackpotPool(message.GrandScore, message.MajorScore, message.MinorScore, message.MiniScore, true);
             // The bet shown is per-line bet times lines, for example 2.5 × 20 = 50.
             // Convert.ToInt64 rounds to the nearest whole number, with halves going to the even
             // one.
-            m_GameTextScp.ief(System.Convert.ToInt64(_iBetCount * _iLineCount));
-            m_GameTextScp.iee(message.PayLineNum);
-            m_GameTextScp.ien(message.curUseFreeTimes, message.curTotalFreeTimes);
+            m_GameTextScp.SetGameTotalBet(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.SetLineCount(message.PayLineNum);
+            m_GameTextScp.SetFreeGameTimes(message.curUseFreeTimes, message.curTotalFreeTimes);
             _iFreeGameAllowTimes = message.rmaindSelectDragonTimes;
             // A count above 1 is shown with the '+' sign. At 0 or 1 the sign and value are left as
             // they were.
@@ -241,14 +241,14 @@ namespace Evrolia
             }
             // The grid is built separately for each reel set, so the portrait reels get their own
             // array rather than sharing one.
-            m_ScrollWhirlScp.ibl(BuildSymbolGrid2(message.iLineBolck), message.RedEnvelopeTimes > 1);
-            m_ScrollWhirlScp.ibm(message.winPayLineInfo, _lCurTotalWin);
-            m_ScrollWhirlScp.ibk(message.timestamp);
+            m_ScrollWhirlScp.SetServerSymbols(BuildSymbolGrid2(message.iLineBolck), message.RedEnvelopeTimes > 1);
+            m_ScrollWhirlScp.SetPayLines(message.winPayLineInfo, _lCurTotalWin);
+            m_ScrollWhirlScp.SetServerTime(message.timestamp);
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.ibl(BuildSymbolGrid2(message.iLineBolck), message.RedEnvelopeTimes > 1);
-                m_ScrollWhirlScpV.ibm(message.winPayLineInfo, _lCurTotalWin);
-                m_ScrollWhirlScpV.ibk(message.timestamp);
+                m_ScrollWhirlScpV.SetServerSymbols(BuildSymbolGrid2(message.iLineBolck), message.RedEnvelopeTimes > 1);
+                m_ScrollWhirlScpV.SetPayLines(message.winPayLineInfo, _lCurTotalWin);
+                m_ScrollWhirlScpV.SetServerTime(message.timestamp);
             }
 
             _bIsFreeGameAdd = message.bAddSmallGame;
@@ -277,15 +277,15 @@ namespace Evrolia
                     detail += "Win total : " + (message.winPayLineInfo[i].winScore * message.winPayLineInfo[i].SelectMultiplier * BetAmount()).ToString() + "\n";
                     detail += "......................................\n";
                 }
-                m_GameTextScp.ies(detail);
+                m_GameTextScp.SetSpecialText(detail);
             }
         }
         internal void HideGameButtons()
         {
-            m_GameButtonScp.hpu(false);
+            m_GameButtonScp.SetCloseBtn(false);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.hpu(false);
+                m_GameButtonScpV.SetCloseBtn(false);
             }
         }
         private void OnDestroy()
@@ -294,14 +294,14 @@ namespace Evrolia
             // the same target and method detaches the one added earlier.
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.leb(new UIWhirlScp.WhirlCallback(hwp));
+                m_WhrilScp.RemoveDirectionListener(new UIWhirlScp.WhirlCallback(OnWhirlFinished));
             }
             // The notifier is looked up without creating it, and both event ids added in
             // OnEnterGame are removed.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
                 LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, new GlobalEventHandler(OnGlobalEventNotify));
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(hxa));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(14, new GlobalEventHandler(_OnGameClientBackFromBackground));
             }
 
             _gTuichuBox = null;
@@ -312,10 +312,10 @@ namespace Evrolia
             {
                 m_ScrollWhirlScp.onScrollStatusChangeEvent -= new UIGame17ScrollWhirlScp.ScrollStatusChangeHandler(OnScrollStatusChanged2);
                 m_ScrollWhirlScp.onScrollWinEvent -= new UIGame17ScrollWhirlScp.ScrollWinHandler(OnScrollWin);
-                m_ScrollWhirlScp.onRedBagFlyEvent -= new UIGame17ScrollWhirlScp.RedBagFlyHandler(iai);
+                m_ScrollWhirlScp.onRedBagFlyEvent -= new UIGame17ScrollWhirlScp.RedBagFlyHandler(StopFrameAnimations);
                 m_ScrollWhirlScp.onPlayRechargedEvent -= new UIGame17ScrollWhirlScp.PlayRechargedHandler(PlayFrameAnimationRange);
-                m_ScrollWhirlScp.onPlayScrollAniEvent -= new UIGame17ScrollWhirlScp.ScrollAniHandler(iag);
-                m_ScrollWhirlScp.onPlaySound -= new UIGame17ScrollWhirlScp.ScrollSoundHandler(iak);
+                m_ScrollWhirlScp.onPlayScrollAniEvent -= new UIGame17ScrollWhirlScp.ScrollAniHandler(PlayFrameAnimation2);
+                m_ScrollWhirlScp.onPlaySound -= new UIGame17ScrollWhirlScp.ScrollSoundHandler(PlaySound);
                 m_ScrollWhirlScp.onPlayLianhuaEvent -= new Action<bool>(ShowLianhuaEffect);
                 m_ScrollWhirlScp.onSetLianhuaValueEvent -= new Action<int, char>(SetLianhuaValue);
                 m_ScrollWhirlScp.onStopFrameAniEvent -= new Action(StopFrameAnimation);
@@ -325,7 +325,7 @@ namespace Evrolia
             {
                 // The portrait reels only had the scroll-animation hook added, so only that one is
                 // removed.
-                m_ScrollWhirlScpV.onPlayScrollAniEvent -= new UIGame17ScrollWhirlScp.ScrollAniHandler(iah);
+                m_ScrollWhirlScpV.onPlayScrollAniEvent -= new UIGame17ScrollWhirlScp.ScrollAniHandler(PlayFrameAnimation);
             }
 
             _sKnickReason = null;
@@ -366,7 +366,7 @@ namespace Evrolia
                 }
                 else
                 {
-                    _fAutoNextTime = Time.realtimeSinceStartup + GameTiming.buh;
+                    _fAutoNextTime = Time.realtimeSinceStartup + GameTiming.BounceDuration;
                 }
             }
             else
@@ -392,11 +392,11 @@ namespace Evrolia
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.hsf();
+                m_FrameAniScp.StopRhomusAnim();
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.hsf();
+                m_FrameAniScpV.StopRhomusAnim();
             }
         }
 
@@ -409,7 +409,7 @@ namespace Evrolia
             {
                 return;
             }
-            hyo();
+            vCloseLineThenShowOtherRoot();
 
             ClientProto.FixRoomInfo sp_FixRoomInfo = sC_CMD_ROOM_ENTER_body2.roomInfo;
             if (sp_FixRoomInfo == null)
@@ -432,7 +432,7 @@ namespace Evrolia
 
             SetLogicSeq(priTableInfo.logicSeq);
 
-            // A room type of 0 is treated as 1, which keeps RoomType() from being 0 when it is
+            // A room type of 0 is treated as 1, which keeps RoomType from being 0 when it is
             // used as a divisor in HandleGambleStart.
             _roomType = priTableInfo.roomType == 0 ? 1 : priTableInfo.roomType;
             _iLineCount = priTableInfo.lineCnt;
@@ -452,7 +452,7 @@ namespace Evrolia
 
             if (sC_CMD_ROOM_ENTER_body2.memberlist.Length > 0)
             {
-                m_PlayerInfoScp.hvc(sC_CMD_ROOM_ENTER_body2.memberlist[0].icon, sC_CMD_ROOM_ENTER_body2.memberlist[0].jetton, sC_CMD_ROOM_ENTER_body2.memberlist[0].name);
+                m_PlayerInfoScp.SetupPlayer(sC_CMD_ROOM_ENTER_body2.memberlist[0].icon, sC_CMD_ROOM_ENTER_body2.memberlist[0].jetton, sC_CMD_ROOM_ENTER_body2.memberlist[0].name);
                 // Only the first member is compared against the logged-in player. Any other id
                 // puts this client in view-only mode.
                 if (sC_CMD_ROOM_ENTER_body2.memberlist[0].id.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().id) != 0)
@@ -460,49 +460,49 @@ namespace Evrolia
                     _bIsMyPlayNow = false;
                 }
             }
-            hzt(_bIsMyPlayNow);
+            RefreshSeatView(_bIsMyPlayNow);
             UpdateJackpotPool(priTableInfo.GrandScore, priTableInfo.MajorScore, priTableInfo.MinorScore, priTableInfo.MiniScore, false);
-            m_GameTextScp.ieb(priTableInfo.gameUniqueId.ToString());
-            m_GameTextScp.ied(priTableInfo.gameUniqueId.ToString());
-            m_GameTextScp.iec(sp_FixRoomInfo.roomId);
+            m_GameTextScp.SetGameUniqueId(priTableInfo.gameUniqueId.ToString());
+            m_GameTextScp.SetJackpotUniqueId(priTableInfo.gameUniqueId.ToString());
+            m_GameTextScp.SetGameRoomId(sp_FixRoomInfo.roomId);
             long sp_OnBotBet = System.Convert.ToInt64(_iBetCount * _iLineCount);
-            m_GameTextScp.ief(sp_OnBotBet);
-            m_GameTextScp.ieg(sp_OnBotBet);
-            m_GameTextScp.ieh(0L);
-            m_GameTextScp.iej(0L);
-            // The server's game status is applied before buttons and scene restore, so the hya/hyb
+            m_GameTextScp.SetGameTotalBet(sp_OnBotBet);
+            m_GameTextScp.SetJackpotTotalBet(sp_OnBotBet);
+            m_GameTextScp.SetGameTotalWin(0L);
+            m_GameTextScp.SetJackpotTotalWin(0L);
+            // The server's game status is applied before buttons and scene restore, so the OnSwitchPlayerStatus/_vCheckDelayMessage
             // restore below sees the right state.
-            hxz(priTableInfo.gameStatus);
-            m_GameButtonScp.hox(false);
-            m_GameButtonScp.hpu(true);
-            m_GameButtonScp.hpt(false, 0, false);
-            m_GameButtonScp.hpv();
-            m_GameButtonScp.hoy(priTableInfo.betArry);
+            OnSwitchGameStatus((GameState)priTableInfo.gameStatus);
+            m_GameButtonScp.SetAutoPanelActive(false);
+            m_GameButtonScp.SetCloseBtn(true);
+            m_GameButtonScp.SetAutoTotalView(false, 0, false);
+            m_GameButtonScp.HideBetRoot();
+            m_GameButtonScp.BuildBetMenu(priTableInfo.betArry);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.hox(false);
-                m_GameButtonScpV.hpu(true);
-                m_GameButtonScpV.hpt(false, 0, false);
-                m_GameButtonScpV.hpv();
-                m_GameButtonScpV.hoy(priTableInfo.betArry);
+                m_GameButtonScpV.SetAutoPanelActive(false);
+                m_GameButtonScpV.SetCloseBtn(true);
+                m_GameButtonScpV.SetAutoTotalView(false, 0, false);
+                m_GameButtonScpV.HideBetRoot();
+                m_GameButtonScpV.BuildBetMenu(priTableInfo.betArry);
             }
             // Auto-play always starts off on entering a room.
             SetAutoTimes2(0);
-            m_GameTextScp.iee(priTableInfo.lineCnt);
-            m_GameTextScp.ier(_iBetCount, _iLineCount);
+            m_GameTextScp.SetLineCount(priTableInfo.lineCnt);
+            m_GameTextScp.SetGameOneBet(_iBetCount, _iLineCount);
             if (m_JackpotScp != null)
             {
-                m_JackpotScp.hun();
+                m_JackpotScp.ResetDragonBoard();
             }
             if (m_JackpotScpV != null)
             {
-                m_JackpotScpV.hun();
+                m_JackpotScpV.ResetDragonBoard();
             }
 
             // The player state and the last message are replayed after the UI reset, so an
             // unfinished round is restored on top of a clean layout.
-            hya((PlayerState)priTableInfo.playerState, priTableInfo.sceneInfo);
-            hyb(priTableInfo.lastSubMessage);
+            OnSwitchPlayerStatus((PlayerState)priTableInfo.playerState, priTableInfo.sceneInfo);
+            _vCheckDelayMessage(priTableInfo.lastSubMessage);
 
             var tipsObj = PageManager.OpenPage(PageManager.TipsPagePath(), false);
             if (tipsObj != null)
@@ -510,7 +510,7 @@ namespace Evrolia
                 var tipsPage = tipsObj.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    var tipsText = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomType());
+                    var tipsText = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, RoomType);
                     tipsPage.ShowTips(tipsText, 2);
                 }
             }
@@ -524,7 +524,7 @@ namespace Evrolia
                 var request = new CS_SUBS_GAMBLE_SELECT();
                 var json = UnityEngine.JsonUtility.ToJson(request);
                 int messageId = 14;
-                PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, hwb(), messageId, json);
+                PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, messageId, json);
             }
         }
         internal void SendJackpotTurnover()
@@ -536,7 +536,7 @@ namespace Evrolia
             var request = new Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON();
             var json = UnityEngine.JsonUtility.ToJson(request);
             int messageId = 4;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, hwb(), messageId, json);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, messageId, json);
             IncrementRound();
         }
         internal void SendSpinAutoCancel()
@@ -548,7 +548,7 @@ namespace Evrolia
             var request = new CS_SUBS_SET_AUTO_TIMES();
             var json = UnityEngine.JsonUtility.ToJson(request);
             int messageId = 12;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, hwb(), messageId, json);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, messageId, json);
             IncrementRound();
         }
 
@@ -593,7 +593,7 @@ namespace Evrolia
                     m_LianhuaCharV.gameObject.SetActive(false);
                 }
             }
-            m_GameTextScp.iep(value);
+            m_GameTextScp.SetFreeGameEnvelopeTimes(value);
         }
         internal void SendRefreshBalance()
         {
@@ -601,7 +601,7 @@ namespace Evrolia
             Dragons5Proto.SC_SUBS_REFRESH_BALANCE request = new Dragons5Proto.SC_SUBS_REFRESH_BALANCE();
             string wjsonData = UnityEngine.JsonUtility.ToJson(request);
             int blMessageID = 18;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, hwb(), blMessageID, wjsonData);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, blMessageID, wjsonData);
         }
 
         internal void OnEnterGame()
@@ -610,20 +610,20 @@ namespace Evrolia
             // Cleared on every entry so a kick noted in an earlier session does not fire after the
             // first spin.
             _bKnickFromServerForGetoutAfterScroll = false;
-            m_GameButtonScp.how();
+            m_GameButtonScp.ResetInit();
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.how();
+                m_GameButtonScpV.ResetInit();
             }
-            m_ScrollWhirlScp.ibj();
+            m_ScrollWhirlScp.ToInit();
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.ibj();
+                m_ScrollWhirlScpV.ToInit();
             }
-            m_JackpotScp.huh();
+            m_JackpotScp.ResetInit();
             if (m_JackpotScpV != null)
             {
-                m_JackpotScpV.huh();
+                m_JackpotScpV.ResetInit();
             }
 
             if (m_SpinButton != null)
@@ -641,10 +641,10 @@ namespace Evrolia
             {
                 m_ScrollWhirlScp.onScrollStatusChangeEvent += new UIGame17ScrollWhirlScp.ScrollStatusChangeHandler(OnScrollStatusChanged2);
                 m_ScrollWhirlScp.onScrollWinEvent += new UIGame17ScrollWhirlScp.ScrollWinHandler(OnScrollWin);
-                m_ScrollWhirlScp.onRedBagFlyEvent += new UIGame17ScrollWhirlScp.RedBagFlyHandler(iai);
+                m_ScrollWhirlScp.onRedBagFlyEvent += new UIGame17ScrollWhirlScp.RedBagFlyHandler(StopFrameAnimations);
                 m_ScrollWhirlScp.onPlayRechargedEvent += new UIGame17ScrollWhirlScp.PlayRechargedHandler(PlayFrameAnimationRange);
-                m_ScrollWhirlScp.onPlayScrollAniEvent += new UIGame17ScrollWhirlScp.ScrollAniHandler(iag);
-                m_ScrollWhirlScp.onPlaySound += new UIGame17ScrollWhirlScp.ScrollSoundHandler(iak);
+                m_ScrollWhirlScp.onPlayScrollAniEvent += new UIGame17ScrollWhirlScp.ScrollAniHandler(PlayFrameAnimation2);
+                m_ScrollWhirlScp.onPlaySound += new UIGame17ScrollWhirlScp.ScrollSoundHandler(PlaySound);
                 m_ScrollWhirlScp.onPlayLianhuaEvent += new Action<bool>(ShowLianhuaEffect);
                 m_ScrollWhirlScp.onSetLianhuaValueEvent += new Action<int, char>(SetLianhuaValue);
                 m_ScrollWhirlScp.onStopFrameAniEvent += new Action(StopFrameAnimation);
@@ -652,7 +652,7 @@ namespace Evrolia
 
             if (m_ScrollWhirlScpV != null)
             {
-                m_ScrollWhirlScpV.onPlayScrollAniEvent += new UIGame17ScrollWhirlScp.ScrollAniHandler(iah);
+                m_ScrollWhirlScpV.onPlayScrollAniEvent += new UIGame17ScrollWhirlScp.ScrollAniHandler(PlayFrameAnimation);
             }
 
             SetSceneId("17");
@@ -660,14 +660,14 @@ namespace Evrolia
             // Marquee messages queued in the lobby are dropped on entering the game.
             LMMonoSingleton<LobbyManager>.GetInstance().MarqueeQueue().Clear();
             LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(OnGlobalEventNotify));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(hxa));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(_OnGameClientBackFromBackground));
             ReleaseRuleRoot();
-            hwu();
-            m_GameTextScp.ies("");
+            InitRoomFromServer();
+            m_GameTextScp.SetSpecialText("");
 
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.lea(new UIWhirlScp.WhirlCallback(hwp));
+                m_WhrilScp.AddDirectionListener(new UIWhirlScp.WhirlCallback(OnWhirlFinished));
             }
         }
 
@@ -698,21 +698,21 @@ namespace Evrolia
         {
             // The game state switches to gamble and auto-play pauses before the amounts are shown,
             // so no scheduled spin starts mid-gamble.
-            hyo();
-            m_PlayerInfoScp.hvj(message.GambleAmount);
+            vCloseLineThenShowOtherRoot();
+            m_PlayerInfoScp.ReduceChips(message.GambleAmount);
 
-            hxz(GameState.enGameState_In_GAMBLE);
+            OnSwitchGameStatus(GameState.enGameState_In_GAMBLE);
             PauseAuto();
 
             if (m_GambleScp != null)
             {
-                // The three gamble tiers are base, 2× base and 4× base, where base is hrc of
-                // amount / RoomType(). For example, amount 1000 in room type 2 passes 500 to hrc.
-                var baseAmount = GameTiming.hrc(message.GambleAmount / RoomType());
-                m_GambleScp.htd(baseAmount);
-                m_GambleScp.htf(baseAmount * 2);
-                m_GambleScp.hth(baseAmount * 4);
-                m_GambleScp.hsx(message.cardHistory);
+                // The three gamble tiers are base, 2× base and 4× base, where base is TruncateToLongExt of
+                // amount / RoomType. For example, amount 1000 in room type 2 passes 500 to TruncateToLongExt.
+                var baseAmount = GameTiming.TruncateToLongExt(message.GambleAmount / RoomType);
+                m_GambleScp.SetMaxWinValue(baseAmount);
+                m_GambleScp.SetMaxWinValueDoble(baseAmount * 2);
+                m_GambleScp.SetMaxWinValueQuadruple(baseAmount * 4);
+                m_GambleScp.vGambleHistoryCard(message.cardHistory);
             }
 
             // The amount is stored even when no gamble page exists. SendGambleSelectCard refuses
@@ -739,7 +739,7 @@ namespace Evrolia
                 m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UIGame17ChoiceDragonPage>();
                 if (m_SelectDragonPage != null)
                 {
-                    m_SelectDragonPage.hqp(_iFreeGameAllowTimes);
+                    m_SelectDragonPage.SetBonusGame(_iFreeGameAllowTimes);
                     return true;
                 }
             }
@@ -751,7 +751,7 @@ namespace Evrolia
         /// </summary>
         private void PollGameState()
         {
-            if (_fAutoNextTime != -1f && _fAutoNextTime < Time.realtimeSinceStartup && !hwh() && _fLocalResendOrRecetStartTime == -1f)
+            if (_fAutoNextTime != -1f && _fAutoNextTime < Time.realtimeSinceStartup && !IsSpinning() && _fLocalResendOrRecetStartTime == -1f)
             {
                 if (_curGameStatus == GameState.enGameState_In_CommonGame || _curGameStatus == GameState.enGameState_Init)
                 {
@@ -775,7 +775,7 @@ namespace Evrolia
                     if (_curGameStatus == GameState.enGameState_In_SmallGame && _iFreeTimes > 0)
                     {
                         _fAutoNextTime = -1f;
-                        hyv();
+                        SendFreeGameStart();
                     }
                 }
             }
@@ -783,7 +783,7 @@ namespace Evrolia
             if (_fUpdateJackpotPoolTime < Time.time)
             {
                 SendJackpotPoolRequest();
-                _fUpdateJackpotPoolTime = Time.time + GameTiming.bto;
+                _fUpdateJackpotPoolTime = Time.time + GameTiming.ScrollSpeed;
             }
 
             if (_fLocalResendOrRecetStartTime != -1f && _fLocalResendOrRecetStartTime < Time.realtimeSinceStartup)
@@ -811,11 +811,11 @@ namespace Evrolia
         {
             if (m_FrameAniScp != null)
             {
-                m_FrameAniScp.hru(frame);
+                m_FrameAniScp.vCheckDealyJp_Callback(frame);
             }
             if (m_FrameAniScpV != null)
             {
-                m_FrameAniScpV.hru(frame);
+                m_FrameAniScpV.vCheckDealyJp_Callback(frame);
             }
         }
 
@@ -825,7 +825,7 @@ namespace Evrolia
         /// </summary>
         private void OnScrollStatusChanged2(UIGame17ScrollWhirlScp.ScrollState state)
         {
-            if (state == UIGame17ScrollWhirlScp.ScrollState.Defalut)
+            if (state == UIGame17ScrollWhirlScp.ScrollState.PreScroll)
             {
 
                 SetIsScrolling(false);
@@ -898,8 +898,8 @@ namespace Evrolia
             }
             var evt = (Dragons5Event)data;
 
-            // Events that hwy() claims are consumed there and are not dispatched.
-            if (hwy(evt))
+            // Events that IsLogicSeqValid() claims are consumed there and are not dispatched.
+            if (IsLogicSeqValid(evt))
             {
                 return;
             }
@@ -908,12 +908,12 @@ namespace Evrolia
 
         private void SetLogicSeq(int logicSeq)
         {
-            aro = logicSeq;
+            _logicSeq = logicSeq;
         }
 
         internal void SetIsScrolling(bool isScrolling)
         {
-            arr = isScrolling;
+            _isSpinning = isScrolling;
         }
 
         internal bool IsMyPlayNow()
@@ -929,7 +929,7 @@ namespace Evrolia
             }
             var evt = (Dragons5Event)data;
 
-            if (hwy(evt))
+            if (IsLogicSeqValid(evt))
             {
                 return;
             }
@@ -949,12 +949,12 @@ namespace Evrolia
                     }
                 case 2:
                     {
-                        hxc(evt.scSmallStart, isReplay);
+                        HandleSmallGameStart(evt.scSmallStart, isReplay);
                         break;
                     }
                 case 3:
                     {
-                        hxd(evt.message3);
+                        OnReceiveUpdateJackpotPool(evt.message3);
                         break;
                     }
                 case 4:
@@ -964,7 +964,7 @@ namespace Evrolia
                     }
                 case 5:
                     {
-                        hxf(evt.message5);
+                        ApplyJackpotTurnOver(evt.message5);
                         break;
                     }
                 case 6:
@@ -974,22 +974,22 @@ namespace Evrolia
                     }
                 case 8:
                     {
-                        hxh(evt.leaveInfo);
+                        OnPlayerLeave(evt.leaveInfo);
                         break;
                     }
                 case 10:
                     {
-                        hxi(evt.BroadChangeBet);
+                        OnBetChanged(evt.BroadChangeBet);
                         break;
                     }
                 case 12:
                     {
-                        hxj(evt.message12);
+                        HandleGambleStart(evt.message12);
                         break;
                     }
                 case 13:
                     {
-                        hxk(evt.GambleSelect);
+                        OnReceiveGambleResult(evt.GambleSelect);
                         break;
                     }
                 case 14:
@@ -1028,14 +1028,14 @@ namespace Evrolia
             // instead.
             if (_lGambleAmount <= 0)
             {
-                hzp(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
             request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
             request.selectNextCardSuit = (int)suit;
             json = UnityEngine.JsonUtility.ToJson(request);
             messageId = 13;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, hwb(), messageId, json);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, messageId, json);
             IncrementRound();
         }
 
@@ -1050,7 +1050,7 @@ namespace Evrolia
 
         internal int GetLogicSeq()
         {
-            return aro;
+            return _logicSeq;
         }
 
         internal string GetSceneId()
@@ -1085,7 +1085,7 @@ namespace Evrolia
             request.SelectWildName = wildName;
             var json = UnityEngine.JsonUtility.ToJson(request);
             int messageId = 6;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, hwb(), messageId, json);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, messageId, json);
             IncrementRound();
         }
 

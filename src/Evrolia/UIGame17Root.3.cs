@@ -20,7 +20,7 @@ namespace Evrolia
             string _curMessage = JsonUtility.ToJson(_info);
             int _iSubCmd = 4;
             // The round counter advances only after a request has actually been sent.
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameCode(), _iSubCmd, _curMessage);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, _iSubCmd, _curMessage);
             IncrementRound();
         }
         void ApplyPlayerState(PlayerState _playerState, string _curMessage)
@@ -33,50 +33,50 @@ namespace Evrolia
             switch (_playerState)
             {
                 // New and Init both reset the player view and fall into the common game.
-                case PlayerState.New:
+                case PlayerState.enPlayerState_Init_2:
                 case PlayerState.enPlayerState_Init:
-                    m_PlayerInfoScp.SetBase();
+                    m_PlayerInfoScp.HidePlayerRoots();
                     {
-                        SetGameState(GameState.enGameState_In_CommonGame);
+                        OnSwitchGameStatus(GameState.enGameState_In_CommonGame);
                     }
                     break;
                 case PlayerState.enPlayerState_Sit:
-                    m_PlayerInfoScp.RefreshInfo(false);
+                    m_PlayerInfoScp.RefreshChipsText(false);
                     {
-                        SetGameState(GameState.enGameState_In_CommonGame);
+                        OnSwitchGameStatus(GameState.enGameState_In_CommonGame);
                     }
                     break;
                 case PlayerState.enPlayerState_Playing_CommonGame_Show:
-                    m_PlayerInfoScp.RefreshInfo(false);
+                    m_PlayerInfoScp.RefreshChipsText(false);
                     {
-                        SetGameState(GameState.enGameState_In_CommonGame);
-                        SetGamePlayInfo(_curMessage);
+                        OnSwitchGameStatus(GameState.enGameState_In_CommonGame);
+                        ApplyCommonGameShow(_curMessage);
                     }
                     break;
                 case PlayerState.enPlayerState_Playing_Small_Game_Show:
-                    m_PlayerInfoScp.RefreshInfo(false);
+                    m_PlayerInfoScp.RefreshChipsText(false);
                     {
-                        SetGameState(GameState.enGameState_In_SmallGame);
-                        SetGamePlayInfo_FreeGame(_curMessage);
+                        OnSwitchGameStatus(GameState.enGameState_In_SmallGame);
+                        UpdateFreeGameView(_curMessage);
                     }
                     break;
                 case PlayerState.enPlayerState_TurnOver_Dragon:
-                    m_PlayerInfoScp.RefreshInfo(false);
+                    m_PlayerInfoScp.RefreshChipsText(false);
                     {
-                        SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
+                        OnSwitchGameStatus(GameState.enGameState_In_TURNOVER_DRAGON);
                         ApplyTurnOverScene(_curMessage);
                     }
                     break;
                 case PlayerState.enPlayerState_Gamble:
-                    m_PlayerInfoScp.RefreshInfo(false);
+                    m_PlayerInfoScp.RefreshChipsText(false);
                     {
-                        SetGameState(GameState.enGameState_In_GAMBLE);
+                        OnSwitchGameStatus(GameState.enGameState_In_GAMBLE);
                         ApplyGambleScene(_curMessage);
                     }
                     break;
                 // Offline resets the player view but leaves the game state unchanged.
                 case PlayerState.enPlayerState_OffLine:
-                    m_PlayerInfoScp.SetBase();
+                    m_PlayerInfoScp.HidePlayerRoots();
                     break;
                 default:
                     break;
@@ -91,7 +91,7 @@ namespace Evrolia
             SC_SUBS_REFRESH_BALANCE _info = new SC_SUBS_REFRESH_BALANCE();
             string _msg = JsonUtility.ToJson(_info);
             int _iSubCmd = 18;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameCode(), _iSubCmd, _msg);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, _iSubCmd, _msg);
         }
 
         /// <summary>
@@ -177,10 +177,10 @@ namespace Evrolia
             // so the buttons show the remaining rounds.
             SetAutoTimes2(_curInfo.remaindAutoTimes);
             ResumeAuto(false);
-            m_GameButtonScp.SetAutoRoundContent(_bIsAuto, _curInfo.remaindAutoTimes,false);
+            m_GameButtonScp.SetAutoTotalView(_bIsAuto, _curInfo.remaindAutoTimes,false);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.SetAutoRoundContent(_bIsAuto, _curInfo.remaindAutoTimes,false);
+                m_GameButtonScpV.SetAutoTotalView(_bIsAuto, _curInfo.remaindAutoTimes,false);
             }
         }
         void OnWhirlFinished(UIWhirlScp.WhirlDirection _orientation)
@@ -269,7 +269,7 @@ namespace Evrolia
             };
             string _msg = JsonUtility.ToJson(_info);
             int _iSubCmd = 15;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameCode(), _iSubCmd, _msg);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, _iSubCmd, _msg);
             IncrementRound();
         }
 
@@ -293,31 +293,31 @@ namespace Evrolia
                     ApplyGameStart(_event.scStart, _bReconnect);
                     break;
                 case 2:
-                    HandleMessage2(_event.scSmallStart, _bReconnect);
+                    HandleSmallGameStart(_event.scSmallStart, _bReconnect);
                     break;
                 case 3:
-                    HandleMessage3(_event.message3);
+                    OnReceiveUpdateJackpotPool(_event.message3);
                     break;
                 case 4:
                     OnJackpotStart(_event.jackpotStart);
                     break;
                 case 5:
-                    HandleMessage5(_event.message5);
+                    ApplyJackpotTurnOver(_event.message5);
                     break;
                 case 6:
                     ApplySmallGameSelect(_event.scSmallDragon);
                     break;
                 case 8:
-                    HandleMessage8(_event.leaveInfo);
+                    OnPlayerLeave(_event.leaveInfo);
                     break;
                 case 10:
-                    ApplyBetChange(_event.BroadChangeBet);
+                    OnBetChanged(_event.BroadChangeBet);
                     break;
                 case 12:
-                    HandleMessage12(_event.message12);
+                    HandleGambleStart(_event.message12);
                     break;
                 case 13:
-                    HandleMessage13(_event.GambleSelect);
+                    OnReceiveGambleResult(_event.GambleSelect);
                     break;
                 case 14:
                     RepeatGambleWin();
@@ -394,7 +394,7 @@ namespace Evrolia
             // The total win is kept while the on-screen win resets to 0 until the next result
             // arrives.
             _lCurTotalWin = _curInfo.totalWin;
-            m_GameTextScp.SetWinMoney(0);
+            m_GameTextScp.SetJackpotWinValue(0);
             // A missing turn-over list leaves the board as it is. Each tile receives the full
             // count of tiles already turned, not its own index.
             if (_curInfo.haveTurnOver != null)
@@ -441,7 +441,7 @@ namespace Evrolia
 
             if (e != GameState.enGameState_In_GAMBLE)
             {
-                CloseGambleGameEffect();
+                CloseGamble();
             }
 
             if (e != GameState.enGameState_In_SmallGame)
@@ -496,7 +496,7 @@ namespace Evrolia
 
 
             // The state is stored after the roots are hidden but before the switch runs. Code
-            // reached from the switch, such as CheckEnterGambleGameAni, already sees the new
+            // reached from the switch, such as ShowGamble, already sees the new
             // state.
             _curGameStatus = e;
             switch (e)
@@ -511,16 +511,16 @@ namespace Evrolia
                         m_MainGameRootV.SetActive(true);
                         m_MainGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    m_GameButtonScp.SetGambleShow(true);
+                    m_GameButtonScp.vSetButtonsActive(true);
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.SetGambleShow(true);
+                        m_GameButtonScpV.vSetButtonsActive(true);
                     }
-                    m_SpinButton.DeactiveAutoSpin();
+                    m_SpinButton.ResetCannotClickState();
 
                     if (m_SpinButtonV != null)
                     {
-                        m_SpinButtonV.DeactiveAutoSpin();
+                        m_SpinButtonV.ResetCannotClickState();
                     }
 
                     // The 3D coin layer is shown only while no rule root exists.
@@ -543,10 +543,10 @@ namespace Evrolia
                         m_FreeGameRootV.SetActive(true);
                         m_FreeGameRootV.transform.parent.gameObject.SetActive(true);
                     }
-                    m_GameButtonScp.SetGambleShow(false);
+                    m_GameButtonScp.vSetButtonsActive(false);
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.SetGambleShow(false);
+                        m_GameButtonScpV.vSetButtonsActive(false);
                     }
 
                     if (null == m_RuleRoot)
@@ -581,18 +581,18 @@ namespace Evrolia
                     }
                     if (null != m_JackpotScp)
                     {
-                        m_JackpotScp.SetDragonRefreshBg();
+                        m_JackpotScp.vCheckAvatarData();
                     }
                     if (null != m_JackpotScpV)
                     {
-                        m_JackpotScpV.SetDragonRefreshBg();
+                        m_JackpotScpV.vCheckAvatarData();
                     }
                     break;
                 // The gamble state re-enables no root here; its visuals come from
-                // CheckEnterGambleGameAni.
+                // ShowGamble.
                 case GameState.enGameState_In_GAMBLE:
                     LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_BG_DRAGON));
-                    CheckEnterGambleGameAni();
+                    ShowGamble();
                     break;
                 default:
                     break;
@@ -616,8 +616,8 @@ namespace Evrolia
 
         void ApplyBalanceRefresh(SC_SUBS_REFRESH_BALANCE _info)
         {
-            m_PlayerInfoScp.SetMoney(_info.allPacketJetton);
-            m_PlayerInfoScp.SetWin(false);
+            m_PlayerInfoScp.SetServerChipsCount(_info.allPacketJetton);
+            m_PlayerInfoScp.ResetChipsFromServer(false);
         }
         /// <summary>
         /// Both the horizontal and vertical jackpot views are turned, and the vertical one only if
@@ -631,7 +631,7 @@ namespace Evrolia
             {
                 m_JackpotScpV.MakeTrun(_curInfo.posX, _curInfo.dragonSeqIndex, _curInfo.dragon);
             }
-            m_PlayerInfoScp.SetMoney(_curInfo.curJetton);
+            m_PlayerInfoScp.SetServerChipsCount(_curInfo.curJetton);
             if (_curInfo.bAward)
             {
                 m_JackpotScp.ChangeNumberText(_curInfo.JackPotDragon);
@@ -643,7 +643,7 @@ namespace Evrolia
             }
             else
             {
-                m_PlayerInfoScp.SetWin(false);
+                m_PlayerInfoScp.ResetChipsFromServer(false);
             }
             _bOpenGamble = _curInfo.bOpenGamble;
         }
@@ -702,11 +702,11 @@ namespace Evrolia
                 m_ScrollWhirlScp.onScrollStatusChangeEvent += OnScrollStatusChanged2;
                 m_ScrollWhirlScp.onScrollWinEvent += OnScrollWin;
 
-                m_ScrollWhirlScp.onRedBagFlyEvent += RedbagAniFlyOver;
+                m_ScrollWhirlScp.onRedBagFlyEvent += StopFrameAnimations;
                 m_ScrollWhirlScp.onPlayRechargedEvent += PlayFrameAnimationRange;
 
-                m_ScrollWhirlScp.onPlayScrollAniEvent += PlayRoomColomnAni;
-                m_ScrollWhirlScp.onPlaySound += PlayEffectSound;
+                m_ScrollWhirlScp.onPlayScrollAniEvent += PlayFrameAnimation2;
+                m_ScrollWhirlScp.onPlaySound += PlaySound;
 
                 m_ScrollWhirlScp.onPlayLianhuaEvent += ShowLianhuaEffect;
                 m_ScrollWhirlScp.onSetLianhuaValueEvent += SetLianhuaValue;
@@ -715,22 +715,22 @@ namespace Evrolia
             }
             if (null != m_ScrollWhirlScpV)
             {
-                m_ScrollWhirlScpV.onPlayScrollAniEvent += PlayRoomColomnAniV;
+                m_ScrollWhirlScpV.onPlayScrollAniEvent += PlayFrameAnimation;
             }
 
             // The scene id is set before the global listeners for events 9 and 14 are registered.
             SetSceneId("17");
             LMMonoSingleton<LobbyManager>.GetInstance().MarqueeQueue().Clear();
             LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(OnGlobalEventNotify));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(OnGlobalEventNotifyExtra));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(_OnGameClientBackFromBackground));
             ReleaseRuleRoot();
-            RefreshJackpotPool();
+            InitRoomFromServer();
 
-            m_GameTextScp.SetInfo(string.Empty);
+            m_GameTextScp.SetSpecialText(string.Empty);
             //add scroll listeren
             if (null != m_WhrilScp)
             {
-                m_WhrilScp.AddListener_PressUpActionOnly(OnWhirlPressUp);
+                m_WhrilScp.AddDirectionListener(OnWhirlFinished);
             }
         }
         void ApplyGambleScene(string _info)
@@ -743,12 +743,12 @@ namespace Evrolia
                 // The gamble cap is the gamble amount divided by the room type and then converted
                 // for display. The three caps are 1x, 2x and 4x that value. For example, a
                 // converted value of 50 gives caps of 50, 100 and 200.
-                long _tempValue = GameTiming.GetJettonMoney(_curInfo.GambleAmount / RoomType);
+                long _tempValue = GameTiming.TruncateToLongExt(_curInfo.GambleAmount / RoomType);
                 m_GambleScp.SetMaxWinValue(_tempValue);
                 m_GambleScp.SetMaxWinValueQuadruple(_tempValue * 4);
                 m_GambleScp.SetMaxWinValueDoble(_tempValue * 2);
             }
-            m_PlayerInfoScp.ShowChargeNumber(_curInfo.GambleAmount);
+            m_PlayerInfoScp.ReduceChips(_curInfo.GambleAmount);
             _lGambleAmount = _curInfo.GambleAmount;
         }
 
@@ -758,8 +758,8 @@ namespace Evrolia
         }
         void ApplySmallGameSelect(SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON _retInfo)
         {
-            PlayScrollLantern();
-            SetGameState(GameState.enGameState_In_Select_Dragons);
+            vCloseLineThenShowOtherRoot();
+            OnSwitchGameStatus(GameState.enGameState_In_Select_Dragons);
 
             if (null != m_SelectDragonPage)
             {
@@ -767,15 +767,15 @@ namespace Evrolia
                 m_SelectDragonPage.showSelectDragonPage(_retInfo.SelectWildName, new System.Action(ClickForStartSmallGame));
             }
             m_GameTextScp.SetLineCount(_retInfo.PayLineNum);
-            m_GameTextScp.SetFreeGameRemainNumber(_retInfo.rmaindSelectDragonTimes);
+            m_GameTextScp.SetFreeGameAllowTime(_retInfo.rmaindSelectDragonTimes);
             // Bets travel as ten times the displayed value. For example, an iBet of 25 shows as
             // 2.5, which mirrors the scaling done in ChangeBet.
-            m_GameTextScp.SetBetCount(_retInfo.iBet / 10f, _iLineCount);
+            m_GameTextScp.SetGameOneBet(_retInfo.iBet / 10f, _iLineCount);
 
             UpdateJackpotPool(_retInfo.GrandScore, _retInfo.MajorScore, _retInfo.MinorScore, _retInfo.MiniScore, false);
-            m_GameTextScp.SetFreeGameForShow(_retInfo.curFreeTimes, _retInfo.curTotalFreeTimes);
+            m_GameTextScp.SetFreeGameTimes(_retInfo.curFreeTimes, _retInfo.curTotalFreeTimes);
 
-            m_GameTextScp.SetFreeGameWinMoney(GameTiming.GetJettonMoney(_lFreeGameTotalWin / RoomType));
+            m_GameTextScp.TweenFreeGameTotalWin(GameTiming.TruncateToLongExt(_lFreeGameTotalWin / RoomType));
             ShowScrollAdWhirl(_retInfo.SelectWildName);
             //current variable
             _iFreeGameAllowTimes = _retInfo.rmaindSelectDragonTimes;
@@ -834,7 +834,7 @@ namespace Evrolia
             };
             string _msg = JsonUtility.ToJson(_info);
             int _iSubCmd = 10;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameCode(), _iSubCmd, _msg);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, _iSubCmd, _msg);
             IncrementRound();
         }
         internal void PlayGambleWinSound(string _info)
@@ -852,8 +852,8 @@ namespace Evrolia
         }
         void ApplyBalanceUpdate(SC_SUBS_REFRESH_BALANCE _curInfo)
         {
-            m_PlayerInfoScp.SetMoney(_curInfo.allPacketJetton);
-            m_PlayerInfoScp.SetWin(false);
+            m_PlayerInfoScp.SetServerChipsCount(_curInfo.allPacketJetton);
+            m_PlayerInfoScp.ResetChipsFromServer(false);
         }
 
         void TryStartRound()
@@ -863,7 +863,7 @@ namespace Evrolia
                 return;
             }
 
-            BeginRound();
+            SendFreeGameStart();
         }
 
         void ApplyGambleResult(string _info)
@@ -875,12 +875,12 @@ namespace Evrolia
                 m_GambleScp.SetHaveSelect(_curInfo.haveShowCard);
                 // Same scaling as in ApplyGambleScene: one, two and four times the converted
                 // gamble amount.
-                long _tempValue = GameTiming.GetJettonMoney(_curInfo.GambleAmount / RoomType);
+                long _tempValue = GameTiming.TruncateToLongExt(_curInfo.GambleAmount / RoomType);
                 m_GambleScp.SetMaxWinValue(_tempValue);
                 m_GambleScp.SetMaxWinValueQuadruple(_tempValue * 4);
                 m_GambleScp.SetMaxWinValueDoble(_tempValue * 2);
             }
-            m_PlayerInfoScp.ShowChargeNumber(_curInfo.GambleAmount);
+            m_PlayerInfoScp.ReduceChips(_curInfo.GambleAmount);
             _lGambleAmount = _curInfo.GambleAmount;
         }
 
@@ -910,7 +910,7 @@ namespace Evrolia
             };
             string _msg = JsonUtility.ToJson(_info);
             int _iSubCmd = 10;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameCode(), _iSubCmd, _msg);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, _iSubCmd, _msg);
             IncrementRound();
         }
 
@@ -918,7 +918,7 @@ namespace Evrolia
         {
             Dragons5Proto.TurnOverDragon_Scene _curInfo = JsonUtility.FromJson<Dragons5Proto.TurnOverDragon_Scene>(_info);
             _lCurTotalWin = _curInfo.totalWin;
-            m_GameTextScp.SetWinMoney(0);
+            m_GameTextScp.SetJackpotWinValue(0);
             if (_curInfo.haveTurnOver != null)
             {
                 for (int i = 0; i < _curInfo.haveTurnOver.Length; i++)
@@ -947,7 +947,7 @@ namespace Evrolia
             CS_SUBS_GAMBLE_SELECT _info = new CS_SUBS_GAMBLE_SELECT();
             string _msg = JsonUtility.ToJson(_info);
             int _iSubCmd = 14;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameCode(), _iSubCmd, _msg);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, _iSubCmd, _msg);
         }
 
         /// <summary>
@@ -956,14 +956,14 @@ namespace Evrolia
         /// </summary>
         internal void OnRoundSettled(long _deltaChangeValue, long _totalWin)
         {
-            m_GameTextScp.ResetPAValue();
+            m_GameTextScp.KillTweens();
             if (m_GambleScp != null)
             {
-                m_GambleScp.ChangeClickState();
+                m_GambleScp.HideGamble();
             }
             long _winFlowSum = _deltaChangeValue;
             long _winJetton = _totalWin;
-            m_GameTextScp.ShowWinMoney(GameTiming.GetJettonMoney(_winFlowSum / RoomType), 0f, false);
+            m_GameTextScp.TweenGameTotalWin(GameTiming.TruncateToLongExt(_winFlowSum / RoomType), 0f, false);
 
             // Scrolling is cleared before any trigger starts, so follow-up flows no longer see a
             // spin in progress.
@@ -978,7 +978,7 @@ namespace Evrolia
                     // leaves the balance untouched.
                     if (null != m_PlayerInfoScp && _winFlowSum > 0)
                     {
-                        m_PlayerInfoScp.SetMoneyInMinus(_winFlowSum);
+                        m_PlayerInfoScp.AddChipsNoRefresh(_winFlowSum);
                     }
                     StartFreeGameTrigger(true);
                 }
@@ -986,26 +986,26 @@ namespace Evrolia
                 {
                     if (null != m_PlayerInfoScp && _winFlowSum > 0)
                     {
-                        m_PlayerInfoScp.SetMoneyInMinus(_winFlowSum);
+                        m_PlayerInfoScp.AddChipsNoRefresh(_winFlowSum);
                     }
                     // The jackpot trigger is told whether this spin also paid.
                     StartJackpotTrigger(_deltaChangeValue > 0);
                 }
                 else
                 {
-                    SetWhirlSumEffect(false);
+                    UpdateAutoNextTime(false);
 
                     m_GameButtonScp.SetCheck(_winFlowSum > 0f);
-                    m_GameButtonScp.SetAutoRoundContent(_bIsAuto, _iAutoTimes,false);
+                    m_GameButtonScp.SetAutoTotalView(_bIsAuto, _iAutoTimes,false);
                     if (m_GameButtonScpV != null)
                     {
                         m_GameButtonScpV.SetCheck(_winFlowSum > 0f);
-                        m_GameButtonScpV.SetAutoRoundContent(_bIsAuto, _iAutoTimes,false);
+                        m_GameButtonScpV.SetAutoTotalView(_bIsAuto, _iAutoTimes,false);
                     }
 
                     if (null != m_PlayerInfoScp && _winFlowSum > 0)
                     {
-                        m_PlayerInfoScp.SetWin(true);
+                        m_PlayerInfoScp.ResetChipsFromServer(true);
                     }
                 }
 
@@ -1013,12 +1013,12 @@ namespace Evrolia
                 // showing.
                 if (_bKnickFromServerForGetoutAfterScroll)
                 {
-                    CheckForNewState();
+                    vMC_ExitRoomByWarning();
                 }
             }
             else if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                m_GameTextScp.SetFreeGameRemainNumber(_iFreeGameAllowTimes);
+                m_GameTextScp.SetFreeGameAllowTime(_iFreeGameAllowTimes);
                 // When no free spins remain, the free-game summary is shown instead of checking
                 // for a kick.
                 if (_iFreeTimes == 0)
@@ -1027,10 +1027,10 @@ namespace Evrolia
                 }
                 else
                 {
-                    SetWhirlSumEffect(false);
+                    UpdateAutoNextTime(false);
                     if (_bKnickFromServerForGetoutAfterScroll)
                     {
-                        CheckForNewState();
+                        vMC_ExitRoomByWarning();
                     }
                 }
             }
@@ -1039,7 +1039,7 @@ namespace Evrolia
                 // The pool refresh time is reset here so the pool display restarts from this
                 // settle.
                 _fUpdateJackpotPoolTime = UnityEngine.Time.time;
-                ExeactPatternFromExcuteWin(_winFlowSum, _winJetton);
+                StartJackpotWinCoroutine(_winFlowSum, _winJetton);
             }
             else if (_curGameStatus == GameState.enGameState_In_GAMBLE)
             {
@@ -1047,7 +1047,7 @@ namespace Evrolia
                 // when it is positive.
                 if (null != m_PlayerInfoScp && _winJetton > 0)
                 {
-                    m_PlayerInfoScp.UpdateMoney(_winJetton);
+                    m_PlayerInfoScp.AddChipsWithAnimation(_winJetton);
                 }
                 StartGambleLeave();
             }
@@ -1055,7 +1055,7 @@ namespace Evrolia
             {
                 if (_bKnickFromServerForGetoutAfterScroll)
                 {
-                    CheckForNewState();
+                    vMC_ExitRoomByWarning();
                 }
             }
         }

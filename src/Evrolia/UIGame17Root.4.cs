@@ -34,9 +34,9 @@ namespace Evrolia
             }
 
             // close all roots
-            m_GameButtonScp.vShowPanel(false);
+            m_GameButtonScp.SetCheck(false);
             if (m_GameButtonScpV != null) 
-                m_GameButtonScpV.vShowPanel(false);
+                m_GameButtonScpV.SetCheck(false);
 
             m_MainGameRoot.SetActive(false);
             m_MainGameRoot.transform.parent.gameObject.SetActive(false);
@@ -175,9 +175,9 @@ namespace Evrolia
             if (data.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().id) != 0)
             {
                 OnSwitchPlayerStatus(PlayerState.enPlayerState_Init, string.Empty);
-                m_GameTextScp.SetBetCoins(0);
-                m_GameTextScp.SetWinBonus(0);
-                SetGambleButtonActive(true);
+                m_GameTextScp.TweenFreeGameTotalWin(0);
+                m_GameTextScp.SetGameTotalWin(0);
+                RefreshSeatView(true);
             }
             else
             {
@@ -192,11 +192,11 @@ namespace Evrolia
                         LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(data.jetton);
                     _sKnickReason = data.reason;
                     // if is scrolling
-                    if (m_ScrollWhirlScp.GetCurScrollStatus() != UIGame17WhirlScroll.ScrollStatus.Stop)
+                    if (m_ScrollWhirlScp.GetCurScrollUpLockStatus() != UIGame17ScrollWhirlScp.ScrollState.PreScroll)
                     {
                         // for dragon gamble knick right now
-                        if (OnGetCurGameStatus() == GameState.enGameState_In_CommonGame ||
-                            OnGetCurGameStatus() == GameState.enGameState_In_SmallGame)
+                        if (CurrentGameStatus() == GameState.enGameState_In_CommonGame ||
+                            CurrentGameStatus() == GameState.enGameState_In_SmallGame)
                         {
                             _bKnickFromServerForGetoutAfterScroll = true;
                             return;
@@ -314,7 +314,7 @@ namespace Evrolia
             if (_jackpotTriggerCor != null)
                 StopCoroutine(_jackpotTriggerCor);
 
-            _jackpotTriggerCor = StartCoroutine(vMC_DelayTriggerJackpot(bUseAction));
+            _jackpotTriggerCor = StartCoroutine(JackpotTrigger(bUseAction));
         }
 
         /// <summary>
@@ -325,7 +325,7 @@ namespace Evrolia
         {
             // close pay line
             vCloseLineThenShowOtherRoot();
-            m_PlayerInfoScp.vShowMostImportantMessage(CmdAck.GambleAmount);
+            m_PlayerInfoScp.ReduceChips(CmdAck.GambleAmount);
 
             OnSwitchGameStatus(GameState.enGameState_In_GAMBLE);
             PauseAuto();
@@ -338,9 +338,9 @@ namespace Evrolia
                 // four-times values are derived from it. For example, with 5000 and a RoomType of
                 // 10 the page shows 500, 1000 and 2000.
                 long showwin = GameTiming.TruncateToLongExt(CmdAck.GambleAmount / RoomType);
-                m_GambleScp.vSetSuitWinNum(showwin);
-                m_GambleScp.vSuitDoubleWinNum(showwin * 2);
-                m_GambleScp.vSuitFourWinNum(showwin * 4);
+                m_GambleScp.SetMaxWinValue(showwin);
+                m_GambleScp.SetMaxWinValueDoble(showwin * 2);
+                m_GambleScp.SetMaxWinValueQuadruple(showwin * 4);
                 m_GambleScp.vGambleHistoryCard(CmdAck.cardHistory);
             }
             // The raw, undivided amount is kept, and SelectGambleSuit checks it.
@@ -355,9 +355,9 @@ namespace Evrolia
                 m_GambleScp.vGambleHistoryCard(CmdAck.cardHistory);
                 m_GambleScp.vFlopCard((GambleCardSuit)CmdAck.selectNextCardSuit, CmdAck.cardValue);
                 long showwin = GameTiming.TruncateToLongExt(CmdAck.GambleAmount / RoomType);
-                m_GambleScp.vRefreshSuitWinNum(showwin);
-                m_GambleScp.vSetDoubleWinNum(showwin * 2);
-                m_GambleScp.vSetFourWinNum(showwin * 4);
+                m_GambleScp.SetMaxWinValue(showwin);
+                m_GambleScp.SetMaxWinValueDoble(showwin * 2);
+                m_GambleScp.SetMaxWinValueQuadruple(showwin * 4);
             }
             _lGambleAmount = CmdAck.GambleAmount;
         }
@@ -370,8 +370,8 @@ namespace Evrolia
         {
             if (!_bIsMyPlayNow)
                 return;
-            UnityEngine.Debug.Log("send free game + " + bIsFreeScrolling()+" "+ _iFreeTimes);
-            if (bIsFreeScrolling())
+            UnityEngine.Debug.Log("send free game + " + IsSpinning()+" "+ _iFreeTimes);
+            if (IsSpinning())
                 return;
 
             if (_iFreeTimes <= 0)
@@ -429,14 +429,14 @@ namespace Evrolia
                         }
 
                         // when use lian hua +> x, the info will delay 
-                        m_PlayerInfoScp.vShowBetMessage(System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
-                        m_PlayerInfoScp.vShowMostImportantMessage(notifyTemp.scStart.iTotalWinScore);
-                        m_PlayerInfoScp.vShowCurJetton(notifyTemp.scStart.curJetton);
+                        m_PlayerInfoScp.AddChipsWithAnimation(System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
+                        m_PlayerInfoScp.ReduceChips(notifyTemp.scStart.iTotalWinScore);
+                        m_PlayerInfoScp.SetServerChipsCount(notifyTemp.scStart.curJetton);
                         break;
                     case SubCommand2.SUBS_GAME_SMALLGAME_START:
                         notifyTemp.scSmallStart = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_START>(getData.body.privatedata);
                         notifyTemp.scSmallStart.winPayLineInfo = null;
-                        m_GameTextScp.SetBetCoins(GameTiming.TruncateToLongExt(notifyTemp.scSmallStart.iTotalWinScore / RoomType));
+                        m_GameTextScp.TweenFreeGameTotalWin(GameTiming.TruncateToLongExt(notifyTemp.scSmallStart.iTotalWinScore / RoomType));
                         // When the used free times equal the total and no dragon selection is
                         // left, the free game is over. The message is discarded and the screen
                         // goes back to the base game.
@@ -449,7 +449,7 @@ namespace Evrolia
                         }
                         else
                         {
-                            m_PlayerInfoScp.vShowMostImportantMessage(notifyTemp.scSmallStart.iTotalWinScore);
+                            m_PlayerInfoScp.ReduceChips(notifyTemp.scSmallStart.iTotalWinScore);
                         }
                         break;
                     case SubCommand2.SUBS_UPDATE_JACKPOT_POOL:
@@ -527,37 +527,37 @@ namespace Evrolia
                 // from msg_for_res.
                 case PlayerState.enPlayerState_Init:
                 case PlayerState.enPlayerState_Init_2:
-                    m_PlayerInfoScp.vCloseMatchText();
+                    m_PlayerInfoScp.HidePlayerRoots();
                     OnSwitchGameStatus(GameState.enGameState_In_CommonGame);
                     break;
                 case PlayerState.enPlayerState_Sit:
-                    m_PlayerInfoScp.bIsSitNow = false;
+                    m_PlayerInfoScp.RefreshChipsText(false);
                     OnSwitchGameStatus(GameState.enGameState_In_CommonGame);
                     break;
                 case PlayerState.enPlayerState_Playing_CommonGame_Show:
-                    m_PlayerInfoScp.bIsSitNow = false;
+                    m_PlayerInfoScp.RefreshChipsText(false);
                     OnSwitchGameStatus(GameState.enGameState_In_CommonGame);
-                    vProcessDealScore(msg_for_res);
+                    ApplyCommonGameShow(msg_for_res);
                     break;
                 case PlayerState.enPlayerState_Playing_Small_Game_Show:
                     // Already in free game when show
-                    m_PlayerInfoScp.bIsSitNow = false;
+                    m_PlayerInfoScp.RefreshChipsText(false);
                     OnSwitchGameStatus(GameState.enGameState_In_SmallGame);
-                    vProcessDealFree(msg_for_res);
+                    UpdateFreeGameView(msg_for_res);
                     break;
                 case PlayerState.enPlayerState_TurnOver_Dragon:
-                    m_PlayerInfoScp.bIsSitNow = false;
+                    m_PlayerInfoScp.RefreshChipsText(false);
                     OnSwitchGameStatus(GameState.enGameState_In_TURNOVER_DRAGON);
                     ApplyTurnOverScene(msg_for_res);
                     break;
                 case PlayerState.enPlayerState_Gamble:
-                    m_PlayerInfoScp.bIsSitNow = false;
+                    m_PlayerInfoScp.RefreshChipsText(false);
                     OnSwitchGameStatus(GameState.enGameState_In_GAMBLE);
                     ApplyGambleScene(msg_for_res);
                     break;
                 // Going offline only closes the match text and leaves the game state as it is.
                 case PlayerState.enPlayerState_OffLine:
-                    m_PlayerInfoScp.vCloseMatchText();
+                    m_PlayerInfoScp.HidePlayerRoots();
                     break;
                 default:
                     break;
@@ -588,7 +588,7 @@ namespace Evrolia
             bool bScore = false;
             if (m_FrameAniScp != null)
             {
-                bScore = m_FrameAniScp.bShouldPlayScore(iCountGrid, enScore);
+                bScore = m_FrameAniScp.ShowRhomusAni(iCountGrid, enScore);
             }
             return bScore;
         }
@@ -613,7 +613,7 @@ namespace Evrolia
                 if (m_LianhuaCharV != null) { m_LianhuaCharV.gameObject.SetActive(false); }
             }
 
-            m_GameTextScp.SetBetBonus(msg_id);
+            m_GameTextScp.SetFreeGameEnvelopeTimes(msg_id);
         }
 
         /// <summary>
@@ -622,7 +622,7 @@ namespace Evrolia
         private void OnCancelWinSound(bool bCloseButton)
         {
             _bIsAutoPasume = false;
-            vMC_CheckAutoPlay(bCloseButton);
+            UpdateAutoNextTime(bCloseButton);
         }
 
         /// <summary>
@@ -686,9 +686,9 @@ namespace Evrolia
                 if (m_FreeLianhuaRootV != null)
                     m_FreeLianhuaRootV.SetActive(true);
                 if (m_FrameAniScp != null)
-                    m_FrameAniScp.vShowAvatarDoneAni(true);
+                    m_FrameAniScp.Show(true);
                 if (m_FrameAniScpV != null)
-                    m_FrameAniScpV.vShowAvatarDoneAni(true);
+                    m_FrameAniScpV.Show(true);
                 if (m_FreeMuliteRoot != null)
                     m_FreeMuliteRoot.SetActive(true);
                 if (m_FreeMuliteRootV != null)
@@ -712,17 +712,17 @@ namespace Evrolia
             OnSwitchGameStatus(GameState.enGameState_In_Select_Dragons);
             if (m_SelectDragonPage != null)
             {
-                m_SelectDragonPage.vCheckDealyAction(cmdDragon.SelectWildName, OnSelectFreeDragon);
+                m_SelectDragonPage.showSelectDragonPage(cmdDragon.SelectWildName, ClickForStartSmallGame);
             }
-            m_GameTextScp.SetLitterWin(cmdDragon.PayLineNum);
-            m_GameTextScp.SetFreeTime(cmdDragon.rmaindSelectDragonTimes);
+            m_GameTextScp.SetLineCount(cmdDragon.PayLineNum);
+            m_GameTextScp.SetFreeGameAllowTime(cmdDragon.rmaindSelectDragonTimes);
             // The bet from the server is divided by 10 for display, for example 50 becomes 5.
-            m_GameTextScp.SetOneWinCoins(cmdDragon.iBet/10f, _iLineCount);
+            m_GameTextScp.SetGameOneBet(cmdDragon.iBet/10f, _iLineCount);
             UpdateJackpotPool(cmdDragon.GrandScore, cmdDragon.MajorScore,
                 cmdDragon.MinorScore, cmdDragon.MiniScore, false);
-            m_GameTextScp.SeFreeWinCosin(cmdDragon.curFreeTimes, cmdDragon.curTotalFreeTimes);
-            m_GameTextScp.SetBetCoins(GameTiming.TruncateToLongExt(_lFreeGameTotalWin / RoomType));
-            _vShowSelectDragonFree(cmdDragon.SelectWildName);
+            m_GameTextScp.SetFreeGameTimes(cmdDragon.curFreeTimes, cmdDragon.curTotalFreeTimes);
+            m_GameTextScp.TweenFreeGameTotalWin(GameTiming.TruncateToLongExt(_lFreeGameTotalWin / RoomType));
+            ShowScrollAdWhirl(cmdDragon.SelectWildName);
 
             // current select dragon times
             _iFreeGameAllowTimes = cmdDragon.rmaindSelectDragonTimes;
@@ -743,9 +743,9 @@ namespace Evrolia
             // when free game, we may need to change bet lines
             if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                m_GameButtonScp.vChangeGameBet();
+                m_GameButtonScp.ChangeGameAuto();
                 if (m_GameButtonScpV != null)
-                    m_GameButtonScpV.vChangeGameBet();
+                    m_GameButtonScpV.ChangeGameAuto();
                 return;
             }
 
@@ -820,9 +820,9 @@ namespace Evrolia
             // when free game, we may need to change bet lines
             if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                m_GameButtonScp.vChangeGameBet();
+                m_GameButtonScp.ChangeGameAuto();
                 if (m_GameButtonScpV != null)
-                    m_GameButtonScpV.vChangeGameBet();
+                    m_GameButtonScpV.ChangeGameAuto();
             }
             else
             {
@@ -842,8 +842,8 @@ namespace Evrolia
             // The next pool update time is set one scroll duration ahead.
             _fUpdateJackpotPoolTime = Time.time + GameTiming.ScrollSpeed;
 
-            m_GameTextScp.SetJackpot(Grand, Major, Minor, Mini, false);
-            m_GameTextScp.SetJackpotTarget(Grand, Major, Minor, Mini, false);
+            m_GameTextScp.SetGameNumbers(Grand, Major, Minor, Mini, false);
+            m_GameTextScp.SetJackpotNumbers(Grand, Major, Minor, Mini, false);
         }
 
         private void vMC_RecordJackpotEvent(SC_SUBS_GAME_START_JACKPOT CmdJackpot)
@@ -858,9 +858,9 @@ namespace Evrolia
             // The state switch runs before the sequence is set, because it is what shows the
             // jackpot root.
             OnSwitchGameStatus(GameState.enGameState_In_TURNOVER_DRAGON);
-            m_JackpotScp.vSetDragonSeqIndex(CmdJackpot.showDragonSeq);
+            m_JackpotScp.ShowDragonJackpotView(CmdJackpot.showDragonSeq);
             if (m_JackpotScpV != null)
-                m_JackpotScpV.vSetDragonSeqIndex(CmdJackpot.showDragonSeq);
+                m_JackpotScpV.ShowDragonJackpotView(CmdJackpot.showDragonSeq);
         }
         internal void PlaySoundKey(AudioKeys assetid, bool bLoop)
         {
@@ -877,7 +877,7 @@ namespace Evrolia
             // A gamble amount of zero or less shows the coin shortage tip and sends nothing.
             if (_lGambleAmount <= 0)
             {
-                vShowWarning(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
             CS_SUBS_GAMBLE_SELECT cs_gSelect = new CS_SUBS_GAMBLE_SELECT()
@@ -895,30 +895,30 @@ namespace Evrolia
         {
             // The count is stored before the panels are refreshed, and auto play is resumed last.
             SetAutoTimes2(setAutoTimes.autoTimes);
-            m_GameButtonScp.vShowAutoSceneRunningStatus(_bIsAuto, setAutoTimes.autoTimes, false);
-            m_GameButtonScp.vRefreshAutoTimesChangeStatus(true);
+            m_GameButtonScp.SetAutoTotalView(_bIsAuto, setAutoTimes.autoTimes, false);
+            m_GameButtonScp.SetCloseBtn(true);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.vShowAutoSceneRunningStatus(_bIsAuto, setAutoTimes.autoTimes, false);
-                m_GameButtonScpV.vRefreshAutoTimesChangeStatus(true);
+                m_GameButtonScpV.SetAutoTotalView(_bIsAuto, setAutoTimes.autoTimes, false);
+                m_GameButtonScpV.SetCloseBtn(true);
             }
 
             ResumeAuto(true);
         }
         internal void HideAutoButtons()
         {
-            m_GameButtonScp.vRefreshAutoTimesChangeStatus(false);
+            m_GameButtonScp.SetCloseBtn(false);
             if (m_GameButtonScpV != null)
-                m_GameButtonScpV.vRefreshAutoTimesChangeStatus(false);
+                m_GameButtonScpV.SetCloseBtn(false);
         }
         internal void ShowAutoButtons()
         {
-            m_GameButtonScp.vRefreshAutoTimesChangeStatus(true);
-            m_GameButtonScp.vShowAutoSceneRunningStatus(_bIsAuto, _iAutoTimes, false);
+            m_GameButtonScp.SetCloseBtn(true);
+            m_GameButtonScp.SetAutoTotalView(_bIsAuto, _iAutoTimes, false);
             if (m_GameButtonScpV != null)
             {
-                m_GameButtonScpV.vRefreshAutoTimesChangeStatus(true);
-                m_GameButtonScpV.vShowAutoSceneRunningStatus(_bIsAuto, _iAutoTimes, false);
+                m_GameButtonScpV.SetCloseBtn(true);
+                m_GameButtonScpV.SetAutoTotalView(_bIsAuto, _iAutoTimes, false);
             }
 
             // Auto play is resumed only while auto times remain.
@@ -927,7 +927,7 @@ namespace Evrolia
 
             // A spin button still held in the long-press state restarts the auto check.
             if (m_SpinButton != null && m_SpinButton.CurrentClickStatus() == UIGame17SpinButton.ClickStatus.LongStatus)
-                vMC_CheckAutoPlay(false);
+                UpdateAutoNextTime(false);
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace Evrolia
             CS_SUBS_SET_AUTO_TIMES TmpSendData = new CS_SUBS_SET_AUTO_TIMES();
             string jsonString = JsonUtility.ToJson(TmpSendData);
             int m_nSubID = 19;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameKey(), m_nSubID, jsonString);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, m_nSubID, jsonString);
         }
 
         /// <summary>
@@ -51,15 +51,15 @@ namespace Evrolia
         internal bool TryStartGame()
         {
             if (_bIsMyPlayNow==false) return false;
-            Debug.Log("send game start + " + IsSendOrResendOrResetStart());
-            if (IsSendOrResendOrResetStart() == true) return false;
+            Debug.Log("send game start + " + IsSpinning());
+            if (IsSpinning() == true) return false;
             if (_bIsFreeGameWill == true) return false;
             if (_bIsJackpotWIll == true) return false;
 
             // The cost check uses bet × lines × room type, the same product that ApplyGameStart
             // passes to Set_iNextCostGold. For example, a bet of 0.5 on 9 lines in room type 2
             // needs 9 coins.
-            if (m_PlayerInfoScp.IsCoinEqualAndMoreThan(System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType())) == false)
+            if (m_PlayerInfoScp.CanAffordChips(System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType)) == false)
             {
                 // In auto play a shortfall ends the run by resetting the buttons without showing a
                 // message. A manual press shows the coin-shortage tip instead.
@@ -69,7 +69,7 @@ namespace Evrolia
                 }
                 else
                 {
-                    RefreshGameMsg(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 }
                 return false;
             }
@@ -83,7 +83,7 @@ namespace Evrolia
 
             string jsonString = JsonUtility.ToJson(TmpSendData);
             int m_nSubID = 1;
-            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameKey(), m_nSubID, jsonString);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, m_nSubID, jsonString);
             // The sequence is bumped as the request leaves, so the reply is expected to match the
             // new value within ValidateSequence's window of two.
             IncrementRound();
@@ -100,7 +100,7 @@ namespace Evrolia
 
             // Sets the deadline for a resend or reset of the start request. ApplyGameStart clears
             // it to -1 once a reply comes in.
-            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + GameTiming.TimeOut_GameStart;
+            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + GameTiming.FadeDuration;
             return true;
         }
 
@@ -120,7 +120,7 @@ namespace Evrolia
             //玩家在自由局中不可退出
             if (IsMyTurn() == true && CurrentGameStatus() == GameState.enGameState_In_SmallGame)
             {
-                RefreshGameMsg(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
 
@@ -354,7 +354,7 @@ namespace Evrolia
                 return;
             }
 
-            _OnFreeGameWaittingToStartNext();
+            SendFreeGameStart();
         }
 
         /// <summary>
@@ -509,7 +509,7 @@ namespace Evrolia
 
             if(m_SpinButton!= null && m_SpinButton.CurrentClickStatus() == UIGame17SpinButton.ClickStatus.LongStatus)
             {
-                _ChangeClickstatusWithResponse(false);
+                UpdateAutoNextTime(false);
             }
         }
 
@@ -593,8 +593,8 @@ namespace Evrolia
 
         private void EnterSmallGame()
         {
-            _SetGameStatus(GameState.enGameState_In_SmallGame);
-            _ChangeClickstatusWithResponse(false);
+            OnSwitchGameStatus(GameState.enGameState_In_SmallGame);
+            UpdateAutoNextTime(false);
         }
 
         /// <summary>
@@ -603,7 +603,7 @@ namespace Evrolia
         /// </summary>
         private void ApplyGameStart(SC_SUBS_GAME_START recData, bool bIsRevert)
         {
-            m_PlayerInfoScp.SetBalanceGold(recData.curJetton);
+            m_PlayerInfoScp.SetServerChipsCount(recData.curJetton);
             _lFreeGameTotalWin = 0;
             UpdateFreeGameView(string.Empty);
             // A reply was received, so the resend timer is switched off.
@@ -612,19 +612,19 @@ namespace Evrolia
             {
                 _lLastServerTimestamp = recData.timestamp;
             }
-            HidePrizePanel();
+            vCloseLineThenShowOtherRoot();
             // The bet comes back in tenths, matching the encoding that TryStartGame sends.
             _iBetCount = recData.iBet / 10.0f;
             _iLineCount = recData.iLineCnt;
             _lCurTotalWin = recData.iTotalWinScore;
 
-            m_GameTextScp.SetCurrentLineWinGold(0);
+            m_GameTextScp.SetGameTotalWin(0);
 
-            _SetGameStatus(GameState.enGameState_In_CommonGame);
+            OnSwitchGameStatus(GameState.enGameState_In_CommonGame);
 
             UpdateJackpotPool(recData.GrandScore, recData.MajorScore, recData.MinorScore, recData.MiniScore, true);
-            m_GameTextScp.SetTotalBetGold(System.Convert.ToInt64(_iBetCount * _iLineCount));
-            m_PlayerInfoScp.Set_iNextCostGold(System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType()));
+            m_GameTextScp.SetGameTotalBet(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_PlayerInfoScp.ReduceChips(System.Convert.ToInt64(_iBetCount * _iLineCount * RoomType));
 
             string[,] iLineBolck = BuildSymbolGrid2(recData.iLineBolck);
 
@@ -657,8 +657,8 @@ namespace Evrolia
                 m_GameButtonScpV.SetAutoTotalView(_bIsAuto && !_bIsAutoPasume, recData.autoTimes, true);
             }
 
-            m_GameTextScp.SetCurrentPeriodValue(recData.periode.ToString());
-            m_GameTextScp.SetWinPeriodValue(recData.periode.ToString());
+            m_GameTextScp.SetGameUniqueId(recData.periode.ToString());
+            m_GameTextScp.SetJackpotUniqueId(recData.periode.ToString());
 
             _bOpenGamble = recData.bOpenGamble;
 
@@ -678,7 +678,7 @@ namespace Evrolia
                     curPeriodAndLineValue = curPeriodAndLineValue + "Win total : " + (recData.winPayLineInfo[i].winScore * recData.winPayLineInfo[i].SelectMultiplier * BetAmount()).ToString() + "\n";
                     curPeriodAndLineValue = curPeriodAndLineValue + "......................................\n";
                 }
-                m_GameTextScp.SetLinesNews(curPeriodAndLineValue);
+                m_GameTextScp.SetSpecialText(curPeriodAndLineValue);
             }
         }
 
@@ -711,8 +711,8 @@ namespace Evrolia
 
             // Broadcast bets also arrive in tenths.
             _iBetCount = recData.bet / 10.0f;
-            m_GameTextScp.SetCurrentLineBet(_iBetCount, _iLineCount);
-            m_GameTextScp.SetTotalBetGold(System.Convert.ToInt64(_iBetCount * _iLineCount));
+            m_GameTextScp.SetGameOneBet(_iBetCount, _iLineCount);
+            m_GameTextScp.SetGameTotalBet(System.Convert.ToInt64(_iBetCount * _iLineCount));
 
             m_GameButtonScp.ClickPlusOrReduce();
             if(m_GameButtonScpV != null)
@@ -731,7 +731,7 @@ namespace Evrolia
         private void ResumeAuto(bool stopAndContine)
         {
             _bIsAutoPasume = false;
-            _ChangeClickstatusWithResponse(stopAndContine);
+            UpdateAutoNextTime(stopAndContine);
         }
 
         private void IncrementRound()
@@ -747,9 +747,9 @@ namespace Evrolia
                 return;
             }
 
-            HidePrizePanel();
+            vCloseLineThenShowOtherRoot();
             PauseAuto();
-            _SetGameStatus(GameState.enGameState_In_TURNOVER_DRAGON);
+            OnSwitchGameStatus(GameState.enGameState_In_TURNOVER_DRAGON);
             m_JackpotScp.ShowDragonJackpotView(recData.showDragonSeq);
             if (m_JackpotScpV != null)
             {
@@ -763,10 +763,10 @@ namespace Evrolia
         private void UpdateJackpotPool(long grandValue, long magorValue, long minorValue, long miniValue, bool bIsInit = false)
         {
             // Sets when the next animated pool update may happen. bIsInit is not read here.
-            _fUpdateJackpotPoolTime = Time.time + GameTiming.JackpotPoolDynamicActionTimeDelay;
+            _fUpdateJackpotPoolTime = Time.time + GameTiming.ScrollSpeed;
 
-            m_GameTextScp.SetJackpotGrandValue(grandValue, magorValue, minorValue, miniValue, false);
-            m_GameTextScp.SetJackpotRect(grandValue, magorValue, minorValue, miniValue, false);
+            m_GameTextScp.SetGameNumbers(grandValue, magorValue, minorValue, miniValue, false);
+            m_GameTextScp.SetJackpotNumbers(grandValue, magorValue, minorValue, miniValue, false);
         }
 
         private void OnSetAutoTimes(SC_SUBS_SET_AUTO_TIMES recData)
@@ -820,7 +820,7 @@ namespace Evrolia
             //玩家在自由局中不可退出
             if(IsMyTurn() == true && CurrentGameStatus() == GameState.enGameState_In_SmallGame)
             {
-                RefreshGameMsg(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
 
@@ -854,9 +854,9 @@ namespace Evrolia
             // reset.
             if (tmpRecData.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().id) != 0)
             {
-                SetPlayerStatus(PlayerState.enPlayerState_Init, string.Empty);
-                m_GameTextScp.SetCurrentLineWinGold(0);
-                m_GameTextScp.SetTotalBetGold(0);
+                OnSwitchPlayerStatus(PlayerState.enPlayerState_Init, string.Empty);
+                m_GameTextScp.SetGameTotalWin(0);
+                m_GameTextScp.SetGameTotalBet(0);
                 RefreshSeatView(true);
                 return;
             }
@@ -889,7 +889,7 @@ namespace Evrolia
                 // bMustOut leaves at once. Otherwise the exit waits for the next settled spin.
                 if(tmpRecData.bMustOut)
                 {
-                    _CallClickBackBtn();
+                    vMC_ExitRoomByWarning();
                 }
                 else
                 {
@@ -908,7 +908,7 @@ namespace Evrolia
             // The scene-change callback is passed in here again rather than removed.
             if (m_WhrilScp != null)
             {
-                m_WhrilScp.SetNeedChangeSceneCallBack(_ChangeSceneLoadWork);
+                m_WhrilScp.AddDirectionListener(OnWhirlFinished);
             }
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
@@ -925,10 +925,10 @@ namespace Evrolia
                 // null dereference during teardown.
                 m_ScrollWhirlScp.onScrollStatusChangeEvent -= OnScrollStatusChanged2;
                 m_ScrollWhirlScp.onScrollWinEvent -= OnScrollWin;
-                m_ScrollWhirlScp.onRedBagFlyEvent -= _DoRedbagFlysAndAdd17;
+                m_ScrollWhirlScp.onRedBagFlyEvent -= StopFrameAnimations;
                 m_ScrollWhirlScp.onPlayRechargedEvent -= PlayFrameAnimationRange;
-                m_ScrollWhirlScp.onPlayScrollAniEvent -= _ScrollAniCallBackMain;
-                m_ScrollWhirlScp.onPlaySound -= _OnPlaySoundCallOutside;
+                m_ScrollWhirlScp.onPlayScrollAniEvent -= PlayFrameAnimation2;
+                m_ScrollWhirlScp.onPlaySound -= PlaySound;
                 m_ScrollWhirlScp.onPlayLianhuaEvent -= ShowLianhuaEffect;
                 m_ScrollWhirlScp.onSetLianhuaValueEvent -= SetLianhuaValue;
                 m_ScrollWhirlScp.onStopFrameAniEvent -= StopFrameAnimation;
@@ -937,7 +937,7 @@ namespace Evrolia
             if (m_ScrollWhirlScpV != null)
             {
                 // On the vertical reel only the animation handler is removed.
-                m_ScrollWhirlScpV.onPlayScrollAniEvent -= _ScrollAniCallBackSpare;
+                m_ScrollWhirlScpV.onPlayScrollAniEvent -= PlayFrameAnimation;
             }
 
             _sKnickReason = null;
@@ -999,7 +999,7 @@ namespace Evrolia
 
         internal void OnScrollWin(long winGold, long addGold)
         {
-            m_GameTextScp.ResetWinView();
+            m_GameTextScp.KillTweens();
             if (m_GambleScp != null)
             {
                 m_GambleScp.HideGamble();
@@ -1009,7 +1009,7 @@ namespace Evrolia
             long addMoney = addGold;
             // The total win is divided by room type for display, with whole-number division before
             // rounding to one place. A win of 25 in room type 2 shows 12.
-            m_GameTextScp.SetTotalWinGold(GameTiming.KeepOneDecimalPlaces(totalWin / RoomType()), 0f, false);
+            m_GameTextScp.TweenGameTotalWin(GameTiming.TruncateToLongExt(totalWin / RoomType), 0f, false);
             SetIsScrolling(false);
 
             // Each state handles the settled spin in its own way. A pending free game takes
@@ -1020,7 +1020,7 @@ namespace Evrolia
                 {
                     if (m_PlayerInfoScp != null && totalWin > 0)
                     {
-                        m_PlayerInfoScp.UpdatePlayerMoneyAboutTotalWin(totalWin);
+                        m_PlayerInfoScp.AddChipsNoRefresh(totalWin);
                     }
                     StartFreeGameTrigger(true);
                 }
@@ -1028,25 +1028,25 @@ namespace Evrolia
                 {
                     if (m_PlayerInfoScp != null && totalWin > 0)
                     {
-                        m_PlayerInfoScp.UpdatePlayerMoneyAboutTotalWin(totalWin);
+                        m_PlayerInfoScp.AddChipsNoRefresh(totalWin);
                     }
                     // The jackpot trigger is told whether this spin paid anything.
                     StartJackpotTrigger(winGold > 0);
                 }
                 else
                 {
-                    _ChangeClickstatusWithResponse(false);
-                    m_GameButtonScp.SetHaveGoldStatus(totalWin > 0);
+                    UpdateAutoNextTime(false);
+                    m_GameButtonScp.SetCheck(totalWin > 0);
                     m_GameButtonScp.SetAutoTotalView(_bIsAuto, _iAutoTimes, false);
                     if (m_GameButtonScpV != null)
                     {
-                        m_GameButtonScpV.SetHaveGoldStatus(totalWin > 0);
+                        m_GameButtonScpV.SetCheck(totalWin > 0);
                         m_GameButtonScpV.SetAutoTotalView(_bIsAuto, _iAutoTimes, false);
                     }
 
                     if (m_PlayerInfoScp != null && totalWin > 0)
                     {
-                        m_PlayerInfoScp.RefreshMoneyView(true);
+                        m_PlayerInfoScp.ResetChipsFromServer(true);
                     }
                 }
 
@@ -1054,12 +1054,12 @@ namespace Evrolia
                 // have been started.
                 if (_bKnickFromServerForGetoutAfterScroll == true)
                 {
-                    _CallClickBackBtn();
+                    vMC_ExitRoomByWarning();
                 }
             }
             else if (_curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                m_GameTextScp.ChangeFreeGameTimesView(_iFreeGameAllowTimes);
+                m_GameTextScp.SetFreeGameAllowTime(_iFreeGameAllowTimes);
                 // When no free spins are left, the free game ends and the win display runs.
                 // Otherwise input is turned back on for the next free spin.
                 if (_iFreeTimes == 0)
@@ -1068,10 +1068,10 @@ namespace Evrolia
                 }
                 else
                 {
-                    _ChangeClickstatusWithResponse(false);
+                    UpdateAutoNextTime(false);
                     if (_bKnickFromServerForGetoutAfterScroll == true)
                     {
-                        _CallClickBackBtn();
+                        vMC_ExitRoomByWarning();
                     }
                 }
             }
@@ -1080,19 +1080,19 @@ namespace Evrolia
                 // Resetting the pool timer lets the jackpot pool update as soon as the payout is
                 // shown.
                 _fUpdateJackpotPoolTime = Time.time;
-                OnJackpotSettlement(totalWin, addMoney);
+                StartJackpotWinCoroutine(totalWin, addMoney);
             }
             else if(_curGameStatus == GameState.enGameState_In_GAMBLE)
             {
                 if (m_PlayerInfoScp != null && addMoney > 0)
                 {
-                    m_PlayerInfoScp.UpdatePlayerMoneyAboutAddMoney(addMoney);
+                    m_PlayerInfoScp.AddChipsWithAnimation(addMoney);
                 }
                 StartGambleLeave();
             }
             else if (_bKnickFromServerForGetoutAfterScroll == true)
             {
-                _CallClickBackBtn();
+                vMC_ExitRoomByWarning();
             }
         }
 
@@ -1102,7 +1102,7 @@ namespace Evrolia
             // handle, so the next exit press opens a new box.
             if (result == MessageBoxResult.enButton_OK)
             {
-                SendSubsLeaveMessage();
+                BackToLobby();
             }
             else
             {

@@ -66,7 +66,7 @@ namespace Evrolia
             //Game17Root.Spin
             if (_game17Root != null)
             {
-                _game17Root.SpinClickByButton();
+                _game17Root.HandleScrollState();
             }
         }
 
@@ -87,7 +87,7 @@ namespace Evrolia
 
             if (_game17Root != null)
             {
-                _game17Root.AutoSpinClickByButton(_enClickStatus);
+                _game17Root.SetSpinButtonStatus(_enClickStatus);
             }
         }
 
@@ -188,7 +188,7 @@ namespace Evrolia
             // Clearing the start time stops Update from measuring the hold after release.
             _clickStartTime = -1;
             // click
-            if (_clickDuringTime < GameTiming.AUTO_SPIN_PRESS_FIX_TIME)
+            if (_clickDuringTime < GameTiming.FadeOutTime)
             {
                 _clickDuringTime = -1;
                 OnClickButton();
@@ -205,7 +205,7 @@ namespace Evrolia
             if (_clickStartTime != -1)
             {
                 _clickDuringTime = Time.time - _clickStartTime;
-                if (_clickDuringTime >= GameTiming.AUTO_SPIN_PRESS_FIX_TIME)
+                if (_clickDuringTime >= GameTiming.FadeOutTime)
                 {
                     // Clearing the start time makes the long press fire only once per hold, even
                     // if the finger stays down.
@@ -214,7 +214,7 @@ namespace Evrolia
                     // check in OnPointerUp treats the release as the end of a long hold. For
                     // example, with a threshold of 1.0 and a press at 10.0, the hold fires at 11.0
                     // or later, and the duration is stored as exactly 1.0.
-                    _clickDuringTime = GameTiming.AUTO_SPIN_PRESS_FIX_TIME;
+                    _clickDuringTime = GameTiming.FadeOutTime;
                     OnClickButtonLong();
                 }
             }

@@ -378,7 +378,7 @@ namespace Evrolia
                 twc = twc.OnComplete(() => {
                     // The counter's last frame may not land exactly on the value, so the final
                     // text is written explicitly.
-                    this.m_FreeGameTotalWinText.text = value.ToAmountMoney();
+                    this.m_FreeGameTotalWinText.text = CoinFormatter.MoneyMinus(value);
 
                     pulse = GameTiming.PulseTextScale(this.m_FreeGameTotalWinText, 1.5f).OnComplete(() => {
                         if (this._tweenerLst.Contains(twc))
@@ -409,7 +409,7 @@ namespace Evrolia
                 var twc = GameTiming.CountWinText(this.m_FreeGameTotalWinTextV, 0L, value);
 
                 twc = twc.OnComplete(() => {
-                    this.m_FreeGameTotalWinTextV.text = value.ToAmountMoney();
+                    this.m_FreeGameTotalWinTextV.text = CoinFormatter.MoneyMinus(value);
 
                     pulse = GameTiming.PulseTextScale(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(() => {
                         if (this._tweenerLst.Contains(twc))
@@ -443,7 +443,7 @@ namespace Evrolia
                 var twc = GameTiming.CountWinText(this.m_FreeGameTotalWinText, 0L, value);
 
                 twc = twc.OnComplete(() => {
-                    this.m_FreeGameTotalWinText.text = value.ToAmountMoney();
+                    this.m_FreeGameTotalWinText.text = CoinFormatter.MoneyMinus(value);
 
                     pulse = GameTiming.PulseTextScale(this.m_FreeGameTotalWinText, 1.5f).OnComplete(() => {
                         if (this._tweenerLst.Contains(twc))
@@ -469,7 +469,7 @@ namespace Evrolia
                 var twc = GameTiming.CountWinText(this.m_FreeGameTotalWinTextV, 0L, value);
 
                 twc = twc.OnComplete(() => {
-                    this.m_FreeGameTotalWinTextV.text = value.ToAmountMoney();
+                    this.m_FreeGameTotalWinTextV.text = CoinFormatter.MoneyMinus(value);
 
                     pulse = GameTiming.PulseTextScale(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(() => {
                         if (this._tweenerLst.Contains(twc))
@@ -568,7 +568,7 @@ namespace Evrolia
         {
             if (this.m_GameTotalBetText)
             {
-                this.m_GameTotalBetText.text = value.ToAmountMoney();
+                this.m_GameTotalBetText.text = CoinFormatter.MoneyMinus(value);
             }
 
             if (this.m_GameTotalBetTextV)
@@ -600,7 +600,7 @@ namespace Evrolia
         {
             if (this.m_GameTotalBetText)
             {
-                this.m_GameTotalBetText.text = value.ToAmountMoney();
+                this.m_GameTotalBetText.text = CoinFormatter.MoneyMinus(value);
             }
 
             if (this.m_GameTotalBetTextV)
@@ -616,7 +616,7 @@ namespace Evrolia
         {
             if (this.m_JackpotTotalBetText)
             {
-                this.m_JackpotTotalBetText.text = value.ToAmountMoney();
+                this.m_JackpotTotalBetText.text = CoinFormatter.MoneyMinus(value);
             }
 
             if (this.m_JackpotTotalBetTextV)
@@ -632,7 +632,7 @@ namespace Evrolia
         {
             if (this.m_JackpotTotalBetText)
             {
-                this.m_JackpotTotalBetText.text = value.ToAmountMoney();
+                this.m_JackpotTotalBetText.text = CoinFormatter.MoneyMinus(value);
             }
 
             if (this.m_JackpotTotalBetTextV)
@@ -649,7 +649,7 @@ namespace Evrolia
         {
             if (this.m_JackpotTotalWinText)
             {
-                this.m_JackpotTotalWinText.text = value.ToAmountMoney();
+                this.m_JackpotTotalWinText.text = CoinFormatter.MoneyMinus(value);
             }
 
             if (this.m_JackpotTotalWinTextV)
@@ -665,7 +665,7 @@ namespace Evrolia
         {
             if (this.m_JackpotTotalWinText)
             {
-                this.m_JackpotTotalWinText.text = value.ToAmountMoney();
+                this.m_JackpotTotalWinText.text = CoinFormatter.MoneyMinus(value);
             }
 
             if (this.m_JackpotTotalWinTextV)
@@ -798,7 +798,7 @@ namespace Evrolia
         {
             if (this.m_JackpotWinValueText)
             {
-                this.m_JackpotWinValueText.text = val.ToAmountMoney();
+                this.m_JackpotWinValueText.text = CoinFormatter.MoneyMinus(val);
 
                 //調整 m_JackpotWinValueText 的背景長度
                 try
@@ -817,7 +817,7 @@ namespace Evrolia
 
             if (this.m_JackpotWinValueTextV)
             {
-                this.m_JackpotWinValueTextV.text = val.ToAmountMoney();
+                this.m_JackpotWinValueTextV.text = CoinFormatter.MoneyMinus(val);
 
                 //調整 m_JackpotWinValueTextV 的背景長度
                 try
@@ -839,7 +839,7 @@ namespace Evrolia
         {
             if (this.m_JackpotWinValueText)
             {
-                this.m_JackpotWinValueText.text = val.ToAmountMoney();
+                this.m_JackpotWinValueText.text = CoinFormatter.MoneyMinus(val);
 
                 //調整 m_JackpotWinValueText 的背景長度
                 try
@@ -855,7 +855,7 @@ namespace Evrolia
 
             if (this.m_JackpotWinValueTextV)
             {
-                this.m_JackpotWinValueTextV.text = val.ToAmountMoney();
+                this.m_JackpotWinValueTextV.text = CoinFormatter.MoneyMinus(val);
 
                 //調整 m_JackpotWinValueTextV 的背景長度
                 try
@@ -886,7 +886,7 @@ namespace Evrolia
                 var twc = GameTiming.CountWinText(this.m_JackpotWinValueText, 0L, t);
 
                 twc = twc.OnComplete(() => {
-                    this.m_JackpotWinValueText.text = t.ToAmountMoney();
+                    this.m_JackpotWinValueText.text = CoinFormatter.MoneyMinus(t);
 
                     pulse = GameTiming.PulseTextScale(this.m_JackpotWinValueText, 1.5f).OnComplete(() => {
                         if (this._tweenerLst.Contains(twc))
@@ -917,7 +917,7 @@ namespace Evrolia
                 var twc = GameTiming.CountWinText(this.m_JackpotWinValueTextV, 0L, t);
 
                 twc = twc.OnComplete(() => {
-                    this.m_JackpotWinValueTextV.text = t.ToAmountMoney();
+                    this.m_JackpotWinValueTextV.text = CoinFormatter.MoneyMinus(t);
 
                     pulse = GameTiming.PulseTextScale(this.m_JackpotWinValueTextV, 1.5f).OnComplete(() => {
                         if (this._tweenerLst.Contains(twc))
@@ -951,7 +951,7 @@ namespace Evrolia
                 var twc = GameTiming.CountWinText(this.m_JackpotWinValueText, 0L, t);
 
                 twc = twc.OnComplete(() => {
-                    this.m_JackpotWinValueText.text = t.ToAmountMoney();
+                    this.m_JackpotWinValueText.text = CoinFormatter.MoneyMinus(t);
 
                     pulse = GameTiming.PulseTextScale(this.m_JackpotWinValueText, 1.5f).OnComplete(() => {
                         if (this._tweenerLst.Contains(twc))
@@ -980,7 +980,7 @@ namespace Evrolia
                 var twc = GameTiming.CountWinText(this.m_JackpotWinValueTextV, 0L, t);
 
                 twc = twc.OnComplete(() => {
-                    this.m_JackpotWinValueTextV.text = t.ToAmountMoney();
+                    this.m_JackpotWinValueTextV.text = CoinFormatter.MoneyMinus(t);
 
                     pulse = GameTiming.PulseTextScale(this.m_JackpotWinValueTextV, 1.5f).OnComplete(() => {
                         if (this._tweenerLst.Contains(twc))
@@ -1094,7 +1094,7 @@ namespace Evrolia
                 var twc = GameTiming.AnimateTextCounterExt(this.m_JackpotTotalWinText, curText, t, true);
                 
                 twc = twc.OnComplete(() => {
-                    this.m_JackpotTotalWinText.text = t.ToAmountMoney();
+                    this.m_JackpotTotalWinText.text = CoinFormatter.MoneyMinus(t);
 
                     if (this._tweenerLst.Contains(twc))
                     {
@@ -1116,7 +1116,7 @@ namespace Evrolia
                 var twc = GameTiming.AnimateTextCounterExt(this.m_JackpotTotalWinTextV, curText, t, true);
 
                 twc = twc.OnComplete(() => {
-                    this.m_JackpotTotalWinTextV.text = t.ToAmountMoney();
+                    this.m_JackpotTotalWinTextV.text = CoinFormatter.MoneyMinus(t);
 
                     if (this._tweenerLst.Contains(twc))
                     {
@@ -1144,7 +1144,7 @@ namespace Evrolia
                 var twc = GameTiming.AnimateTextCounterExt(this.m_JackpotTotalWinText, curText, t, true);
 
                 twc = twc.OnComplete(() => {
-                    this.m_JackpotTotalWinText.text = t.ToAmountMoney();
+                    this.m_JackpotTotalWinText.text = CoinFormatter.MoneyMinus(t);
 
                     if (this._tweenerLst.Contains(twc))
                     {
@@ -1166,7 +1166,7 @@ namespace Evrolia
                 var twc = GameTiming.AnimateTextCounterExt(this.m_JackpotTotalWinTextV, curText, t, true);
 
                 twc = twc.OnComplete(() => {
-                    this.m_JackpotTotalWinTextV.text = t.ToAmountMoney();
+                    this.m_JackpotTotalWinTextV.text = CoinFormatter.MoneyMinus(t);
 
                     if (this._tweenerLst.Contains(twc))
                     {
@@ -1202,7 +1202,7 @@ namespace Evrolia
         {
             if (this.m_GameTotalWinText)
             {
-                this.m_GameTotalWinText.text = value.ToAmountMoney();
+                this.m_GameTotalWinText.text = CoinFormatter.MoneyMinus(value);
             }
 
             if (this.m_GameTotalWinTextV)
@@ -1218,7 +1218,7 @@ namespace Evrolia
         {
             if (this.m_GameTotalWinText)
             {
-                this.m_GameTotalWinText.text = value.ToAmountMoney();
+                this.m_GameTotalWinText.text = CoinFormatter.MoneyMinus(value);
             }
 
             if (this.m_GameTotalWinTextV)
@@ -1399,14 +1399,14 @@ namespace Evrolia
 
                 // With isShowDirect, the common game also continues from the displayed amount
                 // instead of restarting at 0.
-                if (UIGame17Root.Instance().GetGameState() == GameState.enGameState_In_CommonGame && !isShowDirect)
+                if (UIGame17Root.Instance().CurrentGameStatus() == GameState.enGameState_In_CommonGame && !isShowDirect)
                     curText = 0L;
 
                 var tw = GameTiming.AnimateTextCounterExt(this.m_GameTotalWinText, curText, t, false);
                 // SetDelay is chained after OnComplete. It returns the same tweener, so tw is
                 // still the instance that removes itself.
                 tw = tw.OnComplete(() => {
-                    this.m_GameTotalWinText.text = t.ToAmountMoney();
+                    this.m_GameTotalWinText.text = CoinFormatter.MoneyMinus(t);
 
                     this._tweenerLst.Remove(tw);
                 }).SetDelay(delayTime);
@@ -1419,7 +1419,7 @@ namespace Evrolia
                 // same range.
                 var twv = GameTiming.AnimateTextCounterExt(this.m_GameTotalWinTextV, curText, t, false);
                 twv = twv.OnComplete(() => {
-                    this.m_GameTotalWinTextV.text = t.ToAmountMoney();
+                    this.m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(t);
 
                     this._tweenerLst.Remove(twv);
                 }).SetDelay(delayTime);
@@ -1442,12 +1442,12 @@ namespace Evrolia
 
                 long.TryParse(this.m_GameTotalWinText.text.Replace(",", string.Empty), out curText);
 
-                if (UIGame17Root.Instance().GetGameState() == GameState.enGameState_In_CommonGame && !isShowDirect)
+                if (UIGame17Root.Instance().CurrentGameStatus() == GameState.enGameState_In_CommonGame && !isShowDirect)
                     curText = 0L;
 
                 var tw = GameTiming.AnimateTextCounterExt(this.m_GameTotalWinText, curText, t, false);
                 tw = tw.OnComplete(() => {
-                    this.m_GameTotalWinText.text = t.ToAmountMoney();
+                    this.m_GameTotalWinText.text = CoinFormatter.MoneyMinus(t);
 
                     this._tweenerLst.Remove(tw);
                 }).SetDelay(delayTime);
@@ -1456,7 +1456,7 @@ namespace Evrolia
 
                 var twv = GameTiming.AnimateTextCounterExt(this.m_GameTotalWinTextV, curText, t, false);
                 twv = twv.OnComplete(() => {
-                    this.m_GameTotalWinTextV.text = t.ToAmountMoney();
+                    this.m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(t);
 
                     this._tweenerLst.Remove(twv);
                 }).SetDelay(delayTime);

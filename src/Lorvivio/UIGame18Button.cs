@@ -228,7 +228,7 @@ namespace Lorvivio
             if (m_BankButton != null)
             {
                 m_BankButton.gameObject.SetActive(LMMonoSingleton<LoginManager>.GetInstance().CanShowCashier());
-                m_BankButton.gameObject.SetActive(!LMMonoSingleton<LoginManager>.GetInstance().IsExtendedSkin());
+                m_BankButton.gameObject.SetActive(m_BankButton.gameObject.activeSelf && !LMMonoSingleton<LoginManager>.GetInstance().IsExtendedSkin());
                 m_BankButton.onClick.AddListener(OnBankButtonClick);
             }
 
@@ -496,7 +496,7 @@ namespace Lorvivio
                     Button butn = go.GetComponent<Button>();
                     if (butn == null)
                     {
-                        Destroy(butn);
+                        Destroy(go);
                         continue;
                     }
                     butn.onClick.AddListener(() =>

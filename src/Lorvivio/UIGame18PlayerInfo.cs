@@ -185,7 +185,7 @@ namespace Lorvivio
         {
             // The stored count is divided by the value from UIGame18Root before display. Integer
             // division drops the remainder before nc.ijw is applied.
-            _chipsCountForShow = nc.ijw(_curChipsCount / UIGame18Root.imb().ily());
+            _chipsCountForShow = GameUtils.ToLongTruncated(_curChipsCount / UIGame18Root.GetInstance().RoomType);
             // Kill(false) stops a running tween without its OnComplete, so the static text set
             // here is not overwritten by a late completion.
             if (_textJumpTweener != null) _textJumpTweener.Kill(false);
@@ -206,7 +206,7 @@ namespace Lorvivio
             if (_textJumpTweenerV != null) _textJumpTweenerV.Kill(false);
             // The tween starts from whatever the horizontal text shows. Commas are stripped so a
             // formatted value such as 1,250 parses as 1250. If parsing fails, the start is 0.
-            _chipsCountForShow = nc.ijw(_curChipsCount / UIGame18Root.imb().ily());
+            _chipsCountForShow = GameUtils.ToLongTruncated(_curChipsCount / UIGame18Root.GetInstance().RoomType);
             long old = 0;
             // The vertical tween also starts from the horizontal text's value, so both layouts
             // count from the same number.
@@ -215,11 +215,11 @@ namespace Lorvivio
             {
                 // On completion the text is rewritten with the formatted target, so the final
                 // display matches ShowChipsText rather than the tween's last frame.
-                _textJumpTweener = nc.ijr(m_PlayerChipsText, old, _chipsCountForShow, false).OnComplete(this.OnChipsTextJumpComplete);
+                _textJumpTweener = GameUtils.TweenTextNumberExtension(m_PlayerChipsText, old, _chipsCountForShow, false).OnComplete(this.OnChipsTextJumpComplete);
             }
             if (m_PlayerChipsTextV)
             {
-                _textJumpTweenerV = nc.ijr(m_PlayerChipsTextV, old, _chipsCountForShow, false).OnComplete(this.OnChipsTextVJumpComplete);
+                _textJumpTweenerV = GameUtils.TweenTextNumberExtension(m_PlayerChipsTextV, old, _chipsCountForShow, false).OnComplete(this.OnChipsTextVJumpComplete);
             }
         }
 

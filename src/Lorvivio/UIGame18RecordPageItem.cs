@@ -89,9 +89,9 @@ namespace Lorvivio
                 if (record.te > 0L)
                 {
                     // The bet is expressed in units of 25. A bet of 50 gives a multiplier of 2, so
-                    // a total of 400 shows as 200 × 2 = 400. A bet below 25 gives 0, and the
-                    // following division throws DivideByZeroException.
-                    int betMultiplier = (int)(betCount / 25f);
+                    // a total of 400 shows as 200 × 2 = 400. A bet below 25 counts as 1, so the
+                    // division below never meets 0.
+                    int betMultiplier = Math.Max(1, (int)(betCount / 25f));
                     // Integer division: a total that is not a multiple of the multiplier loses its
                     // remainder in the displayed base win.
                     long winWithOutMul = record.te / betMultiplier;
@@ -252,7 +252,7 @@ namespace Lorvivio
                 {
                     // The multiplier display is passed rts minus one, so a multiplier of 1 passes
                     // 0.
-                    m_MultiplierScp.isq(record.rts - 1);
+                    m_MultiplierScp.ShowMultiplier(record.rts - 1);
                 }
             }
             else
@@ -283,7 +283,7 @@ namespace Lorvivio
                 long c1 = ShowReelsAndCountWin(record.lb, record.wo, symbolSprites, out scatterNames);
                 if (record.te > 0L)
                 {
-                    int betMultiplier = (int)(betCount / 25f);
+                    int betMultiplier = Math.Max(1, (int)(betCount / 25f));
                     long winWithOutMul = record.te / betMultiplier;
                     sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_WIN), winWithOutMul, betMultiplier, record.te));
 
@@ -359,7 +359,7 @@ namespace Lorvivio
 
                 if (m_MultiplierScp != null)
                 {
-                    m_MultiplierScp.isq(record.rts - 1);
+                    m_MultiplierScp.ShowMultiplier(record.rts - 1);
                 }
             }
             else

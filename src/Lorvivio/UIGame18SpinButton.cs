@@ -199,7 +199,7 @@ namespace Lorvivio
          this._clickStartTime = -1f;
          // A press that already reached the long-press threshold has toggled auto-spin in Update,
          // so the release only clears the duration instead of also spinning.
-         if (this._clickDuringTime >= UIGame18LifeCycle.TriggerLongLineTime)
+         if (this._clickDuringTime >= GameUtils.ExtraDuration)
          {
             this._clickDuringTime = -1f;
          }
@@ -282,7 +282,7 @@ namespace Lorvivio
          this._clickStartTime = -1f;
          // A press that already reached the long-press threshold has toggled auto-spin in Update,
          // so the release only clears the duration instead of also spinning.
-         if (this._clickDuringTime >= UIGame18LifeCycle.TriggerLongLineTime)
+         if (this._clickDuringTime >= GameUtils.ExtraDuration)
          {
             this._clickDuringTime = -1f;
          }
@@ -298,13 +298,13 @@ namespace Lorvivio
          if (this._clickStartTime != -1f)
          {
             this._clickDuringTime = Time.time - this._clickStartTime;
-            if(this._clickDuringTime >= UIGame18LifeCycle.TriggerLongLineTime)
+            if(this._clickDuringTime >= GameUtils.ExtraDuration)
             {
                // Resetting the start time makes the long press fire once per hold, and pinning the
                // duration to the threshold makes the following pointer up skip the short-tap
                // action.
                this._clickStartTime = -1f;
-               this._clickDuringTime = UIGame18LifeCycle.TriggerLongLineTime;
+               this._clickDuringTime = GameUtils.ExtraDuration;
                this.ClickCut();
             }
          }

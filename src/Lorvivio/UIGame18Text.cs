@@ -340,7 +340,7 @@ namespace Lorvivio
                 long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out temp);
                 // In the common game state the count restarts from zero unless force is set.
                 // Otherwise it continues from the value already on screen.
-                if (UIGame18Root.imb().ils() == hn.enGameState_In_CommonGame && !force)
+                if (UIGame18Root.GetInstance().CurrentGameStatus() == CommonGameState.enGameState_In_CommonGame && !force)
                 {
                     temp = 0;
                 }

@@ -1,0 +1,120 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Evrolia
+{
+    /// <summary>
+    /// The choose-dragon page of the free game (prefab "UIGame17ChoiceDragonPage"): a fan of
+    /// dragons (ViewForDragonsItem, each object named by its dragon's wild symbol) and the count of
+    /// choices left. A tap on a dragon sends the choice (UIGame17Root.SendSmallGameDragonSelect);
+    /// the server's answer names the dragon, which the page turns to and, after a moment, hands
+    /// back to the screen to start the free game.
+    /// </summary>
+    internal sealed class UIGame17ChoiceDragonPage : MonoBehaviour
+    {
+        [SerializeField] private ViewForDragonsItem[] m_DragonItems;
+        [SerializeField] private Text m_BonusGameText;
+
+        private int _curIndex;
+        private bool _chosen;
+        private Action _onShown;
+        private float _onShownTime = -1f;
+
+        private void Start()
+        {
+            if (m_DragonItems == null)
+            {
+                return;
+            }
+            for (int i = 0; i < m_DragonItems.Length; i++)
+            {
+                // An item is placed by its RectTransform, so only items that have one take part.
+                if (m_DragonItems[i] != null && m_DragonItems[i].GetComponent<RectTransform>() != null)
+                {
+                    m_DragonItems[i].Bind(i, OnDragonClick);
+                }
+            }
+        }
+
+        /// <summary>How many dragons are left to choose in this free game.</summary>
+        internal void SetBonusGame(int times)
+        {
+            _chosen = false;
+            if (m_BonusGameText != null)
+            {
+                m_BonusGameText.text = times.ToString();
+            }
+        }
+
+        /// <summary>
+        /// The server's choice: the fan turns to that dragon, and onShown runs once it has been
+        /// seen (GameTiming.MediumDelay).
+        /// </summary>
+        internal void showSelectDragonPage(string wildName, Action onShown)
+        {
+            _chosen = true;
+            int index = IndexOf(wildName);
+            if (index >= 0)
+            {
+                _curIndex = index;
+            }
+            _onShown = onShown;
+            _onShownTime = Time.time + GameTiming.MediumDelay;
+        }
+
+        private void OnDragonClick(int index)
+        {
+            UIGame17Root root = UIGame17Root.Instance();
+            if (_chosen || root == null || m_DragonItems == null || index < 0 || index >= m_DragonItems.Length)
+            {
+                return;
+            }
+            // One choice per turn: further taps wait for the server's answer.
+            _chosen = true;
+            _curIndex = index;
+            root.SendSmallGameDragonSelect(m_DragonItems[index].gameObject.name);
+        }
+
+        private int IndexOf(string wildName)
+        {
+            if (m_DragonItems == null || string.IsNullOrEmpty(wildName))
+            {
+                return -1;
+            }
+            for (int i = 0; i < m_DragonItems.Length; i++)
+            {
+                if (m_DragonItems[i] != null && m_DragonItems[i].gameObject.name == wildName)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        private void Update()
+        {
+            if (m_DragonItems != null)
+            {
+                foreach (ViewForDragonsItem item in m_DragonItems)
+                {
+                    // The fan moves items by their RectTransform; an item without one stays put.
+                    if (item != null && item.GetComponent<RectTransform>() != null)
+                    {
+                        item.AnimateFanFrame(_curIndex, Time.deltaTime);
+                    }
+                }
+            }
+            if (_onShownTime >= 0f && Time.time >= _onShownTime)
+            {
+                _onShownTime = -1f;
+                Action onShown = _onShown;
+                _onShown = null;
+                if (onShown != null)
+                {
+                    onShown();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,276 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Evrolia
+{
+    /// <summary>
+    /// The gamble page of Five Dragons (prefab "UIGame17GamblePage"): the player stakes the last
+    /// win on the next card, guessing its colour (twice the stake) or its suit (four times), or
+    /// collects the stake. The three amounts, the cards drawn so far and the card just turned are
+    /// shown; the guesses go to UIGame17Root.SendGambleSelectCard, the collect button to
+    /// UIGame17Root.SendGambleSelect.
+    /// </summary>
+    internal sealed class UIGame17Gamble : MonoBehaviour
+    {
+        [SerializeField] private Text m_WinValueText;
+        [SerializeField] private Text m_DoubleWinValueText;
+        [SerializeField] private Text m_QuadrupleWinValueText;
+        [SerializeField] private Button m_RedButton;
+        [SerializeField] private Button m_BlackButton;
+        /// <summary>Diamond, club, heart and spade, in the order of GambleCardSuit.</summary>
+        [SerializeField] private Button[] m_SuitButtons;
+        [SerializeField] private Button m_CollectButton;
+        /// <summary>The card just turned.</summary>
+        [SerializeField] private Image m_CardImage;
+        /// <summary>The cards drawn before, newest first.</summary>
+        [SerializeField] private Image[] m_HistoryImages;
+        /// <summary>The card faces by card value: suit (value / 16) × 13 + rank − 1.</summary>
+        [SerializeField] private Sprite[] m_CardSprites;
+        /// <summary>The red and black marks of the colour history.</summary>
+        [SerializeField] private Sprite m_RedSprite;
+        [SerializeField] private Sprite m_BlackSprite;
+
+        private bool _canPlay;
+        private bool _listening;
+
+        /// <summary>The page has loaded: its buttons are joined to the screen.</summary>
+        internal void vLoadAssetDone()
+        {
+            if (_listening)
+            {
+                return;
+            }
+            _listening = true;
+            if (m_RedButton != null)
+            {
+                m_RedButton.onClick.AddListener(() => OnGuess(GambleCardSuit.Red));
+            }
+            if (m_BlackButton != null)
+            {
+                m_BlackButton.onClick.AddListener(() => OnGuess(GambleCardSuit.Black));
+            }
+            if (m_SuitButtons != null)
+            {
+                for (int i = 0; i < m_SuitButtons.Length && i <= (int)GambleCardSuit.Spade; i++)
+                {
+                    GambleCardSuit suit = (GambleCardSuit)i;
+                    if (m_SuitButtons[i] != null)
+                    {
+                        m_SuitButtons[i].onClick.AddListener(() => OnGuess(suit));
+                    }
+                }
+            }
+            if (m_CollectButton != null)
+            {
+                m_CollectButton.onClick.AddListener(OnCollect);
+            }
+        }
+
+        /// <summary>Only the player at the table may guess; a watcher sees the page only.</summary>
+        internal void vSetCanPlay(bool canPlay)
+        {
+            _canPlay = canPlay;
+            SetButtonsInteractable(canPlay);
+        }
+
+        /// <summary>The stake: what collecting pays.</summary>
+        internal void SetMaxWinValue(long value)
+        {
+            SetText(m_WinValueText, value);
+            SetButtonsInteractable(_canPlay);
+        }
+
+        /// <summary>What a right colour pays.</summary>
+        internal void SetMaxWinValueDoble(long value)
+        {
+            SetText(m_DoubleWinValueText, value);
+        }
+
+        /// <summary>What a right suit pays.</summary>
+        internal void SetMaxWinValueQuadruple(long value)
+        {
+            SetText(m_QuadrupleWinValueText, value);
+        }
+
+        /// <summary>The cards drawn so far (card values), newest first.</summary>
+        internal void vGambleHistoryCard(int[] cards)
+        {
+            if (m_HistoryImages == null)
+            {
+                return;
+            }
+            for (int i = 0; i < m_HistoryImages.Length; i++)
+            {
+                if (m_HistoryImages[i] == null)
+                {
+                    continue;
+                }
+                bool shown = cards != null && i < cards.Length;
+                m_HistoryImages[i].gameObject.SetActive(shown);
+                if (shown)
+                {
+                    Sprite sprite = GetCardSprite(cards[i]);
+                    if (sprite != null)
+                    {
+                        m_HistoryImages[i].sprite = sprite;
+                    }
+                }
+            }
+        }
+
+        /// <summary>The colours of the cards drawn so far (a restored gamble): red or black marks.</summary>
+        internal void SetColors(int[] colors)
+        {
+            if (m_HistoryImages == null)
+            {
+                return;
+            }
+            for (int i = 0; i < m_HistoryImages.Length; i++)
+            {
+                if (m_HistoryImages[i] == null)
+                {
+                    continue;
+                }
+                bool shown = colors != null && i < colors.Length;
+                m_HistoryImages[i].gameObject.SetActive(shown);
+                if (shown)
+                {
+                    Sprite mark = colors[i] == (int)GambleCardSuit.Red ? m_RedSprite : m_BlackSprite;
+                    if (mark != null)
+                    {
+                        m_HistoryImages[i].sprite = mark;
+                    }
+                }
+            }
+        }
+
+        /// <summary>The cards already turned in a restored gamble: the last one lies open.</summary>
+        internal void SetHaveSelect(int[] cards)
+        {
+            if (cards != null && cards.Length > 0)
+            {
+                ShowCard(cards[cards.Length - 1]);
+            }
+        }
+
+        /// <summary>The server turned the card: it is shown, and the player may guess again.</summary>
+        internal void vFlopCard(GambleCardSuit guess, int cardValue)
+        {
+            ShowCard(cardValue);
+            SetButtonsInteractable(_canPlay);
+        }
+
+        /// <summary>The gamble is settling: no more guesses.</summary>
+        internal void HideGamble()
+        {
+            SetButtonsInteractable(false);
+        }
+
+        private void OnGuess(GambleCardSuit suit)
+        {
+            UIGame17Root root = UIGame17Root.Instance();
+            if (!_canPlay || root == null)
+            {
+                return;
+            }
+            // One guess at a time: the buttons wait for the turned card.
+            SetButtonsInteractable(false);
+            root.SendGambleSelectCard(suit);
+        }
+
+        private void OnCollect()
+        {
+            UIGame17Root root = UIGame17Root.Instance();
+            if (!_canPlay || root == null)
+            {
+                return;
+            }
+            SetButtonsInteractable(false);
+            root.SendGambleSelect();
+        }
+
+        private void ShowCard(int cardValue)
+        {
+            if (m_CardImage == null)
+            {
+                return;
+            }
+            m_CardImage.gameObject.SetActive(true);
+            Sprite sprite = GetCardSprite(cardValue);
+            if (sprite != null)
+            {
+                m_CardImage.sprite = sprite;
+            }
+        }
+
+        private Sprite GetCardSprite(int cardValue)
+        {
+            int index = (cardValue / 16) * 13 + (cardValue % 16) - 1;
+            if (m_CardSprites == null || index < 0 || index >= m_CardSprites.Length)
+            {
+                return null;
+            }
+            return m_CardSprites[index];
+        }
+
+        private void SetButtonsInteractable(bool interactable)
+        {
+            if (m_RedButton != null)
+            {
+                m_RedButton.interactable = interactable;
+            }
+            if (m_BlackButton != null)
+            {
+                m_BlackButton.interactable = interactable;
+            }
+            if (m_SuitButtons != null)
+            {
+                foreach (Button button in m_SuitButtons)
+                {
+                    if (button != null)
+                    {
+                        button.interactable = interactable;
+                    }
+                }
+            }
+            if (m_CollectButton != null)
+            {
+                m_CollectButton.interactable = interactable;
+            }
+        }
+
+        private static void SetText(Text text, long value)
+        {
+            if (text != null)
+            {
+                text.text = CoinFormatter.MoneyMinus(value);
+            }
+        }
+
+        private void OnDestroy()
+        {
+            if (m_RedButton != null)
+            {
+                m_RedButton.onClick.RemoveAllListeners();
+            }
+            if (m_BlackButton != null)
+            {
+                m_BlackButton.onClick.RemoveAllListeners();
+            }
+            if (m_SuitButtons != null)
+            {
+                foreach (Button button in m_SuitButtons)
+                {
+                    if (button != null)
+                    {
+                        button.onClick.RemoveAllListeners();
+                    }
+                }
+            }
+            if (m_CollectButton != null)
+            {
+                m_CollectButton.onClick.RemoveAllListeners();
+            }
+        }
+    }
+}
