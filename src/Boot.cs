@@ -25,6 +25,12 @@ public class Boot : LMMonoSingleton<Boot>
     [SerializeField]
     private List<GameSprites> gameSprites = new List<GameSprites>();
 
+    void Awake()
+    {
+        // The start object lives through every scene the states load.
+        DontDestroyOnLoad(gameObject);
+    }
+
     void Start()
     {
         Begin();

@@ -10,6 +10,7 @@ namespace Game.Tests
         protected EngineTest()
         {
             EngineLoop.Reset();
+            EngineLoop.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
             Debug.Quiet = true;
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         }
