@@ -76,7 +76,17 @@ public static class NativeSocket
         while (events.TryDequeue(out var e)) e();
     }
 
-    public static void WSSendTxt(string text) => Send(Encoding.UTF8.GetBytes(text ?? ""), WebSocketMessageType.Text);
+    /// <summary>Stand-in only: hands the text on as if the server had sent it (tests feed messages this way).</summary>
+    public static void Receive(string text) => events.Enqueue(() => onText?.Invoke(text));
+
+    /// <summary>Stand-in only: what the program sent, newest last (tests read it).</summary>
+    public static readonly System.Collections.Generic.List<string> Sent = new System.Collections.Generic.List<string>();
+
+    public static void WSSendTxt(string text)
+    {
+        lock (Sent) Sent.Add(text);
+        Send(Encoding.UTF8.GetBytes(text ?? ""), WebSocketMessageType.Text);
+    }
     public static void WSSendData(byte[] data) => Send(data, WebSocketMessageType.Binary);
 
     static readonly object sendLock = new object();
