@@ -36,5 +36,16 @@ namespace Game.Tests
             Assert.Equal("EN", languages[0].mLanguage);
             Assert.Same(languages, loc.GetLocalizationItems());
         }
+
+        [Fact]
+        public void TheLobbyLoadsTheChatPhrasesOfEachGame()
+        {
+            LobbyManager lobby = LMMonoSingleton<LobbyManager>.GetInstance();
+            lobby.Init();
+
+            List<ChadraviVelItem> phrases = lobby.GetItemsByGameId("4");
+            Assert.Equal(4, phrases.Count);
+            Assert.Equal("Hello!", LocManager.GetInstance().GetText((LocKeys)phrases[0].mLocID));
+        }
     }
 }
