@@ -1,6 +1,7 @@
 // The engine's part, done by hand: what each scene and each prefab holds (the root objects and their component
 // types; engine scenes themselves are not written), then one object with Boot and the frame loop.
-// Usage: Host [data folder]
+// Usage: Host [data folder] [account password]: with an account, it types it into the login page and presses login,
+// as a player would.
 using System;
 using System.IO;
 using UnityEngine;
@@ -15,6 +16,7 @@ public static class Program
         ("Login", "Camera", new[] { "UnityEngine.Camera" }),
         ("Login", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
         ("Login", "UILogin", new[] { "UILogin" }),
+        ("Login", "UILoginPage", new[] { "UILoginPage" }),
         ("Lobby", "Camera", new[] { "UnityEngine.Camera" }),
         ("Lobby", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
         ("4", "Camera", new[] { "UnityEngine.Camera" }),
@@ -99,6 +101,18 @@ public static class Program
         foreach (var (path, components) in PrefabTable) EngineLoop.Prefabs[path] = Types(components);
         EngineLoop.Assets["SpriteAtlas/headAtlas"] = typeof(UnityEngine.U2D.SpriteAtlas);
         new GameObject("Boot").AddComponent(typeof(Boot));
+        string state = null;
+        bool typed = args.Length < 3;
+        EngineLoop.Frame += seconds =>
+        {
+            if (StateManager.GetLastStateName() != state) Console.WriteLine("state: " + (state = StateManager.GetLastStateName()));
+            if (!typed && UILoginPage.GetInstance() != null && SocketManager.GetConnectStatus() == ConnectStatus.enConnectStatus_Connected)
+            {
+                typed = true;
+                UILoginPage.GetInstance().SetAccount(args[1], args[2]);
+                UILoginPage.GetInstance().Login();
+            }
+        };
         EngineLoop.Run();
     }
 
