@@ -1,0 +1,97 @@
+using System.Linq;
+using Newtonsoft.Json;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Joker poker (game "30"): the table restored from the room data, and the record page of a room's period.</summary>
+    public class JokerTests : CardGameTest
+    {
+        /// <summary>The room's table as the room-enter body carries it, its nested messages as JSON text.</summary>
+        static string Table(int status, int uniqueId, object startMessage = null, object scene = null) => JsonConvert.SerializeObject(new
+        {
+            gameUniqueId = uniqueId, gameStatus = status, logicSeq = 20, betCnt = 50, roomType = 1, betArry = new[] { 10, 50, 100 },
+            lastSubMessage = startMessage == null ? "" : JsonConvert.SerializeObject(new { body = new { privatedata = JsonConvert.SerializeObject(startMessage) } }),
+            sceneInfo = scene == null ? "" : JsonConvert.SerializeObject(scene), mLastHoldMsg = "",
+        });
+
+        const string MeSeated = "[{\"id\":\"p1\",\"name\":\"me\",\"icon\":\"1\",\"chair\":0,\"jetton\":9000}]";
+
+        [Fact]
+        public void TheTableIsRestoredFromTheRoomDataAndAgainWhenTheRoomChanges()
+        {
+            LogIn(5000);
+            EnterRoom("30", "3001", Table(2, 555, new { iBet = 50, periode = 8888 }, new { cardList = new[] { 1, 2, 3, 17, 66 } }), MeSeated);
+            Scene("30");
+            var fruits = Place<UIGame30SitchFruits>(f =>
+            {
+                Wire(f, "mCards", Many<Image>(f, 5));
+                Wire(f, "mCardSprites", Sprites("Joker", 54));
+            });
+            var root = Place<UIGame30Root>(r =>
+            {
+                Wire(r, "dealOrDraw", new[] { Resources.Load<Sprite>("Joker/deal"), Resources.Load<Sprite>("Joker/draw") });
+                Child(Field<Button>(r, "dealOrDrw"), "Image", typeof(Image));
+                Child(r, "TextNum", typeof(Text));
+            });
+
+            // In the draw: the round's period and bet, the draw button and the dealt cards.
+            Assert.Equal(20, root.GetLogicSeq());
+            Assert.Equal(("8888", "3001", "me", "9,000"), (Text(root, "roomP"), Text(root, "roomId"), Text(root, "textName"), Text(root, "textMoney")));
+            Assert.Equal("50", root.transform.Find("TextNum").GetComponent<Text>().text);
+            Assert.True(Shown(root, "changeTitle"));
+            Assert.False(Shown(root, "viewMode"));
+            Assert.Equal("draw", Field<Button>(root, "dealOrDrw").transform.Find("Image").GetComponent<Image>().sprite.name);
+            Assert.Equal(new[] { "1", "2", "3", "14", "53" }, Field<Image[]>(fruits, "mCards").Select(c => c.sprite.name));
+
+            // The room's data changed (event 6): a new round waiting for its deal, watched by someone else's seat.
+            EnterRoom("30", "3001", Table(1, 556), "[{\"id\":\"p2\",\"name\":\"bob\",\"icon\":\"2\",\"chair\":0,\"jetton\":100}]");
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(6, null);
+            Assert.Equal(("556", "bob"), (Text(root, "roomP"), Text(root, "textName")));
+            Assert.True(Shown(root, "viewMode"));
+            Assert.Equal("deal", Field<Button>(root, "dealOrDrw").transform.Find("Image").GetComponent<Image>().sprite.name);
+        }
+
+        [Fact]
+        public void TheRecordPageAsksForARoomsPeriodAndShowsItsDealAndHold()
+        {
+            LogIn(5000);
+            Scene("30");
+            var page = Place<UIGame30RecordPage>(p =>
+            {
+                Wire(p, "m_CardSprites", Sprites("Joker", 54));
+                foreach (var side in new[] { "", "V" })
+                {
+                    var item = Field<GameObject>(p, "m_JackpotItem" + side);
+                    Child(item.transform, "Text", typeof(Text));
+                    Many<Image>(item.transform, 5);
+                    Field<GameObject>(p, "titlePerfb" + side).AddComponent<Text>();
+                    foreach (var total in new[] { "m_WinScoreText", "m_GambelScoreText" })
+                        Field<Text>(p, total + side).transform.SetParent(Child(p, total + "Label" + side, typeof(Text)).transform);
+                }
+                Field<GameObject>(p, "contentH").AddComponent<RectTransform>();
+            });
+
+            page.RequestGameLogByRoom("7", "1234");
+            var request = JsonUtility.FromJson<ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG>(SentCmd(302).Single()).body;
+            Assert.Equal(("30", 20, "{\"room_id\":7,\"periode\":1234}"), (request.gameId, request.subMsgId, request.subMsg));
+
+            string detail = JsonConvert.SerializeObject(new object[]
+            {
+                new { type = "deal", name = "me", bet = -500, dealcardlist = "[1,2,3,4,5]" },
+                new { type = "hold", winscore = 2500, cardtype = 3, holdcardlist = "[1,17,33,4,66]" },
+            });
+            GameMessage("30", 20, JsonConvert.SerializeObject(new { room_id = 7, periode = 1234, detail }));
+            Assert.Equal(("1234", "7", "me", "5 Coin"), (Text(page, "m_UniqueIdText"), Text(page, "m_TableText"), Text(page, "m_PlayerNameText"), Text(page, "m_EndBalanceText")));
+            Assert.Equal("25 Coin", Text(page, "m_WinScoreText"));
+            Assert.Equal("GAME WIN:", Field<Text>(page, "m_WinScoreText").transform.parent.GetComponent<Text>().text);
+
+            var rows = Field<Transform>(page, "cardParent").Cast<Transform>().ToArray();
+            Assert.Equal(new[] { "First Turn", "Second Turn", "3 OF KIND 5 Coin x5 = 25 Coin" },
+                rows.Select(r => (r.Find("Text") ?? r).GetComponent<Text>().text));
+            Assert.Equal(new[] { "1", "14", "27", "4", "53" }, Enumerable.Range(1, 5).Select(i => rows[1].GetChild(i).GetComponent<Image>().sprite.name));
+        }
+    }
+}
