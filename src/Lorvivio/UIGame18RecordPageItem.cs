@@ -99,7 +99,7 @@ namespace Lorvivio
 
                     // scatterNames is null when ShowReelsAndCountWin failed, and this loop then
                     // throws.
-                    for (int i = 0; i < scatterNames.Length; i++)
+                    for (int i = 0; scatterNames != null && i < scatterNames.Length; i++)
                     {
                         sb.Append(", ");
                         sb.Append(scatterNames[i]);
@@ -229,7 +229,7 @@ namespace Lorvivio
 
                     // symbolNames is null when the reels failed to load, which makes this loop
                     // throw.
-                    for (int i = 0; i < symbolNames.Length; i++)
+                    for (int i = 0; symbolNames != null && i < symbolNames.Length; i++)
                     {
                         sb.Append(", ");
                         sb.Append(symbolNames[i]);
@@ -287,7 +287,7 @@ namespace Lorvivio
                     long winWithOutMul = record.te / betMultiplier;
                     sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_WIN), winWithOutMul, betMultiplier, record.te));
 
-                    for (int i = 0; i < scatterNames.Length; i++)
+                    for (int i = 0; scatterNames != null && i < scatterNames.Length; i++)
                     {
                         sb.Append(", ");
                         sb.Append(scatterNames[i]);
@@ -339,7 +339,7 @@ namespace Lorvivio
                     result = record.tw;
                     sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_FREEGAME_WIN), winWithOutMul, record.rts, record.tw));
 
-                    for (int i = 0; i < symbolNames.Length; i++)
+                    for (int i = 0; symbolNames != null && i < symbolNames.Length; i++)
                     {
                         sb.Append(", ");
                         sb.Append(symbolNames[i]);

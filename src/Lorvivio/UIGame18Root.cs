@@ -295,6 +295,10 @@ namespace Lorvivio
                 _bIsInFreeGame = true;
                 _lFreeGameTotalWin = 0;
                 ShowFreeGameRoots(true);
+                if (_iFreeTimes <= 0)
+                {
+                    _iFreeTimes = 1;
+                }
             }
             if (_bIsInFreeGame)
             {
