@@ -1,0 +1,149 @@
+using System.Linq;
+using LotteryProto;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The other number games: quick bet, kombinasi, kembang kempis, and the rows no page hosts (4D v1, naga).</summary>
+    public class LotteryGameTests : LotteryTest
+    {
+        static oneRoom Room(int type, int multiple, int discNormal, params (int betType, int odds)[] odds) => new oneRoom
+        {
+            roomType = type, multiple = multiple, minBet = 1000, maxBet = 100000, disc = new roomDisc { disc_normal = discNormal },
+            odds = odds.Select(o => new roomOdds { betType = o.betType, odds = o.odds }).ToArray(),
+            blockNum = new specalNumRoomOdds[0], specailOdds = new specalNumRoomOdds[0],
+        };
+
+        [Fact]
+        public void QuickBetTakesOneOptionAndAStakeShowsPayAndPayoutAndSendsWithTheLatestRoomData()
+        {
+            Build();
+            var quick = Part<Game16QuickBet>(Panel, "Game16");
+            Set(quick, "content", Part<RectTransform>(quick.transform, "Content").gameObject);
+            Kids(Get<GameObject>(quick, "obj50").transform, "ImageNmae50/TextSubtotal");
+            var items = Many(4, i =>
+            {
+                var item = Part<Game16Item1>(quick.transform, "Item" + i);
+                Set(item, "toogleType", Many(4, n => Kids(Part<Button>(item.transform, "Type" + n), "Image")));
+                Set(item, "oddsT", Many(4, n => Part<Text>(item.transform, "Odds" + n)));
+                return item;
+            });
+            Set(quick, "objItem", items.Select(i => i.gameObject).ToArray());
+            Pages[14] = quick;
+            var room = Room(10, 1000, 500, (801, 19500), (802, 21000), (803, 19000), (804, 20000));
+            Open(room);
+            Enter(14);
+            var toggles = Get<Button[]>(items[0], "toogleType");
+
+            Click(Panel.Find("ImageMask").GetComponent<Button>());      // the mask before any option is picked (no row -1)
+            Assert.Equal("1.900", Get<Text[]>(items[0], "oddsT")[0].text);
+            Click(toggles[0]);
+            int first = items[0].GetRoomId();
+            Click(toggles[3]);      // option 3 (type 802) is picked, not taken as option 0 (mapped 3) clicked again
+            int other = items[0].GetRoomId();
+            Click(toggles[3]);      // picked again: dropped
+            Assert.Equal((803, 802, 0), (first, other, items[0].GetRoomId()));
+            Click(toggles[3]);
+            Type("5");              // pay 5 x 1000 less 5%; payout adds 5 x 1000 x 2.1
+            Assert.Equal(("4,750", "15,250"), (Txt(Keys, "GameObjectPay/TextPay"), Txt(Keys, "GameObjectPay/TextPayOut")));
+
+            // The room comes again with a new multiple (re-entry): the bet is made with it.
+            room.multiple = 2000;
+            Open(room);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventName.EVENT_RECONNECT, null);
+            Click(Btn(Keys, "confirm"));
+            var bet = Assert.Single(Assert.Single(SentBets()));
+            Assert.Equal((10, 802, "0", 10000L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton));
+        }
+
+        [Fact]
+        public void KombinasiPairsTwoPositionsInTheOrderPickedEvenWhenOneIsPickedAgain()
+        {
+            Build();
+            var komb = Part<Game15Kombinasi>(Panel, "Game15");
+            Kids(Get<Transform>(komb, "objAllMoney"), "TextNum", "TextDis", "TextSubtotal");
+            var row = Row<Game15Item>(komb.transform, "Row0", 0);
+            var lists = Many(4, n => { var d = Kids(Part<Dropdown>(row.transform, "Type" + n), "ImageGuess/Text", "ImageMask"); d.value = 4; return d; });
+            Set(row, "typeObj", lists);
+            Set(komb, "objItem", new[] { row.gameObject });
+            Pages[13] = komb;
+            Open(Room(13, 1000, 1000, (2001, 35000)));
+            Enter(13);
+            Click(Get<Button[]>(Root, "returnButtons")[0]);
+            Enter(13);
+            Assert.Single(row.writeOdds.GetInvocationList());
+
+            lists[0].value = 1;
+            lists[2].value = 3;
+            lists[0].value = 2;
+            Assert.Equal("3.5x", Get<Text>(row, "txtOdds").text);
+            Assert.True(lists[1].transform.Find("ImageMask").gameObject.activeSelf);    // no third position
+            Click(Get<Button>(row, "payBet"));
+            Type("5");
+            Assert.Equal("5,000", Txt(Get<Transform>(komb, "objAllMoney"), "TextNum"));
+            Click(Btn(Keys, "confirm"));
+            Ok();
+            var bet = Assert.Single(Assert.Single(SentBets()));
+            Assert.Equal((13, 2003, 2012, 5000L), (bet.roomType, bet.betType, bet.betType_2, bet.betJetton));
+        }
+
+        [Fact]
+        public void KembangKempisRowsBetTheirOwnTypeAtTheRoomsOdds()
+        {
+            Build();
+            var kk = Part<Game14KembangKempis>(Panel, "Game14");
+            Kids(Get<Transform>(kk, "objAllMoney"), "TextNum", "TextDis", "TextSubtotal");
+            var rows = Many(2, i => Row<Game14Item>(kk.transform, "Row" + i, 0));
+            Set(kk, "objItem", rows.Select(r => r.gameObject).ToArray());
+            Pages[12] = kk;
+            Open(Room(12, 1000, 1000, (1001, 20000), (1004, 25000)));
+            Enter(12);
+            Click(Get<Button[]>(Root, "returnButtons")[0]);
+            Enter(12);
+            Assert.Single(rows[1].writeOdds.GetInvocationList());
+            Assert.Equal("2.500", Get<Text>(rows[1], "txtOdds").text);
+
+            Click(Btn(rows[1], "payBet"));
+            Type("5");
+            Assert.Equal(("5,000", "500"), (Txt(Get<Transform>(kk, "objAllMoney"), "TextNum"), Txt(Get<Transform>(kk, "objAllMoney"), "TextDis")));
+            Click(Btn(Keys, "confirm"));
+            Ok();
+            var bet = Assert.Single(Assert.Single(SentBets()));
+            Assert.Equal((12, 1004, "0", 5000L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton));
+        }
+
+        [Fact]
+        public void TheUnhostedRowsSendTheirStakeLessTheDiscount()
+        {
+            Build();
+            var v1 = Row<Game1Item>(Scene.transform, "Game1Item", 4);
+            Kids(Get<Text>(v1, "txtType"), "Texth");
+            Kids(Get<Text>(v1, "txtOdds"), "Texth", "TextOdds2", "TextOdds3");
+            var naga = Row<Game8Item>(Scene.transform, "Game8Item", 3);
+            Set(naga, "txtOdds", Many(2, n => Part<Text>(naga.transform, "Odds" + n)));
+            Open(Room4D());
+
+            v1.SetMultiple(1000);
+            v1.SetRoomDiscount(new roomDisc { disc_4d = 1000 });
+            for (int i = 0; i < 4; i++)
+            {
+                Click(Get<Button[]>(v1, "numsBtn")[i]);
+                v1.SetCurrentNumber(i + 5);
+            }
+            Click(Get<Button>(v1, "payBet"));
+            v1.HandleKeyInput(5);
+            var bet = v1.BuildBetRequest();
+            Assert.Equal(("5678", 1, 5000L, 4500L), (bet.betNumber, bet.betType, bet.betJetton, bet.betActualJetton));
+
+            naga.SetMultiple(1000);
+            naga.UpdateRoomDiscount(new roomDisc { disc_normal = 1000 });
+            Click(Get<Button[]>(naga, "numsBtn")[0]);
+            foreach (int d in new[] { 1, 2, 3 }) naga.SetNumberAndAdvance(d);
+            naga.OnDigitPressed(5);
+            bet = naga.BuildBetRequest();
+            Assert.Equal(("123", 401, 5000L, 4500L), (bet.betNumber, bet.betType, bet.betJetton, bet.betActualJetton));
+        }
+    }
+}
