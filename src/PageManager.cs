@@ -530,9 +530,9 @@ public class PageManager
             {
                 // The suffix rule lets a full resource path match its page. For example,
                 // "Prefabs/UI/TipsPage" closes a popup named "TipsPage", because OpenPopup names
-                // each instance after its prefab. It also matches any page whose name is a tail of
-                // pageName, so "Page" could match a popup called "Page" ahead of the intended one.
-                if (popupStack[i].name.Equals(pageName) || pageName.EndsWith(popupStack[i].name))
+                // each instance after its prefab. Only a whole last path part matches, so closing
+                // "Prefabs/UI/SendMailPage" does not close a "MailPage" lower in the stack.
+                if (popupStack[i].name.Equals(pageName) || pageName.EndsWith("/" + popupStack[i].name))
                 {
                     index = i;
                     break;

@@ -75,7 +75,7 @@ public class UIDropDown : MonoBehaviour {
     private void SetItemData(Transform targetObj, int index) {
         Transform itemTran = targetObj;
         Image checkImage = itemTran.Find("Item_Checkmark").GetComponent<Image>();
-        itemTran.GetComponentInChildren<Text>().text = valueLists[index];
+        itemTran.GetComponentInChildren<Text>(true).text = valueLists[index];
 
         // The checkmark marks every entry whose text equals the shown text, so duplicate values
         // are all ticked.
