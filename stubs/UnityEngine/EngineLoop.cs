@@ -147,12 +147,13 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Stand-in only: forgets every object, coroutine, timer and setting, for a new test.</summary>
+        /// <summary>Stand-in only: forgets every object, coroutine, timer, table and setting, for a new test.</summary>
         public static void Reset()
         {
             foreach (var go in objects.ToArray()) go.DestroyNow();
             objects.Clear(); coroutines.Clear(); endOfFrame.Clear(); destroyQueue.Clear(); timers.Clear(); invokes.Clear(); pendingLoads.Clear();
             Life.awoken.Clear(); Life.started.Clear(); Life.startPending.Clear();
+            Scenes.Clear(); Prefabs.Clear(); Assets.Clear(); Resources.Forget();
             Frame = null;
             Application.quitting = false;
             Time.Reset();

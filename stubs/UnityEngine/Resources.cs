@@ -38,6 +38,7 @@ namespace UnityEngine
         public static void UnloadAsset(Object assetToUnload) { }
 
         static readonly System.Collections.Generic.Dictionary<string, GameObject> prefabs = new System.Collections.Generic.Dictionary<string, GameObject>();
+        internal static void Forget() => prefabs.Clear();
         static GameObject Prefab(string path, Type[] components)
         {
             if (prefabs.TryGetValue(path, out var p) && p != null) return p;
