@@ -602,6 +602,7 @@ public partial class RootForPointGame : MonoBehaviour
                     mGame4PlayerArray[i].KillMoveTweens();
                 }
 
+                mMaxPlayer = info.roomInfo.maxmember;
                 InitPlayersHead(info.roomInfo.maxmember);
                 RebuildPlayerList();
             }

@@ -158,6 +158,7 @@ public partial class UIGame5Root : UnityEngine.MonoBehaviour
       // Ends any seat-move tweens before the seats are rebuilt for the room's maximum members.
       for (int index = 0; index < this.mMaxTableCapatily && this.mCurSitNum != -1; ++index)
         this.mGame4PlayerArray[index].KillMoveTweens();
+      this.mMaxPlayer = scRoomEnterBody.roomInfo.maxmember;
       this.SetTableCount(scRoomEnterBody.roomInfo.maxmember);
       this.RefreshPlayerSeats();
     }

@@ -1,0 +1,256 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The Domino table (game "5") on both skins: UIGame5Root (2D) and RootForPointGame (3D, when
+    /// LoginManager.IsSkin11), driven by the server's game messages and the table's own buttons.
+    /// </summary>
+    public class DominoTests : DominoTest
+    {
+        const string MySeat = "Player (0)/mUIGame4PlayerPokerGame/", BobSeat = "Player (1)/mUIGame4PlayerPokerGame/";
+
+        const string Me = "{\"CharId\":0,\"playerid\":\"1001\",\"nickName\":\"me\",\"winJetton\":380,\"feeJetton\":20,\"cardType\":1,\"cardList\":[12,34,56,66],\"totalJetton\":200,\"allPacketJetton\":20280}";
+        const string Bob = "{\"CharId\":1,\"playerid\":\"2002\",\"nickName\":\"bob\",\"winJetton\":-200,\"cardType\":1,\"cardList\":[11,22,33,44],\"totalJetton\":200,\"allPacketJetton\":14800}";
+
+        static string Notice(int seq, bool check, long call, long allIn, bool bet = false) =>
+            "{\"iCharId\":0,\"remaindSec\":15,\"bShowCheck\":" + check.ToString().ToLower() + ",\"bShowBet\":" + bet.ToString().ToLower() +
+            ",\"callValue\":" + call + ",\"iAllInVal\":" + allIn + ",\"iAllInMost\":19900,\"iTurnJetton\":100,\"iMyJetton\":19900,\"iCurTurnMaxJetton\":400,\"iRaiseLeast\":200,\"iPot\":600,\"logicSeq\":" + seq + "}";
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void EnteringTheRoomSeatsEachMemberWithNameAndChips(bool skin11)
+        {
+            Open(skin11);
+            Assert.Equal("me", TextOf(MySeat + "mNameText"));
+            Assert.Equal("20,000", TextOf(MySeat + "mChipsText"));
+            Assert.Equal("bob", TextOf(BobSeat + "mNameText"));
+            Assert.Equal("15,000", TextOf(BobSeat + "mChipsText"));
+            Assert.False(Part("Player (5)").activeSelf, "a five-seat room shows five seats");
+            Assert.Equal("100", TextOf("mChipsText"));
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void AWatcherTakesAFreeSeatWithTheChipsChosenAndIsSeatedByTheRoomReply(bool skin11)
+        {
+            Open(skin11, seated: false);
+            Assert.True(Part("Player (2)/mSitdownRootObj").activeSelf, "free seats offer to sit down");
+            Tap(Part("Player (2)/mSitdownButton"));
+            Tap(Page("TakeCoinPage"), "mOkButton");
+            lock (NativeSocket.Sent) Assert.Contains(NativeSocket.Sent, m => m.Contains("\"cmd\":31") && m.Contains("\"roomid\":\"7\"") && m.Contains(":1000"));
+            Receive(RoomEnter(2));
+            Frames(5);
+            Assert.Equal("me", TextOf(MySeat + "mNameText"));
+            Assert.Equal("bob", TextOf("Player (4)/mUIGame4PlayerPokerGame/mNameText"));
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void TheDealShowsMyTilesFaceUpAndATileIdPastTheSetAsTheLastTile(bool skin11)
+        {
+            Open(skin11);
+            StartHand();
+            Game(1, "{\"isFirstTurn\":true,\"cardList\":[12,34,77],\"logicSeq\":14}");
+            Frames(40);
+            // Tiles 12, 34 are the 9th and 20th of the 28; 77 is none of them and shows the last (mended bound).
+            var tiles = Enumerable.Range(0, 4).Select(i => skin11
+                ? Part("m_3DController/m_CardItems0/m_Cards" + i).GetComponent<MeshFilter>().mesh?.name
+                : Part(MySeat + "mCardImages" + i).GetComponent<RawImage>().texture?.name);
+            string art = skin11 ? "m_CardMesh" : "cardForntTexture";
+            Assert.Equal(new[] { art + 8, art + 19, art + 27, null }, tiles);
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void ThePotListShowsEachSidePotWithAChipPileOfItsShareOfTheRoomMaximum(bool skin11)
+        {
+            Open(skin11);
+            StartHand();
+            Game(12, "{\"potShow\":[35000,300,40000],\"potList\":[35000,300],\"logicSeq\":14}");
+            Frames(60);
+            Assert.Equal("35,000", TextOf("mGame5AllinChipsText0"));
+            Assert.Equal("300", TextOf("mGame5AllinChipsText1"));
+            if (skin11) Assert.Equal("35,000", TextOf("m_3DController/m_PoolChipsItems0/m_UIChipsText"));
+            // Above three quarters of the room's 40,000 maximum: the top (4th) chip level.
+            Assert.Equal("mChipsImage3", Part("mGame5AllinChipsRoot0/Chips (7)").GetComponent<Image>().sprite.name);
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void TheShowdownShowsTheHandsAndEachPlayersWin(bool skin11)
+        {
+            Open(skin11);
+            StartHand();
+            Game(5, "{\"GameResult\":[{\"CmpPlayerList\":[" + Me + "," + Bob + "],\"WinnerList\":[0],\"ShowKeyCard\":[12,34],\"winNoticeType\":0}]," +
+                    "\"AllPlayerCmpRes\":[" + Me + "," + Bob + "],\"AllJackpotWinRes\":[],\"logicSeq\":14}");
+            Frames(55);
+            Assert.Equal("Twin Series", TextOf(BobSeat + "mCardTypeText"));
+            if (skin11) Assert.Contains("+380\nFee: 20", TextOf("m_3DController/m_PlayerInfoItems0/m_ChipText"));
+            else Assert.Equal("+380", TextOf(MySeat + "mMessageText"));
+            Assert.Equal(20280, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void AShowdownWithoutPotsStillSettlesMyBalance(bool skin11)
+        {
+            Open(skin11);
+            StartHand();
+            Game(5, "{\"AllPlayerCmpRes\":[" + Me + "," + Bob + "],\"logicSeq\":14}");
+            Assert.Equal(20280, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void MyTurnOffersTheAllowedActionsAndEachIsSentWithItsAmount(bool skin11)
+        {
+            Open(skin11);
+            StartHand();
+            Game(3, Notice(14, check: true, call: 0, allIn: 0, bet: true));
+            Frames(10);
+            Assert.True(Part("mTurnBar/CheckButton").activeSelf && Part("mTurnBar/BetButton").activeSelf);
+            Assert.False(Part("mTurnBar/CallButton").activeSelf);
+            Tap(Part("mTurnBar/CheckButton"));
+            Frames(10);
+
+            Game(3, Notice(16, check: false, call: 300, allIn: 19800));
+            Frames(10);
+            Assert.False(Part("mTurnBar/CheckButton").activeSelf);
+            Assert.True(Part("mTurnBar/CallButton").activeSelf && Part("mTurnBar/AllInButton").activeSelf);
+            foreach (var action in new[] { "CallButton", "AllInButton", "FoldButton" })
+            {
+                Tap(Part("mTurnBar/" + action));
+                Frames(10);
+            }
+            Assert.Equal(new[] { "2:0", "4:300", "3:0", "1:0" }, Bets());
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void ABetOrRaiseIsSentWithTheAmountChosenOnTheConfirmPage(bool skin11)
+        {
+            Open(skin11);
+            StartHand();
+            Game(3, Notice(14, check: true, call: 0, allIn: 0, bet: true));
+            Frames(10);
+            Tap(Part("mTurnBar/BetButton"));
+            Frames(10);
+            var page = Page(skin11 ? "PointGameConfirmPage" : "Game5ConfirmPage");
+            Assert.Single(SentGame(11));
+            Tap(page, "mOnePotButton");
+            Tap(page, "mConfirmButton");
+
+            Game(3, Notice(16, check: false, call: 300, allIn: 0));
+            Frames(10);
+            Assert.True(Part("mTurnBar/RaiseButton").activeSelf);
+            Tap(Part("mTurnBar/RaiseButton"));
+            Frames(10);
+            Tap(Page(skin11 ? "PointGameConfirmPage" : "Game5ConfirmPage"), "mConfirmButton");
+            Assert.Equal(new[] { "5:600", "8:500" }, Bets());
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void BuyingTheJackpotNeedsTheBalanceAndTheReplyMarksTheBoughtOne(bool skin11)
+        {
+            Open(skin11);
+            LogIn(1500);
+            foreach (var button in new[] { "m500Button", "m1000Button", "m2000Button" }) Tap(Part("mGame4BuyJackpot/" + button));
+            Assert.Equal(new[] { "{\"jackpotVal\":500}", "{\"jackpotVal\":1000}" }, SentGame(6));
+            Assert.Equal(LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_BUY_JACKPOT_TIPS_0), Page("TipsPage").Find("mTipsText").GetComponent<Text>().text);
+
+            Game(6, "{\"result\":true,\"jackpotVal\":2000}");
+            Assert.True(Part("mGame4BuyJackpot/m2000CheckImg").activeSelf);
+            Assert.False(Part("mGame4BuyJackpot/m500CheckImg").activeSelf);
+            Tap(Part("mGame4BuyJackpot/m2000Button"));
+            Assert.Equal("{\"jackpotVal\":2000}", SentGame(6).Last());
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void TheJackpotButtonOpensThePageWithTheRoomsMultipliers(bool skin11)
+        {
+            Open(skin11);
+            Tap(Part("mJackpotButton"));
+            var page = Page(skin11 ? "PointGameJackpotPage" : "Game5JackpotPage");
+            Assert.Equal("= 100x", Label(page.Find("mTimesValuesWord0")));
+            Tap(page, "mCloseButton");
+            Frames(1);
+            Assert.True(page == null, "closed");
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void TheHistoryPageAsksForThePastHandsAndShowsTheNewestsSeats(bool skin11)
+        {
+            Open(skin11);
+            Tap(Part("mHistoryButton"));
+            lock (NativeSocket.Sent) Assert.Contains("{\"cmd\":49,\"gameid\":\"5\"}", NativeSocket.Sent);
+            string hand = "{\"uniqueId\":U,\"mxPlayer\":5,\"selfChair\":0,\"Button\":1,\"JackPot\":500,\"smallBlindCount\":100,\"memList\":[" +
+                "{\"bIsSet\":true,\"name\":\"me\",\"iChairId\":0,\"winJetton\":380,\"handCards\":[12,34,56,66]}," +
+                "{\"bIsSet\":true,\"name\":\"bob\",\"iChairId\":1,\"winJetton\":-200,\"handCards\":[11,22,33,44]}]}";
+            Receive("{\"cmd\":49,\"body\":{\"hisList\":[" + Quote(hand.Replace("U", "76")) + "," + Quote(hand.Replace("U", "77")) + "]}}");
+            Frames(5);
+            var page = Page(skin11 ? "PointGameHistoryPage" : "Game5HistoryPage");
+            Assert.EndsWith(" 77", Label(page.Find("mUniqueIdText")));
+            string bob = skin11 ? "m_3DCtr/m_PlayerInfoItems1/m_" : "mGame5PlayerArray1/mUIGame4PlayerPokerGame/m";
+            Assert.Equal("bob", Label(page.Find(bob + "NameText")));
+            Assert.Equal("-200", Label(page.Find(bob + (skin11 ? "ChipText" : "ChipsText"))));
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void AChatLineAndAnEmotionShowInTheSendersBubble(bool skin11)
+        {
+            Open(skin11);
+            Receive("{\"cmd\":17,\"body\":{\"playerId\":\"2002\",\"content\":{\"type\":2,\"tent\":\"nice hand\"}}}");
+            Receive("{\"cmd\":17,\"body\":{\"playerId\":\"1001\",\"content\":{\"type\":3,\"tent\":\"wink\"}}}");
+            Assert.True(Part("Player (1)/mTalk").activeSelf);
+            Assert.Equal("nice hand", TextOf("Player (1)/mTalk/mContentWord"));
+            var emotion = Part("Player (0)/mTalk/mContentEmotion");
+            Assert.True(emotion.activeSelf && !Part("Player (0)/mTalk/mContentWord").activeSelf);
+            Assert.Equal(new[] { "wink_01", "wink_02" }, emotion.GetComponent<UISpriteAnimation>().SpriteFrames.Select(f => f.name));
+            Frames(50);
+            Assert.False(Part("Player (1)/mTalk").activeSelf, "the bubble goes after its seconds");
+        }
+
+        Transform BackPage(bool skin11)
+        {
+            Tap(Part("mBackButton"));
+            return Page(skin11 ? "PointGameBackPage" : "Game5BackPage");
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void StandingUpAsksTheServerAndItsReplyEmptiesMySeat(bool skin11)
+        {
+            Open(skin11);
+            Tap(BackPage(skin11), "mStandOprButton");
+            lock (NativeSocket.Sent) Assert.Contains("{\"cmd\":30}", NativeSocket.Sent);
+            Receive("{\"cmd\":30,\"body\":{\"result\":true,\"chair\":0,\"isSpectator\":true,\"reason\":\"\",\"logicSeq\":12}}");
+            Frames(5);
+            Assert.Equal(new[] { "bob" }, LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().memberlist.Select(m => m.name));
+            Assert.False(Part("Player (0)/mPokerRootObj").activeSelf, "my seat is empty");
+            Assert.True(Part("Player (1)/mPokerRootObj").activeSelf);
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void LeavingAfterConfirmingTakesTheBalanceBackToTheLobby(bool skin11)
+        {
+            Open(skin11);
+            var back = BackPage(skin11);
+            string leave = skin11 ? "mBackToRoomButton" : "mBackToLobbyButton";
+            Tap(back, leave);
+            Tap(Page("MessageBoxPage"), "mCancelButton");
+            Tap(back, leave);
+            Tap(Page("MessageBoxPage"), "mOkButton");
+            lock (NativeSocket.Sent) Assert.Single(NativeSocket.Sent, "{\"cmd\":32}");
+            Receive("{\"cmd\":32,\"body\":{\"result\":true,\"jetton\":20400,\"reason\":\"\"}}");
+            StateManager.Update();
+            Assert.Equal("CStateHome", StateManager.GetLastStateName());
+            Assert.Equal(20400, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
+        }
+
+        [Fact]
+        public void ThePointResultPageShowsTheItemOfThePotsHandTypeAndNoneForTypeZero()
+        {
+            var page = Object.Instantiate(Prefab("Prefabs/PointGame/PointGameResultPage", typeof(PointGame.UIPointResultPage))).GetComponent<PointGame.UIPointResultPage>();
+            DominoProto.PotCmpRes Pot(int type) => JsonUtility.FromJson<DominoProto.PotCmpRes>("{\"CmpPlayerList\":[{\"cardType\":" + type + "}],\"ShowKeyCard\":[12,34]}");
+            page.DisplayPotResult(Pot(2), 0f);
+            Assert.True(page.transform.Find("mResultItemArray1").gameObject.activeSelf);
+            page.DisplayPotResult(Pot(0), 0f);
+            Assert.DoesNotContain(page.GetComponentsInChildren<PointGame.UIPointResultItem>(true), item => item.gameObject.activeSelf);
+        }
+    }
+}
