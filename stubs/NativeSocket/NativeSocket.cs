@@ -20,7 +20,9 @@ public static class NativeSocket
     static OnWebSocketErrorEventHandler onError;
     static OnWebSocketRecvByteMessageEventHandler onBytes;
     static OnWebSocketMessageEventHandler onText;
-    static readonly ConcurrentQueue<Action> events = new ConcurrentQueue<Action>();
+    // Each event carries the connection it came from; what an earlier, closed connection still reports is dropped.
+    static readonly ConcurrentQueue<(int connection, Action action)> events = new ConcurrentQueue<(int, Action)>();
+    static int connection;
     static ClientWebSocket socket;
     static CancellationTokenSource cancel;
 
@@ -35,18 +37,18 @@ public static class NativeSocket
         var ws = new ClientWebSocket();
         var token = new CancellationTokenSource();
         socket = ws; cancel = token;
-        _ = Run(ws, url, token.Token);
+        _ = Run(ws, url, token.Token, connection);
     }
 
-    static async Task Run(ClientWebSocket ws, string url, CancellationToken token)
+    static async Task Run(ClientWebSocket ws, string url, CancellationToken token, int id)
     {
         try { await ws.ConnectAsync(new Uri(url), token); }
         catch (Exception ex)
         {
-            if (!token.IsCancellationRequested) events.Enqueue(() => onConnect?.Invoke(ex.Message));
+            if (!token.IsCancellationRequested) events.Enqueue((id, () => onConnect?.Invoke(ex.Message)));
             return;
         }
-        events.Enqueue(() => onConnect?.Invoke(""));
+        events.Enqueue((id, () => onConnect?.Invoke("")));
         var buffer = new byte[1 << 16];
         var message = new MemoryStream();
         try
@@ -59,25 +61,25 @@ public static class NativeSocket
                 if (!r.EndOfMessage) continue;
                 var data = message.ToArray();
                 message.SetLength(0);
-                if (r.MessageType == WebSocketMessageType.Text) { var text = Encoding.UTF8.GetString(data); events.Enqueue(() => onText?.Invoke(text)); }
-                else events.Enqueue(() => onBytes?.Invoke(data));
+                if (r.MessageType == WebSocketMessageType.Text) { var text = Encoding.UTF8.GetString(data); events.Enqueue((id, () => onText?.Invoke(text))); }
+                else events.Enqueue((id, () => onBytes?.Invoke(data)));
             }
-            if (!token.IsCancellationRequested) events.Enqueue(() => onError?.Invoke("closed"));
+            if (!token.IsCancellationRequested) events.Enqueue((id, () => onError?.Invoke("closed")));
         }
         catch (Exception ex)
         {
-            if (!token.IsCancellationRequested) events.Enqueue(() => onError?.Invoke(ex.Message));
+            if (!token.IsCancellationRequested) events.Enqueue((id, () => onError?.Invoke(ex.Message)));
         }
     }
 
     /// <summary>Hands what happened since the last call to the callbacks, on the caller's (the engine's) thread.</summary>
     public static void Update()
     {
-        while (events.TryDequeue(out var e)) e();
+        while (events.TryDequeue(out var e)) if (e.connection == connection) e.action();
     }
 
     /// <summary>Stand-in only: hands the text on as if the server had sent it (tests feed messages this way).</summary>
-    public static void Receive(string text) => events.Enqueue(() => onText?.Invoke(text));
+    public static void Receive(string text) => events.Enqueue((connection, () => onText?.Invoke(text)));
 
     /// <summary>Stand-in only: what the program sent, newest last (tests read it).</summary>
     public static readonly System.Collections.Generic.List<string> Sent = new System.Collections.Generic.List<string>();
@@ -101,6 +103,7 @@ public static class NativeSocket
     {
         var ws = socket; var token = cancel;
         socket = null; cancel = null;
+        connection++;
         if (ws == null) return;
         token.Cancel();
         ws.Abort();

@@ -11,6 +11,7 @@ namespace Game.Tests
         {
             EngineLoop.Reset();
             EngineLoop.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
+            NativeSocket.Close();
             lock (NativeSocket.Sent) NativeSocket.Sent.Clear();
             Debug.Quiet = true;
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
