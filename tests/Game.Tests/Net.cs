@@ -72,7 +72,7 @@ namespace Game.Tests
             {
                 if (condition()) return true;
                 EngineLoop.Step(0.05f);
-                Thread.Sleep(5);
+                Thread.Sleep(15);
             }
             return condition();
         }
