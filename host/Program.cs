@@ -19,25 +19,12 @@ public static class Program
         ("Login", "UILoginPage", new[] { "UILoginPage" }),
         ("Lobby", "Camera", new[] { "UnityEngine.Camera" }),
         ("Lobby", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
-        ("4", "Camera", new[] { "UnityEngine.Camera" }),
-        ("4", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
-        ("4", "UIGame4Root", new[] { "UIGame4Root" }),
-        ("6", "Camera", new[] { "UnityEngine.Camera" }),
-        ("6", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
-        ("6", "UIGame6Root", new[] { "UIGame6Root" }),
-        ("14", "Camera", new[] { "UnityEngine.Camera" }),
-        ("14", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
-        ("14", "UIGame14Root", new[] { "UIGame14Root" }),
-        ("30", "Camera", new[] { "UnityEngine.Camera" }),
-        ("30", "DyUIRoot", new[] { "UnityEngine.Canvas" }),
-        ("30", "UIGame30Root", new[] { "UIGame30Root" }),
         ("30", "UIGame30SitchFruits", new[] { "UIGame30SitchFruits" }),
     };
 
     /// <summary>Each game's scene is named by its game id and holds the game's root.</summary>
     static readonly (string gameId, string root)[] GameScenes =
     {
-        ("4", "UIGame4Root"), ("5", "UIGame5Root"), ("6", "UIGame6Root"), ("7", "Game7.UIGame7Root"),
         ("8", "UIGame8Root"), ("9", "UIGame9Root"), ("10", "UIGame10Root"), ("11", "UIGame11Root"),
         ("12", "Game12.UIGame12Root"), ("13", "Game13.UIGame13Root"), ("14", "UIGame14Root"),
         ("17", "Evrolia.UIGame17Root"), ("18", "Lorvivio.UIGame18Root"), ("19", "Game19.UIGame19Root"),
