@@ -1,0 +1,143 @@
+using System;
+using System.Linq;
+using LotteryProto;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The combination generators of the 4D room, reached through its page dropdown: the 2D group
+    /// generator (Game4DDCOMBINATIONS, page 2) and the 4D/3D/2D permutations (Game3Combinations, page 3).
+    /// </summary>
+    public class LotteryComboTests : LotteryTest
+    {
+        /// <summary>Generator page P as sub-page item of the 4D room (stake 10,000 to 500,000), its ten pooled rows
+        /// (inactive, as the prefab holds them); the room entered from the lobby and the dropdown set to item.</summary>
+        (P page, R[] rows) Generator<P, R>(int item, Action<P> make, oneRoom room) where P : GameIDManager where R : Component
+        {
+            Build();
+            var page = Part<P>(Panel, "Combo");
+            Set(page, "mContent", Part<RectTransform>(page.transform, "Content").gameObject);
+            Kids(Get<GameObject>(page, "allMoney").transform, "TextBet", "TextDis", "TextSub");
+            var rows = Many(10, i =>
+            {
+                var row = Row<R>(page.transform, "Row" + i, 4);
+                Kids(Get<Text>(row, "txtType"), "TYPEM");
+                Kids(Get<Text>(row, "txtOdds"), "TextOdds1", "TextOdds2");
+                row.gameObject.AddComponent<RectTransform>();      // laid out in the list
+                row.gameObject.SetActive(false);
+                return row;
+            });
+            Set(page, "objItem", rows.Select(r => r.gameObject).ToArray());
+            make(page);
+            var subs = new GameIDManager[4];
+            subs[item] = page;
+            Set(Root, "subPagesH", subs);
+            var dropdown = Part<Dropdown>(Panel, "Pages");
+            Set(Root, "subPageDropdowns", new[] { dropdown });
+            Open(room);
+            Enter(1);
+            dropdown.value = item;
+            Frames(1);
+            return (page, rows);
+        }
+
+        static oneRoom Room(int minBet)
+        {
+            var room = Room4D();
+            room.minBet = minBet;
+            return room;
+        }
+
+        static string Digit(Component row, int slot) => Txt(Get<Button[]>(row, "numsBtn")[slot], "TextNum");
+
+        [Fact]
+        public void The2DGeneratorListsTheGroupsNumbersByFilterAndSendsThoseLeft()
+        {
+            var (page, rows) = Generator<Game4DDCOMBINATIONS, Game4Item>(2, p =>
+            {
+                Kids(Btn(p, "betNums"), Field);
+                Set(p, "toogleType", Many(3, n => Kids(Part<Button>(p.transform, "Type" + n), "Image", "Checkmark")));
+                Set(p, "oddEvent", Many(2, n => Kids(Part<Button>(p.transform, "OddEven" + n), "Image")));
+                Set(p, "bigSmall", Many(2, n => Kids(Part<Button>(p.transform, "BigSmall" + n), "Image")));
+            }, Room(10000));
+            var itemPage = Get<GameObject>(page, "itemPage");
+
+            Click(Btn(page, "betNums"));
+            Type("5");
+            Click(Btn(page, "Generate"));           // no group picked
+            Assert.Equal("has the wrong type or amount", TopText());
+            Click(Get<Button[]>(page, "toogleType")[1]);
+            Click(Btn(page, "Generate"));           // 5 x 1000 under the room's 10,000
+            Assert.False(itemPage.activeSelf);
+
+            Type("0");
+            Click(Get<Button[]>(page, "bigSmall")[1]);
+            Click(Get<Button[]>(page, "oddEvent")[0]);
+            Click(Btn(page, "Generate"));           // middle group, big and odd: 51, 53 .. 99
+            Frames(1);
+            Assert.True(itemPage.activeSelf);
+            Assert.Equal(("5", "1", "49,000"), (Digit(rows[0], 1), Digit(rows[0], 2), Get<Text>(rows[0], "txtSubtotal").text));
+            Assert.Equal("1,250,000", Txt(Get<GameObject>(page, "allMoney").transform, "TextBet"));
+
+            Click(Btn(rows[0], "btnClear"));         // 51 dropped
+            Click(Btn(Keys, "confirm"));
+            Ok();
+            var bets = Assert.Single(SentBets());
+            Assert.Equal(24, bets.Length);
+            Assert.Equal((1, 1, 4, "53", 50000L), (bets[0].countryType, bets[0].roomType, bets[0].betType, bets[0].betNumber, bets[0].betJetton));
+            Assert.Equal("99", bets[23].betNumber);
+        }
+
+        [Fact]
+        public void ThePermutationGeneratorListsEachPickedKindRefusesWhatTheDigitsCannotMakeAndBlockedNumbers()
+        {
+            var room = Room(10000);
+            room.blockNum = new[] { new specalNumRoomOdds { betType = 2, detail = new[] { new specalNumRoomOddsDetail { specalNum = "321" } } } };
+            var (page, rows) = Generator<Game3Combinations, Game3Item>(3, p =>
+            {
+                Kids(Btn(p, "numCombination"), Field);
+                Kids(Btn(p, "curBet"), Field).name = "ButtonBet";
+                Set(p, "toggleComb", Many(5, n => Kids(Part<Toggle>(p.transform, "Kind" + n), "Image")));
+            }, room);
+            var kinds = Get<Toggle[]>(page, "toggleComb");
+            var betList = Get<GameObject>(page, "betList");
+            void Generate() => Click(Btn(page, "generate"));
+
+            Click(Btn(page, "numCombination"));
+            Type("312");
+            Click(Btn(page, "curBet"));
+            Type("5");
+            kinds[0].isOn = true;                   // 4D
+            Generate();
+            Assert.Equal("The bet must be >=10000and less than <=500000", TopText());
+            Type("0");
+            Generate();                             // three digits make no 4D
+            Assert.Equal(LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMENAME_DONT3D), TopText());
+            Assert.False(betList.activeSelf);
+
+            kinds[0].isOn = false;
+            kinds[4].isOn = true;                   // 2D rear
+            kinds[1].isOn = true;                   // 3D
+            Generate();                             // 123 132 213 231 312 321, then 12R .. 32R
+            Frames(1);
+            Assert.True(betList.activeSelf);
+            Assert.Equal(("3D", "1", "2", "3", "47,500"), (Get<Text>(rows[0], "txtType").text, Digit(rows[0], 1), Digit(rows[0], 2), Digit(rows[0], 3), Get<Text>(rows[0], "txtSubtotal").text));
+            Assert.Equal("BLOCK", Get<Text>(rows[5], "txtOdds").text);
+            Assert.Equal("600,000", Txt(Get<GameObject>(page, "allMoney").transform, "TextBet"));
+
+            Click(Btn(Keys, "confirm"));
+            Assert.Equal("321 is block", TopText());
+            Assert.Empty(SentBets());
+            Click(Btn(rows[5], "btnClear"));
+            Click(Btn(Keys, "confirm"));
+            Ok();
+            var bets = Assert.Single(SentBets());
+            Assert.Equal(11, bets.Length);
+            Assert.Equal((1, 2, "123", 50000L), (bets[0].roomType, bets[0].betType, bets[0].betNumber, bets[0].betJetton));
+            Assert.Equal((5, "32"), (bets[10].betType, bets[10].betNumber));
+        }
+    }
+}
