@@ -4,7 +4,8 @@ using UnityEngine.SceneManagement;
 namespace u
 {
 	/// <summary>
-	/// State that loads the Download scene.
+	/// State that loads the Download scene, indexes the bundle groups on the device once it has loaded, and goes on
+	/// to the login state.
 	/// </summary>
 	internal class CStateDownload : IGameState
 	{
@@ -30,6 +31,8 @@ namespace u
 
 		private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
 		{
+			AssetBundleManager.ScanBundleDirectories();
+			StateManager.SwitchState(CStateLogin.StateName, false);
 		}
 
 		public void OnResume()

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 namespace u
 {
 	/// <summary>
-	/// State that loads the Logo scene and goes on to the login state once it has finished loading.
+	/// State that loads the Logo scene and goes on to the download state once it has finished loading.
 	/// </summary>
 	public class CStateLogo : IGameState
 	{
@@ -37,7 +37,7 @@ namespace u
 		{
 			if (this.isSceneLoaded)
 			{
-				StateManager.SwitchState(CStateLogin.StateName, false);
+				StateManager.SwitchState(CStateDownload.StateName, false);
 			}
 		}
 

@@ -91,6 +91,7 @@ namespace UnityEngine.SceneManagement
             if (mode == LoadSceneMode.Single || !active.IsValid()) { var old = active; active = scene; activeSceneChanged?.Invoke(old, scene); }
             Time.levelLoadTime = Time.time;
             var roots = new List<GameObject>();
+            var laid = new List<(GameObject, string)>();
             Life.suspended = true;
             try
             {
@@ -113,8 +114,11 @@ namespace UnityEngine.SceneManagement
                     var go = Cloner.Build(parts[parts.Length - 1], components, parent, false);
                     go.ownerScene = scene;
                     if (parent == null) roots.Add(go);
+                    laid.Add((go, path));
                 }
                 foreach (var r in roots) foreach (var g in r.transform.Walk(true).ToArray()) Cloner.Fill(g, 3);
+                foreach (var (go, path) in laid)
+                    if (EngineLoop.Layouts.TryGetValue(sceneName + ":" + path, out var layout)) Layout.Apply(go, layout);
             }
             finally { Life.suspended = false; }
             foreach (var r in roots) Life.HierarchyActiveChanged(r, true);

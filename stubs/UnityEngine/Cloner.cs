@@ -25,26 +25,27 @@ namespace UnityEngine
         /// <summary>Copies a whole hierarchy as the engine does: each component is made anew and its serialized data
         /// copied (lists, arrays and serializable classes deeply; references inside the hierarchy pointed at the copies,
         /// the rest kept); what is not serialized keeps the new component's own initial value.</summary>
-        public static GameObject CloneObject(GameObject original, Transform parent)
+        public static GameObject CloneObject(GameObject original, Transform parent, bool asset = false)
         {
             var map = new Dictionary<Object, Object>();
+            bool suspended = Life.suspended;
             Life.suspended = true;
             GameObject root;
             try
             {
-                root = CopyTree(original, parent, map);
+                root = CopyTree(original, parent, map, asset);
                 root.name = original.name + "(Clone)";
                 foreach (var pair in map.ToArray())
                     if (pair.Key is Component src && !(src is Transform)) CopyFields(src, (Component)pair.Value, map);
             }
-            finally { Life.suspended = false; }
-            if (root.activeInHierarchy) Life.HierarchyActiveChanged(root, true);
+            finally { Life.suspended = suspended; }
+            if (!suspended && root.activeInHierarchy) Life.HierarchyActiveChanged(root, true);
             return root;
         }
 
-        static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
+        static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map, bool asset)
         {
-            var go = new GameObject(src.name, false, src.transform is RectTransform);
+            var go = new GameObject(src.name, asset, src.transform is RectTransform);
             go.activeSelfFlag = src.activeSelfFlag;
             go.tag = src.tag; go.layer = src.layer;
             map[src] = go;
@@ -64,7 +65,7 @@ namespace UnityEngine
                 go.components.Add(copy);
                 map[c] = copy;
             }
-            foreach (var child in st.children.ToArray()) CopyTree(child.gameObject, t, map);
+            foreach (var child in st.children.ToArray()) CopyTree(child.gameObject, t, map, asset);
             return go;
         }
 
@@ -118,15 +119,18 @@ namespace UnityEngine
             bool rect = components.Any(t => typeof(UI.Graphic).IsAssignableFrom(t) || t.Namespace == "UnityEngine.UI" || t == typeof(RectTransform) || typeof(EventSystems.UIBehaviour).IsAssignableFrom(t));
             var go = new GameObject(name, asset, rect || parent is RectTransform);
             if (parent != null) go.transform.SetParentInternal(parent);
-            foreach (var t in components)
-            {
-                if (typeof(Transform).IsAssignableFrom(t)) { if (t == typeof(RectTransform)) go.EnsureRectTransform(); continue; }
-                foreach (RequireComponent req in t.GetCustomAttributes(typeof(RequireComponent), true))
-                    foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                        if (rt != null && !typeof(Transform).IsAssignableFrom(rt) && go.GetComponent(rt) == null) go.AddComponentInternal(rt, false);
-                if (go.GetComponent(t) == null) go.AddComponentInternal(t, false);
-            }
+            foreach (var t in components) Carry(go, t);
             return go;
+        }
+
+        /// <summary>The component added to an object being built, with the ones it requires.</summary>
+        public static void Carry(GameObject go, Type t)
+        {
+            if (typeof(Transform).IsAssignableFrom(t)) { if (t == typeof(RectTransform)) go.EnsureRectTransform(); return; }
+            foreach (RequireComponent req in t.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                    if (rt != null && !typeof(Transform).IsAssignableFrom(rt) && go.GetComponent(rt) == null) go.AddComponentInternal(rt, false);
+            if (go.GetComponent(t) == null) go.AddComponentInternal(t, false);
         }
 
         /// <summary>Fills each empty serialized field of a component type with a blank child carrying it; arrays and lists empty.</summary>

@@ -26,6 +26,9 @@ namespace UnityEngine
         public static readonly Dictionary<string, List<(string path, Type[] components)>> Scenes = new Dictionary<string, List<(string, Type[])>>();
         /// <summary>What each prefab path under Resources holds: the component types of its root. The host fills it.</summary>
         public static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>();
+        /// <summary>What a scene object ("scene:path") or a prefab holds beyond its root's components, one part a line
+        /// (children, lists, references, values: see Layout). The host fills it.</summary>
+        public static readonly Dictionary<string, List<string>> Layouts = new Dictionary<string, List<string>>();
         /// <summary>The kind of art at a path, for loads that name no type (an atlas, say). The host fills it.</summary>
         public static readonly Dictionary<string, Type> Assets = new Dictionary<string, Type>();
         /// <summary>Where data files (TextAsset) are read from.</summary>
@@ -36,6 +39,18 @@ namespace UnityEngine
             if (!Scenes.TryGetValue(scene, out var l)) Scenes[scene] = l = new List<(string, Type[])>();
             l.Add((path, components));
         }
+
+        /// <summary>A type by its full name, or by its name alone among the engine's and the program's types.</summary>
+        public static Type TypeNamed(string name)
+        {
+            if (typeNames.TryGetValue(name, out var known)) return known;
+            var assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            var t = assemblies.Select(a => a.GetType(name)).FirstOrDefault(x => x != null)
+                ?? typeof(Object).Assembly.GetTypes().FirstOrDefault(x => x.Name == name && x.IsPublic)
+                ?? assemblies.Where(a => a.GetName().Name == "Game").SelectMany(a => a.GetTypes()).FirstOrDefault(x => x.Name == name);
+            return typeNames[name] = t ?? throw new ArgumentException("no type " + name);
+        }
+        static readonly Dictionary<string, Type> typeNames = new Dictionary<string, Type>();
 
         internal static void Register(GameObject go) => objects.Add(go);
         internal static void Unregister(GameObject go) => objects.Remove(go);
@@ -153,7 +168,7 @@ namespace UnityEngine
             foreach (var go in objects.ToArray()) go.DestroyNow();
             objects.Clear(); coroutines.Clear(); endOfFrame.Clear(); destroyQueue.Clear(); timers.Clear(); invokes.Clear(); pendingLoads.Clear();
             Life.awoken.Clear(); Life.started.Clear(); Life.startPending.Clear();
-            Scenes.Clear(); Prefabs.Clear(); Assets.Clear(); Resources.Forget();
+            Scenes.Clear(); Prefabs.Clear(); Layouts.Clear(); Assets.Clear(); Resources.Forget();
             Frame = null;
             Application.quitting = false;
             Time.Reset();

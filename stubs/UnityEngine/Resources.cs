@@ -14,9 +14,9 @@ namespace UnityEngine
         {
             if (path == null) return null;
             if (type == typeof(Object) && EngineLoop.Assets.TryGetValue(path, out var art)) type = art;
-            if (EngineLoop.Prefabs.TryGetValue(path, out var components) && (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+            if (EngineLoop.Prefabs.ContainsKey(path) && (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
             {
-                var prefab = Prefab(path, components);
+                var prefab = Prefab(path);
                 return typeof(Component).IsAssignableFrom(type) ? prefab.GetComponent(type) : prefab;
             }
             if (type == typeof(TextAsset) || type == typeof(Object))
@@ -39,12 +39,16 @@ namespace UnityEngine
 
         static readonly System.Collections.Generic.Dictionary<string, GameObject> prefabs = new System.Collections.Generic.Dictionary<string, GameObject>();
         internal static void Forget() => prefabs.Clear();
-        static GameObject Prefab(string path, Type[] components)
+        /// <summary>The prefab of the host's table at this path, built once: its root's components, their serialized
+        /// parts filled, then laid out as the table says.</summary>
+        internal static GameObject Prefab(string path)
         {
             if (prefabs.TryGetValue(path, out var p) && p != null) return p;
-            p = Cloner.Build(Path.GetFileName(path), components, null, true);
+            if (!EngineLoop.Prefabs.TryGetValue(path, out var components)) throw new ArgumentException("no prefab " + path);
+            p = prefabs[path] = Cloner.Build(Path.GetFileName(path), components, null, true);
             Cloner.Fill(p, 3);
-            return prefabs[path] = p;
+            if (EngineLoop.Layouts.TryGetValue(path, out var layout)) Layout.Apply(p, layout);
+            return p;
         }
 
         static string DataFile(string path)

@@ -19,6 +19,10 @@ namespace Game.Tests
 
         protected static void Frames(int n, float seconds = 0.1f) => EngineLoop.Step(seconds, n);
 
+        /// <summary>The host's tables, with the bundle groups put where the bundle manager reads them.</summary>
+        protected static void HostTables() => Program.LoadTables((string)typeof(u.AssetBundleManager)
+            .GetField("persistentPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null));
+
         public virtual void Dispose() => EngineLoop.Reset();
     }
 }

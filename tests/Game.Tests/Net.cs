@@ -47,19 +47,7 @@ namespace Game.Tests
             Server = fixture.Server;
             EngineLoop.ResourcesFolder = fixture.Resources;
             lock (Server.Received) Server.Received.Clear();
-            foreach (var scene in new[] { "Logo", "Login", "Lobby" })
-            {
-                EngineLoop.AddScene(scene, "Camera", typeof(Camera));
-                EngineLoop.AddScene(scene, "DyUIRoot", typeof(Canvas));
-            }
-            EngineLoop.AddScene("Login", "UILogin", typeof(UILogin));
-            EngineLoop.AddScene("Login", "UILoginPage", typeof(UILoginPage));
-            EngineLoop.Prefabs[PageManager.NetTipsPagePrefab] = new Type[0];
-            EngineLoop.Prefabs[PageManager.WaitTipsPagePrefab] = new Type[0];
-            foreach (var path in new[] { "Prefabs/UI/MessageBoxPage", "Prefabs/Special/MessageBoxPageVertical" })
-                EngineLoop.Prefabs[path] = new[] { typeof(UIMessageBoxPage) };
-            foreach (var path in new[] { "Prefabs/UI/TipsPage", "Prefabs/Special/TipsPageVertical" })
-                EngineLoop.Prefabs[path] = new[] { typeof(UITipsPage) };
+            HostTables();
         }
 
         /// <summary>The program starts as the host starts it.</summary>

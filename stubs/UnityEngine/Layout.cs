@@ -1,0 +1,162 @@
+// Stand-in only: lays out what the host's table says a scene object or a prefab holds beyond its root's
+// components, one line a part (EngineLoop.Layouts):
+//   a/b+T1+T2           children by path, made when missing, the last carrying the types
+//   [path:]m=value      a member (field or property) of a component at path (the object itself when none):
+//                       "@key" a prefab of the table, "-" none (a filled part is dropped), a child path for an
+//                       object or component, a name for art (a blank placeholder), else a number, flag, text or "x,y"
+//   [path:]m[3] or m[a,b,c] [+T] [=@key] [in path]
+//                       an array or list of that many items (or of these names): blank children carrying the element
+//                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
+//                       art as placeholders; numbers and texts as written
+//   [path:]active=false the object shown or hidden
+// A path segment ending in '*' stands for each child whose name starts so.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    internal static class Layout
+    {
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static void Apply(GameObject root, IEnumerable<string> lines)
+        {
+            foreach (var raw in lines)
+            {
+                var line = raw.Trim();
+                if (line.Length == 0) continue;
+                try { ApplyLine(root, line); }
+                catch (Exception ex) { Debug.LogError("layout of " + root.name + ": \"" + line + "\": " + ex.Message); }
+            }
+        }
+
+        static void ApplyLine(GameObject root, string line)
+        {
+            int eq = line.IndexOf('='), br = line.IndexOf('[');
+            if (eq < 0 && br < 0)
+            {
+                var parts = line.Split('+');
+                foreach (var t in Targets(root, parts[0], true))
+                    foreach (var name in parts.Skip(1)) Cloner.Carry(t, EngineLoop.TypeNamed(name));
+                return;
+            }
+            int head = Math.Min(eq < 0 ? int.MaxValue : eq, br < 0 ? int.MaxValue : br);
+            int colon = line.LastIndexOf(':', head);
+            string path = colon < 0 ? "" : line.Substring(0, colon);
+            string member = line.Substring(colon + 1, head - colon - 1).Trim();
+            foreach (var target in Targets(root, path, false))
+            {
+                if (member == "active") { target.SetActive(bool.Parse(line.Substring(eq + 1))); continue; }
+                var (owner, type, set, get) = Member(target, member);
+                if (head == br) set(Items(root, target, member, type, line.Substring(br)));
+                else set(Value(root, type, line.Substring(eq + 1).Trim(), get()));
+            }
+        }
+
+        /// <summary>The objects a path names under the root; made when missing where make is set.</summary>
+        static IEnumerable<GameObject> Targets(GameObject root, string path, bool make)
+        {
+            IEnumerable<Transform> at = new[] { root.transform };
+            foreach (var seg in path.Split('/').Where(s => s.Length > 0))
+                at = at.SelectMany(t =>
+                {
+                    if (seg.EndsWith("*")) return t.children.Where(c => c.name.StartsWith(seg.TrimEnd('*'))).ToArray();
+                    var found = t.children.FirstOrDefault(c => c.name == seg);
+                    if (found == null && make) found = Cloner.Build(seg, Type.EmptyTypes, t, root.isAsset).transform;
+                    if (found == null) throw new ArgumentException("no part " + seg + " under " + t.name);
+                    return new[] { found };
+                }).ToArray();
+            return at.Select(t => t.gameObject).ToArray();
+        }
+
+        static (object owner, Type type, Action<object> set, Func<object> get) Member(GameObject go, string name)
+        {
+            foreach (var c in go.components.Where(c => !(c is Transform)).Concat(go.components.Where(c => c is Transform)))
+                for (var t = c.GetType(); t != null && t != typeof(object); t = t.BaseType)
+                {
+                    if (t.GetField(name, All | BindingFlags.DeclaredOnly) is FieldInfo f)
+                        return (c, f.FieldType, v => f.SetValue(c, v), () => f.GetValue(c));
+                    if (t.GetProperty(name, All | BindingFlags.DeclaredOnly) is PropertyInfo p && p.CanWrite)
+                        return (c, p.PropertyType, v => p.SetValue(c, v), () => p.GetValue(c));
+                }
+            throw new ArgumentException("no member " + name + " on " + go.name);
+        }
+
+        static object Value(GameObject root, Type type, string text, object old)
+        {
+            if (text == "-")
+            {
+                var part = old as GameObject ?? (old as Component)?.gameObject;
+                if (!Object.IsNull(part) && part.transform.IsChildOf(root.transform) && part != root) Object.DestroyImmediate(part);
+                return null;
+            }
+            if (text.StartsWith("@")) return Of(Resources.Prefab(text.Substring(1)), type);
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+                return Of(Targets(root, text, false).First(), type);
+            if (typeof(Object).IsAssignableFrom(type)) return Resources.Placeholder(type, text);
+            if (type == typeof(string)) return text;
+            if (type.IsEnum) return Enum.Parse(type, text);
+            if (type == typeof(Vector2) || type == typeof(Vector3))
+            {
+                var n = text.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+                return type == typeof(Vector2) ? (object)new Vector2(n[0], n[1]) : new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
+            }
+            return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        static object Of(GameObject go, Type type) =>
+            go == null ? null : type == typeof(GameObject) || type == typeof(Object) ? go : typeof(Transform).IsAssignableFrom(type) ? (object)go.transform : go.GetComponent(type);
+
+        /// <summary>"[n or names] +T.. =@key in path": the array or list of a member.</summary>
+        static object Items(GameObject root, GameObject owner, string member, Type type, string spec)
+        {
+            int close = spec.IndexOf(']');
+            var names = spec.Substring(1, close - 1).Split(',').Select(s => s.Trim()).ToArray();
+            var rest = spec.Substring(close + 1);
+            string under = null, prefab = null;
+            int inAt = rest.IndexOf(" in ");
+            if (inAt >= 0) { under = rest.Substring(inAt + 4).Trim(); rest = rest.Substring(0, inAt); }
+            int at = rest.IndexOf("=@");
+            if (at >= 0) { prefab = rest.Substring(at + 2).Trim(); rest = rest.Substring(0, at); }
+            var extra = rest.Split('+').Select(s => s.Trim()).Where(s => s.Length > 0).Select(EngineLoop.TypeNamed).ToArray();
+            Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+            bool objects = element == typeof(GameObject) || typeof(Component).IsAssignableFrom(element);
+            if (names.Length == 1 && int.TryParse(names[0], out int count) && (objects || typeof(Object).IsAssignableFrom(element)))
+                names = Enumerable.Range(0, count).Select(i => member + i).ToArray();
+            var parent = under == null ? owner.transform : Targets(root, under, true).First().transform;
+            var items = new List<object>();
+            foreach (var name in names)
+            {
+                if (!objects && typeof(Object).IsAssignableFrom(element)) { items.Add(Resources.Placeholder(element, name)); continue; }
+                if (!objects) { items.Add(Value(root, element, name, null)); continue; }
+                GameObject go;
+                if (prefab != null)
+                {
+                    go = Cloner.CloneObject(Resources.Prefab(prefab), parent, root.isAsset);
+                    go.name = name;
+                }
+                else
+                {
+                    var types = (element == typeof(GameObject) || element == typeof(Transform) ? Type.EmptyTypes : new[] { element }).Concat(extra).ToArray();
+                    go = Cloner.Build(name, types, parent, root.isAsset);
+                    Cloner.Fill(go, 2);
+                }
+                foreach (var t in extra) Cloner.Carry(go, t);
+                items.Add(Of(go, element));
+            }
+            if (type.IsArray)
+            {
+                var arr = Array.CreateInstance(element, items.Count);
+                for (int i = 0; i < items.Count; i++) arr.SetValue(items[i], i);
+                return arr;
+            }
+            var list = (IList)Activator.CreateInstance(type);
+            foreach (var i in items) list.Add(i);
+            return list;
+        }
+    }
+}
