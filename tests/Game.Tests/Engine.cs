@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 namespace Game.Tests
@@ -21,7 +23,40 @@ namespace Game.Tests
 
         /// <summary>The host's tables, with the bundle groups put where the bundle manager reads them.</summary>
         protected static void HostTables() => Program.LoadTables((string)typeof(u.AssetBundleManager)
-            .GetField("persistentPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null));
+            .GetField("persistentPath", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+
+        /// <summary>A server message (single quotes stand for double ones), handed on as the socket hands it, then a frame.</summary>
+        protected static void Receive(string json) { NativeSocket.Receive(json.Replace('\'', '"')); NativeSocket.Update(); Frames(1); }
+
+        /// <summary>A game's message (cmd 113) whose own JSON travels as the text of body.privatedata.</summary>
+        protected static void ReceiveGame(string gameId, int subcmd, string data) =>
+            Receive("{'cmd':113,'gameid':'" + gameId + "','subcmd':" + subcmd + ",'body':{'privatedata':" + Quoted(data) + "}}");
+
+        /// <summary>JSON (single quotes for double) as the text of a JSON string.</summary>
+        protected static string Quoted(string json) => Newtonsoft.Json.JsonConvert.ToString(json.Replace('\'', '"'));
+
+        /// <summary>The messages the program sent with this cmd.</summary>
+        protected static string[] Sent(int cmd)
+        {
+            lock (NativeSocket.Sent) return NativeSocket.Sent.Where(m => JsonUtility.FromJson<ClientProto.CS_CMD_GAME_MESSAGE>(m).cmd == cmd).ToArray();
+        }
+
+        /// <summary>The private JSON of each game message (cmd 113) sent for this game with this sub-command.</summary>
+        protected static string[] SentGame(string gameId, int subcmd) => Sent(113).Select(JsonUtility.FromJson<ClientProto.CS_CMD_GAME_MESSAGE>)
+            .Where(m => m.gameid == gameId && m.subcmd == subcmd).Select(m => m.body.privatedata).ToArray();
+
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        /// <summary>A field of the object (or a static one of the type), any visibility, declared on it or a base.</summary>
+        protected static T Field<T>(object owner, string name) => (T)FieldOf(owner, name).GetValue(owner as Type == null ? owner : null);
+        protected static void Set(object owner, string name, object value) => FieldOf(owner, name).SetValue(owner as Type == null ? owner : null, value);
+
+        static FieldInfo FieldOf(object owner, string name)
+        {
+            for (var t = owner as Type ?? owner.GetType(); t != null; t = t.BaseType)
+                if (t.GetField(name, Any | BindingFlags.DeclaredOnly) is FieldInfo f) return f;
+            throw new ArgumentException(name);
+        }
 
         public virtual void Dispose() => EngineLoop.Reset();
     }
