@@ -60,13 +60,22 @@ public class Boot : LMMonoSingleton<Boot>
 
     /// <summary>
     /// The socket counts as connected once a connect listener hears it; on the login screen the net
-    /// tips page that waits for the connection is closed then.
+    /// tips page that waits for the connection is closed then. A failed connect there shows the connect
+    /// error tip and tries again after the reconnect wait.
     /// </summary>
     private void OnConnectState(bool connected)
     {
         if (StateManager.GetLastStateName() == CStateLogin.StateName)
         {
-            PageManager.ClosePopupByKey(PageManager.NetTipsPagePrefab);
+            if (connected)
+            {
+                PageManager.ClosePopupByKey(PageManager.NetTipsPagePrefab);
+            }
+            else
+            {
+                SocketManager.ShowConnectErrorTips();
+                SocketManager.StartReconnect(false);
+            }
         }
     }
 

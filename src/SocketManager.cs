@@ -169,7 +169,7 @@ public static partial class SocketManager
         }
     }
 
-    private static void ShowConnectErrorTips()
+    public static void ShowConnectErrorTips()
     {
         GameObject tips = PageManager.OpenPage(PageManager.TipsPagePath(), false);
         if (tips != null)

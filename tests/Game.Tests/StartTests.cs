@@ -9,8 +9,9 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The start after the first login: a refused login, register, resuming a running room, the
-    /// heartbeat, the silent connection and its reconnects, the kick and a game that cannot be entered.
+    /// The start after the first login: a refused login, register, a server that comes up late, resuming a
+    /// running room, the heartbeat, the silent connection and its reconnects, the kick and a game that cannot
+    /// be entered.
     /// </summary>
     public class StartTests : ProgramTest
     {
@@ -50,6 +51,12 @@ namespace Game.Tests
             return box == null ? null : box.transform.Find("mMessageText").GetComponent<Text>().text;
         }
 
+        static string Tip()
+        {
+            var tips = Top<UITipsPage>();
+            return tips == null ? null : tips.transform.Find("mTipsText").GetComponent<Text>().text;
+        }
+
         static string[] Heartbeats()
         {
             lock (NativeSocket.Sent) return NativeSocket.Sent.Where(m => m.Contains("\"cmd\":50,")).ToArray();
@@ -74,12 +81,11 @@ namespace Game.Tests
             Assert.True(InState("CStateLogin"));
         }
 
-        /// <summary>The register page opened over the login screen, with its check code shown.</summary>
+        /// <summary>The register page opened from the login page, with its check code shown.</summary>
         static UIRegisterPage OpenRegister()
         {
-            var page = PageManager.OpenPage(PageManager.RegisterPagePrefab, false).GetComponent<UIRegisterPage>();
-            page.OpenPage(null);
-            return page;
+            UILoginPage.GetInstance().transform.Find("mRegisterButton").GetComponent<Button>().onClick.Invoke();
+            return Top<UIRegisterPage>();
         }
 
         /// <summary>Fills the form (code null: the shown code) and presses create.</summary>
@@ -131,6 +137,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithTheServerLateTheLoginScreenTellsOfTheFailedConnectAndTriesAgainUntilItLogsIn()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int late = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            string host = SocketManager.serverHost;
+            int port = SocketManager.serverPort;
+            SocketManager.serverHost = "127.0.0.1";
+            SocketManager.serverPort = late;
+            var server = new StandInServer.ScriptServer(@"{ ""replies"": { ""1"": [ " + LoginOk + ", " + GameList + " ] } }", late);
+            try
+            {
+                Start();
+                Assert.True(RunUntil(() => Tip() == Loc.GetText(LocKeys.KEY_LOGINPAGE_CONNECT_ERROR)));
+                server.Start();
+                Assert.True(RunUntil(() => SocketManager.GetConnectStatus() == ConnectStatus.enConnectStatus_Connected));
+                UILoginPage.GetInstance().Login();
+                Assert.True(RunUntil(() => InState("CStateHome")));
+            }
+            finally
+            {
+                SocketManager.serverHost = host;
+                SocketManager.serverPort = port;
+                server.Dispose();
+            }
+        }
+
+        [Fact]
         public void AQueryReplyWithARunningRoomEntersIt()
         {
             InLobby();
@@ -145,7 +180,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AKickReturnsToLoginWithTheReasonButIsIgnoredOnTheLoginScreen()
+        public void AKickReturnsToLoginWhichShowsTheReasonButIsIgnoredOnTheLoginScreen()
         {
             const string Kick = @"{ ""cmd"": 112, ""reason"": 3 }";
             AtLogin(@"""1"": [ " + LoginOk + ", " + GameList + " ]");
@@ -156,8 +191,9 @@ namespace Game.Tests
             UILoginPage.GetInstance().Login();
             Assert.True(RunUntil(() => InState("CStateHome")));
             NativeSocket.Receive(Kick);
-            Assert.True(RunUntil(() => InState("CStateLogin")));
-            Assert.Equal("Connection lost. Please log in again.", Login.mBackLoginReason);
+            Assert.True(RunUntil(() => BoxText() == "Connection lost. Please log in again."));
+            Assert.True(InState("CStateLogin"));
+            Assert.Equal(string.Empty, Login.mBackLoginReason);
         }
 
         [Fact]
@@ -232,7 +268,7 @@ namespace Game.Tests
                     return InState("CStateLogin");
                 }, 600));
                 Assert.Equal(3, held.Count);
-                Assert.Equal("Connection lost. Please log in again.", Login.mBackLoginReason);
+                Assert.True(RunUntil(() => BoxText() == "Connection lost. Please log in again."));
             }
             finally
             {
