@@ -7,6 +7,7 @@
 //   [path:]m[3] or m[a,b,c] [+T] [=@key] [in path]
 //                       an array or list of that many items (or of these names): blank children carrying the element
 //                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
+//                       a name with '/' is the part at that path (each part, with '*'), made when missing;
 //                       art as placeholders; numbers and texts as written
 //   [path:]active=false the object shown or hidden
 // A path segment ending in '*' stands for each child whose name starts so.
@@ -134,6 +135,15 @@ namespace UnityEngine
                 if (!objects && typeof(Object).IsAssignableFrom(element)) { items.Add(Resources.Placeholder(element, name)); continue; }
                 if (!objects) { items.Add(Value(root, element, name, null)); continue; }
                 GameObject go;
+                if (name.Contains('/'))
+                {
+                    foreach (var part in Targets(root, name, true))
+                    {
+                        foreach (var t in (element == typeof(GameObject) || element == typeof(Transform) ? Type.EmptyTypes : new[] { element }).Concat(extra)) Cloner.Carry(part, t);
+                        items.Add(Of(part, element));
+                    }
+                    continue;
+                }
                 if (prefab != null)
                 {
                     go = Cloner.CloneObject(Resources.Prefab(prefab), parent, root.isAsset);

@@ -68,8 +68,8 @@ namespace Game.Tests
             StartHand();
             Game(12, "{\"potShow\":[35000,300,40000],\"potList\":[35000,300],\"logicSeq\":14}");
             Frames(60);
-            Assert.Equal("35,000", TextOf("mGame5AllinChipsText0"));
-            Assert.Equal("300", TextOf("mGame5AllinChipsText1"));
+            Assert.Equal("35,000", TextOf("mGame5AllinChipsRoot0/ChipsText"));
+            Assert.Equal("300", TextOf("mGame5AllinChipsRoot1/ChipsText"));
             if (skin11) Assert.Equal("35,000", TextOf("m_3DController/m_PoolChipsItems0/m_UIChipsText"));
             // Above three quarters of the room's 40,000 maximum: the top (4th) chip level.
             Assert.Equal("mChipsImage3", Part("mGame5AllinChipsRoot0/Chips (7)").GetComponent<Image>().sprite.name);
@@ -146,6 +146,31 @@ namespace Game.Tests
         }
 
         [Theory, InlineData(false), InlineData(true)]
+        public void AllInOnTheConfirmPageSendsTheCap(bool skin11)
+        {
+            Open(skin11);
+            StartHand();
+            Game(3, Notice(14, check: true, call: 0, allIn: 0, bet: true));
+            Frames(10);
+            Tap(Part("mTurnBar/BetButton"));
+            Frames(10);
+            var page = Page(skin11 ? "PointGameConfirmPage" : "Game5ConfirmPage");
+            Tap(page, "mAllInButton");
+            Tap(page, "mConfirmButton");
+            Assert.Equal(new[] { "5:19900" }, Bets());
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void ARoomEnteredMidHandShowsItsPotsOnTheirChipPiles(bool skin11)
+        {
+            Open(skin11, pots: "35000,300");
+            Frames(30);
+            Assert.Equal("35,000", TextOf("mGame5AllinChipsRoot0/ChipsText"));
+            Assert.Equal("300", TextOf("mGame5AllinChipsRoot1/ChipsText"));
+            Assert.Equal("mChipsImage3", Part("mGame5AllinChipsRoot0/Chips (7)").GetComponent<Image>().sprite.name);
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
         public void BuyingTheJackpotNeedsTheBalanceAndTheReplyMarksTheBoughtOne(bool skin11)
         {
             Open(skin11);
@@ -182,13 +207,15 @@ namespace Game.Tests
             string hand = "{\"uniqueId\":U,\"mxPlayer\":5,\"selfChair\":0,\"Button\":1,\"JackPot\":500,\"smallBlindCount\":100,\"memList\":[" +
                 "{\"bIsSet\":true,\"name\":\"me\",\"iChairId\":0,\"winJetton\":380,\"handCards\":[12,34,56,66]}," +
                 "{\"bIsSet\":true,\"name\":\"bob\",\"iChairId\":1,\"winJetton\":-200,\"handCards\":[11,22,33,44]}]}";
-            Receive("{\"cmd\":49,\"body\":{\"hisList\":[" + Quote(hand.Replace("U", "76")) + "," + Quote(hand.Replace("U", "77")) + "]}}");
+            Receive("{\"cmd\":49,\"body\":{\"hisList\":[" + Quoted(hand.Replace("U", "76")) + "," + Quoted(hand.Replace("U", "77")) + "]}}");
             Frames(5);
             var page = Page(skin11 ? "PointGameHistoryPage" : "Game5HistoryPage");
             Assert.EndsWith(" 77", Label(page.Find("mUniqueIdText")));
             string bob = skin11 ? "m_3DCtr/m_PlayerInfoItems1/m_" : "mGame5PlayerArray1/mUIGame4PlayerPokerGame/m";
             Assert.Equal("bob", Label(page.Find(bob + "NameText")));
             Assert.Equal("-200", Label(page.Find(bob + (skin11 ? "ChipText" : "ChipsText"))));
+            Tap(page, "1");
+            Assert.EndsWith(" 76", Label(page.Find("mUniqueIdText")));
         }
 
         [Theory, InlineData(false), InlineData(true)]
@@ -245,7 +272,7 @@ namespace Game.Tests
         [Fact]
         public void ThePointResultPageShowsTheItemOfThePotsHandTypeAndNoneForTypeZero()
         {
-            var page = Object.Instantiate(Prefab("Prefabs/PointGame/PointGameResultPage", typeof(PointGame.UIPointResultPage))).GetComponent<PointGame.UIPointResultPage>();
+            var page = Object.Instantiate(Resources.Load<PointGame.UIPointResultPage>("Prefabs/PointGame/PointGameResultPage"));
             DominoProto.PotCmpRes Pot(int type) => JsonUtility.FromJson<DominoProto.PotCmpRes>("{\"CmpPlayerList\":[{\"cardType\":" + type + "}],\"ShowKeyCard\":[12,34]}");
             page.DisplayPotResult(Pot(2), 0f);
             Assert.True(page.transform.Find("mResultItemArray1").gameObject.activeSelf);
