@@ -418,6 +418,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 int lChair = LResponse.body.chair;
                 CheckLogicSeq(LResponse.body.logicSeq);
                 var member = LResponse.body.member;
+                UpdateRoomMembers(lChair, member, false);
 
                 NotifyRoomSitdown(lChair, LResponse.body);
 
@@ -545,6 +546,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 int lChair = LResponse.body.chair;
                 CheckLogicSeq(LResponse.body.logicSeq);
                 bool LisSpectator = LResponse.body.isSpectator;
+                UpdateRoomMembers(lChair, null, true);
                 NotifyRoomStandup(lChair, LResponse.body);
 
             }

@@ -68,11 +68,15 @@ namespace Game.Tests
             Assert.True(page == null);
         }
 
+        /// <summary>The table with its nine seat widgets.</summary>
+        static UIGame4Root Table() =>
+            Place<UIGame4Root>(r => Wire(r, "mGame4PlayerArray", Enumerable.Range(0, 9).Select(i => Filled<UIGame4Player>(r.transform)).ToArray()));
+
         [Fact]
         public void TheMembersSitAtTheirSeatsAndAChatLineShowsOverTheSendersSeatForAWhile()
         {
             Enter(800);
-            var root = Place<UIGame4Root>(r => Wire(r, "mGame4PlayerArray", Enumerable.Range(0, 9).Select(i => Filled<UIGame4Player>(r.transform)).ToArray()));
+            var root = Table();
             var seats = Field<UIGame4Player[]>(root, "mGame4PlayerArray");
             // A table of four uses the widgets 0, 2, 4 and 7; chair 1 sits at widget 2.
             Assert.Equal(new[] { true, false, true, false, true, false, false, true, false }, seats.Select(s => s.gameObject.activeSelf));
@@ -83,6 +87,18 @@ namespace Game.Tests
             Assert.Equal("Nice hand", Text(seats[2], "mTalkText"));
             Frames(31);
             Assert.False(Shown(seats[2], "mTalkRoot"));
+        }
+
+        [Fact]
+        public void AnotherPlayerSittingDownOrStandingUpChangesTheSeats()
+        {
+            Enter(800);
+            var seats = Field<UIGame4Player[]>(Table(), "mGame4PlayerArray");
+            Receive("{\"cmd\":114,\"body\":{\"result\":true,\"chair\":2,\"logicSeq\":1,\"member\":{\"id\":\"p3\",\"name\":\"ann\",\"chair\":2,\"jetton\":900}}}");
+            Assert.Equal(("ann", "900"), (Text(seats[4], "mNameText"), Text(seats[4], "mChipText")));
+            Receive("{\"cmd\":30,\"body\":{\"result\":true,\"chair\":1,\"logicSeq\":2}}");
+            Assert.False(Shown(seats[2], "mPlayerRoot"));
+            Assert.True(Shown(seats[0], "mPlayerRoot") && Shown(seats[4], "mPlayerRoot"));
         }
     }
 }
