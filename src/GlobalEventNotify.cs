@@ -27,18 +27,18 @@ public class GlobalEventNotify : LMMonoSingleton<GlobalEventNotify>
     }
 
     /// <summary>
-    /// Ids the point game's table registers under. Four of its handlers are missing from the
-    /// tree, so their ids pair with nothing and have numbers of their own.
+    /// Ids the point game's table registers under: the ids of the same events on the 2D table. No
+    /// event carries a bare game result or a stop, so those two have numbers of their own.
     /// </summary>
     public static class EnumEventID
     {
         public const int EVENT_ID_SOCKET_BROATCAST_RSP = 4;
         public const int EVENT_ID_GAME_POINT_SHOWLASTCARD = 13;
         public const int EVENT_ID_Game_POINT_ABANDON_CARD = 14;
-        public const int EVENT_ID_GAME_POINT_SHOW_SC_GAMEINFO = 103;
+        public const int EVENT_ID_GAME_POINT_SHOW_SC_GAMEINFO = 6;
         public const int EVENT_ID_GAME_POINT_SC_GAME_ALLCARDS_RESULT = 104;
         public const int EVENT_ID_GAME_POINT_STOP = 105;
-        public const int EVENT_ID_SOCKET_ROOM_CUR_STATUS_RSP = 106;
+        public const int EVENT_ID_SOCKET_ROOM_CUR_STATUS_RSP = 12;
         /// <summary>The second jackpot id; the same as LOCAL_EVENT_TYPE.LET_JACKPOT_WIN_NTF.</summary>
         public const int EVENT_ID_SOCKET_BROATCAST_SELF_RSP = 107;
     }

@@ -279,8 +279,8 @@ public partial class RootForPointGame : MonoBehaviour
         m_3DController.SetSeatJetton(chair, addChips.addToJetton);
     }
 
-    // Start also registers these four under ids that nothing in the tree sends
-    // (GlobalEventNotify.EnumEventID 103 to 106).
+    // Start also registers these four under GlobalEventNotify.EnumEventID: the room's members
+    // changed, a bare game result, a stop and a sit-down.
 
     private void HandleShowRoomInfoEvent(int eventId, object data)
     {

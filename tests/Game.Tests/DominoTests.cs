@@ -47,6 +47,16 @@ namespace Game.Tests
         }
 
         [Theory, InlineData(false), InlineData(true)]
+        public void AnotherPlayerSittingDownIsSeatedWithNameAndChips(bool skin11)
+        {
+            Open(skin11);
+            Receive("{\"cmd\":114,\"body\":{\"result\":true,\"chair\":2,\"logicSeq\":11,\"member\":{\"id\":\"3003\",\"name\":\"ann\",\"icon\":\"3\",\"chair\":2,\"jetton\":9000}}}");
+            Frames(5);
+            Assert.Equal("ann", TextOf("Player (2)/mUIGame4PlayerPokerGame/mNameText"));
+            Assert.Equal("9,000", TextOf("Player (2)/mUIGame4PlayerPokerGame/mChipsText"));
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
         public void TheDealShowsMyTilesFaceUpAndATileIdPastTheSetAsTheLastTile(bool skin11)
         {
             Open(skin11);
