@@ -756,7 +756,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 					if (StateManager.GetLastStateName() == "CStateLogin")
 					{
 						PageManager.ClosePopupByKey(PageManager.AnnouncementPagePrefab);
-						if (PageManager.GetTopPageNameAlt() != PageManager.MessageBoxPageAltPath())
+						if (PageManager.GetTopPageNameAlt() != System.IO.Path.GetFileName(PageManager.MessageBoxPageAltPath()))
 						{
 							GameManager.ShowErrorTips(text, GameManager.MessageBoxKind.enType_Box, string.Empty);
 						}

@@ -227,7 +227,7 @@ public static partial class SocketManager
         {
             if (lastGetHeartBeatTime > 0f && Time.realtimeSinceStartup > lastGetHeartBeatTime + 5f && StateManager.GetLastStateName() != "CStateLogin")
             {
-                if (PageManager.GetTopPageNameAlt() != PageManager.NetTipsPagePrefab)
+                if (PageManager.GetTopPageNameAlt() != System.IO.Path.GetFileName(PageManager.NetTipsPagePrefab))
                 {
                     PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
                 }

@@ -176,6 +176,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheRoomOfAGameNotOpenSentTwiceAfterTheLoginReplyShowsOneLoadErrorBox()
+        {
+            const string Room = @"{ ""cmd"": 31, ""body"": { ""result"": true, ""gameid"": ""5"", ""roomid"": ""12"" } }";
+            AtLogin(@"""1"": [ " + LoginOk.Replace("[4, 5]", "[4]") + ", " + Room + ", " + Room + " ]");
+            UILoginPage.GetInstance().Login();
+            Assert.True(RunUntil(() => Object.FindObjectsOfType<UIMessageBoxPage>().Length > 0));
+            Frames(3);
+            Assert.Single(Object.FindObjectsOfType<UIMessageBoxPage>());
+            Assert.True(InState("CStateLogin"));
+        }
+
+        [Fact]
         public void HeartbeatsGoEveryTwoAndAHalfSecondsWithTheActiveGamesLogicSequence()
         {
             EngineLoop.AddScene("4", "UIGame4Root", typeof(UIGame4Root));
@@ -211,6 +223,18 @@ namespace Game.Tests
             // The reply comes within the 3 s the program waits for it: it stays in the lobby.
             Assert.False(RunUntil(() => !InState("CStateHome"), 80));
             Assert.NotEqual("NetTipsPage", PageManager.GetTopPageName());
+        }
+
+        [Fact]
+        public void ASilentServerWhileAReplyIsAwaitedKeepsOneNetTipsPageWhichTheReconnectCloses()
+        {
+            InLobby(@", ""52"": [ { ""cmd"": 52, ""body"": { ""result"": true, ""isBindServer"": true } } ]");
+            NativeSocket.Close();
+            NativeSocket.Receive(@"{""cmd"":50}");
+            Frames(1);
+            LMMonoSingleton<LobbyManager>.GetInstance().RequestHeadIconChange("2");   // its net tips page waits for the reply
+            Assert.True(RunUntil(() => Sent("52").Length == 1));
+            Assert.True(RunUntil(() => PageManager.GetTopPageName() != "NetTipsPage", 60));
         }
 
         [Fact]
