@@ -29,6 +29,10 @@ public class UIProfilePage : MonoBehaviour
 
     void OnDestroy()
     {
+        if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
+        {
+            GlobalEventNotify.GetInstanceWithoutCreate().RemoveEventListener(3, __onInitNameAndHead);
+        }
         mBackButton = null;
         mEditButton = null;
         mSubmitButton = null;
@@ -203,8 +207,7 @@ public class UIProfilePage : MonoBehaviour
             mNameInputField.text = baseInfo.name;
         }
         Sprite tCurrSprite = PageManager.GetHeadSpriteAlt(mCurrHeadID);
-        // Unlike initialHeadPanel, this guards mHeadImage, since the event can arrive after
-        // OnDestroy has nulled it.
+        // Unlike initialHeadPanel, this guards mHeadImage.
         if (tCurrSprite != null && mHeadImage != null)
         {
             mHeadImage.sprite = tCurrSprite;
@@ -239,8 +242,8 @@ public class UIProfilePage : MonoBehaviour
     /*===接口方法区域===============================================*/
     public void ShowProfile()
     {
-        // Subscribes here and unsubscribes only in __onBackButtonClick, so each ShowProfile must
-        // be paired with a back close or the handler is added again.
+        // Subscribes here and unsubscribes on back and when the page is destroyed, so each
+        // ShowProfile must be paired with a close or the handler is added again.
         GlobalEventNotify.GetInstance().AddEventListener(3, __onInitNameAndHead);
         // Appends a fresh set of items under mRootObject each call; existing children are not
         // removed.

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -94,6 +95,25 @@ namespace Game.Tests
             Find<InputField>(page, "mNewPasswordInputField").text = Find<InputField>(page, "mConfirmPasswordInputField").text = "new2";
             Tap(Find<Button>(page, "mSubmitButton"));
             Assert.Contains("\"oldpasswd\":\"old1\",\"newpasswd\":\"new2\"", Sent(36).Single());
+        }
+
+        [Fact]
+        public void TheProfileClosedByTheAcceptedPasswordNoLongerHearsTheAccountChanges()
+        {
+            UIProfilePage page = OpenProfile(0);
+            Find<InputField>(page, "mOldPasswordInputField").text = "old1";
+            Find<InputField>(page, "mNewPasswordInputField").text = Find<InputField>(page, "mConfirmPasswordInputField").text = "new2";
+            Tap(Find<Button>(page, "mSubmitButton"));
+            Receive("{'cmd':36,'body':{'result':true}}");
+            Frames(1);
+            Assert.True(page == null);
+            var log = new StringWriter();
+            TextWriter console = Console.Out;
+            Debug.Quiet = false;
+            Console.SetOut(log);
+            try { Receive("{'cmd':37,'body':{'result':true,'nickName':'neo'}}"); }
+            finally { Console.SetOut(console); Debug.Quiet = true; }
+            Assert.DoesNotContain("Exception", log.ToString());
         }
 
         [Theory]

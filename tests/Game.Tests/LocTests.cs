@@ -21,6 +21,8 @@ namespace Game.Tests
             Assert.Equal("Big Series", loc.GetText((LocKeys2)78));
             Assert.Contains("{GAMENAME}", loc.GetText(LocKeys.KEY_LOAD_SCENE_ERROR));
             Assert.Equal(string.Empty, loc.GetText((LocKeys)9999));
+            // The profile page shows it when the confirmation differs from the new password.
+            Assert.Equal("The confirmation does not match the new password.", loc.GetText(LocKeys.KEY_PROFILE_CHECK_OLD_AND_NEW));
         }
 
         [Fact]
