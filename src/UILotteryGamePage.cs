@@ -290,7 +290,7 @@ public class UILotteryGamePage : MonoBehaviour
         GameObject page = PageManager.OpenPage(PageManager.MailPagePath(), false);
         if (page != null)
         {
-            UIMailPage mailPage = page.GetComponent<UIMailPage>();
+            UIMailPageForVertical mailPage = page.GetComponent<UIMailPageForVertical>();
              UIWhirlScp ws = page.GetComponent<UIWhirlScp>();
             // Any UIWhirlScp on the opened page is destroyed and a UIWhirlSet is added each time.
             // Destroy is deferred until the end of the frame, so both components exist together

@@ -98,6 +98,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMailButtonOpensTheMailboxWhichAsksForTheInbox()
+        {
+            LoginManager.IsVerticalMode = true;   // as LoginManager sets it
+            EngineLoop.Prefabs[PageManager.MailPagePath()] = new[] { typeof(UIMailPageForVertical) };
+            Build();
+            Open(Room4D());
+            Click(Btn(Lobby, "mail"));
+            Assert.Contains("\"isInBox\":true", Assert.Single(SentCmd(39)));
+        }
+
+        [Fact]
         public void TheSettingsSwitchSoundAndMusicPickTheLanguageAndTheOrientation()
         {
             PlayerPrefs.SetInt(PlayerPrefKeys.SettingMusicKey, 1);
