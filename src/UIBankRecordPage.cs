@@ -28,11 +28,25 @@ public class UIBankRecordPage : MonoBehaviour
     private void OnEnable()
     {
         mCloseButton.onClick.AddListener(OnCloseClick);
+        // 22: the transactions' reply (TransAllEvent).
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(22, OnTransAll);
     }
 
     private void OnDisable()
     {
         mCloseButton.onClick.RemoveListener(OnCloseClick);
+        if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        {
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(22, OnTransAll);
+        }
+    }
+
+    /// <summary>
+    /// The reply ends the wait that QueryTransAll opened.
+    /// </summary>
+    private void OnTransAll(int eventId, object param)
+    {
+        PageManager.ClosePopupByKey(PageManager.WaitTipsPagePrefab);
     }
 
     private void OnCloseClick()

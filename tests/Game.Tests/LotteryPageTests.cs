@@ -109,6 +109,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheTransactionsButtonAsksForThemAndTheirReplyEndsTheWait()
+        {
+            EngineLoop.Prefabs[PageManager.WaitTipsPagePrefab] = new System.Type[0];
+            EngineLoop.Prefabs[PageManager.BankRecordPagePath()] = new[] { typeof(UIBankRecordPage) };
+            Build();
+            Open(Room4D());
+            Click(Btn(Lobby, "transaction"));
+            lock (NativeSocket.Sent) Assert.Contains("{\"cmd\":67}", NativeSocket.Sent);
+            Assert.Equal("waitTipsPage", PageManager.GetTopPageName());
+            NativeSocket.Receive("{\"cmd\":67,\"body\":{}}");
+            NativeSocket.Update();
+            Assert.NotEqual("waitTipsPage", PageManager.GetTopPageName());
+        }
+
+        [Fact]
         public void TheSettingsSwitchSoundAndMusicPickTheLanguageAndTheOrientation()
         {
             PlayerPrefs.SetInt(PlayerPrefKeys.SettingMusicKey, 1);
