@@ -214,7 +214,7 @@ public class LocManager : LMMonoSingleton<LocManager>
     }
 
     /// <summary>
-    /// Games 19 and 20 have no sound table: their sounds are named after the key, as the tables name them.
+    /// Game 19 has no sound table: its sounds are named after the key, as the tables name them.
     /// </summary>
     public string GetSoundName(SuperDragonEvent key)
     {
@@ -228,7 +228,7 @@ public class LocManager : LMMonoSingleton<LocManager>
 
     public string GetSoundName(SE key)
     {
-        return key.ToString().ToLowerInvariant();
+        return Find<Sound_SDDeluxe, Sound_SDDeluxeItem>((int)key, item => item.mSoundID, item => item.mSoundName);
     }
 
     #endregion

@@ -169,6 +169,29 @@ namespace FenbeNex
         }
     }
 
+    [global::ProtoBuf.ProtoContract(Name = @"Sound_SDDeluxe")]
+    [Serializable]
+    public class Sound_SDDeluxe : global::ProtoBuf.IExtensible
+    {
+        private readonly global::System.Collections.Generic.List<FenbeNex.Sound_SDDeluxeItem> _mSzDataList = new global::System.Collections.Generic.List<FenbeNex.Sound_SDDeluxeItem>();
+
+        /// <summary>
+        /// Field 1 holds the repeated Sound_SDDeluxeItem entries.
+        /// </summary>
+        [global::ProtoBuf.ProtoMember(1, Name = @"mSzDataList", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<FenbeNex.Sound_SDDeluxeItem> mSzDataList
+        {
+            get { return _mSzDataList; }
+        }
+
+        private global::ProtoBuf.IExtension extensionObject;
+
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool a)
+        {
+            return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, a);
+        }
+    }
+
     /// <summary>
     /// Field numbers 1 to 4 form the wire layout shared by every item type in this file; changing
     /// one number or type makes older data read into the wrong member.

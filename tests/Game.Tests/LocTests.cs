@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using FenbeNex;
 using Xunit;
 
@@ -31,7 +32,9 @@ namespace Game.Tests
             LocManager loc = LocManager.GetInstance();
 
             Assert.Equal("domino_click", loc.GetSoundName(SoundIds2.DOMINO_CLICK));
-            Assert.Equal("sddeluxe_click", loc.GetSoundName(SE.SDDELUXE_CLICK));
+            Assert.Equal("sddeluxe_click_spin", loc.GetSoundName(SE.SDDELUXE_CLICK_SPIN));
+            // Game 20's keys are the rows of its own sound table, read as the other games' are.
+            Assert.Equal(new[] { 1, 2 }, LMMonoSingleton<GameRes>.GetInstance().GetTableItems<Sound_SDDeluxeItem>().Select(r => r.mSoundID));
 
             List<LocalizationItem> languages = loc.GetLocalizationItems();
             Assert.Single(languages);
