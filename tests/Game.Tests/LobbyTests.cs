@@ -62,6 +62,8 @@ namespace Game.Tests
             }).Cast<JackpotEvent>().Select(e => (e.mRefershType.cmd, e.mRefershType.body.coin, e.mRefershType.body.name));
             Assert.Equal(new[] { (44, 12345L, "Ann"), (44, 777L, "Bob") }, jackpots);
 
+            // A sit-down comes in a room.
+            LobbyManager.GetInstance().SetRoomEnterInfo(new ClientProto.SC_CMD_ROOM_ENTER_body { memberlist = new ClientProto.RoomMember[0] });
             var seats = Heard(12, () => Receive("{\"cmd\":114,\"body\":{\"result\":true,\"chair\":3,\"member\":{\"id\":\"p7\"},\"logicSeq\":2}}"));
             var seat = Assert.IsType<RoomSitdownEvent>(Assert.Single(seats));
             Assert.Equal((3, "p7"), (seat.chairId, seat.memberInfo.member.id));
