@@ -252,6 +252,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(sicboGame, 6, OnSicboBet2X);
         SocketManager.ClearNamedHandler(sicboGame, 3, HandleSicboBetUndo);
         SocketManager.ClearNamedHandler(sicboGame, 5, OnSicboSameGame);
+        SocketManager.ClearNamedHandler(sicboGame, 4, OnSicboBetClear);
         SocketManager.ClearNamedHandler(sicboGame, 8, OnSicboGameStart);
         SocketManager.ClearNamedHandler(sicboGame, 2, HandleSicboBetConfirm);
         SocketManager.ClearNamedHandler(sicboGame, 10, HandleSicboDealing);

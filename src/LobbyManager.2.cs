@@ -330,6 +330,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         SocketManager.RegisterNamedHandler(name_sicbo, 6, new SocketManager.MessageHandler(OnSicboBet2X));
         SocketManager.RegisterNamedHandler(name_sicbo, 3, new SocketManager.MessageHandler(HandleSicboBetUndo));
         SocketManager.RegisterNamedHandler(name_sicbo, 5, new SocketManager.MessageHandler(OnSicboSameGame));
+        SocketManager.RegisterNamedHandler(name_sicbo, 4, new SocketManager.MessageHandler(OnSicboBetClear));
         SocketManager.RegisterNamedHandler(name_sicbo, 8, new SocketManager.MessageHandler(OnSicboGameStart));
         SocketManager.RegisterNamedHandler(name_sicbo, 2, new SocketManager.MessageHandler(HandleSicboBetConfirm));
         SocketManager.RegisterNamedHandler(name_sicbo, 10, new SocketManager.MessageHandler(HandleSicboDealing));

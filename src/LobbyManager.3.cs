@@ -248,6 +248,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.RegisterNamedHandler(gameKey13, 6, new SocketManager.MessageHandler(OnSicboBet2X));
 		SocketManager.RegisterNamedHandler(gameKey13, 3, new SocketManager.MessageHandler(HandleSicboBetUndo));
 		SocketManager.RegisterNamedHandler(gameKey13, 5, new SocketManager.MessageHandler(OnSicboSameGame));
+		SocketManager.RegisterNamedHandler(gameKey13, 4, new SocketManager.MessageHandler(OnSicboBetClear));
 		SocketManager.RegisterNamedHandler(gameKey13, 8, new SocketManager.MessageHandler(OnSicboGameStart));
 		SocketManager.RegisterNamedHandler(gameKey13, 2, new SocketManager.MessageHandler(HandleSicboBetConfirm));
 		SocketManager.RegisterNamedHandler(gameKey13, 10, new SocketManager.MessageHandler(HandleSicboDealing));

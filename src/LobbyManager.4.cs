@@ -752,6 +752,18 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 	}
 
+	private void OnSicboBetClear(JsonEnvelope data)
+	{
+		if (data != null)
+		{
+			ClientProto.SC_CMD_GAME_MESSAGE message = data.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			SicboEvent globalEventMsg = new SicboEvent();
+			globalEventMsg.Id = 4;
+			globalEventMsg.betClear = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_CLEAR>(message.body.privatedata);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, globalEventMsg);
+		}
+	}
+
 	public ClientProto.SC_CMD_QUICKSEAT_INFO_body QuickSeatInfo
 	{
 		get

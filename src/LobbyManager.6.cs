@@ -226,6 +226,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(sicboGameId, 6, new SocketManager.MessageHandler(OnSicboBet2X));
         SocketManager.ClearNamedHandler(sicboGameId, 3, new SocketManager.MessageHandler(HandleSicboBetUndo));
         SocketManager.ClearNamedHandler(sicboGameId, 5, new SocketManager.MessageHandler(OnSicboSameGame));
+        SocketManager.ClearNamedHandler(sicboGameId, 4, new SocketManager.MessageHandler(OnSicboBetClear));
         SocketManager.ClearNamedHandler(sicboGameId, 8, new SocketManager.MessageHandler(OnSicboGameStart));
         SocketManager.ClearNamedHandler(sicboGameId, 2, new SocketManager.MessageHandler(HandleSicboBetConfirm));
         SocketManager.ClearNamedHandler(sicboGameId, 10, new SocketManager.MessageHandler(HandleSicboDealing));

@@ -42,7 +42,7 @@ namespace Game.Tests
         static string Loc(Game13LocKeys key) => LMMonoSingleton<LocManager>.GetInstance().GetText(key);
 
         [Fact]
-        public void AChipOnASumAreaIsSentWithItsOddsTypeTheAreasLimitIsKeptAndBetErrorsAreShown()
+        public void AChipOnASumAreaIsSentWithItsOddsTypeTheAreasLimitIsKeptTheClearTakesItOffAndBetErrorsAreShown()
         {
             Assert.Equal("20,000", Info(root, "mPlayerNumbTextH"));
             Assert.NotEmpty(Sent("13", 16));   // the ball history is asked for on entry
@@ -56,7 +56,9 @@ namespace Game.Tests
 
             Server("13", 1, "{'playerid':'p1','bet':{'betType':10,'betStart':7,'betCount':500},'totalJetton':19500,'logicSeq':11}");
             Assert.Equal("500", SpotText(root, 20, 1));
-            Server("13", 17, "{'errorMsg':'Table closed','logicSeq':12}");   // 17 is the bet error here; 16 is the ball history
+            Server("13", 4, "{'playerid':'p1','logicSeq':12}");   // the clear reply takes the unconfirmed chip off
+            Assert.Equal(string.Empty, SpotText(root, 20, 1));
+            Server("13", 17, "{'errorMsg':'Table closed','logicSeq':13}");   // 17 is the bet error here; 16 is the ball history
             Assert.Equal("Table closed", Tip(root));
         }
 
