@@ -69,6 +69,7 @@ namespace Game12
                 this.mTextWinGo.SetActive(false);
             }
 
+            this.gameObject.SetActive(true);
             if (this.mTitleText)
             {
                 this.mTitleText.text = String.Empty;
@@ -83,7 +84,6 @@ namespace Game12
             this.mBkgCloseButton.onClick.AddListener(new UnityAction(OnCloseClicked));
 
             this.CurProide = currentProide;
-            this.gameObject.SetActive(true);
         }
 
         public void OpenHistoryPage(int currentProide, string type)

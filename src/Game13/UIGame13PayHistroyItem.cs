@@ -60,6 +60,7 @@ namespace Game13
                 IsShowWinValue = false;
                 mTextWinGo.SetActive(false);
             }
+            gameObject.SetActive(true);
             if (mTitleText)
             {
                 mTitleText.text = string.Empty;
@@ -78,8 +79,6 @@ namespace Game13
             // Stored once and printed as the round number on every row, so all rows of one list
             // share the same round.
             CurProide = CurPeroid;
-
-            gameObject.SetActive(true);
         }
 
         private bool IsShowWinValue = true;

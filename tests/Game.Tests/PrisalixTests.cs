@@ -158,6 +158,9 @@ namespace Game.Tests
             var detail = F<UIGame12DataHistroyItem>(root, "mHistoryDetail");
             Assert.Equal(new[] { "face1", "face2", "face6" }, Names(F<Text>(detail, "mTitleText").GetComponentsInChildren<Image>()));
             Assert.Equal("face1", F<GameObject>(detail, "mValueContent").transform.GetChild(0).Find("text_bet").GetComponentInChildren<Image>().sprite.name);
+            F<Button>(detail, "mCloseButton").onClick.Invoke();
+            row.GetComponent<Button>().onClick.Invoke();   // the detail opens again
+            Assert.True(detail.gameObject.activeSelf);
 
             var rule = F<UIGame12DataRule>(root, "m_DataRuleScp");
             Press(root, "m_RuleButton");

@@ -116,10 +116,14 @@ namespace Game.Tests
 
             Press(root, "m_PaymentButton");
             Server("13", 14, "{'his':[{'periode':5,'type':'WIN','amount':1000,'finalJetton':3000,'gameId':'12','historyUniqueId':42}]}");
-            Part<GameObject>(root, "m_DataHishtorysScp", "mContentH").transform.GetChild(0).GetComponent<Button>().onClick.Invoke();
+            var payment = Part<GameObject>(root, "m_DataHishtorysScp", "mContentH").transform.GetChild(0).GetComponent<Button>();
+            payment.onClick.Invoke();
             Assert.Equal(new[] { "{'historyUniqueId':42}" }, Sent("13", 15));
             Server("13", 15, "{'betLists':[{'win':2000,'odds':1,'bet':{'betType':0,'betStart':1,'betCount':1000}}],'ball':[1,2,6],'gameId':'12'}");
             Assert.Equal(new[] { "face1", "face2", "face6" }, Names(Part<Text>(root, "mHistoryDetail", "mTitleText").GetComponentsInChildren<Image>()));
+            Part<Button>(root, "mHistoryDetail", "mCloseButton").onClick.Invoke();
+            payment.onClick.Invoke();   // the detail opens again
+            Assert.True(Part<Component>(root, "mHistoryDetail").gameObject.activeSelf);
         }
     }
 }
