@@ -334,7 +334,7 @@ namespace Game7
 				// Skips the oldest values so the newest ones fill the slots. For example, 20
 				// values and 12 texts start at index 8. Slots beyond the available data are
 				// blanked.
-				int startIndex = Mathf.Clamp(data.Length - target.Length, 0, target.Length - 1); ;
+				int startIndex = Mathf.Clamp(data.Length - target.Length, 0, data.Length - 1); ;
 
 				for (int i = 0; i < target.Length; i++)
 				{

@@ -43,6 +43,8 @@ namespace Game.Tests
             // Of 36: 0 is the blue zero, 29 black, 30 red, and 20 is big (above 18). Of 50: 0 is black, 29 red, and 20 small (up to 24).
             Assert.Equal(new[] { "0 mTextBgBlue1", "29 mTextBgBlack1", "30 mTextBgRed1", "mQuanQuanBlue1" }, Shown(enTableType.T36));
             Assert.Equal(new[] { "0 mTextBgBlack1", "29 mTextBgRed1", "30 mTextBgRed1", "mQuanQuanRed1" }, Shown(enTableType.T50));
+            UIGame7Root.Instance.BigballList.balls = new[] { 1, 2, 3, 4, 5, 6, 7 };   // more numbers than the strip holds: the newest show
+            Assert.Equal(new[] { "5 mTextBgRed1", "6 mTextBgBlack1", "7 mTextBgRed1" }, Shown(enTableType.T36).Take(3));
         }
     }
 }
