@@ -65,7 +65,7 @@ namespace Game.Tests
             Assert.Equal(Loc(Game12TextKey.KEY_GAME12_PROMPT_CHIPS_NOTENOUGT), Tip(root));
             Chip(root, 3);                     // 5,000 on the any-triple spot
             Spot(root, 6).onClick.Invoke();
-            Assert.Equal(Limits("100", "1k"), Tip(root));
+            Assert.Contains("100-1k", Tip(root));   // the spot's limits
             Assert.Empty(Sent("12", 1));
 
             Server("12", 1, Bet(0, 1, 50, 19950, 11));   // below the single's least

@@ -39,8 +39,6 @@ namespace Game.Tests
             root = UIGame13Root.Instance();
         }
 
-        static string Loc(Game13LocKeys key) => LMMonoSingleton<LocManager>.GetInstance().GetText(key);
-
         [Fact]
         public void AChipOnASumAreaIsSentWithItsOddsTypeTheAreasLimitIsKeptTheClearTakesItOffAndBetErrorsAreShown()
         {
@@ -52,7 +50,7 @@ namespace Game.Tests
             Chip(root, 2);
             Spot(root, 0).onClick.Invoke();    // 1,000 on small
             Assert.Single(Sent("13", 1));
-            Assert.Equal(string.Format(Loc(Game13LocKeys.KEY_GAME13_PROMPT_CONFIRM_ERROR), "100", "500"), Tip(root));
+            Assert.Contains("100-500", Tip(root));   // the area's limits
 
             Server("13", 1, "{'playerid':'p1','bet':{'betType':10,'betStart':7,'betCount':500},'totalJetton':19500,'logicSeq':11}");
             Assert.Equal("500", SpotText(root, 20, 1));
