@@ -505,8 +505,8 @@ public class UIGame40Root : MonoBehaviour
     }
 
     /// <summary>
-    /// One lobby button per room of the current country: the 4D room on button 1 (named speace4D),
-    /// room r on button r.
+    /// One lobby button per room of the current country: the 4D room on button 1 (named speace4D,
+    /// the listed 4D room: 1 normal, 2 special), room r on button r.
     /// </summary>
     private void ApplyLobbyButtons()
     {
@@ -522,6 +522,10 @@ public class UIGame40Root : MonoBehaviour
             }
             foreach (int roomType in country.roomTypeList)
             {
+                if (roomType <= 2)
+                {
+                    speace4D = roomType;
+                }
                 lobbyPage.ApplyGameButtonState(roomType - 1, roomType, false);
             }
         }

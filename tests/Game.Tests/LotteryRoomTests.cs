@@ -53,6 +53,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACountryWhoseOnly4DRoomIsTheSpecialOneEntersItAndTakesNumbers()
+        {
+            var special = Room4D();
+            special.roomType = 2;
+            Enter4D(special);
+            Click(NumBtn(0, 0));
+            Type("5678");
+            Assert.Equal("4D", Shown(0, "txtType"));
+        }
+
+        [Fact]
         public void TheTypeFollowsWhichSlotsAreFilled()
         {
             Enter4D();
