@@ -404,10 +404,10 @@ public class Game15Item : MonoBehaviour {
 
     void SetDisCal(float disNum, int curBets)
     {
-        // The preview uses a fixed factor of 1000 instead of multiple. For example, a stake of 3
-        // with a discount of 500 shows a subtotal of 2850 and a discount of 150.
-        txtSubtotal.text = CoinFormatter.MoneyMinus((int)(curBets * 1000 - curBets * 1000 * ((float)disNum / 10000)));
-        txtDiscount.text = CoinFormatter.MoneyMinus((int)(curBets * 1000 * ((float)disNum / 10000)));
+        // The preview scales the stake by multiple. For example, a stake of 3 with multiple 1000
+        // and a discount of 500 shows a subtotal of 2850 and a discount of 150.
+        txtSubtotal.text = CoinFormatter.MoneyMinus((int)(curBets * multiple - curBets * multiple * ((float)disNum / 10000)));
+        txtDiscount.text = CoinFormatter.MoneyMinus((int)(curBets * multiple * ((float)disNum / 10000)));
         // With no stake or no discount, the placeholder texts are shown instead of the amounts.
         if (curBets == 0 || disNum == 0)
         {

@@ -417,7 +417,7 @@ public class Game2Item : MonoBehaviour
     public void ApplyBlockedState()
     {
         isBlock = true;
-        // This overwrites the odds text. UpdateRoomOdds sets it back and clears isBlock.
+        // This overwrites the odds text. UpdateRoomOdds sets it back; each digit change clears isBlock.
         txtOdds.text = "BLOCK";
         txtOdds.transform.Find("TextOdds2").gameObject.SetActive(false);
         txtOdds.transform.Find("TextOdds3").gameObject.SetActive(false);
@@ -482,6 +482,7 @@ public class Game2Item : MonoBehaviour
         var type = "N/A";
         numType = 0;
         curDisNum = 0;
+        isBlock = false;
         // Requests odds for the current type. It is called again with false when the digits form
         // no valid pattern.
         UIGame40Root.GetInstance().GetOmpsSendMsg(true);
@@ -600,10 +601,10 @@ public class Game2Item : MonoBehaviour
     //改变折扣金额
     private void ChangeValNum(float dis, long bet)
     {
-        // This shows stake times 1000, so the on-screen amounts are in units 1000 times the stake.
-        // Example: stake 5, disc 1000 gives a subtotal of 4500 and a discount of 500.
-        txtSubtotal.text = CoinFormatter.MoneyMinus((long)(bet * 1000 - bet * 1000 * (dis / 10000)));
-        txtDiscount.text = CoinFormatter.MoneyMinus((long)(bet * 1000 * (dis / 10000)));
+        // This shows stake times the room's multiple. Example: stake 5, multiple 1000, disc 1000
+        // gives a subtotal of 4500 and a discount of 500.
+        txtSubtotal.text = CoinFormatter.MoneyMinus((long)(bet * multiple - bet * multiple * (dis / 10000)));
+        txtDiscount.text = CoinFormatter.MoneyMinus((long)(bet * multiple * (dis / 10000)));
         if (bet <= 0)
         {
             transform.Find("TextDis").GetComponent<Text>().enabled = false;

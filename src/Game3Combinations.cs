@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -703,11 +704,10 @@ public class Game3Combinations : GameIDManager
         allMoney.transform.localPosition =
             new Vector2(529f, -allTNums1.Count * 80f - 60f);
         allMoney.transform.Find("TextBet").GetComponent<Text>().text = CoinFormatter.MoneyMinus(long.Parse(curBetNum) * multiple * allTNums1.Count);
-        // Discount is rounded down per bet before being multiplied by the count. disc_2d is in
-        // units of 1/10000, so 500 means 5%: 100 per bet gives 5 each.
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = CoinFormatter.MoneyMinus((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
+        // Discount is rounded down per bet, at the rate of the bet's kind, before being added up.
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = CoinFormatter.MoneyMinus(allTNums1.Sum(DiscountOf));
         allMoney.transform.Find("TextSub").GetComponent<Text>().text =
-            CoinFormatter.MoneyMinus((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
+            CoinFormatter.MoneyMinus(long.Parse(curBetNum) * multiple * allTNums1.Count - allTNums1.Sum(DiscountOf));
     }
     // 私有方法 OpenUpdateS
     private void OpenUpdateS()
@@ -743,9 +743,19 @@ public class Game3Combinations : GameIDManager
         allMoney.transform.Find("TextBet").GetComponent<Text>().text =
             CoinFormatter.MoneyMinus(long.Parse(curBetNum) * multiple * allTNums1.Count);
         allMoney.transform.Find("TextDis").GetComponent<Text>().text =
-            CoinFormatter.MoneyMinus((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count);
+            CoinFormatter.MoneyMinus(allTNums1.Sum(DiscountOf));
         allMoney.transform.Find("TextSub").GetComponent<Text>().text =
-            CoinFormatter.MoneyMinus((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * allTNums1.Count));
+            CoinFormatter.MoneyMinus(long.Parse(curBetNum) * multiple * allTNums1.Count - allTNums1.Sum(DiscountOf));
+    }
+
+    /// <summary>
+    /// The discount of one listed number at the typed stake, at its kind's rate (disc_* in units
+    /// of 1/10000): four digits 4D, three digits 3D, two digits with an F, M or R marker 2D.
+    /// </summary>
+    private long DiscountOf(string num)
+    {
+        int disc = num.Length == 4 ? curRoomList.disc.disc_4d : char.IsDigit(num[2]) ? curRoomList.disc.disc_3d : curRoomList.disc.disc_2d;
+        return (long)(long.Parse(curBetNum) * multiple * (disc / 10000f));
     }
     // 公共方法 SetRoomData
     /// <summary>
@@ -901,11 +911,11 @@ public class Game3Combinations : GameIDManager
         // Sorting the selected types makes GetNum add combinations in a fixed order whatever order
         // the toggles were pressed.
         illegalItem.Sort();
-        // Two digits cannot form a four- or three-digit number, so selecting both of those types
-        // is refused; picking only one of them generates nothing for it.
+        // Two digits cannot form a four- or three-digit number, so selecting either of those
+        // types is refused.
         if (digits.Length == 2)
         {
-            if (!illegalItem.Contains(0) || !illegalItem.Contains(1))
+            if (!illegalItem.Contains(0) && !illegalItem.Contains(1))
             {
                 GetNum(digits);
             }

@@ -679,11 +679,11 @@ public class Game5ColokItem : MonoBehaviour{
         }
         else
         {
-            // The display uses a fixed factor of 1000 instead of multiple. For example, bet 5 with
+            // The display scales the stake by multiple. For example, bet 5 with multiple 1000 and
             // discount 500 gives discount 5000*0.05 = 250 and subtotal 5000-250 = 4750.
-            txtSubtotal.text = CoinFormatter.MoneyMinus((int)(curBet * 1000 - (curBet * 1000 * (curDiscount / 10000))));
+            txtSubtotal.text = CoinFormatter.MoneyMinus((int)(curBet * multiple - (curBet * multiple * (curDiscount / 10000))));
 
-            txtDiscount.text = CoinFormatter.MoneyMinus((int)(curBet * 1000 * (curDiscount / 10000)));
+            txtDiscount.text = CoinFormatter.MoneyMinus((int)(curBet * multiple * (curDiscount / 10000)));
         }
 
         // A zero stake shows the placeholders in place of the figures.

@@ -118,7 +118,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
         {
             if (i < gameWinnerInfo.detail.Length)
             {
-                // An unmatched gameShow leaves the type text from the previous response in place.
+                // The 2D kinds get their labels; any other kind (4D, 3D) shows its name as sent.
                 switch (gameWinnerInfo.detail[i].gameShow)
                 {
                     case "2D_FRONT":
@@ -132,6 +132,10 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
                     case "2D_REAR":
                         winner[i].transform.Find("TextType").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DREAR);
                         winnerS[i].transform.Find("TextType").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DREAR);
+                        break;
+                    default:
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = gameWinnerInfo.detail[i].gameShow;
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = gameWinnerInfo.detail[i].gameShow;
                         break;
                 }
 

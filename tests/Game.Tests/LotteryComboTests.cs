@@ -116,7 +116,12 @@ namespace Game.Tests
             Type("0");
             Generate();                             // three digits make no 4D
             Assert.Equal(LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMENAME_DONT3D), TopText());
+            Click(Btn(page, "numCombination"));
+            Click(Btn(Keys, "delete"));
+            Generate();                             // nor do two digits
+            Assert.Equal(LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMENAME_DONT4D), TopText());
             Assert.False(betList.activeSelf);
+            Type("2");
 
             kinds[0].isOn = false;
             kinds[4].isOn = true;                   // 2D rear
@@ -126,7 +131,7 @@ namespace Game.Tests
             Assert.True(betList.activeSelf);
             Assert.Equal(("3D", "1", "2", "3", "47,500"), (Get<Text>(rows[0], "txtType").text, Digit(rows[0], 1), Digit(rows[0], 2), Digit(rows[0], 3), Get<Text>(rows[0], "txtSubtotal").text));
             Assert.Equal("BLOCK", Get<Text>(rows[5], "txtOdds").text);
-            Assert.Equal("600,000", Txt(Get<GameObject>(page, "allMoney").transform, "TextBet"));
+            Assert.Equal(new[] { "600,000", "21,000", "579,000" }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => Txt(Get<GameObject>(page, "allMoney").transform, t)));   // 5% off 3D, 2% off 2D
 
             Click(Btn(Keys, "confirm"));
             Assert.Equal("321 is block", TopText());

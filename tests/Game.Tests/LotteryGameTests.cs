@@ -69,7 +69,7 @@ namespace Game.Tests
             Set(row, "typeObj", lists);
             Set(komb, "objItem", new[] { row.gameObject });
             Pages[13] = komb;
-            Open(Room(13, 1000, 1000, (2001, 35000)));
+            Open(Room(13, 2000, 1000, (2001, 35000)));
             Enter(13);
             Click(Get<Button[]>(Root, "returnButtons")[0]);
             Enter(13);
@@ -82,11 +82,11 @@ namespace Game.Tests
             Assert.True(lists[1].transform.Find("ImageMask").gameObject.activeSelf);    // no third position
             Click(Get<Button>(row, "payBet"));
             Type("5");
-            Assert.Equal("5,000", Txt(Get<Transform>(komb, "objAllMoney"), "TextNum"));
+            Assert.Equal(("10,000", "9,000"), (Txt(Get<Transform>(komb, "objAllMoney"), "TextNum"), Get<Text>(row, "txtSubtotal").text));
             Click(Btn(Keys, "confirm"));
             Ok();
             var bet = Assert.Single(Assert.Single(SentBets()));
-            Assert.Equal((13, 2003, 2012, 5000L), (bet.roomType, bet.betType, bet.betType_2, bet.betJetton));
+            Assert.Equal((13, 2003, 2012, 10000L), (bet.roomType, bet.betType, bet.betType_2, bet.betJetton));
         }
 
         [Fact]

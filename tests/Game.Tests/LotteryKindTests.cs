@@ -39,7 +39,9 @@ namespace Game.Tests
         [Fact]
         public void ColokJituTakesOneDigitInAPositionWhoseTypeAndOddsItShowsAndSendsIt()
         {
-            var rows = Enter<Game5Colok, Game5ColokItem>(3, Room(3, 1000, (101, 30000), (102, 35000)), 4, r =>
+            var room = Room(3, 1000, (101, 30000), (102, 35000));
+            room.multiple = 2000;
+            var rows = Enter<Game5Colok, Game5ColokItem>(3, room, 4, r =>
             {
                 foreach (var b in Get<Button[]>(r, "numsBtn")) Kids(b, "ImageMask");
                 Kids(Get<Text>(r, "txtType"), "Texth");
@@ -52,7 +54,7 @@ namespace Game.Tests
             Assert.Equal(("Kop", "3.5x"), (Shown(rows[0], "txtType"), Shown(rows[0], "txtOdds")));
             Assert.True(nums[0].transform.Find("ImageMask").gameObject.activeSelf && !nums[0].enabled);
             Type("5");
-            Assert.Equal(("4,750", "250", "5,000"), (Shown(rows[0], "txtSubtotal"), Shown(rows[0], "txtDiscount"), Txt(totals, "TextNum")));
+            Assert.Equal(("9,500", "500", "10,000"), (Shown(rows[0], "txtSubtotal"), Shown(rows[0], "txtDiscount"), Txt(totals, "TextNum")));
 
             Click(Btn(rows[1], "payBet"));
             Type("5");          // a stake without a position
@@ -64,7 +66,7 @@ namespace Game.Tests
             Confirm();
             Ok();
             var bet = Assert.Single(Assert.Single(SentBets()));
-            Assert.Equal((1, 3, 102, "7", 5000L), (bet.countryType, bet.roomType, bet.betType, bet.betNumber, bet.betJetton));
+            Assert.Equal((1, 3, 102, "7", 10000L), (bet.countryType, bet.roomType, bet.betType, bet.betNumber, bet.betJetton));
         }
 
         [Fact]

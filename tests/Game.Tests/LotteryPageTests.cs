@@ -95,6 +95,8 @@ namespace Game.Tests
             Assert.Equal(new[] { "ana", "budi" }, rows.Take(2).Select(r => Txt(r.transform, "TextName")));
             Assert.Equal(LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DREAR), Txt(rows[1].transform, "TextType"));
             Assert.Equal(new[] { true, true, false, false, false }, rows.Select(r => r.activeSelf));
+            Receive(108, new SC_WIN_WINNER_LOTTERY { countryType = 1, periode = "P-100", detail = new[] { new oneWinnerDetail_Lottery { gameShow = "4D", winner = "cici" } } });
+            Assert.Equal("4D", Txt(rows[0].transform, "TextType"));
         }
 
         [Fact]

@@ -95,19 +95,21 @@ namespace Game.Tests
         [Fact]
         public void TheStakeShowsItsDiscountAndTheTotalsAddTheRows()
         {
-            Enter4D();
+            var room = Room4D();
+            room.multiple = 2000;
+            Enter4D(room);
 
             Click(NumBtn(0, 0));
             Type("5678");       // the stake field takes the focus after the last digit
             Type("0");          // no leading zero
             Type("5");
-            Assert.Equal(("4,500", "500", "5,000"), (Shown(0, "txtSubtotal"), Shown(0, "txtDiscount"), Total("TextNum")));
+            Assert.Equal(("9,000", "1,000", "10,000"), (Shown(0, "txtSubtotal"), Shown(0, "txtDiscount"), Total("TextNum")));
             Type("999");        // at most betCount (3) digits: 599
             Click(NumBtn(1, 1));
             Type("5672");
-            Assert.Equal(("601,000", "60,000", "541,000"), (Total("TextNum"), Total("TextDis"), Total("TextSubtotal")));
+            Assert.Equal(("1,202,000", "120,000", "1,082,000"), (Total("TextNum"), Total("TextDis"), Total("TextSubtotal")));
             Click(Btn(Keys, "delete"));
-            Assert.Equal("599,000", Total("TextNum"));
+            Assert.Equal("1,198,000", Total("TextNum"));
         }
 
         [Fact]
@@ -121,6 +123,10 @@ namespace Game.Tests
             Assert.Equal("BLOCK", Shown(0, "txtOdds"));
             Confirm();
             Assert.Equal("1234 is block", TopText());
+            Click(NumBtn(0, 3));
+            Click(Btn(Keys, "delete"));         // 123 blocks no more
+            Confirm();
+            Assert.Equal("Line 1 has the wrong type", TopText());
 
             Click(NumBtn(0, 3));
             Type("6");
