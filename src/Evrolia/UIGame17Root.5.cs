@@ -362,7 +362,7 @@ namespace Evrolia
             yield return new WaitForSeconds(GameTiming.HalfDelay);
             _gambleLeaveCor = null;
             CloseGambleAndReset();
-            ReturnToCommonGame(false);
+            ReturnToCommonGame(false, false);
         }
 
         /// <summary>
@@ -397,12 +397,13 @@ namespace Evrolia
 
         /// <summary>
         /// Back to the base game after a free game, jackpot or gamble: the balance is drawn from
-        /// the server's value, a kick that waited is carried out, and auto play goes on.
+        /// the server's value (a gamble's result is kept as it is), a kick that waited is carried
+        /// out, and auto play goes on.
         /// </summary>
-        private void ReturnToCommonGame(bool bHaveWin)
+        private void ReturnToCommonGame(bool bHaveWin, bool bResetChips = true)
         {
             OnSwitchGameStatus(GameState.enGameState_In_CommonGame);
-            if (m_PlayerInfoScp != null)
+            if (m_PlayerInfoScp != null && bResetChips)
             {
                 m_PlayerInfoScp.ResetChipsFromServer(true);
             }

@@ -115,6 +115,7 @@ namespace Game.Tests
             Server("17", 14, new SC_SUBS_GAMBLE_SELECT(), frames: 10);
             Assert.NotEqual("UIGame17GamblePage", TopPage());
             Assert.True(Find("Screens/m_MainGameRoot").activeSelf);
+            Assert.Equal("5,300", Chips);   // the 600 collected stays
         }
     }
 }
