@@ -948,7 +948,7 @@ namespace Lorvivio
 
             if (_bIsInFreeGame)
             {
-                _lFreeGameTotalWin += _lCurTotalWin;
+                _lFreeGameTotalWin = _lCurTotalWin;
                 if (m_GameTextScp != null)
                 {
                     m_GameTextScp.ShowFreeGameWin(GameUtils.ToLongTruncated(_lFreeGameTotalWin / RoomType));

@@ -55,8 +55,10 @@ namespace Game.Tests
 
             Frames(31);   // the result settles, the next free spin goes out by itself
             Assert.Equal(2, SentSub(2).Length);
-            Server("18", 2, new SC_SUBS_GAME_SMALLGAME_START { curUseFreeTimes = 2, curTotalFreeTimes = 2, curJetton = 5039, logicSeq = 7 }, frames: 21);
+            Server("18", 2, new SC_SUBS_GAME_SMALLGAME_START { curUseFreeTimes = 2, curTotalFreeTimes = 2, iTotalWinScore = 40, curJetton = 5039, logicSeq = 7 }, frames: 21);
             Assert.False(Find("m_FreeGameRoot").activeSelf);
+            Frames(20);
+            Assert.Equal("40", Text("m_FreeGameTotalWinText"));   // the free game's win so far, not added up again
             Assert.Equal("5,039", Chips);
             Assert.Equal(2, SentSub(2).Length);
         }
