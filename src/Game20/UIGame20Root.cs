@@ -1077,7 +1077,8 @@ namespace Game20
         }
 
         /// <summary>
-        /// One reel per SymbolList (top to bottom), three symbols each; missing cells are 0.
+        /// The server's list is by reel and the matrix is by row, as game 19 turns it: row i holds
+        /// symbol i of each reel; missing cells are 0.
         /// </summary>
         private static int[][] ReelMatrix(SymbolList[] reels)
         {
@@ -1085,10 +1086,10 @@ namespace Game20
             for (int i = 0; i < ReelCount; i++)
             {
                 matrix[i] = new int[ReelCount];
-                int[] symbols = reels != null && i < reels.Length && reels[i] != null ? reels[i].Symbol : null;
-                for (int j = 0; symbols != null && j < ReelCount && j < symbols.Length; j++)
+                for (int j = 0; reels != null && j < ReelCount && j < reels.Length; j++)
                 {
-                    matrix[i][j] = symbols[j];
+                    int[] symbols = reels[j] != null ? reels[j].Symbol : null;
+                    matrix[i][j] = symbols != null && i < symbols.Length ? symbols[i] : 0;
                 }
             }
             return matrix;

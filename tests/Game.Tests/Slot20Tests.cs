@@ -16,7 +16,7 @@ namespace Game.Tests
 
         static SC_SUBS_GAME_START Result(long win) => new SC_SUBS_GAME_START
         {
-            iLineBolck = new[] { new SymbolList { Symbol = new[] { 1, 2, 3 } }, new SymbolList { Symbol = new[] { 2, 1, 1 } }, new SymbolList { Symbol = new[] { 3, 1, 2 } } },
+            iLineBolck = new[] { new SymbolList { Symbol = new[] { 1, 2, 3 } }, new SymbolList { Symbol = new[] { 1, 1, 1 } }, new SymbolList { Symbol = new[] { 3, 1, 2 } } },
             winPayLineInfo = new[] { 1, 1, 1 }, winType = win > 0 ? 1 : 0, iTotalWinScore = win, curJetton = 4999 + win, iBet = 10, periode = 77, logicSeq = 4,
         };
 
@@ -37,7 +37,7 @@ namespace Game.Tests
             Press(Find("m_SpinButton"));   // the turning reels are held
             Assert.Equal(3, SentSub(19).Length);
             Server("20", 19, new SC_SUBS_HOLD_REEL { haveHoldReel = new[] { 0, 1, 2 }, logicSeq = 4 }, frames: 10);
-            Assert.Equal(new[] { "Red2 Gray1 Blue0", "Blue2 Blue1 Gray0", "Gray2 Blue1 Red0" }, Shown(reels));
+            Assert.Equal(new[] { "Red2 Blue1 Blue0", "Blue2 Blue1 Gray0", "Gray2 Blue1 Red0" }, Shown(reels));   // the server's lists by reel, turned
             Frames(25);
             Assert.Equal(("50", "5,049"), (Text("m_GameTotalWinText"), Chips));
         }
