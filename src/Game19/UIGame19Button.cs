@@ -26,6 +26,11 @@ namespace Game19
         //----------------Auto 設定-------------
         [Header("Auto")]
         [SerializeField] private GameObject m_AutoRootGo;
+        /// <summary>One button per auto-play count, in the order of m_AutoTimes.</summary>
+        [SerializeField] private Button[] m_AutoTimesButtons;
+        [SerializeField] private int[] m_AutoTimes = new int[] { 10, 20, 50, 100 };
+        [SerializeField] private Button m_AutoCancelButton;
+        [SerializeField] private Button m_AutoPauseButton;
         //--------------Bet Menu設定------------
         [Header("Bet")]
         [SerializeField] private GameObject m_BetRootGo;
@@ -289,6 +294,29 @@ namespace Game19
                         OnHoldReelClicked(index);
                     });
                 }
+            }
+
+            if (m_AutoTimesButtons != null)
+            {
+                for (int i = 0; i < m_AutoTimesButtons.Length && i < m_AutoTimes.Length; i++)
+                {
+                    // Copied per iteration so each count button sends its own count.
+                    int times = m_AutoTimes[i];
+                    m_AutoTimesButtons[i].onClick.AddListener(() =>
+                    {
+                        OnAutoTimesClicked(times);
+                    });
+                }
+            }
+
+            if (m_AutoCancelButton != null)
+            {
+                m_AutoCancelButton.onClick.AddListener(OnAutoCancelClicked);
+            }
+
+            if (m_AutoPauseButton != null)
+            {
+                m_AutoPauseButton.onClick.AddListener(OnAutoPauseClicked);
             }
         }
 

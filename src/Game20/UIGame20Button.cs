@@ -31,6 +31,7 @@ namespace Game20
 
         [Header("Auto")]
         [SerializeField] private GameObject m_AutoRootGo;     // 自动菜单根节点
+        [SerializeField] private Button m_AutoCancelButton;   // ends auto play
 
         [Header("Bet")]
         [SerializeField] private GameObject m_BetRootGo;      // 下注菜单根节点
@@ -167,6 +168,11 @@ namespace Game20
                         onHoldReelClick(localI);
                     });
                 }
+            }
+
+            if (m_AutoCancelButton != null)
+            {
+                m_AutoCancelButton.onClick.AddListener(onRestoreNormalButtonClick);
             }
         }
         #endregion

@@ -28,6 +28,7 @@ namespace Game.Tests
             var whirl = Part(root.transform.Find("m_ScrollWhirlScp").gameObject, "UIGame19ScrollWhirlScp");
             Array<ScrollRect>(whirl, "m_Scroll", 3);
             reels = DressReels(whirl.transform.Find("m_NewAniForScroll2").gameObject);
+            Array<Button>(Part(root.transform.Find("m_GameButtonScp").gameObject, "UIGame19Button"), "m_AutoTimesButtons", 4);
         });
 
         [Fact]
@@ -47,6 +48,21 @@ namespace Game.Tests
             Assert.Equal(new[] { "Red2 Gray1 Blue0", "Blue2 Blue1 Gray0", "Gray2 Blue1 Red0" }, Shown(reels));
             Frames(60);
             Assert.Equal(("50", "5,049"), (Text("m_GameTotalWinText"), Chips));
+        }
+
+        [Fact]
+        public void TheBarsAutoCountIsSentAndItsPauseHoldsTheRun()
+        {
+            Enter19();
+            Click("m_GameButtonScp/m_AutoTimesButtons1");
+            Assert.Contains("{\\\"autoTimes\\\":20}", Assert.Single(SentSub(15)));
+            Server("19", 15, new SC_SUBS_SET_AUTO_TIMES { autoTimes = 20 }, frames: 2);
+            Assert.Single(SentSub(1));
+            Click("m_GameButtonScp/m_AutoPauseButton");
+            var result = Result(0);
+            (result.logicSeq, result.autoTimes) = (5, 19);   // after the count and the spin sent
+            Server("19", 1, result, frames: 160);
+            Assert.Single(SentSub(1));   // no next spin while paused
         }
 
         [Fact]

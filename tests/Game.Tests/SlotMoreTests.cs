@@ -146,7 +146,7 @@ namespace Game.Tests
         }
 
         [Theory, InlineData("19"), InlineData("20")]
-        public void AutoSpinRunsWhileTheSpinButtonIsHeldOrForTheServersCount(string game)
+        public void AutoSpinRunsWhileTheSpinButtonIsHeldOrForTheServersCountAndTheBarsCancelEndsIt(string game)
         {
             EnterGame(game);
             Press(Find("m_SpinButton"), held: 3.1f);
@@ -157,6 +157,8 @@ namespace Game.Tests
             EnterGame(game);
             Server(game, 15, new SuperDragonProto.SC_SUBS_SET_AUTO_TIMES { autoTimes = 3 }, frames: 2);
             Assert.Contains("\\\"bIsAuto\\\":true", Assert.Single(SentSub(1)));
+            Click("m_GameButtonScp/m_AutoCancelButton");   // the bar ends the run, here and at the server
+            Assert.Contains("{\\\"autoTimes\\\":0}", Assert.Single(SentSub(15)));
         }
 
         static void ServerRaw(string game, int sub, string json, int frames)
