@@ -12,7 +12,10 @@ namespace UnityEngine.Events
 
     public abstract class UnityEventBase
     {
-        public int GetPersistentEventCount() => 0;
+        /// <summary>The calls set in the editor (a layout's "onClick=Type.Method"): called before the ones added in code,
+        /// kept by RemoveAllListeners and by copies of the object.</summary>
+        internal List<Action> persistent = new List<Action>();
+        public int GetPersistentEventCount() => persistent.Count;
         public abstract void RemoveAllListeners();
         internal abstract int Count { get; }
     }
@@ -27,7 +30,7 @@ namespace UnityEngine.Events
         protected D[] Snapshot() => listeners.ToArray();
     }
 
-    [Serializable] public class UnityEvent : ListenerList<UnityAction> { public void Invoke() { foreach (var l in Snapshot()) l(); } }
+    [Serializable] public class UnityEvent : ListenerList<UnityAction> { public void Invoke() { foreach (var p in persistent.ToArray()) p(); foreach (var l in Snapshot()) l(); } }
     [Serializable] public class UnityEvent<T0> : ListenerList<UnityAction<T0>> { public void Invoke(T0 a) { foreach (var l in Snapshot()) l(a); } }
     [Serializable] public class UnityEvent<T0, T1> : ListenerList<UnityAction<T0, T1>> { public void Invoke(T0 a, T1 b) { foreach (var l in Snapshot()) l(a, b); } }
     [Serializable] public class UnityEvent<T0, T1, T2> : ListenerList<UnityAction<T0, T1, T2>> { public void Invoke(T0 a, T1 b, T2 c) { foreach (var l in Snapshot()) l(a, b, c); } }

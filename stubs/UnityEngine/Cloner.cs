@@ -78,7 +78,11 @@ namespace UnityEngine
                 {
                     if (f.IsInitOnly || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     if (!EngineType(t) && !Serialized(f)) continue;
-                    if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType)) continue;
+                    if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType))
+                    {
+                        if (f.GetValue(src) is Events.UnityEventBase from && f.GetValue(dst) is Events.UnityEventBase to) to.persistent = new List<Action>(from.persistent);
+                        continue;
+                    }
                     var v = f.GetValue(src);
                     if (Copy(v, map, depth, out var copied)) f.SetValue(dst, copied);
                 }

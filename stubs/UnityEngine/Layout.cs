@@ -3,7 +3,9 @@
 //   a/b+T1+T2           children by path, made when missing, the last carrying the types
 //   [path:]m=value      a member (field or property) of a component at path (the object itself when none):
 //                       "@key" a prefab of the table, "-" none (a filled part is dropped), a child path for an
-//                       object or component, a name for art (a blank placeholder), else a number, flag, text or "x,y"
+//                       object or component, a name for art (a blank placeholder), "Type.Method" for an event (a
+//                       button's onClick): a call, as the editor sets one, to that method on the scene's object of
+//                       that type, else a number, flag, text or "x,y"
 //   [path:]m[3] or m[a,b,c] [+T] [=@key] [in path]
 //                       an array or list of that many items (or of these names): blank children carrying the element
 //                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
@@ -94,6 +96,14 @@ namespace UnityEngine
                 var part = old as GameObject ?? (old as Component)?.gameObject;
                 if (!Object.IsNull(part) && part.transform.IsChildOf(root.transform) && part != root) Object.DestroyImmediate(part);
                 return null;
+            }
+            if (old is Events.UnityEvent call)
+            {
+                int dot = text.LastIndexOf('.');
+                var owner = EngineLoop.TypeNamed(text.Substring(0, dot));
+                var method = owner.GetMethod(text.Substring(dot + 1), All);
+                call.persistent.Add(() => method.Invoke(Object.FindObjectOfType(owner), null));
+                return call;
             }
             if (text.StartsWith("@")) return Of(Resources.Prefab(text.Substring(1)), type);
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
 using Dragons5Proto;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -11,37 +9,10 @@ namespace Game.Tests
     /// <summary>Five Dragons (game 17): the free game with its choose-dragon page, and the gamble, both pages from the SlotMachine bundle.</summary>
     public class Slot17PagesTests : SlotTest
     {
-        static Dictionary<string, Object> BundleAssets => (Dictionary<string, Object>)typeof(u.AssetBundleManager)
-            .GetField("loadedAssets", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
-        readonly List<string> bundled = new List<string>();
-
-        /// <summary>A prefab that ships in a downloaded bundle, as the bundle manager holds it once loaded.</summary>
-        Component Bundled(string name, string type)
-        {
-            EngineLoop.Prefabs["Tests/Bundle/" + name] = new[] { GameType(type) };
-            var prefab = Resources.Load<GameObject>("Tests/Bundle/" + name);
-            prefab.name = name;
-            BundleAssets[name.ToLower()] = prefab;
-            bundled.Add(name.ToLower());
-            return Part(prefab, GameType(type).Name);
-        }
-
-        public override void Dispose()
-        {
-            foreach (var name in bundled) BundleAssets.Remove(name);
-            base.Dispose();
-        }
-
         static TableInfo Table() => new TableInfo { gameUniqueId = 55, logicSeq = 3, roomType = 1, lineCnt = 9, betCnt = 10, betArry = new[] { 10, 20, 50 },
             gameStatus = (DragonGameStatus)2, playerState = 1, bOpenGamble = true };
 
-        /// <summary>The scene holds the base and free game screens in a panel of their own, which the root shows and hides with them.</summary>
-        void Enter17() => Enter("17", "Evrolia.UIGame17Root", Table(), dress: root =>
-        {
-            var screens = new GameObject("Screens").transform;
-            screens.SetParent(root.transform, false);
-            foreach (var name in new[] { "m_MainGameRoot", "m_MainGameRootV", "m_FreeGameRoot", "m_FreeGameRootV" }) root.transform.Find(name).SetParent(screens, false);
-        });
+        void Enter17() => Enter("17", Table());
 
         static Transform PageChild(string name) => PageManager.GetTopPage().transform.Find(name);
         static Button PageButton(string name) => PageChild(name).GetComponent<Button>();
@@ -49,16 +20,6 @@ namespace Game.Tests
         [Fact]
         public void ASpinThatWinsTheFreeGameOpensTheDragonPageAndTheChosenDragonStartsTheFreeSpins()
         {
-            var page = Bundled("UIGame17ChoiceDragonPage", "Evrolia.UIGame17ChoiceDragonPage");
-            var dragons = new[] { "W1", "W2", "W3" }.Select(n =>
-            {
-                var item = new GameObject(n, typeof(RectTransform), GameType("Evrolia.ViewForDragonsItem"));
-                item.transform.SetParent(page.transform, false);
-                return Part(item, "ViewForDragonsItem");
-            }).ToArray();
-            var items = System.Array.CreateInstance(GameType("Evrolia.ViewForDragonsItem"), 3);
-            for (int i = 0; i < 3; i++) items.SetValue(dragons[i], i);
-            page.GetType().GetField("m_DragonItems", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(page, items);
             Enter17();
 
             Press(Find("m_SpinButton"));
@@ -68,15 +29,15 @@ namespace Game.Tests
 
             Click(PageChild("W2").gameObject);
             Click(PageChild("W3").gameObject);   // one choice per turn
-            Assert.Contains("{\\\"SelectWildName\\\":\\\"W2\\\"}", Assert.Single(SentSub(6)));
+            Assert.Equal("{\"SelectWildName\":\"W2\"}", Assert.Single(SentGame("17", 6)));
 
             Server("17", 6, new SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON { SelectWildName = "W2", curFreeTimes = 0, curTotalFreeTimes = 8, logicSeq = 5 }, frames: 10);
-            Assert.Empty(SentSub(2));
+            Assert.Empty(SentGame("17", 2));
             Frames(10);   // the chosen dragon is shown a moment, then the free game begins
             Assert.NotEqual("UIGame17ChoiceDragonPage", TopPage());
             Assert.True(Find("Screens/m_FreeGameRoot").activeSelf);
             Assert.False(Find("Screens/m_MainGameRoot").activeSelf);
-            Assert.Single(SentSub(2));
+            Assert.Single(SentGame("17", 2));
         }
 
         static void Click(GameObject item)
@@ -88,12 +49,10 @@ namespace Game.Tests
         [Fact]
         public void TheGambleButtonOpensTheGambleAGuessTurnsACardAndCollectingEndsIt()
         {
-            var gamble = Bundled("UIGame17GamblePage", "Evrolia.UIGame17Gamble");
-            Array<Sprite>(gamble, "m_CardSprites", 13);
             Enter17();
 
             Click("m_GameButtonScp/m_GambleButton");
-            Assert.Single(SentSub(12));
+            Assert.Single(SentGame("17", 12));
             Server("17", 12, new SC_SUBS_GAMBLE_SELECT_START { GambleAmount = 300, cardHistory = new int[0], logicSeq = 4 }, frames: 10);
             Assert.Equal("UIGame17GamblePage", TopPage());
             Assert.Equal(("300", "600", "1,200"), (PageChild("m_WinValueText").GetComponent<Text>().text,
@@ -102,7 +61,7 @@ namespace Game.Tests
 
             var red = PageButton("m_RedButton");
             red.onClick.Invoke();
-            Assert.Contains("{\\\"selectNextCardSuit\\\":4}", Assert.Single(SentSub(13)));
+            Assert.Equal("{\"selectNextCardSuit\":4}", Assert.Single(SentGame("17", 13)));
             Assert.False(red.interactable, "one guess at a time");
 
             Server("17", 13, new SC_SUBS_GAMBLE_SELECT { cardHistory = new[] { 5 }, selectNextCardSuit = 4, cardValue = 5, GambleAmount = 600, logicSeq = 5 });
@@ -111,7 +70,7 @@ namespace Game.Tests
             Assert.True(red.interactable);
 
             PageButton("m_CollectButton").onClick.Invoke();
-            Assert.Single(SentSub(14));
+            Assert.Single(SentGame("17", 14));
             Server("17", 14, new SC_SUBS_GAMBLE_SELECT(), frames: 10);
             Assert.NotEqual("UIGame17GamblePage", TopPage());
             Assert.True(Find("Screens/m_MainGameRoot").activeSelf);

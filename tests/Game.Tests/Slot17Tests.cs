@@ -1,3 +1,4 @@
+using System.Linq;
 using Dragons5Proto;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,25 +22,21 @@ namespace Game.Tests
             iTotalWinScore = win, iBet = 10, iLineCnt = 9, curJetton = 4991 + win, periode = 77, logicSeq = 4,
         };
 
-        void Enter17(TableInfo table, string player = Me, long jetton = 5000) => Enter("17", "Evrolia.UIGame17Root", table, player, jetton);
+        void Enter17(TableInfo table, string player = Me, long jetton = 5000) => Enter("17", table, player, jetton);
 
         [Fact]
         public void TheTableIsBuiltFromTheRoomAndASpinShowsItsReelsLinesAndWin()
         {
             Enter17(Table());
             Assert.Equal(("P:55", "9", "5,000"), (Text("m_GameUniqueIdText"), Text("m_GameTotalBetText"), Chips));
-            var whirl = Part(Find("m_ScrollWhirlScp"), "UIGame17ScrollWhirlScp");
-            var cells = Array<Image>(whirl, "m_SymbolImages", 15);
-            Array<Sprite>(whirl, "m_SymbolSprites", "A", "B");
-
             Press(Find("m_SpinButton"));
-            Assert.Contains("\"privatedata\":\"{\\\"LineCount\\\":9,\\\"iBet\\\":10,\\\"bIsAuto\\\":false}\"", Assert.Single(SentSub(1)));
+            Assert.Equal("{\"LineCount\":9,\"iBet\":10,\"bIsAuto\":false}", Assert.Single(SentGame("17", 1)));
 
             Server("17", 1, Result(20), frames: 5);
             Assert.Equal(("P:77", "4,991"), (Text("m_GameUniqueIdText"), Chips));
             Assert.Contains("Line : 3", Text("m_SpecialTextForShowWin"));
             Frames(12);
-            Assert.Equal(new[] { "A", "B", "A" }, new[] { cells[0].sprite.name, cells[3].sprite.name, cells[6].sprite.name });
+            Assert.Equal(new[] { "A", "B", "A" }, new[] { 0, 3, 6 }.Select(i => Get<Image>("m_ScrollWhirlScp/m_SymbolImages" + i).sprite.name));
             Assert.True(Find("m_ScrollWhirlScp/m_WinLineRoot").activeSelf, "the winning lines are shown");
             Frames(20);
             Assert.False(Find("m_ScrollWhirlScp/m_WinLineRoot").activeSelf);
@@ -51,14 +48,14 @@ namespace Game.Tests
         {
             Enter17(Table(), jetton: 8);
             Press(Find("m_SpinButton"));
-            Assert.Empty(SentSub(1));
+            Assert.Empty(SentGame("17", 1));
             Assert.Equal("TipsPage", TopPage());
 
             Enter17(Table(), player: "2002");
             Press(Find("m_SpinButton"));
             Click("m_GameButtonScp/m_BetAddButton");
-            Assert.Empty(SentSub(1));
-            Assert.Empty(SentSub(10));
+            Assert.Empty(SentGame("17", 1));
+            Assert.Empty(SentGame("17", 10));
         }
 
         [Fact]
@@ -66,7 +63,7 @@ namespace Game.Tests
         {
             Enter17(Table());
             Click("m_GameButtonScp/m_BetCutButton");
-            Assert.Contains("{\\\"bet\\\":50}", Assert.Single(SentSub(10)));
+            Assert.Equal("{\"bet\":50}", Assert.Single(SentGame("17", 10)));
             Server("17", 10, new SC_SUBS_BROAD_CHANGE_BET { bet = 20, logicSeq = 4 });
             Assert.Equal(("2", "18"), (Text("m_GameOneBetText"), Text("m_GameTotalBetText")));
         }
@@ -77,18 +74,18 @@ namespace Game.Tests
             Enter17(Table());
             Click("m_GameButtonScp/m_LeaveButton");
             ConfirmTopBox();
-            Assert.Single(SentCmd(32));
+            Assert.Single(Sent(32));
 
             Enter17(Table(3, 4, new FreeGame_Scene { curFreeTimes = 1, TotalFreeTimes = 5 }));
             Click("m_GameButtonScp/m_LeaveButton");
             Assert.Equal("TipsPage", TopPage());
-            Assert.Empty(SentCmd(32));
+            Assert.Empty(Sent(32));
         }
 
         [Fact]
         public void TheRoomsLastSpinIsReplayedOnEntering()
         {
-            string last = "{\"gameid\":\"17\",\"subcmd\":1,\"body\":{\"privatedata\":" + System.Text.Json.JsonSerializer.Serialize(JsonUtility.ToJson(Result(20))) + "}}";
+            string last = "{\"gameid\":\"17\",\"subcmd\":1,\"body\":{\"privatedata\":" + Quoted(JsonUtility.ToJson(Result(20))) + "}}";
             Enter17(Table(last: last));
             Assert.Equal("P:77", Text("m_GameUniqueIdText"));
             Frames(40);

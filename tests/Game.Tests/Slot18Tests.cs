@@ -17,7 +17,7 @@ namespace Game.Tests
             winPayLineInfo = win > 0 ? new[] { new winPayLine { winScore = win } } : new winPayLine[0],
         };
 
-        void Enter18(System.Action<GameObject> dress = null) => Enter("18", "Lorvivio.UIGame18Root", Table(), dress: dress);
+        void Enter18() => Enter("18", Table());
 
         [Fact]
         public void TheTableIsBuiltFromTheRoomAndASpinShowsItsLinesThenSettlesItsWin()
@@ -26,7 +26,7 @@ namespace Game.Tests
             Assert.Equal(("P:55", "1", "5,000"), (Text("m_GameUniqueIdText"), Text("m_GameTotalBetText"), Chips));
 
             Press(Find("m_SpinButton"));
-            Assert.Contains("{\\\"iBet\\\":10,\\\"bIsAuto\\\":false}", Assert.Single(SentSub(1)));
+            Assert.Equal("{\"iBet\":10,\"bIsAuto\":false}", Assert.Single(SentGame("18", 1)));
             Server("18", 1, Result(30), frames: 5);
             Assert.Equal(("P:77", "4,999"), (Text("m_GameUniqueIdText"), Chips));
             Assert.Contains("Win total : 30", Text("m_SpecialTextForShowWin"));
@@ -34,7 +34,7 @@ namespace Game.Tests
             Press(Find("m_SpinButton"));   // a press while the result shows settles it
             Frames(10);
             Assert.Equal(("30", "5,029"), (Text("m_GameTotalWinText"), Chips));
-            Assert.Single(SentSub(1));
+            Assert.Single(SentGame("18", 1));
         }
 
         [Fact]
@@ -44,46 +44,40 @@ namespace Game.Tests
             Press(Find("m_SpinButton"));
             Server("18", 1, Result(0, freeGame: true), frames: 25);
             Click("m_GameButtonScp/m_SpinButton");
-            Assert.Single(SentSub(1));   // no base spin while the free game waits
+            Assert.Single(SentGame("18", 1));   // no base spin while the free game waits
 
             Click("m_GameButtonScp/m_FreeGameButton");
-            Assert.Single(SentSub(2));
+            Assert.Single(SentGame("18", 2));
             Server("18", 2, new SC_SUBS_GAME_SMALLGAME_START { curUseFreeTimes = 1, curTotalFreeTimes = 2, iTotalWinScore = 40, curJetton = 5039, logicSeq = 6 });
             Assert.True(Find("m_FreeGameRoot").activeSelf);
             Click("m_GameButtonScp/m_LeaveButton");
             Assert.Equal("TipsPage", TopPage());
 
             Frames(31);   // the result settles, the next free spin goes out by itself
-            Assert.Equal(2, SentSub(2).Length);
+            Assert.Equal(2, SentGame("18", 2).Length);
             Server("18", 2, new SC_SUBS_GAME_SMALLGAME_START { curUseFreeTimes = 2, curTotalFreeTimes = 2, iTotalWinScore = 40, curJetton = 5039, logicSeq = 7 }, frames: 21);
             Assert.False(Find("m_FreeGameRoot").activeSelf);
             Frames(20);
             Assert.Equal("40", Text("m_FreeGameTotalWinText"));   // the free game's win so far, not added up again
             Assert.Equal("5,039", Chips);
-            Assert.Equal(2, SentSub(2).Length);
+            Assert.Equal(2, SentGame("18", 2).Length);
         }
 
         [Fact]
         public void TheBetStepsAndTheBetMenuSendTheRoomsBets()
         {
             // The landscape bar's menu item is a button with a label; the portrait bar's is not a button, so its items are dropped.
-            Enter18(root =>
-            {
-                var item = root.transform.Find("m_GameButtonScp/m_BetMenuButtonPrefab").gameObject;
-                item.AddComponent<Button>();
-                new GameObject("label").AddComponent<Text>().transform.SetParent(item.transform, false);
-            });
-            Frames(1);
+            Enter18();
             var menu = Find("m_GameButtonScp/m_BetMenuRoot").transform;
             Assert.Equal(new[] { "5", "2", "1" }, new[] { 0, 1, 2 }.Select(i => menu.GetChild(i).GetComponentInChildren<Text>().text));
             Assert.Equal(0, Find("m_GameButtonScpV/m_BetMenuRoot").transform.childCount);
 
             Click("m_GameButtonScp/m_BetAddButton");
-            Assert.Contains("{\\\"bet\\\":20}", Assert.Single(SentSub(10)));
+            Assert.Equal("{\"bet\":20}", Assert.Single(SentGame("18", 10)));
             Server("18", 10, new SC_SUBS_BROAD_CHANGE_BET { bet = 20, logicSeq = 4 });
             Assert.Equal(("2", "2"), (Text("m_GameOneBetText"), Text("m_GameTotalBetText")));
             menu.GetChild(0).GetComponent<Button>().onClick.Invoke();
-            Assert.Contains("{\\\"bet\\\":50}", SentSub(10)[1]);
+            Assert.Equal("{\"bet\":50}", SentGame("18", 10)[1]);
         }
 
         [Fact]
@@ -99,13 +93,13 @@ namespace Game.Tests
         {
             Enter18();
             Press(Find("m_SpinButton"), held: 3.1f);
-            Assert.Single(SentSub(1));
+            Assert.Single(SentGame("18", 1));
             Server("18", 1, Result(0), frames: 35);
-            Assert.Equal(2, SentSub(1).Length);
+            Assert.Equal(2, SentGame("18", 1).Length);
 
             Enter18();
             Server("18", 15, new SC_SUBS_SET_AUTO_TIMES { autoTimes = 3, logicSeq = 4 }, frames: 2);
-            Assert.Contains("\\\"bIsAuto\\\":true", Assert.Single(SentSub(1)));
+            Assert.Contains("\"bIsAuto\":true", Assert.Single(SentGame("18", 1)));
         }
 
         [Fact]
@@ -113,7 +107,7 @@ namespace Game.Tests
         {
             Enter18();
             Click("m_GameButtonScp/m_RefreshButton");
-            Assert.Single(SentSub(17));
+            Assert.Single(SentGame("18", 17));
             Server("18", 17, new SC_SUBS_REFRESH_BALANCE { allPacketJetton = 7000 }, frames: 10);
             Assert.Equal("7,000", Chips);
         }
@@ -121,16 +115,15 @@ namespace Game.Tests
         [Fact]
         public void TheRecordPageAsksForTheRoundAndShowsItsBaseAndFreeGamesEvenForASmallBet()
         {
-            var page = RecordPage("Lorvivio.UIGame18RecordPage", "SendDetailQuery", "7", "77");
-            Assert.Contains("\"gameId\":\"18\",\"subMsgId\":19", Assert.Single(SentCmd(302)));
-            var info = Array<Text>(Part(page.transform.Find("m_BaseGameItem").gameObject, "UIGame18RecordPageItem"), "m_WinInfoText", 1);
+            var page = RecordPage("TelriVex", "Lorvivio.UIGame18RecordPage", "SendDetailQuery", "7", "77");
+            Assert.Contains("\"gameId\":\"18\",\"subMsgId\":19", Assert.Single(Sent(302)));
 
             var freeGame = JsonUtility.ToJson(new FreeGameRecord { cfs = 1, tcfs = 1, cft = 1, tw = 10, rts = 1 });
             var record = new TelriVexProto.GameRecord { gi = "18", pe = "me", we = 40, be = JsonUtility.ToJson(new BaseGameRecord { bet = 5, te = 30, hsg = true }), ft = new[] { freeGame } };
             Global("18", 19, new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = 7, periode = 77, recode = record } });
             Text Field(string name) => page.transform.Find(name).GetComponent<Text>();
             Assert.Equal(("77", "0.5 coin", "40 coin"), (Field("m_UniqueIdText").text, Field("m_BetText").text, Field("m_WinScoreText").text));
-            Assert.Contains("30", info[0].text);
+            Assert.Contains("30", page.transform.Find("m_BaseGameItem/m_WinInfoText0").GetComponent<Text>().text);
             Assert.NotNull(page.transform.Find("m_FreeGamePrefab(Clone)"));   // a row per free game
         }
     }

@@ -20,8 +20,7 @@ namespace Game.Tests
             winPayLineInfo = new[] { 1, 1, 1 }, winType = win > 0 ? 1 : 0, iTotalWinScore = win, curJetton = 4999 + win, iBet = 10, periode = 77, logicSeq = 4,
         };
 
-        Image[] reels;
-        void Enter20() => Enter("20", "Game20.UIGame20Root", Table(), dress: root => reels = DressReels(root.transform.Find("m_ScrollReal").gameObject));
+        void Enter20() => Enter("20", Table());
 
         [Fact]
         public void ASpinTurnsTheReelsAPressHoldsThemAndTheWinIsCountedWhenTheyStop()
@@ -29,15 +28,15 @@ namespace Game.Tests
             Enter20();
             Assert.Equal(("55", "1", "5,000"), (Text("m_GameUniqueIdText"), Text("m_GameTotalBetText"), Chips));
             Press(Find("m_SpinButton"));
-            Assert.Contains("{\\\"iBet\\\":10,\\\"bIsAuto\\\":false}", Assert.Single(SentSub(1)));
+            Assert.Equal("{\"iBet\":10,\"bIsAuto\":false}", Assert.Single(SentGame("20", 1)));
 
             Server("20", 1, Result(50), frames: 5);
             Assert.Equal(("77", "4,999"), (Text("m_GameUniqueIdText"), Chips));
             Assert.Contains("Odds : 5", Text("m_SpecialTextForShowWin"));
             Press(Find("m_SpinButton"));   // the turning reels are held
-            Assert.Equal(3, SentSub(19).Length);
+            Assert.Equal(3, SentGame("20", 19).Length);
             Server("20", 19, new SC_SUBS_HOLD_REEL { haveHoldReel = new[] { 0, 1, 2 }, logicSeq = 4 }, frames: 10);
-            Assert.Equal(new[] { "Red2 Blue1 Blue0", "Blue2 Blue1 Gray0", "Gray2 Blue1 Red0" }, Shown(reels));   // the server's lists by reel, turned
+            Assert.Equal(new[] { "Red2 Blue1 Blue0", "Blue2 Blue1 Gray0", "Gray2 Blue1 Red0" }, Shown("m_ScrollReal"));   // the server's lists by reel, turned
             Frames(25);
             Assert.Equal(("50", "5,049"), (Text("m_GameTotalWinText"), Chips));
         }
@@ -45,8 +44,8 @@ namespace Game.Tests
         [Fact]
         public void TheRecordPageAsksForTheRoundAndShowsItEvenForASmallBet()
         {
-            var page = RecordPage("Game20.UIGame20RecordPage", "RequestRoomDetail", "7", "77");
-            Assert.Contains("\"gameId\":\"20\",\"subMsgId\":17", Assert.Single(SentCmd(302)));
+            var page = RecordPage("SuperDragonDeluxe", "Game20.UIGame20RecordPage", "RequestRoomDetail", "7", "77");
+            Assert.Contains("\"gameId\":\"20\",\"subMsgId\":17", Assert.Single(Sent(302)));
             var record = new SuperDragonDeluxeProto.GameRecord { gi = "20", pe = "me", we = 30, be = JsonUtility.ToJson(new BaseGameRecord { bet = 5, te = 30 }) };
             Global("20", 17, new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = 7, periode = 77, recode = record } });
             string Field(string name) => page.transform.Find(name).GetComponent<Text>().text;
@@ -59,7 +58,7 @@ namespace Game.Tests
         {
             Enter20();
             Click("m_GameButtonScp/m_BetCutButton");
-            Assert.Contains("{\\\"bet\\\":50}", Assert.Single(SentSub(10)));
+            Assert.Equal("{\"bet\":50}", Assert.Single(SentGame("20", 10)));
             Server("20", 10, new SC_SUBS_BROAD_CHANGE_BET { bet = 20, logicSeq = 4 });
             Assert.Equal(("2", "2"), (Text("m_GameOneBetText"), Text("m_GameTotalBetText")));
         }
@@ -70,7 +69,7 @@ namespace Game.Tests
             Enter20();
             Click("m_GameButtonScp/m_LeaveButton");
             ConfirmTopBox();
-            Assert.Single(SentCmd(32));
+            Assert.Single(Sent(32));
             Server("20", 8, new SC_SUBS_LEAVE { result = true, levelPlayerId = Me, jetton = 6000, bMustOut = true });
             StateManager.Update();
             Assert.Equal("CStateHome", StateManager.GetLastStateName());
