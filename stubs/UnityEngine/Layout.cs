@@ -1,9 +1,11 @@
 // Stand-in only: lays out what the host's table says a scene object or a prefab holds beyond its root's
 // components, one line a part (EngineLoop.Layouts):
-//   a/b+T1+T2           children by path, made when missing, the last carrying the types
+//   a/b+T1+T2           children by path, made when missing, the last carrying the types (their serialized parts
+//                       filled, as a part of a scene or prefab is)
 //   [path:]m=value      a member (field or property) of a component at path (the object itself when none):
 //                       "@key" a prefab of the table, "-" none (a filled part is dropped), a child path for an
-//                       object or component, a name for art (a blank placeholder), else a number, flag, text or "x,y"
+//                       object or component, a name for art (a blank placeholder), else a number, flag, text or "x,y";
+//                       for an event (a button's onClick) "path:Method", a call to that method of a component at path
 //   [path:]m[3] or m[a,b,c] [+T] [=@key] [in path]
 //                       an array or list of that many items (or of these names): blank children carrying the element
 //                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
@@ -41,7 +43,12 @@ namespace UnityEngine
             {
                 var parts = line.Split('+');
                 foreach (var t in Targets(root, parts[0], true))
-                    foreach (var name in parts.Skip(1)) Cloner.Carry(t, EngineLoop.TypeNamed(name));
+                    foreach (var type in parts.Skip(1).Select(EngineLoop.TypeNamed))
+                    {
+                        if (t.GetComponent(type) != null) continue;
+                        Cloner.Carry(t, type);
+                        Cloner.Fill(t, 2);
+                    }
                 return;
             }
             int head = Math.Min(eq < 0 ? int.MaxValue : eq, br < 0 ? int.MaxValue : br);
@@ -95,6 +102,15 @@ namespace UnityEngine
                 return null;
             }
             if (text.StartsWith("@")) return Of(Resources.Prefab(text.Substring(1)), type);
+            if (old is Events.UnityEvent call)
+            {
+                int colon = text.LastIndexOf(':');
+                var at = Targets(root, text.Substring(0, colon), false).First();
+                var method = text.Substring(colon + 1);
+                var owner = at.components.First(c => c.GetType().GetMethod(method, All, null, Type.EmptyTypes, null) != null);
+                call.AddListener(() => owner.GetType().GetMethod(method, All, null, Type.EmptyTypes, null).Invoke(owner, null));
+                return call;
+            }
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
                 return Of(Targets(root, text, false).First(), type);
             if (typeof(Object).IsAssignableFrom(type)) return Resources.Placeholder(type, text);

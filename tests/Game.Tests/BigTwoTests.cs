@@ -5,19 +5,16 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Big Two (game "14"): the options page (stand up, sit down, back to the room list) and the result row.</summary>
+    /// <summary>Big Two (game "14"): the options page (stand up, sit down, back to the room list), the chat page and the result row.</summary>
     public class BigTwoTests : CardGameTest
     {
         UIGame14Root root;
 
         void Enter(params (string id, int chair)[] members)
         {
-            Bundled(PageManager.Game14OptionsPrefab, typeof(UIGame14Options));
-            Bundled(PageManager.Game14BuyPrefab, typeof(UIGame14BuyIn));
             LogIn(5000);
             Seat(members);
-            Scene("14");
-            root = Place<UIGame14Root>(r => r.Arrows = Sprites("Arrows", 2));
+            root = Find<UIGame14Root>();
         }
 
         static void Seat(params (string id, int chair)[] members) => EnterRoom("14", "1401", "{\"smallStake\":100}",
@@ -63,7 +60,7 @@ namespace Game.Tests
             var buyIn = Top<UIGame14BuyIn>();
             Assert.Equal(("5,000", "100"), (Text(buyIn, "mCoinText"), Text(buyIn, "mStakeText")));
             Press(buyIn, "mConfirmButton");
-            var sit = JsonUtility.FromJson<SitDown>(SentCmd((int)CommandCodes.CMD_ROOM_SITDOWN).Single()).body;
+            var sit = JsonUtility.FromJson<SitDown>(Sent((int)CommandCodes.CMD_ROOM_SITDOWN).Single()).body;
             Assert.Equal(("14", "1401", 2, 5000L), (sit.gameid, sit.roomid, sit.chair, sit.coin));
         }
 
@@ -71,19 +68,24 @@ namespace Game.Tests
         [System.Serializable] class SitDownBody { public string gameid, roomid; public int chair; public long coin; }
 
         [Fact]
+        public void TheChatPageOffersTheGamesEmojisAndSendsThePressedOne()
+        {
+            Enter((Me, 0));
+            Press(root, "mChatButton");
+            Frames(1);
+            var emojis = Top<UIGame14ChatPage>().GetComponentsInChildren<UIGame14ChatEmotionItem>();
+            Assert.Equal(4, emojis.Length);
+            Press(emojis[1], "mItemButton");
+            Assert.Contains("\"type\":3,\"tent\":\"emoj_2\"", Sent(17).Single());
+            Frames(1);
+            Assert.True(emojis[0] == null, "the page closes");
+        }
+
+        [Fact]
         public void AResultRowShowsTheLossArrowTheAmountsAndTheHandWithAcesAndTwosLast()
         {
             Enter((Me, 0));
-            // The row as the result page holds it: the bet badge's parts, thirteen card slots, the seat numbers.
-            var row = Place<HistoryMy>(h =>
-            {
-                var jetton = Field<GameObject>(h, "jetton");
-                jetton.AddComponent<RectTransform>();
-                foreach (var part in new[] { "TextBet", "Image", "ImgArrow" }) Child(jetton.transform, part, part == "TextBet" ? typeof(Text) : typeof(Image));
-                for (int i = 1; i <= 13; i++) Child(Field<Transform>(h, "cardNormal"), i.ToString(), typeof(Image));
-                Wire(h, "numImg", Sprites("Seat", 4));
-            });
-
+            var row = Find<HistoryMy>();
             row.SetPlayerInfo(2, new[] { 2, 1, 19 }, -200, 5000, "bob");
             Assert.Same(root.Arrows[1], Field<Image>(row, "Arrow").sprite);
             Assert.Equal("-200", Field<GameObject>(row, "jetton").transform.Find("TextBet").GetComponent<Text>().text);

@@ -6,16 +6,17 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Joker poker (game "30"): the table restored from the room data, and the record page of a room's period.</summary>
+    /// <summary>Joker poker (game "30"): the table restored from the room data (a gamble under way with its page), and the record page of a room's period.</summary>
     public class JokerTests : CardGameTest
     {
         /// <summary>The room's table as the room-enter body carries it, its nested messages as JSON text.</summary>
-        static string Table(int status, int uniqueId, object startMessage = null, object scene = null) => JsonConvert.SerializeObject(new
+        static string Table(int status, int uniqueId, object startMessage = null, object scene = null, object hold = null) => JsonConvert.SerializeObject(new
         {
             gameUniqueId = uniqueId, gameStatus = status, logicSeq = 20, betCnt = 50, roomType = 1, betArry = new[] { 10, 50, 100 },
-            lastSubMessage = startMessage == null ? "" : JsonConvert.SerializeObject(new { body = new { privatedata = JsonConvert.SerializeObject(startMessage) } }),
-            sceneInfo = scene == null ? "" : JsonConvert.SerializeObject(scene), mLastHoldMsg = "",
+            lastSubMessage = Message(startMessage), sceneInfo = scene == null ? "" : JsonConvert.SerializeObject(scene), mLastHoldMsg = Message(hold),
         });
+
+        static string Message(object data) => data == null ? "" : JsonConvert.SerializeObject(new { body = new { privatedata = JsonConvert.SerializeObject(data) } });
 
         const string MeSeated = "[{\"id\":\"p1\",\"name\":\"me\",\"icon\":\"1\",\"chair\":0,\"jetton\":9000}]";
 
@@ -24,18 +25,8 @@ namespace Game.Tests
         {
             LogIn(5000);
             EnterRoom("30", "3001", Table(2, 555, new { iBet = 50, periode = 8888 }, new { cardList = new[] { 1, 2, 3, 17, 66 } }), MeSeated);
-            Scene("30");
-            var fruits = Place<UIGame30SitchFruits>(f =>
-            {
-                Wire(f, "mCards", Many<Image>(f, 5));
-                Wire(f, "mCardSprites", Sprites("Joker", 54));
-            });
-            var root = Place<UIGame30Root>(r =>
-            {
-                Wire(r, "dealOrDraw", new[] { Resources.Load<Sprite>("Joker/deal"), Resources.Load<Sprite>("Joker/draw") });
-                Child(Field<Button>(r, "dealOrDrw"), "Image", typeof(Image));
-                Child(r, "TextNum", typeof(Text));
-            });
+            var fruits = Find<UIGame30SitchFruits>();
+            var root = Find<UIGame30Root>();
 
             // In the draw: the round's period and bet, the draw button and the dealt cards.
             Assert.Equal(20, root.GetLogicSeq());
@@ -44,38 +35,40 @@ namespace Game.Tests
             Assert.True(Shown(root, "changeTitle"));
             Assert.False(Shown(root, "viewMode"));
             Assert.Equal("draw", Field<Button>(root, "dealOrDrw").transform.Find("Image").GetComponent<Image>().sprite.name);
-            Assert.Equal(new[] { "1", "2", "3", "14", "53" }, Field<Image[]>(fruits, "mCards").Select(c => c.sprite.name));
+            var faces = Field<Sprite[]>(fruits, "mCardSprites");
+            Assert.Equal(new[] { 1, 2, 3, 14, 53 }.Select(i => faces[i]), Field<Image[]>(fruits, "mCards").Select(c => c.sprite));
 
             // The room's data changed (event 6): a new round waiting for its deal, watched by someone else's seat.
             EnterRoom("30", "3001", Table(1, 556), "[{\"id\":\"p2\",\"name\":\"bob\",\"icon\":\"2\",\"chair\":0,\"jetton\":100}]");
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(6, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(6, null); // as the lobby tells a change of the room's data
             Assert.Equal(("556", "bob"), (Text(root, "roomP"), Text(root, "textName")));
             Assert.True(Shown(root, "viewMode"));
             Assert.Equal("deal", Field<Button>(root, "dealOrDrw").transform.Find("Image").GetComponent<Image>().sprite.name);
         }
 
         [Fact]
+        public void ATableEnteredDuringAGambleOpensTheGamblePageAsTheRoomLeftIt()
+        {
+            LogIn(5000);
+            EnterRoom("30", "3001", Table(4, 557, scene: new { GambleAmount = 500, GambleWin = 1000, cardColorHistory = new[] { 1, 66 }, gambleButton = new[] { 1, 3 } },
+                hold: new { cardList = new[] { 1, 17, 33, 4, 66 }, iBet = 50, periode = 8889, gambleButton = new[] { 1 }, winCardType = 3, winCardList = new[] { 1, 17, 33 } }), MeSeated);
+
+            var gamble = Top<UIGame30Gamble>();
+            Assert.Equal(("500", "1,000"), (Text(gamble, "mAmountText"), Text(gamble, "mWinText")));
+            Assert.Equal(new[] { true, true, false }, Field<Image[]>(gamble, "mHistoryCards").Take(3).Select(c => c.gameObject.activeSelf));
+            Assert.Equal(new[] { true, false, true }, Field<Button[]>(gamble, "mBetButtons").Select(b => b.gameObject.activeSelf));
+            Assert.Equal("8889", Text(Find<UIGame30Root>(), "roomP"));
+        }
+
+        [Fact]
         public void TheRecordPageAsksForARoomsPeriodAndShowsItsDealAndHold()
         {
             LogIn(5000);
-            Scene("30");
-            var page = Place<UIGame30RecordPage>(p =>
-            {
-                Wire(p, "m_CardSprites", Sprites("Joker", 54));
-                foreach (var side in new[] { "", "V" })
-                {
-                    var item = Field<GameObject>(p, "m_JackpotItem" + side);
-                    Child(item.transform, "Text", typeof(Text));
-                    Many<Image>(item.transform, 5);
-                    Field<GameObject>(p, "titlePerfb" + side).AddComponent<Text>();
-                    foreach (var total in new[] { "m_WinScoreText", "m_GambelScoreText" })
-                        Field<Text>(p, total + side).transform.SetParent(Child(p, total + "Label" + side, typeof(Text)).transform);
-                }
-                Field<GameObject>(p, "contentH").AddComponent<RectTransform>();
-            });
+            EnterRoom("30", "3001", Table(1, 555), MeSeated);
+            var page = PageManager.OpenPage(PageManager.Game30RecordPagePrefab, PlayerPrefKeys.FiveJokerName).GetComponent<UIGame30RecordPage>();
 
             page.RequestGameLogByRoom("7", "1234");
-            var request = JsonUtility.FromJson<ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG>(SentCmd(302).Single()).body;
+            var request = JsonUtility.FromJson<ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG>(Sent(302).Single()).body;
             Assert.Equal(("30", 20, "{\"room_id\":7,\"periode\":1234}"), (request.gameId, request.subMsgId, request.subMsg));
 
             string detail = JsonConvert.SerializeObject(new object[]
@@ -83,7 +76,7 @@ namespace Game.Tests
                 new { type = "deal", name = "me", bet = -500, dealcardlist = "[1,2,3,4,5]" },
                 new { type = "hold", winscore = 2500, cardtype = 3, holdcardlist = "[1,17,33,4,66]" },
             });
-            GameMessage("30", 20, JsonConvert.SerializeObject(new { room_id = 7, periode = 1234, detail }));
+            ReceiveGame("30", 20, JsonConvert.SerializeObject(new { room_id = 7, periode = 1234, detail }));
             Assert.Equal(("1234", "7", "me", "5 Coin"), (Text(page, "m_UniqueIdText"), Text(page, "m_TableText"), Text(page, "m_PlayerNameText"), Text(page, "m_EndBalanceText")));
             Assert.Equal("25 Coin", Text(page, "m_WinScoreText"));
             Assert.Equal("GAME WIN:", Field<Text>(page, "m_WinScoreText").transform.parent.GetComponent<Text>().text);
@@ -91,7 +84,8 @@ namespace Game.Tests
             var rows = Field<Transform>(page, "cardParent").Cast<Transform>().ToArray();
             Assert.Equal(new[] { "First Turn", "Second Turn", "3 OF KIND 5 Coin x5 = 25 Coin" },
                 rows.Select(r => (r.Find("Text") ?? r).GetComponent<Text>().text));
-            Assert.Equal(new[] { "1", "14", "27", "4", "53" }, Enumerable.Range(1, 5).Select(i => rows[1].GetChild(i).GetComponent<Image>().sprite.name));
+            var faces = Field<Sprite[]>(page, "m_CardSprites");
+            Assert.Equal(new[] { 1, 14, 27, 4, 53 }.Select(i => faces[i]), Enumerable.Range(1, 5).Select(i => rows[1].GetChild(i).GetComponent<Image>().sprite));
         }
     }
 }

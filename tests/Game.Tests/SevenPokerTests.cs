@@ -15,28 +15,15 @@ namespace Game.Tests
         Image[] cards;
 
         /// <summary>The room's data: blind 10, 100 cash a chip, sequence 10, FUL 3; the seat's player with chips on the table.</summary>
-        static string Room(long chips = 500) =>
-            "{\"blind\":10,\"coinToCash\":100,\"callInCoin\":5,\"gameStatus\":{\"gameUniqueId\":77,\"gameStatus\":0,\"logicSeq\":10,\"fullSet\":2,\"mWinGet\":[1,2,3,4]," +
+        static string Room(long chips = 500, int status = 0) =>
+            "{\"blind\":10,\"coinToCash\":100,\"callInCoin\":5,\"gameStatus\":{\"gameUniqueId\":77,\"gameStatus\":" + status + ",\"logicSeq\":10,\"fullSet\":2,\"mWinGet\":[1,2,3,4]," +
             "\"nowPlayer\":{\"playerid\":\"" + Me + "\",\"playerNickName\":\"me\",\"betLists\":[],\"totalJetton\":" + chips + ",\"allPacketJetton\":4000,\"holeCards\":[],\"fullSet\":3}}}";
 
         void Enter(string room = null)
         {
-            // The table's dialogs, each turning its "Root" with the screen.
-            foreach (var (path, page) in new[] { (UIGame6Config.S_GAME6_TIPSPAGE, typeof(UIGame6TipsPage)), (UIGame6Config.S_GAME6_TISHIPAGE, typeof(UIGame6TishiPage)), (UIGame6Config.S_GAME6_EDITFULPAGE, typeof(UIGame6EditFULPage)) })
-            {
-                EngineLoop.Prefabs[path] = new[] { page };
-                Part<RectTransform>(Resources.Load<GameObject>(path), "Root");
-            }
             LogIn(5000);
             EnterRoom("6", "601", room ?? Room());
-            Scene("6");
-            root = Place<UIGame6Root>(r =>
-            {
-                // The view and sound buttons each carry an icon image; the card view its seven cards.
-                foreach (var button in new[] { "mSprotButton", "mWinEffectButton" })
-                    Child(Field<Button>(r, button).gameObject.AddComponent<Image>(), "Icon", typeof(Image));
-                Wire(Field<UIGame6Poker>(r, "mCardPoker"), "mCardImages", Many<Image>(Field<UIGame6Poker>(r, "mCardPoker"), 7));
-            });
+            root = Find<UIGame6Root>();
             bar = Field<UIGame6UserBar>(root, "mUserBar");
             chips = Field<UIGame6Chips>(root, "mGameChips");
             cards = Field<Image[]>(Field<UIGame6Poker>(root, "mCardPoker"), "mCardImages");
@@ -65,10 +52,10 @@ namespace Game.Tests
             Assert.Equal("{\"nowCoin\":500,\"callCoinCount\":1}", SentGame("6", 1).Single());
             Assert.Equal("{\"nowCoin\":500,\"callCoinCount\":1}", SentGame("6", 2).Single());
 
-            GameMessage("6", 1, "{\"nowCoin\":600,\"allPacketJetton\":3900,\"logicSeq\":11}");
+            ReceiveGame("6", 1, "{\"nowCoin\":600,\"allPacketJetton\":3900,\"logicSeq\":11}");
             Frames(10);
             Assert.Equal((600, "600", "3,900"), (root.GetTotalJetton(), Text(chips, "mCreditText"), Text(chips, "mCashText")));
-            GameMessage("6", 2, "{\"nowCoin\":0,\"allPacketJetton\":4500,\"logicSeq\":12}");
+            ReceiveGame("6", 2, "{\"nowCoin\":0,\"allPacketJetton\":4500,\"logicSeq\":12}");
             Frames(10);
             Assert.Equal(("0", "4,500"), (Text(chips, "mCreditText"), Text(chips, "mCashText")));
         }
@@ -82,7 +69,7 @@ namespace Game.Tests
             Press(bar, "mCallOutButton");
             Assert.Equal(L.GetText(Game6TextKey.KEY_GAME6_INFO_CANNT_OUT_CHIPS), Game6Tip());
 
-            GameMessage("6", 9, "{\"gameStatus\":1,\"gameUniqueId\":78,\"murniWinGet\":[],\"logicSeq\":11,\"nowPlayer\":{\"playerid\":\"p1\",\"totalJetton\":500,\"holeCards\":[],\"fullSet\":3}}");
+            ReceiveGame("6", 9, "{\"gameStatus\":1,\"gameUniqueId\":78,\"murniWinGet\":[],\"logicSeq\":11,\"nowPlayer\":{\"playerid\":\"p1\",\"totalJetton\":500,\"holeCards\":[],\"fullSet\":3}}");
             Assert.Equal("P: 78", Text(root, "mUniqueIdText"));
             Assert.True(Shown(bar, "mBetButton") && Shown(bar, "mFoldButton"));
             Press(bar, "mCallOutButton");
@@ -93,7 +80,7 @@ namespace Game.Tests
         [Fact]
         public void TheFulEditorSendsTheChosenValueAndTheServersReplySetsIt()
         {
-            Enter();
+            Enter(Room(status: 1)); // the FUL button shows while the opening bet is awaited
             Press(bar, "mFulButton");
             var page = Top<UIGame6EditFULPage>();
             Assert.Equal("3", Text(page, "mValueText"));
@@ -101,7 +88,7 @@ namespace Game.Tests
             Press(page, "mConfirmButton");
             Assert.Equal("{\"card\":4}", SentGame("6", 3).Single());
 
-            GameMessage("6", 3, "{\"card\":4,\"logicSeq\":11}");
+            ReceiveGame("6", 3, "{\"card\":4,\"logicSeq\":11}");
             Assert.True(page == null, "the reply closes the editor");
             Assert.Equal("4", Text(chips, "mFulText"));
         }
@@ -115,7 +102,7 @@ namespace Game.Tests
             Assert.Equal(11, root.GetLogicSeq());
             Assert.False(Shown(bar, "mStartButton"));
 
-            GameMessage("6", 4, "{\"betType\":5,\"betLists\":[10],\"totalJetton\":490,\"allPacketJetton\":4000,\"mGameState\":1,\"murniWinGet\":[],\"logicSeq\":12}");
+            ReceiveGame("6", 4, "{\"betType\":5,\"betLists\":[10],\"totalJetton\":490,\"allPacketJetton\":4000,\"mGameState\":1,\"murniWinGet\":[],\"logicSeq\":12}");
             Frames(10);
             Assert.Equal((490, "490"), (root.GetTotalJetton(), Text(chips, "mCreditText")));
         }
@@ -124,7 +111,7 @@ namespace Game.Tests
         public void TheDealShowsTheCardsOneByOneAndOffersBetAndFold()
         {
             Enter();
-            GameMessage("6", 6, "{\"cardLength\":5,\"cardList\":[1,2,3,4,5],\"logicSeq\":11}");
+            ReceiveGame("6", 6, "{\"cardLength\":5,\"cardList\":[1,2,3,4,5],\"logicSeq\":11}");
             Assert.True(Shown(bar, "mBetButton") && Shown(bar, "mFoldButton"));
             Assert.False(cards[0].gameObject.activeSelf);
             Frames(70);
@@ -135,7 +122,7 @@ namespace Game.Tests
         public void TheResultShowsTheWinToSaveAndTheWinSequenceCountsItIntoTheChips()
         {
             Enter();
-            GameMessage("6", 7, "{\"cardList\":[1,17,33,2,3,4,5],\"ShowKeyCard\":[1,17,33],\"cardType\":7,\"logicSeq\":11,\"nowPlayer\":{\"winJetton\":200,\"totalJetton\":500}}");
+            ReceiveGame("6", 7, "{\"cardList\":[1,17,33,2,3,4,5],\"ShowKeyCard\":[1,17,33],\"cardType\":7,\"logicSeq\":11,\"nowPlayer\":{\"winJetton\":200,\"totalJetton\":500}}");
             Assert.Equal(new[] { "1D", "1H", "1C" }, cards.Take(3).Select(c => c.sprite.name));
             Frames(40);
             Assert.Equal("200", Text(chips, "mWinText"));
@@ -143,7 +130,7 @@ namespace Game.Tests
             Assert.Single(SentGame("6", 8));
 
             // The win sequence: the FUL win, then the plain win, each counted into the chips on the table.
-            GameMessage("6", 8, "{\"cardList\":[1,17,33,2,3,4,5],\"ShowKeyCard\":[],\"cardType\":7,\"logicSeq\":12,\"nowPlayer\":{\"fullWin\":100,\"winJetton\":50}}");
+            ReceiveGame("6", 8, "{\"cardList\":[1,17,33,2,3,4,5],\"ShowKeyCard\":[],\"cardType\":7,\"logicSeq\":12,\"nowPlayer\":{\"fullWin\":100,\"winJetton\":50}}");
             Assert.Equal(650, root.GetTotalJetton());
             Press(root, "mStopWinButoon");
             Assert.Single(SentGame("6", 14));
@@ -161,7 +148,7 @@ namespace Game.Tests
             var wait = PageManager.GetTopPage();
             Assert.Equal("waitTipsPage", wait.name);
             Assert.Single(SentGame("6", 15));
-            GameMessage("6", 15, "{\"allPacketJetton\":4200,\"logicSeq\":10}");
+            ReceiveGame("6", 15, "{\"allPacketJetton\":4200,\"logicSeq\":10}");
             Assert.True(wait == null);
             Assert.Equal("4,200", Text(chips, "mCashText"));
         }
@@ -173,14 +160,14 @@ namespace Game.Tests
             Press(root, "mExitButton");
             Assert.Equal(L.GetText(LocKeys.KEY_ESCAPE_TABLE), Text(Top<UIGame6TishiPage>(), "mContentText"));
             Press(Top<UIGame6TishiPage>(), "mCancelButton");
-            Assert.Empty(SentCmd(32));
+            Assert.Empty(Sent(32));
             Press(root, "mExitButton");
             Press(Top<UIGame6TishiPage>(), "mOkButton");
-            Assert.Single(SentCmd(32));
+            Assert.Single(Sent(32));
 
-            GameMessage("6", 13, "{\"result\":false,\"reason\":\"Still in a round\"}");
+            ReceiveGame("6", 13, "{\"result\":false,\"reason\":\"Still in a round\"}");
             Assert.Equal("Still in a round", Tip());
-            GameMessage("6", 13, "{\"result\":true,\"levelPlayerId\":\"p1\",\"jetton\":4600}");
+            ReceiveGame("6", 13, "{\"result\":true,\"levelPlayerId\":\"p1\",\"jetton\":4600}");
             Assert.Equal(4600, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
         }
 
@@ -188,8 +175,8 @@ namespace Game.Tests
         public void AMessageOutOfSequenceAsksForARevertAndIsDropped()
         {
             Enter();
-            GameMessage("6", 3, "{\"card\":7,\"logicSeq\":13}");
-            Assert.Single(SentCmd(51));
+            ReceiveGame("6", 3, "{\"card\":7,\"logicSeq\":13}");
+            Assert.Single(Sent(51));
             Assert.Equal((-1, "3"), (root.GetLogicSeq(), Text(chips, "mFulText")));
         }
     }

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Texas poker (game "4"): the jackpot buy panel, the jackpot page and chat over the seats.</summary>
+    /// <summary>Texas poker (game "4"): the jackpot buy panel, the jackpot, chat and hand history pages, and chat over the seats.</summary>
     public class TexasTests : CardGameTest
     {
         void Enter(long coin)
@@ -13,24 +13,14 @@ namespace Game.Tests
             LogIn(coin);
             EnterRoom("4", "401", "{\"royalFlushTimes\":500,\"straightFlushTimes\":100,\"fourKindTimes\":50,\"fullHouseTimes\":10}",
                 "[{\"id\":\"p1\",\"name\":\"me\",\"chair\":0,\"jetton\":300},{\"id\":\"p2\",\"name\":\"bob\",\"chair\":1,\"jetton\":700}]");
-            Scene("4");
         }
 
         [Fact]
         public void BuyingAJackpotChecksTheBalanceAndMarksOnlyWhatTheServerConfirms()
         {
             Enter(800);
-            // The panel as the table holds it: each tier a button with its image, the marks of held tiers hidden, no twin panel.
-            var buy = Place<UIGame4BuyJackpot>(b =>
-            {
-                Object.DestroyImmediate(Field<UIGame4BuyJackpot>(b, "mSyncAnotherBuyScript").gameObject);
-                foreach (var tier in new[] { "500", "1000", "2000" })
-                {
-                    Field<Button>(b, "m" + tier + "Button").gameObject.AddComponent<Image>();
-                    Field<Image>(b, "m" + tier + "CheckImg").gameObject.SetActive(false);
-                }
-            });
-            buy.SetJackpotAmounts(500, 1000, 2000);
+            var buy = Find<UIGame4BuyJackpot>();
+            buy.SetJackpotAmounts(500, 1000, 2000); // as a table would set the room's tiers
 
             Press(buy, "m1000Button");
             Assert.Equal(L.GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_0), Tip());
@@ -38,15 +28,15 @@ namespace Game.Tests
             Assert.Equal("{\"jackpotVal\":500}", SentGame("4", 6).Single());
             Assert.False(Shown(buy, "m500CheckImg"));
 
-            GameMessage("4", 6, "{\"result\":true,\"jackpotVal\":500}");
+            ReceiveGame("4", 6, "{\"result\":true,\"jackpotVal\":500}");
             Assert.True(Shown(buy, "m500CheckImg"));
             Assert.Equal(string.Format(L.GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_1), 500), Tip());
-            GameMessage("4", 6, "{\"result\":false,\"jackpotVal\":2000}");
+            ReceiveGame("4", 6, "{\"result\":false,\"jackpotVal\":2000}");
             Assert.Equal(string.Format(L.GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_2), 2000), Tip());
             Assert.True(Shown(buy, "m500CheckImg") && !Shown(buy, "m2000CheckImg"));
 
             // A tier already held may be pressed again whatever the balance.
-            GameMessage("4", 6, "{\"result\":true,\"jackpotVal\":1000}");
+            ReceiveGame("4", 6, "{\"result\":true,\"jackpotVal\":1000}");
             Press(buy, "m1000Button");
             Assert.Equal("{\"jackpotVal\":1000}", SentGame("4", 6).Last());
         }
@@ -54,11 +44,8 @@ namespace Game.Tests
         [Fact]
         public void TheJackpotButtonOpensThePageWithTheRoomsMultipliers()
         {
-            EngineLoop.Prefabs[PageManager.Game4JackpotPagePrefab] = new[] { typeof(UIGame4JackpotPage) };
-            var prefab = Resources.Load<GameObject>(PageManager.Game4JackpotPagePrefab);
-            Wire(prefab.GetComponent<UIGame4JackpotPage>(), "mTimesValuesWord", Enumerable.Range(0, 4).Select(i => Part<Text>(prefab, "Times" + i)).ToArray());
             Enter(800);
-            var root = Place<UIGame4Root>();
+            var root = Find<UIGame4Root>();
 
             Press(root, "mJackpotButton");
             var page = Top<UIGame4JackpotPage>();
@@ -72,7 +59,7 @@ namespace Game.Tests
         public void TheMembersSitAtTheirSeatsAndAChatLineShowsOverTheSendersSeatForAWhile()
         {
             Enter(800);
-            var root = Place<UIGame4Root>(r => Wire(r, "mGame4PlayerArray", Enumerable.Range(0, 9).Select(i => Filled<UIGame4Player>(r.transform)).ToArray()));
+            var root = Find<UIGame4Root>();
             var seats = Field<UIGame4Player[]>(root, "mGame4PlayerArray");
             // A table of four uses the widgets 0, 2, 4 and 7; chair 1 sits at widget 2.
             Assert.Equal(new[] { true, false, true, false, true, false, false, true, false }, seats.Select(s => s.gameObject.activeSelf));
@@ -83,6 +70,44 @@ namespace Game.Tests
             Assert.Equal("Nice hand", Text(seats[2], "mTalkText"));
             Frames(31);
             Assert.False(Shown(seats[2], "mTalkRoot"));
+        }
+
+        [Fact]
+        public void TheChatPageOpensInBothCopiesSendsAnEmojiAndOpensNextOnTheLastTab()
+        {
+            Enter(800);
+            var root = Find<UIGame4Root>();
+            Press(root, "mChatButton");
+            var copies = PageManager.GetTopPage().GetComponentsInChildren<UIGame4ChatPage>();
+            Assert.Equal(new[] { 4, 4 }, copies.Select(c => Field<GameObject>(c, "mEmotionRootObj").transform.childCount)); // the game's emojis
+            Field<Toggle>(copies[0], "mTapBarGameMove").isOn = true; // the player picks the moves tab
+            Assert.True(Shown(copies[0], "mGameMoveTransFather") && !Shown(copies[0], "mChatTransFather"));
+
+            Press(Field<GameObject>(copies[1], "mEmotionRootObj").GetComponentInChildren<UIGame4ChatEmotionItem>(), "mItemButton");
+            Assert.Contains("\"type\":3,\"tent\":\"emoj_1\"", Sent(17).Single());
+            Frames(1);
+            Assert.True(copies[0] == null, "the page closes");
+            Press(root, "mChatButton");
+            Assert.True(Field<Toggle>(PageManager.GetTopPage().GetComponentInChildren<UIGame4ChatPage>(), "mTapBarGameMove").isOn);
+        }
+
+        [Fact]
+        public void TheHistoryButtonAsksForTheHandsAndEachTabShowsItsHand()
+        {
+            Enter(800);
+            var page = Find<UIHistoryPage>();
+            Press(Find<UIGame4Root>().transform.Find("HistoryButton").GetComponent<Button>());
+            Assert.Contains("\"gameid\":\"4\"", Sent(49).Single());
+            Assert.False(Shown(page, "mRightRoot"));
+
+            string Hand(int id) => Quoted("{'uniqueId':" + id + ",'roomType':3,'roomId':7,'mxPlayer':2,'selfChair':0,'publicCardList':[14,27],'memList':[]}");
+            Receive("{'cmd':49,'body':{'hisList':[" + Hand(1) + "," + Hand(2) + "]}}");
+            Assert.True(Shown(page, "mLeftRoot") && Shown(page, "mRightRoot"));
+            var tabs = Field<UIHistoryPageItem[]>(page, "mHistoryPageItemArray");
+            Assert.Equal(new[] { true, true, false }, tabs.Take(3).Select(t => t.gameObject.activeSelf));
+            Assert.EndsWith("2", Text(page, "mGameUniqueId"));
+            EventTriggerListener.Get(tabs[1].gameObject).OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
+            Assert.EndsWith("1", Text(page, "mGameUniqueId"));
         }
     }
 }
