@@ -6,6 +6,7 @@
 //                       "@key" a prefab of the table, "-" none (a filled part is dropped), a child path for an
 //                       object or component, a name for art (a blank placeholder), else a number, flag, text or "x,y";
 //                       for an event (a button's onClick) "path:Method", a call to that method of a component at path
+//                       (added to the event the part holds; a copy of a prefab starts with a new event, without it)
 //   [path:]m[3] or m[a,b,c] [+T] [=@key] [in path]
 //                       an array or list of that many items (or of these names): blank children carrying the element
 //                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
@@ -106,9 +107,9 @@ namespace UnityEngine
             {
                 int colon = text.LastIndexOf(':');
                 var at = Targets(root, text.Substring(0, colon), false).First();
-                var method = text.Substring(colon + 1);
-                var owner = at.components.First(c => c.GetType().GetMethod(method, All, null, Type.EmptyTypes, null) != null);
-                call.AddListener(() => owner.GetType().GetMethod(method, All, null, Type.EmptyTypes, null).Invoke(owner, null));
+                var (owner, method) = at.components.Select(c => (c, c.GetType().GetMethod(text.Substring(colon + 1), All, null, Type.EmptyTypes, null)))
+                    .First(p => p.Item2 != null);
+                call.AddListener(() => method.Invoke(owner, null));
                 return call;
             }
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))

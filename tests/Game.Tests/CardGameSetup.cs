@@ -23,6 +23,7 @@ namespace Game.Tests
             LMMonoSingleton<LoginManager>.GetInstance().InitMsgHandle();
             LMMonoSingleton<LobbyManager>.GetInstance().Init();
             StateManager.RegisterState(u.CStateGame.StateName, new u.CStateGame());
+            StateManager.ExitAllStates();
             StateManager.SwitchState("CardGameTest", true); // a state of its own name: neither login nor game
         }
 
