@@ -154,6 +154,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheRulesOpenOnTheirFirstPageTurnAndClose()
+        {
+            Enter();
+            Press(root, "mRulerButton");
+            Frames(1);
+            var rules = Top<UIGame6RulesPage>();
+            string[] pages = { "mPg1", "mPg2", "mPg3" };
+            Assert.Equal(new[] { true, false, false }, pages.Select(p => Shown(rules, p)));
+            Press(rules, "mPage1RightBtn");
+            Assert.Equal(new[] { false, true, false }, pages.Select(p => Shown(rules, p)));
+            Press(rules, "mCloseButton");
+            Frames(1);
+            Assert.True(rules == null);
+        }
+
+        [Fact]
         public void LeavingAsksFirstAndTheServerDecides()
         {
             Enter();
