@@ -753,7 +753,7 @@ public partial class RootForPointGame : MonoBehaviour
     public void ShowJackpotWin(JackpotRes res)
     {
         Debug.LogError("showJackPotWin");
-        GameObject pageObj = PageManager.OpenPage(PageManager.Game5JackpotPagePrefab, false);
+        GameObject pageObj = PageManager.OpenPage(PageManager.WinJackpotPagePrefab, false);
         if (pageObj != null)
         {
             UIPointWinJackpotPage winPage = pageObj.GetComponent<UIPointWinJackpotPage>();

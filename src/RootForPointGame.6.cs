@@ -531,7 +531,7 @@ public partial class RootForPointGame : MonoBehaviour
     public void ShowJackpotWin2(DominoProto.JackpotRes info)
     {
         Debug.LogError("showJackPotWin");
-        GameObject jackPotNode = PageManager.OpenPage(PageManager.Game5JackpotPagePrefab, false);
+        GameObject jackPotNode = PageManager.OpenPage(PageManager.WinJackpotPagePrefab, false);
         if (jackPotNode != null)
         {
             PointGame.UIPointWinJackpotPage uiJackPotNode = jackPotNode.GetComponent<PointGame.UIPointWinJackpotPage>();

@@ -523,25 +523,6 @@ public partial class UIGame5Root : MonoBehaviour
     {
         RoomSitdownEvent Package = (RoomSitdownEvent)param;
         int _myChairID = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
-        // When the sitter is this client, only the chat count is updated; the seat is laid out
-        // elsewhere.
-        if (_myChairID == Package.chairId)
-        {
-            AddSitDownHistory(Package.memberInfo.member.name);
-            return;
-        }
-
-        // Messages with an out-of-date logic sequence are dropped before anything changes.
-        if (CheckLogicSeqAndRevert(Package.memberInfo.logicSeq))
-        {
-            return;
-        }
-
-        Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" + Package.memberInfo.member.jetton);
-
-        //在聊天中显示消息
-        AddSitDownHistory(Package.memberInfo.member.name);
-
         int _newChairID = Package.chairId;
 
         // A negative chair means the sit-down failed. A message box is shown and nothing is
@@ -563,6 +544,25 @@ public partial class UIGame5Root : MonoBehaviour
 
             return;
         }
+
+        // When the sitter is this client, only the chat count is updated; the seat is laid out
+        // elsewhere.
+        if (_myChairID == Package.chairId)
+        {
+            AddSitDownHistory(Package.memberInfo.member.name);
+            return;
+        }
+
+        // Messages with an out-of-date logic sequence are dropped before anything changes.
+        if (CheckLogicSeqAndRevert(Package.memberInfo.logicSeq))
+        {
+            return;
+        }
+
+        Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" + Package.memberInfo.member.jetton);
+
+        //在聊天中显示消息
+        AddSitDownHistory(Package.memberInfo.member.name);
 
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_PLAYER_SIT));
 

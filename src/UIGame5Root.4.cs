@@ -90,6 +90,35 @@ public partial class UIGame5Root : MonoBehaviour
         }
     }
 
+    private void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape) && mEscapeMessageBox == null)
+        {
+            ShowEscapeConfirm();
+        }
+        // Jackpot polling happens at most once every 10 s, and never for a root object whose name
+        // ends in "v" (in any case).
+        if (Time.time > mNextQueryJeackPotTime && !gameObject.name.ToLower().EndsWith("v"))
+        {
+            mNextQueryJeackPotTime = Time.time + 10f;
+            LMMonoSingleton<LobbyManager>.GetInstance().RequestJackpot();
+        }
+        if (mCheckCardEndTime > 0f)
+        {
+            // The countdown is shown only while time remains and the remaining time minus the
+            // offset fits within the allowed window; otherwise the text is cleared.
+            if (mCheckCardEndTime > Time.realtimeSinceStartup && mCheckCardEndTime - Time.realtimeSinceStartup - mCountSubTime <= mCountAllTime)
+            {
+                string timeText = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_CHECK_CARD_TIME);
+                mCheckCardTimeText.text = timeText.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
+            }
+            else
+            {
+                mCheckCardTimeText.text = string.Empty;
+            }
+        }
+    }
+
     public GameObject GetSevenPtnObject(int chairid)
     {
         // Any chair id outside 0..6 falls back to slot 0 instead of indexing out of range.

@@ -340,24 +340,6 @@ public partial class UIGame5Root : MonoBehaviour
     {
         RoomSitdownEvent uI_SIT_DOWN_EVENT = (RoomSitdownEvent)argv;
         int iSelfSeverChairPos = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
-        string sitterName = uI_SIT_DOWN_EVENT.memberInfo.member.name;
-        // Our own sit-down only refreshes the chip display; seating work below is for other
-        // players.
-        if (uI_SIT_DOWN_EVENT.chairId == iSelfSeverChairPos)
-        {
-            AddSitDownHistory(sitterName);
-            return;
-        }
-
-        int idx = uI_SIT_DOWN_EVENT.memberInfo.logicSeq;
-        // Events whose logic sequence fails the check are dropped before any seat change.
-        if (CheckLogicSeqAndRevert(idx))
-        {
-            return;
-        }
-        UnityEngine.Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" +
-                              uI_SIT_DOWN_EVENT.memberInfo.member.jetton);
-        AddSitDownHistory(sitterName);
         int position = uI_SIT_DOWN_EVENT.chairId;
         // A negative seat means the sit-down failed; a message box is shown and nothing is seated.
         if (position < 0)
@@ -378,6 +360,24 @@ public partial class UIGame5Root : MonoBehaviour
             return;
         }
 
+        string sitterName = uI_SIT_DOWN_EVENT.memberInfo.member.name;
+        // Our own sit-down only refreshes the chip display; seating work below is for other
+        // players.
+        if (uI_SIT_DOWN_EVENT.chairId == iSelfSeverChairPos)
+        {
+            AddSitDownHistory(sitterName);
+            return;
+        }
+
+        int idx = uI_SIT_DOWN_EVENT.memberInfo.logicSeq;
+        // Events whose logic sequence fails the check are dropped before any seat change.
+        if (CheckLogicSeqAndRevert(idx))
+        {
+            return;
+        }
+        UnityEngine.Debug.Log(" ========================== HandleUpdateSitdownEvent ==========================" +
+                              uI_SIT_DOWN_EVENT.memberInfo.member.jetton);
+        AddSitDownHistory(sitterName);
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance()
             .GetSoundName(SoundIds2.DOMINO_PLAYER_SIT));
         ClientProto.RoomMember newJoinMember = uI_SIT_DOWN_EVENT.memberInfo.member;

@@ -59,6 +59,7 @@ public partial class UIGame5Root : MonoBehaviour
     private const string MOVEHIS_KEY_CARDTYPE = "{CARDTYPE}";
     private const string MOVEHIS_KEY_FEE = "{FEE}";
     private const string MOVEHIS_KEY_GAMENUM = "{GAMENUM}";
+    private const string CHECK_CARD_KEY_TIME = "{TIME}";
 
     /// <summary>
     /// Entries the move history keeps: slot 0 holds the read status, slots 1 to 190 the lines,
@@ -169,6 +170,7 @@ public partial class UIGame5Root : MonoBehaviour
     private float mCountAllTime;
     private float mCountSubTime;
     private float mCountTableTime = 8f;
+    private float mNextQueryJeackPotTime;
 
     private int mPreSelectIndex = -1;
     private bool mChatPageIsChat = true;

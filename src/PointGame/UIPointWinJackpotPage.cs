@@ -100,7 +100,7 @@ namespace PointGame
       IEnumerator DelayPlaySound(float a)
       {
          yield return new WaitForSeconds(a);
-         PageManager.ClosePopupByKey(PageManager.Game5JackpotPagePrefab);
+         PageManager.ClosePopupByKey(PageManager.WinJackpotPagePrefab);
       }
 
       void Update()

@@ -159,7 +159,7 @@ namespace Game.Tests
         /// <summary>A click as the UI delivers it: a Button's, or the event system's on a click relay.</summary>
         protected static void Tap(GameObject target)
         {
-            if (target.GetComponent<Button>() != null) target.GetComponent<Button>().onClick.Invoke();
+            if (target.GetComponent<Button>() != null) target.GetComponent<Button>().OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
             else target.GetComponent<EventTriggerListener>().OnPointerClick(null);
         }
 

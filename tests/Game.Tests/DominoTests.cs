@@ -17,7 +17,7 @@ namespace Game.Tests
         const string Bob = "{\"CharId\":1,\"playerid\":\"2002\",\"nickName\":\"bob\",\"winJetton\":-200,\"cardType\":1,\"cardList\":[11,22,33,44],\"totalJetton\":200,\"allPacketJetton\":14800}";
 
         static string Notice(int seq, bool check, long call, long allIn, bool bet = false) =>
-            "{\"iCharId\":0,\"remaindSec\":15,\"bShowCheck\":" + check.ToString().ToLower() + ",\"bShowBet\":" + bet.ToString().ToLower() +
+            "{\"iCharId\":0,\"remaindSec\":15,\"bCanPot1\":true,\"bShowCheck\":" + check.ToString().ToLower() + ",\"bShowBet\":" + bet.ToString().ToLower() +
             ",\"callValue\":" + call + ",\"iAllInVal\":" + allIn + ",\"iAllInMost\":19900,\"iTurnJetton\":100,\"iMyJetton\":19900,\"iCurTurnMaxJetton\":400,\"iRaiseLeast\":200,\"iPot\":600,\"logicSeq\":" + seq + "}";
 
         [Theory, InlineData(false), InlineData(true)]
@@ -44,6 +44,31 @@ namespace Game.Tests
             Frames(5);
             Assert.Equal("me", TextOf(MySeat + "mNameText"));
             Assert.Equal("bob", TextOf("Player (4)/mUIGame4PlayerPokerGame/mNameText"));
+        }
+
+        [Fact]
+        public void ARefusedSitDownShowsTheFailBox()
+        {
+            Open(false, seated: false);
+            Receive("{\"cmd\":114,\"body\":{\"result\":false}}");
+            Assert.Equal(LocManager.GetInstance().GetText(LocKeys2.KEY_GAME5_SITDOWN_FAIL_CONTENT), Label(Page("MessageBoxPage").Find("mMessageText")));
+        }
+
+        [Fact]
+        public void The2DTableCountsDownTheCheckAsksForTheJackpotEach10SecondsAndEscapeAsksToLeave()
+        {
+            Open(false);
+            // Back in a room whose check-card time has 5 s left.
+            Receive(RoomEnter(0).Replace("\\\"gameStatus\\\":0", "\\\"gameStatus\\\":2,\\\"gamePlayingStatus\\\":3,\\\"leftCheckCardTime4\\\":5000"));
+            Frames(1);
+            Assert.Equal("Check cards: 5", TextOf("mCheckCardTimeText"));
+            Frames(100);
+            Assert.Equal("", TextOf("mCheckCardTimeText"));
+            lock (NativeSocket.Sent) Assert.Equal(2, NativeSocket.Sent.Count(m => m == "{\"cmd\":38}"));
+            Input.Pressed.Add(KeyCode.Escape);
+            Frames(1);
+            Input.Pressed.Clear();
+            Assert.Equal(LocManager.GetInstance().GetText(LocKeys.KEY_ESCAPE_TABLE), Label(Page("MessageBoxPage").Find("mMessageText")));
         }
 
         [Theory, InlineData(false), InlineData(true)]
@@ -87,6 +112,17 @@ namespace Game.Tests
             if (skin11) Assert.Contains("+380\nFee: 20", TextOf("m_3DController/m_PlayerInfoItems0/m_ChipText"));
             else Assert.Equal("+380", TextOf(MySeat + "mMessageText"));
             Assert.Equal(20280, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
+        }
+
+        [Fact]
+        public void AJackpotWinOnThe3DTableCountsUpMyWin()
+        {
+            Prefab(PageManager.WinJackpotPagePrefab, typeof(PointGame.UIPointWinJackpotPage));
+            Open(true);
+            StartHand();
+            Game(5, "{\"GameResult\":[{\"CmpPlayerList\":[" + Me + "],\"WinnerList\":[0],\"ShowKeyCard\":[12,34],\"winNoticeType\":0}],\"AllPlayerCmpRes\":[" + Me + "," + Bob + "],\"AllJackpotWinRes\":[{\"CharId\":0,\"winJetton\":5000}],\"logicSeq\":14}");
+            Frames(105);
+            Assert.Equal("5000", Label(Page("WinJackpotPage").Find("mContentText")));
         }
 
         [Theory, InlineData(false), InlineData(true)]
