@@ -64,6 +64,7 @@ namespace Game6
         private long mShownCredit;
         private long mShownWin;
         private int[] mPrizes = new int[0];
+        private Tween mCashTween;
         private Tween mCreditTween;
         private Tween mWinTween;
         private Coroutine mJappyCor;
@@ -105,18 +106,19 @@ namespace Game6
             {
                 return;
             }
+            KillTween(ref mCashTween);
             if (!animate)
             {
                 mCashText.text = CoinFormatter.MoneyMinus(cash);
                 return;
             }
             long shown = from;
-            DOTween.To(() => shown, x => { shown = x; mCashText.text = CoinFormatter.MoneyMinus(x); }, cash, UIGame6Config.TWEEN_COUNT_JUMP_TIME);
+            mCashTween = DOTween.To(() => shown, x => { shown = x; mCashText.text = CoinFormatter.MoneyMinus(x); }, cash, UIGame6Config.TWEEN_COUNT_JUMP_TIME);
         }
 
         /// <summary>
-        /// Fills the panel from a table status: jackpots, credit, bets, FUL and, when the status
-        /// carries one (not 0), the wallet.
+        /// Fills the panel from a table status: jackpots, credit, bets, FUL and the wallet (the
+        /// account's coin when the status carries none, 0).
         /// </summary>
         public void SetChipsInfo(SC_SUBS_GAME_STATUS status)
         {
@@ -130,10 +132,7 @@ namespace Game6
             {
                 SetTFCrditValue(status.nowPlayer.totalJetton, false, true, false, 0f, -1f, false);
                 SetChipsCount(status.gameStatus, false, status.nowPlayer.betLists);
-                if (status.nowPlayer.allPacketJetton != 0)
-                {
-                    SetCash(status.nowPlayer.allPacketJetton, false);
-                }
+                SetCash(status.nowPlayer.allPacketJetton != 0 ? status.nowPlayer.allPacketJetton : LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.coin, false);
             }
         }
 

@@ -74,6 +74,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheWalletFallsBackToTheAccountAndShowsTheNewestReply()
+        {
+            Enter(Room().Replace("\"allPacketJetton\":4000", "\"allPacketJetton\":0"));
+            Assert.Equal("5,000", Text(chips, "mCashText"));
+            // A bet reply within the call reply's count-up.
+            GameMessage("6", 1, "{\"nowCoin\":600,\"allPacketJetton\":3900,\"logicSeq\":11}");
+            GameMessage("6", 4, "{\"betType\":5,\"betLists\":[10],\"totalJetton\":590,\"allPacketJetton\":3800,\"mGameState\":1,\"murniWinGet\":[],\"logicSeq\":12}");
+            Frames(10);
+            Assert.Equal("3,800", Text(chips, "mCashText"));
+        }
+
+        [Fact]
         public void TheButtonsRefuseWhatTheChipsOrTheRoundDoNotAllow()
         {
             Enter(Room(chips: 0));

@@ -69,6 +69,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheChatPagesMovesTabShowsTheChipsAMemberAdded()
+        {
+            EngineLoop.Prefabs[PageManager.Game4ChatPageAltPath()] = new[] { typeof(UIGame4ChatPage) };
+            Enter(800);
+            var root = Place<UIGame4Root>();
+            GameMessage("4", 14, "{\"iCharId\":1,\"addToJetton\":500,\"allPacketJetton\":200,\"logicSeq\":11}");
+            Press(root, "mChatButton");
+            Assert.Equal("bob adds 500 chips\n", Text(Top<UIGame4ChatPage>(), "mGameMoveText"));
+        }
+
+        [Fact]
         public void TheMembersSitAtTheirSeatsAndAChatLineShowsOverTheSendersSeatForAWhile()
         {
             Enter(800);
