@@ -119,21 +119,21 @@ public class HistoryMy : MonoBehaviour
     /// </summary>
     void OrderCard(int num)//对2进行排序
     {
-        // A match moved to the end shifts the next card into slot j, and the inner loop still
-        // advances. Running the outer loop once per card lets every match reach the end.
-        for (int i = 0; i < originalCard.Count - 1; i++)
+        // A match moved to the end shifts the next card into slot j, so the scan stays on slot j
+        // and stops before the matches already moved, which keep their order.
+        int end = originalCard.Count;
+        for (int j = 0; j < end; j++)
         {
-            for (int j = 0; j < originalCard.Count - 1 - i; j++)
+            if (originalCard[j] % 100 == num && (originalCard[j] / 10) % 10 == 0)
             {
-                if (originalCard[j] % 100 == num && (originalCard[j] / 10) % 10 == 0)
+                int temp = originalCard[j];
+                for (int k = j; k < originalCard.Count - 1; k++)
                 {
-                    int temp = originalCard[j];
-                    for (int k = j; k < originalCard.Count - 1; k++)
-                    {
-                        originalCard[k] = originalCard[k + 1];
-                    }
-                    originalCard[originalCard.Count - 1] = temp;
+                    originalCard[k] = originalCard[k + 1];
                 }
+                originalCard[originalCard.Count - 1] = temp;
+                end--;
+                j--;
             }
         }
     }

@@ -84,12 +84,12 @@ namespace Game.Tests
                 Wire(h, "numImg", Sprites("Seat", 4));
             });
 
-            row.SetPlayerInfo(2, new[] { 2, 1, 19 }, -200, 5000, "bob");
+            row.SetPlayerInfo(2, new[] { 2, 1, 19, 33, 49, 17 }, -200, 5000, "bob");
             Assert.Same(root.Arrows[1], Field<Image>(row, "Arrow").sprite);
             Assert.Equal("-200", Field<GameObject>(row, "jetton").transform.Find("TextBet").GetComponent<Text>().text);
             Assert.Equal(("5,000", "bob", "2"), (Text(row, "myCoin"), Text(row, "myName"), Field<Image>(row, "sitNum").sprite.name));
             var slots = Field<Transform>(row, "cardNormal");
-            Assert.Equal(new[] { "3_red", "1_square", "2_square", "-" }, Enumerable.Range(1, 4).Select(i => slots.Find(i.ToString()))
+            Assert.Equal(new[] { "3_red", "1_square", "1_blossom", "1_red", "1_black", "2_square", "-" }, Enumerable.Range(1, 7).Select(i => slots.Find(i.ToString()))
                 .Select(s => s.gameObject.activeSelf ? s.GetComponent<Image>().sprite.name : "-"));
         }
     }
