@@ -164,8 +164,9 @@ public class UIGame30RecordPage : MonoBehaviour {
             });
         }
 
-        // This listener is added on every request and removed in OnDisable, so calling the request
-        // twice while the page is enabled registers the handler twice.
+        // The listener is taken off before it is added, so a second request does not register it
+        // twice; OnDisable removes it.
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener((int)EventNotifyType.RECEIVE_GAME_MSG302, OnMyRecordReceiveInfo);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener((int)EventNotifyType.RECEIVE_GAME_MSG302, OnMyRecordReceiveInfo);
 
         CS_SUBS_QUERY_ROOM_GAME_LOG messageSendInUser = new CS_SUBS_QUERY_ROOM_GAME_LOG();

@@ -352,7 +352,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     private static void SetNameText(GameObject holder, string name)
     {
-        Text text = holder.GetComponentInChildren<Text>();
+        Text text = holder.GetComponentInChildren<Text>(true);
         if (text != null)
         {
             text.text = name;

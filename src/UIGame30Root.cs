@@ -130,8 +130,8 @@ public partial class UIGame30Root : MonoBehaviour
         localStart = 0;
         onlineStart = 0;
 
-        // The server list is added in reverse order. Nothing here clears betArry first, so a
-        // second refresh appends the bets again after the existing entries.
+        // The server list replaces the bets, in reverse order.
+        betArry.Clear();
         for (int i = table.betArry.Length - 1; i >= 0; i--)
         {
             betArry.Add(table.betArry[i]);

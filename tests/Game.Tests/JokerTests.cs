@@ -10,12 +10,30 @@ namespace Game.Tests
     public class JokerTests : CardGameTest
     {
         /// <summary>The room's table as the room-enter body carries it, its nested messages as JSON text.</summary>
-        static string Table(int status, int uniqueId, object startMessage = null, object scene = null) => JsonConvert.SerializeObject(new
+        static string Table(int status, int uniqueId, object startMessage = null, object scene = null, int[] bets = null, object hold = null) => JsonConvert.SerializeObject(new
         {
-            gameUniqueId = uniqueId, gameStatus = status, logicSeq = 20, betCnt = 50, roomType = 1, betArry = new[] { 10, 50, 100 },
-            lastSubMessage = startMessage == null ? "" : JsonConvert.SerializeObject(new { body = new { privatedata = JsonConvert.SerializeObject(startMessage) } }),
-            sceneInfo = scene == null ? "" : JsonConvert.SerializeObject(scene), mLastHoldMsg = "",
+            gameUniqueId = uniqueId, gameStatus = status, logicSeq = 20, betCnt = 50, roomType = 1, betArry = bets ?? new[] { 10, 50, 100 },
+            lastSubMessage = startMessage == null ? "" : Message(startMessage),
+            sceneInfo = scene == null ? "" : JsonConvert.SerializeObject(scene), mLastHoldMsg = hold == null ? "" : Message(hold),
         });
+
+        static string Message(object privatedata) => JsonConvert.SerializeObject(new { body = new { privatedata = JsonConvert.SerializeObject(privatedata) } });
+
+        static UIGame30Root PlaceTable()
+        {
+            Place<UIGame30SitchFruits>(f =>
+            {
+                Wire(f, "mCards", Many<Image>(f, 5));
+                Wire(f, "mCardSprites", Sprites("Joker", 54));
+            });
+            return Place<UIGame30Root>(r =>
+            {
+                Wire(r, "dealOrDraw", new[] { Resources.Load<Sprite>("Joker/deal"), Resources.Load<Sprite>("Joker/draw") });
+                Child(Field<Button>(r, "dealOrDrw"), "Image", typeof(Image));
+                Child(r, "TextNum", typeof(Text));
+                Child(Field<GameObject>(r, "winCardType").transform, "Text", typeof(Text));
+            });
+        }
 
         const string MeSeated = "[{\"id\":\"p1\",\"name\":\"me\",\"icon\":\"1\",\"chair\":0,\"jetton\":9000}]";
 
@@ -25,17 +43,8 @@ namespace Game.Tests
             LogIn(5000);
             EnterRoom("30", "3001", Table(2, 555, new { iBet = 50, periode = 8888 }, new { cardList = new[] { 1, 2, 3, 17, 66 } }), MeSeated);
             Scene("30");
-            var fruits = Place<UIGame30SitchFruits>(f =>
-            {
-                Wire(f, "mCards", Many<Image>(f, 5));
-                Wire(f, "mCardSprites", Sprites("Joker", 54));
-            });
-            var root = Place<UIGame30Root>(r =>
-            {
-                Wire(r, "dealOrDraw", new[] { Resources.Load<Sprite>("Joker/deal"), Resources.Load<Sprite>("Joker/draw") });
-                Child(Field<Button>(r, "dealOrDrw"), "Image", typeof(Image));
-                Child(r, "TextNum", typeof(Text));
-            });
+            var root = PlaceTable();
+            var fruits = UIGame30SitchFruits.GetInstance();
 
             // In the draw: the round's period and bet, the draw button and the dealt cards.
             Assert.Equal(20, root.GetLogicSeq());
@@ -52,6 +61,22 @@ namespace Game.Tests
             Assert.Equal(("556", "bob"), (Text(root, "roomP"), Text(root, "textName")));
             Assert.True(Shown(root, "viewMode"));
             Assert.Equal("deal", Field<Button>(root, "dealOrDrw").transform.Find("Image").GetComponent<Image>().sprite.name);
+        }
+
+        [Fact]
+        public void ARestoredWinNamesItsHandAndARefreshKeepsTheRoomsOneBet()
+        {
+            LogIn(5000);
+            var hold = new { iBet = 100, periode = 9, cardList = new[] { 1, 17, 33, 4, 5 }, winCardList = new[] { 1, 17, 33 }, gambleButton = new[] { 1 }, winCardType = 3 };
+            EnterRoom("30", "3001", Table(1, 555, bets: new[] { 100 }, hold: hold), MeSeated);
+            Scene("30");
+            var root = PlaceTable();
+            Assert.Equal("Two Pair", Field<GameObject>(root, "winCardType").transform.Find("Text").GetComponent<Text>().text);
+
+            // The next round of the same one-bet room.
+            EnterRoom("30", "3001", Table(1, 556, bets: new[] { 100 }), MeSeated);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(6, null);
+            Assert.False(Shown(root, "changeOdds"), "one bet: no bet changer");
         }
 
         [Fact]
@@ -75,7 +100,8 @@ namespace Game.Tests
             });
 
             page.RequestGameLogByRoom("7", "1234");
-            var request = JsonUtility.FromJson<ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG>(SentCmd(302).Single()).body;
+            page.RequestGameLogByRoom("7", "1234"); // asked again before the reply
+            var request = JsonUtility.FromJson<ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG>(SentCmd(302).Last()).body;
             Assert.Equal(("30", 20, "{\"room_id\":7,\"periode\":1234}"), (request.gameId, request.subMsgId, request.subMsg));
 
             string detail = JsonConvert.SerializeObject(new object[]
