@@ -127,7 +127,6 @@ namespace Game.Tests
         [Fact]
         public void AJackpotWinOnThe3DTableCountsUpMyWin()
         {
-            Prefab(PageManager.WinJackpotPagePrefab, typeof(PointGame.UIPointWinJackpotPage));
             Open(true);
             StartHand();
             Game(5, "{\"GameResult\":[{\"CmpPlayerList\":[" + Me + "],\"WinnerList\":[0],\"ShowKeyCard\":[12,34],\"winNoticeType\":0}],\"AllPlayerCmpRes\":[" + Me + "," + Bob + "],\"AllJackpotWinRes\":[{\"CharId\":0,\"winJetton\":5000}],\"logicSeq\":14}");
