@@ -14,11 +14,7 @@ namespace UnityEngine.SceneManagement
         internal int handle;
         internal string sceneName;
         public string name => sceneName ?? "";
-        public int buildIndex => handle - 1;
-        public bool isLoaded { get { int h = handle; return h != 0 && SceneManager.loaded.Any(s => s.handle == h); } }
         public bool IsValid() => handle != 0;
-        public string path => "Assets/Scenes/" + name + ".unity";
-        public GameObject[] GetRootGameObjects() { int h = handle; return EngineLoop.SceneObjects().Where(g => g.transform.parent == null && g.ownerScene.handle == h).ToArray(); }
         public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
         public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
         public override bool Equals(object o) => o is Scene s && s.handle == handle;
@@ -32,38 +28,18 @@ namespace UnityEngine.SceneManagement
         static Scene active;
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityAction<Scene> sceneUnloaded;
-        public static event UnityAction<Scene, Scene> activeSceneChanged;
 
-        public static int sceneCount => loaded.Count;
-        public static int sceneCountInBuildSettings => EngineLoop.Scenes.Count;
         public static Scene GetActiveScene() => active;
-        public static Scene GetSceneAt(int index) => loaded[index];
-        public static Scene GetSceneByName(string name) => loaded.FirstOrDefault(s => s.name == name);
-        public static bool SetActiveScene(Scene scene) { var old = active; active = scene; activeSceneChanged?.Invoke(old, scene); return true; }
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex) => LoadScene(NameOf(sceneBuildIndex), LoadSceneMode.Single);
         public static void LoadScene(string sceneName, LoadSceneMode mode) => EngineLoop.pendingLoads.Add(() => Load(sceneName, mode, null));
         public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => LoadSceneAsync(NameOf(sceneBuildIndex), LoadSceneMode.Single);
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             var op = new AsyncOperation();
             EngineLoop.pendingLoads.Add(() => Load(sceneName, mode, op));
             return op;
         }
-        public static AsyncOperation UnloadSceneAsync(string sceneName)
-        {
-            var op = new AsyncOperation();
-            var s = GetSceneByName(sceneName);
-            if (s.IsValid()) Unload(s);
-            op.Finish();
-            return op;
-        }
-        public static AsyncOperation UnloadSceneAsync(Scene scene) => UnloadSceneAsync(scene.name);
-
-        static string NameOf(int index) => EngineLoop.Scenes.Keys.ElementAtOrDefault(index) ?? index.ToString();
-
         static void Unload(Scene s)
         {
             foreach (var go in EngineLoop.SceneObjects().Where(g => g.transform.parent == null && g.ownerScene.handle == s.handle && !g.keptAcrossLoads).ToArray())
@@ -88,7 +64,7 @@ namespace UnityEngine.SceneManagement
             }
             var scene = new Scene { handle = nextHandle++, sceneName = sceneName };
             loaded.Add(scene);
-            if (mode == LoadSceneMode.Single || !active.IsValid()) { var old = active; active = scene; activeSceneChanged?.Invoke(old, scene); }
+            if (mode == LoadSceneMode.Single || !active.IsValid()) active = scene;
             Time.levelLoadTime = Time.time;
             var roots = new List<GameObject>();
             var laid = new List<(GameObject, string)>();
@@ -128,7 +104,7 @@ namespace UnityEngine.SceneManagement
 
         internal static void Reset()
         {
-            loaded.Clear(); active = default; sceneLoaded = null; sceneUnloaded = null; activeSceneChanged = null;
+            loaded.Clear(); active = default; sceneLoaded = null; sceneUnloaded = null;
         }
     }
 }
