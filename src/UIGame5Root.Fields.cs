@@ -227,12 +227,12 @@ public partial class UIGame5Root : MonoBehaviour
         // BindEvents removes each of these.
         GlobalEventNotify notify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
         notify.AddEventListener(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, DispatchMessage);
-        notify.AddEventListener((int)LOCAL_EVENT_TYPE.LET_UPDATE_ROOM_EVENT, OnRoomDataUpdated);
-        notify.AddEventListener((int)LOCAL_EVENT_TYPE.LET_UPDATE_ROOM_SIT_DOWN_EVENT, HandleSitdownEvent);
-        notify.AddEventListener((int)LOCAL_EVENT_TYPE.LET_UPDATE_ROOM_STAND_UP_EVENT, HandleStandUp2);
-        notify.AddEventListener((int)LOCAL_EVENT_TYPE.LET_RESETPOT_NTF, ResetAllinChips);
-        notify.AddEventListener((int)LOCAL_EVENT_TYPE.LET_JACKPOT_NTF, HandleJackpotPush);
-        notify.AddEventListener((int)LOCAL_EVENT_TYPE.LET_JACKPOT_WIN_NTF, HandleJackpotPush);
+        notify.AddEventListener((int)GlobalEventNotify.GlobalNotifyType.LET_UPDATE_ROOM_EVENT, OnRoomDataUpdated);
+        notify.AddEventListener((int)GlobalEventNotify.GlobalNotifyType.LET_UPDATE_ROOM_SIT_DOWN_EVENT, HandleSitdownEvent);
+        notify.AddEventListener((int)GlobalEventNotify.GlobalNotifyType.LET_UPDATE_ROOM_STAND_UP_EVENT, HandleStandUp2);
+        notify.AddEventListener((int)GlobalEventNotify.GlobalNotifyType.EVENT_RECONNECT, ResetAllinChips);
+        notify.AddEventListener((int)GlobalEventNotify.GlobalNotifyType.JackpotPush, HandleJackpotPush);
+        notify.AddEventListener((int)GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_SELF_RSP, HandleJackpotPush);
 
         if (mGameResultControl != null)
         {

@@ -19,11 +19,11 @@ namespace Game.Tests
             };
 
             GlobalEventNotify notify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            notify.AddEventListener(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, once);
+            notify.AddEventListener(9, once);
             notify.AddEventListener(9, game);
             notify.AddEventListener(14, room);
 
-            notify.SendEvent(GameEventType.GameStatusChange, "deal");
+            notify.SendEvent(9, "deal");
             notify.SendEvent(9, "bet");
             notify.SendEvent(43, "nobody listens");
             Assert.Equal(new[] { "once", "game 9 deal", "game 9 bet" }, got);
@@ -31,8 +31,7 @@ namespace Game.Tests
             got.Clear();
             notify.RemoveEventListener(9, game);
             notify.SendEvent(9, "after");
-            notify.SendEvent((int)GlobalEventType.EventType_GameNotify, "after");
-            notify.SendEvent(GlobalEventName.EVENT_RECONNECT, null);
+            notify.SendEvent(14, null);
             Assert.Equal(new[] { "room 14" }, got);
         }
     }

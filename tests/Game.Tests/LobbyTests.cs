@@ -138,7 +138,7 @@ namespace Game.Tests
             };
             foreach (var c in cases)
             {
-                var got = Heard(GlobalEventName.EVENT_T_GAME_MSG, () => Receive(GameMessage(c.game, c.sub, c.data)));
+                var got = Heard(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, () => Receive(GameMessage(c.game, c.sub, c.data)));
                 Assert.True(got.Count == 1 && c.read(got[0]), $"game {c.game} sub {c.sub}: {string.Join(",", got)}");
             }
         }
