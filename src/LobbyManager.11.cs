@@ -329,7 +329,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             };
             // All game handlers share the HandPrivateGameMsg event. Listeners distinguish them by
             // the event's runtime type and Id.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -344,7 +344,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // sees the same value the server used.
             e.Id = 10;
             e.UpdatePreselection = sc_send_game_data;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -382,7 +382,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_QUERY_TRANS_WINLOSE sc_query_trans = packet.Parse<ClientProto.SC_CMD_QUERY_TRANS_WINLOSE>();
             TransAllEvent e = new TransAllEvent();
             e.TransWinLose = sc_query_trans;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.HandQueryBankTransWinLoseEvent, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.HandQueryBankTransWinLoseEvent, e);
         }
     }
 
@@ -398,7 +398,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SakongEvent e = new SakongEvent();
             e.Id = 8;
             e.GameStatus = sc_send_game_data;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -421,7 +421,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         };
         // Unlike room lists, room detail is dispatched on HandExternalGameMsg rather than a
         // dedicated room event.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.HandExternalGameMsg, e);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.HandExternalGameMsg, e);
     }
 
     /// <summary>
@@ -439,7 +439,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // CheckLogicSeq runs before the event is dispatched. Any sequence handling it does
             // therefore happens before listeners see this comp-cards result.
             CheckLogicSeq(sc_send_game_data.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -462,7 +462,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 3,
                 SendBetUndo = sc_send_game_data
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -480,7 +480,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Id = 6,
                 SC_SUBS_SEND_BET_2X = sc_send_game_data
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -514,7 +514,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BandarQEvent e = new BandarQEvent();
             e.Id = 13;
             e.ShowCard = sc_send_game_data;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -544,7 +544,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_QUERY_BANK sc_query_bank = packet.Parse<ClientProto.SC_CMD_QUERY_BANK>();
             BankStatusEvent e = new BankStatusEvent();
             e.cmd_query_bank_param = sc_query_bank;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.BankInfo, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.BankQueryRet, e);
         }
     }
 
@@ -564,7 +564,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // logicSeq. Handlers without the call, such as the sicbo and prisalix bet handlers, pass
             // their payload on unchecked.
             CheckLogicSeq(sc_send_game_data.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -581,7 +581,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.Id = 1;
             e.SendHandCard = sc_send_game_data;
             CheckLogicSeq(sc_send_game_data.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -596,7 +596,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_QUERY_BANK_WITHDRAW sc_query_withdraw = packet.Parse<ClientProto.SC_CMD_QUERY_BANK_WITHDRAW>();
             BankStatusEvent e = new BankStatusEvent();
             e.BankWithdraw = sc_query_withdraw;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.BankInfo, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.BankQueryRet, e);
         }
     }
 
@@ -635,7 +635,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The logicSeq is checked ahead of the Poker7 comp-cards dispatch, the same order used
             // by the Domino and BandarQ card handlers.
             CheckLogicSeq(sc_send_game_data.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -666,7 +666,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_LOBBY_QUERY_SOLTINFO sc_slot_info = packet.Parse<ClientProto.SC_CMD_LOBBY_QUERY_SOLTINFO>();
             SlotInfoData e = new SlotInfoData() { SlotList = sc_slot_info.body.soltList };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.HandSlotInfoEvent, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.HandSlotInfoEvent, e);
         }
     }
 
@@ -682,7 +682,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE sc_game_message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Big2Proto.SC_SUBS_QUERY_ROOMLIST sc_room_list = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOMLIST>(sc_game_message.body.privatedata);
             Big2RoomEvent e = new Big2RoomEvent() { RoomList = sc_room_list };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.HandBig2RoomListEvent, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.HandBig2RoomListEvent, e);
         }
     }
 
@@ -710,7 +710,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Listeners of HandHeadIconChanged then read the updated value from LoginManager.
             accountInfo.icon = sc_change_head.body.headicon;
             // The event carries no payload; listeners must fetch the icon themselves.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.HandHeadIconChanged, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.HandHeadIconChanged, null);
         }
     }
 
@@ -726,7 +726,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Same parse, sub-command and sequence check as HandleSendHandCard2. This method is
             // the one registered for BandarQ sub-command 1.
             CheckLogicSeq(sc_send_game_data.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -743,7 +743,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE sc_game_message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             PRISALIXProto.SC_SUBS_QUERY_ROOMLIST sc_room_list = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_QUERY_ROOMLIST>(sc_game_message.body.privatedata);
             PrisalixRoomListEvent e = new PrisalixRoomListEvent() { RoomList = sc_room_list };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.HandPrisalixRoomListEvent, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.HandPrisalixRoomListEvent, e);
         }
     }
 
@@ -779,7 +779,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 SC_SUBS_SEND_SAME_GAME = sc_send_game_data
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -801,7 +801,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 SendBet2x = sc_send_game_data
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 }

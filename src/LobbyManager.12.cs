@@ -95,7 +95,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON selectDragon = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(rsp.body.privatedata);
 
             Dragons5Event logicData = new Dragons5Event() { Id = 6, scSmallDragon = selectDragon };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -118,7 +118,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // CheckLogicSeq runs before FireEvent in every handler that calls it, so the sequence
             // check sees a message before any listener reacts to it.
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -137,7 +137,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 11;
             logicData.AddChips = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -160,7 +160,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 5;
             logicData.WillStandup = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -180,7 +180,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 5;
             logicData.WillStandup = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -197,7 +197,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 4;
             logicData.WillLobby = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -219,7 +219,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 7;
             logicData.willLobby = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -237,7 +237,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.GameStart = resp;
             // The sequence is read back through the event, which holds the same object as resp.
             this.CheckLogicSeq(logicData.GameStart.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -253,7 +253,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_GAME_START resp = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_GAME_START>(rsp.body.privatedata);
 
             PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 8, SC_SUBS_GAME_START = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -292,7 +292,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData = new DominoEvent();
             logicData.Id = 8;
             logicData.gameStatus = resp;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -309,7 +309,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 1;
             logicData.sendHandCard = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -328,7 +328,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 6;
             logicData.SendHandCard = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -344,7 +344,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_GAME_START_JACKPOT resp = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(rsp.body.privatedata);
 
             Dragons5Event logicData = new Dragons5Event() { Id = 4, jackpotStart = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -361,7 +361,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 9;
             logicData.gameStart = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -381,7 +381,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 6;
             logicData.CompCardsRes = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -398,7 +398,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 7;
             logicData.compCardsRes = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -411,7 +411,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_SEND_BET_UNDO resp = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_SEND_BET_UNDO>(rsp.body.privatedata);
 
             PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 3, SC_SUBS_SEND_BET_UNDO = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -436,7 +436,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     logicData.msgHistory.Add(rsp.body.hisList[i]);
 
                 }
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.GameHistory, logicData);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.UpdateGameResult, logicData);
             }
         }
     }
@@ -453,7 +453,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_SEND_SAME_GAME resp = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_SAME_GAME>(rsp.body.privatedata);
 
             SicboEvent logicData = new SicboEvent() { Id = 5, sameGame = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -469,7 +469,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_CONFIRM resp = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CONFIRM>(rsp.body.privatedata);
 
             RouletteEvent logicData = new RouletteEvent() { Id = 2, scSubsSendBetConfirm = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -483,7 +483,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_SEND_BET_CONFIRM resp = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_CONFIRM>(rsp.body.privatedata);
 
             SicboEvent logicData = new SicboEvent() { Id = 2, sendBetConfirm = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -503,7 +503,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 4;
             logicData.sendBet = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -520,7 +520,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 2;
             logicData.callIn = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -557,7 +557,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 14;
             logicData.addChips = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -573,7 +573,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_ROOM_BACKLOBBY resp = JsonUtility.FromJson<RouletteProto.SC_SUBS_ROOM_BACKLOBBY>(rsp.body.privatedata);
 
             RouletteEvent logicData = new RouletteEvent() { Id = 12, BackLobby = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -586,7 +586,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_CLEAR resp = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CLEAR>(rsp.body.privatedata);
 
             RouletteEvent logicData = new RouletteEvent() { Id = 4, betClear = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -599,7 +599,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_2X resp = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_2X>(rsp.body.privatedata);
 
             RouletteEvent logicData = new RouletteEvent() { Id = 6, SendBet2x = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -615,7 +615,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_HISTORY resp = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY>(rsp.body.privatedata);
 
             RouletteEvent logicData = new RouletteEvent() { Id = 13, QueryHistory = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -719,7 +719,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET resp = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(rsp.body.privatedata);
 
             Dragons5Event logicData = new Dragons5Event() { Id = 10, BroadChangeBet = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -736,7 +736,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // the event.
             logicData.GameStart = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(rsp.body.privatedata);
             this.CheckLogicSeq(logicData.GameStart.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -756,7 +756,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             logicData.Id = 9;
             logicData.sendStopBet = resp;
             this.CheckLogicSeq(resp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -772,7 +772,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonProto.SC_SUBS_GAME_START resp = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_GAME_START>(rsp.body.privatedata);
 
             SuperDragonEvent2 logicData = new SuperDragonEvent2() { m_iGame_MSG_ID = 1, gameStart = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -790,7 +790,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Proto.SC_SUBS_QUERY_ROOMLIST resp = JsonUtility.FromJson<Poker7Proto.SC_SUBS_QUERY_ROOMLIST>(rsp.body.privatedata);
 
             Poker7RoomListEvent logicData = new Poker7RoomListEvent() { RoomList = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.Poker7RoomList, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.Poker7RoomList, logicData);
         }
     }
 
@@ -807,7 +807,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TransAllEvent logicData;
             logicData = new TransAllEvent();
             logicData.TransAll = rsp;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.TransAll, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.TransAll, logicData);
         }
     }
 
@@ -823,7 +823,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BankStatusEvent logicData;
             logicData = new BankStatusEvent();
             logicData.cmd_query_bank_param_comprehensive = rsp;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.BankInfo, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.BankQueryRet, logicData);
         }
     }
 
@@ -837,7 +837,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_SUBS_QUERY_MAIL_ISREAD rsp = msg.Parse<ClientProto.SC_SUBS_QUERY_MAIL_ISREAD>();
 
             MailReadEvent logicData = new MailReadEvent() { MailIsRead = rsp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.MailIsRead, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.MailIsRead, logicData);
         }
     }
 
@@ -853,7 +853,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET resp = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(rsp.body.privatedata);
 
             Dragons5Event logicData = new Dragons5Event() { Id = 10, BroadChangeBet = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -869,7 +869,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeProto.SC_SUBS_LEAVE resp = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_LEAVE>(rsp.body.privatedata);
 
             SuperDragonDeluxeEvent logicData = new SuperDragonDeluxeEvent() { Id = 8, LeaveData = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -885,7 +885,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Proto.SC_SUBS_REFRESH_BALANCE resp = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_REFRESH_BALANCE>(rsp.body.privatedata);
 
             Dragons5Event logicData = new Dragons5Event() { Id = 18, refreshBalance = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -901,7 +901,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             JackpotEvent logicData;
             logicData = new JackpotEvent();
             logicData.mRefershType = rsp;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.JackpotPush, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.JackpotPush, logicData);
         }
     }
 
@@ -918,7 +918,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BankStatusEvent logicData;
             logicData = new BankStatusEvent();
             logicData.BankBonus = rsp;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.BankInfo, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.BankQueryRet, logicData);
         }
     }
 
@@ -931,7 +931,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (msg != null)
         {
             TelriVexEvent logicData = new TelriVexEvent() { Id = 18 };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -947,7 +947,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_BET_ERROR resp = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_BET_ERROR>(rsp.body.privatedata);
 
             PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 16, SC_SUBS_BET_ERROR = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 
@@ -963,7 +963,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PRISALIXProto.SC_SUBS_GAME_RESULET resp = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_GAME_RESULET>(rsp.body.privatedata);
 
             PrisalixEvent2 logicData = new PrisalixEvent2() { Id = 7, SC_SUBS_GAME_RESULET = resp };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, logicData);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, logicData);
         }
     }
 }

@@ -392,7 +392,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// it to know which field of the event is filled.
 			result.Id = 14;
 			result.rowHistory = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 
 	}
@@ -433,7 +433,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			result.RoomList = row;
 			// Room lists go out on SC_OPEN_ALL_ROOM rather than the game-submessage channel, so
 			// lobby room views listen there.
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.SC_OPEN_ALL_ROOM, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.SC_OPEN_ALL_ROOM, result);
 		}
 	}
 
@@ -455,7 +455,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// reacts.
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 	}
 
@@ -476,7 +476,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				// The stored body must be set before notifying, because listeners read it during
 				// the notification.
 				SetQuickSeatInfoBody(ret.body);
-				LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.EventType_GameRoomRefresh, null);
+				LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.EventType_GameRoomRefresh, null);
 			}
 		}
 	}
@@ -490,7 +490,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		result.chairId = wTableNo;
 		result.memberInfo = a;
 
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.LET_UPDATE_ROOM_SIT_DOWN_EVENT, result);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.LET_UPDATE_ROOM_SIT_DOWN_EVENT, result);
 	}
 
 	/// <summary>
@@ -509,7 +509,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// The head icon is applied before the success event so that listeners redraw with the
 			// new value.
 			info.icon = ret.body.headicon;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.HandHeadIconChanged, null);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.HandHeadIconChanged, null);
 
 		}
 	}
@@ -528,7 +528,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// Sequence is checked before publishing, as in the other card-game handlers.
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 
 		}
 	}
@@ -547,7 +547,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// just above.
 			CheckLogicSeq(result.GameStart.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 	}
 
@@ -573,7 +573,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 					result.msgHistory.Add(recv.body.hisList[i]);
 				}
 				// History results go out on ACK_HISTORY, separate from the per-game channel.
-				LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.GameHistory, result);
+				LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.UpdateGameResult, result);
 			}
 
 		}
@@ -615,7 +615,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// Id 8 matches the leave sub-id used for the TelriVex key in the slot tables.
 			result.Id = 8;
 			result.leave = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 
 
@@ -632,7 +632,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			TelriVexEvent result = new TelriVexEvent();
 			result.Id = 17;
 			result.RefreshBalance = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 	}
 
@@ -675,7 +675,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			LoginManager.GetInstance().SetCoinAmount(ret.body.balance);
 			Debug.LogError("balanceGet:"+ret.body.balance);
 			//帳戶餘額回复
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.ASK_QUERY_BALANCE, null);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.ASK_QUERY_BALANCE, null);
 		}
 	}
 
@@ -693,7 +693,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// The sequence is checked before the event reaches listeners.
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 	}
 
@@ -711,7 +711,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// Pot updates carry a logicSeq that is checked before UI sees them.
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 	}
 
@@ -727,7 +727,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// Id 1 marks game start for SuperDragonEvent2 listeners.
 			result.m_iGame_MSG_ID = 1;
 			result.gameStart = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 	}
 
@@ -742,7 +742,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SuperDragonEvent2 result = new SuperDragonEvent2();
 			result.m_iGame_MSG_ID = 19;
 			result.holdReel = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 	}
 
@@ -760,7 +760,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 	}
 
@@ -778,7 +778,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// The sequence is checked before chip changes are shown.
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 	}
 
@@ -793,7 +793,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Big2Event result = new Big2Event();
 			result.Id = 6;
 			result.gameStatus = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 	}
 
@@ -808,7 +808,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			SicboEvent result = new SicboEvent();
 			result.Id = 7;
 			result.GameResult = row;
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 	}
 
@@ -827,7 +827,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// The sequence is checked before listeners apply the bet.
 			CheckLogicSeq(row.logicSeq);
 
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, result);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, result);
 		}
 	}
 }

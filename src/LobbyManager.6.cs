@@ -298,7 +298,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
             // All table games raise the same GameNotify event type. Receivers tell games apart by
             // the event class and its state field.
-            eventNotify.SendEvent((int)GlobalEventNotify.GlobalNotifyType.NetLogicNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     private void HandleQueryRoomListGame7(JsonEnvelope packet)
@@ -320,7 +320,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             };
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventNotify.GlobalNotifyType.HandPrisalixRoomListEvent, info);
+            eventNotify.SendEvent((int)GameEventType.HandPrisalixRoomListEvent, info);
         }
 
     }
@@ -344,7 +344,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 // Receivers of the event read that stored state.
                 SetQuickSeatInfoBody(RoomMsg.body);
                 GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-                eventNotify.SendEvent((int)GlobalEventNotify.GlobalNotifyType.EventType_GameRoomRefresh, null);
+                eventNotify.SendEvent((int)GameEventType.EventType_GameRoomRefresh, null);
             }
         }
     }
@@ -364,7 +364,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // happens ahead of the interface reacting to the comparison result.
             CheckLogicSeq(comCardData.logicSeq);
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventNotify.GlobalNotifyType.NetLogicNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     private void HandleBetError2(JsonEnvelope packet)
@@ -381,7 +381,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             info.BetError = errMsgData;
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventNotify.GlobalNotifyType.NetLogicNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
 
@@ -397,7 +397,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             info.Id = (int)GameOfAdu_Q_State.ADU_Q_DEAL;
             info.Msg = pushData2;
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventNotify.GlobalNotifyType.NetLogicNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     public void SendChangeNickname(string nickName)
@@ -447,7 +447,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             info.rowHistoryMsg = pushData2;
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventNotify.GlobalNotifyType.NetLogicNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     #endregion
@@ -468,7 +468,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             info.Roulette_SC_SUBS_GAME_DEALING = DealngMsg;
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventNotify.GlobalNotifyType.NetLogicNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     #endregion
@@ -490,7 +490,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             };
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventNotify.GlobalNotifyType.NetLogicNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     public void SendBet(int type, long offset)
@@ -540,7 +540,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
                 // This uses the GameHistory event type, not GameNotify. History screens listen on
                 // a separate channel.
-                eventNotify.SendEvent((int)GlobalEventNotify.GlobalNotifyType.GameHistory, QueryGameHistoryEventPust);
+                eventNotify.SendEvent((int)GameEventType.UpdateGameResult, QueryGameHistoryEventPust);
             }
         }
     }
@@ -583,7 +583,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 SC_SUBS_SEND_BET_CONFIRM = _scBankerJoinData,
             };
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventNotify.GlobalNotifyType.NetLogicNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
 
@@ -621,7 +621,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BankRuleEvent info = new BankRuleEvent { mInfo = _scBankerInfor };
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
             // Bank rules are raised on the LobbyDetail event type rather than a bank-specific one.
-            eventNotify.SendEvent((int)GlobalEventNotify.GlobalNotifyType.EventType_LobbyDetail, info);
+            eventNotify.SendEvent((int)GameEventType.EventType_LobbyDetail, info);
 
         }
     }

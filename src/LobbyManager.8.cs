@@ -70,7 +70,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The parse result is not null-checked; a null InsertBank is passed on to listeners as
             // is.
             e.InsertBank = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.BankOtherRet, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.BankOtherRet, e);
         }
     }
     void HandleInsertBankReply(JsonEnvelope msg)
@@ -80,7 +80,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_INSERT_BANK info = msg.Parse<SC_CMD_INSERT_BANK>();
             BankEventData e = new BankEventData();
             e.InsertBank = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.BankOtherRet, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.BankOtherRet, e);
         }
     }
 
@@ -95,7 +95,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_QUERY_BANK_NAME_LENGTH info = msg.Parse<SC_CMD_QUERY_BANK_NAME_LENGTH>();
             BankStatusEvent e = new BankStatusEvent();
             e.BankNameLength = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.BankInfo, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.BankQueryRet, e);
         }
     }
 
@@ -146,7 +146,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // this game.
             e.Id = 12;
             e.SC_SUBS_ROOM_BACKLOBBY = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -162,7 +162,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // CheckLogicSeq runs before Notify, so the sequence is checked before any screen sees
             // the state change.
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 
         }
     }
@@ -176,7 +176,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TelriVexEvent e = new TelriVexEvent();
             e.Id = 15;
             e.AutoTimes = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -189,7 +189,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TelriVexEvent e = new TelriVexEvent();
             e.Id = 17;
             e.RefreshBalance = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -201,7 +201,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_QUERY_BANK_WITHDRAW info = msg.Parse<SC_CMD_QUERY_BANK_WITHDRAW>();
             BankStatusEvent e = new BankStatusEvent();
             e.BankWithdraw = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.BankInfo, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.BankQueryRet, e);
         }
     }
 
@@ -266,7 +266,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Dadu stop-bet, standup and dealing all check logicSeq; the game status handler below
             // does not.
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -279,7 +279,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.LeaveLobby = info;
             // Leaving the number-game lobby is published as UpdateRoomData, not as a game status
             // change.
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.UpdateRoomData, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.UpdateRoomData, e);
         }
     }
 
@@ -294,7 +294,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.Id = 6;
             e.CompCardsRes = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -308,7 +308,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.Id = 3;
             e.WillSameGame = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -321,7 +321,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SicboEvent e = new SicboEvent();
             e.Id = 10;
             e.gameDealing = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -334,7 +334,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TexasEvent e = new TexasEvent();
             e.Id = 8;
             e.GameStatus = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -343,7 +343,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         StandUpEventArgs args = new StandUpEventArgs();
         args.chair = seatID;
         args.roomEvent = info;
-        GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.LET_UPDATE_ROOM_STAND_UP_EVENT, args);
+        GlobalEventNotify.GetInstance().SendEvent(GameEventType.StandUp, args);
     }
 
     void HandleRoomBackLobbyResult(JsonEnvelope msg)
@@ -388,7 +388,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BandarQEvent e = new BandarQEvent();
             e.Id = 8;
             e.GameStatus = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -404,7 +404,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             JokerEventData e = new JokerEventData();
             e.Id = 18;
             e.RefreshBalance = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -421,7 +421,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_QUERY_ROOMLIST info = UnityEngine.JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_ROOMLIST>(recvTable.body.privatedata);
             RoomListEventData e = new RoomListEventData();
             e.RoomList = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.QUERY_ROOMLIST_OK, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.QUERY_ROOMLIST_OK, e);
         }
     }
 
@@ -432,7 +432,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_DOING_BANK_DEPOSIT info = msg.Parse<SC_CMD_DOING_BANK_DEPOSIT>();
             BankEventData e = new BankEventData();
             e.m_recvData = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.BankOtherRet, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.BankOtherRet, e);
         }
     }
 
@@ -486,7 +486,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SakongEvent e = new SakongEvent();
             e.Id = 8;
             e.GameStatus = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -499,7 +499,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             JokerEventData e = new JokerEventData();
             e.Id = 13;
             e.GambleSelect = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -512,7 +512,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonEvent2 e = new SuperDragonEvent2();
             e.m_iGame_MSG_ID = 15;
             e.setAutoTimes = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -525,7 +525,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             DaduEvent e = new DaduEvent();
             e.Id = 8;
             e.GameStatus = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -539,7 +539,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // forwarded.
             if (winnerLottery != null)
             {
-                GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NoticeLotteryWinningInfo, winnerLottery);
+                GlobalEventNotify.GetInstance().SendEvent(GameEventType.NoticeLotteryWinningInfo, winnerLottery);
             }
         }
     }
@@ -554,7 +554,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.Id = 11;
             e.addChips = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -568,7 +568,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.Id = 4;
             e.sendBet = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -585,7 +585,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteEvent e = new RouletteEvent();
             e.Id = 9;
             e.scSubsGameStopBet = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -600,7 +600,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.Id = 5;
             e.WillStandup = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -614,7 +614,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.Id = 9;
             e.GameStopBet = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
     void HandleDaduDealing(JsonEnvelope msg)
@@ -627,7 +627,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.Id = 10;
             e.GameDealing = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -648,7 +648,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TexasEvent e = new TexasEvent();
             e.Id = 8;
             e.GameStatus = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -662,7 +662,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeEvent e = new SuperDragonDeluxeEvent();
             e.Id = 19;
             e.HoldReel = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -675,7 +675,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeEvent e = new SuperDragonDeluxeEvent();
             e.Id = 8;
             e.LeaveData = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -688,7 +688,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             JokerEventData e = new JokerEventData();
             e.Id = 19;
             e.queryJackpot = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -698,7 +698,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             SC_SUBS_LOBBY_WORD_7POKER info = msg.Parse<SC_SUBS_LOBBY_WORD_7POKER>();
             string val = info.word;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NoticeMsg, val);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.NoticeMsg, val);
         }
     }
 
@@ -713,7 +713,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.Id = 6;
             e.SendHandCard = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -726,7 +726,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Dragons5Event e = new Dragons5Event();
             e.Id = 13;
             e.GambleSelect = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -747,7 +747,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     e.msgHistory.Add(info.body.hisList[i]);
                 }
 
-                GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.GameHistory, e);
+                GlobalEventNotify.GetInstance().SendEvent(GameEventType.UpdateGameResult, e);
             }
         }
     }
@@ -761,7 +761,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             PrisalixEvent2 e = new PrisalixEvent2();
             e.Id = 10;
             e.SC_SUBS_GAME_DEALING = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
     void HandleTelriVexGameStart(JsonEnvelope msg)
@@ -773,7 +773,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             TelriVexEvent e = new TelriVexEvent();
             e.Id = 1;
             e.GameStart = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -791,7 +791,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.GameStart = info;
             // Reads logicSeq through the event rather than info; both point to the same object.
             CheckLogicSeq(e.GameStart.logicSeq);
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -809,7 +809,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SicboEvent e = new SicboEvent();
             e.Id = 17;
             e.BetError = info;
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 
@@ -858,7 +858,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         Dragons5Event args = new Dragons5Event();
         args.Id = 14;
         args.GambleSelect = null;
-        GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, args);
+        GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, args);
     }
 
 
@@ -872,7 +872,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             e.Id = 1;
             e.sendHandCard = info;
             CheckLogicSeq(info.logicSeq);
-            GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+            GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
         }
     }
 }

@@ -32,7 +32,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			{
 				TransAll = data
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.TransAll, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.TransAll, e);
 		}
 	}
 
@@ -64,7 +64,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				compCardsRes = sC_SUBS_COMP_CARDS_RES
 			};
 			this.CheckLogicSeq(sC_SUBS_COMP_CARDS_RES.logicSeq);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -79,7 +79,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				Id = 1,
 				sendBet = sC_SUBS_SEND_BET
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -95,7 +95,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				gameDealing = sC_SUBS_GAME_DEALING
 			};
 			this.CheckLogicSeq(sC_SUBS_GAME_DEALING.logicSeq);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -111,7 +111,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				willLobby = sC_SUBS_WILL_LOBBY
 			};
 			this.CheckLogicSeq(sC_SUBS_WILL_LOBBY.logicSeq);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -126,7 +126,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				m_iGame_MSG_ID = 8,
 				leave = sC_SUBS_LEAVE
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -142,7 +142,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				GameStopBet = sC_SUBS_GAME_STOP_BET
 			};
 			this.CheckLogicSeq(sC_SUBS_GAME_STOP_BET.logicSeq);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -165,7 +165,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				{
 					eventArgs_TrendLine.msgHistory.Add(sC_CMD_QUERY_GAMEHISTORY.body.hisList[i]);
 				}
-				GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.GameHistory, eventArgs_TrendLine);
+				GlobalEventNotify.GetInstance().SendEvent(GameEventType.UpdateGameResult, eventArgs_TrendLine);
 			}
 		}
 	}
@@ -185,7 +185,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				Id = 8,
 				gameStart = sC_SUBS_GAME_START
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -201,7 +201,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				sendBet = sC_SUBS_SEND_BET
 			};
 			this.CheckLogicSeq(sC_SUBS_SEND_BET.logicSeq);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -217,7 +217,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				sendHandCard = sC_SUBS_SEND_HAND_CARD
 			};
 			this.CheckLogicSeq(sC_SUBS_SEND_HAND_CARD.logicSeq);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -232,7 +232,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				Id = 10,
 				changeBet = body
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -251,7 +251,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			eventArgs_PokenRefresh.mRefershType.body = new SC_CMD_JACKPOT_PUSH_body();
 			eventArgs_PokenRefresh.mRefershType.body.coin = sC_CMD_QUERY_JACKPOT.body.jackpot;
 			eventArgs_PokenRefresh.mRefershType.body.name = sC_CMD_QUERY_JACKPOT.body.name;
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.JackpotPush, eventArgs_PokenRefresh);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.JackpotPush, eventArgs_PokenRefresh);
 		}
 	}
 
@@ -295,7 +295,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				stopBet = sC_SUBS_GAME_STOP_BET
 			};
 			this.CheckLogicSeq(sC_SUBS_GAME_STOP_BET.logicSeq);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -314,7 +314,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				stopBet = sC_SUBS_GAME_STOP_BET
 			};
 			this.CheckLogicSeq(sC_SUBS_GAME_STOP_BET.logicSeq);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -337,7 +337,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				{
 					eventArgs_TrendLine.msgHistory.Add(sC_CMD_QUERY_GAMEHISTORY.body.hisList[i]);
 				}
-				GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.GameHistory, eventArgs_TrendLine);
+				GlobalEventNotify.GetInstance().SendEvent(GameEventType.UpdateGameResult, eventArgs_TrendLine);
 			}
 		}
 	}
@@ -353,7 +353,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				Id = 10,
 				updatePreselection = sC_SUBS_UPDATE_PRESELECTION
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -490,7 +490,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				gameStart = sC_SUBS_GAME_START
 			};
 			this.CheckLogicSeq(e.gameStart.logicSeq);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -505,7 +505,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				Id = 6,
 				gameStatus = sC_SUBS_GAME_STATUS
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -533,7 +533,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				eventtype = 11,
 				mList = sC_SUBS_QUERY_COUNTRYLIST
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -563,7 +563,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			JokerEventData eventArgs_JokerPokerBase = new JokerEventData();
 			eventArgs_JokerPokerBase.Id = 19;
 			eventArgs_JokerPokerBase.queryJackpot = sC_SUBS_QUERY_JACKPOT;
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, eventArgs_JokerPokerBase);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, eventArgs_JokerPokerBase);
 		}
 	}
 
@@ -579,7 +579,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				gameStart = sC_SUBS_GAME_START
 			};
 			this.CheckLogicSeq(e.gameStart.logicSeq);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -597,7 +597,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				willLobby = sC_SUBS_WILL_LOBBY
 			};
 			this.CheckLogicSeq(sC_SUBS_WILL_LOBBY.logicSeq);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -614,7 +614,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				cancelAutoPlay = sC_SUBS_CANCEL_AUTOPLAY
 			};
 			this.CheckLogicSeq(sC_SUBS_CANCEL_AUTOPLAY.logicSeq);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -657,7 +657,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				Id = 12,
 				SICBO_SC_SUBS_ROOM_BACKLOBBY = sC_SUBS_ROOM_BACKLOBBY
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -683,7 +683,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				Id = 16,
 				betError = sC_SUBS_BET_ERROR
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -698,7 +698,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				m_iGame_MSG_ID = 18,
 				refreshBalance = body
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -717,7 +717,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			{
 				gameroomList = body
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.EVENT_S_JOINROOM, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.EVENT_S_JOINROOM, e);
 		}
 	}
 
@@ -735,7 +735,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// stands out in logs.
 			Debug.LogError("TIME:" + DateTime.Now.Second + ":" + DateTime.Now.Millisecond);
 			PageManager.ClosePopupByKey(PageManager.NetTipsPagePrefab);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.EVENT_C_CLOSESELECTEDUI, null);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.EVENT_C_CLOSESELECTEDUI, null);
 			SC_CMD_ROOM_ENTER sC_CMD_ROOM_ENTER = remsg.Parse<SC_CMD_ROOM_ENTER>();
 			// The success branch returns early when the game is not ready. In that case
 			// roomEnterBody is left as it was and the game state is never entered.
@@ -803,7 +803,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 					if (StateManager.GetLastStateName() == "CStateGame")
 					{
 						Debug.LogError("reEnter:" + remsg);
-						GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.EVENT_RECONNECT, default(RoomReenterEvent));
+						GlobalEventNotify.GetInstance().SendEvent(GameEventType.EVENT_RECONNECT, default(RoomReenterEvent));
 					}
 					else if (StateManager.GetLastStateName() != "CStateLogin")
 					{
@@ -869,7 +869,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				Id = 16,
 				gmMessage = sC_SUBS_GM_MESSAGE
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -884,7 +884,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				Id = 4,
 				SC_SUBS_SEND_BET_CLEAR = sC_SUBS_SEND_BET_CLEAR
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -960,7 +960,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				Id = 20,
 				roomGameLog = sC_SUBS_QUERY_ROOM_GAME_LOG
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -976,7 +976,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				willSameGame = sC_SUBS_WILL_SAME_GAME
 			};
 			this.CheckLogicSeq(sC_SUBS_WILL_SAME_GAME.logicSeq);
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.GameStatusChange, e);
 		}
 	}
 
@@ -995,7 +995,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			{
 				RoomList = body
 			};
-			GlobalEventNotify.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.HandBig2RoomListEvent, e);
+			GlobalEventNotify.GetInstance().SendEvent(GameEventType.HandBig2RoomListEvent, e);
 		}
 	}
 }

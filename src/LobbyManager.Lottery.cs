@@ -17,7 +17,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 eventtype = 1,
                 sendBet = sendBet
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, command);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.GameStatusChange, command);
         }
     }
 }

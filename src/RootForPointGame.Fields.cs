@@ -168,7 +168,7 @@ public partial class RootForPointGame : MonoBehaviour
         mAddChipsButton.onClick.AddListener(OnAddChipsClicked);
         // Game messages. The stand-up (13), room re-entry (14) and jackpot (4) listeners are added
         // in Start.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, OnDominoEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.GameStatusChange, OnDominoEvent);
     }
 
     /// <summary>
@@ -178,7 +178,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, OnDominoEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GameEventType.GameStatusChange, OnDominoEvent);
         }
         if (_instance == this)
         {

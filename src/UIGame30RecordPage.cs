@@ -166,7 +166,7 @@ public class UIGame30RecordPage : MonoBehaviour {
 
         // This listener is added on every request and removed in OnDisable, so calling the request
         // twice while the page is enabled registers the handler twice.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.GlobalNotifyType.NetLogicNotify, OnMyRecordReceiveInfo);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener((int)GameEventType.GameStatusChange, OnMyRecordReceiveInfo);
 
         CS_SUBS_QUERY_ROOM_GAME_LOG messageSendInUser = new CS_SUBS_QUERY_ROOM_GAME_LOG();
         int.TryParse(room_id , out messageSendInUser.room_id);
@@ -250,7 +250,7 @@ public class UIGame30RecordPage : MonoBehaviour {
 
     void OnDisable()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener((int)GlobalEventNotify.GlobalNotifyType.NetLogicNotify, OnMyRecordReceiveInfo);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener((int)GameEventType.GameStatusChange, OnMyRecordReceiveInfo);
     }
 
     string GetCardbetTypeName(int betType)

@@ -145,8 +145,8 @@ public class UIGame40Root : MonoBehaviour
 
     void Start()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, OnGameMessage);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GlobalNotifyType.EVENT_RECONNECT, OnRoomReenter);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.GameStatusChange, OnGameMessage);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.EVENT_RECONNECT, OnRoomReenter);
         sendText = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_SENDBETTITLE_);
         speace4D = PlayerPrefs.GetInt("Special4D") == 2 ? 2 : 1;
         lobbyPage = GetComponentInChildren<UILotteryGamePage>(true);
@@ -176,8 +176,8 @@ public class UIGame40Root : MonoBehaviour
     {
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, OnGameMessage);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GlobalNotifyType.EVENT_RECONNECT, OnRoomReenter);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GameEventType.GameStatusChange, OnGameMessage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GameEventType.EVENT_RECONNECT, OnRoomReenter);
         }
         if (instance == this)
         {

@@ -141,13 +141,13 @@ public partial class UIGame5Root : MonoBehaviour
         // 注销消息
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GlobalEventNotify.GlobalNotifyType.LET_UPDATE_ROOM_EVENT, OnRoomDataUpdated);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GlobalEventNotify.GlobalNotifyType.LET_UPDATE_ROOM_ADD_CHIPS_EVENT, HandleUnusedEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GlobalEventNotify.GlobalNotifyType.LET_UPDATE_ROOM_START_POKER, HandleUnusedEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GlobalEventNotify.GlobalNotifyType.LET_UPDATE_ROOM_SIT_DOWN_EVENT, HandleSitdownEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GlobalEventNotify.GlobalNotifyType.LET_UPDATE_ROOM_STAND_UP_EVENT, HandleStandUp2);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GlobalEventNotify.GlobalNotifyType.EVENT_RECONNECT, ResetAllinChips);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GlobalEventNotify.GlobalNotifyType.JackpotPush, HandleJackpotPush);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GameEventType.LET_UPDATE_ROOM_EVENT, OnRoomDataUpdated);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GameEventType.LET_UPDATE_ROOM_ADD_CHIPS_EVENT, HandleUnusedEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GameEventType.LET_UPDATE_ROOM_START_POKER, HandleUnusedEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GameEventType.LET_UPDATE_ROOM_SIT_DOWN_EVENT, HandleSitdownEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GameEventType.StandUp, HandleStandUp2);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GameEventType.EVENT_RECONNECT, ResetAllinChips);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GameEventType.JackpotPush, HandleJackpotPush);
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((uint)GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_SELF_RSP, HandleJackpotPush);
         }
 

@@ -226,12 +226,12 @@ public partial class UIGame5Root : MonoBehaviour
 
         // BindEvents removes each of these.
         GlobalEventNotify notify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-        notify.AddEventListener(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, DispatchMessage);
-        notify.AddEventListener((int)GlobalEventNotify.GlobalNotifyType.LET_UPDATE_ROOM_EVENT, OnRoomDataUpdated);
-        notify.AddEventListener((int)GlobalEventNotify.GlobalNotifyType.LET_UPDATE_ROOM_SIT_DOWN_EVENT, HandleSitdownEvent);
-        notify.AddEventListener((int)GlobalEventNotify.GlobalNotifyType.LET_UPDATE_ROOM_STAND_UP_EVENT, HandleStandUp2);
-        notify.AddEventListener((int)GlobalEventNotify.GlobalNotifyType.EVENT_RECONNECT, ResetAllinChips);
-        notify.AddEventListener((int)GlobalEventNotify.GlobalNotifyType.JackpotPush, HandleJackpotPush);
+        notify.AddEventListener(GameEventType.GameStatusChange, DispatchMessage);
+        notify.AddEventListener((int)GameEventType.LET_UPDATE_ROOM_EVENT, OnRoomDataUpdated);
+        notify.AddEventListener((int)GameEventType.LET_UPDATE_ROOM_SIT_DOWN_EVENT, HandleSitdownEvent);
+        notify.AddEventListener((int)GameEventType.StandUp, HandleStandUp2);
+        notify.AddEventListener((int)GameEventType.EVENT_RECONNECT, ResetAllinChips);
+        notify.AddEventListener((int)GameEventType.JackpotPush, HandleJackpotPush);
         notify.AddEventListener((int)GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_SELF_RSP, HandleJackpotPush);
 
         if (mGameResultControl != null)
@@ -263,7 +263,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, DispatchMessage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GameEventType.GameStatusChange, DispatchMessage);
         }
         BindEvents();
         if (_instance == this)

@@ -32,7 +32,7 @@ namespace Evrolia
 
         private void Start()
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GlobalNotifyType.SC_OPEN_ALL_ROOM, OnRoomList);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.SC_OPEN_ALL_ROOM, OnRoomList);
             RequestRoomList();
         }
 
@@ -40,7 +40,7 @@ namespace Evrolia
         {
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GlobalNotifyType.SC_OPEN_ALL_ROOM, OnRoomList);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GameEventType.SC_OPEN_ALL_ROOM, OnRoomList);
             }
         }
 

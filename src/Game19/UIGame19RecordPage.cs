@@ -68,7 +68,7 @@ namespace Game19
             // shows while waiting.
             clearUI();
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener((int)GlobalEventNotify.GlobalNotifyType.NetLogicNotify, onEvendMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener((int)GameEventType.GameStatusChange, onEvendMsg);
 
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL cs = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
             cs.cmd = (short)ESuperDragonCMD.CMD_SUPERDRAGON_QUERY_ROOM_HISTORY_DETAIL;
@@ -331,7 +331,7 @@ namespace Game19
             // into existence.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)GlobalEventNotify.GlobalNotifyType.NetLogicNotify, onEvendMsg);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener((int)GameEventType.GameStatusChange, onEvendMsg);
             }
         }
     }

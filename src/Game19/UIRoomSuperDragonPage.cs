@@ -83,7 +83,7 @@ namespace Game19
             showJetton(strJson.gameroomList.showJetton);
 
             // Tells listeners the lobby UI is active again once the list is drawn.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent((int)GlobalEventNotify.GlobalNotifyType.evt_UIActive, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent((int)GameEventType.evt_UIActive, null);
 
             if (!string.IsNullOrEmpty(SC_body.willShowMessage))
             {

@@ -234,7 +234,7 @@ namespace Game20
             show();
             showJetton(body.showJetton);
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent((int)GlobalEventNotify.GlobalNotifyType.evt_UIActive, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent((int)GameEventType.evt_UIActive, null);
 
             if (!string.IsNullOrEmpty(body.willShowMessage))
             {

@@ -55,7 +55,7 @@ namespace Game.Tests
             Assert.Equal(("4", 2, 900L), (list.gameid, list.roomType, list.jackpotCoin));
 
             // A pushed jackpot and a queried one reach the jackpot listeners in the same shape (cmd 44).
-            var jackpots = Heard(GlobalEventNotify.GlobalNotifyType.JackpotPush, () =>
+            var jackpots = Heard(GameEventType.JackpotPush, () =>
             {
                 Receive("{\"cmd\":44,\"body\":{\"coin\":12345,\"name\":\"Ann\"}}");
                 Receive("{\"cmd\":38,\"body\":{\"jackpot\":777,\"name\":\"Bob\"}}");
@@ -138,7 +138,7 @@ namespace Game.Tests
             };
             foreach (var c in cases)
             {
-                var got = Heard(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, () => Receive(GameMessage(c.game, c.sub, c.data)));
+                var got = Heard(GameEventType.GameStatusChange, () => Receive(GameMessage(c.game, c.sub, c.data)));
                 Assert.True(got.Count == 1 && c.read(got[0]), $"game {c.game} sub {c.sub}: {string.Join(",", got)}");
             }
         }
@@ -249,7 +249,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => connected), "the start connects");
             SocketManager.RemoveConnectStateListener(onConnect);
             var got = new List<object>();
-            GlobalEventNotify.GetInstance().AddEventListener(GlobalEventNotify.GlobalNotifyType.JackpotPush, (id, data) => got.Add(data));
+            GlobalEventNotify.GetInstance().AddEventListener(GameEventType.JackpotPush, (id, data) => got.Add(data));
             NativeSocket.Receive("{\"cmd\":44,\"body\":{\"coin\":5,\"name\":\"Ann\"}}");
             Frames(1);
             Assert.Equal(5L, Assert.IsType<JackpotEvent>(Assert.Single(got)).mRefershType.body.coin);

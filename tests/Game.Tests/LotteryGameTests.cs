@@ -52,7 +52,7 @@ namespace Game.Tests
             // The room comes again with a new multiple (re-entry): the bet is made with it.
             room.multiple = 2000;
             Open(room);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventNotify.GlobalNotifyType.EVENT_RECONNECT, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GameEventType.EVENT_RECONNECT, null);
             Click(Btn(Keys, "confirm"));
             var bet = Assert.Single(Assert.Single(SentBets()));
             Assert.Equal((10, 802, "0", 10000L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton));
