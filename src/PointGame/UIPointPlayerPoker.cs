@@ -11,25 +11,49 @@ namespace PointGame
     /// mode): the player's name, head and chips, this turn's bet and action, the dealer marker,
     /// the hand tiles, the turn timer and a floating message.
     /// </summary>
-    public class UIPointPlayerPoker : MonoBehaviour
+    public class UIPointPlayerPoker : UIPointPlayerPoker<Image, UIPointSendCardAnimation>
+    {
+        [SerializeField] private RawImage mHeadImage;
+
+        protected override void SetHead(string icon)
+        {
+            if (mHeadImage != null && RootForPointGame.Instance() != null)
+            {
+                mHeadImage.texture = RootForPointGame.Instance().GetHeadTexture(icon);
+            }
+        }
+
+        protected override void SetCardFace(Image card, int tile)
+        {
+            if (RootForPointGame.Instance() != null)
+            {
+                card.sprite = RootForPointGame.Instance().GetCardSprite(tile);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A seat's panel with its hand tiles of TCard (the picture of a tile) and the deal animation
+    /// of TSendCard; UIPointPlayerPoker and Game5's UIGame5PlayerPoker.
+    /// </summary>
+    public abstract class UIPointPlayerPoker<TCard, TSendCard> : MonoBehaviour where TCard : Graphic
     {
         [SerializeField] private Text mNameText;
-        [SerializeField] private RawImage mHeadImage;
         [SerializeField] private Text mChipsText;
         /// <summary>This turn's bet, under the seat.</summary>
-        [SerializeField] private GameObject mBetRoot;
-        [SerializeField] private Text mBetText;
+        [SerializeField] protected GameObject mBetRoot;
+        [SerializeField] protected Text mBetText;
         [SerializeField] private Text mActionText;
         /// <summary>The dealer ("D") marker; it flies from seat to seat at each game start.</summary>
         [SerializeField] private Transform mBankerMark;
         [SerializeField] private GameObject mPokerRoot;
-        [SerializeField] private Image[] mCardImages;
-        [SerializeField] private GameObject mFoldMark;
-        [SerializeField] private GameObject mWinMark;
+        [SerializeField] private TCard[] mCardImages;
+        [SerializeField] protected GameObject mFoldMark;
+        [SerializeField] protected GameObject mWinMark;
         [SerializeField] private Text mCardTypeText;
         [SerializeField] private Image mTimerImage;
         [SerializeField] private Text mMessageText;
-        [SerializeField] private UIPointSendCardAnimation mSendCardAnimation;
+        [SerializeField] private TSendCard mSendCardAnimation;
 
         private string mPlayerId = string.Empty;
         private int mChairId = -1;
@@ -48,7 +72,7 @@ namespace PointGame
             return mChips;
         }
 
-        public UIPointSendCardAnimation GetSendCardAnimation()
+        public TSendCard GetSendCardAnimation()
         {
             return mSendCardAnimation;
         }
@@ -59,10 +83,7 @@ namespace PointGame
             mPlayerId = member.id;
             mChairId = member.chair;
             SetLabel(mNameText, member.name);
-            if (mHeadImage != null && RootForPointGame.Instance() != null)
-            {
-                mHeadImage.texture = RootForPointGame.Instance().GetHeadTexture(member.icon);
-            }
+            SetHead(member.icon);
             UpdatePlayerPokerChip(member.jetton, false);
         }
 
@@ -72,10 +93,7 @@ namespace PointGame
             AllocPokerObj();
             mChairId = info.iChairId;
             SetLabel(mNameText, info.name);
-            if (mHeadImage != null && RootForPointGame.Instance() != null)
-            {
-                mHeadImage.texture = RootForPointGame.Instance().GetHeadTexture(info.icon);
-            }
+            SetHead(info.icon);
             SetLabel(mChipsText, CoinFormatter.MoneyMinus(info.winJetton));
             SetActive(mBankerMark, isButton);
             if (showCards)
@@ -292,7 +310,15 @@ namespace PointGame
             return mBankerMark.DOLocalMove(home, 0.5f);
         }
 
-        private void ShowCards(int[] cards, int[] keyCards)
+        /// <summary>The player's head picture, where the panel has one.</summary>
+        protected virtual void SetHead(string icon)
+        {
+        }
+
+        /// <summary>Puts the face of tile (0 to 27) on a hand tile.</summary>
+        protected abstract void SetCardFace(TCard card, int tile);
+
+        protected void ShowCards(int[] cards, int[] keyCards)
         {
             SetActive(mPokerRoot, true);
             if (mCardImages == null || cards == null)
@@ -307,10 +333,7 @@ namespace PointGame
                 {
                     continue;
                 }
-                if (RootForPointGame.Instance() != null)
-                {
-                    mCardImages[i].sprite = RootForPointGame.Instance().GetCardSprite(TileIndex(cards[i]));
-                }
+                SetCardFace(mCardImages[i], TileIndex(cards[i]));
                 bool key = keyCards != null && System.Array.IndexOf(keyCards, cards[i]) >= 0;
                 mCardImages[i].color = keyCards == null || key ? Color.white : Color.gray;
             }
@@ -342,7 +365,7 @@ namespace PointGame
             }
         }
 
-        private void SetTimer(float remain, float all)
+        protected void SetTimer(float remain, float all)
         {
             if (mTimerTween != null)
             {
@@ -376,7 +399,7 @@ namespace PointGame
             }
         }
 
-        private static void SetLabel(Text label, string value)
+        protected static void SetLabel(Text label, string value)
         {
             if (label != null)
             {
@@ -384,7 +407,7 @@ namespace PointGame
             }
         }
 
-        private static void SetActive(Component c, bool active)
+        protected static void SetActive(Component c, bool active)
         {
             if (c != null)
             {
@@ -392,7 +415,7 @@ namespace PointGame
             }
         }
 
-        private static void SetActive(GameObject go, bool active)
+        protected static void SetActive(GameObject go, bool active)
         {
             if (go != null)
             {
