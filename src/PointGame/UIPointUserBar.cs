@@ -10,11 +10,71 @@ namespace PointGame
     /// i + 1: 1 fold, 2 check or fold, 3 check, 4 call any, 5 call, 6 call any or all in), which
     /// UIPointTurnBar plays when the turn comes.
     /// </summary>
-    public class UIPointUserBar : MonoBehaviour
+    public class UIPointUserBar : UIPointUserBar<UIPointUserBarItem>
     {
-        /// <summary>Visible at local Y 0, hidden at -110, as the turn bar.</summary>
+        /// <summary>The server's pre-selection: the bar is shown with the current picks.</summary>
+        public void OnPreSelection(DominoProto.SC_SUBS_PRE_SELECTION preSelection)
+        {
+            ShowBar();
+        }
+
+        /// <summary>The turn came or the hand ended: the bar slides out; the pick is kept for the turn bar.</summary>
+        public void ExitPreSelect()
+        {
+            HideBar();
+        }
+
+        /// <summary>Someone raised: a pick made before no longer holds.</summary>
+        public void CheckCard()
+        {
+            ClearPick();
+        }
+
+        /// <summary>A new hand: no pick.</summary>
+        public void ClearLogData()
+        {
+            ClearPick();
+        }
+
+        /// <summary>Entering the room: the bar is hidden at once and holds no pick.</summary>
+        public void InitUI()
+        {
+            ResetBar();
+        }
+
+        protected override bool IsSelected(UIPointUserBarItem item)
+        {
+            return item.IsSelected();
+        }
+
+        protected override void Select(UIPointUserBarItem item)
+        {
+            item.Select();
+            item.PlayAnimation();
+        }
+
+        protected override void Deselect(UIPointUserBarItem item)
+        {
+            item.Deselect();
+        }
+
+        protected override void SetPick(int pick)
+        {
+            if (RootForPointGame.Instance() != null)
+            {
+                RootForPointGame.Instance().SetPreSelectIndex2(pick);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A pre-selection bar of TItem picks; UIPointUserBar and Game5's UIGame5UserBar. Visible at
+    /// local Y 0, hidden at -110, as the turn bar.
+    /// </summary>
+    public abstract class UIPointUserBar<TItem> : MonoBehaviour where TItem : Component
+    {
         [SerializeField] private RectTransform mBarRoot;
-        [SerializeField] private UIPointUserBarItem[] mItems;
+        [SerializeField] private TItem[] mItems;
 
         /// <summary>Which picks each bar mode offers (see EditerSetMaxChip).</summary>
         private static readonly int[][] ModeItems =
@@ -69,39 +129,27 @@ namespace PointGame
             {
                 mItems[i].gameObject.SetActive(System.Array.IndexOf(ModeItems[mMode], i + 1) >= 0);
             }
-            Move(0f, 0.4f);
+            Move(0f);
         }
 
-        /// <summary>The server's pre-selection: the bar is shown with the current picks.</summary>
-        public void OnPreSelection(DominoProto.SC_SUBS_PRE_SELECTION preSelection)
+        /// <summary>The bar slides in with the current picks.</summary>
+        protected void ShowBar()
         {
             EditerSetMaxChip(mMode);
         }
 
-        /// <summary>The turn came or the hand ended: the bar slides out; the pick is kept for the turn bar.</summary>
-        public void ExitPreSelect()
+        /// <summary>The bar slides out; the pick is kept for the turn bar.</summary>
+        protected void HideBar()
         {
             for (int i = 0; mItems != null && i < mItems.Length; i++)
             {
-                mItems[i].Deselect();
+                Deselect(mItems[i]);
             }
-            Move(-110f, 0.4f);
+            Move(-110f);
         }
 
-        /// <summary>Someone raised: a pick made before no longer holds.</summary>
-        public void CheckCard()
-        {
-            ClearPick();
-        }
-
-        /// <summary>A new hand: no pick.</summary>
-        public void ClearLogData()
-        {
-            ClearPick();
-        }
-
-        /// <summary>Entering the room: the bar is hidden at once and holds no pick.</summary>
-        public void InitUI()
+        /// <summary>The bar is hidden at once and holds no pick.</summary>
+        protected void ResetBar()
         {
             ClearPick();
             if (mMoveTween != null)
@@ -115,37 +163,38 @@ namespace PointGame
             }
         }
 
+        protected abstract bool IsSelected(TItem item);
+
+        /// <summary>The item is marked picked and plays its animation.</summary>
+        protected abstract void Select(TItem item);
+
+        protected abstract void Deselect(TItem item);
+
+        /// <summary>The root's pre-select index.</summary>
+        protected abstract void SetPick(int pick);
+
         private void OnItemClick(int pick)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
-            bool wasSelected = mItems[pick - 1].IsSelected();
+            bool wasSelected = IsSelected(mItems[pick - 1]);
             ClearPick();
             if (!wasSelected)
             {
-                mItems[pick - 1].Select();
-                mItems[pick - 1].PlayAnimation();
+                Select(mItems[pick - 1]);
                 SetPick(pick);
             }
         }
 
-        private void ClearPick()
+        protected void ClearPick()
         {
             for (int i = 0; mItems != null && i < mItems.Length; i++)
             {
-                mItems[i].Deselect();
+                Deselect(mItems[i]);
             }
             SetPick(0);
         }
 
-        private static void SetPick(int pick)
-        {
-            if (RootForPointGame.Instance() != null)
-            {
-                RootForPointGame.Instance().SetPreSelectIndex2(pick);
-            }
-        }
-
-        private void Move(float y, float time)
+        private void Move(float y)
         {
             if (mBarRoot == null)
             {
@@ -155,7 +204,7 @@ namespace PointGame
             {
                 mMoveTween.Kill();
             }
-            mMoveTween = mBarRoot.DOLocalMoveY(y, time).SetEase(Ease.OutQuad);
+            mMoveTween = mBarRoot.DOLocalMoveY(y, 0.4f).SetEase(Ease.OutQuad);
         }
 
         private void OnDestroy()
@@ -164,8 +213,6 @@ namespace PointGame
             {
                 mMoveTween.Kill();
             }
-            mBarRoot = null;
-            mItems = null;
         }
     }
 }
