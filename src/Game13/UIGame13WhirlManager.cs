@@ -1,26 +1,34 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Game13
 {
     /// <summary>
-    /// Turns the Sicbo table between its horizontal and vertical layouts ("whirl"): it shows the
-    /// root object of one layout, hides the other and sets the screen orientation as UIWhirlSet
-    /// does. UIGame13Root asks it from Update when the device is tilted and on entering the room.
-    /// Twin of Game12.UIGame12WhirlManager.
+    /// Turns the Sicbo table between its horizontal and vertical layouts ("whirl"). UIGame13Root
+    /// asks it from Update when the device is tilted and on entering the room.
     /// </summary>
-    public class UIGame13WhirlManager : MonoBehaviour
+    public class UIGame13WhirlManager : UIGame13WhirlManager<DeviceOrientation>
+    {
+    }
+
+    /// <summary>
+    /// Turns a table between its horizontal and vertical layouts, named by TStatus (whose first
+    /// value, HorizontalScreen, is the horizontal layout): it shows the root object of one layout,
+    /// hides the other and sets the screen orientation as UIWhirlSet does.
+    /// </summary>
+    public class UIGame13WhirlManager<TStatus> : MonoBehaviour where TStatus : struct
     {
         [SerializeField]
         private GameObject m_HorizontalGo;
         [SerializeField]
         private GameObject m_VerticalGo;
 
-        private DeviceOrientation mScreenStatus = DeviceOrientation.HorizontalScreen;
+        private TStatus mScreenStatus;
 
         /// <summary>
         /// The layout shown now.
         /// </summary>
-        internal DeviceOrientation GetScreenStatus()
+        internal TStatus GetScreenStatus()
         {
             return mScreenStatus;
         }
@@ -29,9 +37,9 @@ namespace Game13
         /// Asks for a layout: true when the table has switched to it, false when it was shown
         /// already (the caller then closes nothing).
         /// </summary>
-        internal bool GetScreenStatus(DeviceOrientation status)
+        internal bool GetScreenStatus(TStatus status)
         {
-            if (status == mScreenStatus)
+            if (EqualityComparer<TStatus>.Default.Equals(status, mScreenStatus))
             {
                 return false;
             }
@@ -42,10 +50,10 @@ namespace Game13
         /// <summary>
         /// Shows the given layout, whatever is shown now.
         /// </summary>
-        internal void SetScreenStatus(DeviceOrientation status)
+        internal void SetScreenStatus(TStatus status)
         {
             mScreenStatus = status;
-            bool isHorizontal = status == DeviceOrientation.HorizontalScreen;
+            bool isHorizontal = EqualityComparer<TStatus>.Default.Equals(status, default(TStatus));
             if (isHorizontal)
             {
                 Screen.orientation = ScreenOrientation.LandscapeLeft;
@@ -70,6 +78,12 @@ namespace Game13
             {
                 m_VerticalGo.SetActive(!isHorizontal);
             }
+            OnLayout(isHorizontal);
+        }
+
+        /// <summary>What else follows the layout.</summary>
+        protected virtual void OnLayout(bool isHorizontal)
+        {
         }
 
         private void OnDestroy()
