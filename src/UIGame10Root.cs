@@ -1,35 +1,7 @@
-using UnityEngine;
-
 /// <summary>
 /// Game 10's table root, as far as the rest of the program reaches it: while it is on the scene the
 /// heartbeat sends its logic sequence.
 /// </summary>
-public class UIGame10Root : MonoBehaviour
+public class UIGame10Root : UIGame9Root<UIGame10Root>
 {
-    private static UIGame10Root instance;
-
-    private int logicSeq;
-
-    public static UIGame10Root GetInstance()
-    {
-        return instance;
-    }
-
-    public int GetLogicSeq()
-    {
-        return logicSeq;
-    }
-
-    void Awake()
-    {
-        instance = this;
-    }
-
-    void OnDestroy()
-    {
-        if (instance == this)
-        {
-            instance = null;
-        }
-    }
 }

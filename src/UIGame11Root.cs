@@ -1,35 +1,7 @@
-using UnityEngine;
-
 /// <summary>
 /// Game 11's table root, as far as the rest of the program reaches it: while it is on the scene the
 /// heartbeat sends its logic sequence.
 /// </summary>
-public class UIGame11Root : MonoBehaviour
+public class UIGame11Root : UIGame9Root<UIGame11Root>
 {
-    private static UIGame11Root instance;
-
-    private int logicSeq;
-
-    public static UIGame11Root GetInstance()
-    {
-        return instance;
-    }
-
-    public int GetLogicSeq()
-    {
-        return logicSeq;
-    }
-
-    void Awake()
-    {
-        instance = this;
-    }
-
-    void OnDestroy()
-    {
-        if (instance == this)
-        {
-            instance = null;
-        }
-    }
 }

@@ -4,25 +4,32 @@ using UnityEngine;
 /// Game 9's table root, as far as the rest of the program reaches it: while it is on the scene the
 /// heartbeat sends its logic sequence.
 /// </summary>
-public class UIGame9Root : MonoBehaviour
+public class UIGame9Root : UIGame9Root<UIGame9Root>
 {
-    private static UIGame9Root instance;
+}
 
-    private int logicSeq;
+/// <summary>
+/// The table root of one of the Bandar games (8 to 11), T being the root's own type: while it is on
+/// the scene the heartbeat sends the sequence of its game's last message, which LobbyManager keeps
+/// as it hands each message on.
+/// </summary>
+public class UIGame9Root<T> : MonoBehaviour where T : UIGame9Root<T>
+{
+    private static T instance;
 
-    public static UIGame9Root GetInstance()
+    public static T GetInstance()
     {
         return instance;
     }
 
     public int GetLogicSeq()
     {
-        return logicSeq;
+        return LMMonoSingleton<LobbyManager>.GetInstance().get_StatusCode();
     }
 
     void Awake()
     {
-        instance = this;
+        instance = (T)this;
     }
 
     void OnDestroy()

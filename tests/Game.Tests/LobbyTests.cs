@@ -144,6 +144,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void InABandarGameTheHeartbeatCarriesTheSequenceOfItsLastMessage()
+        {
+            foreach (var (game, root) in new[] { ("8", typeof(UIGame8Root)), ("9", typeof(UIGame9Root)), ("10", typeof(UIGame10Root)), ("11", typeof(UIGame11Root)) })
+            {
+                EngineLoop.AddScene(game, root.Name, root);
+                SceneManager.LoadScene(game);
+                Frames(1);
+                Receive(GameMessage(game, 2, "{\"logicSeq\":6" + game + "}"));
+                SocketManager.SendHeartBeat();
+                lock (NativeSocket.Sent) Assert.Contains("\"logicSeq\":6" + game + ",", NativeSocket.Sent.Last());
+            }
+        }
+
+        [Fact]
         public void AMessageOutOfLogicSequenceIsReportedYetDeliveredAndTheSequenceGoesOnFromIt()
         {
             var log = new StringWriter();
