@@ -1,63 +1,18 @@
 // The AduQ game's JSON messages (namespace AduQProto) beside those in PvPProto.cs, read with
-// JsonUtility: public fields only. SC_SUBS_* are the server's game messages, carried in
-// SC_CMD_GAME_MESSAGE.body.privatedata. Each class carries the fields the code reads: logicSeq
-// (the server's step number, checked by LobbyManager.CheckLogicSeq).
+// JsonUtility: the same as BandarQProto's, whose field (logicSeq) each class takes over.
 using System;
 
 namespace AduQProto
 {
-    [Serializable]
-    public class SC_SUBS_SEND_HAND_CARD
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_SEND_BET
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_WILL_SAME_GAME
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_WILL_LOBBY
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_WILL_STANDUP
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_COMP_CARDS_RES
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_GAME_STATUS
-    {
-    }
-
-    [Serializable]
-    public class SC_SUBS_GAME_DEALING
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_ADD_CHIPS
-    {
-        public int logicSeq;
-    }
+    [Serializable] public class SC_SUBS_SEND_HAND_CARD : BandarQProto.SC_SUBS_SEND_HAND_CARD { }
+    [Serializable] public class SC_SUBS_SEND_BET : BandarQProto.SC_SUBS_SEND_BET { }
+    [Serializable] public class SC_SUBS_WILL_SAME_GAME : BandarQProto.SC_SUBS_WILL_SAME_GAME { }
+    [Serializable] public class SC_SUBS_WILL_LOBBY : BandarQProto.SC_SUBS_WILL_LOBBY { }
+    [Serializable] public class SC_SUBS_WILL_STANDUP : BandarQProto.SC_SUBS_WILL_STANDUP { }
+    [Serializable] public class SC_SUBS_COMP_CARDS_RES : BandarQProto.SC_SUBS_COMP_CARDS_RES { }
+    [Serializable] public class SC_SUBS_GAME_STATUS : BandarQProto.SC_SUBS_GAME_STATUS { }
+    [Serializable] public class SC_SUBS_GAME_DEALING : BandarQProto.SC_SUBS_GAME_DEALING { }
+    [Serializable] public class SC_SUBS_ADD_CHIPS : BandarQProto.SC_SUBS_ADD_CHIPS { }
 
     /// <summary>
     /// One player's seat in SC_SUBS_GAME_START.playerIdList.

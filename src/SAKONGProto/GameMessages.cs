@@ -1,82 +1,19 @@
-// The Sakong game's JSON messages (namespace SAKONGProto), read with JsonUtility: public fields
-// only. SC_SUBS_* are the server's game messages, carried in SC_CMD_GAME_MESSAGE.body.privatedata.
-// Each class carries the fields the code reads: logicSeq (the server's step number, checked by
-// LobbyManager.CheckLogicSeq) and, for the online probe, uniqueId.
+// The Sakong game's JSON messages (namespace SAKONGProto), read with JsonUtility: the same as
+// BandarQProto's, whose fields (logicSeq, uniqueId) each class takes over.
 using System;
 
 namespace SAKONGProto
 {
-    [Serializable]
-    public class SC_SUBS_SEND_HAND_CARD
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_SEND_BET
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_WILL_SAME_GAME
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_WILL_LOBBY
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_WILL_STANDUP
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_COMP_CARDS_RES
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_GAME_START
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_GAME_STATUS
-    {
-    }
-
-    [Serializable]
-    public class SC_SUBS_GAME_STOP_BET
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_GAME_DEALING
-    {
-        public int logicSeq;
-    }
-
-    [Serializable]
-    public class SC_SUBS_ADD_CHIPS
-    {
-        public int logicSeq;
-    }
-
-    /// <summary>
-    /// The server's online probe; the client echoes uniqueId back as sub-id 12.
-    /// </summary>
-    [Serializable]
-    public class SC_SUBS_IS_ONLINE
-    {
-        public int uniqueId;
-    }
+    [Serializable] public class SC_SUBS_SEND_HAND_CARD : BandarQProto.SC_SUBS_SEND_HAND_CARD { }
+    [Serializable] public class SC_SUBS_SEND_BET : BandarQProto.SC_SUBS_SEND_BET { }
+    [Serializable] public class SC_SUBS_WILL_SAME_GAME : BandarQProto.SC_SUBS_WILL_SAME_GAME { }
+    [Serializable] public class SC_SUBS_WILL_LOBBY : BandarQProto.SC_SUBS_WILL_LOBBY { }
+    [Serializable] public class SC_SUBS_WILL_STANDUP : BandarQProto.SC_SUBS_WILL_STANDUP { }
+    [Serializable] public class SC_SUBS_COMP_CARDS_RES : BandarQProto.SC_SUBS_COMP_CARDS_RES { }
+    [Serializable] public class SC_SUBS_GAME_START : BandarQProto.SC_SUBS_GAME_START { }
+    [Serializable] public class SC_SUBS_GAME_STATUS : BandarQProto.SC_SUBS_GAME_STATUS { }
+    [Serializable] public class SC_SUBS_GAME_STOP_BET : BandarQProto.SC_SUBS_GAME_STOP_BET { }
+    [Serializable] public class SC_SUBS_GAME_DEALING : BandarQProto.SC_SUBS_GAME_DEALING { }
+    [Serializable] public class SC_SUBS_ADD_CHIPS : BandarQProto.SC_SUBS_ADD_CHIPS { }
+    [Serializable] public class SC_SUBS_IS_ONLINE : BandarQProto.SC_SUBS_IS_ONLINE { }
 }
