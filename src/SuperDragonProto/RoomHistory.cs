@@ -1,23 +1,12 @@
 // Super Dragon (game 19) round records: the record page asks for one round through the
 // single-game global message (sub 17) and reads the reply that LobbyManager hands on in a
-// SuperDragonEvent2. The record fields keep the server's short JSON names.
+// SuperDragonEvent2. The records are Super Dragon Deluxe's.
 using System;
 
 namespace SuperDragonProto
 {
-    [Serializable]
-    public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body
-    {
-        public int roomId;
-        public long periode;
-    }
-
-    [Serializable]
-    public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
-    {
-        public int cmd;
-        public CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body;
-    }
+    [Serializable] public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body : SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { }
+    [Serializable] public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL : SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { }
 
     [Serializable]
     public class SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body
@@ -33,28 +22,6 @@ namespace SuperDragonProto
         public SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body;
     }
 
-    /// <summary>
-    /// One round: gi game id, pe player, we win, tp time (seconds since 1970), be the base game
-    /// (JSON of a BaseGameRecord).
-    /// </summary>
-    [Serializable]
-    public class GameRecord
-    {
-        public string gi;
-        public string pe;
-        public long we;
-        public long tp;
-        public string be;
-    }
-
-    /// <summary>
-    /// The base game of a round: bet (ten times the shown bet), lb the reel rows, te the win.
-    /// </summary>
-    [Serializable]
-    public class BaseGameRecord
-    {
-        public int bet;
-        public string[] lb;
-        public int te;
-    }
+    [Serializable] public class GameRecord : SuperDragonDeluxeProto.GameRecord { }
+    [Serializable] public class BaseGameRecord : SuperDragonDeluxeProto.BaseGameRecord { }
 }

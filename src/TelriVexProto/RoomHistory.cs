@@ -5,19 +5,8 @@ using System;
 
 namespace TelriVexProto
 {
-    [Serializable]
-    public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body
-    {
-        public int roomId;
-        public long periode;
-    }
-
-    [Serializable]
-    public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
-    {
-        public int cmd;
-        public CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body;
-    }
+    [Serializable] public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body : SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { }
+    [Serializable] public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL : SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { }
 
     [Serializable]
     public class SC_SUBS_QUERY_ROOM_HISTROY_DETAIL_body
@@ -34,18 +23,12 @@ namespace TelriVexProto
     }
 
     /// <summary>
-    /// One round: gi game id, pe player, we win, tp time (seconds since 1970), be the base game
-    /// (JSON of a BaseGameRecord), ft the free games (JSON of FreeGameRecord each), go the gambles,
-    /// jn the jackpot.
+    /// One round as Super Dragon Deluxe's, with ft the free games (JSON of FreeGameRecord each), go
+    /// the gambles, jn the jackpot.
     /// </summary>
     [Serializable]
-    public class GameRecord
+    public class GameRecord : SuperDragonDeluxeProto.GameRecord
     {
-        public string gi;
-        public string pe;
-        public long we;
-        public long tp;
-        public string be;
         public string[] ft;
         public string[] go;
         public string jn;
