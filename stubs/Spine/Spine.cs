@@ -25,7 +25,6 @@ namespace Spine
             tracks[trackIndex] = entry;
             return entry;
         }
-        public TrackEntry GetCurrent(int trackIndex) => tracks.TryGetValue(trackIndex, out var e) ? e : null;
         public void ClearTracks() => tracks.Clear();
     }
 }

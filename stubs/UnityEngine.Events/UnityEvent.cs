@@ -12,7 +12,6 @@ namespace UnityEngine.Events
 
     public abstract class UnityEventBase
     {
-        public int GetPersistentEventCount() => 0;
         public abstract void RemoveAllListeners();
         internal abstract int Count { get; }
     }
@@ -29,6 +28,6 @@ namespace UnityEngine.Events
 
     [Serializable] public class UnityEvent : ListenerList<UnityAction> { public void Invoke() { foreach (var l in Snapshot()) l(); } }
     [Serializable] public class UnityEvent<T0> : ListenerList<UnityAction<T0>> { public void Invoke(T0 a) { foreach (var l in Snapshot()) l(a); } }
-    [Serializable] public class UnityEvent<T0, T1> : ListenerList<UnityAction<T0, T1>> { public void Invoke(T0 a, T1 b) { foreach (var l in Snapshot()) l(a, b); } }
-    [Serializable] public class UnityEvent<T0, T1, T2> : ListenerList<UnityAction<T0, T1, T2>> { public void Invoke(T0 a, T1 b, T2 c) { foreach (var l in Snapshot()) l(a, b, c); } }
+    [Serializable] public class UnityEvent<T0, T1> : ListenerList<UnityAction<T0, T1>> { }
+    [Serializable] public class UnityEvent<T0, T1, T2> : ListenerList<UnityAction<T0, T1, T2>> { }
 }

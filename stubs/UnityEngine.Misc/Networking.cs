@@ -8,7 +8,6 @@ namespace UnityEngine.Networking
     public class DownloadHandler
     {
         public byte[] data { get; internal set; }
-        public string text => data == null ? null : System.Text.Encoding.UTF8.GetString(data);
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }

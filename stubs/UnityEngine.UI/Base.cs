@@ -18,8 +18,6 @@ namespace UnityEngine.UI
     public abstract partial class Graphic : EventSystems.UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public bool raycastTarget = true;
-        public virtual Material material { get; set; }
         public RectTransform rectTransform => (RectTransform)transform;
     }
 }

@@ -115,8 +115,6 @@ namespace UnityEngine.UI
         [System.Serializable]
         public class OptionData
         {
-            public OptionData() { }
-            public OptionData(string text) { this.text = text; }
             public string text { get; set; }
         }
         public class DropdownEvent : UnityEvent<int> { }

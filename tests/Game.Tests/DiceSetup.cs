@@ -77,7 +77,7 @@ namespace Game.Tests
         }
 
         protected static Sprite[] Sprites(string name, int n) =>
-            Enumerable.Range(1, n).Select(i => { var s = Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero); s.name = name + i; return s; }).ToArray();
+            Enumerable.Range(1, n).Select(i => { var s = Resources.Load<Sprite>(name + i); s.name = name + i; return s; }).ToArray();
 
         protected static T[] Many<T>(Object parent, string name, int n, Func<GameObject, T> make) =>
             Enumerable.Range(0, n).Select(i => make(Go(parent, name + i))).ToArray();

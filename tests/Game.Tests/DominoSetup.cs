@@ -224,7 +224,7 @@ namespace Game.Tests
             foreach (var t in targets)
             {
                 if (slash >= 0) Child(t.gameObject, path.Substring(slash + 1), extra);
-                else if (t.GetComponent(extra) == null) t.gameObject.AddComponent(extra);
+                else if (t.gameObject.GetComponent(extra) == null) t.gameObject.AddComponent(extra);
             }
         }
 

@@ -102,7 +102,7 @@ namespace Game.Tests
         /// <summary>A click as the event system hands it to the object (Buttons and click listeners alike).</summary>
         protected static void Tap(Component c)
         {
-            foreach (var h in c.GetComponents<IPointerClickHandler>()) h.OnPointerClick(new PointerEventData(null));
+            foreach (var h in c.gameObject.GetComponents<IPointerClickHandler>()) h.OnPointerClick(new PointerEventData(null));
         }
 
         // The layout's serialized fields (art, pooled rows) and the statics a test must not leave behind.

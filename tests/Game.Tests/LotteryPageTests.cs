@@ -120,12 +120,12 @@ namespace Game.Tests
             Click(Btn(set, "mMusicButton"));
             var sounds = LMMonoSingleton<SoundManager>.GetInstance();
             Assert.True(PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey) == 0 && music.sprite == open && sounds.IsMusicPlaying());
-            Assert.Equal(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_LOST_BG), sounds.GetComponents<AudioSource>()[0].clip.name);
+            Assert.Equal(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_LOST_BG), sounds.gameObject.GetComponents<AudioSource>()[0].clip.name);
             Click(Btn(set, "mMusicButton"));
             Assert.False(sounds.IsMusicPlaying());
 
             Get<UIDropDown>(set, "mSettingDropdown").onItemEvent(0);
-            Assert.Equal(("EN", "Settings"), (PlayerPrefs.GetString(PlayerPrefKeys.LanguageTagKey), Get<Text>(set, "mTitleText").text));
+            Assert.Equal(("EN", "Settings"), (PlayerPrefs.GetString(PlayerPrefKeys.LanguageTagKey, ""), Get<Text>(set, "mTitleText").text));
 
             group.transform.GetChild(1).GetComponent<Toggle>().isOn = true;
             set.OnClickHorizatol();

@@ -110,7 +110,7 @@ namespace Game.Tests
         {
             var items = names.Select(name =>
             {
-                var item = typeof(T) == typeof(Sprite) ? (T)(object)Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero) : new GameObject().AddComponent(typeof(T)) as T;
+                var item = typeof(T) == typeof(Sprite) ? (T)(object)Resources.Load<Sprite>(name) : new GameObject().AddComponent(typeof(T)) as T;
                 if (item is Component c) c.transform.SetParent(owner.transform, false);
                 item.name = name;
                 return item;

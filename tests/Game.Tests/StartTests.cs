@@ -125,8 +125,8 @@ namespace Game.Tests
             Assert.True(RunUntil(() => InState("CStateHome")));
 
             Assert.Contains("\"account\":\"newplayer\",\"password\":\"pw123\"", Sent("2").Single());
-            Assert.Equal("newplayer", PlayerPrefs.GetString(PlayerPrefKeys.LoginUsernameKey));
-            Assert.Equal("pw123", PlayerPrefs.GetString(PlayerPrefKeys.LoginPasswordKey));
+            Assert.Equal("newplayer", PlayerPrefs.GetString(PlayerPrefKeys.LoginUsernameKey, ""));
+            Assert.Equal("pw123", PlayerPrefs.GetString(PlayerPrefKeys.LoginPasswordKey, ""));
             Assert.Contains("\"account\":\"newplayer\",\"password\":\"pw123\"", Sent("1").Single());
         }
 
