@@ -21,16 +21,8 @@ public class UIGame40HisTransItem : MonoBehaviour
     [SerializeField]
     private Text winText;
 
-    private oneMoveListHistory_Lottery data;
-
-    public oneMoveListHistory_Lottery Data
-    {
-        get { return data; }
-    }
-
     public void SetData(oneMoveListHistory_Lottery history)
     {
-        data = history;
         if (history == null)
         {
             return;

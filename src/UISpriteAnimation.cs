@@ -25,11 +25,6 @@ public class UISpriteAnimation : MonoBehaviour
     private int step;
     private float nextFrameTime;
 
-    public bool IsPlaying
-    {
-        get { return playing; }
-    }
-
     /// <summary>
     /// Starts from the first frame (the last one when reverse), shown at once.
     /// </summary>

@@ -16,11 +16,6 @@ namespace Game7
         [SerializeField]
         private GameObject mItemPrefab;
 
-        public void Show()
-        {
-            gameObject.SetActive(true);
-        }
-
         public void Close()
         {
             gameObject.SetActive(false);

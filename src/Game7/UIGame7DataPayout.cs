@@ -14,11 +14,6 @@ namespace Game7
         [SerializeField]
         private Text[] m_ValueTexts;
 
-        public void Show()
-        {
-            gameObject.SetActive(true);
-        }
-
         public void Close()
         {
             gameObject.SetActive(false);

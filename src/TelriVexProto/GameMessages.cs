@@ -15,7 +15,6 @@ namespace TelriVexProto
         public int timestamp;
         /// <summary>The bet in tenths (25 is 2.5).</summary>
         public int iBet;
-        public SymbolList[] iLineBolck;
         public winPayLine[] winPayLineInfo;
         public long iTotalWinScore;
         /// <summary>The spin won the free game.</summary>
@@ -33,11 +32,8 @@ namespace TelriVexProto
         public int timestamp;
         public int curUseFreeTimes;
         public int curTotalFreeTimes;
-        public SymbolList[] iLineBolck;
         public winPayLine[] winPayLineInfo;
         public long iTotalWinScore;
-        /// <summary>The spin won more free spins.</summary>
-        public bool bAddSmallGame;
     }
 
     /// <summary>A player leaves or is sent out, sub 8.</summary>
@@ -79,7 +75,6 @@ namespace TelriVexProto
     public class SC_SUBS_QUERY_ROOMLIST
     {
         public int roomType;
-        public int[] roomTypeList;
         public RoomUnit[] roomList;
         public string willShowMessage;
         public long showJetton;

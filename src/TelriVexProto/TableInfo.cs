@@ -12,7 +12,7 @@ namespace TelriVexProto
         public long gameUniqueId;
         public int logicSeq;
         public int playerState;
-        /// <summary>The scene to restore for the player's state (CommonGame_Show_Scene, FreeGame_Scene).</summary>
+        /// <summary>The scene to restore for the player's state (a CommonGame_Show_Scene).</summary>
         public string sceneInfo;
         /// <summary>The last game message of the table, replayed on entering.</summary>
         public string lastSubMessage;
@@ -21,14 +21,6 @@ namespace TelriVexProto
         public int betCnt;
         public int[] betArry;
         public long curTimestamp;
-    }
-
-    /// <summary>One row of the reels: the symbol of each reel.</summary>
-    [Serializable]
-    public class SymbolList
-    {
-        public int row;
-        public string[] Symbol;
     }
 
     /// <summary>A spin (sub 1) or a free spin (sub 2); the bet in tenths.</summary>
@@ -65,14 +57,6 @@ namespace TelriVexProto
         public int remaindAutoTimes;
     }
 
-    [Serializable]
-    public class FreeGame_Scene
-    {
-        public long totalWin;
-        public int curFreeTimes;
-        public int TotalFreeTimes;
-    }
-
     /// <summary>A room of the room list.</summary>
     [Serializable]
     public class RoomUnit
@@ -80,6 +64,5 @@ namespace TelriVexProto
         public int roomId;
         /// <summary>The nickname of the player in the room; empty when the room is free.</summary>
         public string playerName;
-        public bool bIsCanPlay;
     }
 }
