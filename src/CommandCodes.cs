@@ -1,8 +1,9 @@
 /// <summary>
 /// The server's command numbers: the "cmd" of every message on the socket. A request's number is
 /// the one its sending code writes into cmd, and a reply carries the number of its request. The
-/// members numbered 109 to 136 appear in no request of the client (server pushes, or replies
-/// whose request is not in the tree); their numbers follow the highest one the lobby sends.
+/// numbers from 109 to 136 are written by no request's code: they follow the highest number the
+/// lobby writes, and requests send four of them by name (113 a game message, 114 sit down, 119 a
+/// slot game's room page, 135 the lottery's winning numbers).
 /// </summary>
 public enum CommandCodes
 {

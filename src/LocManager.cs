@@ -214,7 +214,7 @@ public class LocManager : LMMonoSingleton<LocManager>
     }
 
     /// <summary>
-    /// Games 19 and 20 have no sound table: their sounds are named after the key, as the tables name them.
+    /// The sounds of games 19 and 20 are named after the key, as the tables name theirs.
     /// </summary>
     public string GetSoundName(SuperDragonEvent key)
     {

@@ -279,8 +279,7 @@ public partial class RootForPointGame : MonoBehaviour
         m_3DController.SetSeatJetton(chair, addChips.addToJetton);
     }
 
-    // Start also registers these four under ids that nothing in the tree sends
-    // (GlobalEventNotify.EnumEventID 103 to 106).
+    // Start registers these four under GlobalEventNotify.EnumEventID ids.
 
     private void HandleShowRoomInfoEvent(int eventId, object data)
     {

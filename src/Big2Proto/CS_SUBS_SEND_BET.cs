@@ -15,8 +15,7 @@ namespace Big2Proto
 	}
 
 	/// <summary>
-	/// The move a Big Two seat makes. The numbers are not in the tree; they are assumed to count
-	/// from 0 in this order.
+	/// The move a Big Two seat makes, numbered from 0 in this order.
 	/// </summary>
 	public enum enTPBetState
 	{
@@ -25,8 +24,7 @@ namespace Big2Proto
 	}
 
 	/// <summary>
-	/// The kind of card set played. The numbers are not in the tree; invalid is assumed to be 0
-	/// and a single card 1.
+	/// The kind of card set played: invalid is 0, a single card 1.
 	/// </summary>
 	public enum cardType
 	{

@@ -1007,8 +1007,8 @@ namespace Evrolia
 
             long totalWin = winGold;
             long addMoney = addGold;
-            // The total win is divided by room type for display, with whole-number division before
-            // rounding to one place. A win of 25 in room type 2 shows 12.
+            // The total win is divided by the room type and cut to a whole number for display: a
+            // win of 25 in room type 2 shows 12.
             m_GameTextScp.TweenGameTotalWin(GameTiming.TruncateToLongExt(totalWin / RoomType), 0f, false);
             SetIsScrolling(false);
 

@@ -140,8 +140,8 @@ namespace Game12
                     else if (gameID.Equals("13") && listParams.Length == 3)
                     {
                         this.mTitleText.text = LM.GetInstance().GetText(Game12TextKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
-                        // Game "13" values are taken as 1-based and shifted to the 0-based sprite
-                        // index; game "12" values are used as they are.
+                        // Game "13" values are 1-based, as game "12" values are, and are shifted to the
+                        // 0-based sprite index.
                         this.mTitleText.GetComponentsInChildren<Image>()[0].sprite = GetSicboSpriteClamped(listParams[0] - 1);
                         this.mTitleText.GetComponentsInChildren<Image>()[1].sprite = GetSicboSpriteClamped(listParams[1] - 1);
                         this.mTitleText.GetComponentsInChildren<Image>()[2].sprite = GetSicboSpriteClamped(listParams[2] - 1);

@@ -97,8 +97,7 @@ namespace Lorvivio
                     long winWithOutMul = record.te / betMultiplier;
                     sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_WIN), winWithOutMul, betMultiplier, record.te));
 
-                    // scatterNames is null when ShowReelsAndCountWin failed, and this loop then
-                    // throws.
+                    // scatterNames is null when ShowReelsAndCountWin failed.
                     for (int i = 0; scatterNames != null && i < scatterNames.Length; i++)
                     {
                         sb.Append(", ");

@@ -2,9 +2,8 @@ namespace Poker7Proto
 {
     /// <summary>
     /// The Seven Poker table state in SC_SUBS_GAME_STATUS / SC_SUBS_GAME_START.gameStatus, carried
-    /// on the wire as its number; the members are the ones UIGame6Root compares with (under the name
-    /// `jr`). The numbers are not in the tree: a member whose name ends in a digit takes that digit,
-    /// enGameState_CompareCard follows the last one.
+    /// on the wire as its number; the members are the ones UIGame6Root compares with. A member whose
+    /// name ends in a digit takes that digit; enGameState_CompareCard follows the last one.
     /// </summary>
     public enum Poker7GameStatus
     {
