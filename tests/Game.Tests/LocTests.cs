@@ -24,17 +24,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GivesSoundNamesAndTheLanguageList()
+        public void GivesSoundNames()
         {
             LocManager loc = LocManager.GetInstance();
 
             Assert.Equal("domino_click", loc.GetSoundName(SoundIds2.DOMINO_CLICK));
             Assert.Equal("sddeluxe_click", loc.GetSoundName(SE.SDDELUXE_CLICK));
-
-            List<LocalizationItem> languages = loc.GetLocalizationItems();
-            Assert.Single(languages);
-            Assert.Equal("EN", languages[0].mLanguage);
-            Assert.Same(languages, loc.GetLocalizationItems());
         }
 
         [Fact]

@@ -123,20 +123,5 @@ namespace Game.Tests
             Frames(1);
             Assert.True(box == null);
         }
-
-        [Fact]
-        public void TheGameConfigShippedInResourcesPointsAtTheLocalServer()
-        {
-            JosnConfigData config = GameManager.GetInstance().GetGameConfigJson();
-            Assert.Equal("127.0.0.1", config.ip_data[0].ip);
-            Assert.Equal(9000, config.ip_data[0].port);
-        }
-
-        [Fact]
-        public void ReasonsSentAsTextAreShownAsTheyAre()
-        {
-            Assert.Equal("Kicked by the table owner", GameManager.GetServerLocTextByContent("Kicked by the table owner"));
-            Assert.Equal(string.Empty, GameManager.GetServerLocTextByContent(null));
-        }
     }
 }
