@@ -1,5 +1,5 @@
 /// <summary>
-/// The GlobalEventNotify ids: one name for each id the code sends or listens under.
+/// The GlobalEventNotify ids the lobby sends and the screens listen under, one name each.
 /// </summary>
 public static class GameEventType
 {

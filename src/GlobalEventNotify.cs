@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// The program's message board. Screens listen under an event id, and LobbyManager sends the
 /// server's replies and pushes under those ids (game messages under 9, room re-entry under 14,
-/// ...). GameEventType names each id the code sends or listens under.
+/// ...). GameEventType names the ids; EnumEventID names those the point game's table registers
+/// under.
 /// </summary>
 public class GlobalEventNotify : LMMonoSingleton<GlobalEventNotify>
 {
