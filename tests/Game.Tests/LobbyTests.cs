@@ -55,7 +55,7 @@ namespace Game.Tests
             Assert.Equal(("4", 2, 900L), (list.gameid, list.roomType, list.jackpotCoin));
 
             // A pushed jackpot and a queried one reach the jackpot listeners in the same shape (cmd 44).
-            var jackpots = Heard(GlobalEventNotify.GlobalNotifyType.JackpotPush, () =>
+            var jackpots = Heard(GameEventType.JackpotPush, () =>
             {
                 Receive("{\"cmd\":44,\"body\":{\"coin\":12345,\"name\":\"Ann\"}}");
                 Receive("{\"cmd\":38,\"body\":{\"jackpot\":777,\"name\":\"Bob\"}}");
@@ -140,8 +140,22 @@ namespace Game.Tests
             };
             foreach (var c in cases)
             {
-                var got = Heard(GlobalEventName.EVENT_T_GAME_MSG, () => Receive(GameMessage(c.game, c.sub, c.data)));
+                var got = Heard(GameEventType.GameStatusChange, () => Receive(GameMessage(c.game, c.sub, c.data)));
                 Assert.True(got.Count == 1 && c.read(got[0]), $"game {c.game} sub {c.sub}: {string.Join(",", got)}");
+            }
+        }
+
+        [Fact]
+        public void InABandarGameTheHeartbeatCarriesTheSequenceOfItsLastMessage()
+        {
+            foreach (var (game, root) in new[] { ("8", typeof(UIGame8Root)), ("9", typeof(UIGame9Root)), ("10", typeof(UIGame10Root)), ("11", typeof(UIGame11Root)) })
+            {
+                EngineLoop.AddScene(game, root.Name, root);
+                SceneManager.LoadScene(game);
+                Frames(1);
+                Receive(GameMessage(game, 2, "{\"logicSeq\":6" + game + "}"));
+                SocketManager.SendHeartBeat();
+                lock (NativeSocket.Sent) Assert.Contains("\"logicSeq\":6" + game + ",", NativeSocket.Sent.Last());
             }
         }
 
@@ -251,7 +265,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => connected), "the start connects");
             SocketManager.RemoveConnectStateListener(onConnect);
             var got = new List<object>();
-            GlobalEventNotify.GetInstance().AddEventListener(GlobalEventNotify.GlobalNotifyType.JackpotPush, (id, data) => got.Add(data));
+            GlobalEventNotify.GetInstance().AddEventListener(GameEventType.JackpotPush, (id, data) => got.Add(data));
             NativeSocket.Receive("{\"cmd\":44,\"body\":{\"coin\":5,\"name\":\"Ann\"}}");
             Frames(1);
             Assert.Equal(5L, Assert.IsType<JackpotEvent>(Assert.Single(got)).mRefershType.body.coin);

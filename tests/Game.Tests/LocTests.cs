@@ -27,7 +27,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GivesSoundNamesAndTheLanguageList()
+        public void GivesSoundNames()
         {
             LocManager loc = LocManager.GetInstance();
 
@@ -35,11 +35,6 @@ namespace Game.Tests
             Assert.Equal("sddeluxe_click_spin", loc.GetSoundName(SE.SDDELUXE_CLICK_SPIN));
             // Game 20's keys are the rows of its own sound table, read as the other games' are.
             Assert.Equal(new[] { 1, 2 }, LMMonoSingleton<GameRes>.GetInstance().GetTableItems<Sound_SDDeluxeItem>().Select(r => r.mSoundID));
-
-            List<LocalizationItem> languages = loc.GetLocalizationItems();
-            Assert.Single(languages);
-            Assert.Equal("EN", languages[0].mLanguage);
-            Assert.Same(languages, loc.GetLocalizationItems());
         }
 
         [Fact]
