@@ -5,41 +5,25 @@ using UnityEngine;
 /// <summary>
 /// The program's message board. Screens listen under an event id, and LobbyManager sends the
 /// server's replies and pushes under those ids (game messages under 9, room re-entry under 14,
-/// ...). An id is only a number: the named sets (GlobalNotifyType, GlobalEvent, GameEventType, ...)
-/// are other names for the numbers that other files write as literals.
+/// ...). GameEventType names the ids; EnumEventID names those the point game's table registers
+/// under.
 /// </summary>
 public class GlobalEventNotify : LMMonoSingleton<GlobalEventNotify>
 {
     /// <summary>
-    /// Ids as LobbyManager's FireEvent dialect names them. Each equals the literal id that the
-    /// same message goes out under elsewhere.
-    /// </summary>
-    public static class GlobalNotifyType
-    {
-        public const int JackpotPush = 4;
-        /// <summary>A game message wrapped in its game's event class.</summary>
-        public const int NetLogicNotify = 9;
-        public const int GameHistory = 11;
-        public const int BankInfo = 20;
-        public const int TransAll = 22;
-        public const int Poker7RoomList = 24;
-        public const int MailIsRead = 25;
-    }
-
-    /// <summary>
-    /// Ids the point game's table registers under. Four of its handlers are missing from the
-    /// tree, so their ids pair with nothing and have numbers of their own.
+    /// Ids the point game's table registers under: the ids of the same events on the 2D table. No
+    /// event carries a bare game result or a stop, so those two have numbers of their own.
     /// </summary>
     public static class EnumEventID
     {
         public const int EVENT_ID_SOCKET_BROATCAST_RSP = 4;
         public const int EVENT_ID_GAME_POINT_SHOWLASTCARD = 13;
         public const int EVENT_ID_Game_POINT_ABANDON_CARD = 14;
-        public const int EVENT_ID_GAME_POINT_SHOW_SC_GAMEINFO = 103;
+        public const int EVENT_ID_GAME_POINT_SHOW_SC_GAMEINFO = 6;
         public const int EVENT_ID_GAME_POINT_SC_GAME_ALLCARDS_RESULT = 104;
         public const int EVENT_ID_GAME_POINT_STOP = 105;
-        public const int EVENT_ID_SOCKET_ROOM_CUR_STATUS_RSP = 106;
-        /// <summary>The second jackpot id; the same as LOCAL_EVENT_TYPE.LET_JACKPOT_WIN_NTF.</summary>
+        public const int EVENT_ID_SOCKET_ROOM_CUR_STATUS_RSP = 12;
+        /// <summary>The second jackpot id; UIGame5Root listens under it too.</summary>
         public const int EVENT_ID_SOCKET_BROATCAST_SELF_RSP = 107;
     }
 
@@ -82,7 +66,7 @@ public class GlobalEventNotify : LMMonoSingleton<GlobalEventNotify>
     }
 
     /// <summary>
-    /// For callers that pass their id as an unsigned number (UIGame5Root's LOCAL_EVENT_TYPE).
+    /// For callers that pass their id as an unsigned number (UIGame5Root).
     /// </summary>
     public void RemoveEventListener(uint eventId, GlobalEventHandler handler)
     {

@@ -168,7 +168,7 @@ public partial class RootForPointGame : MonoBehaviour
         mAddChipsButton.onClick.AddListener(OnAddChipsClicked);
         // Game messages. The stand-up (13), room re-entry (14) and jackpot (4) listeners are added
         // in Start.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, OnDominoEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.GameStatusChange, OnDominoEvent);
     }
 
     /// <summary>
@@ -178,7 +178,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, OnDominoEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GameEventType.GameStatusChange, OnDominoEvent);
         }
         if (_instance == this)
         {
@@ -279,8 +279,8 @@ public partial class RootForPointGame : MonoBehaviour
         m_3DController.SetSeatJetton(chair, addChips.addToJetton);
     }
 
-    // Start also registers these four under ids that nothing in the tree sends
-    // (GlobalEventNotify.EnumEventID 103 to 106).
+    // Start also registers these four under GlobalEventNotify.EnumEventID: the room's members
+    // changed, a bare game result, a stop and a sit-down.
 
     private void HandleShowRoomInfoEvent(int eventId, object data)
     {

@@ -6,17 +6,18 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Joker poker (game "30"): the table restored from the room data (a gamble under way with its page), and the record page of a room's period.</summary>
+    /// <summary>Joker poker (game "30"): the table restored from the room data (a won hand, a gamble under way with its page), and the record page of a room's period.</summary>
     public class JokerTests : CardGameTest
     {
         /// <summary>The room's table as the room-enter body carries it, its nested messages as JSON text.</summary>
-        static string Table(int status, int uniqueId, object startMessage = null, object scene = null, object hold = null) => JsonConvert.SerializeObject(new
+        static string Table(int status, int uniqueId, object startMessage = null, object scene = null, int[] bets = null, object hold = null) => JsonConvert.SerializeObject(new
         {
-            gameUniqueId = uniqueId, gameStatus = status, logicSeq = 20, betCnt = 50, roomType = 1, betArry = new[] { 10, 50, 100 },
-            lastSubMessage = Message(startMessage), sceneInfo = scene == null ? "" : JsonConvert.SerializeObject(scene), mLastHoldMsg = Message(hold),
+            gameUniqueId = uniqueId, gameStatus = status, logicSeq = 20, betCnt = 50, roomType = 1, betArry = bets ?? new[] { 10, 50, 100 },
+            lastSubMessage = startMessage == null ? "" : Message(startMessage),
+            sceneInfo = scene == null ? "" : JsonConvert.SerializeObject(scene), mLastHoldMsg = hold == null ? "" : Message(hold),
         });
 
-        static string Message(object data) => data == null ? "" : JsonConvert.SerializeObject(new { body = new { privatedata = JsonConvert.SerializeObject(data) } });
+        static string Message(object privatedata) => JsonConvert.SerializeObject(new { body = new { privatedata = JsonConvert.SerializeObject(privatedata) } });
 
         const string MeSeated = "[{\"id\":\"p1\",\"name\":\"me\",\"icon\":\"1\",\"chair\":0,\"jetton\":9000}]";
 
@@ -61,6 +62,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARestoredWinNamesItsHandAndARefreshKeepsTheRoomsOneBet()
+        {
+            LogIn(5000);
+            var hold = new { iBet = 100, periode = 9, cardList = new[] { 1, 17, 33, 4, 5 }, winCardList = new[] { 1, 17, 33 }, gambleButton = new[] { 1 }, winCardType = 3 };
+            EnterRoom("30", "3001", Table(1, 555, bets: new[] { 100 }, hold: hold), MeSeated);
+            var root = Find<UIGame30Root>();
+            Assert.Equal("Two Pair", Field<GameObject>(root, "winCardType").transform.Find("Text").GetComponent<Text>().text);
+
+            // The next round of the same one-bet room.
+            EnterRoom("30", "3001", Table(1, 556, bets: new[] { 100 }), MeSeated);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(6, null); // as the lobby tells a change of the room's data
+            Assert.False(Shown(root, "changeOdds"), "one bet: no bet changer");
+        }
+
+        [Fact]
         public void TheRecordPageAsksForARoomsPeriodAndShowsItsDealAndHold()
         {
             LogIn(5000);
@@ -68,7 +84,8 @@ namespace Game.Tests
             var page = PageManager.OpenPage(PageManager.Game30RecordPagePrefab, PlayerPrefKeys.FiveJokerName).GetComponent<UIGame30RecordPage>();
 
             page.RequestGameLogByRoom("7", "1234");
-            var request = JsonUtility.FromJson<ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG>(Sent(302).Single()).body;
+            page.RequestGameLogByRoom("7", "1234"); // asked again before the reply
+            var request = JsonUtility.FromJson<ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG>(Sent(302).Last()).body;
             Assert.Equal(("30", 20, "{\"room_id\":7,\"periode\":1234}"), (request.gameId, request.subMsgId, request.subMsg));
 
             string detail = JsonConvert.SerializeObject(new object[]

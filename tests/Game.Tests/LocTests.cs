@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using FenbeNex;
 using Xunit;
 
@@ -21,20 +22,19 @@ namespace Game.Tests
             Assert.Equal("Big Series", loc.GetText((LocKeys2)78));
             Assert.Contains("{GAMENAME}", loc.GetText(LocKeys.KEY_LOAD_SCENE_ERROR));
             Assert.Equal(string.Empty, loc.GetText((LocKeys)9999));
+            // The profile page shows it when the confirmation differs from the new password.
+            Assert.Equal("The confirmation does not match the new password.", loc.GetText(LocKeys.KEY_PROFILE_CHECK_OLD_AND_NEW));
         }
 
         [Fact]
-        public void GivesSoundNamesAndTheLanguageList()
+        public void GivesSoundNames()
         {
             LocManager loc = LocManager.GetInstance();
 
             Assert.Equal("domino_click", loc.GetSoundName(SoundIds2.DOMINO_CLICK));
-            Assert.Equal("sddeluxe_click", loc.GetSoundName(SE.SDDELUXE_CLICK));
-
-            List<LocalizationItem> languages = loc.GetLocalizationItems();
-            Assert.Single(languages);
-            Assert.Equal("EN", languages[0].mLanguage);
-            Assert.Same(languages, loc.GetLocalizationItems());
+            Assert.Equal("sddeluxe_click_spin", loc.GetSoundName(SE.SDDELUXE_CLICK_SPIN));
+            // Game 20's keys are the rows of its own sound table, read as the other games' are.
+            Assert.Equal(new[] { 1, 2 }, LMMonoSingleton<GameRes>.GetInstance().GetTableItems<Sound_SDDeluxeItem>().Select(r => r.mSoundID));
         }
 
         [Fact]

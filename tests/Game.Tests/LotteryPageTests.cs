@@ -95,6 +95,34 @@ namespace Game.Tests
             Assert.Equal(new[] { "ana", "budi" }, rows.Take(2).Select(r => Txt(r.transform, "TextName")));
             Assert.Equal(LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_2DREAR), Txt(rows[1].transform, "TextType"));
             Assert.Equal(new[] { true, true, false, false, false }, rows.Select(r => r.activeSelf));
+            Receive(108, new SC_WIN_WINNER_LOTTERY { countryType = 1, periode = "P-100", detail = new[] { new oneWinnerDetail_Lottery { gameShow = "4D", winner = "cici" } } });
+            Assert.Equal("4D", Txt(rows[0].transform, "TextType"));
+        }
+
+        [Fact]
+        public void TheMailButtonOpensTheMailboxWhichAsksForTheInbox()
+        {
+            LoginManager.IsVerticalMode = true;   // as LoginManager sets it
+            EngineLoop.Prefabs[PageManager.MailPagePath()] = new[] { typeof(UIMailPageForVertical) };
+            Build();
+            Open(Room4D());
+            Click(Btn(Lobby, "mail"));
+            Assert.Contains("\"isInBox\":true", Assert.Single(SentCmd(39)));
+        }
+
+        [Fact]
+        public void TheTransactionsButtonAsksForThemAndTheirReplyEndsTheWait()
+        {
+            EngineLoop.Prefabs[PageManager.WaitTipsPagePrefab] = new System.Type[0];
+            EngineLoop.Prefabs[PageManager.BankRecordPagePath()] = new[] { typeof(UIBankRecordPage) };
+            Build();
+            Open(Room4D());
+            Click(Btn(Lobby, "transaction"));
+            lock (NativeSocket.Sent) Assert.Contains("{\"cmd\":67}", NativeSocket.Sent);
+            Assert.Equal("waitTipsPage", PageManager.GetTopPageName());
+            NativeSocket.Receive("{\"cmd\":67,\"body\":{}}");
+            NativeSocket.Update();
+            Assert.NotEqual("waitTipsPage", PageManager.GetTopPageName());
         }
 
         [Fact]
@@ -120,12 +148,12 @@ namespace Game.Tests
             Click(Btn(set, "mMusicButton"));
             var sounds = LMMonoSingleton<SoundManager>.GetInstance();
             Assert.True(PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey) == 0 && music.sprite == open && sounds.IsMusicPlaying());
-            Assert.Equal(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_LOST_BG), sounds.GetComponents<AudioSource>()[0].clip.name);
+            Assert.Equal(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_LOST_BG), sounds.gameObject.GetComponents<AudioSource>()[0].clip.name);
             Click(Btn(set, "mMusicButton"));
             Assert.False(sounds.IsMusicPlaying());
 
             Get<UIDropDown>(set, "mSettingDropdown").onItemEvent(0);
-            Assert.Equal(("EN", "Settings"), (PlayerPrefs.GetString(PlayerPrefKeys.LanguageTagKey), Get<Text>(set, "mTitleText").text));
+            Assert.Equal(("EN", "Settings"), (PlayerPrefs.GetString(PlayerPrefKeys.LanguageTagKey, ""), Get<Text>(set, "mTitleText").text));
 
             group.transform.GetChild(1).GetComponent<Toggle>().isOn = true;
             set.OnClickHorizatol();

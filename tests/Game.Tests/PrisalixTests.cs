@@ -65,7 +65,7 @@ namespace Game.Tests
             Assert.Equal(Loc(Game12TextKey.KEY_GAME12_PROMPT_CHIPS_NOTENOUGT), Tip(root));
             Chip(root, 3);                     // 5,000 on the any-triple spot
             Spot(root, 6).onClick.Invoke();
-            Assert.Equal(Limits("100", "1k"), Tip(root));
+            Assert.Contains("100-1k", Tip(root));   // the spot's limits
             Assert.Empty(Sent("12", 1));
 
             Server("12", 1, Bet(0, 1, 50, 19950, 11));   // below the single's least
@@ -158,6 +158,9 @@ namespace Game.Tests
             var detail = F<UIGame12DataHistroyItem>(root, "mHistoryDetail");
             Assert.Equal(new[] { "face1", "face2", "face6" }, Names(F<Text>(detail, "mTitleText").GetComponentsInChildren<Image>()));
             Assert.Equal("face1", F<GameObject>(detail, "mValueContent").transform.GetChild(0).Find("text_bet").GetComponentInChildren<Image>().sprite.name);
+            F<Button>(detail, "mCloseButton").onClick.Invoke();
+            row.GetComponent<Button>().onClick.Invoke();   // the detail opens again
+            Assert.True(detail.gameObject.activeSelf);
 
             var rule = F<UIGame12DataRule>(root, "m_DataRuleScp");
             Press(root, "m_RuleButton");

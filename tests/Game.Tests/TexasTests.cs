@@ -56,6 +56,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheChatPagesMovesTabShowsTheChipsAMemberAdded()
+        {
+            Enter(800);
+            var root = Find<UIGame4Root>();
+            ReceiveGame("4", 14, "{\"iCharId\":1,\"addToJetton\":500,\"allPacketJetton\":200,\"logicSeq\":11}");
+            Press(root, "mChatButton");
+            Assert.Equal(new[] { "bob adds 500 chips\n", "bob adds 500 chips\n" },
+                PageManager.GetTopPage().GetComponentsInChildren<UIGame4ChatPage>().Select(c => Text(c, "mGameMoveText")));
+        }
+
+        [Fact]
         public void TheMembersSitAtTheirSeatsAndAChatLineShowsOverTheSendersSeatForAWhile()
         {
             Enter(800);
@@ -108,6 +119,18 @@ namespace Game.Tests
             Assert.EndsWith("2", Text(page, "mGameUniqueId"));
             EventTriggerListener.Get(tabs[1].gameObject).OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
             Assert.EndsWith("1", Text(page, "mGameUniqueId"));
+        }
+
+        [Fact]
+        public void AnotherPlayerSittingDownOrStandingUpChangesTheSeats()
+        {
+            Enter(800);
+            var seats = Field<UIGame4Player[]>(Find<UIGame4Root>(), "mGame4PlayerArray");
+            Receive("{\"cmd\":114,\"body\":{\"result\":true,\"chair\":2,\"logicSeq\":1,\"member\":{\"id\":\"p3\",\"name\":\"ann\",\"chair\":2,\"jetton\":900}}}");
+            Assert.Equal(("ann", "900"), (Text(seats[4], "mNameText"), Text(seats[4], "mChipText")));
+            Receive("{\"cmd\":30,\"body\":{\"result\":true,\"chair\":1,\"logicSeq\":2}}");
+            Assert.False(Shown(seats[2], "mPlayerRoot"));
+            Assert.True(Shown(seats[0], "mPlayerRoot") && Shown(seats[4], "mPlayerRoot"));
         }
     }
 }
