@@ -9,7 +9,7 @@ public class UILobbyForVerticalReal : MonoBehaviour
     private static UILobbyForVerticalReal _instance;
 
     /// <summary>
-    /// Parent of the child pages (a game's hall); the lobby's own panels stay outside it.
+    /// Parent of the child pages (the halls and room pages); the lobby's own panels stay outside it.
     /// </summary>
     [SerializeField]
     private Transform mChildPageRoot;
@@ -33,13 +33,13 @@ public class UILobbyForVerticalReal : MonoBehaviour
     }
 
     /// <summary>
-    /// Back from a child page to the lobby: every child page is removed.
+    /// Back from a child page to the lobby: every child page is hidden, for the lobby's buttons to show again.
     /// </summary>
     public void CloseLobbyChildPage()
     {
         for (int i = mChildPageRoot.childCount - 1; i >= 0; i--)
         {
-            Destroy(mChildPageRoot.GetChild(i).gameObject);
+            mChildPageRoot.GetChild(i).gameObject.SetActive(false);
         }
     }
 }

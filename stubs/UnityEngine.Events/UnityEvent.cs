@@ -1,6 +1,8 @@
-// Stand-in for the engine's UnityEvent and UnityAction: listeners added in code, called in order by Invoke.
+// Stand-in for the engine's UnityEvent and UnityAction: the calls a scene or prefab holds (persistent calls, laid out
+// from the host's table), then the listeners added in code, called in order by Invoke.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -12,7 +14,15 @@ namespace UnityEngine.Events
 
     public abstract class UnityEventBase
     {
-        public int GetPersistentEventCount() => 0;
+        internal readonly List<(Object target, MethodInfo method, object[] args)> persistent = new List<(Object, MethodInfo, object[])>();
+        public int GetPersistentEventCount() => persistent.Count;
+        protected void InvokePersistent()
+        {
+            foreach (var (target, method, args) in persistent.ToArray())
+                if (method.IsStatic || !Object.IsNull(target))
+                    try { method.Invoke(method.IsStatic ? null : target, args); }
+                    catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); }
+        }
         public abstract void RemoveAllListeners();
         internal abstract int Count { get; }
     }
@@ -27,8 +37,8 @@ namespace UnityEngine.Events
         protected D[] Snapshot() => listeners.ToArray();
     }
 
-    [Serializable] public class UnityEvent : ListenerList<UnityAction> { public void Invoke() { foreach (var l in Snapshot()) l(); } }
-    [Serializable] public class UnityEvent<T0> : ListenerList<UnityAction<T0>> { public void Invoke(T0 a) { foreach (var l in Snapshot()) l(a); } }
-    [Serializable] public class UnityEvent<T0, T1> : ListenerList<UnityAction<T0, T1>> { public void Invoke(T0 a, T1 b) { foreach (var l in Snapshot()) l(a, b); } }
-    [Serializable] public class UnityEvent<T0, T1, T2> : ListenerList<UnityAction<T0, T1, T2>> { public void Invoke(T0 a, T1 b, T2 c) { foreach (var l in Snapshot()) l(a, b, c); } }
+    [Serializable] public class UnityEvent : ListenerList<UnityAction> { public void Invoke() { InvokePersistent(); foreach (var l in Snapshot()) l(); } }
+    [Serializable] public class UnityEvent<T0> : ListenerList<UnityAction<T0>> { public void Invoke(T0 a) { InvokePersistent(); foreach (var l in Snapshot()) l(a); } }
+    [Serializable] public class UnityEvent<T0, T1> : ListenerList<UnityAction<T0, T1>> { public void Invoke(T0 a, T1 b) { InvokePersistent(); foreach (var l in Snapshot()) l(a, b); } }
+    [Serializable] public class UnityEvent<T0, T1, T2> : ListenerList<UnityAction<T0, T1, T2>> { public void Invoke(T0 a, T1 b, T2 c) { InvokePersistent(); foreach (var l in Snapshot()) l(a, b, c); } }
 }

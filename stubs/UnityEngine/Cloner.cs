@@ -78,7 +78,13 @@ namespace UnityEngine
                 {
                     if (f.IsInitOnly || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     if (!EngineType(t) && !Serialized(f)) continue;
-                    if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType)) continue;
+                    if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType))
+                    {
+                        if (f.GetValue(src) is Events.UnityEventBase from && f.GetValue(dst) is Events.UnityEventBase to)
+                            foreach (var (target, method, args) in from.persistent)
+                                to.persistent.Add((target != null && map.TryGetValue(target, out var t2) ? t2 : target, method, args));
+                        continue;
+                    }
                     var v = f.GetValue(src);
                     if (Copy(v, map, depth, out var copied)) f.SetValue(dst, copied);
                 }

@@ -9,6 +9,9 @@
 //                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
 //                       art as placeholders; numbers and texts as written
 //   [path:]active=false the object shown or hidden
+//   [path:]e+=t.M(arg)  a call the event e holds (as the editor sets it on a button's onClick): method M of the
+//                       object at path t under the root ("" the root; its own or its components' methods), or a
+//                       static method of the type named t; arg as a member's value, none for a method without one
 // A path segment ending in '*' stands for each child whose name starts so.
 using System;
 using System.Collections;
@@ -50,6 +53,7 @@ namespace UnityEngine
             string member = line.Substring(colon + 1, head - colon - 1).Trim();
             foreach (var target in Targets(root, path, false))
             {
+                if (member.EndsWith("+")) { Call(root, target, member.TrimEnd('+'), line.Substring(eq + 1).Trim()); continue; }
                 if (member == "active") { target.SetActive(bool.Parse(line.Substring(eq + 1))); continue; }
                 var (owner, type, set, get) = Member(target, member);
                 if (head == br) set(Items(root, target, member, type, line.Substring(br)));
@@ -106,6 +110,28 @@ namespace UnityEngine
                 return type == typeof(Vector2) ? (object)new Vector2(n[0], n[1]) : new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
             }
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>"t.M(arg)" added to the persistent calls of the event.</summary>
+        static void Call(GameObject root, GameObject owner, string member, string text)
+        {
+            var (_, _, _, get) = Member(owner, member);
+            int open = text.IndexOf('('), dot = text.LastIndexOf('.', open);
+            string at = text.Substring(0, dot), name = text.Substring(dot + 1, open - dot - 1);
+            string arg = text.Substring(open + 1, text.LastIndexOf(')') - open - 1).Trim();
+            var go = root.transform.Find(at)?.gameObject;
+            var targets = go == null ? new object[] { null } : new object[] { go }.Concat(go.components).ToArray();
+            foreach (var target in targets)
+            {
+                var type = target?.GetType() ?? EngineLoop.TypeNamed(at);
+                var flags = (target == null ? BindingFlags.Static : BindingFlags.Instance) | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+                var method = type.GetMethods(flags).FirstOrDefault(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) == (arg.Length == 0 ? 0 : 1));
+                if (method == null) continue;
+                var args = method.GetParameters().Select((p, i) => i == 0 && arg.Length > 0 ? Value(root, p.ParameterType, arg, null) : p.DefaultValue).ToArray();
+                ((Events.UnityEventBase)get()).persistent.Add(((Object)target, method, args));
+                return;
+            }
+            throw new ArgumentException("no method " + text);
         }
 
         static object Of(GameObject go, Type type) =>

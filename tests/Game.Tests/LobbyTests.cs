@@ -19,22 +19,12 @@ namespace Game.Tests
         public LobbyTests()
         {
             NativeSocket.Close(); // nothing a live connection of an earlier test sends reaches these tests
-            new GameObject("DyUIRoot");
-            new GameObject("Camera").AddComponent<Camera>();
-            EngineLoop.Prefabs[PageManager.TipsPagePath()] = new[] { typeof(UITipsPage) };
+            HostTables();
+            SceneManager.LoadScene("Lobby");
+            Frames(1);
             SocketManager.Init();
             LMMonoSingleton<LobbyManager>.GetInstance().Init();
         }
-
-        static void Receive(string json)
-        {
-            NativeSocket.Receive(json);
-            NativeSocket.Update();
-        }
-
-        static string GameMessage(string gameid, int subcmd, string privatedata) =>
-            "{\"cmd\":113,\"gameid\":\"" + gameid + "\",\"subcmd\":" + subcmd + ",\"body\":{\"privatedata\":"
-            + System.Text.Json.JsonSerializer.Serialize(privatedata) + "}}";
 
         /// <summary>What arrives on the channel while the action runs.</summary>
         static List<object> Heard(int channel, Action action)
@@ -70,7 +60,6 @@ namespace Game.Tests
         [Fact]
         public void ARoomEnterReplyLoadsTheGameSceneAnotherIsAReentryAndBackToLobbyGoesHome()
         {
-            EngineLoop.AddScene("4", "Camera", typeof(Camera));
             StateManager.RegisterState(u.CStateGame.StateName, new u.CStateGame());
             StateManager.ExitAllStates();
             StateManager.SwitchState("LobbyTests", true); // a state of its own name: neither login nor game
@@ -138,7 +127,7 @@ namespace Game.Tests
             };
             foreach (var c in cases)
             {
-                var got = Heard(GlobalEventName.EVENT_T_GAME_MSG, () => Receive(GameMessage(c.game, c.sub, c.data)));
+                var got = Heard(GlobalEventName.EVENT_T_GAME_MSG, () => ReceiveGame(c.game, c.sub, c.data));
                 Assert.True(got.Count == 1 && c.read(got[0]), $"game {c.game} sub {c.sub}: {string.Join(",", got)}");
             }
         }
@@ -157,7 +146,7 @@ namespace Game.Tests
                 got = Heard(9, () =>
                 {
                     foreach (int seq in new[] { 2, 4, 7, 9 })
-                        Receive(GameMessage("4", 7, "{\"logicSeq\":" + seq + "}"));
+                        ReceiveGame("4", 7, "{\"logicSeq\":" + seq + "}");
                 });
             }
             finally

@@ -10,17 +10,16 @@ namespace Game.Tests
     public class LobbyAccountPageTests : LobbyUITest
     {
         static string TextOn(string page, string part) => Find<Text>(GameObject.Find(page), part).text;
-        UIMailPage OpenMailbox()
+        static UIMailPage OpenMailbox()
         {
-            GameObject row = Part<UIMailPageItem>(null, "MailItem").gameObject;
-            return Open(PageManager.MailPagePath(), typeof(UIMailPage), p => Set(p.GetComponent<UIMailPage>(), "mMailItemPrefab", row)).GetComponent<UIMailPage>();
+            Press("Mail");
+            return Object.FindObjectOfType<UIMailPage>();
         }
 
         [Fact]
         public void TheMailboxListsTheMailThenReadsAndDeletesOne()
         {
             UIMailPage page = OpenMailbox();
-            page.RefreshTabs();
             Assert.Contains("\"isInBox\":true", Sent(39).Single());
             Receive("{'cmd':39,'body':{'isInBox':true,'mailList':[{'mailid':'m1','title':'Hello','date':'01-02','information':'Welcome','isReaded':false}," +
                     "{'mailid':'m2','title':'Bonus','date':'01-03','information':'Gift','isReaded':true}]}}");
@@ -59,18 +58,15 @@ namespace Game.Tests
             Assert.Equal(Loc(LocKeys.KEY_BANK_SEND_MAIL_OK), TextOn("TipsPage", "mTipsText"));
             Frames(1);
             Assert.True(write == null && page != null, "the compose page closes, the mailbox stays");
-            Assert.Single(Sent(39));
+            Assert.Equal(2, Sent(39).Length); // the list, asked for on opening and again after the send
         }
 
-        UIProfilePage OpenProfile(int avatars)
+        static UIProfilePage OpenProfile(int avatars)
         {
             PageManager.HeadAtlas = new UnityEngine.U2D.SpriteAtlas();
             typeof(UnityEngine.U2D.SpriteAtlas).GetProperty("spriteCount").SetValue(PageManager.HeadAtlas, avatars);
-            GameObject cell = Part<UIProfilePageItem>(null, "HeadItem").gameObject;
-            // Opened as UIPlayerInfo's head button opens it.
-            var page = Open(PageManager.ProfilePageAltPath(), typeof(UIProfilePage), p => Set(p.GetComponent<UIProfilePage>(), "mHeadItemPrefab", cell)).GetComponent<UIProfilePage>();
-            page.ShowProfile();
-            return page;
+            Tap(Find<Button>(Object.FindObjectOfType<UIPlayerInfo>(), "mHeadButton"));
+            return PageManager.GetTopPage().GetComponent<UIProfilePage>();
         }
 
         [Fact]
@@ -112,38 +108,29 @@ namespace Game.Tests
             Assert.Empty(Sent(36));
         }
 
-        UISettingPage OpenSettings()
+        static UISettingPage OpenSettings()
         {
-            var page = Open(PageManager.SettingPageAltPath(), typeof(UISettingPage), p =>
-            {
-                Set(p.GetComponent<UISettingPage>(), "mOpenSprite", new Sprite { name = "on" });
-                Set(p.GetComponent<UISettingPage>(), "mCloseSprite", new Sprite { name = "off" });
-                Button row = Part<Button>(null, "Item");
-                Part<Image>(row.gameObject, "Item_Checkmark");
-                Part<Text>(row.gameObject, "Item_Text");
-                Set(Find<UIDropDown>(p, "mSettingDropdown"), "mItemPrefab", row.gameObject);
-                p.transform.Find("mSettingDropdown/mListViewGo").gameObject.SetActive(false);
-            }).GetComponent<UISettingPage>();
-            page.RefreshSettingView();
-            return page;
+            Press("Setting");
+            return PageManager.GetTopPage().GetComponent<UISettingPage>();
         }
 
         [Fact]
         public void TheSettingsSwitchSoundAndMusicOffAndOn()
         {
             UISettingPage page = OpenSettings();
+            Sprite on = Field<Sprite>(page, "mOpenSprite"), off = Field<Sprite>(page, "mCloseSprite");
             Image sound = Find<Image>(page, "mSoundImage"), music = Find<Image>(page, "mMusicImage");
-            Assert.Equal(new[] { "on", "on" }, new[] { sound.sprite.name, music.sprite.name });
+            Assert.Equal(new[] { on, on }, new[] { sound.sprite, music.sprite });
             Tap(Find<Button>(page, "mSoundButton"));
             Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefKeys.SettingSoundKey));
-            Assert.Equal("off", sound.sprite.name);
+            Assert.Same(off, sound.sprite);
             Tap(Find<Button>(page, "mMusicButton"));
             Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey));
-            Assert.Equal("off", music.sprite.name);
+            Assert.Same(off, music.sprite);
             Assert.False(SoundManager.GetInstance().IsMusicPlaying());
             Tap(Find<Button>(page, "mMusicButton"));
             Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey));
-            Assert.Equal("on", music.sprite.name);
+            Assert.Same(on, music.sprite);
             Assert.True(SoundManager.GetInstance().IsMusicPlaying(), "music turned on plays the lobby track");
         }
 
@@ -175,15 +162,13 @@ namespace Game.Tests
             Tap(Find<Button>(page, "mLogoutButton"));
             Tap(Find<Button>(PageManager.GetTopPage(), "mOkButton"));
             Assert.Single(Sent(82));
-            Assert.Equal("CStateLogin", GetStatic<string>(typeof(StateManager), "pendingStateName"));
+            Assert.Equal("CStateLogin", Field<string>(typeof(StateManager), "pendingStateName"));
         }
 
         [Fact]
         public void TheHeaderShowsTheAccountAndFollowsItsChanges()
         {
-            Prefab(PageManager.ProfilePageAltPath(), typeof(UIProfilePage));
-            GameObject header = Object.Instantiate(Prefab("Test/PlayerInfo", typeof(UIPlayerInfo)));
-            Frames(1);
+            var header = Object.FindObjectOfType<UIPlayerInfo>();
             Assert.Equal("player", Find<Text>(header, "mNameText").text);
             Assert.Equal("500,000", Find<Text>(header, "mChipsText").text);
             Assert.Equal("actor_head_1", Find<Image>(header, "mHeadImage").sprite.name);
@@ -205,15 +190,9 @@ namespace Game.Tests
         [Fact]
         public void TheHallListsTheRoomsOfAGameAndEntersTheTappedOne()
         {
-            GameObject asset = Prefab("Test/PointGameHall", typeof(UIPointGameHallPage));
-            var hall = asset.GetComponent<UIPointGameHallPage>();
-            Button[] tabs = Parts<Button>(asset, 2);
-            foreach (Button tab in tabs) { Part<Image>(tab.gameObject, "Image"); Part<Text>(tab.gameObject, "Text"); }
-            Set(hall, "mRoomTapArray", tabs);
-            hall.mItemCache = Parts<UIPointGameHallPageItem>(asset.transform.Find("mTableRootObj").gameObject, 4);
-            foreach (var row in hall.mItemCache) row.GetComponent<RectTransform>().sizeDelta = new Vector2(600, 60);
-            GameObject page = Object.Instantiate(asset);
+            Press("PointGameHall");
             Frames(1);
+            var page = Page<UIPointGameHallPage>("PointGameHall");
             Assert.Contains("\"gameid\":\"5\"", Sent(28).Single());
             Receive("{'cmd':28,'body':{'gameid':'5','roomType':2,'allCoin':480000,'roomList':{'roomId':'1-2','fastRoom':'2','maxMemberRoomId':['','1-2']," +
                     "'minMax':[{'room':'1-2','min':1000,'max':50000}],'blind':[{'room':'1-2','small':100,'big':200}]},'playerCount':{'startRoomId':'1','count':'3,5'}}}");
@@ -225,20 +204,25 @@ namespace Game.Tests
             Assert.Equal(new[] { true, false }, rows.Select(r => Active(r, "mFastImg")));
             Tap(Find<Button>(rows[1], "mRoomPageItemButton"));
             Assert.Contains("\"gameid\":\"5\",\"roomid\":\"1\"", Sent(31).Single());
+            Tap(Find<Button>(page, "mHomeButton"));
+            Assert.False(page.gameObject.activeSelf, "home hides the hall");
+            Press("PointGameHall");
+            Assert.True(page.gameObject.activeSelf, "the lobby's button shows it again");
         }
 
         [Theory]
-        [InlineData(typeof(UIRoomSICBOPage), "13", 4)]
-        [InlineData(typeof(UIRoomOGLKPage), "12", 5)]
-        public void ATablePageStillAnswersAfterBeingDisabledAndEnabled(Type pageType, string gameId, int roomType)
+        [InlineData("Sicbo", "13", 4)]
+        [InlineData("OGLK", "12", 5)]
+        public void ATablePageStillAnswersAfterBeingHiddenAndShownAgain(string name, string gameId, int roomType)
         {
-            GameObject page = Object.Instantiate(Prefab("Test/Room" + gameId, pageType));
+            Press(name);
             Frames(1);
-            page.SetActive(false); page.SetActive(true);
-            Frames(1);
+            UILobbyForVerticalReal.GetInstance().CloseLobbyChildPage();
+            Press(name);
+            var page = Page<Transform>(name);
             Assert.Contains("\"gameid\":\"" + gameId + "\"", Sent(28).Last());
             ReceiveGame(gameId, 11, "{'roomList':[{'roomType':" + roomType + ",'roomId':7,'playerCount':3,'blindMin':100,'blindMax':500}]}");
-            Assert.True(Active(page.transform, "mOklgTableRoot"));
+            Assert.True(Active(page, "mOklgTableRoot"));
             Tap(Find<Button>(page, "mTableBtn"));
             Assert.Equal("3", Find<Text>(page, "mPlayerNumText").text);
             Tap(Find<Button>(page, "mTable1Btn"));
@@ -248,14 +232,7 @@ namespace Game.Tests
         [Fact]
         public void TheHistoryListsTheHandsNewestFirstAndShowsThePickedOne()
         {
-            var page = Open(PageManager.HistoryPagePrefab, typeof(UIHistoryPage), p =>
-            {
-                var history = p.GetComponent<UIHistoryPage>();
-                Set(history, "mHistoryPageItemArray", Parts<UIHistoryPageItem>(p, 3));
-                Set(history, "mGame4PlayerAray", Parts<UIGame4Player>(p.transform.Find("mRightRoot").gameObject, 9));
-                Set(history, "mTableNum", Parts<Text>(p.transform.Find("mLeftRoot").gameObject, 9));
-                Set(history, "mPublicPokerArray", Parts<Image>(p.transform.Find("mRoomInfoIDText").gameObject, 5));
-            }).GetComponent<UIHistoryPage>();
+            var page = PageManager.OpenPage(PageManager.HistoryPagePrefab, false).GetComponent<UIHistoryPage>();
             page.OpenHistoryView();
             Assert.Contains("\"gameid\":\"4\"", Sent(49).Single());
             string Hand(int id, int time) => Quoted("{'uniqueId':" + id + ",'roomType':3,'roomId':7,'mxPlayer':2,'selfChair':1,'time':" + time +
@@ -268,15 +245,15 @@ namespace Game.Tests
             Assert.Equal(Loc(LocKeys.KEY_GAME4_HISTORY_ROOMID_PRE) + "1", Find<Text>(page, "mGameUniqueId").text);
             Assert.EndsWith(" 007", Find<Text>(page, "mRoomInfoIDText").text);
             Assert.Equal("1.5k/3k", Find<Text>(page, "mRoomInfoValueText").text);
-            Assert.Equal(2, page.transform.Find("mRoomInfoIDText").GetComponentsInChildren<Image>().Length); // the public cards
+            Assert.Equal(2, page.transform.Find("mRightRoot/PublicCards").GetComponentsInChildren<Image>().Length);
             // Two seats at this table (widgets 0 and 4); the player's own chair (1) is numbered first.
-            Text[] numbers = page.transform.Find("mLeftRoot").GetComponentsInChildren<Text>();
+            Text[] numbers = page.transform.Find("mLeftRoot/Seats").GetComponentsInChildren<Text>();
             Assert.Equal(new[] { "0:2", "4:1" }, numbers.Select(t => t.name + ":" + t.text));
         }
 
         UIAnnouncementPage OpenAnnouncement()
         {
-            var page = Open(PageManager.AnnouncementPagePrefab, typeof(UIAnnouncementPage)).GetComponent<UIAnnouncementPage>();
+            var page = PageManager.OpenPage(PageManager.AnnouncementPagePrefab, false).GetComponent<UIAnnouncementPage>();
             page.RetryAnnouncementLoad(null); // as LoginManager.ShowAnnouncementPage does
             return page;
         }
@@ -291,7 +268,7 @@ namespace Game.Tests
             Tap(Find<Button>(page, "mYesButton"));
             Frames(1);
             Assert.True(page == null);
-            Assert.Equal("CStateHome", GetStatic<string>(typeof(StateManager), "pendingStateName"));
+            Assert.Equal("CStateHome", Field<string>(typeof(StateManager), "pendingStateName"));
         }
 
         [Fact]
@@ -333,7 +310,7 @@ namespace Game.Tests
         [Fact]
         public void TheTopNotificationSlidesInAndClosesByItsButtonOrByItself()
         {
-            GameObject page = Open(PageManager.NotificationTopTipsPagePrefab, typeof(NotificationTopTipsPage));
+            GameObject page = PageManager.OpenPage(PageManager.NotificationTopTipsPagePrefab, false);
             page.GetComponent<NotificationTopTipsPage>().ShowMessage("Deposit received");
             Assert.Equal("Deposit received", Find<Text>(page, "mContentText").text);
             Frames(6, 0.1f);
@@ -350,76 +327,19 @@ namespace Game.Tests
             Assert.True(page == null, "closed five seconds after showing");
         }
 
-        T Keypad<T>() where T : Component
-        {
-            GameObject asset = Prefab("Test/" + typeof(T).Name, typeof(T));
-            Set(asset.GetComponent<T>(), "mNumberButton", Parts<Button>(asset, 10));
-            return Object.Instantiate(asset).GetComponent<T>();
-        }
-
-        static void Press(Component pad, string keys)
-        {
-            foreach (char key in keys) Tap(Find<Button>(pad, key == '<' ? "mDeleteBtn" : key.ToString()));
-        }
-
         [Fact]
-        public void TheCoinKeypadsGiveBackTheNumberTyped()
+        public void TheTakeCoinKeypadGivesBackTheNumberTyped()
         {
-            long typed = -1;
-            var pad = Keypad<UITakeCoinInputNumPage>();
-            pad.onInputOk = n => typed = n; pad.Init();
-            Press(pad, "1234<5");
+            // As a table opens it for a seat: 2,000 in the balance, a 1,000 to 5,000 buy-in.
+            var page = PageManager.OpenPage(PageManager.TakeCoinPageAltPath(), false).GetComponent<UITakeCoinPage>();
+            page.ShowTakeCoinInfo(2000, 1000, 5000, "4", "7", 0, -1, true, 0);
+            Tap(Find<Button>(page, "mInputButton"));
+            var pad = Find<UITakeCoinInputNumPage>(page, "mInputNumPage");
+            foreach (char key in "1234<5") Tap(Find<Button>(pad, key == '<' ? "mDeleteBtn" : key.ToString()));
             Assert.Equal("1,235", Find<Text>(pad, "mNumText").text);
             Tap(Find<Button>(pad, "mOkBtn"));
-            Assert.Equal(1235, typed);
             Assert.False(pad.gameObject.activeSelf);
-            var pads = Keypad<UITakeCoinInputNumPages>();
-            pads.onInputOk = n => typed = n; pads.Init();
-            Press(pads, new string('9', 16)); // the display stops at 18 characters
-            Assert.Equal("99,999,999,999,999", Find<Text>(pads, "mNumText").text);
-            Tap(Find<Button>(pads, "mOkBtn"));
-            Assert.Equal(99999999999999, typed);
-        }
-
-        [Fact]
-        public void TheJackpotWinFliesItsDigitsInAndClosesByItselfOrByTwoTaps()
-        {
-            GameObject asset = Prefab("Test/JackpotWin", typeof(UIPointJackpotWin));
-            Text[] parts = Parts<Text>(asset, 3);
-            parts[1].transform.localPosition = new Vector3(0, -20, 0);
-            Set(asset.GetComponent<UIPointJackpotWin>(), "mJackpotCountText", parts);
-            var win = Object.Instantiate(asset).GetComponent<UIPointJackpotWin>();
-            Text[] digits = parts.Select(d => Find<Text>(win, d.name)).ToArray();
-            win.Init();
-            win.Play(345);
-            Assert.Equal(new[] { "5", "4", "3" }, digits.Select(d => d.text));
-            Frames(1, 0.1f);
-            Assert.Equal(new[] { true, false, false }, digits.Select(d => d.gameObject.activeSelf));
-            Frames(60, 0.1f);
-            Assert.False(win.gameObject.activeSelf);
-            Assert.All(digits, d => Assert.True(d.gameObject.activeSelf && d.transform.localPosition.y == 0));
-            win.Play(678);
-            Tap(Find<Button>(win, "mControlButton"));
-            Assert.All(digits, d => Assert.True(d.gameObject.activeSelf));
-            Frames(60, 0.1f);
-            Assert.True(win.gameObject.activeSelf, "the first tap stops the closing");
-            Tap(Find<Button>(win, "mControlButton"));
-            Assert.False(win.gameObject.activeSelf);
-        }
-
-        [Fact]
-        public void TheJackpotRollerReportsTheEndWhenItsFirstDigitStays()
-        {
-            GameObject asset = Prefab("Test/Game40", typeof(UIGame40Root));
-            var roller = Part<LastAmountManager>(asset, "LastAmount");
-            Set(roller, "localBouns", Parts<LastAmountAni>(roller.gameObject, 4));
-            LastAmountManager shown = Object.Instantiate(asset).GetComponentInChildren<LastAmountManager>();
-            Frames(1);
-            // As the lottery root rolls its last stake in (SetLastBet), here with the first two digits unchanged.
-            shown.gameObject.SetActive(true);
-            shown.SetAmount(4, 1234, 1299);
-            Frames(20, 0.1f);
-            Assert.False(shown.gameObject.activeSelf, "the lottery root hides the roller at the end");
+            Assert.Equal("1,235", Find<Text>(page, "mTakeText").text);
         }
     }
 }

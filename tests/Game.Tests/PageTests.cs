@@ -13,13 +13,11 @@ namespace Game.Tests
     {
         public PageTests()
         {
-            // What the host's prefab table says these paths hold; the scene gives the UI root and camera.
-            EngineLoop.Prefabs["Prefabs/UI/MessageBoxPage"] = new[] { typeof(UIMessageBoxPage) };
-            EngineLoop.Prefabs["Prefabs/UI/TipsPage"] = new[] { typeof(UITipsPage) };
-            EngineLoop.Prefabs["Prefabs/UI/waitTipsPage"] = new[] { typeof(RectTransform) };
+            // The host's tables; the lobby's scene gives the UI root and camera.
+            HostTables();
             LoginManager.IsVerticalMode = false;
-            new GameObject("DyUIRoot");
-            new GameObject("Camera").AddComponent<Camera>();
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby");
+            Frames(1);
         }
 
         static T Child<T>(GameObject page, string name) where T : Component

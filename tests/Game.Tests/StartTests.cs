@@ -21,7 +21,6 @@ namespace Game.Tests
 
         public StartTests(ServerFixture fixture) : base(fixture)
         {
-            EngineLoop.Prefabs[PageManager.RegisterPagePrefab] = new[] { typeof(UIRegisterPage) };
             // The socket's clock is static and the engine's restarts at zero for each test.
             SocketManager.SetHeartBeatTime(-1f);
         }
@@ -214,7 +213,6 @@ namespace Game.Tests
         [Fact]
         public void HeartbeatsGoEveryTwoAndAHalfSecondsWithTheActiveGamesLogicSequence()
         {
-            EngineLoop.AddScene("4", "UIGame4Root", typeof(UIGame4Root));
             InLobby();
             int count = Heartbeats().Length;
             Assert.True(RunUntil(() => Heartbeats().Length > count));
