@@ -1,7 +1,8 @@
 // The engine's part, done by hand: what each scene, prefab and asset bundle holds, as data (Tables/*.txt; engine
 // scenes themselves are not written), then one object with Boot and the frame loop.
-// Usage: Host [data folder] [account password]: with an account, it types it into the login page and presses login,
-// as a player would.
+// Usage: Host [data folder] [account password [button ...]]: with an account, it types it into the login page and
+// presses login, as a player would; then presses each named button (a scene object's name or path, as
+// GameObject.Find takes it) in turn, once it is shown.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,6 +18,7 @@ public static class Program
         new GameObject("Boot").AddComponent(typeof(Boot));
         string state = null;
         bool typed = args.Length < 3;
+        var presses = new Queue<string>(args.Skip(3));
         EngineLoop.Frame += seconds =>
         {
             if (StateManager.GetLastStateName() != state) Console.WriteLine("state: " + (state = StateManager.GetLastStateName()));
@@ -25,6 +27,12 @@ public static class Program
                 typed = true;
                 UILoginPage.GetInstance().SetAccount(args[1], args[2]);
                 UILoginPage.GetInstance().Login();
+            }
+            var button = presses.Count > 0 ? GameObject.Find(presses.Peek())?.GetComponent<UnityEngine.UI.Button>() : null;
+            if (button != null && button.interactable)
+            {
+                Console.WriteLine("press: " + presses.Dequeue());
+                button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
             }
         };
         EngineLoop.Run();

@@ -20,7 +20,7 @@ namespace Game.Tests
             LoginManager.GetInstance().Init();
             LobbyManager.GetInstance().Init();
             LoginManager.IsVerticalMode = false; // the landscape pages (LoginManager.Init picks the vertical ones)
-            Receive("{'cmd':1,'body':{'result':true,'data':{'id':'1001','name':'player','icon':'1','coin':500000}}}");
+            Receive("{'cmd':1,'body':{'result':true,'data':{'id':'1001','name':'player','icon':'1','coin':500000},'isShowCashier':true}}");
             SceneManager.LoadScene("Lobby");
             Frames(1);
             lock (NativeSocket.Sent) NativeSocket.Sent.Clear();

@@ -230,6 +230,47 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheHallsCashierOpensTheStoreAndItsQuickStartAsksForASeat()
+        {
+            Press("PointGameHall");
+            var hall = Page<UIPointGameHallPage>("PointGameHall");
+            Tap(Find<Button>(hall, "mCashierButton"));
+            var store = PageManager.GetTopPage();
+            Assert.Equal("500,000", Find<Text>(store, "mCoinText").text);
+            Tap(Find<Button>(store, "mCloseButton"));
+            Frames(1);
+            Assert.True(store == null);
+            Tap(Find<Button>(hall, "mQuickStartButton"));
+            var seat = PageManager.GetTopPage();
+            Find<Toggle>(seat, "RoomTypes/mRoomTypeToggles1").isOn = true; // ticked as a player ticks them
+            Find<Toggle>(seat, "PlayerCounts/4").isOn = true;
+            Tap(Find<Button>(seat, "mOkButton"));
+            Assert.Contains("\"gameid\":\"5\",\"roomType\":3,\"playerCount\":4", Sent(45).Single());
+        }
+
+        [Fact]
+        public void TheLobbysBankRecordButtonOpensTheRecordsWhichCloseByTheirButton()
+        {
+            Press("BankRecord");
+            var page = PageManager.GetTopPage().GetComponent<UIBankRecordPage>();
+            Tap(Find<Button>(page, "mCloseButton"));
+            Frames(1);
+            Assert.True(page == null);
+        }
+
+        [Theory]
+        [InlineData("FiveDragons", "17")]
+        [InlineData("TelriVex", "18")]
+        [InlineData("SuperDragon", "19")]
+        [InlineData("SuperDragonDeluxe", "20")]
+        public void EachSlotRoomPageShownByTheLobbyAsksForItsGamesRooms(string button, string gameId)
+        {
+            Press(button);
+            Frames(1);
+            Assert.Contains("\"gameid\":\"" + gameId + "\"", Sent(28).Single());
+        }
+
+        [Fact]
         public void TheHistoryListsTheHandsNewestFirstAndShowsThePickedOne()
         {
             var page = PageManager.OpenPage(PageManager.HistoryPagePrefab, false).GetComponent<UIHistoryPage>();
