@@ -43,7 +43,7 @@ public static class Program
     /// the data folder as a device that has downloaded it holds it. The tables, one entry a line:
     ///   scene NAME                 the root objects that follow ("path: types", each with its layout indented below)
     ///   prefab PATH: types         a prefab (a path under Resources, or a bundle's asset), its layout indented below
-    ///   asset PATH: type           the kind of art at a path
+    ///   asset PATH: type           the kind of art at a path (its values, "member=value", indented below)
     ///   bundle GROUP: names        a bundle group folder: its depend file and one bundle listing these assets
     /// A layout line is a part as the engine stand-in lays it out (stubs/UnityEngine/Layout.cs).
     /// </summary>
@@ -71,7 +71,7 @@ public static class Program
                 {
                     case "scene": scene = name; EngineLoop.Scenes[scene] = new List<(string, Type[])>(); break;
                     case "prefab": EngineLoop.Prefabs[owner = name] = types.Select(EngineLoop.TypeNamed).ToArray(); break;
-                    case "asset": EngineLoop.Assets[name] = EngineLoop.TypeNamed(types[0]); break;
+                    case "asset": EngineLoop.Assets[owner = name] = EngineLoop.TypeNamed(types[0]); break;
                     case "bundle": (bundles.TryGetValue(name, out var l) ? l : bundles[name] = new List<string>()).AddRange(types); break;
                     default:
                         name = head.Trim();

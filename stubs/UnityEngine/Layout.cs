@@ -12,7 +12,7 @@
 //   [path:]e+=t.M(arg)  a call the event e holds (as the editor sets it on a button's onClick): method M of the
 //                       object at path t under the root ("" the root; its own or its components' methods), or a
 //                       static method of the type named t; arg as a member's value, none for a method without one
-// A path segment ending in '*' stands for each child whose name starts so.
+// A path segment ending in '*' stands for each child whose name starts so. Art of the table takes "m=value" lines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,6 +34,17 @@ namespace UnityEngine
                 if (line.Length == 0) continue;
                 try { ApplyLine(root, line); }
                 catch (Exception ex) { Debug.LogError("layout of " + root.name + ": \"" + line + "\": " + ex.Message); }
+            }
+        }
+
+        /// <summary>"m=value" lines on art: a number, flag or text for a member of its own.</summary>
+        public static void Apply(Object art, IEnumerable<string> lines)
+        {
+            foreach (var line in lines)
+            {
+                int eq = line.IndexOf('=');
+                var p = art.GetType().GetProperty(line.Substring(0, eq).Trim(), All);
+                p.SetValue(art, Convert.ChangeType(line.Substring(eq + 1).Trim(), p.PropertyType, CultureInfo.InvariantCulture));
             }
         }
 

@@ -26,7 +26,9 @@ namespace UnityEngine
                 if (type == typeof(TextAsset)) return null;
             }
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type == typeof(Object)) return null;
-            return Placeholder(type, Path.GetFileName(path));
+            var placeholder = Placeholder(type, Path.GetFileName(path));
+            if (EngineLoop.Layouts.TryGetValue(path, out var values)) Layout.Apply(placeholder, values);
+            return placeholder;
         }
         public static T[] LoadAll<T>(string path) where T : Object => new T[0];
         public static Object[] LoadAll(string path) => new Object[0];

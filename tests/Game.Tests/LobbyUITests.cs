@@ -61,10 +61,8 @@ namespace Game.Tests
             Assert.Equal(2, Sent(39).Length); // the list, asked for on opening and again after the send
         }
 
-        static UIProfilePage OpenProfile(int avatars)
+        static UIProfilePage OpenProfile()
         {
-            PageManager.HeadAtlas = new UnityEngine.U2D.SpriteAtlas();
-            typeof(UnityEngine.U2D.SpriteAtlas).GetProperty("spriteCount").SetValue(PageManager.HeadAtlas, avatars);
             Tap(Find<Button>(Object.FindObjectOfType<UIPlayerInfo>(), "mHeadButton"));
             return PageManager.GetTopPage().GetComponent<UIProfilePage>();
         }
@@ -72,11 +70,11 @@ namespace Game.Tests
         [Fact]
         public void TheProfileChangesTheAvatarTheNicknameAndThePassword()
         {
-            UIProfilePage page = OpenProfile(3);
+            UIProfilePage page = OpenProfile();
             UIProfilePageItem[] cells = page.transform.Find("mRootObject").GetComponentsInChildren<UIProfilePageItem>();
-            Assert.Equal(new[] { false, true, false }, cells.Select(c => Active(c, "mMarkImage")));
+            Assert.Equal(new[] { 1 }, Enumerable.Range(0, cells.Length).Where(i => Active(cells[i], "mMarkImage")));
             Tap(Find<Button>(cells[2], "mHeadItemButton"));
-            Assert.Equal(new[] { false, false, true }, cells.Select(c => Active(c, "mMarkImage")));
+            Assert.Equal(new[] { 2 }, Enumerable.Range(0, cells.Length).Where(i => Active(cells[i], "mMarkImage")));
             Assert.Contains("\"headicon\":\"2\"", Sent(35).Single());
             InputField name = Find<InputField>(page, "mNameInputField");
             Assert.Equal("player", name.text);
@@ -99,7 +97,7 @@ namespace Game.Tests
         [InlineData("old1", "new2", "new3", LocKeys.KEY_PROFILE_CHECK_OLD_AND_NEW)]
         public void ARefusedPasswordChangeSaysWhatIsWrongAndSendsNothing(string old, string typed, string confirm, LocKeys tip)
         {
-            UIProfilePage page = OpenProfile(0);
+            UIProfilePage page = OpenProfile();
             Find<InputField>(page, "mOldPasswordInputField").text = old;
             Find<InputField>(page, "mNewPasswordInputField").text = typed;
             Find<InputField>(page, "mConfirmPasswordInputField").text = confirm;
@@ -208,6 +206,27 @@ namespace Game.Tests
             Assert.False(page.gameObject.activeSelf, "home hides the hall");
             Press("PointGameHall");
             Assert.True(page.gameObject.activeSelf, "the lobby's button shows it again");
+        }
+
+        [Fact]
+        public void TheHallSortsByItsHeadersAndFindsRoomsByTheirNumber()
+        {
+            Press("PointGameHall");
+            Frames(1);
+            var page = Page<UIPointGameHallPage>("PointGameHall");
+            Receive("{'cmd':28,'body':{'gameid':'5','roomType':2,'roomList':{'roomId':'1-3','fastRoom':'','maxMemberRoomId':[],'minMax':[],'blind':[]}," +
+                    "'playerCount':{'startRoomId':'1','count':'1,3,2'}}}");
+            string[] Shown() => page.GetComponentsInChildren<UIPointGameHallPageItem>().OrderByDescending(r => r.GetComponent<RectTransform>().anchoredPosition.y)
+                .Select(r => Find<Text>(r, "mIndexText").text).ToArray();
+            Assert.Equal(new[] { "002", "003", "001" }, Shown());
+            Tap(Find<Button>(page, "mRoomIDSortButton"));
+            Assert.Equal(new[] { "001", "002", "003" }, Shown());
+            Tap(Find<Button>(page, "mRoomIDSortButton"));
+            Assert.Equal(new[] { "003", "002", "001" }, Shown());
+            Tap(Find<Button>(page, "mRoomHumanCountSortButton"));
+            Assert.Equal(new[] { "001", "003", "002" }, Shown());
+            Find<InputField>(page, "mSearchInputField").text = "3";
+            Assert.Equal(new[] { "003" }, Shown());
         }
 
         [Theory]
