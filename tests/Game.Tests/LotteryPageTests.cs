@@ -98,6 +98,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMailButtonOpensTheMailboxWhichAsksForTheInbox()
+        {
+            LoginManager.IsVerticalMode = true;   // as LoginManager sets it
+            EngineLoop.Prefabs[PageManager.MailPagePath()] = new[] { typeof(UIMailPageForVertical) };
+            Build();
+            Open(Room4D());
+            Click(Btn(Lobby, "mail"));
+            Assert.Contains("\"isInBox\":true", Assert.Single(SentCmd(39)));
+        }
+
+        [Fact]
+        public void TheTransactionsButtonAsksForThemAndTheirReplyEndsTheWait()
+        {
+            EngineLoop.Prefabs[PageManager.WaitTipsPagePrefab] = new System.Type[0];
+            EngineLoop.Prefabs[PageManager.BankRecordPagePath()] = new[] { typeof(UIBankRecordPage) };
+            Build();
+            Open(Room4D());
+            Click(Btn(Lobby, "transaction"));
+            lock (NativeSocket.Sent) Assert.Contains("{\"cmd\":67}", NativeSocket.Sent);
+            Assert.Equal("waitTipsPage", PageManager.GetTopPageName());
+            NativeSocket.Receive("{\"cmd\":67,\"body\":{}}");
+            NativeSocket.Update();
+            Assert.NotEqual("waitTipsPage", PageManager.GetTopPageName());
+        }
+
+        [Fact]
         public void TheSettingsSwitchSoundAndMusicPickTheLanguageAndTheOrientation()
         {
             PlayerPrefs.SetInt(PlayerPrefKeys.SettingMusicKey, 1);
