@@ -94,7 +94,7 @@ namespace Game.Tests
         [Fact]
         public void TheProfileClosedByTheAcceptedPasswordNoLongerHearsTheAccountChanges()
         {
-            UIProfilePage page = OpenProfile(0);
+            UIProfilePage page = OpenProfile();
             Find<InputField>(page, "mOldPasswordInputField").text = "old1";
             Find<InputField>(page, "mNewPasswordInputField").text = Find<InputField>(page, "mConfirmPasswordInputField").text = "new2";
             Tap(Find<Button>(page, "mSubmitButton"));
@@ -370,21 +370,16 @@ namespace Game.Tests
         [Fact]
         public void TheMarqueeShowsTheMessagesOfTheCurrentGameOnly()
         {
-            EngineLoop.AddScene("5", "Marquee", typeof(RectTransform), typeof(UIBroadcast));
-            try
-            {
-                UnityEngine.SceneManagement.SceneManager.LoadScene("5");
-                Frames(1);
-                UIBroadcast marquee = Object.FindObjectOfType<UIBroadcast>();
-                Receive("{'cmd':118,'body':{'msg':'7Big win at table 7'}}");
-                Receive("{'cmd':118,'body':{'msg':'5Jackpot!'}}");
-                Frames(20);
-                Assert.Equal("Jackpot!", Find<Text>(marquee, "mValueText").text);
-                Assert.True(Active(marquee, "showRoot"));
-                Frames(300, 0.1f);
-                Assert.False(Active(marquee, "showRoot"), "hidden after three passes");
-            }
-            finally { EngineLoop.Scenes["5"].RemoveAll(e => e.path == "Marquee"); }
+            UnityEngine.SceneManagement.SceneManager.LoadScene("5");
+            Frames(1);
+            UIBroadcast marquee = Object.FindObjectOfType<UIBroadcast>();
+            Receive("{'cmd':118,'body':{'msg':'7Big win at table 7'}}");
+            Receive("{'cmd':118,'body':{'msg':'5Jackpot!'}}");
+            Frames(20);
+            Assert.Equal("Jackpot!", Find<Text>(marquee, "mValueText").text);
+            Assert.True(Active(marquee, "showRoot"));
+            Frames(300, 0.1f);
+            Assert.False(Active(marquee, "showRoot"), "hidden after three passes");
         }
 
         [Fact]
