@@ -19,7 +19,6 @@ namespace Game.Tests
             SocketManager.Init();
             LoginManager.GetInstance().Init();
             LobbyManager.GetInstance().Init();
-            LoginManager.IsVerticalMode = false; // the landscape pages (LoginManager.Init picks the vertical ones)
             Receive("{'cmd':1,'body':{'result':true,'data':{'id':'1001','name':'player','icon':'1','coin':500000},'isShowCashier':true}}");
             SceneManager.LoadScene("Lobby");
             Frames(1);

@@ -11,52 +11,52 @@ namespace Game.Tests
     public class LobbyAccountPageTests : LobbyUITest
     {
         static string TextOn(string page, string part) => Find<Text>(GameObject.Find(page), part).text;
-        static UIMailPage OpenMailbox()
+        static UIMailPageForVertical OpenMailbox()
         {
             Press("Mail");
-            return Object.FindObjectOfType<UIMailPage>();
+            return Object.FindObjectOfType<UIMailPageForVertical>();
         }
 
         [Fact]
         public void TheMailboxListsTheMailThenReadsAndDeletesOne()
         {
-            UIMailPage page = OpenMailbox();
+            UIMailPageForVertical page = OpenMailbox();
             Assert.Contains("\"isInBox\":true", Sent(39).Single());
             Receive("{'cmd':39,'body':{'isInBox':true,'mailList':[{'mailid':'m1','title':'Hello','date':'01-02','information':'Welcome','isReaded':false}," +
                     "{'mailid':'m2','title':'Bonus','date':'01-03','information':'Gift','isReaded':true}]}}");
-            Transform list = page.transform.Find("mRootObject");
-            UIMailPageItem[] rows = list.GetComponentsInChildren<UIMailPageItem>();
+            Transform list = page.transform.Find("m_RootObjectH");
+            UIMailPageItemForVertical[] rows = list.GetComponentsInChildren<UIMailPageItemForVertical>();
             Assert.Equal(new[] { "Hello", "Bonus" }, rows.Select(r => Find<Text>(r, "mContentDesText").text));
             Assert.Equal(new[] { true, false }, rows.Select(r => Active(r, "mRedImage")));
             Tap(Find<Button>(rows[0], "mButton"));
-            Assert.Equal("Welcome", Find<Text>(page, "mReadPageContent").text);
+            Assert.Equal("Welcome", Find<Text>(page, "m_ReadPageContentH").text);
             Assert.Contains("\"mailId\":\"m1\",\"isRead\":true", Sent(40).Single());
             Receive("{'cmd':40,'body':{'result':true,'isRead':true,'mailId':'m1'}}");
             Assert.False(Active(rows[0], "mRedImage"));
-            Tap(Find<Button>(page, "mReadPageDeleteBtn"));
+            Tap(Find<Button>(page, "m_ReadPageDeleteBtnH"));
             Assert.Contains("\"mailId\":\"m1\",\"isRead\":false", Sent(40).Last());
             Receive("{'cmd':40,'body':{'result':true,'isRead':false,'mailId':'m1'}}");
-            Assert.Equal(Loc(LocKeys.KEY_BANK_READ_DELETE_OK), TextOn("TipsPage", "mTipsText"));
+            Assert.Equal(Loc(LocKeys.KEY_BANK_READ_DELETE_OK), TextOn("TipsPageVertical", "mTipsText"));
             Frames(1);
-            Assert.Equal(new[] { "Bonus" }, list.GetComponentsInChildren<UIMailPageItem>().Select(r => Find<Text>(r, "mContentDesText").text));
+            Assert.Equal(new[] { "Bonus" }, list.GetComponentsInChildren<UIMailPageItemForVertical>().Select(r => Find<Text>(r, "mContentDesText").text));
         }
 
         [Fact]
         public void AMailIsWrittenAndSentAndARefusedOneKeepsWhatWasTyped()
         {
-            UIMailPage page = OpenMailbox();
-            Tap(Find<Button>(page, "mSendButton"));
+            UIMailPageForVertical page = OpenMailbox();
+            Tap(Find<Button>(page, "m_SendButtonH"));
             GameObject write = PageManager.GetTopPage();
             Find<InputField>(write, "mTitleInputField").text = "Bonus";
             Find<InputField>(write, "mContentInputField").text = "Where is it?";
             Tap(Find<Button>(write, "mSendButton"));
             Assert.Contains("\"title\":\"Bonus\",\"message\":\"Where is it?\"", Sent(42).Single());
             Receive("{'cmd':42,'body':{'result':false,'errmsg':'Mailbox full'}}");
-            Assert.Equal("Mailbox full", TextOn("MessageBoxPage", "mMessageText"));
+            Assert.Equal("Mailbox full", TextOn("MessageBoxPageVertical", "mMessageText"));
             Frames(1);
             Assert.True(write != null && Find<InputField>(write, "mTitleInputField").text == "Bonus");
             Receive("{'cmd':42,'body':{'result':true}}");
-            Assert.Equal(Loc(LocKeys.KEY_BANK_SEND_MAIL_OK), TextOn("TipsPage", "mTipsText"));
+            Assert.Equal(Loc(LocKeys.KEY_BANK_SEND_MAIL_OK), TextOn("TipsPageVertical", "mTipsText"));
             Frames(1);
             Assert.True(write == null && page != null, "the compose page closes, the mailbox stays");
             Assert.Equal(2, Sent(39).Length); // the list, asked for on opening and again after the send
@@ -122,7 +122,7 @@ namespace Game.Tests
             Find<InputField>(page, "mNewPasswordInputField").text = typed;
             Find<InputField>(page, "mConfirmPasswordInputField").text = confirm;
             Tap(Find<Button>(page, "mSubmitButton"));
-            Assert.Equal(Loc(tip), TextOn("TipsPage", "mTipsText"));
+            Assert.Equal(Loc(tip), TextOn("TipsPageVertical", "mTipsText"));
             Assert.Empty(Sent(36));
         }
 
@@ -150,6 +150,9 @@ namespace Game.Tests
             Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey));
             Assert.Same(on, music.sprite);
             Assert.True(SoundManager.GetInstance().IsMusicPlaying(), "music turned on plays the lobby track");
+            Tap(Find<Button>(page, "mBackButton"));
+            Frames(1);
+            Assert.True(page == null, "closed by its back button");
         }
 
         [Fact]
@@ -176,7 +179,7 @@ namespace Game.Tests
             Tap(Find<Button>(page, "mLogoutButton"));
             Tap(Find<Button>(PageManager.GetTopPage(), "mCancelButton"));
             Assert.Empty(Sent(82));
-            Assert.Equal("SettingPage", PageManager.GetTopPageName());
+            Assert.Equal("SettingPageVertical", PageManager.GetTopPageName());
             Tap(Find<Button>(page, "mLogoutButton"));
             Tap(Find<Button>(PageManager.GetTopPage(), "mOkButton"));
             Assert.Single(Sent(82));
