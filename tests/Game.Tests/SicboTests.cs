@@ -39,10 +39,8 @@ namespace Game.Tests
             root = UIGame13Root.Instance();
         }
 
-        static string Loc(Game13LocKeys key) => LMMonoSingleton<LocManager>.GetInstance().GetText(key);
-
         [Fact]
-        public void AChipOnASumAreaIsSentWithItsOddsTypeTheAreasLimitIsKeptAndBetErrorsAreShown()
+        public void AChipOnASumAreaIsSentWithItsOddsTypeTheAreasLimitIsKeptTheClearTakesItOffAndBetErrorsAreShown()
         {
             Assert.Equal("20,000", Info(root, "mPlayerNumbTextH"));
             Assert.NotEmpty(Sent("13", 16));   // the ball history is asked for on entry
@@ -52,11 +50,13 @@ namespace Game.Tests
             Chip(root, 2);
             Spot(root, 0).onClick.Invoke();    // 1,000 on small
             Assert.Single(Sent("13", 1));
-            Assert.Equal(string.Format(Loc(Game13LocKeys.KEY_GAME13_PROMPT_CONFIRM_ERROR), "100", "500"), Tip(root));
+            Assert.Contains("100-500", Tip(root));   // the area's limits
 
             Server("13", 1, "{'playerid':'p1','bet':{'betType':10,'betStart':7,'betCount':500},'totalJetton':19500,'logicSeq':11}");
             Assert.Equal("500", SpotText(root, 20, 1));
-            Server("13", 17, "{'errorMsg':'Table closed','logicSeq':12}");   // 17 is the bet error here; 16 is the ball history
+            Server("13", 4, "{'playerid':'p1','logicSeq':12}");   // the clear reply takes the unconfirmed chip off
+            Assert.Equal(string.Empty, SpotText(root, 20, 1));
+            Server("13", 17, "{'errorMsg':'Table closed','logicSeq':13}");   // 17 is the bet error here; 16 is the ball history
             Assert.Equal("Table closed", Tip(root));
         }
 
@@ -114,10 +114,14 @@ namespace Game.Tests
 
             Press(root, "m_PaymentButton");
             Server("13", 14, "{'his':[{'periode':5,'type':'WIN','amount':1000,'finalJetton':3000,'gameId':'12','historyUniqueId':42}]}");
-            Part<GameObject>(root, "m_DataHishtorysScp", "mContentH").transform.GetChild(0).GetComponent<Button>().onClick.Invoke();
+            var payment = Part<GameObject>(root, "m_DataHishtorysScp", "mContentH").transform.GetChild(0).GetComponent<Button>();
+            payment.onClick.Invoke();
             Assert.Equal(new[] { "{'historyUniqueId':42}" }, Sent("13", 15));
             Server("13", 15, "{'betLists':[{'win':2000,'odds':1,'bet':{'betType':0,'betStart':1,'betCount':1000}}],'ball':[1,2,6],'gameId':'12'}");
             Assert.Equal(new[] { "face1", "face2", "face6" }, Names(Part<Text>(root, "mHistoryDetail", "mTitleText").GetComponentsInChildren<Image>()));
+            Part<Button>(root, "mHistoryDetail", "mCloseButton").onClick.Invoke();
+            payment.onClick.Invoke();   // the detail opens again
+            Assert.True(Part<Component>(root, "mHistoryDetail").gameObject.activeSelf);
         }
     }
 }
