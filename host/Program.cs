@@ -1,7 +1,8 @@
 // The engine's part, done by hand: what each scene, prefab and asset bundle holds, as data (Tables/*.txt; engine
 // scenes themselves are not written), then one object with Boot and the frame loop.
-// Usage: Host [data folder] [account password]: with an account, it types it into the login page and presses login,
-// as a player would.
+// Usage: Host [data folder] [account password [button ...]]: with an account, it types it into the login page and
+// presses login, as a player would; then presses each named button (a scene object's name or path, as
+// GameObject.Find takes it) in turn, once it is shown.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,6 +18,7 @@ public static class Program
         new GameObject("Boot").AddComponent(typeof(Boot));
         string state = null;
         bool typed = args.Length < 3;
+        var presses = new Queue<string>(args.Skip(3));
         EngineLoop.Frame += seconds =>
         {
             if (StateManager.GetLastStateName() != state) Console.WriteLine("state: " + (state = StateManager.GetLastStateName()));
@@ -25,6 +27,12 @@ public static class Program
                 typed = true;
                 UILoginPage.GetInstance().SetAccount(args[1], args[2]);
                 UILoginPage.GetInstance().Login();
+            }
+            var button = presses.Count > 0 ? GameObject.Find(presses.Peek())?.GetComponent<UnityEngine.UI.Button>() : null;
+            if (button != null && button.interactable)
+            {
+                Console.WriteLine("press: " + presses.Dequeue());
+                button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
             }
         };
         EngineLoop.Run();
@@ -35,7 +43,7 @@ public static class Program
     /// the data folder as a device that has downloaded it holds it. The tables, one entry a line:
     ///   scene NAME                 the root objects that follow ("path: types", each with its layout indented below)
     ///   prefab PATH: types         a prefab (a path under Resources, or a bundle's asset), its layout indented below
-    ///   asset PATH: type           the kind of art at a path
+    ///   asset PATH: type           the kind of art at a path (its values, "member=value", indented below)
     ///   bundle GROUP: names        a bundle group folder: its depend file and one bundle listing these assets
     /// A layout line is a part as the engine stand-in lays it out (stubs/UnityEngine/Layout.cs).
     /// </summary>
@@ -63,7 +71,7 @@ public static class Program
                 {
                     case "scene": scene = name; EngineLoop.Scenes[scene] = new List<(string, Type[])>(); break;
                     case "prefab": EngineLoop.Prefabs[owner = name] = types.Select(EngineLoop.TypeNamed).ToArray(); break;
-                    case "asset": EngineLoop.Assets[name] = EngineLoop.TypeNamed(types[0]); break;
+                    case "asset": EngineLoop.Assets[owner = name] = EngineLoop.TypeNamed(types[0]); break;
                     case "bundle": (bundles.TryGetValue(name, out var l) ? l : bundles[name] = new List<string>()).AddRange(types); break;
                     default:
                         name = head.Trim();

@@ -98,7 +98,7 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions { RequireReceiver }
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public partial class GameObject : Object
     {
@@ -217,6 +217,11 @@ namespace UnityEngine
             bool any = false;
             foreach (var c in components.ToArray()) if (!IsNull(c)) any |= Life.Call(c, methodName, value);
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        /// <summary>The message sent to every active object of the hierarchy (a scene's button calls it in the host's tables).</summary>
+        public void BroadcastMessage(string methodName)
+        {
+            foreach (var go in transform.Walk(false)) go.SendMessage(methodName, null, SendMessageOptions.DontRequireReceiver);
         }
 
         public static GameObject Find(string name)

@@ -19,22 +19,12 @@ namespace Game.Tests
         public LobbyTests()
         {
             NativeSocket.Close(); // nothing a live connection of an earlier test sends reaches these tests
-            new GameObject("DyUIRoot");
-            new GameObject("Camera").AddComponent<Camera>();
-            EngineLoop.Prefabs[PageManager.TipsPagePath()] = new[] { typeof(UITipsPage) };
+            HostTables();
+            SceneManager.LoadScene("Lobby");
+            Frames(1);
             SocketManager.Init();
             LMMonoSingleton<LobbyManager>.GetInstance().Init();
         }
-
-        static void Receive(string json)
-        {
-            NativeSocket.Receive(json);
-            NativeSocket.Update();
-        }
-
-        static string GameMessage(string gameid, int subcmd, string privatedata) =>
-            "{\"cmd\":113,\"gameid\":\"" + gameid + "\",\"subcmd\":" + subcmd + ",\"body\":{\"privatedata\":"
-            + System.Text.Json.JsonSerializer.Serialize(privatedata) + "}}";
 
         /// <summary>What arrives on the channel while the action runs.</summary>
         static List<object> Heard(int channel, Action action)
@@ -72,7 +62,6 @@ namespace Game.Tests
         [Fact]
         public void ARoomEnterReplyLoadsTheGameSceneAnotherIsAReentryAndBackToLobbyGoesHome()
         {
-            EngineLoop.AddScene("4", "Camera", typeof(Camera));
             StateManager.RegisterState(u.CStateGame.StateName, new u.CStateGame());
             StateManager.ExitAllStates();
             StateManager.SwitchState("LobbyTests", true); // a state of its own name: neither login nor game
@@ -140,7 +129,7 @@ namespace Game.Tests
             };
             foreach (var c in cases)
             {
-                var got = Heard(GameEventType.GameStatusChange, () => Receive(GameMessage(c.game, c.sub, c.data)));
+                var got = Heard(GameEventType.GameStatusChange, () => ReceiveGame(c.game, c.sub, c.data));
                 Assert.True(got.Count == 1 && c.read(got[0]), $"game {c.game} sub {c.sub}: {string.Join(",", got)}");
             }
         }
@@ -150,10 +139,9 @@ namespace Game.Tests
         {
             foreach (var (game, root) in new[] { ("8", typeof(UIGame8Root)), ("9", typeof(UIGame9Root)), ("10", typeof(UIGame10Root)), ("11", typeof(UIGame11Root)) })
             {
-                EngineLoop.AddScene(game, root.Name, root);
                 SceneManager.LoadScene(game);
                 Frames(1);
-                Receive(GameMessage(game, 2, "{\"logicSeq\":6" + game + "}"));
+                ReceiveGame(game, 2, "{'logicSeq':6" + game + "}");
                 SocketManager.SendHeartBeat();
                 lock (NativeSocket.Sent) Assert.Contains("\"logicSeq\":6" + game + ",", NativeSocket.Sent.Last());
             }
@@ -173,7 +161,7 @@ namespace Game.Tests
                 got = Heard(9, () =>
                 {
                     foreach (int seq in new[] { 2, 4, 7, 9 })
-                        Receive(GameMessage("4", 7, "{\"logicSeq\":" + seq + "}"));
+                        ReceiveGame("4", 7, "{\"logicSeq\":" + seq + "}");
                 });
             }
             finally
