@@ -235,9 +235,13 @@ namespace UnityEngine
             return null;
         }
 
+        internal bool dying;
         internal override void DestroyNow()
         {
             if (destroyed) return;
+            // As the engine does, the whole hierarchy is disabled before any part of it is destroyed.
+            if (!dying && activeInHierarchy) Life.HierarchyActiveChanged(this, false);
+            foreach (var g in transform.Walk(true)) g.dying = true;
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
             foreach (var c in components.ToArray()) if (!(c is Transform)) c.DestroyNow();
             transform.SetParentInternal(null);
@@ -414,7 +418,7 @@ namespace UnityEngine
             if (!Lives(c)) return;
             if (awoken.Contains(c))
             {
-                if (((Behaviour)c).enabled && c.gameObject.activeInHierarchy) Disable(c);
+                if (((Behaviour)c).enabled && c.gameObject.activeInHierarchy && !c.gameObject.dying) Disable(c);
                 Call(c, "OnDestroy");
             }
             awoken.Remove(c); started.Remove(c); startPending.Remove(c);
