@@ -98,7 +98,7 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions { RequireReceiver }
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public partial class GameObject : Object
     {
@@ -218,6 +218,11 @@ namespace UnityEngine
             foreach (var c in components.ToArray()) if (!IsNull(c)) any |= Life.Call(c, methodName, value);
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
+        /// <summary>The message sent to every active object of the hierarchy (a scene's button calls it in the host's tables).</summary>
+        public void BroadcastMessage(string methodName)
+        {
+            foreach (var go in transform.Walk(false)) go.SendMessage(methodName, null, SendMessageOptions.DontRequireReceiver);
+        }
 
         public static GameObject Find(string name)
         {
@@ -230,9 +235,13 @@ namespace UnityEngine
             return null;
         }
 
+        internal bool dying;
         internal override void DestroyNow()
         {
             if (destroyed) return;
+            // As the engine does, the whole hierarchy is disabled before any part of it is destroyed.
+            if (!dying && activeInHierarchy) Life.HierarchyActiveChanged(this, false);
+            foreach (var g in transform.Walk(true)) g.dying = true;
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
             foreach (var c in components.ToArray()) if (!(c is Transform)) c.DestroyNow();
             transform.SetParentInternal(null);
@@ -409,7 +418,7 @@ namespace UnityEngine
             if (!Lives(c)) return;
             if (awoken.Contains(c))
             {
-                if (((Behaviour)c).enabled && c.gameObject.activeInHierarchy) Disable(c);
+                if (((Behaviour)c).enabled && c.gameObject.activeInHierarchy && !c.gameObject.dying) Disable(c);
                 Call(c, "OnDestroy");
             }
             awoken.Remove(c); started.Remove(c); startPending.Remove(c);
