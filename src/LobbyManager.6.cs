@@ -299,7 +299,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
             // All table games raise the same GameNotify event type. Receivers tell games apart by
             // the event class and its state field.
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     private void HandleQueryRoomListGame7(JsonEnvelope packet)
@@ -321,7 +321,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             };
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameOGRoomList, info);
+            eventNotify.SendEvent((int)GameEventType.HandPrisalixRoomListEvent, info);
         }
 
     }
@@ -345,7 +345,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 // Receivers of the event read that stored state.
                 SetQuickSeatInfoBody(RoomMsg.body);
                 GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-                eventNotify.SendEvent((int)GlobalEventType.EventType_GameRoomRefresh, null);
+                eventNotify.SendEvent((int)GameEventType.EventType_GameRoomRefresh, null);
             }
         }
     }
@@ -365,7 +365,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // happens ahead of the interface reacting to the comparison result.
             CheckLogicSeq(comCardData.logicSeq);
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     private void HandleBetError2(JsonEnvelope packet)
@@ -382,7 +382,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             info.BetError = errMsgData;
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
 
@@ -398,7 +398,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             info.Id = (int)GameOfAdu_Q_State.ADU_Q_DEAL;
             info.Msg = pushData2;
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     public void SendChangeNickname(string nickName)
@@ -448,7 +448,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             info.rowHistoryMsg = pushData2;
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     #endregion
@@ -469,7 +469,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             info.Roulette_SC_SUBS_GAME_DEALING = DealngMsg;
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     #endregion
@@ -491,7 +491,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             };
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     public void SendBet(int type, long offset)
@@ -541,7 +541,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
                 // This uses the GameHistory event type, not GameNotify. History screens listen on
                 // a separate channel.
-                eventNotify.SendEvent((int)GlobalEventType.EventType_GameHistory, QueryGameHistoryEventPust);
+                eventNotify.SendEvent((int)GameEventType.UpdateGameResult, QueryGameHistoryEventPust);
             }
         }
     }
@@ -584,7 +584,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 SC_SUBS_SEND_BET_CONFIRM = _scBankerJoinData,
             };
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
 
@@ -622,7 +622,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BankRuleEvent info = new BankRuleEvent { mInfo = _scBankerInfor };
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
             // Bank rules are raised on the LobbyDetail event type rather than a bank-specific one.
-            eventNotify.SendEvent((int)GlobalEventType.EventType_LobbyDetail, info);
+            eventNotify.SendEvent((int)GameEventType.EventType_LobbyDetail, info);
 
         }
     }

@@ -59,6 +59,7 @@ public partial class UIGame5Root : MonoBehaviour
     private const string MOVEHIS_KEY_CARDTYPE = "{CARDTYPE}";
     private const string MOVEHIS_KEY_FEE = "{FEE}";
     private const string MOVEHIS_KEY_GAMENUM = "{GAMENUM}";
+    private const string CHECK_CARD_KEY_TIME = "{TIME}";
 
     /// <summary>
     /// Entries the move history keeps: slot 0 holds the read status, slots 1 to 190 the lines,
@@ -169,6 +170,7 @@ public partial class UIGame5Root : MonoBehaviour
     private float mCountAllTime;
     private float mCountSubTime;
     private float mCountTableTime = 8f;
+    private float mNextQueryJeackPotTime;
 
     private int mPreSelectIndex = -1;
     private bool mChatPageIsChat = true;
@@ -226,13 +228,13 @@ public partial class UIGame5Root : MonoBehaviour
 
         // BindEvents removes each of these.
         GlobalEventNotify notify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-        notify.AddEventListener(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, DispatchMessage);
-        notify.AddEventListener((int)LOCAL_EVENT_TYPE.LET_UPDATE_ROOM_EVENT, OnRoomDataUpdated);
-        notify.AddEventListener((int)LOCAL_EVENT_TYPE.LET_UPDATE_ROOM_SIT_DOWN_EVENT, HandleSitdownEvent);
-        notify.AddEventListener((int)LOCAL_EVENT_TYPE.LET_UPDATE_ROOM_STAND_UP_EVENT, HandleStandUp2);
-        notify.AddEventListener((int)LOCAL_EVENT_TYPE.LET_RESETPOT_NTF, ResetAllinChips);
-        notify.AddEventListener((int)LOCAL_EVENT_TYPE.LET_JACKPOT_NTF, HandleJackpotPush);
-        notify.AddEventListener((int)LOCAL_EVENT_TYPE.LET_JACKPOT_WIN_NTF, HandleJackpotPush);
+        notify.AddEventListener(GameEventType.GameStatusChange, DispatchMessage);
+        notify.AddEventListener((int)GameEventType.LET_UPDATE_ROOM_EVENT, OnRoomDataUpdated);
+        notify.AddEventListener((int)GameEventType.LET_UPDATE_ROOM_SIT_DOWN_EVENT, HandleSitdownEvent);
+        notify.AddEventListener((int)GameEventType.StandUp, HandleStandUp2);
+        notify.AddEventListener((int)GameEventType.EVENT_RECONNECT, ResetAllinChips);
+        notify.AddEventListener((int)GameEventType.JackpotPush, HandleJackpotPush);
+        notify.AddEventListener((int)GlobalEventNotify.EnumEventID.EVENT_ID_SOCKET_BROATCAST_SELF_RSP, HandleJackpotPush);
 
         if (mGameResultControl != null)
         {
@@ -263,7 +265,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventNotify.GlobalNotifyType.NetLogicNotify, DispatchMessage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GameEventType.GameStatusChange, DispatchMessage);
         }
         BindEvents();
         if (_instance == this)

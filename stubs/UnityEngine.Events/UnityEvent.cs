@@ -1,6 +1,8 @@
-// Stand-in for the engine's UnityEvent and UnityAction: listeners added in code, called in order by Invoke.
+// Stand-in for the engine's UnityEvent and UnityAction: the calls a scene or prefab holds (persistent calls, laid out
+// from the host's table), then the listeners added in code, called in order by Invoke.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -12,10 +14,19 @@ namespace UnityEngine.Events
 
     public abstract class UnityEventBase
     {
-        /// <summary>The calls set in the editor (a layout's "onClick=Type.Method"): called before the ones added in code,
-        /// kept by RemoveAllListeners and by copies of the object.</summary>
-        internal List<Action> persistent = new List<Action>();
+        internal readonly List<(Object target, MethodInfo method, object[] args)> persistent = new List<(Object, MethodInfo, object[])>();
         public int GetPersistentEventCount() => persistent.Count;
+        protected void InvokePersistent()
+        {
+            foreach (var (target, method, args) in persistent.ToArray())
+            {
+                // An instance method laid out by its type alone is called on the scene's object of that type.
+                var to = method.IsStatic ? null : target ?? Object.FindObjectOfType(method.DeclaringType);
+                if (method.IsStatic || !Object.IsNull(to))
+                    try { method.Invoke(to, args); }
+                    catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); }
+            }
+        }
         public abstract void RemoveAllListeners();
         internal abstract int Count { get; }
     }
@@ -30,8 +41,8 @@ namespace UnityEngine.Events
         protected D[] Snapshot() => listeners.ToArray();
     }
 
-    [Serializable] public class UnityEvent : ListenerList<UnityAction> { public void Invoke() { foreach (var p in persistent.ToArray()) p(); foreach (var l in Snapshot()) l(); } }
-    [Serializable] public class UnityEvent<T0> : ListenerList<UnityAction<T0>> { public void Invoke(T0 a) { foreach (var l in Snapshot()) l(a); } }
-    [Serializable] public class UnityEvent<T0, T1> : ListenerList<UnityAction<T0, T1>> { public void Invoke(T0 a, T1 b) { foreach (var l in Snapshot()) l(a, b); } }
-    [Serializable] public class UnityEvent<T0, T1, T2> : ListenerList<UnityAction<T0, T1, T2>> { public void Invoke(T0 a, T1 b, T2 c) { foreach (var l in Snapshot()) l(a, b, c); } }
+    [Serializable] public class UnityEvent : ListenerList<UnityAction> { public void Invoke() { InvokePersistent(); foreach (var l in Snapshot()) l(); } }
+    [Serializable] public class UnityEvent<T0> : ListenerList<UnityAction<T0>> { public void Invoke(T0 a) { InvokePersistent(); foreach (var l in Snapshot()) l(a); } }
+    [Serializable] public class UnityEvent<T0, T1> : ListenerList<UnityAction<T0, T1>> { }
+    [Serializable] public class UnityEvent<T0, T1, T2> : ListenerList<UnityAction<T0, T1, T2>> { }
 }

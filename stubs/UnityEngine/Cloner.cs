@@ -80,7 +80,9 @@ namespace UnityEngine
                     if (!EngineType(t) && !Serialized(f)) continue;
                     if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType))
                     {
-                        if (f.GetValue(src) is Events.UnityEventBase from && f.GetValue(dst) is Events.UnityEventBase to) to.persistent = new List<Action>(from.persistent);
+                        if (f.GetValue(src) is Events.UnityEventBase from && f.GetValue(dst) is Events.UnityEventBase to)
+                            foreach (var (target, method, args) in from.persistent)
+                                to.persistent.Add((target != null && map.TryGetValue(target, out var t2) ? t2 : target, method, args));
                         continue;
                     }
                     var v = f.GetValue(src);

@@ -1,18 +1,23 @@
 // Stand-in only: lays out what the host's table says a scene object or a prefab holds beyond its root's
 // components, one line a part (EngineLoop.Layouts):
-//   a/b+T1+T2           children by path, made when missing, the last carrying the types
+//   a/b+T1+T2           children by path, made when missing, the last carrying the types (their serialized parts
+//                       filled, as a part of a scene or prefab is)
 //   [path:]m=value      a member (field or property) of a component at path (the object itself when none):
 //                       "@key" a prefab of the table, "-" none (a filled part is dropped), a child path for an
-//                       object or component, a name for art (a blank placeholder), "Type.Method" for an event (a
-//                       button's onClick): a call, as the editor sets one, to that method on the scene's object of
-//                       that type, else a number, flag, text or "x,y"
+//                       object or component, a name for art (a blank placeholder), else a number, flag, text or "x,y";
+//                       for an event (a button's onClick) "path:Method", a call to that method of a component at path
+//                       (added to the event the part holds; a copy of a prefab starts with a new event, without it)
 //   [path:]m[3] or m[a,b,c] [+T] [=@key] [in path]
 //                       an array or list of that many items (or of these names): blank children carrying the element
 //                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
 //                       a name with '/' is the part at that path (each part, with '*'), made when missing;
 //                       art as placeholders; numbers and texts as written
 //   [path:]active=false the object shown or hidden
-// A path segment ending in '*' stands for each child whose name starts so.
+//   [path:]e+=t.M(arg)  a call the event e holds (as the editor sets it on a button's onClick): method M of the
+//                       object at path t under the root ("" the root; its own or its components' methods), or a
+//                       method of the type named t (an instance one is called on the scene's object of that type);
+//                       arg as a member's value, none for a method without one
+// A path segment ending in '*' stands for each child whose name starts so. Art of the table takes "m=value" lines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -37,6 +42,17 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>"m=value" lines on art: a number, flag or text for a member of its own.</summary>
+        public static void Apply(Object art, IEnumerable<string> lines)
+        {
+            foreach (var line in lines)
+            {
+                int eq = line.IndexOf('=');
+                var p = art.GetType().GetProperty(line.Substring(0, eq).Trim(), All);
+                p.SetValue(art, Convert.ChangeType(line.Substring(eq + 1).Trim(), p.PropertyType, CultureInfo.InvariantCulture));
+            }
+        }
+
         static void ApplyLine(GameObject root, string line)
         {
             int eq = line.IndexOf('='), br = line.IndexOf('[');
@@ -44,7 +60,12 @@ namespace UnityEngine
             {
                 var parts = line.Split('+');
                 foreach (var t in Targets(root, parts[0], true))
-                    foreach (var name in parts.Skip(1)) Cloner.Carry(t, EngineLoop.TypeNamed(name));
+                    foreach (var type in parts.Skip(1).Select(EngineLoop.TypeNamed))
+                    {
+                        if (t.GetComponent(type) != null) continue;
+                        Cloner.Carry(t, type);
+                        Cloner.Fill(t, 2);
+                    }
                 return;
             }
             int head = Math.Min(eq < 0 ? int.MaxValue : eq, br < 0 ? int.MaxValue : br);
@@ -53,6 +74,7 @@ namespace UnityEngine
             string member = line.Substring(colon + 1, head - colon - 1).Trim();
             foreach (var target in Targets(root, path, false))
             {
+                if (member.EndsWith("+")) { Call(root, target, member.TrimEnd('+'), line.Substring(eq + 1).Trim()); continue; }
                 if (member == "active") { target.SetActive(bool.Parse(line.Substring(eq + 1))); continue; }
                 var (owner, type, set, get) = Member(target, member);
                 if (head == br) set(Items(root, target, member, type, line.Substring(br)));
@@ -97,15 +119,16 @@ namespace UnityEngine
                 if (!Object.IsNull(part) && part.transform.IsChildOf(root.transform) && part != root) Object.DestroyImmediate(part);
                 return null;
             }
+            if (text.StartsWith("@")) return Of(Resources.Prefab(text.Substring(1)), type);
             if (old is Events.UnityEvent call)
             {
-                int dot = text.LastIndexOf('.');
-                var owner = EngineLoop.TypeNamed(text.Substring(0, dot));
-                var method = owner.GetMethod(text.Substring(dot + 1), All);
-                call.persistent.Add(() => method.Invoke(Object.FindObjectOfType(owner), null));
+                int colon = text.LastIndexOf(':');
+                var at = Targets(root, text.Substring(0, colon), false).First();
+                var (owner, method) = at.components.Select(c => (c, c.GetType().GetMethod(text.Substring(colon + 1), All, null, Type.EmptyTypes, null)))
+                    .First(p => p.Item2 != null);
+                call.AddListener(() => method.Invoke(owner, null));
                 return call;
             }
-            if (text.StartsWith("@")) return Of(Resources.Prefab(text.Substring(1)), type);
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
                 return Of(Targets(root, text, false).First(), type);
             if (typeof(Object).IsAssignableFrom(type)) return Resources.Placeholder(type, text);
@@ -117,6 +140,28 @@ namespace UnityEngine
                 return type == typeof(Vector2) ? (object)new Vector2(n[0], n[1]) : new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
             }
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>"t.M(arg)" added to the persistent calls of the event.</summary>
+        static void Call(GameObject root, GameObject owner, string member, string text)
+        {
+            var (_, _, _, get) = Member(owner, member);
+            int open = text.IndexOf('('), dot = text.LastIndexOf('.', open);
+            string at = text.Substring(0, dot), name = text.Substring(dot + 1, open - dot - 1);
+            string arg = text.Substring(open + 1, text.LastIndexOf(')') - open - 1).Trim();
+            var go = root.transform.Find(at)?.gameObject;
+            var targets = go == null ? new object[] { null } : new object[] { go }.Concat(go.components).ToArray();
+            foreach (var target in targets)
+            {
+                var type = target?.GetType() ?? EngineLoop.TypeNamed(at);
+                var flags = (target == null ? BindingFlags.Static | BindingFlags.Instance : BindingFlags.Instance) | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+                var method = type.GetMethods(flags).FirstOrDefault(m => m.Name == name && m.GetParameters().Count(p => !p.IsOptional) == (arg.Length == 0 ? 0 : 1));
+                if (method == null) continue;
+                var args = method.GetParameters().Select((p, i) => i == 0 && arg.Length > 0 ? Value(root, p.ParameterType, arg, null) : p.DefaultValue).ToArray();
+                ((Events.UnityEventBase)get()).persistent.Add(((Object)target, method, args));
+                return;
+            }
+            throw new ArgumentException("no method " + text);
         }
 
         static object Of(GameObject go, Type type) =>
