@@ -1,13 +1,13 @@
 // Stand-in only: lays out what the host's table says a scene object or a prefab holds beyond its root's
 // components, one line a part (EngineLoop.Layouts):
-//   a/b+T1+T2           children by path, made when missing, the last carrying the types
+//   a/b+T1+T2           children by path, made when missing, the last carrying the types (their parts filled)
 //   [path:]m=value      a member (field or property) of a component at path (the object itself when none):
 //                       "@key" a prefab of the table, "-" none (a filled part is dropped), a child path for an
 //                       object or component, a name for art (a blank placeholder), else a number, flag, text or "x,y"
 //   [path:]m[3] or m[a,b,c] [+T] [=@key] [in path]
 //                       an array or list of that many items (or of these names): blank children carrying the element
 //                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
-//                       a name with '/' is the part at that path (each part, with '*'), made when missing;
+//                       a name with '/' is the part at that path (each part, with '*'), made when missing; "-" none;
 //                       art as placeholders; numbers and texts as written
 //   [path:]active=false the object shown or hidden
 // A path segment ending in '*' stands for each child whose name starts so.
@@ -42,7 +42,10 @@ namespace UnityEngine
             {
                 var parts = line.Split('+');
                 foreach (var t in Targets(root, parts[0], true))
+                {
                     foreach (var name in parts.Skip(1)) Cloner.Carry(t, EngineLoop.TypeNamed(name));
+                    if (parts.Length > 1) Cloner.Fill(t, 2);
+                }
                 return;
             }
             int head = Math.Min(eq < 0 ? int.MaxValue : eq, br < 0 ? int.MaxValue : br);
@@ -134,6 +137,7 @@ namespace UnityEngine
             {
                 if (!objects && typeof(Object).IsAssignableFrom(element)) { items.Add(Resources.Placeholder(element, name)); continue; }
                 if (!objects) { items.Add(Value(root, element, name, null)); continue; }
+                if (name == "-") { items.Add(null); continue; }
                 GameObject go;
                 if (name.Contains('/'))
                 {

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using LotteryProto;
 using UnityEngine;
@@ -13,35 +12,16 @@ namespace Game.Tests
     /// </summary>
     public class LotteryComboTests : LotteryTest
     {
-        /// <summary>Generator page P as sub-page item of the 4D room (stake 10,000 to 500,000), its ten pooled rows
-        /// (inactive, as the prefab holds them); the room entered from the lobby and the dropdown set to item.</summary>
-        (P page, R[] rows) Generator<P, R>(int item, Action<P> make, oneRoom room) where P : GameIDManager where R : Component
+        /// <summary>Generator page P, sub-page item of the 4D room, and its ten rows (inactive, as the page holds
+        /// them); the room entered from the lobby and the page dropdown set to item.</summary>
+        (P page, R[] rows) Generator<P, R>(int item, oneRoom room) where P : GameIDManager where R : Component
         {
-            Build();
-            var page = Part<P>(Panel, "Combo");
-            Set(page, "mContent", Part<RectTransform>(page.transform, "Content").gameObject);
-            Kids(Get<GameObject>(page, "allMoney").transform, "TextBet", "TextDis", "TextSub");
-            var rows = Many(10, i =>
-            {
-                var row = Row<R>(page.transform, "Row" + i, 4);
-                Kids(Get<Text>(row, "txtType"), "TYPEM");
-                Kids(Get<Text>(row, "txtOdds"), "TextOdds1", "TextOdds2");
-                row.gameObject.AddComponent<RectTransform>();      // laid out in the list
-                row.gameObject.SetActive(false);
-                return row;
-            });
-            Set(page, "objItem", rows.Select(r => r.gameObject).ToArray());
-            make(page);
-            var subs = new GameIDManager[4];
-            subs[item] = page;
-            Set(Root, "subPagesH", subs);
-            var dropdown = Part<Dropdown>(Panel, "Pages");
-            Set(Root, "subPageDropdowns", new[] { dropdown });
             Open(room);
             Enter(1);
-            dropdown.value = item;
+            Field<Dropdown[]>(Root, "subPageDropdowns")[0].value = item;
             Frames(1);
-            return (page, rows);
+            var page = (P)Field<GameIDManager[]>(Root, "subPagesH")[item];
+            return (page, Rows<R>(page));
         }
 
         static oneRoom Room(int minBet)
@@ -51,36 +31,30 @@ namespace Game.Tests
             return room;
         }
 
-        static string Digit(Component row, int slot) => Txt(Get<Button[]>(row, "numsBtn")[slot], "TextNum");
+        static string Digit(Component row, int slot) => Txt(Field<Button[]>(row, "numsBtn")[slot], "TextNum");
 
         [Fact]
         public void The2DGeneratorListsTheGroupsNumbersByFilterAndSendsThoseLeft()
         {
-            var (page, rows) = Generator<Game4DDCOMBINATIONS, Game4Item>(2, p =>
-            {
-                Kids(Btn(p, "betNums"), Field);
-                Set(p, "toogleType", Many(3, n => Kids(Part<Button>(p.transform, "Type" + n), "Image", "Checkmark")));
-                Set(p, "oddEvent", Many(2, n => Kids(Part<Button>(p.transform, "OddEven" + n), "Image")));
-                Set(p, "bigSmall", Many(2, n => Kids(Part<Button>(p.transform, "BigSmall" + n), "Image")));
-            }, Room(10000));
-            var itemPage = Get<GameObject>(page, "itemPage");
+            var (page, rows) = Generator<Game4DDCOMBINATIONS, Game4Item>(2, Room(10000));
+            var itemPage = Field<GameObject>(page, "itemPage");
 
             Click(Btn(page, "betNums"));
             Type("5");
             Click(Btn(page, "Generate"));           // no group picked
             Assert.Equal("has the wrong type or amount", TopText());
-            Click(Get<Button[]>(page, "toogleType")[1]);
+            Click(Field<Button[]>(page, "toogleType")[1]);
             Click(Btn(page, "Generate"));           // 5 x 1000 under the room's 10,000
             Assert.False(itemPage.activeSelf);
 
             Type("0");
-            Click(Get<Button[]>(page, "bigSmall")[1]);
-            Click(Get<Button[]>(page, "oddEvent")[0]);
+            Click(Field<Button[]>(page, "bigSmall")[1]);
+            Click(Field<Button[]>(page, "oddEvent")[0]);
             Click(Btn(page, "Generate"));           // middle group, big and odd: 51, 53 .. 99
             Frames(1);
             Assert.True(itemPage.activeSelf);
-            Assert.Equal(("5", "1", "49,000"), (Digit(rows[0], 1), Digit(rows[0], 2), Get<Text>(rows[0], "txtSubtotal").text));
-            Assert.Equal("1,250,000", Txt(Get<GameObject>(page, "allMoney").transform, "TextBet"));
+            Assert.Equal(("5", "1", "49,000"), (Digit(rows[0], 1), Digit(rows[0], 2), Field<Text>(rows[0], "txtSubtotal").text));
+            Assert.Equal("1,250,000", Txt(Field<GameObject>(page, "allMoney").transform, "TextBet"));
 
             Click(Btn(rows[0], "btnClear"));         // 51 dropped
             Click(Btn(Keys, "confirm"));
@@ -96,14 +70,9 @@ namespace Game.Tests
         {
             var room = Room(10000);
             room.blockNum = new[] { new specalNumRoomOdds { betType = 2, detail = new[] { new specalNumRoomOddsDetail { specalNum = "321" } } } };
-            var (page, rows) = Generator<Game3Combinations, Game3Item>(3, p =>
-            {
-                Kids(Btn(p, "numCombination"), Field);
-                Kids(Btn(p, "curBet"), Field).name = "ButtonBet";
-                Set(p, "toggleComb", Many(5, n => Kids(Part<Toggle>(p.transform, "Kind" + n), "Image")));
-            }, room);
-            var kinds = Get<Toggle[]>(page, "toggleComb");
-            var betList = Get<GameObject>(page, "betList");
+            var (page, rows) = Generator<Game3Combinations, Game3Item>(3, room);
+            var kinds = Field<Toggle[]>(page, "toggleComb");
+            var betList = Field<GameObject>(page, "betList");
             void Generate() => Click(Btn(page, "generate"));
 
             Click(Btn(page, "numCombination"));
@@ -124,9 +93,9 @@ namespace Game.Tests
             Generate();                             // 123 132 213 231 312 321, then 12R .. 32R
             Frames(1);
             Assert.True(betList.activeSelf);
-            Assert.Equal(("3D", "1", "2", "3", "47,500"), (Get<Text>(rows[0], "txtType").text, Digit(rows[0], 1), Digit(rows[0], 2), Digit(rows[0], 3), Get<Text>(rows[0], "txtSubtotal").text));
-            Assert.Equal("BLOCK", Get<Text>(rows[5], "txtOdds").text);
-            Assert.Equal("600,000", Txt(Get<GameObject>(page, "allMoney").transform, "TextBet"));
+            Assert.Equal(("3D", "1", "2", "3", "47,500"), (Field<Text>(rows[0], "txtType").text, Digit(rows[0], 1), Digit(rows[0], 2), Digit(rows[0], 3), Field<Text>(rows[0], "txtSubtotal").text));
+            Assert.Equal("BLOCK", Field<Text>(rows[5], "txtOdds").text);
+            Assert.Equal("600,000", Txt(Field<GameObject>(page, "allMoney").transform, "TextBet"));
 
             Click(Btn(Keys, "confirm"));
             Assert.Equal("321 is block", TopText());

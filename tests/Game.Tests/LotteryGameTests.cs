@@ -19,26 +19,14 @@ namespace Game.Tests
         [Fact]
         public void QuickBetTakesOneOptionAndAStakeShowsPayAndPayoutAndSendsWithTheLatestRoomData()
         {
-            Build();
-            var quick = Part<Game16QuickBet>(Panel, "Game16");
-            Set(quick, "content", Part<RectTransform>(quick.transform, "Content").gameObject);
-            Kids(Get<GameObject>(quick, "obj50").transform, "ImageNmae50/TextSubtotal");
-            var items = Many(4, i =>
-            {
-                var item = Part<Game16Item1>(quick.transform, "Item" + i);
-                Set(item, "toogleType", Many(4, n => Kids(Part<Button>(item.transform, "Type" + n), "Image")));
-                Set(item, "oddsT", Many(4, n => Part<Text>(item.transform, "Odds" + n)));
-                return item;
-            });
-            Set(quick, "objItem", items.Select(i => i.gameObject).ToArray());
-            Pages[14] = quick;
             var room = Room(10, 1000, 500, (801, 19500), (802, 21000), (803, 19000), (804, 20000));
             Open(room);
             Enter(14);
-            var toggles = Get<Button[]>(items[0], "toogleType");
+            var items = Rows<Game16Item1>(Page<Game16QuickBet>(14));
+            var toggles = Field<Button[]>(items[0], "toogleType");
 
             Click(Panel.Find("ImageMask").GetComponent<Button>());      // the mask before any option is picked (no row -1)
-            Assert.Equal("1.900", Get<Text[]>(items[0], "oddsT")[0].text);
+            Assert.Equal("1.900", Field<Text[]>(items[0], "oddsT")[0].text);
             Click(toggles[0]);
             int first = items[0].GetRoomId();
             Click(toggles[3]);      // option 3 (type 802) is picked, not taken as option 0 (mapped 3) clicked again
@@ -51,8 +39,7 @@ namespace Game.Tests
 
             // The room comes again with a new multiple (re-entry): the bet is made with it.
             room.multiple = 2000;
-            Open(room);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(GlobalEventName.EVENT_RECONNECT, null);
+            Receive(RoomEnter(room));
             Click(Btn(Keys, "confirm"));
             var bet = Assert.Single(Assert.Single(SentBets()));
             Assert.Equal((10, 802, "0", 10000L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton));
@@ -61,28 +48,23 @@ namespace Game.Tests
         [Fact]
         public void KombinasiPairsTwoPositionsInTheOrderPickedEvenWhenOneIsPickedAgain()
         {
-            Build();
-            var komb = Part<Game15Kombinasi>(Panel, "Game15");
-            Kids(Get<Transform>(komb, "objAllMoney"), "TextNum", "TextDis", "TextSubtotal");
-            var row = Row<Game15Item>(komb.transform, "Row0", 0);
-            var lists = Many(4, n => { var d = Kids(Part<Dropdown>(row.transform, "Type" + n), "ImageGuess/Text", "ImageMask"); d.value = 4; return d; });
-            Set(row, "typeObj", lists);
-            Set(komb, "objItem", new[] { row.gameObject });
-            Pages[13] = komb;
             Open(Room(13, 1000, 1000, (2001, 35000)));
             Enter(13);
-            Click(Get<Button[]>(Root, "returnButtons")[0]);
+            var komb = Page<Game15Kombinasi>(13);
+            var row = Rows<Game15Item>(komb)[0];
+            var lists = Field<Dropdown[]>(row, "typeObj");
+            Click(Field<Button[]>(Root, "returnButtons")[0]);
             Enter(13);
             Assert.Single(row.writeOdds.GetInvocationList());
 
             lists[0].value = 1;
             lists[2].value = 3;
             lists[0].value = 2;
-            Assert.Equal("3.5x", Get<Text>(row, "txtOdds").text);
+            Assert.Equal("3.5x", Field<Text>(row, "txtOdds").text);
             Assert.True(lists[1].transform.Find("ImageMask").gameObject.activeSelf);    // no third position
-            Click(Get<Button>(row, "payBet"));
+            Click(Field<Button>(row, "payBet"));
             Type("5");
-            Assert.Equal("5,000", Txt(Get<Transform>(komb, "objAllMoney"), "TextNum"));
+            Assert.Equal("5,000", Txt(Field<Transform>(komb, "objAllMoney"), "TextNum"));
             Click(Btn(Keys, "confirm"));
             Ok();
             var bet = Assert.Single(Assert.Single(SentBets()));
@@ -92,22 +74,18 @@ namespace Game.Tests
         [Fact]
         public void KembangKempisRowsBetTheirOwnTypeAtTheRoomsOdds()
         {
-            Build();
-            var kk = Part<Game14KembangKempis>(Panel, "Game14");
-            Kids(Get<Transform>(kk, "objAllMoney"), "TextNum", "TextDis", "TextSubtotal");
-            var rows = Many(2, i => Row<Game14Item>(kk.transform, "Row" + i, 0));
-            Set(kk, "objItem", rows.Select(r => r.gameObject).ToArray());
-            Pages[12] = kk;
             Open(Room(12, 1000, 1000, (1001, 20000), (1004, 25000)));
             Enter(12);
-            Click(Get<Button[]>(Root, "returnButtons")[0]);
+            var kk = Page<Game14KembangKempis>(12);
+            var rows = Rows<Game14Item>(kk);
+            Click(Field<Button[]>(Root, "returnButtons")[0]);
             Enter(12);
             Assert.Single(rows[1].writeOdds.GetInvocationList());
-            Assert.Equal("2.500", Get<Text>(rows[1], "txtOdds").text);
+            Assert.Equal("2.500", Field<Text>(rows[1], "txtOdds").text);
 
             Click(Btn(rows[1], "payBet"));
             Type("5");
-            Assert.Equal(("5,000", "500"), (Txt(Get<Transform>(kk, "objAllMoney"), "TextNum"), Txt(Get<Transform>(kk, "objAllMoney"), "TextDis")));
+            Assert.Equal(("5,000", "500"), (Txt(Field<Transform>(kk, "objAllMoney"), "TextNum"), Txt(Field<Transform>(kk, "objAllMoney"), "TextDis")));
             Click(Btn(Keys, "confirm"));
             Ok();
             var bet = Assert.Single(Assert.Single(SentBets()));
@@ -117,29 +95,25 @@ namespace Game.Tests
         [Fact]
         public void TheUnhostedRowsSendTheirStakeLessTheDiscount()
         {
-            Build();
-            var v1 = Row<Game1Item>(Scene.transform, "Game1Item", 4);
-            Kids(Get<Text>(v1, "txtType"), "Texth");
-            Kids(Get<Text>(v1, "txtOdds"), "Texth", "TextOdds2", "TextOdds3");
-            var naga = Row<Game8Item>(Scene.transform, "Game8Item", 3);
-            Set(naga, "txtOdds", Many(2, n => Part<Text>(naga.transform, "Odds" + n)));
             Open(Room4D());
+            var v1 = Object.Instantiate(Resources.Load<Game1Item>("Lottery/Game1Item"));
+            var naga = Object.Instantiate(Resources.Load<Game8Item>("Lottery/Game8Item"));
 
             v1.SetMultiple(1000);
             v1.SetRoomDiscount(new roomDisc { disc_4d = 1000 });
             for (int i = 0; i < 4; i++)
             {
-                Click(Get<Button[]>(v1, "numsBtn")[i]);
+                Click(Field<Button[]>(v1, "numsBtn")[i]);
                 v1.SetCurrentNumber(i + 5);
             }
-            Click(Get<Button>(v1, "payBet"));
+            Click(Field<Button>(v1, "payBet"));
             v1.HandleKeyInput(5);
             var bet = v1.BuildBetRequest();
             Assert.Equal(("5678", 1, 5000L, 4500L), (bet.betNumber, bet.betType, bet.betJetton, bet.betActualJetton));
 
             naga.SetMultiple(1000);
             naga.UpdateRoomDiscount(new roomDisc { disc_normal = 1000 });
-            Click(Get<Button[]>(naga, "numsBtn")[0]);
+            Click(Field<Button[]>(naga, "numsBtn")[0]);
             foreach (int d in new[] { 1, 2, 3 }) naga.SetNumberAndAdvance(d);
             naga.OnDigitPressed(5);
             bet = naga.BuildBetRequest();

@@ -18,34 +18,24 @@ namespace Game.Tests
             blockNum = new specalNumRoomOdds[0], specailOdds = new specalNumRoomOdds[0],
         };
 
-        /// <summary>Page P of game gameId with its ten rows, the room shown and the game entered from the lobby.</summary>
-        T[] Enter<P, T>(int gameId, oneRoom room, int slots, System.Action<T> row) where P : GameIDManager where T : Component
+        /// <summary>The rows of game gameId's page, the room shown and the game entered from the lobby.</summary>
+        T[] Enter<T>(int gameId, oneRoom room) where T : Component
         {
-            Build();
-            var page = Part<P>(Panel, "Game" + gameId);
-            totals = Kids(Get<Transform>(page, "objAllMoney"), "TextNum", "TextDis", "TextSubtotal");
-            var rows = Many(10, i => Row<T>(page.transform, "Row" + i, slots));
-            foreach (var r in rows) row(r);
-            Set(page, "objItem", rows.Select(r => r.gameObject).ToArray());
-            Pages[gameId] = page;
             Open(room);
             Enter(gameId);
-            return rows;
+            var page = Page<GameIDManager>(gameId);
+            totals = Field<Transform>(page, "objAllMoney");
+            return Rows<T>(page);
         }
 
-        static string Shown(Component row, string field) => Get<Text>(row, field).text;
+        static string Shown(Component row, string field) => Field<Text>(row, field).text;
         void Confirm() => Click(Btn(Keys, "confirm"));
 
         [Fact]
         public void ColokJituTakesOneDigitInAPositionWhoseTypeAndOddsItShowsAndSendsIt()
         {
-            var rows = Enter<Game5Colok, Game5ColokItem>(3, Room(3, 1000, (101, 30000), (102, 35000)), 4, r =>
-            {
-                foreach (var b in Get<Button[]>(r, "numsBtn")) Kids(b, "ImageMask");
-                Kids(Get<Text>(r, "txtType"), "Texth");
-                Kids(Get<Text>(r, "txtOdds"), "Texth");
-            });
-            var nums = Get<Button[]>(rows[0], "numsBtn");
+            var rows = Enter<Game5ColokItem>(3, Room(3, 1000, (101, 30000), (102, 35000)));
+            var nums = Field<Button[]>(rows[0], "numsBtn");
 
             Click(nums[1]);
             Type("7");          // one digit: the stake takes the focus, the other positions are masked
@@ -72,7 +62,7 @@ namespace Game.Tests
         {
             var room = Room(4, 5000, (201, 20000));
             room.specailOdds = new[] { new specalNumRoomOdds { betType = 201, detail = new[] { new specalNumRoomOddsDetail { specalNum = "7", odds = 15000 } } } };
-            var rows = Enter<Game6ColokBebas, Game6Item>(4, room, 0, r => Kids(Get<Text>(r, "txtOdds"), "Texth"));
+            var rows = Enter<Game6Item>(4, room);
             Assert.Equal(("2x", "1.5x", "7"), (Shown(rows[0], "txtOdds"), Shown(rows[7], "txtOdds"), Shown(rows[7], "numsBtn")));
 
             Click(Btn(rows[7], "payBet"));
@@ -91,11 +81,10 @@ namespace Game.Tests
         [Fact]
         public void ColokBebas2DTakesTwoDigitsThenShowsItsThreeOddsAndSendsThePair()
         {
-            var rows = Enter<Game7ColokBebas2D, Game7Item>(5, Room(5, 1000, (301, 700000), (302, 60000), (303, 30000)), 2,
-                r => Set(r, "txtOdds", Many(3, n => Part<Text>(r.transform, "Odds" + n))));
-            string Odds() => string.Join(" ", Get<Text[]>(rows[0], "txtOdds").Select(t => t.text));
+            var rows = Enter<Game7Item>(5, Room(5, 1000, (301, 700000), (302, 60000), (303, 30000)));
+            string Odds() => string.Join(" ", Field<Text[]>(rows[0], "txtOdds").Select(t => t.text));
 
-            Click(Get<Button[]>(rows[0], "numsBtn")[0]);
+            Click(Field<Button[]>(rows[0], "numsBtn")[0]);
             Type("4");          // the second digit takes the focus; no odds for one digit
             Assert.Equal("- - -", Odds());
             Type("2");

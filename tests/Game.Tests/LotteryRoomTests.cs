@@ -18,24 +18,15 @@ namespace Game.Tests
         /// <summary>The 4D/3D/2D page (games 1 and 2) with its rows, its room entered through the lobby.</summary>
         void Enter4D(oneRoom room = null)
         {
-            Build();
-            page = Part<Game2Special>(Panel, "Game2");
-            Kids(Get<Transform>(page, "objAllMoney"), "TextNum", "TextDis", "TextSubtotal");
-            rows = Many(3, i => Row<Game2Item>(page.transform, "Row" + i, 4));
-            foreach (var row in rows)
-            {
-                Kids(Get<Text>(row, "txtType"), "Texth");
-                Kids(Get<Text>(row, "txtOdds"), "Texth", "TextOdds2", "TextOdds3");
-            }
-            Set(page, "objItem", rows.Select(r => r.gameObject).ToArray());
-            Pages[1] = Pages[2] = page;
             Open(room ?? Room4D());
             Enter(1);
+            page = Page<Game2Special>(1);
+            rows = Rows<Game2Item>(page);
         }
 
-        Button NumBtn(int row, int slot) => Get<Button[]>(rows[row], "numsBtn")[slot];
-        string Shown(int row, string field) => Get<Text>(rows[row], field).text;
-        string Total(string name) => Txt(Get<Transform>(page, "objAllMoney"), name);
+        Button NumBtn(int row, int slot) => Field<Button[]>(rows[row], "numsBtn")[slot];
+        string Shown(int row, string field) => Field<Text>(rows[row], field).text;
+        string Total(string name) => Txt(Field<Transform>(page, "objAllMoney"), name);
         void Confirm() => Click(Btn(Keys, "confirm"));
         Button Stake(int row) => Btn(rows[row], "payBet");
 
@@ -43,13 +34,24 @@ namespace Game.Tests
         public void TheLobbyButtonOfARoomEntersItsGameWithTheRoomDataAndReturnLeavesIt()
         {
             Enter4D();
-            Assert.Equal("1", Get<Button[]>(Lobby, "gameBtn")[1].name);
+            Assert.Equal("1", Field<Button[]>(Lobby, "gameBtn")[1].name);
             Assert.True(!Lobby.gameObject.activeSelf && page.gameObject.activeInHierarchy);
-            Assert.Equal(("INDOLOTERE 11.30", "P-100", "(x1000)"), (page.ctry.text, page.idText.text, Get<Text>(page, "txtMultiple").text));
+            Assert.Equal(("INDOLOTERE 11.30", "P-100", "(x1000)"), (page.ctry.text, page.idText.text, Field<Text>(page, "txtMultiple").text));
             Assert.Equal(3, Root.betCount);     // stake digits: 500,000 / 1000
 
-            Click(Get<Button[]>(Root, "returnButtons")[0]);
+            Click(Field<Button[]>(Root, "returnButtons")[0]);
             Assert.True(Lobby.gameObject.activeSelf && !page.gameObject.activeInHierarchy);
+        }
+
+        [Fact]
+        public void TheLobbysSettingButtonTurnsTheScreenToPortraitWhereTheGameOpensOnItsPanel()
+        {
+            Open(Room4D());
+            Click(Btn(Lobby, "setting"));
+            Assert.Equal(2, PlayerPrefs.GetInt("Screen"));
+            Assert.True(Root.transform.Find("RootV").gameObject.activeSelf && !Root.transform.Find("RootH").gameObject.activeSelf);
+            Enter(1);
+            Assert.True(Page<Game2Special>(1).gameObject.activeInHierarchy);
         }
 
         [Fact]
@@ -191,8 +193,8 @@ namespace Game.Tests
             Click(Btn(Keys, "AddSlip"));
             var slips = Root.GetComponentsInChildren<GameSlipItem>(true);
             Assert.True(slips[0].gameObject.activeSelf && !slips[1].gameObject.activeSelf);
-            Assert.Equal("4D", Get<Text>(slips[0], "typeText").text);
-            Assert.Equal("5678", string.Concat(Get<GameObject[]>(slips[0], "itemNum").Select(o => Txt(o.transform, "TextNum"))));
+            Assert.Equal("4D", Field<Text>(slips[0], "typeText").text);
+            Assert.Equal("5678", string.Concat(Field<GameObject[]>(slips[0], "itemNum").Select(o => Txt(o.transform, "TextNum"))));
             Click(Btn(slips[0], "clear"));
             Assert.False(slips[0].gameObject.activeSelf);
         }
