@@ -88,6 +88,14 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheRulesButtonOpensTheRulesPageFromTheLotterysBundle()
+        {
+            Open(Room4D());
+            Click(Btn(Lobby, "rules"));
+            Assert.Equal(PageManager.LotteryGameGuidePrefab, PageManager.GetTopPageName());
+        }
+
+        [Fact]
         public void TheMailButtonOpensTheMailboxWhichAsksForTheInbox()
         {
             LoginManager.IsVerticalMode = true;   // as LoginManager sets it
