@@ -145,8 +145,8 @@ public class UIGame40Root : MonoBehaviour
 
     void Start()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventName.EVENT_T_GAME_MSG, OnGameMessage);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GlobalEventName.EVENT_RECONNECT, OnRoomReenter);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.GameStatusChange, OnGameMessage);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.EVENT_RECONNECT, OnRoomReenter);
         sendText = LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_SENDBETTITLE_);
         speace4D = PlayerPrefs.GetInt("Special4D") == 2 ? 2 : 1;
         lobbyPage = GetComponentInChildren<UILotteryGamePage>(true);
@@ -176,8 +176,8 @@ public class UIGame40Root : MonoBehaviour
     {
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventName.EVENT_T_GAME_MSG, OnGameMessage);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GlobalEventName.EVENT_RECONNECT, OnRoomReenter);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GameEventType.GameStatusChange, OnGameMessage);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GameEventType.EVENT_RECONNECT, OnRoomReenter);
         }
         if (instance == this)
         {
@@ -505,8 +505,8 @@ public class UIGame40Root : MonoBehaviour
     }
 
     /// <summary>
-    /// One lobby button per room of the current country: the 4D room on button 1 (named speace4D),
-    /// room r on button r.
+    /// One lobby button per room of the current country: the 4D room on button 1 (named speace4D,
+    /// the listed 4D room: 1 normal, 2 special), room r on button r.
     /// </summary>
     private void ApplyLobbyButtons()
     {
@@ -522,6 +522,10 @@ public class UIGame40Root : MonoBehaviour
             }
             foreach (int roomType in country.roomTypeList)
             {
+                if (roomType <= 2)
+                {
+                    speace4D = roomType;
+                }
                 lobbyPage.ApplyGameButtonState(roomType - 1, roomType, false);
             }
         }

@@ -48,7 +48,7 @@ namespace Game.Tests
         [Fact]
         public void KombinasiPairsTwoPositionsInTheOrderPickedEvenWhenOneIsPickedAgain()
         {
-            Open(Room(13, 1000, 1000, (2001, 35000)));
+            Open(Room(13, 2000, 1000, (2001, 35000)));
             Enter(13);
             var komb = Page<Game15Kombinasi>(13);
             var row = Rows<Game15Item>(komb)[0];
@@ -64,11 +64,11 @@ namespace Game.Tests
             Assert.True(lists[1].transform.Find("ImageMask").gameObject.activeSelf);    // no third position
             Click(Field<Button>(row, "payBet"));
             Type("5");
-            Assert.Equal("5,000", Txt(Field<Transform>(komb, "objAllMoney"), "TextNum"));
+            Assert.Equal(("10,000", "9,000"), (Txt(Field<Transform>(komb, "objAllMoney"), "TextNum"), Field<Text>(row, "txtSubtotal").text));
             Click(Btn(Keys, "confirm"));
             Ok();
             var bet = Assert.Single(Assert.Single(SentBets()));
-            Assert.Equal((13, 2003, 2012, 5000L), (bet.roomType, bet.betType, bet.betType_2, bet.betJetton));
+            Assert.Equal((13, 2003, 2012, 10000L), (bet.roomType, bet.betType, bet.betType_2, bet.betJetton));
         }
 
         [Fact]

@@ -21,7 +21,6 @@ namespace Game.Tests
 
         public StartTests(ServerFixture fixture) : base(fixture)
         {
-            EngineLoop.Prefabs[PageManager.RegisterPagePrefab] = new[] { typeof(UIRegisterPage) };
             // The socket's clock is static and the engine's restarts at zero for each test.
             SocketManager.SetHeartBeatTime(-1f);
         }
@@ -131,8 +130,8 @@ namespace Game.Tests
             Assert.True(RunUntil(() => InState("CStateHome")));
 
             Assert.Contains("\"account\":\"newplayer\",\"password\":\"pw123\"", Sent("2").Single());
-            Assert.Equal("newplayer", PlayerPrefs.GetString(PlayerPrefKeys.LoginUsernameKey));
-            Assert.Equal("pw123", PlayerPrefs.GetString(PlayerPrefKeys.LoginPasswordKey));
+            Assert.Equal("newplayer", PlayerPrefs.GetString(PlayerPrefKeys.LoginUsernameKey, ""));
+            Assert.Equal("pw123", PlayerPrefs.GetString(PlayerPrefKeys.LoginPasswordKey, ""));
             Assert.Contains("\"account\":\"newplayer\",\"password\":\"pw123\"", Sent("1").Single());
         }
 
@@ -226,7 +225,6 @@ namespace Game.Tests
         [Fact]
         public void HeartbeatsGoEveryTwoAndAHalfSecondsWithTheActiveGamesLogicSequence()
         {
-            EngineLoop.AddScene("4", "UIGame4Root", typeof(UIGame4Root));
             InLobby();
             int count = Heartbeats().Length;
             Assert.True(RunUntil(() => Heartbeats().Length > count));
