@@ -25,6 +25,7 @@ namespace Game.Tests
         [Fact]
         public void TheHistoryAsksForTheBetsAndShowsThemFivePerPage()
         {
+            Open(Room4D());
             var his = OpenPage<UIGame40HisTrans>(PageManager.LotteryTransctionPrefab);
             his.RequestHistory();
             Assert.Contains("\"countryType\":0,\"isBetList\":false", Assert.Single(Sent(106)));
