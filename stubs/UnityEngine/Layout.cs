@@ -10,7 +10,7 @@
 //   [path:]m[3] or m[a,b,c] [+T] [=@key] [in path]
 //                       an array or list of that many items (or of these names): blank children carrying the element
 //                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
-//                       a name with '/' is the part at that path (each part, with '*'), made when missing;
+//                       a name with '/' is the part at that path (each part, with '*'), made when missing; "-" none;
 //                       art as placeholders; numbers and texts as written
 //   [path:]active=false the object shown or hidden
 //   [path:]e+=t.M(arg)  a call the event e holds (as the editor sets it on a button's onClick): method M of the
@@ -188,6 +188,7 @@ namespace UnityEngine
             {
                 if (!objects && typeof(Object).IsAssignableFrom(element)) { items.Add(Resources.Placeholder(element, name)); continue; }
                 if (!objects) { items.Add(Value(root, element, name, null)); continue; }
+                if (name == "-") { items.Add(null); continue; }
                 GameObject go;
                 if (name.Contains('/'))
                 {
