@@ -4,9 +4,7 @@
 //                       filled, as a part of a scene or prefab is)
 //   [path:]m=value      a member (field or property) of a component at path (the object itself when none):
 //                       "@key" a prefab of the table, "-" none (a filled part is dropped), a child path for an
-//                       object or component, a name for art (a blank placeholder), else a number, flag, text or "x,y";
-//                       for an event (a button's onClick) "path:Method", a call to that method of a component at path
-//                       (added to the event the part holds; a copy of a prefab starts with a new event, without it)
+//                       object or component, a name for art (a blank placeholder), else a number, flag, text or "x,y"
 //   [path:]m[3] or m[a,b,c] [+T] [=@key] [in path]
 //                       an array or list of that many items (or of these names): blank children carrying the element
 //                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
@@ -119,15 +117,6 @@ namespace UnityEngine
                 return null;
             }
             if (text.StartsWith("@")) return Of(Resources.Prefab(text.Substring(1)), type);
-            if (old is Events.UnityEvent call)
-            {
-                int colon = text.LastIndexOf(':');
-                var at = Targets(root, text.Substring(0, colon), false).First();
-                var (owner, method) = at.components.Select(c => (c, c.GetType().GetMethod(text.Substring(colon + 1), All, null, Type.EmptyTypes, null)))
-                    .First(p => p.Item2 != null);
-                call.AddListener(() => method.Invoke(owner, null));
-                return call;
-            }
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
                 return Of(Targets(root, text, false).First(), type);
             if (typeof(Object).IsAssignableFrom(type)) return Resources.Placeholder(type, text);
