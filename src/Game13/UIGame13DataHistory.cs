@@ -82,7 +82,7 @@ namespace Game13
                     sum = data.SlotMatrix[i, 0] + data.SlotMatrix[i, 1] + data.SlotMatrix[i, 2];
                     // The row label takes the round's SlotValues entry, so SlotValues needs at
                     // least count entries.
-                    go.GetComponentInChildren<Text>().text = data.SlotValues[i].ToString();
+                    go.GetComponentInChildren<Text>(true).text = data.SlotValues[i].ToString();
                 }
             }
         }

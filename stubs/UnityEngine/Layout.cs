@@ -7,7 +7,8 @@
 //   [path:]m[3] or m[a,b,c] [+T] [=@key] [in path]
 //                       an array or list of that many items (or of these names): blank children carrying the element
 //                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
-//                       art as placeholders; numbers and texts as written
+//                       a name holding '/' is the part at that path; art as placeholders; numbers and texts as written
+//   a/b[3] [+T] [=@key] that many children b0, b1, ... under a, blank with the types named or copies of a prefab
 //   [path:]active=false the object shown or hidden
 // A path segment ending in '*' stands for each child whose name starts so.
 using System;
@@ -45,7 +46,13 @@ namespace UnityEngine
                 return;
             }
             int head = Math.Min(eq < 0 ? int.MaxValue : eq, br < 0 ? int.MaxValue : br);
-            int colon = line.LastIndexOf(':', head);
+            int colon = line.LastIndexOf(':', head), slash = line.LastIndexOf('/', head);
+            if (head == br && colon < 0 && slash >= 0)
+            {
+                foreach (var t in Targets(root, line.Substring(0, slash), true))
+                    Items(root, t, line.Substring(slash + 1, br - slash - 1), typeof(GameObject[]), line.Substring(br));
+                return;
+            }
             string path = colon < 0 ? "" : line.Substring(0, colon);
             string member = line.Substring(colon + 1, head - colon - 1).Trim();
             foreach (var target in Targets(root, path, false))
@@ -133,6 +140,7 @@ namespace UnityEngine
             {
                 if (!objects && typeof(Object).IsAssignableFrom(element)) { items.Add(Resources.Placeholder(element, name)); continue; }
                 if (!objects) { items.Add(Value(root, element, name, null)); continue; }
+                if (name.Contains('/')) { items.Add(Of(Targets(root, name, false).First(), element)); continue; }
                 GameObject go;
                 if (prefab != null)
                 {

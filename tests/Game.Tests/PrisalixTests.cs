@@ -18,17 +18,7 @@ namespace Game.Tests
 
         public PrisalixTests()
         {
-            Enter<UIGame12Root>("12", Room, r =>
-            {
-                Table(r, 38, "m_DataHishtoryScp");
-                var table = F<UIGame12DataTableHistory>(r, "m_DataTableHistoryScp");
-                foreach (var side in new[] { "H", "V" })
-                {
-                    Scrolled(table, "mContent" + side, typeof(UIGame12CustomizeSlide));
-                    Set(table, "mItemPrefab" + side, Row(table, "image_1", "image_2", "image_3"));
-                    Set(table, "m_PercentageText" + side, Many(table, "pct", 6, g => g.AddComponent<Text>()));
-                }
-            });
+            Enter("12", Room);
             root = UIGame12Root.GetInstance();
         }
 
@@ -43,14 +33,14 @@ namespace Game.Tests
         {
             Assert.Equal(new[] { "20,000", "G77", "100-50k" }, new[] { "mPlayerNumbTextH", "mPeriodeTextH", "mLimitInfoTextH" }.Select(t => Info(root, t)));
             Assert.Equal(new[] { "100", "500", "1k", "5k", "10k", "50k", "?" }, Part<Text[]>(root, "mTableButtonsScp", "mBetChipsButtonsTextK").Select(t => t.text));
-            Assert.NotEmpty(Sent("12", 13));   // the history and payout pages are asked for on entry
-            Assert.NotEmpty(Sent("12", 14));
+            Assert.NotEmpty(SentGame("12", 13));   // the history and payout pages are asked for on entry
+            Assert.NotEmpty(SentGame("12", 14));
 
             Chip(root, 2);
             Spot(root, 2).onClick.Invoke();    // the third face, a single
-            Assert.Equal(new[] { "{'betType':0,'betStart':3,'betCount':1000}" }, Sent("12", 1));
+            Assert.Equal(new[] { "{\"betType\":0,\"betStart\":3,\"betCount\":1000}" }, SentGame("12", 1));
             Assert.Equal(string.Empty, SpotText(root, 2, 1));
-            Server("12", 1, Bet(0, 3, 1000, 19000, 11));
+            ReceiveGame("12", 1, Bet(0, 3, 1000, 19000, 11));
             Frames(10);
             Assert.Equal("1k", SpotText(root, 2, 1));
             Assert.Equal("19,000", Info(root, "mPlayerNumbTextH"));
@@ -66,55 +56,55 @@ namespace Game.Tests
             Chip(root, 3);                     // 5,000 on the any-triple spot
             Spot(root, 6).onClick.Invoke();
             Assert.Equal(Limits("100", "1k"), Tip(root));
-            Assert.Empty(Sent("12", 1));
+            Assert.Empty(SentGame("12", 1));
 
-            Server("12", 1, Bet(0, 1, 50, 19950, 11));   // below the single's least
-            Assert.Equal("error1", Spot(root, 0).GetComponentsInChildren<Image>()[1].sprite.name);
+            ReceiveGame("12", 1, Bet(0, 1, 50, 19950, 11));   // below the single's least
+            Assert.Equal("ErrorBet", Spot(root, 0).GetComponentsInChildren<Image>()[1].sprite.name);
             Press(root, "mConfirmButtonH");
-            Assert.Empty(Sent("12", 2));
+            Assert.Empty(SentGame("12", 2));
             Assert.Equal(Limits("100", "5k"), Tip(root));
         }
 
         [Fact]
         public void TheBarSendsConfirmClearUndoRepeatAndDoubleAndTheRepliesRedrawTheTable()
         {
-            Server("12", 1, Bet(0, 3, 1000, 19000, 11));
+            ReceiveGame("12", 1, Bet(0, 3, 1000, 19000, 11));
             foreach (var b in new[] { "mConfirmButtonH", "mClearButtonV", "mUndoButtonH", "mSameButtonV", "mBet2xButtonH" }) { Part<Button>(root, "mTableButtonsScp", b).enabled = true; Press(root, b); }
-            Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { 2, 4, 3, 5, 6 }.Select(sub => Sent("12", sub).Length));
+            Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { 2, 4, 3, 5, 6 }.Select(sub => SentGame("12", sub).Length));
 
-            Server("12", 2, "{'playerid':'p1','betConfirm':[{'betType':0,'betStart':3,'betCount':1000}],'logicSeq':12}");
+            ReceiveGame("12", 2, "{'playerid':'p1','betConfirm':[{'betType':0,'betStart':3,'betCount':1000}],'logicSeq':12}");
             Frames(10);
             Assert.Equal(new[] { "1k", "", "1k" }, new[] { 0, 1, 2 }.Select(r => SpotText(root, 2, r)));
             Assert.Equal("1,000", Info(root, "mConfirmBetTextH"));
-            Server("12", 1, Bet(0, 4, 500, 18500, 13));
-            Server("12", 4, "{'playerid':'p1','logicSeq':14}");
+            ReceiveGame("12", 1, Bet(0, 4, 500, 18500, 13));
+            ReceiveGame("12", 4, "{'playerid':'p1','logicSeq':14}");
             Assert.Equal(string.Empty, SpotText(root, 3, 1));
             Assert.False(Part<Button>(root, "mTableButtonsScp", "mClearButtonH").enabled);   // only confirmed chips are left
-            Server("12", 2, "{'playerid':'p2','betConfirm':[{'betType':1,'betStart':1,'betCount':700}],'logicSeq':15}");
+            ReceiveGame("12", 2, "{'playerid':'p2','betConfirm':[{'betType':1,'betStart':1,'betCount':700}],'logicSeq':15}");
             Assert.Equal("700", SpotText(root, 6, 0));   // another player's confirm only adds to the table total
         }
 
         [Fact]
         public void TheRoundStartsCountsDownStopsBetsAndDealsAndAMessageOutOfSequenceAsksForTheGameAgain()
         {
-            Server("12", 8, "{'gameUniqueId':'G78','waitTime':3000,'logicSeq':11}");
+            ReceiveGame("12", 8, "{'gameUniqueId':'G78','waitTime':3000,'logicSeq':11}");
             Assert.Equal(new[] { "G78", Loc(Game7LocKeys.KEY_GAME7_TIME_START) }, new[] { Info(root, "mPeriodeTextH"), Info(root, "mDaojishiInfoTextH") });
-            Assert.Equal("mArtFontPlaceBetsSpt1", Part<Image>(root, "mTableTipsScp", "mInfoImg").sprite.name);
+            Assert.Equal("PlaceBets", Part<Image>(root, "mTableTipsScp", "mInfoImg").sprite.name);
             Frames(1);
             Assert.Equal("(2)", Info(root, "mDaojishiNumTextH"));
             Frames(40);
             Assert.Equal("(0)", Info(root, "mDaojishiNumTextH"));
-            Assert.Equal("mArtFontChipsBugouSpt1", Part<Image>(root, "mTableTipsScp", "mInfoImg").sprite.name);
+            Assert.Equal("ChipsBugou", Part<Image>(root, "mTableTipsScp", "mInfoImg").sprite.name);
 
-            Server("12", 9, "{'gameStatus':2,'gameUniqueId':'G78','logicSeq':12}");
+            ReceiveGame("12", 9, "{'gameStatus':2,'gameUniqueId':'G78','logicSeq':12}");
             Assert.Equal(Loc(Game7LocKeys.KEY_GAME7_TIME_STOP), Info(root, "mDaojishiStopTextH"));
             Chip(root, 0);
             Spot(root, 0).onClick.Invoke();
-            Assert.Empty(Sent("12", 1));       // no chips once betting stopped
-            Server("12", 10, "{'gameStatus':3,'gameUniqueId':'G78','logicSeq':13}");
+            Assert.Empty(SentGame("12", 1));       // no chips once betting stopped
+            ReceiveGame("12", 10, "{'gameStatus':3,'gameUniqueId':'G78','logicSeq':13}");
             Assert.Equal(Loc(Game7LocKeys.KEY_GAME7_TIME_DEALING), Info(root, "mDaojishiStopTextH"));
 
-            Server("12", 8, "{'gameUniqueId':'G90','waitTime':3000,'logicSeq':16}");   // 14 and 15 were missed
+            ReceiveGame("12", 8, "{'gameUniqueId':'G90','waitTime':3000,'logicSeq':16}");   // 14 and 15 were missed
             Assert.Equal("G78", Info(root, "mPeriodeTextH"));
             Assert.Contains(NativeSocket.Sent, m => m == "{\"cmd\":51}");
         }
@@ -122,14 +112,14 @@ namespace Game.Tests
         [Fact]
         public void TheResultShowsTheDiceLightsTheWinningSpotsAndPaysTheWinWithAFlyingChip()
         {
-            Server("12", 2, "{'playerid':'p1','betConfirm':[{'betType':0,'betStart':1,'betCount':1000}],'logicSeq':11}");
-            Server("12", 7, "{'nowPlayer':{'playerid':'p1','nickName':'Ann','bet':1000,'confirmBet':1000,'winLose':2000,'totalJetton':19000}," +
+            ReceiveGame("12", 2, "{'playerid':'p1','betConfirm':[{'betType':0,'betStart':1,'betCount':1000}],'logicSeq':11}");
+            ReceiveGame("12", 7, "{'nowPlayer':{'playerid':'p1','nickName':'Ann','bet':1000,'confirmBet':1000,'winLose':2000,'totalJetton':19000}," +
                 "'ball':[4,1,1],'winBet':[{'betType':0,'betStart':1,'betCount':1000,'winJetton':3000}],'logicSeq':12}");
-            var result = F<UIGame12Resulet>(root, "mResultScp");
+            var result = Field<UIGame12Resulet>(root, "mResultScp");
             Assert.True(result.gameObject.activeSelf);
-            Assert.Equal(new[] { "face4", "face1", "face1" }, Names(F<Image[]>(result, "m_MidWInImg")));
-            Assert.Equal("2,000", F<Text>(result, "m_MidWinValueText").text);
-            var chip = F<Transform>(result, "mFlyChipH");
+            Assert.Equal(new[] { "face4", "face1", "face1" }, Names(Field<Image[]>(result, "m_MidWInImg")));
+            Assert.Equal("2,000", Field<Text>(result, "m_MidWinValueText").text);
+            var chip = Field<Transform>(result, "mFlyChipH");
             Assert.True(chip.gameObject.activeSelf, "the chip flies from the win box");
             Frames(30);
             Assert.False(chip.gameObject.activeSelf);
@@ -140,26 +130,26 @@ namespace Game.Tests
         [Fact]
         public void TheHistoryPaymentAndRulesPagesOpenFillFromTheirRepliesAndARowShowsItsRoundWithOneBasedFaces()
         {
-            Server("12", 13, "{'his':[{'periode':1,'ball':[1,2,3]},{'periode':2,'ball':[6,6,6]}]}");
-            var table = F<UIGame12DataTableHistory>(root, "m_DataTableHistoryScp");
-            var rows = F<GameObject>(table, "mContentH").transform;
+            ReceiveGame("12", 13, "{'his':[{'periode':1,'ball':[1,2,3]},{'periode':2,'ball':[6,6,6]}]}");
+            var table = Field<UIGame12DataTableHistory>(root, "m_DataTableHistoryScp");
+            var rows = Field<GameObject>(table, "mContentH").transform;
             Assert.Equal(2, rows.childCount);
             Assert.Equal(new[] { "face6", "face6", "face6" }, Names(rows.GetChild(0).GetComponentsInChildren<Image>()));
-            Assert.Equal(new[] { "16%", "16%", "16%", "0%", "0%", "50%" }, F<Text[]>(table, "m_PercentageTextH").Select(t => t.text));
+            Assert.Equal(new[] { "16%", "16%", "16%", "0%", "0%", "50%" }, Field<Text[]>(table, "m_PercentageTextH").Select(t => t.text));
 
             Press(root, "m_PaymentButton");
             Assert.False(table.gameObject.activeSelf);
-            Server("12", 14, "{'his':[{'periode':5,'type':'WIN','amount':1000,'finalJetton':3000,'gameId':'12','historyUniqueId':42}]}");
+            ReceiveGame("12", 14, "{'his':[{'periode':5,'type':'WIN','amount':1000,'finalJetton':3000,'gameId':'12','historyUniqueId':42}]}");
             var row = Part<GameObject>(root, "m_DataHishtoryScp", "mContentH").transform.GetChild(0);
             Assert.Equal(new[] { "5", "WIN", "1,000", "3,000", Loc(Game12TextKey.KEY_GAME12_TITLE) }, row.GetComponentsInChildren<Text>().Select(t => t.text));
             row.GetComponent<Button>().onClick.Invoke();
-            Assert.Equal(new[] { "{'historyUniqueId':42}" }, Sent("12", 15));
-            Server("12", 15, "{'betLists':[{'win':2000,'odds':1,'bet':{'betType':0,'betStart':1,'betCount':1000}}],'ball':[1,2,6],'gameId':'12'}");
-            var detail = F<UIGame12DataHistroyItem>(root, "mHistoryDetail");
-            Assert.Equal(new[] { "face1", "face2", "face6" }, Names(F<Text>(detail, "mTitleText").GetComponentsInChildren<Image>()));
-            Assert.Equal("face1", F<GameObject>(detail, "mValueContent").transform.GetChild(0).Find("text_bet").GetComponentInChildren<Image>().sprite.name);
+            Assert.Equal(new[] { "{\"historyUniqueId\":42}" }, SentGame("12", 15));
+            ReceiveGame("12", 15, "{'betLists':[{'win':2000,'odds':1,'bet':{'betType':0,'betStart':1,'betCount':1000}}],'ball':[1,2,6],'gameId':'12'}");
+            var detail = Field<UIGame12DataHistroyItem>(root, "mHistoryDetail");
+            Assert.Equal(new[] { "face1", "face2", "face6" }, Names(Field<Text>(detail, "mTitleText").GetComponentsInChildren<Image>()));
+            Assert.Equal("face1", Field<GameObject>(detail, "mValueContent").transform.GetChild(0).Find("text_bet").GetComponentInChildren<Image>().sprite.name);
 
-            var rule = F<UIGame12DataRule>(root, "m_DataRuleScp");
+            var rule = Field<UIGame12DataRule>(root, "m_DataRuleScp");
             Press(root, "m_RuleButton");
             Assert.True(rule.gameObject.activeSelf);
             Press(root, "m_RuleButton");

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Game13;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,22 +19,7 @@ namespace Game.Tests
 
         public SicboTests()
         {
-            Enter<UIGame13Root>("13", Room, r =>
-            {
-                Table(r, 52, "m_DataHishtorysScp");
-                // The data pages close each other through the links the prefab gives them.
-                var pages = new[] { ("m_history", "m_DataHishtoryScp"), ("m_record", "m_DataRecordScp"), ("m_rule", "m_DataRuleScp"), ("m_payment", "m_DataHishtorysScp") };
-                foreach (var (_, page) in pages)
-                    foreach (var (link, other) in pages)
-                        if (F<object>(r, page).GetType().GetField(link, BindingFlags.Instance | BindingFlags.NonPublic) != null) Set(F<object>(r, page), link, F<Component>(r, other).gameObject);
-                var history = F<Component>(r, "m_DataHishtoryScp");
-                Set(history, "m_Card", Sprites("face", 6));
-                foreach (var side in new[] { "H", "V" }) Set(history, "mItemPrefab" + side, Row(history, "image_1", "image_2", "image_3", "text_periode"));
-                var record = F<Component>(r, "m_DataRecordScp");
-                foreach (var grid in new[] { "mKuangkuangRoot", "mKuangkuangRootV", "mQuanQuanRoot", "mQuanQuanRootV" })
-                    Many(F<GameObject>(record, grid), "cell", 96, g => { g.AddComponent<Image>(); return Go(g, "n", typeof(Text)); });
-                foreach (var art in new[] { "mKuangKuangRed", "mKuangKuangBlue", "mQuanQuanRed", "mQuanQuanBlue" }) Set(record, art, Sprites(art, 1)[0]);
-            });
+            Enter("13", Room);
             root = UIGame13Root.Instance();
         }
 
@@ -45,79 +29,98 @@ namespace Game.Tests
         public void AChipOnASumAreaIsSentWithItsOddsTypeTheAreasLimitIsKeptAndBetErrorsAreShown()
         {
             Assert.Equal("20,000", Info(root, "mPlayerNumbTextH"));
-            Assert.NotEmpty(Sent("13", 16));   // the ball history is asked for on entry
+            Assert.NotEmpty(SentGame("13", 16));   // the ball history is asked for on entry
             Chip(root, 1);
             Spot(root, 20).onClick.Invoke();   // the sum of 7
-            Assert.Equal(new[] { "{'betType':10,'betStart':7,'betCount':500}" }, Sent("13", 1));
+            Assert.Equal(new[] { "{\"betType\":10,\"betStart\":7,\"betCount\":500}" }, SentGame("13", 1));
             Chip(root, 2);
             Spot(root, 0).onClick.Invoke();    // 1,000 on small
-            Assert.Single(Sent("13", 1));
+            Assert.Single(SentGame("13", 1));
             Assert.Equal(string.Format(Loc(Game13LocKeys.KEY_GAME13_PROMPT_CONFIRM_ERROR), "100", "500"), Tip(root));
 
-            Server("13", 1, "{'playerid':'p1','bet':{'betType':10,'betStart':7,'betCount':500},'totalJetton':19500,'logicSeq':11}");
+            ReceiveGame("13", 1, "{'playerid':'p1','bet':{'betType':10,'betStart':7,'betCount':500},'totalJetton':19500,'logicSeq':11}");
             Assert.Equal("500", SpotText(root, 20, 1));
-            Server("13", 17, "{'errorMsg':'Table closed','logicSeq':12}");   // 17 is the bet error here; 16 is the ball history
+            ReceiveGame("13", 17, "{'errorMsg':'Table closed','logicSeq':12}");   // 17 is the bet error here; 16 is the ball history
             Assert.Equal("Table closed", Tip(root));
         }
 
         [Fact]
         public void AResultWithoutWinningBetsShowsTheDiceAndBalanceLightsTheAreasAndAsksForTheHistory()
         {
-            Server("13", 2, "{'playerid':'p1','betConfirm':[{'betType':0,'betStart':1,'betCount':1000}],'logicSeq':11}");
-            Server("13", 9, "{'gameStatus':2,'gameUniqueId':'S1','logicSeq':12}");
+            ReceiveGame("13", 2, "{'playerid':'p1','betConfirm':[{'betType':0,'betStart':1,'betCount':1000}],'logicSeq':11}");
+            ReceiveGame("13", 9, "{'gameStatus':2,'gameUniqueId':'S1','logicSeq':12}");
             Assert.Equal(LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_TIME_STOP), Info(root, "mDaojishiStopTextH"));
             lock (NativeSocket.Sent) NativeSocket.Sent.Clear();
 
-            Server("13", 7, "{'nowPlayer':{'playerid':'p1','nickName':'Ann','bet':1000,'confirmBet':1000,'winLose':-1000,'totalJetton':19000},'ball':[4,1,1],'winBet':null,'logicSeq':13}");
-            var result = F<Component>(root, "mResultScp");
-            Assert.Equal(new[] { "face4", "face1", "face1" }, Names(F<Image[]>(result, "m_MidWInImg")));
-            Assert.Equal("-1,000", F<Text>(result, "m_MidWinValueText").text);
+            ReceiveGame("13", 7, "{'nowPlayer':{'playerid':'p1','nickName':'Ann','bet':1000,'confirmBet':1000,'winLose':-1000,'totalJetton':19000},'ball':[4,1,1],'winBet':null,'logicSeq':13}");
+            var result = Field<Component>(root, "mResultScp");
+            Assert.Equal(new[] { "face4", "face1", "face1" }, Names(Field<Image[]>(result, "m_MidWInImg")));
+            Assert.Equal("-1,000", Field<Text>(result, "m_MidWinValueText").text);
             Frames(20);
             Assert.Equal("19,000", Info(root, "mPlayerNumbTextH"));
             Assert.True(SpotLit(root, 46), "the face 1 area");
-            Assert.Equal(new[] { 1, 1 }, new[] { Sent("13", 16).Length, Sent("13", 14).Length });
+            Assert.Equal(new[] { 1, 1 }, new[] { SentGame("13", 16).Length, SentGame("13", 14).Length });
         }
 
         [Fact]
         public void TheRecordTabDrawsTheRoadMapOfTheRoomEnteredOnly()
         {
             Press(root, "m_RecordButton");
-            Assert.Single(Sent("13", 13));
-            Server("13", 13, "{'bigBallList':{'balls':[7],'evenLists':[{'row':0,'column':0,'ball':7}],'bigLists':[{'row':1,'column':0,'ball':12}]}}");
-            var record = F<Component>(root, "m_DataRecordScp");
-            var odd = F<GameObject>(record, "mKuangkuangRoot").transform.GetChild(0);
-            var big = F<GameObject>(record, "mQuanQuanRoot").transform.GetChild(1);
-            Assert.Equal(new[] { "7", "mKuangKuangRed1", "12", "mQuanQuanBlue1" },
+            Assert.Single(SentGame("13", 13));
+            ReceiveGame("13", 13, "{'bigBallList':{'balls':[7],'evenLists':[{'row':0,'column':0,'ball':7}],'bigLists':[{'row':1,'column':0,'ball':12}]}}");
+            var record = Field<Component>(root, "m_DataRecordScp");
+            var odd = Field<GameObject>(record, "mKuangkuangRoot").transform.GetChild(0);
+            var big = Field<GameObject>(record, "mQuanQuanRoot").transform.GetChild(1);
+            Assert.Equal(new[] { "7", "KuangKuangRed", "12", "QuanQuanBlue" },
                 new[] { odd.GetComponentInChildren<Text>().text, odd.GetComponent<Image>().sprite.name, big.GetComponentInChildren<Text>().text, big.GetComponent<Image>().sprite.name });
 
             // The lobby has entered another room since: its record is not this table's.
             LMMonoSingleton<LobbyManager>.GetInstance().SetRoomEnterInfo(new ClientProto.SC_CMD_ROOM_ENTER_body { gameid = "13", roomid = "r2" });
-            Server("13", 13, "{'bigBallList':{'balls':[8],'evenLists':[{'row':2,'column':0,'ball':8}],'bigLists':[]}}");
+            ReceiveGame("13", 13, "{'bigBallList':{'balls':[8],'evenLists':[{'row':2,'column':0,'ball':8}],'bigLists':[]}}");
             Assert.True(odd.gameObject.activeSelf);
-            Assert.False(F<GameObject>(record, "mKuangkuangRoot").transform.GetChild(2).gameObject.activeSelf);
+            Assert.False(Field<GameObject>(record, "mKuangkuangRoot").transform.GetChild(2).gameObject.activeSelf);
         }
 
         [Fact]
         public void AnotherPlayersConfirmAddsToTheTableTotalsAndSkipsAnAreaTheTableLacks()
         {
-            Server("13", 2, "{'playerid':'p2','betConfirm':[{'betType':3,'betStart':11,'betCount':300},{'betType':0,'betStart':2,'betCount':700}],'logicSeq':11}");
+            ReceiveGame("13", 2, "{'playerid':'p2','betConfirm':[{'betType':3,'betStart':11,'betCount':300},{'betType':0,'betStart':2,'betCount':700}],'logicSeq':11}");
             Assert.Equal("700", SpotText(root, 47, 0));
         }
 
         [Fact]
         public void TheHistoryPageShowsTheRollsAndAPaymentRowShowsItsRoundWithGame12FacesOneBased()
         {
-            Server("13", 16, "{'his':[{'periode':31,'ball':[2,3,6]}]}");
+            ReceiveGame("13", 16, "{'his':[{'periode':31,'ball':[2,3,6]}]}");
             var row = Part<GameObject>(root, "m_DataHishtoryScp", "mContentH").transform.GetChild(0);
             Assert.Equal(new[] { "face2", "face3", "face6" }, Names(Enumerable.Range(0, 3).Select(i => row.GetChild(i).GetComponent<Image>()).ToArray()));
             Assert.Equal("31", row.GetComponentInChildren<Text>().text);
 
             Press(root, "m_PaymentButton");
-            Server("13", 14, "{'his':[{'periode':5,'type':'WIN','amount':1000,'finalJetton':3000,'gameId':'12','historyUniqueId':42}]}");
+            ReceiveGame("13", 14, "{'his':[{'periode':5,'type':'WIN','amount':1000,'finalJetton':3000,'gameId':'12','historyUniqueId':42}]}");
             Part<GameObject>(root, "m_DataHishtorysScp", "mContentH").transform.GetChild(0).GetComponent<Button>().onClick.Invoke();
-            Assert.Equal(new[] { "{'historyUniqueId':42}" }, Sent("13", 15));
-            Server("13", 15, "{'betLists':[{'win':2000,'odds':1,'bet':{'betType':0,'betStart':1,'betCount':1000}}],'ball':[1,2,6],'gameId':'12'}");
+            Assert.Equal(new[] { "{\"historyUniqueId\":42}" }, SentGame("13", 15));
+            ReceiveGame("13", 15, "{'betLists':[{'win':2000,'odds':1,'bet':{'betType':0,'betStart':1,'betCount':1000}}],'ball':[1,2,6],'gameId':'12'}");
             Assert.Equal(new[] { "face1", "face2", "face6" }, Names(Part<Text>(root, "mHistoryDetail", "mTitleText").GetComponentsInChildren<Image>()));
+        }
+
+        [Fact]
+        public void RollsArrivingWhileAnotherTabIsOpenStillFillTheHiddenHistoryInBothLayouts()
+        {
+            Press(root, "m_PaymentButton");
+            Assert.False(Part<Component>(root, "m_DataHishtoryScp").gameObject.activeSelf);
+            ReceiveGame("13", 16, "{'his':[{'periode':31,'ball':[2,3,6]}]}");
+            Assert.Equal(new[] { "31", "31" }, new[] { "mContentH", "mContentV" }.Select(c => Part<GameObject>(root, "m_DataHishtoryScp", c).transform.GetChild(0).GetComponentInChildren<Text>(true).text));
+        }
+
+        [Fact]
+        public void AMarqueeMessageForThisGameScrollsAcrossTheTable()
+        {
+            Receive("{'cmd':117,'body':{'tmpId':-1,'gameid':'13','szParamList':['Ann won 9,000']}}");
+            Frames(10);
+            var marquee = Object.FindObjectOfType<UIBroadcast>();
+            Assert.True(Field<GameObject>(marquee, "showRoot").activeSelf);
+            Assert.Equal("Ann won 9,000", Field<Text>(marquee, "mValueText").text);
         }
     }
 }
