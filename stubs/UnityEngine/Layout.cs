@@ -7,7 +7,8 @@
 //   [path:]m[3] or m[a,b,c] [+T] [=@key] [in path]
 //                       an array or list of that many items (or of these names): blank children carrying the element
 //                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
-//                       a name holding '/' is the part at that path; art as placeholders; numbers and texts as written
+//                       a name with '/' is the part at that path (each part, with '*'), made when missing;
+//                       art as placeholders; numbers and texts as written
 //   a/b[3] [+T] [=@key] that many children b0, b1, ... under a, blank with the types named or copies of a prefab
 //   [path:]active=false the object shown or hidden
 // A path segment ending in '*' stands for each child whose name starts so.
@@ -140,8 +141,16 @@ namespace UnityEngine
             {
                 if (!objects && typeof(Object).IsAssignableFrom(element)) { items.Add(Resources.Placeholder(element, name)); continue; }
                 if (!objects) { items.Add(Value(root, element, name, null)); continue; }
-                if (name.Contains('/')) { items.Add(Of(Targets(root, name, false).First(), element)); continue; }
                 GameObject go;
+                if (name.Contains('/'))
+                {
+                    foreach (var part in Targets(root, name, true))
+                    {
+                        foreach (var t in (element == typeof(GameObject) || element == typeof(Transform) ? Type.EmptyTypes : new[] { element }).Concat(extra)) Cloner.Carry(part, t);
+                        items.Add(Of(part, element));
+                    }
+                    continue;
+                }
                 if (prefab != null)
                 {
                     go = Cloner.CloneObject(Resources.Prefab(prefab), parent, root.isAsset);
