@@ -96,10 +96,10 @@ namespace Game12
 
                         // Prefabs are expected to have at least five Text children in this order:
                         // round, type, stake, payout, table title.
-                        itemGo.GetComponentsInChildren<Text>()[0].text = obj.periode.ToString();
-                        itemGo.GetComponentsInChildren<Text>()[1].text = obj.type;
-                        itemGo.GetComponentsInChildren<Text>()[2].text = CoinFormatter.MoneyMinus(obj.amount);
-                        itemGo.GetComponentsInChildren<Text>()[3].text = CoinFormatter.MoneyMinus(obj.finalJetton);
+                        itemGo.GetComponentsInChildren<Text>(true)[0].text = obj.periode.ToString();
+                        itemGo.GetComponentsInChildren<Text>(true)[1].text = obj.type;
+                        itemGo.GetComponentsInChildren<Text>(true)[2].text = CoinFormatter.MoneyMinus(obj.amount);
+                        itemGo.GetComponentsInChildren<Text>(true)[3].text = CoinFormatter.MoneyMinus(obj.finalJetton);
                         // Only game 7 rows vary the title by roomType. Unknown game ids leave the
                         // prefab text as it is.
                         if (obj.gameId.Equals("7"))
@@ -107,26 +107,26 @@ namespace Game12
                             switch (obj.roomType)
                             {
                                 case 2:
-                                    itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_24);
+                                    itemGo.GetComponentsInChildren<Text>(true)[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_24);
                                     break;
                                 case 3:
-                                    itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_36);
+                                    itemGo.GetComponentsInChildren<Text>(true)[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_36);
                                     break;
                                 case 4:
-                                    itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_50);
+                                    itemGo.GetComponentsInChildren<Text>(true)[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_50);
                                     break;
                                 default:
-                                    itemGo.GetComponentsInChildren<Text>()[4].text = string.Empty;
+                                    itemGo.GetComponentsInChildren<Text>(true)[4].text = string.Empty;
                                     break;
                             }
                         }
                         else if (obj.gameId.Equals("12"))
                         {
-                            itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_TITLE);
+                            itemGo.GetComponentsInChildren<Text>(true)[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_TITLE);
                         }
                         else if (obj.gameId.Equals("13"))
                         {
-                            itemGo.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_TITLE);
+                            itemGo.GetComponentsInChildren<Text>(true)[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_TITLE);
                         }
                         // The row's name stores historyUniqueId; OnItemTouched parses it back as
                         // the third request argument.
@@ -152,7 +152,7 @@ namespace Game12
                             });
                         }
 
-                        UIGame12Root.GetInstance().FitUnderline(itemGo.GetComponentsInChildren<Text>()[1]);
+                        UIGame12Root.GetInstance().FitUnderline(itemGo.GetComponentsInChildren<Text>(true)[1]);
                     }
                 }
                 catch (Exception e)

@@ -56,9 +56,9 @@ namespace Game12
                         item.SetActive(true);
                         // Each item prefab needs at least three Images in child order; the first
                         // three get the three faces.
-                        item.GetComponentsInChildren<Image>()[0].sprite = UIGame12Root.GetInstance().GetCardSprite(data.BetMatrix[i, 0]);
-                        item.GetComponentsInChildren<Image>()[1].sprite = UIGame12Root.GetInstance().GetCardSprite(data.BetMatrix[i, 1]);
-                        item.GetComponentsInChildren<Image>()[2].sprite = UIGame12Root.GetInstance().GetCardSprite(data.BetMatrix[i, 2]);
+                        item.GetComponentsInChildren<Image>(true)[0].sprite = UIGame12Root.GetInstance().GetCardSprite(data.BetMatrix[i, 0]);
+                        item.GetComponentsInChildren<Image>(true)[1].sprite = UIGame12Root.GetInstance().GetCardSprite(data.BetMatrix[i, 1]);
+                        item.GetComponentsInChildren<Image>(true)[2].sprite = UIGame12Root.GetInstance().GetCardSprite(data.BetMatrix[i, 2]);
                     }
                     // BetList must hold at least as many values as there are percentage labels;
                     // each shows as its value plus "%".

@@ -182,10 +182,10 @@ namespace Game13
                 // Text indices follow the prefab's child order: 0 round, 1 bet type, 2 stake, 3
                 // final balance, 4 table label. A prefab with fewer than five Text components
                 // throws here.
-                gameObject.GetComponentsInChildren<Text>()[0].text = histories[num].periode.ToString();
-                gameObject.GetComponentsInChildren<Text>()[1].text = histories[num].type;
-                gameObject.GetComponentsInChildren<Text>()[2].text = CoinFormatter.MoneyMinus(histories[num].amount);
-                gameObject.GetComponentsInChildren<Text>()[3].text = CoinFormatter.MoneyMinus(histories[num].finalJetton);
+                gameObject.GetComponentsInChildren<Text>(true)[0].text = histories[num].periode.ToString();
+                gameObject.GetComponentsInChildren<Text>(true)[1].text = histories[num].type;
+                gameObject.GetComponentsInChildren<Text>(true)[2].text = CoinFormatter.MoneyMinus(histories[num].amount);
+                gameObject.GetComponentsInChildren<Text>(true)[3].text = CoinFormatter.MoneyMinus(histories[num].finalJetton);
                 // The table label depends on gameId; for ids other than "7", "12" and "13", the
                 // prefab's own text at index 4 stays as it is.
                 if (histories[num].gameId.Equals("7"))
@@ -193,26 +193,26 @@ namespace Game13
                     switch (histories[num].roomType)
                     {
                         case 2:
-                            gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_24);
+                            gameObject.GetComponentsInChildren<Text>(true)[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_24);
                             break;
                         case 3:
-                            gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_36);
+                            gameObject.GetComponentsInChildren<Text>(true)[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_36);
                             break;
                         case 4:
-                            gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_50);
+                            gameObject.GetComponentsInChildren<Text>(true)[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_LOBBY_TABLE_TITLE_50);
                             break;
                         default:
-                            gameObject.GetComponentsInChildren<Text>()[4].text = string.Empty;
+                            gameObject.GetComponentsInChildren<Text>(true)[4].text = string.Empty;
                             break;
                     }
                 }
                 else if (histories[num].gameId.Equals("12"))
                 {
-                    gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_TITLE);
+                    gameObject.GetComponentsInChildren<Text>(true)[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_TITLE);
                 }
                 else if (histories[num].gameId.Equals("13"))
                 {
-                    gameObject.GetComponentsInChildren<Text>()[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_TITLE);
+                    gameObject.GetComponentsInChildren<Text>(true)[4].text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_TITLE);
                 }
                 // OnHistoryRowClick parses this name back into the id, so it must stay a plain
                 // integer string.
@@ -236,7 +236,7 @@ namespace Game13
                         OnHistoryRowClick(gameObject.gameObject);
                     });
                 }
-                UIGame13Root.Instance().AddUnderline(gameObject.GetComponentsInChildren<Text>()[1]);
+                UIGame13Root.Instance().AddUnderline(gameObject.GetComponentsInChildren<Text>(true)[1]);
             }
         }
 

@@ -155,5 +155,17 @@ namespace Game.Tests
             Press(root, "m_RuleButton");
             Assert.False(rule.gameObject.activeSelf);
         }
+
+        [Fact]
+        public void RepliesArrivingWhileTheirPageIsClosedStillFillItInBothLayouts()
+        {
+            ReceiveGame("12", 14, "{'his':[{'periode':5,'type':'WIN','amount':1000,'finalJetton':3000,'gameId':'12','historyUniqueId':42}]}");
+            Press(root, "m_PaymentButton");
+            var table = Field<UIGame12DataTableHistory>(root, "m_DataTableHistoryScp");
+            Assert.False(table.gameObject.activeSelf);
+            ReceiveGame("12", 13, "{'his':[{'periode':2,'ball':[6,6,6]}]}");
+            Assert.Equal(new[] { "face6", "100%" }, new[] { Field<GameObject>(table, "mContentV").transform.GetChild(0).GetComponentInChildren<Image>(true).sprite.name, Field<Text[]>(table, "m_PercentageTextV")[5].text });
+            Assert.Equal("5", Part<GameObject>(root, "m_DataHishtoryScp", "mContentV").transform.GetChild(0).GetComponentInChildren<Text>(true).text);
+        }
     }
 }

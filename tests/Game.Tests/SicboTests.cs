@@ -105,12 +105,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RollsArrivingWhileAnotherTabIsOpenStillFillTheHiddenHistoryInBothLayouts()
+        public void RepliesArrivingWhileTheirPageIsClosedStillFillItInBothLayouts()
         {
-            Press(root, "m_PaymentButton");
+            ReceiveGame("13", 14, "{'his':[{'periode':5,'type':'WIN','amount':1000,'finalJetton':3000,'gameId':'13','historyUniqueId':42}]}");
+            Press(root, "m_RecordButton");
             Assert.False(Part<Component>(root, "m_DataHishtoryScp").gameObject.activeSelf);
             ReceiveGame("13", 16, "{'his':[{'periode':31,'ball':[2,3,6]}]}");
-            Assert.Equal(new[] { "31", "31" }, new[] { "mContentH", "mContentV" }.Select(c => Part<GameObject>(root, "m_DataHishtoryScp", c).transform.GetChild(0).GetComponentInChildren<Text>(true).text));
+            string Label(string page, string content) => Part<GameObject>(root, page, content).transform.GetChild(0).GetComponentInChildren<Text>(true).text;
+            Assert.Equal(new[] { "31", "31", "5", "5" }, new[] { ("m_DataHishtoryScp", "mContentH"), ("m_DataHishtoryScp", "mContentV"),
+                ("m_DataHishtorysScp", "mContentH"), ("m_DataHishtorysScp", "mContentV") }.Select(p => Label(p.Item1, p.Item2)));
         }
 
         [Fact]
