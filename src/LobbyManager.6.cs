@@ -226,6 +226,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         SocketManager.ClearNamedHandler(sicboGameId, 6, new SocketManager.MessageHandler(OnSicboBet2X));
         SocketManager.ClearNamedHandler(sicboGameId, 3, new SocketManager.MessageHandler(HandleSicboBetUndo));
         SocketManager.ClearNamedHandler(sicboGameId, 5, new SocketManager.MessageHandler(OnSicboSameGame));
+        SocketManager.ClearNamedHandler(sicboGameId, 4, new SocketManager.MessageHandler(OnSicboBetClear));
         SocketManager.ClearNamedHandler(sicboGameId, 8, new SocketManager.MessageHandler(OnSicboGameStart));
         SocketManager.ClearNamedHandler(sicboGameId, 2, new SocketManager.MessageHandler(HandleSicboBetConfirm));
         SocketManager.ClearNamedHandler(sicboGameId, 10, new SocketManager.MessageHandler(HandleSicboDealing));
@@ -298,7 +299,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
             // All table games raise the same GameNotify event type. Receivers tell games apart by
             // the event class and its state field.
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     private void HandleQueryRoomListGame7(JsonEnvelope packet)
@@ -320,7 +321,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             };
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameOGRoomList, info);
+            eventNotify.SendEvent((int)GameEventType.HandPrisalixRoomListEvent, info);
         }
 
     }
@@ -344,7 +345,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 // Receivers of the event read that stored state.
                 SetQuickSeatInfoBody(RoomMsg.body);
                 GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-                eventNotify.SendEvent((int)GlobalEventType.EventType_GameRoomRefresh, null);
+                eventNotify.SendEvent((int)GameEventType.EventType_GameRoomRefresh, null);
             }
         }
     }
@@ -364,7 +365,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // happens ahead of the interface reacting to the comparison result.
             CheckLogicSeq(comCardData.logicSeq);
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     private void HandleBetError2(JsonEnvelope packet)
@@ -381,7 +382,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             info.BetError = errMsgData;
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
 
@@ -397,7 +398,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             info.Id = (int)GameOfAdu_Q_State.ADU_Q_DEAL;
             info.Msg = pushData2;
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     public void SendChangeNickname(string nickName)
@@ -447,7 +448,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             info.rowHistoryMsg = pushData2;
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     #endregion
@@ -468,7 +469,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             info.Roulette_SC_SUBS_GAME_DEALING = DealngMsg;
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     #endregion
@@ -490,7 +491,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             };
 
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
     public void SendBet(int type, long offset)
@@ -540,7 +541,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
                 // This uses the GameHistory event type, not GameNotify. History screens listen on
                 // a separate channel.
-                eventNotify.SendEvent((int)GlobalEventType.EventType_GameHistory, QueryGameHistoryEventPust);
+                eventNotify.SendEvent((int)GameEventType.UpdateGameResult, QueryGameHistoryEventPust);
             }
         }
     }
@@ -583,7 +584,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 SC_SUBS_SEND_BET_CONFIRM = _scBankerJoinData,
             };
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
-            eventNotify.SendEvent((int)GlobalEventType.EventType_GameNotify, info);
+            eventNotify.SendEvent((int)GameEventType.GameStatusChange, info);
         }
     }
 
@@ -621,7 +622,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BankRuleEvent info = new BankRuleEvent { mInfo = _scBankerInfor };
             GlobalEventNotify eventNotify = LMMonoSingleton<GlobalEventNotify>.GetInstance();
             // Bank rules are raised on the LobbyDetail event type rather than a bank-specific one.
-            eventNotify.SendEvent((int)GlobalEventType.EventType_LobbyDetail, info);
+            eventNotify.SendEvent((int)GameEventType.EventType_LobbyDetail, info);
 
         }
     }

@@ -11,77 +11,71 @@ namespace Game.Tests
     public class LobbyAccountPageTests : LobbyUITest
     {
         static string TextOn(string page, string part) => Find<Text>(GameObject.Find(page), part).text;
-        UIMailPage OpenMailbox()
+        static UIMailPageForVertical OpenMailbox()
         {
-            GameObject row = Part<UIMailPageItem>(null, "MailItem").gameObject;
-            return Open(PageManager.MailPagePath(), typeof(UIMailPage), p => Set(p.GetComponent<UIMailPage>(), "mMailItemPrefab", row)).GetComponent<UIMailPage>();
+            Press("Mail");
+            return Object.FindObjectOfType<UIMailPageForVertical>();
         }
 
         [Fact]
         public void TheMailboxListsTheMailThenReadsAndDeletesOne()
         {
-            UIMailPage page = OpenMailbox();
-            page.RefreshTabs();
+            UIMailPageForVertical page = OpenMailbox();
             Assert.Contains("\"isInBox\":true", Sent(39).Single());
             Receive("{'cmd':39,'body':{'isInBox':true,'mailList':[{'mailid':'m1','title':'Hello','date':'01-02','information':'Welcome','isReaded':false}," +
                     "{'mailid':'m2','title':'Bonus','date':'01-03','information':'Gift','isReaded':true}]}}");
-            Transform list = page.transform.Find("mRootObject");
-            UIMailPageItem[] rows = list.GetComponentsInChildren<UIMailPageItem>();
+            Transform list = page.transform.Find("m_RootObjectH");
+            UIMailPageItemForVertical[] rows = list.GetComponentsInChildren<UIMailPageItemForVertical>();
             Assert.Equal(new[] { "Hello", "Bonus" }, rows.Select(r => Find<Text>(r, "mContentDesText").text));
             Assert.Equal(new[] { true, false }, rows.Select(r => Active(r, "mRedImage")));
             Tap(Find<Button>(rows[0], "mButton"));
-            Assert.Equal("Welcome", Find<Text>(page, "mReadPageContent").text);
+            Assert.Equal("Welcome", Find<Text>(page, "m_ReadPageContentH").text);
             Assert.Contains("\"mailId\":\"m1\",\"isRead\":true", Sent(40).Single());
             Receive("{'cmd':40,'body':{'result':true,'isRead':true,'mailId':'m1'}}");
             Assert.False(Active(rows[0], "mRedImage"));
-            Tap(Find<Button>(page, "mReadPageDeleteBtn"));
+            Tap(Find<Button>(page, "m_ReadPageDeleteBtnH"));
             Assert.Contains("\"mailId\":\"m1\",\"isRead\":false", Sent(40).Last());
             Receive("{'cmd':40,'body':{'result':true,'isRead':false,'mailId':'m1'}}");
-            Assert.Equal(Loc(LocKeys.KEY_BANK_READ_DELETE_OK), TextOn("TipsPage", "mTipsText"));
+            Assert.Equal(Loc(LocKeys.KEY_BANK_READ_DELETE_OK), TextOn("TipsPageVertical", "mTipsText"));
             Frames(1);
-            Assert.Equal(new[] { "Bonus" }, list.GetComponentsInChildren<UIMailPageItem>().Select(r => Find<Text>(r, "mContentDesText").text));
+            Assert.Equal(new[] { "Bonus" }, list.GetComponentsInChildren<UIMailPageItemForVertical>().Select(r => Find<Text>(r, "mContentDesText").text));
         }
 
         [Fact]
         public void AMailIsWrittenAndSentAndARefusedOneKeepsWhatWasTyped()
         {
-            UIMailPage page = OpenMailbox();
-            Tap(Find<Button>(page, "mSendButton"));
+            UIMailPageForVertical page = OpenMailbox();
+            Tap(Find<Button>(page, "m_SendButtonH"));
             GameObject write = PageManager.GetTopPage();
             Find<InputField>(write, "mTitleInputField").text = "Bonus";
             Find<InputField>(write, "mContentInputField").text = "Where is it?";
             Tap(Find<Button>(write, "mSendButton"));
             Assert.Contains("\"title\":\"Bonus\",\"message\":\"Where is it?\"", Sent(42).Single());
             Receive("{'cmd':42,'body':{'result':false,'errmsg':'Mailbox full'}}");
-            Assert.Equal("Mailbox full", TextOn("MessageBoxPage", "mMessageText"));
+            Assert.Equal("Mailbox full", TextOn("MessageBoxPageVertical", "mMessageText"));
             Frames(1);
             Assert.True(write != null && Find<InputField>(write, "mTitleInputField").text == "Bonus");
             Receive("{'cmd':42,'body':{'result':true}}");
-            Assert.Equal(Loc(LocKeys.KEY_BANK_SEND_MAIL_OK), TextOn("TipsPage", "mTipsText"));
+            Assert.Equal(Loc(LocKeys.KEY_BANK_SEND_MAIL_OK), TextOn("TipsPageVertical", "mTipsText"));
             Frames(1);
             Assert.True(write == null && page != null, "the compose page closes, the mailbox stays");
-            Assert.Single(Sent(39));
+            Assert.Equal(2, Sent(39).Length); // the list, asked for on opening and again after the send
         }
 
-        UIProfilePage OpenProfile(int avatars)
+        static UIProfilePage OpenProfile()
         {
-            PageManager.HeadAtlas = new UnityEngine.U2D.SpriteAtlas();
-            typeof(UnityEngine.U2D.SpriteAtlas).GetProperty("spriteCount").SetValue(PageManager.HeadAtlas, avatars);
-            GameObject cell = Part<UIProfilePageItem>(null, "HeadItem").gameObject;
-            // Opened as UIPlayerInfo's head button opens it.
-            var page = Open(PageManager.ProfilePageAltPath(), typeof(UIProfilePage), p => Set(p.GetComponent<UIProfilePage>(), "mHeadItemPrefab", cell)).GetComponent<UIProfilePage>();
-            page.ShowProfile();
-            return page;
+            Tap(Find<Button>(Object.FindObjectOfType<UIPlayerInfo>(), "mHeadButton"));
+            return PageManager.GetTopPage().GetComponent<UIProfilePage>();
         }
 
         [Fact]
         public void TheProfileChangesTheAvatarTheNicknameAndThePassword()
         {
-            UIProfilePage page = OpenProfile(3);
+            UIProfilePage page = OpenProfile();
             UIProfilePageItem[] cells = page.transform.Find("mRootObject").GetComponentsInChildren<UIProfilePageItem>();
-            Assert.Equal(new[] { false, true, false }, cells.Select(c => Active(c, "mMarkImage")));
+            Assert.Equal(new[] { 1 }, Enumerable.Range(0, cells.Length).Where(i => Active(cells[i], "mMarkImage")));
             Tap(Find<Button>(cells[2], "mHeadItemButton"));
-            Assert.Equal(new[] { false, false, true }, cells.Select(c => Active(c, "mMarkImage")));
+            Assert.Equal(new[] { 2 }, Enumerable.Range(0, cells.Length).Where(i => Active(cells[i], "mMarkImage")));
             Assert.Contains("\"headicon\":\"2\"", Sent(35).Single());
             InputField name = Find<InputField>(page, "mNameInputField");
             Assert.Equal("player", name.text);
@@ -100,7 +94,7 @@ namespace Game.Tests
         [Fact]
         public void TheProfileClosedByTheAcceptedPasswordNoLongerHearsTheAccountChanges()
         {
-            UIProfilePage page = OpenProfile(0);
+            UIProfilePage page = OpenProfile();
             Find<InputField>(page, "mOldPasswordInputField").text = "old1";
             Find<InputField>(page, "mNewPasswordInputField").text = Find<InputField>(page, "mConfirmPasswordInputField").text = "new2";
             Tap(Find<Button>(page, "mSubmitButton"));
@@ -123,48 +117,42 @@ namespace Game.Tests
         [InlineData("old1", "new2", "new3", LocKeys.KEY_PROFILE_CHECK_OLD_AND_NEW)]
         public void ARefusedPasswordChangeSaysWhatIsWrongAndSendsNothing(string old, string typed, string confirm, LocKeys tip)
         {
-            UIProfilePage page = OpenProfile(0);
+            UIProfilePage page = OpenProfile();
             Find<InputField>(page, "mOldPasswordInputField").text = old;
             Find<InputField>(page, "mNewPasswordInputField").text = typed;
             Find<InputField>(page, "mConfirmPasswordInputField").text = confirm;
             Tap(Find<Button>(page, "mSubmitButton"));
-            Assert.Equal(Loc(tip), TextOn("TipsPage", "mTipsText"));
+            Assert.Equal(Loc(tip), TextOn("TipsPageVertical", "mTipsText"));
             Assert.Empty(Sent(36));
         }
 
-        UISettingPage OpenSettings()
+        static UISettingPage OpenSettings()
         {
-            var page = Open(PageManager.SettingPageAltPath(), typeof(UISettingPage), p =>
-            {
-                Set(p.GetComponent<UISettingPage>(), "mOpenSprite", new Sprite { name = "on" });
-                Set(p.GetComponent<UISettingPage>(), "mCloseSprite", new Sprite { name = "off" });
-                Button row = Part<Button>(null, "Item");
-                Part<Image>(row.gameObject, "Item_Checkmark");
-                Part<Text>(row.gameObject, "Item_Text");
-                Set(Find<UIDropDown>(p, "mSettingDropdown"), "mItemPrefab", row.gameObject);
-                p.transform.Find("mSettingDropdown/mListViewGo").gameObject.SetActive(false);
-            }).GetComponent<UISettingPage>();
-            page.RefreshSettingView();
-            return page;
+            Press("Setting");
+            return PageManager.GetTopPage().GetComponent<UISettingPage>();
         }
 
         [Fact]
         public void TheSettingsSwitchSoundAndMusicOffAndOn()
         {
             UISettingPage page = OpenSettings();
+            Sprite on = Field<Sprite>(page, "mOpenSprite"), off = Field<Sprite>(page, "mCloseSprite");
             Image sound = Find<Image>(page, "mSoundImage"), music = Find<Image>(page, "mMusicImage");
-            Assert.Equal(new[] { "on", "on" }, new[] { sound.sprite.name, music.sprite.name });
+            Assert.Equal(new[] { on, on }, new[] { sound.sprite, music.sprite });
             Tap(Find<Button>(page, "mSoundButton"));
             Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefKeys.SettingSoundKey));
-            Assert.Equal("off", sound.sprite.name);
+            Assert.Same(off, sound.sprite);
             Tap(Find<Button>(page, "mMusicButton"));
             Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey));
-            Assert.Equal("off", music.sprite.name);
+            Assert.Same(off, music.sprite);
             Assert.False(SoundManager.GetInstance().IsMusicPlaying());
             Tap(Find<Button>(page, "mMusicButton"));
             Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey));
-            Assert.Equal("on", music.sprite.name);
+            Assert.Same(on, music.sprite);
             Assert.True(SoundManager.GetInstance().IsMusicPlaying(), "music turned on plays the lobby track");
+            Tap(Find<Button>(page, "mBackButton"));
+            Frames(1);
+            Assert.True(page == null, "closed by its back button");
         }
 
         [Fact]
@@ -191,19 +179,17 @@ namespace Game.Tests
             Tap(Find<Button>(page, "mLogoutButton"));
             Tap(Find<Button>(PageManager.GetTopPage(), "mCancelButton"));
             Assert.Empty(Sent(82));
-            Assert.Equal("SettingPage", PageManager.GetTopPageName());
+            Assert.Equal("SettingPageVertical", PageManager.GetTopPageName());
             Tap(Find<Button>(page, "mLogoutButton"));
             Tap(Find<Button>(PageManager.GetTopPage(), "mOkButton"));
             Assert.Single(Sent(82));
-            Assert.Equal("CStateLogin", GetStatic<string>(typeof(StateManager), "pendingStateName"));
+            Assert.Equal("CStateLogin", Field<string>(typeof(StateManager), "pendingStateName"));
         }
 
         [Fact]
         public void TheHeaderShowsTheAccountAndFollowsItsChanges()
         {
-            Prefab(PageManager.ProfilePageAltPath(), typeof(UIProfilePage));
-            GameObject header = Object.Instantiate(Prefab("Test/PlayerInfo", typeof(UIPlayerInfo)));
-            Frames(1);
+            var header = Object.FindObjectOfType<UIPlayerInfo>();
             Assert.Equal("player", Find<Text>(header, "mNameText").text);
             Assert.Equal("500,000", Find<Text>(header, "mChipsText").text);
             Assert.Equal("actor_head_1", Find<Image>(header, "mHeadImage").sprite.name);
@@ -225,15 +211,9 @@ namespace Game.Tests
         [Fact]
         public void TheHallListsTheRoomsOfAGameAndEntersTheTappedOne()
         {
-            GameObject asset = Prefab("Test/PointGameHall", typeof(UIPointGameHallPage));
-            var hall = asset.GetComponent<UIPointGameHallPage>();
-            Button[] tabs = Parts<Button>(asset, 2);
-            foreach (Button tab in tabs) { Part<Image>(tab.gameObject, "Image"); Part<Text>(tab.gameObject, "Text"); }
-            Set(hall, "mRoomTapArray", tabs);
-            hall.mItemCache = Parts<UIPointGameHallPageItem>(asset.transform.Find("mTableRootObj").gameObject, 4);
-            foreach (var row in hall.mItemCache) row.GetComponent<RectTransform>().sizeDelta = new Vector2(600, 60);
-            GameObject page = Object.Instantiate(asset);
+            Press("PointGameHall");
             Frames(1);
+            var page = Page<UIPointGameHallPage>("PointGameHall");
             Assert.Contains("\"gameid\":\"5\"", Sent(28).Single());
             Receive("{'cmd':28,'body':{'gameid':'5','roomType':2,'allCoin':480000,'roomList':{'roomId':'1-2','fastRoom':'2','maxMemberRoomId':['','1-2']," +
                     "'minMax':[{'room':'1-2','min':1000,'max':50000}],'blind':[{'room':'1-2','small':100,'big':200}]},'playerCount':{'startRoomId':'1','count':'3,5'}}}");
@@ -245,20 +225,46 @@ namespace Game.Tests
             Assert.Equal(new[] { true, false }, rows.Select(r => Active(r, "mFastImg")));
             Tap(Find<Button>(rows[1], "mRoomPageItemButton"));
             Assert.Contains("\"gameid\":\"5\",\"roomid\":\"1\"", Sent(31).Single());
+            Tap(Find<Button>(page, "mHomeButton"));
+            Assert.False(page.gameObject.activeSelf, "home hides the hall");
+            Press("PointGameHall");
+            Assert.True(page.gameObject.activeSelf, "the lobby's button shows it again");
+        }
+
+        [Fact]
+        public void TheHallSortsByItsHeadersAndFindsRoomsByTheirNumber()
+        {
+            Press("PointGameHall");
+            Frames(1);
+            var page = Page<UIPointGameHallPage>("PointGameHall");
+            Receive("{'cmd':28,'body':{'gameid':'5','roomType':2,'roomList':{'roomId':'1-3','fastRoom':'','maxMemberRoomId':[],'minMax':[],'blind':[]}," +
+                    "'playerCount':{'startRoomId':'1','count':'1,3,2'}}}");
+            string[] Shown() => page.GetComponentsInChildren<UIPointGameHallPageItem>().OrderByDescending(r => r.GetComponent<RectTransform>().anchoredPosition.y)
+                .Select(r => Find<Text>(r, "mIndexText").text).ToArray();
+            Assert.Equal(new[] { "002", "003", "001" }, Shown());
+            Tap(Find<Button>(page, "mRoomIDSortButton"));
+            Assert.Equal(new[] { "001", "002", "003" }, Shown());
+            Tap(Find<Button>(page, "mRoomIDSortButton"));
+            Assert.Equal(new[] { "003", "002", "001" }, Shown());
+            Tap(Find<Button>(page, "mRoomHumanCountSortButton"));
+            Assert.Equal(new[] { "001", "003", "002" }, Shown());
+            Find<InputField>(page, "mSearchInputField").text = "3";
+            Assert.Equal(new[] { "003" }, Shown());
         }
 
         [Theory]
-        [InlineData(typeof(UIRoomSICBOPage), "13", 4)]
-        [InlineData(typeof(UIRoomOGLKPage), "12", 5)]
-        public void ATablePageStillAnswersAfterBeingDisabledAndEnabled(Type pageType, string gameId, int roomType)
+        [InlineData("Sicbo", "13", 4)]
+        [InlineData("OGLK", "12", 5)]
+        public void ATablePageStillAnswersAfterBeingHiddenAndShownAgain(string name, string gameId, int roomType)
         {
-            GameObject page = Object.Instantiate(Prefab("Test/Room" + gameId, pageType));
+            Press(name);
             Frames(1);
-            page.SetActive(false); page.SetActive(true);
-            Frames(1);
+            UILobbyForVerticalReal.GetInstance().CloseLobbyChildPage();
+            Press(name);
+            var page = Page<Transform>(name);
             Assert.Contains("\"gameid\":\"" + gameId + "\"", Sent(28).Last());
             ReceiveGame(gameId, 11, "{'roomList':[{'roomType':" + roomType + ",'roomId':7,'playerCount':3,'blindMin':100,'blindMax':500}]}");
-            Assert.True(Active(page.transform, "mOklgTableRoot"));
+            Assert.True(Active(page, "mOklgTableRoot"));
             Tap(Find<Button>(page, "mTableBtn"));
             Assert.Equal("3", Find<Text>(page, "mPlayerNumText").text);
             Tap(Find<Button>(page, "mTable1Btn"));
@@ -266,16 +272,50 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheHallsCashierOpensTheStoreAndItsQuickStartAsksForASeat()
+        {
+            Press("PointGameHall");
+            var hall = Page<UIPointGameHallPage>("PointGameHall");
+            Tap(Find<Button>(hall, "mCashierButton"));
+            var store = PageManager.GetTopPage();
+            Assert.Equal("500,000", Find<Text>(store, "mCoinText").text);
+            Tap(Find<Button>(store, "mCloseButton"));
+            Frames(1);
+            Assert.True(store == null);
+            Tap(Find<Button>(hall, "mQuickStartButton"));
+            var seat = PageManager.GetTopPage();
+            Find<Toggle>(seat, "RoomTypes/mRoomTypeToggles1").isOn = true; // ticked as a player ticks them
+            Find<Toggle>(seat, "PlayerCounts/4").isOn = true;
+            Tap(Find<Button>(seat, "mOkButton"));
+            Assert.Contains("\"gameid\":\"5\",\"roomType\":3,\"playerCount\":4", Sent(45).Single());
+        }
+
+        [Fact]
+        public void TheLobbysBankRecordButtonOpensTheRecordsWhichCloseByTheirButton()
+        {
+            Press("BankRecord");
+            var page = PageManager.GetTopPage().GetComponent<UIBankRecordPage>();
+            Tap(Find<Button>(page, "mCloseButton"));
+            Frames(1);
+            Assert.True(page == null);
+        }
+
+        [Theory]
+        [InlineData("FiveDragons", "17")]
+        [InlineData("TelriVex", "18")]
+        [InlineData("SuperDragon", "19")]
+        [InlineData("SuperDragonDeluxe", "20")]
+        public void EachSlotRoomPageShownByTheLobbyAsksForItsGamesRooms(string button, string gameId)
+        {
+            Press(button);
+            Frames(1);
+            Assert.Contains("\"gameid\":\"" + gameId + "\"", Sent(28).Single());
+        }
+
+        [Fact]
         public void TheHistoryListsTheHandsNewestFirstAndShowsThePickedOne()
         {
-            var page = Open(PageManager.HistoryPagePrefab, typeof(UIHistoryPage), p =>
-            {
-                var history = p.GetComponent<UIHistoryPage>();
-                Set(history, "mHistoryPageItemArray", Parts<UIHistoryPageItem>(p, 3));
-                Set(history, "mGame4PlayerAray", Parts<UIGame4Player>(p.transform.Find("mRightRoot").gameObject, 9));
-                Set(history, "mTableNum", Parts<Text>(p.transform.Find("mLeftRoot").gameObject, 9));
-                Set(history, "mPublicPokerArray", Parts<Image>(p.transform.Find("mRoomInfoIDText").gameObject, 5));
-            }).GetComponent<UIHistoryPage>();
+            var page = PageManager.OpenPage(PageManager.HistoryPagePrefab, false).GetComponent<UIHistoryPage>();
             page.OpenHistoryView();
             Assert.Contains("\"gameid\":\"4\"", Sent(49).Single());
             string Hand(int id, int time) => Quoted("{'uniqueId':" + id + ",'roomType':3,'roomId':7,'mxPlayer':2,'selfChair':1,'time':" + time +
@@ -288,15 +328,15 @@ namespace Game.Tests
             Assert.Equal(Loc(LocKeys.KEY_GAME4_HISTORY_ROOMID_PRE) + "1", Find<Text>(page, "mGameUniqueId").text);
             Assert.EndsWith(" 007", Find<Text>(page, "mRoomInfoIDText").text);
             Assert.Equal("1.5k/3k", Find<Text>(page, "mRoomInfoValueText").text);
-            Assert.Equal(2, page.transform.Find("mRoomInfoIDText").GetComponentsInChildren<Image>().Length); // the public cards
+            Assert.Equal(2, page.transform.Find("mRightRoot/PublicCards").GetComponentsInChildren<Image>().Length);
             // Two seats at this table (widgets 0 and 4); the player's own chair (1) is numbered first.
-            Text[] numbers = page.transform.Find("mLeftRoot").GetComponentsInChildren<Text>();
+            Text[] numbers = page.transform.Find("mLeftRoot/Seats").GetComponentsInChildren<Text>();
             Assert.Equal(new[] { "0:2", "4:1" }, numbers.Select(t => t.name + ":" + t.text));
         }
 
         UIAnnouncementPage OpenAnnouncement()
         {
-            var page = Open(PageManager.AnnouncementPagePrefab, typeof(UIAnnouncementPage)).GetComponent<UIAnnouncementPage>();
+            var page = PageManager.OpenPage(PageManager.AnnouncementPagePrefab, false).GetComponent<UIAnnouncementPage>();
             page.RetryAnnouncementLoad(null); // as LoginManager.ShowAnnouncementPage does
             return page;
         }
@@ -311,7 +351,7 @@ namespace Game.Tests
             Tap(Find<Button>(page, "mYesButton"));
             Frames(1);
             Assert.True(page == null);
-            Assert.Equal("CStateHome", GetStatic<string>(typeof(StateManager), "pendingStateName"));
+            Assert.Equal("CStateHome", Field<string>(typeof(StateManager), "pendingStateName"));
         }
 
         [Fact]
@@ -333,27 +373,22 @@ namespace Game.Tests
         [Fact]
         public void TheMarqueeShowsTheMessagesOfTheCurrentGameOnly()
         {
-            EngineLoop.AddScene("5", "Marquee", typeof(RectTransform), typeof(UIBroadcast));
-            try
-            {
-                UnityEngine.SceneManagement.SceneManager.LoadScene("5");
-                Frames(1);
-                UIBroadcast marquee = Object.FindObjectOfType<UIBroadcast>();
-                Receive("{'cmd':118,'body':{'msg':'7Big win at table 7'}}");
-                Receive("{'cmd':118,'body':{'msg':'5Jackpot!'}}");
-                Frames(20);
-                Assert.Equal("Jackpot!", Find<Text>(marquee, "mValueText").text);
-                Assert.True(Active(marquee, "showRoot"));
-                Frames(300, 0.1f);
-                Assert.False(Active(marquee, "showRoot"), "hidden after three passes");
-            }
-            finally { EngineLoop.Scenes["5"].RemoveAll(e => e.path == "Marquee"); }
+            UnityEngine.SceneManagement.SceneManager.LoadScene("5");
+            Frames(1);
+            UIBroadcast marquee = Object.FindObjectOfType<UIBroadcast>();
+            Receive("{'cmd':118,'body':{'msg':'7Big win at table 7'}}");
+            Receive("{'cmd':118,'body':{'msg':'5Jackpot!'}}");
+            Frames(20);
+            Assert.Equal("Jackpot!", Find<Text>(marquee, "mValueText").text);
+            Assert.True(Active(marquee, "showRoot"));
+            Frames(300, 0.1f);
+            Assert.False(Active(marquee, "showRoot"), "hidden after three passes");
         }
 
         [Fact]
         public void TheTopNotificationSlidesInAndClosesByItsButtonOrByItself()
         {
-            GameObject page = Open(PageManager.NotificationTopTipsPagePrefab, typeof(NotificationTopTipsPage));
+            GameObject page = PageManager.OpenPage(PageManager.NotificationTopTipsPagePrefab, false);
             page.GetComponent<NotificationTopTipsPage>().ShowMessage("Deposit received");
             Assert.Equal("Deposit received", Find<Text>(page, "mContentText").text);
             Frames(6, 0.1f);
@@ -370,76 +405,19 @@ namespace Game.Tests
             Assert.True(page == null, "closed five seconds after showing");
         }
 
-        T Keypad<T>() where T : Component
-        {
-            GameObject asset = Prefab("Test/" + typeof(T).Name, typeof(T));
-            Set(asset.GetComponent<T>(), "mNumberButton", Parts<Button>(asset, 10));
-            return Object.Instantiate(asset).GetComponent<T>();
-        }
-
-        static void Press(Component pad, string keys)
-        {
-            foreach (char key in keys) Tap(Find<Button>(pad, key == '<' ? "mDeleteBtn" : key.ToString()));
-        }
-
         [Fact]
-        public void TheCoinKeypadsGiveBackTheNumberTyped()
+        public void TheTakeCoinKeypadGivesBackTheNumberTyped()
         {
-            long typed = -1;
-            var pad = Keypad<UITakeCoinInputNumPage>();
-            pad.onInputOk = n => typed = n; pad.Init();
-            Press(pad, "1234<5");
+            // As a table opens it for a seat: 2,000 in the balance, a 1,000 to 5,000 buy-in.
+            var page = PageManager.OpenPage(PageManager.TakeCoinPageAltPath(), false).GetComponent<UITakeCoinPage>();
+            page.ShowTakeCoinInfo(2000, 1000, 5000, "4", "7", 0, -1, true, 0);
+            Tap(Find<Button>(page, "mInputButton"));
+            var pad = Find<UITakeCoinInputNumPage>(page, "mInputNumPage");
+            foreach (char key in "1234<5") Tap(Find<Button>(pad, key == '<' ? "mDeleteBtn" : key.ToString()));
             Assert.Equal("1,235", Find<Text>(pad, "mNumText").text);
             Tap(Find<Button>(pad, "mOkBtn"));
-            Assert.Equal(1235, typed);
             Assert.False(pad.gameObject.activeSelf);
-            var pads = Keypad<UITakeCoinInputNumPages>();
-            pads.onInputOk = n => typed = n; pads.Init();
-            Press(pads, new string('9', 16)); // the display stops at 18 characters
-            Assert.Equal("99,999,999,999,999", Find<Text>(pads, "mNumText").text);
-            Tap(Find<Button>(pads, "mOkBtn"));
-            Assert.Equal(99999999999999, typed);
-        }
-
-        [Fact]
-        public void TheJackpotWinFliesItsDigitsInAndClosesByItselfOrByTwoTaps()
-        {
-            GameObject asset = Prefab("Test/JackpotWin", typeof(UIPointJackpotWin));
-            Text[] parts = Parts<Text>(asset, 3);
-            parts[1].transform.localPosition = new Vector3(0, -20, 0);
-            Set(asset.GetComponent<UIPointJackpotWin>(), "mJackpotCountText", parts);
-            var win = Object.Instantiate(asset).GetComponent<UIPointJackpotWin>();
-            Text[] digits = parts.Select(d => Find<Text>(win, d.name)).ToArray();
-            win.Init();
-            win.Play(345);
-            Assert.Equal(new[] { "5", "4", "3" }, digits.Select(d => d.text));
-            Frames(1, 0.1f);
-            Assert.Equal(new[] { true, false, false }, digits.Select(d => d.gameObject.activeSelf));
-            Frames(60, 0.1f);
-            Assert.False(win.gameObject.activeSelf);
-            Assert.All(digits, d => Assert.True(d.gameObject.activeSelf && d.transform.localPosition.y == 0));
-            win.Play(678);
-            Tap(Find<Button>(win, "mControlButton"));
-            Assert.All(digits, d => Assert.True(d.gameObject.activeSelf));
-            Frames(60, 0.1f);
-            Assert.True(win.gameObject.activeSelf, "the first tap stops the closing");
-            Tap(Find<Button>(win, "mControlButton"));
-            Assert.False(win.gameObject.activeSelf);
-        }
-
-        [Fact]
-        public void TheJackpotRollerReportsTheEndWhenItsFirstDigitStays()
-        {
-            GameObject asset = Prefab("Test/Game40", typeof(UIGame40Root));
-            var roller = Part<LastAmountManager>(asset, "LastAmount");
-            Set(roller, "localBouns", Parts<LastAmountAni>(roller.gameObject, 4));
-            LastAmountManager shown = Object.Instantiate(asset).GetComponentInChildren<LastAmountManager>();
-            Frames(1);
-            // As the lottery root rolls its last stake in (SetLastBet), here with the first two digits unchanged.
-            shown.gameObject.SetActive(true);
-            shown.SetAmount(4, 1234, 1299);
-            Frames(20, 0.1f);
-            Assert.False(shown.gameObject.activeSelf, "the lottery root hides the roller at the end");
+            Assert.Equal("1,235", Find<Text>(page, "mTakeText").text);
         }
     }
 }

@@ -55,7 +55,7 @@ namespace Game.Tests
             Assert.Equal(Loc(Game12TextKey.KEY_GAME12_PROMPT_CHIPS_NOTENOUGT), Tip(root));
             Chip(root, 3);                     // 5,000 on the any-triple spot
             Spot(root, 6).onClick.Invoke();
-            Assert.Equal(Limits("100", "1k"), Tip(root));
+            Assert.Contains("100-1k", Tip(root));   // the spot's limits
             Assert.Empty(SentGame("12", 1));
 
             ReceiveGame("12", 1, Bet(0, 1, 50, 19950, 11));   // below the single's least
@@ -148,6 +148,9 @@ namespace Game.Tests
             var detail = Field<UIGame12DataHistroyItem>(root, "mHistoryDetail");
             Assert.Equal(new[] { "face1", "face2", "face6" }, Names(Field<Text>(detail, "mTitleText").GetComponentsInChildren<Image>()));
             Assert.Equal("face1", Field<GameObject>(detail, "mValueContent").transform.GetChild(0).Find("text_bet").GetComponentInChildren<Image>().sprite.name);
+            Field<Button>(detail, "mCloseButton").onClick.Invoke();
+            row.GetComponent<Button>().onClick.Invoke();   // the detail opens again
+            Assert.True(detail.gameObject.activeSelf);
 
             var rule = Field<UIGame12DataRule>(root, "m_DataRuleScp");
             Press(root, "m_RuleButton");

@@ -29,6 +29,8 @@ namespace Game.Tests
             // Of 36: 0 is the blue zero, 29 black, 30 red, and 20 is big (above 18). Of 50: 0 is black, 29 red, and 20 small (up to 24).
             Assert.Equal(new[] { "0 TextBgBlue", "29 TextBgBlack", "30 TextBgRed", "QuanQuanBlue" }, Shown(enTableType.T36));
             Assert.Equal(new[] { "0 TextBgBlack", "29 TextBgRed", "30 TextBgRed", "QuanQuanRed" }, Shown(enTableType.T50));
+            UIGame7Root.Instance.BigballList.balls = new[] { 1, 2, 3, 4, 5, 6, 7 };   // more numbers than the strip holds: the newest show
+            Assert.Equal(new[] { "5 TextBgRed", "6 TextBgBlack", "7 TextBgRed" }, Shown(enTableType.T36).Take(3));
         }
     }
 }
