@@ -10,6 +10,7 @@
 //                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
 //                       a name with '/' is the part at that path (each part, with '*'), made when missing; "-" none;
 //                       art as placeholders; numbers and texts as written
+//   a/b[3] [+T] [=@key] that many children b0, b1, ... under a, blank with the types named or copies of a prefab
 //   [path:]active=false the object shown or hidden
 //   [path:]e+=t.M(arg)  a call the event e holds (as the editor sets it on a button's onClick): method M of the
 //                       object at path t under the root ("" the root; its own or its components' methods), or a
@@ -66,7 +67,13 @@ namespace UnityEngine
                 return;
             }
             int head = Math.Min(eq < 0 ? int.MaxValue : eq, br < 0 ? int.MaxValue : br);
-            int colon = line.LastIndexOf(':', head);
+            int colon = line.LastIndexOf(':', head), slash = line.LastIndexOf('/', head);
+            if (head == br && colon < 0 && slash >= 0)
+            {
+                foreach (var t in Targets(root, line.Substring(0, slash), true))
+                    Items(root, t, line.Substring(slash + 1, br - slash - 1), typeof(GameObject[]), line.Substring(br));
+                return;
+            }
             string path = colon < 0 ? "" : line.Substring(0, colon);
             string member = line.Substring(colon + 1, head - colon - 1).Trim();
             foreach (var target in Targets(root, path, false))
