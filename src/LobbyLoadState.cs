@@ -10,7 +10,6 @@ internal partial class LobbyLoadState : IGameState
     private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
         SceneManager.sceneLoaded -= this.OnSceneLoaded;
-        LMMonoSingleton<LobbyManager>.GetInstance().ReloadLobby();
     }
 
     public void OnTimeout()
@@ -35,6 +34,8 @@ internal partial class LobbyLoadState : IGameState
 
     public void OnStateEnter()
     {
+        // The lobby starts anew before any reply to what the lobby asks on entering (a running room) can arrive.
+        LMMonoSingleton<LobbyManager>.GetInstance().ReloadLobby();
         Resources.UnloadUnusedAssets();
         // Handlers are hooked before the load starts so they see the lobby's load and the current
         // scenes' unload; each call adds another subscription.
