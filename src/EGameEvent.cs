@@ -1,6 +1,6 @@
 /// <summary>
-/// GlobalEventNotify ids the point game's back page listens under. Nothing sends them in the
-/// tree, so they have numbers of their own.
+/// GlobalEventNotify ids the point game's back page listens under. No message raises them, so they
+/// have numbers of their own.
 /// </summary>
 public static class EGameEvent
 {
