@@ -83,7 +83,7 @@ namespace Game.Tests
         protected string[] Shown(string reels) => Enumerable.Range(0, 3)
             .Select(r => string.Join(" ", Enumerable.Range(0, 3).Select(j => Get<Image>(reels + "/m_ScrollImg" + (r * 3 + j)).sprite?.name))).ToArray();
 
-        /// <summary>A record page from the game's bundle, opened over the lobby as the lobby's history would open it (that opener is not in the tree), its query sent.</summary>
+        /// <summary>A record page from the game's bundle, opened over the lobby as the lobby's history would open it (nothing in the program opens it), its query sent.</summary>
         protected static Component RecordPage(string group, string type, string query, params object[] args)
         {
             UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby");
