@@ -1,5 +1,5 @@
 /// <summary>
-/// Sound keys of Super Dragon Deluxe (game 20); LocManager names each sound after its key.
+/// Sound keys of the Super Dragon Deluxe (game 20) sound table (FenbeNex.Sound_SDDeluxe, mSoundID).
 /// Zero means no sound; append new cues after the last value.
 /// </summary>
 public enum SE
