@@ -89,30 +89,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AutoSpinRunsWhileTheSpinButtonIsHeldOrForTheServersCount()
-        {
-            Enter18();
-            Press(Find("m_SpinButton"), held: 3.1f);
-            Assert.Single(SentGame("18", 1));
-            Server("18", 1, Result(0), frames: 35);
-            Assert.Equal(2, SentGame("18", 1).Length);
-
-            Enter18();
-            Server("18", 15, new SC_SUBS_SET_AUTO_TIMES { autoTimes = 3, logicSeq = 4 }, frames: 2);
-            Assert.Contains("\"bIsAuto\":true", Assert.Single(SentGame("18", 1)));
-        }
-
-        [Fact]
-        public void TheRefreshButtonAsksForTheBalanceAndTheReplyIsShown()
-        {
-            Enter18();
-            Click("m_GameButtonScp/m_RefreshButton");
-            Assert.Single(SentGame("18", 17));
-            Server("18", 17, new SC_SUBS_REFRESH_BALANCE { allPacketJetton = 7000 }, frames: 10);
-            Assert.Equal("7,000", Chips);
-        }
-
-        [Fact]
         public void TheRecordPageAsksForTheRoundAndShowsItsBaseAndFreeGamesEvenForASmallBet()
         {
             var page = RecordPage("TelriVex", "Lorvivio.UIGame18RecordPage", "SendDetailQuery", "7", "77");

@@ -62,30 +62,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheRefreshButtonAsksForTheBalanceAndTheReplyIsShown()
-        {
-            Enter17();
-            Click("m_GameButtonScp/m_RefreshButton");
-            Assert.Single(SentGame("17", 18));
-            Server("17", 18, new SC_SUBS_REFRESH_BALANCE { allPacketJetton = 7000 }, frames: 10);
-            Assert.Equal("7,000", Chips);
-        }
-
-        [Fact]
-        public void AutoSpinRunsWhileTheSpinButtonIsHeldOrForTheServersCount()
-        {
-            Enter17();
-            Press(Find("m_SpinButton"), held: 3.1f);
-            Assert.Single(SentGame("17", 1));
-            Server("17", 1, Result(), frames: 60);
-            Assert.Equal(2, SentGame("17", 1).Length);
-
-            Enter17();
-            Server("17", 15, new SC_SUBS_SET_AUTO_TIMES { autoTimes = 3, logicSeq = 4 }, frames: 2);
-            Assert.Contains("\"bIsAuto\":true", Assert.Single(SentGame("17", 1)));
-        }
-
-        [Fact]
         public void AKickDuringASpinWaitsForTheSpinThenGoesToTheLobby()
         {
             Enter17();
@@ -98,54 +74,6 @@ namespace Game.Tests
             StateManager.Update();
             Assert.Equal("CStateHome", StateManager.GetLastStateName());
             Assert.Equal(6000, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
-        }
-    }
-
-    /// <summary>Super Dragon (19) and Super Dragon Deluxe (20): the balance refresh and auto spin.</summary>
-    public class SlotMore19And20Tests : SlotTest
-    {
-        static T Table<T>() where T : new() => JsonUtility.FromJson<T>("{\"gameUniqueId\":55,\"logicSeq\":3,\"roomType\":1,\"betCnt\":10,\"betArry\":[10,20,50],\"playerState\":1}");
-
-        const string Result = "{\"iLineBolck\":[{\"Symbol\":[1,2,3]},{\"Symbol\":[2,1,1]},{\"Symbol\":[3,1,2]}],\"winPayLineInfo\":[1,1,1],\"winType\":0,"
-            + "\"iTotalWinScore\":0,\"curJetton\":4999,\"iBet\":10,\"periode\":77,\"logicSeq\":4}";
-
-        void EnterGame(string game)
-        {
-            if (game == "19") Enter(game, Table<SuperDragonProto.TableInfo>());
-            else Enter(game, Table<SuperDragonDeluxeProto.TableInfo>());
-        }
-
-        [Theory, InlineData("19"), InlineData("20")]
-        public void TheRefreshButtonAsksForTheBalanceAndTheReplyIsShown(string game)
-        {
-            EnterGame(game);
-            Click("m_GameButtonScp/m_RefreshButton");
-            Assert.Single(SentGame(game, 18));
-            Server(game, 18, new SuperDragonProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = 7000 }, frames: 10);
-            Assert.Equal("7,000", Chips);
-
-            Press(Find("m_SpinButton"));   // no refresh while the reels turn
-            ReceiveGame(game, 1, Result);
-            Frames(1);
-            Click("m_GameButtonScp/m_RefreshButton");
-            Assert.Single(SentGame(game, 18));
-        }
-
-        [Theory, InlineData("19"), InlineData("20")]
-        public void AutoSpinRunsWhileTheSpinButtonIsHeldOrForTheServersCountAndTheBarsCancelEndsIt(string game)
-        {
-            EnterGame(game);
-            Press(Find("m_SpinButton"), held: 3.1f);
-            Assert.Single(SentGame(game, 1));
-            ReceiveGame(game, 1, Result);
-            Frames(159);
-            Assert.Equal(2, SentGame(game, 1).Length);
-
-            EnterGame(game);
-            Server(game, 15, new SuperDragonProto.SC_SUBS_SET_AUTO_TIMES { autoTimes = 3 }, frames: 2);
-            Assert.Contains("\"bIsAuto\":true", Assert.Single(SentGame(game, 1)));
-            Click("m_GameButtonScp/m_AutoCancelButton");   // the bar ends the run, here and at the server
-            Assert.Equal("{\"autoTimes\":0}", Assert.Single(SentGame(game, 15)));
         }
     }
 
@@ -171,18 +99,82 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The rule pages, whose prefabs ship in the games' downloaded asset bundles.</summary>
-    public class SlotRulePageTests : SlotTest
+    /// <summary>
+    /// The button bars of games 17 to 20: the balance refresh, auto spin and the rule pages, whose prefabs ship in the
+    /// games' downloaded asset bundles.
+    /// </summary>
+    public class SlotBarTests : SlotTest
     {
-        static T Table<T>() where T : new() => JsonUtility.FromJson<T>("{\"gameUniqueId\":55,\"logicSeq\":3,\"roomType\":1,\"lineCnt\":9,\"betCnt\":10,\"betArry\":[10,20,50],"
-            + "\"gameStatus\":2,\"playerState\":1,\"gameOddsList\":[{\"type\":1,\"odds\":5}]}");
+        void EnterGame(string game)
+        {
+            const string table = "{'gameUniqueId':55,'logicSeq':3,'roomType':1,'lineCnt':9,'betCnt':10,'betArry':[10,20,50],'gameStatus':2,'playerState':1,'gameOddsList':[{'type':1,'odds':5}]}";
+            Enter(game, JsonUtility.FromJson(table, game switch
+            {
+                "17" => typeof(TableInfo), "18" => typeof(TelriVexProto.TableInfo), "19" => typeof(SuperDragonProto.TableInfo), _ => typeof(SuperDragonDeluxeProto.TableInfo),
+            }));
+        }
+
+        /// <summary>A spin's result without a win, as the game's server sends it.</summary>
+        static string Result(string game) => game switch
+        {
+            "17" => "{'iLineBolck':[{'Symbol':['A','B','A','A','B']}],'winPayLineInfo':[],'iBet':10,'iLineCnt':9,'curJetton':4991,'periode':77,'logicSeq':4}",
+            "18" => "{'winPayLineInfo':[],'iBet':10,'curJetton':4999,'periode':77,'logicSeq':4}",
+            _ => "{'iLineBolck':[{'Symbol':[1,2,3]},{'Symbol':[2,1,1]},{'Symbol':[3,1,2]}],'winPayLineInfo':[1,1,1],'iBet':10,'curJetton':4999,'periode':77,'logicSeq':4}",
+        };
+
+        [Theory, InlineData("17", 18), InlineData("18", 17), InlineData("19", 18), InlineData("20", 18)]
+        public void TheRefreshButtonAsksForTheBalanceAndTheReplyIsShown(string game, int sub)
+        {
+            EnterGame(game);
+            Click("m_GameButtonScp/m_RefreshButton");
+            Assert.Single(SentGame(game, sub));
+            ReceiveGame(game, sub, "{'allPacketJetton':7000}");
+            Frames(9);
+            Assert.Equal("7,000", Chips);
+        }
+
+        [Theory, InlineData("19"), InlineData("20")]
+        public void TheRefreshButtonSendsNothingWhileTheReelsTurn(string game)
+        {
+            EnterGame(game);
+            Press(Find("m_SpinButton"));
+            ReceiveGame(game, 1, Result(game));
+            Frames(1);
+            Click("m_GameButtonScp/m_RefreshButton");
+            Assert.Empty(SentGame(game, 18));
+        }
+
+        [Theory, InlineData("17"), InlineData("18"), InlineData("19"), InlineData("20")]
+        public void AutoSpinRunsWhileTheSpinButtonIsHeldOrForTheServersCount(string game)
+        {
+            EnterGame(game);
+            Press(Find("m_SpinButton"), held: 3.1f);
+            Assert.Single(SentGame(game, 1));
+            ReceiveGame(game, 1, Result(game));
+            Frames(159);
+            Assert.Equal(2, SentGame(game, 1).Length);
+
+            EnterGame(game);
+            ReceiveGame(game, 15, "{'autoTimes':3,'logicSeq':4}");
+            Frames(1);
+            Assert.Contains("\"bIsAuto\":true", Assert.Single(SentGame(game, 1)));
+        }
+
+        [Theory, InlineData("19"), InlineData("20")]
+        public void TheBarsCancelEndsAnAutoRunHereAndAtTheServer(string game)
+        {
+            EnterGame(game);
+            ReceiveGame(game, 15, "{'autoTimes':3}");
+            Frames(1);
+            Click("m_GameButtonScp/m_AutoCancelButton");
+            Assert.Equal("{\"autoTimes\":0}", Assert.Single(SentGame(game, 15)));
+        }
 
         /// <summary>The rule pages of 17 and 18 carry no script: their close button calls the game root's close, so the rule button opens the page again.</summary>
         [Theory, InlineData("17", "m_RuleButton"), InlineData("18", "m_RuleOpenButton")]
         public void FiveDragonsAndTelriVexRulePagesOpenFromTheBundleAndTheirCloseButtonClosesThem(string game, string ruleButton)
         {
-            if (game == "17") Enter(game, Table<TableInfo>());
-            else Enter(game, Table<TelriVexProto.TableInfo>());
+            EnterGame(game);
             Click("m_GameButtonScp/" + ruleButton);
             Assert.Equal("UIGame" + game + "RulePage", TopPage());
             PageManager.GetTopPage().transform.Find("m_RuleCloseButton").GetComponent<Button>().onClick.Invoke();
@@ -194,7 +186,7 @@ namespace Game.Tests
         [Fact]
         public void SuperDragonDeluxeRulePageShowsTheRoomsOddsAndItsCloseButtonClosesIt()
         {
-            Enter("20", Table<SuperDragonDeluxeProto.TableInfo>());
+            EnterGame("20");
             Click("m_GameButtonScp/m_RuleOpenButton");
             var page = PageManager.GetTopPage();
             Assert.Equal("UIGame20RulePage", page.name);
@@ -209,7 +201,7 @@ namespace Game.Tests
         [Fact]
         public void SuperDragonRulePageOpensFromTheBundleAndItsCloseButtonClosesIt()
         {
-            Enter("19", Table<SuperDragonProto.TableInfo>());
+            EnterGame("19");
             Click("m_GameButtonScp/m_RuleOpenButton");
             Assert.Equal("UIGame19RulePage", TopPage());
             PageManager.GetTopPage().transform.Find("m_RuleCloseButton").GetComponent<Button>().onClick.Invoke();
