@@ -83,7 +83,7 @@ namespace Game.Tests
         [Fact]
         public void TheBankButtonStaysHiddenForAnAccountWithoutCashier()
         {
-            typeof(LoginManager).GetField("mIsShowCashier", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(LMMonoSingleton<LoginManager>.GetInstance(), false);
+            Set(LMMonoSingleton<LoginManager>.GetInstance(), "mIsShowCashier", false);
             Enter18();
             Assert.False(Find("m_GameButtonScp/m_BankButton").activeSelf);
         }
