@@ -57,11 +57,6 @@ namespace Game.Tests
         protected static string Text(object owner, string field) => Field<Text>(owner, field).text;
         protected static bool Shown(object owner, string field) => Field<object>(owner, field) is GameObject g ? g.activeSelf : Field<Component>(owner, field).gameObject.activeSelf;
         protected static void Press(object owner, string button) => Press(Field<Button>(owner, button));
-        protected static void Press(Button button)
-        {
-            Assert.True(button.IsActive() && button.interactable, button.name + " can be pressed");
-            button.onClick.Invoke();
-        }
         protected static LocManager L => LMMonoSingleton<LocManager>.GetInstance();
     }
 

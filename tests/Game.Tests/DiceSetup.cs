@@ -41,8 +41,8 @@ namespace Game.Tests
         protected static bool SpotLit(Component root, int i) => Part<GameObject[]>(root, "mTableChipsScp", "mTableChipsItem", "m_TableLightRootH")[i].GetComponent<Image>().enabled;
         protected static string Info(Component root, string text) => Part<Text>(root, "mTextInfoScp", text).text;
         protected static string Tip(Component root) => Part<Text>(root, "mTableTipsScp", "mInfoText").text;
-        protected static void Press(Component root, string button) => Part<Button>(root, "mTableButtonsScp", button).onClick.Invoke();
-        protected static void Chip(Component root, int i) => Part<Button[]>(root, "mTableButtonsScp", "mBetChipsButtonsK")[i].onClick.Invoke();
+        protected static void Press(Component root, string button) => Press(Part<Button>(root, "mTableButtonsScp", button));
+        protected static void Chip(Component root, int i) => Press(Part<Button[]>(root, "mTableButtonsScp", "mBetChipsButtonsK")[i]);
         protected static string[] Names(Component[] images) => images.Select(i => ((Image)i).sprite.name).ToArray();
     }
 }

@@ -45,6 +45,13 @@ namespace Game.Tests
         protected static string[] SentGame(string gameId, int subcmd) => Sent(113).Select(JsonUtility.FromJson<ClientProto.CS_CMD_GAME_MESSAGE>)
             .Where(m => m.gameid == gameId && m.subcmd == subcmd).Select(m => m.body.privatedata).ToArray();
 
+        /// <summary>A player's press: the button must be shown and interactable, and the click goes to it as the UI hands it on.</summary>
+        protected static void Press(UnityEngine.UI.Button button)
+        {
+            Xunit.Assert.True(button.IsActive() && button.interactable, button.name + " can be pressed");
+            button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
+        }
+
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
         /// <summary>A field of the object (or a static one of the type), any visibility, declared on it or a base.</summary>

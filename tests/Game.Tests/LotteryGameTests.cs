@@ -25,7 +25,6 @@ namespace Game.Tests
             var items = Rows<Game16Item1>(Page<Game16QuickBet>(14));
             var toggles = Field<Button[]>(items[0], "toogleType");
 
-            Click(Panel.Find("ImageMask").GetComponent<Button>());      // the mask before any option is picked (no row -1)
             Assert.Equal("1.900", Field<Text[]>(items[0], "oddsT")[0].text);
             Click(toggles[0]);
             int first = items[0].GetRoomId();

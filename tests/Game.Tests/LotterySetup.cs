@@ -80,7 +80,7 @@ namespace Game.Tests
         /// <summary>The lobby's button of a game (quick bet on button 0), then a frame.</summary>
         protected void Enter(int gameId)
         {
-            Field<Button[]>(Lobby, "gameBtn")[gameId == 14 ? 0 : gameId].onClick.Invoke();
+            Press(Field<Button[]>(Lobby, "gameBtn")[gameId == 14 ? 0 : gameId]);
             Frames(1);
         }
 
@@ -96,7 +96,7 @@ namespace Game.Tests
 
         protected static Button Btn(object o, string field) => Field<Button>(o, field);
         protected static string Txt(Component c, string path) => c.transform.Find(path).GetComponent<Text>().text;
-        protected static void Click(Button b) => b.onClick.Invoke();
+        protected static void Click(Button b) => Press(b);
 
         /// <summary>Keypad digits, each key pressed and released.</summary>
         protected void Type(string digits)
@@ -117,7 +117,7 @@ namespace Game.Tests
         /// <summary>The bets of each bet request sent (game "40", sub 1).</summary>
         protected static oneBet[][] SentBets() => SentGame("40", 1).Select(b => JsonUtility.FromJson<CS_SUBS_SEND_BET>(b).betLists).ToArray();
 
-        protected static void Ok() => PageManager.GetTopPageObject().transform.Find("mOkButton").GetComponent<Button>().onClick.Invoke();
+        protected static void Ok() => Press(PageManager.GetTopPageObject().transform.Find("mOkButton").GetComponent<Button>());
 
         /// <summary>The text of the tips page or message box on top.</summary>
         protected static string TopText()

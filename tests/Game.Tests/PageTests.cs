@@ -75,8 +75,8 @@ namespace Game.Tests
             Assert.Equal("Leave the table?", Child<Text>(obj, "mMessageText").text);
             Assert.True(Child<Button>(obj, "mCancelButton").gameObject.activeSelf);
 
-            Child<Button>(obj, "mCancelButton").onClick.Invoke();
-            Child<Button>(obj, "mOkButton").onClick.Invoke();
+            Press(Child<Button>(obj, "mCancelButton"));
+            Press(Child<Button>(obj, "mOkButton"));
             Assert.Equal(new[] { MessageBoxResult.enButton_Cancel, MessageBoxResult.enButton_OK }, answers);
             // With a callback the page waits for the callback to close it.
             Assert.Same(obj, PageManager.GetTopPage());
@@ -84,7 +84,7 @@ namespace Game.Tests
             // A one-button box without a callback closes itself on OK.
             box.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Notice", "Saved", null);
             Assert.False(Child<Button>(obj, "mCancelButton").gameObject.activeSelf);
-            Child<Button>(obj, "mOkButton").onClick.Invoke();
+            Press(Child<Button>(obj, "mOkButton"));
             Assert.NotEqual("MessageBoxPage", PageManager.GetTopPageName());
             Frames(1);
             Assert.True(obj == null);
@@ -117,7 +117,7 @@ namespace Game.Tests
             GameObject box = PageManager.GetTopPage();
             Assert.Equal("Mail", Child<Text>(box, "mTitleText").text);
             Assert.Equal("Mailbox full", Child<Text>(box, "mMessageText").text);
-            Child<Button>(box, "mOkButton").onClick.Invoke();
+            Press(Child<Button>(box, "mOkButton"));
             Frames(1);
             Assert.True(box == null);
         }

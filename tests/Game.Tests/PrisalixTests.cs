@@ -37,7 +37,7 @@ namespace Game.Tests
             Assert.NotEmpty(SentGame("12", 14));
 
             Chip(root, 2);
-            Spot(root, 2).onClick.Invoke();    // the third face, a single
+            Press(Spot(root, 2));    // the third face, a single
             Assert.Equal(new[] { "{\"betType\":0,\"betStart\":3,\"betCount\":1000}" }, SentGame("12", 1));
             Assert.Equal(string.Empty, SpotText(root, 2, 1));
             ReceiveGame("12", 1, Bet(0, 3, 1000, 19000, 11));
@@ -51,10 +51,10 @@ namespace Game.Tests
         public void ABetBeyondTheBalanceOrTheSpotsLimitIsRefusedAndAnEchoOutOfLimitIsMarkedAndNotConfirmed()
         {
             Chip(root, 5);                     // 50,000 with 20,000 in hand
-            Spot(root, 0).onClick.Invoke();
+            Press(Spot(root, 0));
             Assert.Equal(Loc(Game12TextKey.KEY_GAME12_PROMPT_CHIPS_NOTENOUGT), Tip(root));
             Chip(root, 3);                     // 5,000 on the any-triple spot
-            Spot(root, 6).onClick.Invoke();
+            Press(Spot(root, 6));
             Assert.Contains("100-1k", Tip(root));   // the spot's limits
             Assert.Empty(SentGame("12", 1));
 
@@ -99,7 +99,7 @@ namespace Game.Tests
             ReceiveGame("12", 9, "{'gameStatus':2,'gameUniqueId':'G78','logicSeq':12}");
             Assert.Equal(Loc(Game7LocKeys.KEY_GAME7_TIME_STOP), Info(root, "mDaojishiStopTextH"));
             Chip(root, 0);
-            Spot(root, 0).onClick.Invoke();
+            Press(Spot(root, 0));
             Assert.Empty(SentGame("12", 1));       // no chips once betting stopped
             ReceiveGame("12", 10, "{'gameStatus':3,'gameUniqueId':'G78','logicSeq':13}");
             Assert.Equal(Loc(Game7LocKeys.KEY_GAME7_TIME_DEALING), Info(root, "mDaojishiStopTextH"));
@@ -142,14 +142,14 @@ namespace Game.Tests
             ReceiveGame("12", 14, "{'his':[{'periode':5,'type':'WIN','amount':1000,'finalJetton':3000,'gameId':'12','historyUniqueId':42}]}");
             var row = Part<GameObject>(root, "m_DataHishtoryScp", "mContentH").transform.GetChild(0);
             Assert.Equal(new[] { "5", "WIN", "1,000", "3,000", Loc(Game12TextKey.KEY_GAME12_TITLE) }, row.GetComponentsInChildren<Text>().Select(t => t.text));
-            row.GetComponent<Button>().onClick.Invoke();
+            Press(row.GetComponent<Button>());
             Assert.Equal(new[] { "{\"historyUniqueId\":42}" }, SentGame("12", 15));
             ReceiveGame("12", 15, "{'betLists':[{'win':2000,'odds':1,'bet':{'betType':0,'betStart':1,'betCount':1000}}],'ball':[1,2,6],'gameId':'12'}");
             var detail = Field<UIGame12DataHistroyItem>(root, "mHistoryDetail");
             Assert.Equal(new[] { "face1", "face2", "face6" }, Names(Field<Text>(detail, "mTitleText").GetComponentsInChildren<Image>()));
             Assert.Equal("face1", Field<GameObject>(detail, "mValueContent").transform.GetChild(0).Find("text_bet").GetComponentInChildren<Image>().sprite.name);
-            Field<Button>(detail, "mCloseButton").onClick.Invoke();
-            row.GetComponent<Button>().onClick.Invoke();   // the detail opens again
+            Press(Field<Button>(detail, "mCloseButton"));
+            Press(row.GetComponent<Button>());   // the detail opens again
             Assert.True(detail.gameObject.activeSelf);
 
             var rule = Field<UIGame12DataRule>(root, "m_DataRuleScp");

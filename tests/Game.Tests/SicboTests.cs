@@ -29,10 +29,10 @@ namespace Game.Tests
             Assert.Equal("20,000", Info(root, "mPlayerNumbTextH"));
             Assert.NotEmpty(SentGame("13", 16));   // the ball history is asked for on entry
             Chip(root, 1);
-            Spot(root, 20).onClick.Invoke();   // the sum of 7
+            Press(Spot(root, 20));   // the sum of 7
             Assert.Equal(new[] { "{\"betType\":10,\"betStart\":7,\"betCount\":500}" }, SentGame("13", 1));
             Chip(root, 2);
-            Spot(root, 0).onClick.Invoke();    // 1,000 on small
+            Press(Spot(root, 0));    // 1,000 on small
             Assert.Single(SentGame("13", 1));
             Assert.Contains("100-500", Tip(root));   // the area's limits
 
@@ -99,12 +99,12 @@ namespace Game.Tests
             Press(root, "m_PaymentButton");
             ReceiveGame("13", 14, "{'his':[{'periode':5,'type':'WIN','amount':1000,'finalJetton':3000,'gameId':'12','historyUniqueId':42}]}");
             var payment = Part<GameObject>(root, "m_DataHishtorysScp", "mContentH").transform.GetChild(0).GetComponent<Button>();
-            payment.onClick.Invoke();
+            Press(payment);
             Assert.Equal(new[] { "{\"historyUniqueId\":42}" }, SentGame("13", 15));
             ReceiveGame("13", 15, "{'betLists':[{'win':2000,'odds':1,'bet':{'betType':0,'betStart':1,'betCount':1000}}],'ball':[1,2,6],'gameId':'12'}");
             Assert.Equal(new[] { "face1", "face2", "face6" }, Names(Part<Text>(root, "mHistoryDetail", "mTitleText").GetComponentsInChildren<Image>()));
-            Part<Button>(root, "mHistoryDetail", "mCloseButton").onClick.Invoke();
-            payment.onClick.Invoke();   // the detail opens again
+            Press(Part<Button>(root, "mHistoryDetail", "mCloseButton"));
+            Press(payment);   // the detail opens again
             Assert.True(Part<Component>(root, "mHistoryDetail").gameObject.activeSelf);
         }
 

@@ -50,26 +50,30 @@ namespace Game.Tests
         public void TheGambleButtonOpensTheGambleAGuessTurnsACardAndCollectingEndsIt()
         {
             Enter17();
+            Press(Find("m_SpinButton"));   // the gamble is offered after a win
+            Server("17", 1, new SC_SUBS_GAME_START { iLineBolck = new[] { new SymbolList { row = 0, Symbol = new[] { "A", "B", "A", "A", "B" } } },
+                winPayLineInfo = new[] { new PayLineData { iLineNum = 3, WinSymbol = "A", winScore = 2, SelectMultiplier = 1 } },
+                iTotalWinScore = 300, iBet = 10, iLineCnt = 9, curJetton = 5000, periode = 77, logicSeq = 4, bOpenGamble = true }, frames: 40);
 
             Click("m_GameButtonScp/m_GambleButton");
             Assert.Single(SentGame("17", 12));
-            Server("17", 12, new SC_SUBS_GAMBLE_SELECT_START { GambleAmount = 300, cardHistory = new int[0], logicSeq = 4 }, frames: 10);
+            Server("17", 12, new SC_SUBS_GAMBLE_SELECT_START { GambleAmount = 300, cardHistory = new int[0], logicSeq = 5 }, frames: 10);
             Assert.Equal("UIGame17GamblePage", TopPage());
             Assert.Equal(("300", "600", "1,200"), (PageChild("m_WinValueText").GetComponent<Text>().text,
                 PageChild("m_DoubleWinValueText").GetComponent<Text>().text, PageChild("m_QuadrupleWinValueText").GetComponent<Text>().text));
             Assert.Equal("4,700", Chips);
 
             var red = PageButton("m_RedButton");
-            red.onClick.Invoke();
+            Press(red);
             Assert.Equal("{\"selectNextCardSuit\":4}", Assert.Single(SentGame("17", 13)));
             Assert.False(red.interactable, "one guess at a time");
 
-            Server("17", 13, new SC_SUBS_GAMBLE_SELECT { cardHistory = new[] { 5 }, selectNextCardSuit = 4, cardValue = 5, GambleAmount = 600, logicSeq = 5 });
+            Server("17", 13, new SC_SUBS_GAMBLE_SELECT { cardHistory = new[] { 5 }, selectNextCardSuit = 4, cardValue = 5, GambleAmount = 600, logicSeq = 6 });
             Assert.Equal("m_CardSprites4", PageChild("m_CardImage").GetComponent<Image>().sprite.name);
             Assert.Equal("600", PageChild("m_WinValueText").GetComponent<Text>().text);
             Assert.True(red.interactable);
 
-            PageButton("m_CollectButton").onClick.Invoke();
+            Press(PageButton("m_CollectButton"));
             Assert.Single(SentGame("17", 14));
             Server("17", 14, new SC_SUBS_GAMBLE_SELECT(), frames: 10);
             Assert.NotEqual("UIGame17GamblePage", TopPage());

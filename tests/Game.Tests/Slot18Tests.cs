@@ -76,7 +76,7 @@ namespace Game.Tests
             Assert.Equal("{\"bet\":20}", Assert.Single(SentGame("18", 10)));
             Server("18", 10, new SC_SUBS_BROAD_CHANGE_BET { bet = 20, logicSeq = 4 });
             Assert.Equal(("2", "2"), (Text("m_GameOneBetText"), Text("m_GameTotalBetText")));
-            menu.GetChild(0).GetComponent<Button>().onClick.Invoke();
+            Press(menu.GetChild(0).GetComponent<Button>());
             Assert.Equal("{\"bet\":50}", SentGame("18", 10)[1]);
         }
 

@@ -29,14 +29,14 @@ namespace Game.Tests
             Assert.True(Find("m_JackpotRoot").activeSelf);
             Assert.Equal(new[] { true, true, true, false, false }, tiles.Select(t => t.gameObject.activeSelf));   // as many tiles as dragons
 
-            tiles[2].onClick.Invoke();
+            Press(tiles[2]);
             Assert.Equal("{\"dragonSeqIndex\":0,\"posX\":2,\"posY\":0}", Assert.Single(SentGame("17", 5)));
             Server("17", 5, new SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON { posX = 2, dragonSeqIndex = 0, dragon = 1, curJetton = 5000, logicSeq = 5 });
             Assert.Equal("D1", faces[2].sprite.name);
-            tiles[2].onClick.Invoke();   // a turned tile is not turned again
+            Press(tiles[2]);   // a turned tile is not turned again
             Assert.Single(SentGame("17", 5));
 
-            tiles[0].onClick.Invoke();
+            Press(tiles[0]);
             Assert.Contains("{\"dragonSeqIndex\":1,\"posX\":0,", SentGame("17", 5)[1]);
             Server("17", 5, new SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON { posX = 0, dragonSeqIndex = 1, dragon = 2, bAward = true, JackPotDragon = 2, totalWin = 300, jackPotScore = 300, curJetton = 5300, logicSeq = 6 });
             Assert.Equal("D2", faces[0].sprite.name);
@@ -177,7 +177,7 @@ namespace Game.Tests
             EnterGame(game);
             Click("m_GameButtonScp/" + ruleButton);
             Assert.Equal("UIGame" + game + "RulePage", TopPage());
-            PageManager.GetTopPage().transform.Find("m_RuleCloseButton").GetComponent<Button>().onClick.Invoke();
+            Press(PageManager.GetTopPage().transform.Find("m_RuleCloseButton").GetComponent<Button>());
             Assert.NotEqual("UIGame" + game + "RulePage", TopPage());
             Click("m_GameButtonScp/" + ruleButton);
             Assert.Equal("UIGame" + game + "RulePage", TopPage());
@@ -194,7 +194,7 @@ namespace Game.Tests
             Assert.Equal(odds, page.transform.Find("m_OddsText1").GetComponent<Text>().text);
             Assert.Equal(odds, page.transform.Find("m_OddsTextV1").GetComponent<Text>().text);
 
-            page.transform.Find("m_RuleCloseButton").GetComponent<Button>().onClick.Invoke();
+            Press(page.transform.Find("m_RuleCloseButton").GetComponent<Button>());
             Assert.NotEqual("UIGame20RulePage", TopPage());
         }
 
@@ -204,7 +204,7 @@ namespace Game.Tests
             EnterGame("19");
             Click("m_GameButtonScp/m_RuleOpenButton");
             Assert.Equal("UIGame19RulePage", TopPage());
-            PageManager.GetTopPage().transform.Find("m_RuleCloseButton").GetComponent<Button>().onClick.Invoke();
+            Press(PageManager.GetTopPage().transform.Find("m_RuleCloseButton").GetComponent<Button>());
             Assert.NotEqual("UIGame19RulePage", TopPage());
         }
     }

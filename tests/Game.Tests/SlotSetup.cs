@@ -64,11 +64,11 @@ namespace Game.Tests
 
         protected GameObject Find(string path) => Root.transform.Find(path)?.gameObject ?? throw new Exception("no " + path);
         protected T Get<T>(string path) where T : Component => Find(path).GetComponent<T>();
-        protected void Click(string path) => Get<Button>(path).onClick.Invoke();
+        protected void Click(string path) => Press(Get<Button>(path));
         protected string Text(string path) => Get<Text>("m_GameTextScp/" + path).text;
         protected string Chips => Get<Text>("m_PlayerInfoScp/m_PlayerChipsText").text;
         protected static string TopPage() => PageManager.GetTopPageName();
-        protected static void ConfirmTopBox() => PageManager.GetTopPage().transform.Find("mOkButton").GetComponent<Button>().onClick.Invoke();
+        protected static void ConfirmTopBox() => Press(PageManager.GetTopPage().transform.Find("mOkButton").GetComponent<Button>());
 
         /// <summary>Presses a spin button: a short press, or held for the given seconds.</summary>
         protected static void Press(GameObject button, float held = 0f)

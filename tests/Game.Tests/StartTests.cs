@@ -68,14 +68,14 @@ namespace Game.Tests
             UILoginPage.GetInstance().Login();
             Assert.True(RunUntil(() => BoxText() != null));
             Assert.Equal("Wrong password", BoxText());
-            Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>().onClick.Invoke();
+            Press(Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>());
 
             Server.Load(@"{ ""replies"": { ""1"": [ { ""cmd"": 1, ""body"": { ""result"": false, ""errmsg"": ""329"", ""updateUrl"": ""https://example.com/update"" } } ] } }");
             UILoginPage.GetInstance().Login();
             Assert.True(RunUntil(() => BoxText() != null));
             Assert.Equal(Loc.GetText(LocKeys.KEY_VERSION_IS_OLD), BoxText());
             Application.OpenedUrls.Clear();
-            Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>().onClick.Invoke();
+            Press(Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>());
             Assert.Equal(new[] { "https://example.com/update" }, Application.OpenedUrls);
             Assert.True(InState("CStateLogin"));
         }
@@ -83,7 +83,7 @@ namespace Game.Tests
         /// <summary>The register page opened from the login page, with its check code shown.</summary>
         static UIRegisterPage OpenRegister()
         {
-            UILoginPage.GetInstance().transform.Find("mRegisterButton").GetComponent<Button>().onClick.Invoke();
+            Press(UILoginPage.GetInstance().transform.Find("mRegisterButton").GetComponent<Button>());
             return Top<UIRegisterPage>();
         }
 
@@ -97,7 +97,7 @@ namespace Game.Tests
             Field("mEmailInputField").text = "a@example.com";
             Field("mPhoneInputField").text = "0812345";
             Field("mEnterTheCodeShowInputField").text = code ?? page.transform.Find("mCodeText").GetComponent<Text>().text;
-            page.transform.Find("mCreateButton").GetComponent<Button>().onClick.Invoke();
+            Press(page.transform.Find("mCreateButton").GetComponent<Button>());
         }
 
         [Fact]
@@ -116,7 +116,7 @@ namespace Game.Tests
             {
                 Create(page, name, password, confirm, code);
                 Assert.Equal(tip, BoxText());
-                Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>().onClick.Invoke();
+                Press(Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>());
             }
             Frames(2);
             Assert.DoesNotContain(NativeSocket.Sent, m => m.Contains("\"cmd\":2,"));
