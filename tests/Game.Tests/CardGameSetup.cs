@@ -17,11 +17,7 @@ namespace Game.Tests
         protected CardGameTest()
         {
             LoginManager.IsVerticalMode = false;
-            HostTables();
-            u.AssetBundleManager.ScanBundleDirectories();
-            SocketManager.Init();
-            LMMonoSingleton<LoginManager>.GetInstance().InitMsgHandle();
-            LMMonoSingleton<LobbyManager>.GetInstance().Init();
+            StartOnHostTables();
             StateManager.RegisterState(u.CStateGame.StateName, new u.CStateGame());
             StateManager.ExitAllStates();
             StateManager.SwitchState("CardGameTest", true); // a state of its own name: neither login nor game

@@ -15,23 +15,14 @@ namespace Game.Tests
         protected DiceTest()
         {
             LoginManager.IsVerticalMode = false;   // the tables in their horizontal layout
-            HostTables();
-            AssetBundleManager.ScanBundleDirectories();
-            SocketManager.Init();
-            LMMonoSingleton<LobbyManager>.GetInstance().Init();
+            StartOnHostTables();
             LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo = new ClientProto.AccountBaseInfo { id = "p1", name = "Ann" };
         }
 
         /// <summary>The room-enter reply with the room's own data (single-quoted) while in the lobby, then its game scene.</summary>
         protected static void Enter(string gameId, string room)
         {
-            StateManager.ExitAllStates();
-            StateManager.ClearRegisteredStates();
-            StateManager.RegisterState(CStateGame.StateName, new CStateGame());
-            StateManager.SwitchState("CStateHome", true);
-            Receive("{'cmd':31,'body':{'result':true,'gameid':'" + gameId + "','roomid':'r1','roomInfo':{'fixRoomPrivate':" + Quoted(room) + "}}}");
-            StateManager.Update();
-            Frames(2);
+            EnterFromLobby("{'cmd':31,'body':{'result':true,'gameid':'" + gameId + "','roomid':'r1','roomInfo':{'fixRoomPrivate':" + Quoted(room) + "}}}");
         }
 
         // ---- what the table shows

@@ -17,11 +17,8 @@ namespace Game.Tests
 
         protected DominoTest()
         {
-            HostTables();
             LoginManager.IsVerticalMode = false;
-            SocketManager.Init();
-            LMMonoSingleton<LoginManager>.GetInstance().InitMsgHandle();
-            LMMonoSingleton<LobbyManager>.GetInstance().Init();
+            StartOnHostTables();
             LogIn(50000);
         }
 
@@ -50,13 +47,7 @@ namespace Game.Tests
                 foreach (var key in EngineLoop.Layouts.Keys.Where(k => k.StartsWith("5 skin11:")).ToArray())
                     EngineLoop.Layouts["5:" + key.Substring("5 skin11:".Length)] = EngineLoop.Layouts[key];
             }
-            StateManager.ExitAllStates();
-            StateManager.ClearRegisteredStates();
-            StateManager.RegisterState(u.CStateGame.StateName, new u.CStateGame());
-            StateManager.SwitchState("CStateHome", true);
-            Receive(RoomEnter(seated ? 0 : -1, pots));
-            StateManager.Update();
-            Frames(2);
+            EnterFromLobby(RoomEnter(seated ? 0 : -1, pots));
             Table = skin11 ? Object.FindObjectOfType<RootForPointGame>().gameObject : Object.FindObjectOfType<UIGame5Root>().gameObject;
         }
 

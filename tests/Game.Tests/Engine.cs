@@ -25,6 +25,30 @@ namespace Game.Tests
         protected static void HostTables() => Program.LoadTables((string)typeof(u.AssetBundleManager)
             .GetField("persistentPath", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
 
+        /// <summary>The program's managers started as Boot starts them, on the host's tables, with the bundle groups on the
+        /// device indexed as the start's download state indexes them.</summary>
+        protected static void StartOnHostTables()
+        {
+            HostTables();
+            u.AssetBundleManager.ScanBundleDirectories();
+            SocketManager.Init();
+            LMMonoSingleton<LoginManager>.GetInstance().InitMsgHandle();
+            LMMonoSingleton<LobbyManager>.GetInstance().Init();
+        }
+
+        /// <summary>In the lobby (the game state registered as Boot registers it), the room-enter reply switches to the
+        /// game state, which loads the game's scene.</summary>
+        protected static void EnterFromLobby(string roomEnterReply)
+        {
+            StateManager.ExitAllStates();
+            StateManager.ClearRegisteredStates();
+            StateManager.RegisterState(u.CStateGame.StateName, new u.CStateGame());
+            StateManager.SwitchState("CStateHome", true);
+            Receive(roomEnterReply);
+            StateManager.Update();
+            Frames(2);
+        }
+
         /// <summary>A server message (single quotes stand for double ones), handed on as the socket hands it, then a frame.</summary>
         protected static void Receive(string json) { NativeSocket.Receive(json.Replace('\'', '"')); NativeSocket.Update(); Frames(1); }
 

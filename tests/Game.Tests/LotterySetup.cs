@@ -20,14 +20,10 @@ namespace Game.Tests
 
         protected LotteryTest()
         {
-            HostTables();
-            u.AssetBundleManager.ScanBundleDirectories();
+            StartOnHostTables();
             u.AssetBundleManager.UnloadAllBundles();
             LoginManager.IsVerticalMode = false;
             PlayerPrefs.SetInt("Screen", 1);
-            SocketManager.Init();
-            LMMonoSingleton<LoginManager>.GetInstance().InitMsgHandle();
-            LMMonoSingleton<LobbyManager>.GetInstance().Init();
             Receive("{'cmd':1,'body':{'result':true,'gameId':[40],'data':{'id':'1001','name':'me','icon':'1','coin':500000}}}");
         }
 
@@ -44,13 +40,7 @@ namespace Game.Tests
         /// </summary>
         protected void Open(params oneRoom[] rooms)
         {
-            StateManager.ExitAllStates();
-            StateManager.ClearRegisteredStates();
-            StateManager.RegisterState(u.CStateGame.StateName, new u.CStateGame());
-            StateManager.SwitchState("CStateHome", true);
-            Receive(RoomEnter(rooms));
-            StateManager.Update();
-            Frames(2);
+            EnterFromLobby(RoomEnter(rooms));
             Root = Object.FindObjectOfType<UIGame40Root>();
             Lobby = Root.GetComponentInChildren<UILotteryGamePage>(true);
             Panel = Root.transform.Find(PlayerPrefs.GetInt("Screen") == 1 ? "RootH/Game" : "RootV/GamePage");

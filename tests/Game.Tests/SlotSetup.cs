@@ -19,12 +19,8 @@ namespace Game.Tests
 
         protected SlotTest()
         {
-            HostTables();
-            AssetBundleManager.ScanBundleDirectories();
             LoginManager.IsVerticalMode = false;
-            SocketManager.Init();
-            LMMonoSingleton<LoginManager>.GetInstance().InitMsgHandle();
-            LMMonoSingleton<LobbyManager>.GetInstance().Init();
+            StartOnHostTables();
             Receive("{'cmd':1,'body':{'result':true,'gameId':[17,18,19,20],'data':{'id':'1001','name':'me','icon':'1','coin':100000}}}");
         }
 
@@ -39,14 +35,8 @@ namespace Game.Tests
         /// <summary>From the lobby, the room-enter reply (cmd 31) of room 7 with this table and the one player, which loads the game's scene.</summary>
         protected void Enter(string gameId, object table, string player = Me, long jetton = 5000)
         {
-            StateManager.ExitAllStates();
-            StateManager.ClearRegisteredStates();
-            StateManager.RegisterState(CStateGame.StateName, new CStateGame());
-            StateManager.SwitchState("CStateHome", true);
-            Receive("{'cmd':31,'body':{'result':true,'gameid':'" + gameId + "','roomid':'7','roomInfo':{'roomId':'7','fixRoomPrivate':" + Quoted(JsonUtility.ToJson(table)) + "}," +
+            EnterFromLobby("{'cmd':31,'body':{'result':true,'gameid':'" + gameId + "','roomid':'7','roomInfo':{'roomId':'7','fixRoomPrivate':" + Quoted(JsonUtility.ToJson(table)) + "}," +
                     "'memberlist':[{'id':'" + player + "','name':'me','icon':'1','jetton':" + jetton + "}]}}");
-            StateManager.Update();
-            Frames(2);
             Root = GameObject.Find("UIGame" + gameId + "Root");
             lock (NativeSocket.Sent) NativeSocket.Sent.Clear();
         }
