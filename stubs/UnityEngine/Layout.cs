@@ -180,6 +180,7 @@ namespace UnityEngine
             if (names.Length == 1 && int.TryParse(names[0], out int count) && (objects || typeof(Object).IsAssignableFrom(element)))
                 names = Enumerable.Range(0, count).Select(i => member + i).ToArray();
             var parent = under == null ? owner.transform : Targets(root, under, true).First().transform;
+            var types = (element == typeof(GameObject) || element == typeof(Transform) ? Type.EmptyTypes : new[] { element }).Concat(extra).ToArray();
             var items = new List<object>();
             foreach (var name in names)
             {
@@ -191,7 +192,7 @@ namespace UnityEngine
                 {
                     foreach (var part in Targets(root, name, true))
                     {
-                        foreach (var t in (element == typeof(GameObject) || element == typeof(Transform) ? Type.EmptyTypes : new[] { element }).Concat(extra)) Cloner.Carry(part, t);
+                        foreach (var t in types) Cloner.Carry(part, t);
                         items.Add(Of(part, element));
                     }
                     continue;
@@ -200,14 +201,13 @@ namespace UnityEngine
                 {
                     go = Cloner.CloneObject(Resources.Prefab(prefab), parent, root.isAsset);
                     go.name = name;
+                    foreach (var t in extra) Cloner.Carry(go, t);
                 }
                 else
                 {
-                    var types = (element == typeof(GameObject) || element == typeof(Transform) ? Type.EmptyTypes : new[] { element }).Concat(extra).ToArray();
                     go = Cloner.Build(name, types, parent, root.isAsset);
                     Cloner.Fill(go, 2);
                 }
-                foreach (var t in extra) Cloner.Carry(go, t);
                 items.Add(Of(go, element));
             }
             if (type.IsArray)

@@ -1,5 +1,4 @@
 using System.Linq;
-using u;
 using UnityEngine;
 using UnityEngine.UI;
 
