@@ -1,11 +1,6 @@
 namespace Evrolia
 {
-    /// <summary>
-    /// The player's state at the Five Dragons table, cast from TableInfo.playerState. The numbers
-    /// follow the other games' player states (PlayerState2: Init 1, Sit 2, common-game show 3); 0 is
-    /// the state before Init (game 19's enPlayerState_Null), which UIGame17Root treats as Init. Each
-    /// playing state names the scene that TableInfo.sceneInfo restores.
-    /// </summary>
+    /// <summary>The player's state at the Five Dragons table (TableInfo.playerState); 0 is treated as Init.</summary>
     internal enum PlayerState
     {
         enPlayerState_Init_2 = 0,

@@ -1,11 +1,6 @@
 namespace Evrolia
 {
-    /// <summary>
-    /// Five Dragons game-message sub-ids (SC_CMD_GAME_MESSAGE.subcmd), as UIGame17Root replays the
-    /// table's last message. Each equals the number the same message is sent and dispatched under
-    /// (DispatchServerEvent, LobbyManager); the line change is the one sub-id between the bet
-    /// change and the gamble that nothing else names.
-    /// </summary>
+    /// <summary>Five Dragons game-message sub-ids (SC_CMD_GAME_MESSAGE.subcmd).</summary>
     internal enum SubCommand2
     {
         SUBS_GAME_START = 1,

@@ -4,12 +4,7 @@ using UnityEngine.UI;
 
 namespace Evrolia
 {
-    /// <summary>
-    /// The button bar of Five Dragons (one per layout): leave, sound, bank, balance refresh, rule,
-    /// bet up and down, the bet menu, the auto-play menu with its counts, the button that stops
-    /// auto play, and the gamble button shown after a win. Each button goes to UIGame17Root; the
-    /// screen in turn sets what the bar shows and allows.
-    /// </summary>
+    /// <summary>The button bar of Five Dragons (one per layout); each button goes to UIGame17Root.</summary>
     internal sealed class UIGame17Button : MonoBehaviour
     {
         [SerializeField] private Button m_LeaveButton;
@@ -29,7 +24,7 @@ namespace Evrolia
         [Header("Auto")]
         [SerializeField] private Button m_AutoButton;
         [SerializeField] private GameObject m_AutoRootGo;
-        /// <summary>One button per auto-play count, in the order of m_AutoTimes.</summary>
+        // In the order of m_AutoTimes.
         [SerializeField] private Button[] m_AutoTimesButtons;
         [SerializeField] private int[] m_AutoTimes = new int[] { 10, 20, 50, 100 };
         [SerializeField] private Button m_AutoCloseButton;
@@ -40,7 +35,6 @@ namespace Evrolia
         private Tweener _autoIconTween;
         private bool _listening;
 
-        /// <summary>Joins the buttons to the screen (once) and closes the menus.</summary>
         internal void ResetInit()
         {
             HideBetRoot();
@@ -77,13 +71,11 @@ namespace Evrolia
             SetMusicState(LMMonoSingleton<SoundManager>.GetInstance().IsSoundOn());
         }
 
-        /// <summary>While a spin request is out, no button of the bar responds.</summary>
         internal void SetAllButtonCanNotBeClick()
         {
             Any(false);
         }
 
-        /// <summary>Whether every button of the bar responds.</summary>
         internal void Any(bool clickable)
         {
             SetInteractable(m_BetAddButton, clickable);
@@ -94,10 +86,6 @@ namespace Evrolia
             SetInteractable(m_AutoCloseButton, clickable);
         }
 
-        /// <summary>
-        /// The auto-play view: while it runs, the count left shows and the button to stop it; the
-        /// bet buttons respond only while it does not. rotateIcon turns the auto icon once.
-        /// </summary>
         internal void SetAutoTotalView(bool isAutoRunning, int autoCount, bool rotateIcon)
         {
             if (autoCount <= 0)
@@ -129,7 +117,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>Whether the bet and auto-play controls respond (off while auto play is paused).</summary>
         internal void SetCloseBtn(bool enable)
         {
             SetInteractable(m_BetAddButton, enable);
@@ -139,7 +126,6 @@ namespace Evrolia
             SetInteractable(m_AutoCloseButton, enable);
         }
 
-        /// <summary>The gamble button, offered after a win.</summary>
         internal void SetCheck(bool hasWin)
         {
             if (m_GambleButton != null)
@@ -149,7 +135,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>The base game's buttons (bet, menus); hidden in the free game.</summary>
         internal void vSetButtonsActive(bool active)
         {
             if (m_MainButtonsRoot != null)
@@ -163,19 +148,18 @@ namespace Evrolia
             }
         }
 
-        /// <summary>A bet button in the free game, where the bet is fixed: it opens the auto-play menu.</summary>
+        // In the free game the bet is fixed: a bet button opens the auto-play menu.
         internal void ChangeGameAuto()
         {
             SetAutoPanelActive(m_AutoRootGo != null && !m_AutoRootGo.activeSelf);
         }
 
-        /// <summary>The bet has changed: the bet menu closes.</summary>
         internal void ClickPlusOrReduce()
         {
             HideBetRoot();
         }
 
-        /// <summary>The sound button's icon: child 0 is sound on, child 1 sound off.</summary>
+        // Child 0 is sound on, child 1 sound off.
         internal void SetMusicState(bool isOn)
         {
             if (m_MusicButton == null || m_MusicButton.transform.childCount < 2)
@@ -210,10 +194,7 @@ namespace Evrolia
             }
         }
 
-        /// <summary>
-        /// The bet menu: one button per bet of the room (bets are held in tenths, 25 shows as 2.5);
-        /// a tap asks for that bet.
-        /// </summary>
+        // Bets are held in tenths (25 shows as 2.5).
         internal void BuildBetMenu(int[] bets)
         {
             if (_betMenuButtons != null)
@@ -335,7 +316,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>The gamble starts only where the last result allows it (sub 12 asks for it).</summary>
         private void OnGambleClick()
         {
             UIGame17Root root = UIGame17Root.Instance();
@@ -365,7 +345,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>Stops auto play: the count goes to 0 here and at the server.</summary>
         private void OnAutoCloseClick()
         {
             PlayClick();

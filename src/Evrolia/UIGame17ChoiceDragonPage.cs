@@ -4,13 +4,7 @@ using UnityEngine.UI;
 
 namespace Evrolia
 {
-    /// <summary>
-    /// The choose-dragon page of the free game (prefab "UIGame17ChoiceDragonPage"): a fan of
-    /// dragons (ViewForDragonsItem, each object named by its dragon's wild symbol) and the count of
-    /// choices left. A tap on a dragon sends the choice (UIGame17Root.SendSmallGameDragonSelect);
-    /// the server's answer names the dragon, which the page turns to and, after a moment, hands
-    /// back to the screen to start the free game.
-    /// </summary>
+    /// <summary>The choose-dragon page of the free game; each dragon item is named by its wild symbol.</summary>
     internal sealed class UIGame17ChoiceDragonPage : MonoBehaviour
     {
         [SerializeField] private ViewForDragonsItem[] m_DragonItems;
@@ -29,7 +23,6 @@ namespace Evrolia
             }
             for (int i = 0; i < m_DragonItems.Length; i++)
             {
-                // An item is placed by its RectTransform, so only items that have one take part.
                 if (m_DragonItems[i] != null && m_DragonItems[i].GetComponent<RectTransform>() != null)
                 {
                     m_DragonItems[i].Bind(i, OnDragonClick);
@@ -37,7 +30,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>How many dragons are left to choose in this free game.</summary>
         internal void SetBonusGame(int times)
         {
             _chosen = false;
@@ -47,10 +39,7 @@ namespace Evrolia
             }
         }
 
-        /// <summary>
-        /// The server's choice: the fan turns to that dragon, and onShown runs once it has been
-        /// seen (GameTiming.MediumDelay).
-        /// </summary>
+        // onShown runs once the chosen dragon has been seen.
         internal void showSelectDragonPage(string wildName, Action onShown)
         {
             _chosen = true;
@@ -98,7 +87,7 @@ namespace Evrolia
             {
                 foreach (ViewForDragonsItem item in m_DragonItems)
                 {
-                    // The fan moves items by their RectTransform; an item without one stays put.
+                    // An item without a RectTransform stays put.
                     if (item != null && item.GetComponent<RectTransform>() != null)
                     {
                         item.AnimateFanFrame(_curIndex, Time.deltaTime);

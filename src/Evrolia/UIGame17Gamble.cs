@@ -3,13 +3,7 @@ using UnityEngine.UI;
 
 namespace Evrolia
 {
-    /// <summary>
-    /// The gamble page of Five Dragons (prefab "UIGame17GamblePage"): the player stakes the last
-    /// win on the next card, guessing its colour (twice the stake) or its suit (four times), or
-    /// collects the stake. The three amounts, the cards drawn so far and the card just turned are
-    /// shown; the guesses go to UIGame17Root.SendGambleSelectCard, the collect button to
-    /// UIGame17Root.SendGambleSelect.
-    /// </summary>
+    /// <summary>The gamble page of Five Dragons: a guess of the next card's colour pays twice the stake, of its suit four times.</summary>
     internal sealed class UIGame17Gamble : MonoBehaviour
     {
         [SerializeField] private Text m_WinValueText;
@@ -17,23 +11,20 @@ namespace Evrolia
         [SerializeField] private Text m_QuadrupleWinValueText;
         [SerializeField] private Button m_RedButton;
         [SerializeField] private Button m_BlackButton;
-        /// <summary>Diamond, club, heart and spade, in the order of GambleCardSuit.</summary>
+        // In the order of GambleCardSuit.
         [SerializeField] private Button[] m_SuitButtons;
         [SerializeField] private Button m_CollectButton;
-        /// <summary>The card just turned.</summary>
         [SerializeField] private Image m_CardImage;
-        /// <summary>The cards drawn before, newest first.</summary>
+        // Newest first.
         [SerializeField] private Image[] m_HistoryImages;
-        /// <summary>The card faces by card value: suit (value / 16) × 13 + rank − 1.</summary>
+        // By card value: suit (value / 16) × 13 + rank − 1.
         [SerializeField] private Sprite[] m_CardSprites;
-        /// <summary>The red and black marks of the colour history.</summary>
         [SerializeField] private Sprite m_RedSprite;
         [SerializeField] private Sprite m_BlackSprite;
 
         private bool _canPlay;
         private bool _listening;
 
-        /// <summary>The page has loaded: its buttons are joined to the screen.</summary>
         internal void vLoadAssetDone()
         {
             if (_listening)
@@ -66,33 +57,28 @@ namespace Evrolia
             }
         }
 
-        /// <summary>Only the player at the table may guess; a watcher sees the page only.</summary>
         internal void vSetCanPlay(bool canPlay)
         {
             _canPlay = canPlay;
             SetButtonsInteractable(canPlay);
         }
 
-        /// <summary>The stake: what collecting pays.</summary>
         internal void SetMaxWinValue(long value)
         {
             SetText(m_WinValueText, value);
             SetButtonsInteractable(_canPlay);
         }
 
-        /// <summary>What a right colour pays.</summary>
         internal void SetMaxWinValueDoble(long value)
         {
             SetText(m_DoubleWinValueText, value);
         }
 
-        /// <summary>What a right suit pays.</summary>
         internal void SetMaxWinValueQuadruple(long value)
         {
             SetText(m_QuadrupleWinValueText, value);
         }
 
-        /// <summary>The cards drawn so far (card values), newest first.</summary>
         internal void vGambleHistoryCard(int[] cards)
         {
             if (m_HistoryImages == null)
@@ -118,7 +104,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>The colours of the cards drawn so far (a restored gamble): red or black marks.</summary>
         internal void SetColors(int[] colors)
         {
             if (m_HistoryImages == null)
@@ -144,7 +129,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>The cards already turned in a restored gamble: the last one lies open.</summary>
         internal void SetHaveSelect(int[] cards)
         {
             if (cards != null && cards.Length > 0)
@@ -153,14 +137,12 @@ namespace Evrolia
             }
         }
 
-        /// <summary>The server turned the card: it is shown, and the player may guess again.</summary>
         internal void vFlopCard(GambleCardSuit guess, int cardValue)
         {
             ShowCard(cardValue);
             SetButtonsInteractable(_canPlay);
         }
 
-        /// <summary>The gamble is settling: no more guesses.</summary>
         internal void HideGamble()
         {
             SetButtonsInteractable(false);

@@ -3,20 +3,13 @@ using UnityEngine.UI;
 
 namespace Evrolia
 {
-    /// <summary>
-    /// The jackpot board of Five Dragons: covered tiles that the player turns one by one
-    /// (UIGame17Root.SendTurnOverDragon with the number of tiles already turned and the tile's
-    /// place); each turned tile shows a dragon, and the server's answer tells which jackpot the
-    /// dragons won. Only as many tiles as the server's dragon sequence holds are in play.
-    /// </summary>
+    /// <summary>The jackpot board of Five Dragons: covered tiles the player turns one by one; only as many as the server's dragon sequence holds are in play.</summary>
     internal sealed class UIGame17Jackpot : MonoBehaviour
     {
         [SerializeField] private Button[] m_TileButtons;
         [SerializeField] private Image[] m_TileImages;
         [SerializeField] private Sprite m_CoverSprite;
-        /// <summary>The dragon faces by dragon number.</summary>
         [SerializeField] private Sprite[] m_DragonSprites;
-        /// <summary>The jackpot won (grand, major, minor, mini), shown by its name.</summary>
         [SerializeField] private Text m_JackpotText;
         [SerializeField] private GameObject m_BgRoot;
 
@@ -25,14 +18,12 @@ namespace Evrolia
         private int _turnCount;
         private bool _listening;
 
-        /// <summary>Joins the tiles to the screen, once; the board starts covered.</summary>
         internal void ResetInit()
         {
             SetListener();
             ResetDragonBoard();
         }
 
-        /// <summary>(Re)joins the tile buttons to the screen; a layout change may call it again.</summary>
         internal void SetListener()
         {
             if (_listening || m_TileButtons == null)
@@ -50,7 +41,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>Every tile covered again and nothing won yet.</summary>
         internal void ResetDragonBoard()
         {
             _turnCount = 0;
@@ -71,7 +61,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>The board opens for a new jackpot game with the server's dragon sequence.</summary>
         internal void ShowDragonJackpotView(int[] showDragonSeq)
         {
             _dragonSeq = showDragonSeq;
@@ -88,7 +77,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>A tile already turned when the game is restored: count tiles are turned so far.</summary>
         internal void SetDragonTrun(int posX, int count, int dragon)
         {
             ShowTile(posX, dragon);
@@ -98,14 +86,13 @@ namespace Evrolia
             }
         }
 
-        /// <summary>The server turned a tile: the dragon it holds is shown.</summary>
         internal void MakeTrun(int posX, int dragonSeqIndex, int dragon)
         {
             ShowTile(posX, dragon);
             _turnCount = Mathf.Max(_turnCount, dragonSeqIndex + 1);
         }
 
-        /// <summary>The jackpot the turned dragons won (its number from 0, grand to mini).</summary>
+        // Its number from 0, grand to mini.
         internal void ChangeNumberText(int jackpotDragon)
         {
             if (m_JackpotText == null)
@@ -116,7 +103,6 @@ namespace Evrolia
             m_JackpotText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(key);
         }
 
-        /// <summary>The board's background is shown again as the board opens.</summary>
         internal void vCheckAvatarData()
         {
             if (m_BgRoot != null)

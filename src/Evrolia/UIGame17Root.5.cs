@@ -5,13 +5,7 @@ using UnityEngine.UI;
 
 namespace Evrolia
 {
-    /// <summary>
-    /// The fields the other four parts of UIGame17Root use, the start of the screen, and the jobs
-    /// those parts call that none of them writes: the routines that follow a settled spin (free
-    /// game, jackpot, gamble), the seat view, the free-game view and the reply to the room-enter
-    /// message (event 14). Fields ending in V are the portrait twins of the landscape widgets; the
-    /// parts check them for null.
-    /// </summary>
+    /// <summary>The fields of UIGame17Root and the routines that follow a settled spin (free game, jackpot, gamble).</summary>
     internal sealed partial class UIGame17Root : MonoBehaviour
     {
         [SerializeField] private UIWhirlScp m_WhrilScp;
@@ -56,7 +50,6 @@ namespace Evrolia
         [SerializeField] private Sprite m_PlusSpt;
         [SerializeField] private Sprite m_MultSpt;
 
-        // Pages opened on top of the screen, kept while they are open.
         private GameObject m_RuleRoot;
         private GameObject m_SelectDragonRoot;
         private GameObject m_GambleRoot;
@@ -66,10 +59,9 @@ namespace Evrolia
 
         private GameState _curGameStatus = GameState.enGameState_Init;
         private PlayerState _curPlayerStatus = PlayerState.enPlayerState_Init;
-        /// <summary>The game id ("17"), set on entering the game; messages go out under it.</summary>
         private string pendingMessage = string.Empty;
         private int _logicSeq;
-        /// <summary>True while the reels scroll or settle (SetIsScrolling); no spin is sent then.</summary>
+        // True while the reels scroll or settle; no spin is sent then.
         private bool _isSpinning;
         private bool _bIsMyPlayNow;
         private bool _bIsAuto;
@@ -85,14 +77,14 @@ namespace Evrolia
         private int _iFreeTimes;
         private int _iFreeGameAllowTimes;
         private int viewIndex;
-        /// <summary>The bet per line as shown; it goes out in tenths (0.5 is sent as 5).</summary>
+        // The bet per line as shown; it goes out in tenths (0.5 is sent as 5).
         private float _iBetCount;
         private int[] _iBetAray;
-        /// <summary>The room's coin divisor (1 when the server sends 0).</summary>
+        // 1 when the server sends 0.
         private double _roomType = 1;
-        /// <summary>-1 when no automatic spin is due; otherwise the realtime it is due at.</summary>
+        // -1 when no automatic spin is due.
         private float _fAutoNextTime = -1f;
-        /// <summary>-1 when no start request waits for its reply; otherwise its deadline.</summary>
+        // -1 when no start request waits for its reply.
         private float _fLocalResendOrRecetStartTime = -1f;
         private float _fUpdateJackpotPoolTime;
         private long _lCurTotalWin;
@@ -100,7 +92,6 @@ namespace Evrolia
         private long _lGambleAmount;
         private long _lLastServerTimestamp;
         private string _cachedText = string.Empty;
-        /// <summary>The dragon chosen for the free game (its wild symbol).</summary>
         private string _sSelectWildName = string.Empty;
         private Coroutine _freeGameTriggerCor;
         private Coroutine _freeGameWinCor;
@@ -109,20 +100,12 @@ namespace Evrolia
         private Coroutine _jackpotTriggerCor;
         private Coroutine _jackpotWinCor;
 
-        /// <summary>
-        /// The game scene holds this screen: entering the scene enters the game (listeners, the
-        /// table from the room-enter data).
-        /// </summary>
         void Start()
         {
             OnEnterGame();
         }
 
-        /// <summary>
-        /// Event 14 (room entered again, e.g. after a reconnect): the table is rebuilt from the
-        /// room-enter data, unless the server's sequence equals ours, in which case the live
-        /// messages have already brought the screen up to date.
-        /// </summary>
+        // Room entered again: the table is rebuilt unless the server's sequence equals ours.
         private void _OnGameClientBackFromBackground(int eventId, object data)
         {
             ClientProto.SC_CMD_ROOM_ENTER_body body = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
@@ -141,10 +124,6 @@ namespace Evrolia
             InitRoomFromServer();
         }
 
-        /// <summary>
-        /// Takes the win display of the last spin off the reels (the frame animations over the
-        /// pay lines) before another screen (free game, jackpot board, gamble) is shown.
-        /// </summary>
         private void vCloseLineThenShowOtherRoot()
         {
             if (m_FrameAniScp != null)
@@ -159,10 +138,7 @@ namespace Evrolia
             }
         }
 
-        /// <summary>
-        /// After a forced stop in the free game the reels go straight to their settlement, so the
-        /// next free spin is not held up by the stopping animation.
-        /// </summary>
+        // After a forced stop in the free game the reels go straight to their settlement.
         private void FreeGameScrollWhirlScrollManger()
         {
             if (CurrentGameStatus() != GameState.enGameState_In_SmallGame)
@@ -179,10 +155,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>
-        /// Whether this client plays at the table or only watches (the first member is someone
-        /// else): the chip panel and the buttons follow it, and a watcher's spin button stays grey.
-        /// </summary>
         private void RefreshSeatView(bool bMyPlaying)
         {
             _bIsMyPlayNow = bMyPlaying;
@@ -218,12 +190,7 @@ namespace Evrolia
             }
         }
 
-        /// <summary>
-        /// The free-game readouts from a FreeGame_Scene (the scene TableInfo.sceneInfo restores
-        /// for a player in the free game): spins left, dragons left to choose, the free game's win
-        /// so far and the chosen dragon; the remaining spins then go on by themselves. An empty
-        /// scene (a base-game spin) clears the count of dragons left.
-        /// </summary>
+        // An empty scene (a base-game spin) clears the count of dragons left.
         private void UpdateFreeGameView(string sceneInfo)
         {
             if (string.IsNullOrEmpty(sceneInfo))
@@ -246,7 +213,6 @@ namespace Evrolia
             UpdateAutoNextTime(false);
         }
 
-        /// <summary>The chosen dragon becomes the wild symbol of the free game's reels.</summary>
         private void ShowScrollAdWhirl(string wildName)
         {
             _sSelectWildName = wildName ?? string.Empty;
@@ -260,11 +226,7 @@ namespace Evrolia
             }
         }
 
-        /// <summary>
-        /// Called by the choose-dragon page once it has shown the chosen dragon: the free game
-        /// begins and its first spin goes out on the next frame (the server's reply to it carries
-        /// the real count of spins).
-        /// </summary>
+        // The free game's first spin goes out on the next frame.
         private void ClickForStartSmallGame()
         {
             OnSwitchGameStatus(GameState.enGameState_In_SmallGame);
@@ -275,7 +237,6 @@ namespace Evrolia
             UpdateAutoNextTime(true);
         }
 
-        /// <summary>Closes the gamble page if it is open, without anything else.</summary>
         private void CloseGamble()
         {
             if (m_GambleRoot != null)
@@ -298,10 +259,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>
-        /// Runs whenever a page closes or the layout turns: one frame later, when the page is gone,
-        /// the balance is drawn again from the local count.
-        /// </summary>
         private IEnumerator SettlementRoutine()
         {
             yield return null;
@@ -311,10 +268,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>
-        /// A spin won the free game: after its win has been seen (longer when it paid), the
-        /// choose-dragon page opens.
-        /// </summary>
         private IEnumerator FreeGameTriggerRoutine(bool bHaveGold)
         {
             yield return new WaitForSeconds(bHaveGold ? GameTiming.MediumDelay : GameTiming.HalfDelay);
@@ -325,9 +278,6 @@ namespace Evrolia
             OnSwitchGameStatus(GameState.enGameState_In_Select_Dragons);
         }
 
-        /// <summary>
-        /// The lotus of the free game, shown a moment after the spin that brought it.
-        /// </summary>
         private IEnumerator GambleRoutine()
         {
             yield return new WaitForSeconds(GameTiming.HalfDelay);
@@ -335,10 +285,6 @@ namespace Evrolia
             ShowLianhuaEffect(true);
         }
 
-        /// <summary>
-        /// The end of the free game: its total win is shown on its own panel; then the game goes
-        /// back to the dragon choice while dragons are left to choose, otherwise to the base game.
-        /// </summary>
         private IEnumerator PlayDelayedRoutine()
         {
             SetRootsActive(m_FreeWinRoot, m_FreeWinRootV, true);
@@ -354,9 +300,6 @@ namespace Evrolia
             ReturnToCommonGame(_lFreeGameTotalWin > 0);
         }
 
-        /// <summary>
-        /// The gamble is over (collected or lost): the page closes and the base game goes on.
-        /// </summary>
         private IEnumerator GambleLeaveRoutine()
         {
             yield return new WaitForSeconds(GameTiming.HalfDelay);
@@ -365,10 +308,6 @@ namespace Evrolia
             ReturnToCommonGame(false, false);
         }
 
-        /// <summary>
-        /// A dragon on the jackpot board won: the big win panel shows the amount, then the base game
-        /// goes on.
-        /// </summary>
         private IEnumerator JackpotWinRoutine(long winGold, long jackpotEnterPoolNum)
         {
             SetRootsActive(m_BigBagRoot, m_BigBagRootV, true);
@@ -379,10 +318,6 @@ namespace Evrolia
             ReturnToCommonGame(winGold > 0);
         }
 
-        /// <summary>
-        /// A spin won the jackpot: after its win has been seen (longer when it paid), the jackpot
-        /// board is asked for (sub 4); the server's reply opens it.
-        /// </summary>
         private IEnumerator JackpotTrigger(bool bHaveWin)
         {
             yield return new WaitForSeconds(bHaveWin ? GameTiming.MediumDelay : GameTiming.HalfDelay);
@@ -395,11 +330,6 @@ namespace Evrolia
             SendJackpotTurnOverRequest();
         }
 
-        /// <summary>
-        /// Back to the base game after a free game, jackpot or gamble: the balance is drawn from
-        /// the server's value (a gamble's result is kept as it is), a kick that waited is carried
-        /// out, and auto play goes on.
-        /// </summary>
         private void ReturnToCommonGame(bool bHaveWin, bool bResetChips = true)
         {
             OnSwitchGameStatus(GameState.enGameState_In_CommonGame);

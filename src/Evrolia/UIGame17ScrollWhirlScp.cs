@@ -6,37 +6,22 @@ using UnityEngine.UI;
 
 namespace Evrolia
 {
-    /// <summary>
-    /// The five reels of Five Dragons (three rows each). A spin runs through the states of
-    /// ScrollState: the server's symbols and pay lines are set, SetServerTime starts the reels,
-    /// they scroll for a while and stop (ScrollEnd), the winning lines are shown (Settlement), and
-    /// the reels go idle again (PreScroll), which reports the win to the screen through
-    /// onScrollWinEvent. The spin button can cut each stage short (ForceStopWithPressButton,
-    /// JumpToSettlement, ForceScrollDirectlyStop). Every change of state is reported through
-    /// onScrollStatusChangeEvent.
-    /// </summary>
+    /// <summary>The five reels of Five Dragons (three rows each); each change of ScrollState is reported through onScrollStatusChangeEvent.</summary>
     internal sealed class UIGame17ScrollWhirlScp : MonoBehaviour
     {
         internal enum ScrollState
         {
-            /// <summary>Idle: the reels stand, a spin may start.</summary>
             PreScroll,
             Scrolling,
-            /// <summary>The reels have stopped on the server's symbols.</summary>
             ScrollEnd,
-            /// <summary>The winning lines are shown.</summary>
             Settlement,
         }
 
         internal delegate void ScrollStatusChangeHandler(ScrollState state);
-        /// <summary>The settled spin's win and the amount it adds to the balance.</summary>
         internal delegate void ScrollWinHandler(long winGold, long addGold);
-        /// <summary>Frames of the win animation to play, from the first to the last.</summary>
         internal delegate void PlayRechargedHandler(int startFrame, int endFrame);
-        /// <summary>A reel's column animation; true when one is played.</summary>
         internal delegate bool ScrollAniHandler(int reelIndex, UIGame17FrameAnimation.FrameAnimationKind kind);
         internal delegate void ScrollSoundHandler(AudioKeys audio, bool loop);
-        /// <summary>The red envelopes of the free game fly to the win.</summary>
         internal delegate void RedBagFlyHandler();
 
         internal ScrollStatusChangeHandler onScrollStatusChangeEvent;
@@ -52,11 +37,10 @@ namespace Evrolia
         internal const int ReelCount = 5;
         internal const int RowCount = 3;
 
-        /// <summary>The symbol images, reel by reel: reel i, row r is cell i * 3 + r.</summary>
+        // Reel i, row r is cell i * 3 + r.
         [SerializeField] private Image[] m_SymbolImages;
-        /// <summary>The symbol sprites; a cell shows the sprite named like its symbol.</summary>
+        // A cell shows the sprite named like its symbol.
         [SerializeField] private Sprite[] m_SymbolSprites;
-        /// <summary>Shown while the winning lines are.</summary>
         [SerializeField] private GameObject m_WinLineRoot;
 
         private ScrollState _state = ScrollState.PreScroll;
@@ -66,7 +50,6 @@ namespace Evrolia
         private long _totalWin;
         private int _serverTime;
         private string _wildSymbol = string.Empty;
-        /// <summary>When the current stage ends by itself (Time.time).</summary>
         private float _stageEndTime = -1f;
         private Dictionary<string, Sprite> _spriteByName;
 
@@ -75,7 +58,6 @@ namespace Evrolia
             return _state;
         }
 
-        /// <summary>Back to idle with nothing shown, as on entering the game.</summary>
         internal void ToInit()
         {
             _symbols = null;
@@ -90,10 +72,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>
-        /// The symbols the reels will stop on ([reel, row]); isLianhua marks a free spin with the
-        /// lotus (red envelope) play, shown when the lines are.
-        /// </summary>
         internal void SetServerSymbols(string[,] symbols, bool isLianhua)
         {
             _symbols = symbols;
@@ -106,7 +84,6 @@ namespace Evrolia
             _totalWin = totalWin;
         }
 
-        /// <summary>The round's server time: the reels start for that round.</summary>
         internal void SetServerTime(int serverTime)
         {
             _serverTime = serverTime;
@@ -121,13 +98,11 @@ namespace Evrolia
             ChangeState(ScrollState.Scrolling, GameTiming.SpinDuration);
         }
 
-        /// <summary>The symbol of the chosen dragon, which counts as wild on the free game's reels.</summary>
         internal void SetWildSymbol(string wildSymbol)
         {
             _wildSymbol = wildSymbol ?? string.Empty;
         }
 
-        /// <summary>Stops the scrolling reels at once (the spin button during a spin).</summary>
         internal void ForceStopWithPressButton()
         {
             if (_state == ScrollState.Scrolling)
@@ -136,7 +111,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>From stopped reels straight to the winning lines.</summary>
         internal void JumpToSettlement()
         {
             if (_state == ScrollState.Scrolling)
@@ -149,7 +123,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>Ends the showing of the winning lines at once; the win is reported.</summary>
         internal void ForceScrollDirectlyStop()
         {
             if (_state == ScrollState.Settlement)
@@ -254,7 +227,6 @@ namespace Evrolia
             }
         }
 
-        /// <summary>Puts the server's symbols on the cells that have an image and a sprite.</summary>
         private void ShowSymbols()
         {
             if (_symbols == null || m_SymbolImages == null || m_SymbolSprites == null)

@@ -1,10 +1,6 @@
 namespace Game19
 {
-    /// <summary>
-    /// The Super Dragon (game 19) sub-commands that a reconnect replays from
-    /// TableInfo.lastSubMessage; the numbers are the wire sub-ids (UIGame19Root dispatches the
-    /// same numbers).
-    /// </summary>
+    /// <summary>The Super Dragon (game 19) sub-ids a reconnect replays from TableInfo.lastSubMessage.</summary>
     internal enum SubCommand
     {
         SUBS_GAME_START = 1,

@@ -2,28 +2,17 @@ using UnityEngine;
 
 namespace Game19
 {
-    /// <summary>
-    /// The frame animations of the Super Dragon screen, one set per orientation: a glow on a reel
-    /// or a win type while the round shows (held until Do_StopHoldAni), the coin rain and the
-    /// big-win banner. The root starts and stops them; the reel engine asks for the win-type fire
-    /// through UIGame19ScrollWhirlScp.onPlayScrollAniEvent.
-    /// </summary>
+    /// <summary>The frame animations of the Super Dragon screen, one set per orientation.</summary>
     internal sealed class UIGame19FrameAnimation : MonoBehaviour
     {
         internal enum FrameAnimationEvent
         {
-            /// <summary>The fire over the win type that was hit (the index is the win type).</summary>
+            // The index is the win type.
             Fire,
         }
 
-        /// <summary>
-        /// One animation per reel, shown for a reel's status events.
-        /// </summary>
         [SerializeField]
         private GameObject[] m_ScrollStatusAni;
-        /// <summary>
-        /// One fire animation per win type.
-        /// </summary>
         [SerializeField]
         private GameObject[] m_HardlyMetAni;
         [SerializeField]
@@ -31,25 +20,16 @@ namespace Game19
         [SerializeField]
         private GameObject m_BigWinRoot;
 
-        /// <summary>
-        /// Shows the reel's status animation; false when there is none for that reel.
-        /// </summary>
         internal bool Do_PlayScrollWhirlStatusAni(int iIndex, FrameAnimationEvent eType)
         {
             return ShowAt(m_ScrollStatusAni, iIndex);
         }
 
-        /// <summary>
-        /// Shows the fire over win type iIndex; false when there is none for that type.
-        /// </summary>
         internal bool Do_HardlyMetAni(int iIndex)
         {
             return ShowAt(m_HardlyMetAni, iIndex);
         }
 
-        /// <summary>
-        /// Hides every reel and win-type animation that is held on screen.
-        /// </summary>
         internal void Do_StopHoldAni()
         {
             HideAll(m_ScrollStatusAni);

@@ -6,24 +6,13 @@ using UnityEngine;
 
 namespace Game20
 {
-    /// <summary>
-    /// The Super Dragon Deluxe (game 20) screen. It builds the table from the room-enter data when
-    /// the scene starts, sends the player's requests (spin, hold a reel, bet, auto count, balance,
-    /// leave) as game messages and plays the server's game messages (SuperDragonDeluxeEvent on
-    /// GlobalEventNotify id 9): the spin result turns the three reels of UIGame20ScrollReal, and
-    /// when they stop the win is shown and the next auto spin is scheduled. It works like Super
-    /// Dragon's screen (Game19.UIGame19Root): same sub-commands, same sequence check, same hold,
-    /// bet and auto model. GetInstance() is null while no screen is on the scene.
-    /// </summary>
+    /// <summary>The Super Dragon Deluxe (game 20) screen; GetInstance() is null while no screen is on the scene.</summary>
     internal sealed class UIGame20Root : MonoBehaviour
     {
         private enum RoundState
         {
-            /// <summary>Reels at rest; a spin may start.</summary>
             Idle,
-            /// <summary>The reels turn.</summary>
             Scrolling,
-            /// <summary>The reels stopped and the win is shown.</summary>
             Settlement,
         }
 
@@ -58,27 +47,18 @@ namespace Game20
         private const int ReelCount = 3;
 
         private int _logicSeq;
-        /// <summary>
-        /// The room's chip multiplier (TableInfo.roomType; 0 is read as 1).
-        /// </summary>
         private double _roomType = 1d;
         private bool _bIsMyPlayNow;
-        /// <summary>
-        /// The shown bet; the server's bets are ten times it.
-        /// </summary>
+        // The shown bet; the server's bets are ten times it.
         private float _fBetCount;
         private int[] _iBetArray;
         private GameOddsUnit[] _oddsCache;
         private long _lLastServerTimestamp;
         private bool _bIsAuto;
         private int _iAutoTimes;
-        /// <summary>
-        /// When the next auto spin is due; -1 for none.
-        /// </summary>
+        // When the next auto spin is due; -1 for none.
         private float _fAutoNextTime = -1f;
-        /// <summary>
-        /// When a start request counts as unanswered; -1 while none waits.
-        /// </summary>
+        // When a start request counts as unanswered; -1 while none waits.
         private float _fStartTimeout = -1f;
         private RoundState _roundState = RoundState.Idle;
         private int _iStoppedReels;
@@ -90,10 +70,7 @@ namespace Game20
         private bool _bLeaveAfterRound;
         private string _sKickReason;
 
-        /// <summary>
-        /// True from a start request until the round has been shown: no new spin, bet or balance
-        /// request then, and the spin button is greyed.
-        /// </summary>
+        // True from a start request until the round has been shown.
         internal bool IsSpecial { get; private set; }
 
         internal static UIGame20Root GetInstance()
@@ -106,9 +83,6 @@ namespace Game20
             return _logicSeq;
         }
 
-        /// <summary>
-        /// The chip multiplier that amounts are divided by for display.
-        /// </summary>
         internal double GetDecMul()
         {
             return _roomType;
@@ -123,14 +97,11 @@ namespace Game20
 
         private void Start()
         {
-            // The game scene is loaded after the room-enter reply, so the table is built from it
-            // as soon as the screen starts.
             EnterGame();
         }
 
         private void Update()
         {
-            // The next auto spin (auto count or a held spin button) once its delay has passed.
             if (_fAutoNextTime != -1f && _fAutoNextTime < Time.realtimeSinceStartup && !IsSpecial)
             {
                 _fAutoNextTime = -1f;
@@ -174,9 +145,6 @@ namespace Game20
             }
         }
 
-        /// <summary>
-        /// Joins the buttons, the reels and the server messages, then builds the table.
-        /// </summary>
         private void EnterGame()
         {
             if (m_GameButtonScp != null)
@@ -218,10 +186,6 @@ namespace Game20
 
         #region buttons
 
-        /// <summary>
-        /// The spin button: sends a start request. False when it may not be sent now (a watcher, a
-        /// round still running, too few chips).
-        /// </summary>
         internal bool rotateReel()
         {
             if (!_bIsMyPlayNow || IsSpecial || _roundState != RoundState.Idle)
@@ -254,16 +218,10 @@ namespace Game20
             {
                 ForEachButtonBar(b => b.DisableSpinButton());
             }
-            // DoubleDuration is game 20's slot of the reply timeout (UiTweenHelpers.DefaultPulseScale
-            // in game 19).
             _fStartTimeout = Time.realtimeSinceStartup + GameHelpers.DoubleDuration;
             return true;
         }
 
-        /// <summary>
-        /// A hold-reel button: with the reels at rest it starts a spin, while they turn it holds
-        /// that reel.
-        /// </summary>
         internal bool clickHoldIcon(int reel)
         {
             if (_roundState == RoundState.Idle)
@@ -273,10 +231,6 @@ namespace Game20
             return refreshholdState(reel, false);
         }
 
-        /// <summary>
-        /// Asks the server to hold (stop) a reel. Unless forced, only while a round runs; a watcher
-        /// never does.
-        /// </summary>
         internal bool refreshholdState(int reel, bool force)
         {
             if (!_bIsMyPlayNow || (!force && _roundState == RoundState.Idle))
@@ -289,9 +243,6 @@ namespace Game20
             return true;
         }
 
-        /// <summary>
-        /// Bet up (+1) or down (-1) through the room's bet list; past either end it wraps round.
-        /// </summary>
         internal bool changeBetMenu(int step)
         {
             if (!IsGaming() || _iBetArray == null || _iBetArray.Length == 0)
@@ -313,9 +264,6 @@ namespace Game20
             return true;
         }
 
-        /// <summary>
-        /// A bet chosen in the bet menu, by its index in the room's bet list.
-        /// </summary>
         internal void onAddBetByMenu(int index)
         {
             if (!IsGaming() || _iBetArray == null || index < 0 || index >= _iBetArray.Length)
@@ -326,17 +274,11 @@ namespace Game20
             SendBet(_iBetArray[index]);
         }
 
-        /// <summary>
-        /// True when the bet may change: this player's table with the reels at rest.
-        /// </summary>
         internal bool IsGaming()
         {
             return _bIsMyPlayNow && _roundState == RoundState.Idle && !IsSpecial;
         }
 
-        /// <summary>
-        /// The leave button (and Escape): opens the confirm box, or closes it when it is open.
-        /// </summary>
         internal void turnOnMenu()
         {
             if (_gQuitBox != null)
@@ -360,10 +302,7 @@ namespace Game20
             }
         }
 
-        /// <summary>
-        /// The refresh button: asks for the balance, only with the reels at rest so the answer
-        /// cannot overwrite chips a round is still settling.
-        /// </summary>
+        // Only with the reels at rest, so the answer cannot overwrite chips a round is still settling.
         internal void onTurnOnRefresh()
         {
             if (!_bIsMyPlayNow || _roundState != RoundState.Idle)
@@ -373,9 +312,6 @@ namespace Game20
             SendGameMessage(18, JsonUtility.ToJson(new SC_SUBS_REFRESH_BALANCE()), false);
         }
 
-        /// <summary>
-        /// The rule button: opens the rule page with the room's odds.
-        /// </summary>
         internal void onTurnOnRule()
         {
             if (m_RuleRoot != null)
@@ -404,9 +340,6 @@ namespace Game20
             }
         }
 
-        /// <summary>
-        /// Back to normal play: auto-play off here and at the server.
-        /// </summary>
         internal void onRestoreNormal()
         {
             SetAuto(0);
@@ -421,17 +354,11 @@ namespace Game20
             SendGameMessage(15, JsonUtility.ToJson(packet), true);
         }
 
-        /// <summary>
-        /// True while this player's round can be hurried (reels turning or the win shown).
-        /// </summary>
         internal bool canSkipAni()
         {
             return _bIsMyPlayNow && _roundState != RoundState.Idle;
         }
 
-        /// <summary>
-        /// The skip button: stops the turning reels, or ends the win show.
-        /// </summary>
         internal void onSkipAni()
         {
             if (_roundState == RoundState.Scrolling)
@@ -444,10 +371,6 @@ namespace Game20
             }
         }
 
-        /// <summary>
-        /// The spin button's short press: a spin at rest, the reels stopped while they turn, the
-        /// win show ended while it runs.
-        /// </summary>
         internal void OnSpinButtonClick()
         {
             if (_roundState == RoundState.Idle)
@@ -460,9 +383,6 @@ namespace Game20
             }
         }
 
-        /// <summary>
-        /// The spin button's long press switched between single and held (repeating) spins.
-        /// </summary>
         internal void OnClickStatusChanged(UIGame20SpinButton.ClickStatus status)
         {
             if (m_SpinButton != null)
@@ -517,9 +437,6 @@ namespace Game20
             InitFromRoomEnter();
         }
 
-        /// <summary>
-        /// Start (1), bet (10) and hold (19) carry a sequence number; the others pass unchecked.
-        /// </summary>
         private bool NeedRevert(SuperDragonDeluxeEvent msg)
         {
             switch (msg.Id)
@@ -534,10 +451,7 @@ namespace Game20
             return false;
         }
 
-        /// <summary>
-        /// A sequence equal to ours or up to two ahead is taken over; any other one means the
-        /// client is out of step, and the game state is asked for again.
-        /// </summary>
+        // A sequence equal to ours or up to two ahead is taken over; any other asks for the game state again.
         private bool NeedRevert(int logicSeq)
         {
             if (_logicSeq != logicSeq && _logicSeq != logicSeq - 1 && _logicSeq != logicSeq - 2)
@@ -576,9 +490,6 @@ namespace Game20
             }
         }
 
-        /// <summary>
-        /// The spin result: the stake is charged on screen and the reels turn to the result.
-        /// </summary>
         private void ApplyGameStart(SC_SUBS_GAME_START msg, bool replay)
         {
             if (msg == null)
@@ -636,7 +547,6 @@ namespace Game20
 
         private void ApplyHoldReel(SC_SUBS_HOLD_REEL msg)
         {
-            // A late hold with the reels at rest is ignored.
             if (msg == null || _roundState != RoundState.Scrolling)
             {
                 return;
@@ -675,7 +585,6 @@ namespace Game20
             SetAuto(msg.autoTimes);
             ForEachButtonBar(b => b.ToggleAutoRoot(true));
             RefreshSpinButtons(false);
-            // The first auto spin is due at once.
             ScheduleAutoSpin(true);
         }
 
@@ -689,10 +598,7 @@ namespace Game20
             m_PlayerInfoScp.RestoreServerChips(false);
         }
 
-        /// <summary>
-        /// A player leaves. Another player's leave frees the seat for this client; this player's
-        /// own leave (or kick) goes back to the lobby, after the reels stop when a round runs.
-        /// </summary>
+        // Another player's leave frees the seat; this player's own leave waits for the reels to stop.
         private void ApplyLeave(SC_SUBS_LEAVE msg)
         {
             if (msg == null)
@@ -751,9 +657,6 @@ namespace Game20
             }
         }
 
-        /// <summary>
-        /// All reels stopped: a round without a win ends at once, a win is counted up first.
-        /// </summary>
         private void BeginSettlement()
         {
             _roundState = RoundState.Settlement;
@@ -771,7 +674,6 @@ namespace Game20
         {
             if (m_GameTextScp != null)
             {
-                // The win comes in chips and is shown in the room's units.
                 m_GameTextScp.AnimateTotalWinDelayed(_lCurTotalWin / _roomType, 0f, false);
             }
             yield return new WaitForSeconds(GameHelpers.CountDuration);
@@ -779,10 +681,6 @@ namespace Game20
             FinishRound();
         }
 
-        /// <summary>
-        /// Ends the round: the reels are released at the server, the balance shows the server's,
-        /// and the next auto spin is scheduled (or the player leaves, when a kick waited).
-        /// </summary>
         private void FinishRound()
         {
             if (_roundState == RoundState.Idle)
@@ -790,8 +688,7 @@ namespace Game20
                 return;
             }
             StopSettlement();
-            // The three holds are released with force, which keeps the server's hold state in
-            // step with the stopped reels (as Super Dragon does).
+            // The holds are released with force, to keep the server's hold state in step with the stopped reels.
             for (int i = 0; i < ReelCount; i++)
             {
                 refreshholdState(i, true);
@@ -833,9 +730,6 @@ namespace Game20
 
         #region table
 
-        /// <summary>
-        /// Builds the table from the room-enter data (fresh start or reconnect).
-        /// </summary>
         private void InitFromRoomEnter()
         {
             ClientProto.SC_CMD_ROOM_ENTER_body enter = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
@@ -905,7 +799,6 @@ namespace Game20
                 RefreshSpinButtons(false);
                 ScheduleAutoSpin(false);
             }
-            // The last message is played again, so a round that was running shows again.
             ReplayLastMessage(table.lastSubMessage);
 
             GameObject tips = PageManager.OpenPage(PageManager.TipsPagePath(), false);
@@ -919,9 +812,6 @@ namespace Game20
             }
         }
 
-        /// <summary>
-        /// Replays the table's last start, leave, bet or auto-count message; others are dropped.
-        /// </summary>
         private void ReplayLastMessage(string lastMessage)
         {
             if (string.IsNullOrEmpty(lastMessage))
@@ -992,9 +882,6 @@ namespace Game20
 
         #region helpers
 
-        /// <summary>
-        /// The stake of one spin in chips: the shown bet times the room's multiplier.
-        /// </summary>
         private long Stake()
         {
             return Convert.ToInt64(_fBetCount * _roomType);
@@ -1007,10 +894,7 @@ namespace Game20
             SendGameMessage(10, JsonUtility.ToJson(packet), true);
         }
 
-        /// <summary>
-        /// Sends a game message. Start, bet and auto count raise the local sequence by one, which
-        /// the server's answers are checked against; hold and balance do not.
-        /// </summary>
+        // Start, bet and auto count raise the local sequence that the server's answers are checked against.
         private void SendGameMessage(int subCmd, string body, bool raiseSeq)
         {
             PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GameId, subCmd, body);
@@ -1026,10 +910,6 @@ namespace Game20
             _iAutoTimes = _bIsAuto ? autoTimes : 0;
         }
 
-        /// <summary>
-        /// Due at once (true) or after the pause that lets the win be seen (false); only while
-        /// auto-play runs or the spin button is held.
-        /// </summary>
         private void ScheduleAutoSpin(bool now)
         {
             if (!_bIsAuto && !IsLongPress())
@@ -1037,8 +917,6 @@ namespace Game20
                 _fAutoNextTime = -1f;
                 return;
             }
-            // PanScale is game 20's slot of the auto-spin pause (UiTweenHelpers.BannerShowDuration
-            // in game 19).
             _fAutoNextTime = Time.realtimeSinceStartup + (now ? 0f : GameHelpers.PanScale);
         }
 
@@ -1076,10 +954,7 @@ namespace Game20
             }
         }
 
-        /// <summary>
-        /// The server's list is by reel and the matrix is by row, as game 19 turns it: row i holds
-        /// symbol i of each reel; missing cells are 0.
-        /// </summary>
+        // The server's list is by reel; row i of the matrix holds symbol i of each reel (missing cells are 0).
         private static int[][] ReelMatrix(SymbolList[] reels)
         {
             int[][] matrix = new int[ReelCount][];
@@ -1095,9 +970,6 @@ namespace Game20
             return matrix;
         }
 
-        /// <summary>
-        /// The result line under the reels: round number, win type, bet, odds and win.
-        /// </summary>
         private string ResultText(SC_SUBS_GAME_START msg)
         {
             if (msg.winType <= 0 || msg.winPayLineInfo == null)
@@ -1149,10 +1021,6 @@ namespace Game20
             }
         }
 
-        /// <summary>
-        /// Asks to leave the room (cmd 32); the server's leave message (sub 8) takes the player
-        /// back to the lobby.
-        /// </summary>
         private void BackToLobby()
         {
             LMMonoSingleton<GameManager>.GetInstance().SetFunctionPage(FunctionPage.enFunc_SDDeluxe);

@@ -5,19 +5,10 @@ using UnityEngine.UI;
 
 namespace Game20
 {
-    /// <summary>
-    /// The lobby's room list of Super Dragon Deluxe (game 20), landscape and portrait: the room
-    /// types the server offers, the rooms of the chosen type (one row each, PLAY for a free seat and
-    /// VIEW for a taken one) and the player's chips. Opening the page asks for the game's lobby data
-    /// and the room list; the list comes back on GlobalEventNotify id 40. Super Dragon's list
-    /// (Game19.UIRoomSuperDragonPage) is built on this page and overrides the requests and the
-    /// reading of the list.
-    /// </summary>
+    /// <summary>The lobby's room list of Super Dragon Deluxe (game 20); Super Dragon's list (Game19.UIRoomSuperDragonPage) is built on it.</summary>
     internal class UIRoomSDDeluxePage : MonoBehaviour
     {
-        /// <summary>
-        /// One room as the rows show it: roomName is the seated player's name, empty when free.
-        /// </summary>
+        // roomName is the seated player's name, empty when free.
         internal class RoomInfo
         {
             internal int roomId;
@@ -49,17 +40,9 @@ namespace Game20
         [SerializeField]
         private Button m_RefreshButtonV;
 
-        /// <summary>
-        /// The room type shown and asked for; the server's list replaces it with the type it sent.
-        /// </summary>
+        // The server's list replaces it with the type it sent.
         protected int _iRoomTypeIndex;
-        /// <summary>
-        /// The rooms the rows show.
-        /// </summary>
         protected List<RoomInfo> _roomInfoShowLst;
-        /// <summary>
-        /// Every room of the last list.
-        /// </summary>
         protected List<RoomInfo> _roomInfobothLst;
         protected List<UIRoomSDDeluxePageItem> _roomInfoItemLst;
         protected List<UIRoomSDDeluxePageItem> _roomInfoItemLstV;
@@ -68,9 +51,6 @@ namespace Game20
 
         private static readonly string GameId = ((int)PlayerPrefKeys.GameTypeKeys.SuperDragonDeluxe).ToString();
 
-        /// <summary>
-        /// The room list arrives on this GlobalEventNotify id (LobbyManager's room-list handlers).
-        /// </summary>
         private const int RoomListEventId = 40;
 
         private void OnEnable()
@@ -131,9 +111,6 @@ namespace Game20
 
         #region requests
 
-        /// <summary>
-        /// Asks the lobby for the game's lobby data (CMD_LOBBY_WORD_GAME).
-        /// </summary>
         protected virtual void SendWordGameRequest()
         {
             var cs = new CS_CMD_LOBBY_WORD_GAME();
@@ -143,41 +120,26 @@ namespace Game20
             SocketManager.SendRaw(JsonUtility.ToJson(cs), false);
         }
 
-        /// <summary>
-        /// The refresh button's request; the same message as SendWordGameRequest.
-        /// </summary>
         protected virtual void SendWordGameRefresh()
         {
             SendWordGameRequest();
         }
 
-        /// <summary>
-        /// Asks for the room list of the current room type when the page opens.
-        /// </summary>
         protected virtual void SelectRoomType()
         {
             LMMonoSingleton<LobbyManager>.GetInstance().QueryRoomList(GameId, _iRoomTypeIndex);
         }
 
-        /// <summary>
-        /// Asks for the room list again after the room type changed or on refresh.
-        /// </summary>
         protected virtual void RequestRoomTypeSwitch()
         {
             LMMonoSingleton<LobbyManager>.GetInstance().QueryRoomList(GameId, _iRoomTypeIndex);
         }
 
-        /// <summary>
-        /// A landscape row's PLAY/VIEW.
-        /// </summary>
         protected virtual void EnterRoom(int roomId)
         {
             LMMonoSingleton<LobbyManager>.GetInstance().EnterRoom(GameId, roomId.ToString(), -1);
         }
 
-        /// <summary>
-        /// A portrait row's PLAY/VIEW; the same entry as EnterRoom.
-        /// </summary>
         protected virtual void EnterRoomById(int roomId)
         {
             EnterRoom(roomId);
@@ -192,10 +154,6 @@ namespace Game20
             ApplyRoomListMessage(nid, param);
         }
 
-        /// <summary>
-        /// Draws the Super Dragon Deluxe list (a RoomListEvent); any other payload on the id is not
-        /// this page's.
-        /// </summary>
         protected virtual void ApplyRoomListMessage(int nid, object param)
         {
             RoomListEvent listEvent = param as RoomListEvent;
@@ -250,36 +208,24 @@ namespace Game20
             }
         }
 
-        /// <summary>
-        /// Hides every row and forgets what it showed, so the next list redraws each row.
-        /// </summary>
         protected void clearMachine()
         {
             ClearItems(m_DataItems);
             ClearItems(m_DataItemsV);
         }
 
-        /// <summary>
-        /// Keeps the room types the server offers (one button each).
-        /// </summary>
         protected void showRoomType(int[] roomTypes)
         {
             _roomTypeList = roomTypes;
         }
 
-        /// <summary>
-        /// Shows one room-type button per offered type, labelled with the type, and hides the rest.
-        /// </summary>
         protected void _initRoomTypeMune()
         {
             InitRoomTypeButtons(m_RoomTypeButtons);
             InitRoomTypeButtons(m_RoomTypeButtonsV);
         }
 
-        /// <summary>
-        /// Shows the chosen room type (the given title, or the type number when it is empty) and
-        /// greys its button.
-        /// </summary>
+        // The given title, or the type number when it is empty.
         protected void _initSelectRoomType(string title)
         {
             string text = string.IsNullOrEmpty(title) ? _iRoomTypeIndex.ToString() : title;
@@ -308,9 +254,6 @@ namespace Game20
             }
         }
 
-        /// <summary>
-        /// Fills the rows from _roomInfoShowLst, in order; rows beyond the list are hidden.
-        /// </summary>
         protected void show()
         {
             if (_roomInfoItemLst == null)

@@ -5,19 +5,7 @@ using UnityEngine;
 
 namespace Lorvivio
 {
-    /// <summary>
-    /// The TelriVex (game 18) screen, held by the game's scene. Entering the scene enters the game:
-    /// the buttons and the spin buttons are joined, the server's game messages (TelriVexEvent on
-    /// GlobalEventNotify 9) and the room-enter message (14) are listened to, and the table is
-    /// built from the room-enter data. A spin is asked for (sub 1); its result is shown for a
-    /// while (the spin button may cut it short) and then settled: the win counted up, the balance
-    /// redrawn, the next automatic spin scheduled. A spin may win the free game, started with the
-    /// free-game button; its spins (sub 2) then go on by themselves until none are left. The bet
-    /// (sub 10), auto play (sub 15) and the balance (sub 17) go to the server and come back as
-    /// messages. Leaving asks first and is refused in a free game. Each message the client sends
-    /// moves the table's sequence on; a reply out of step asks the server for the table again.
-    /// The screen is reached by GetInstance() while it exists (null otherwise).
-    /// </summary>
+    /// <summary>The TelriVex (game 18) screen; GetInstance() is null while no screen is on the scene.</summary>
     internal sealed class UIGame18Root : MonoBehaviour
     {
         private const string GameIdText = "18";
@@ -56,13 +44,13 @@ namespace Lorvivio
         private bool _bIsAuto;
         private bool _bIsAutoPasume;
         private int _iAutoTimes;
-        /// <summary>-1 when no automatic spin is due; otherwise the realtime it is due at.</summary>
+        // -1 when no automatic spin is due.
         private float _fAutoNextTime = -1f;
-        /// <summary>-1 when no spin request waits for its reply; otherwise its deadline.</summary>
+        // -1 when no spin request waits for its reply.
         private float _fLocalResendOrRecetStartTime = -1f;
         /// <summary>True from a spin's result until it is settled.</summary>
         private bool _isShowingResult;
-        /// <summary>When the shown result settles by itself (Time.time); -1 when none is shown.</summary>
+        // -1 when no result is shown.
         private float _fResultEndTime = -1f;
         private long _lCurTotalWin;
         private long _lLastServerTimestamp;
@@ -86,7 +74,7 @@ namespace Lorvivio
             return _logicSeq;
         }
 
-        /// <summary>The room's coin divisor: balances and wins are shown divided by it.</summary>
+        // Balances and wins are shown divided by the room type.
         internal double RoomType
         {
             get { return _roomType; }
@@ -125,7 +113,6 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>Enters the game: buttons, listeners, and the table from the room-enter data.</summary>
         internal void EnterGame()
         {
             _bKnickFromServerForGetoutAfterScroll = false;
@@ -208,7 +195,6 @@ namespace Lorvivio
 
         #region Buttons
 
-        /// <summary>The leave button: asks first; refused during the free game.</summary>
         internal void OutGame()
         {
             if (_bIsMyPlayNow && _bIsInFreeGame)
@@ -237,13 +223,11 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>The refresh button: asks the server for the balance (sub 17).</summary>
         internal void RefreshUserGold()
         {
             SendGameMessage(SubRefreshBalance, JsonUtility.ToJson(new CS_SUBS_REFRESH_BALANCE()), false);
         }
 
-        /// <summary>The rule button: the rule page, opened once and shown again after.</summary>
         internal void ShowRuleUI()
         {
             if (m_RuleRoot != null)
@@ -263,7 +247,6 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>The bar's spin button: a spin is asked for; true when it was.</summary>
         internal bool IsSpecialForCanSpin()
         {
             if (_bIsInFreeGame || _bIsFreeGameWill)
@@ -273,16 +256,11 @@ namespace Lorvivio
             return RequestGameStart();
         }
 
-        /// <summary>
-        /// Whether the free-game and skip buttons act: only for the player at the table, while a
-        /// result is shown or a free game waits to begin or to go on.
-        /// </summary>
         internal bool IsSpecialForCanSkip()
         {
             return _bIsMyPlayNow && (_isShowingResult || _bIsFreeGameWill || (_bIsInFreeGame && _iFreeTimes > 0));
         }
 
-        /// <summary>The free-game button: the won free game begins (or goes on) with its next spin.</summary>
         internal void StartFreeGame()
         {
             if (_isShowingResult)
@@ -306,7 +284,6 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>The skip button: the shown result settles at once.</summary>
         internal void RequestSkipAni()
         {
             if (_isShowingResult)
@@ -315,7 +292,6 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>The bet buttons: one step up (+1) or down (-1), going round at the ends.</summary>
         internal void OnButtonClicked(int step)
         {
             if (!_bIsMyPlayNow || !CanSpin() || _iBetAray == null || _iBetAray.Length == 0)
@@ -342,7 +318,6 @@ namespace Lorvivio
             SendBet(_iBetAray[index]);
         }
 
-        /// <summary>A bet of the bet menu, by its place in the room's bets.</summary>
         internal void OnBetMenuSelected(int index)
         {
             if (_iBetAray != null && index >= 0 && index < _iBetAray.Length)
@@ -355,16 +330,11 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>The bet menu opens only while a spin could start.</summary>
         internal bool CanShowBetMenu()
         {
             return _bIsMyPlayNow && CanSpin();
         }
 
-        /// <summary>
-        /// A long press on the spin button toggled auto play: the buttons show it, and a long press
-        /// in the base game starts spinning at once (Update keeps it going).
-        /// </summary>
         internal void ChangeStatus(UIGame18SpinButton.ClickStatus status)
         {
             if (_curGameStatus != CommonGameState.enGameState_In_CommonGame || _bIsInFreeGame)
@@ -389,7 +359,6 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>A short press on the spin button: a spin while idle, otherwise the result is skipped.</summary>
         internal void SetUnis()
         {
             if (_isShowingResult)
@@ -416,10 +385,6 @@ namespace Lorvivio
 
         #region Requests
 
-        /// <summary>
-        /// Asks for a spin (sub 1) when this client plays, no result is shown, no reply is awaited
-        /// and the balance covers bet × room type; a shortfall ends auto play, or shows a tip.
-        /// </summary>
         internal bool RequestGameStart()
         {
             if (!_bIsMyPlayNow || _isShowingResult || _fLocalResendOrRecetStartTime != -1f)
@@ -459,7 +424,6 @@ namespace Lorvivio
             return true;
         }
 
-        /// <summary>Asks for the next free spin (sub 2) while free spins are left.</summary>
         private void SendFreeGameStart()
         {
             if (!_bIsMyPlayNow || _isShowingResult || _fLocalResendOrRecetStartTime != -1f || _iFreeTimes <= 0)
@@ -480,7 +444,6 @@ namespace Lorvivio
             SendGameMessage(SubChangeBet, JsonUtility.ToJson(new CS_SUBS_BROAD_CHANGE_BET { bet = bet }), true);
         }
 
-        /// <summary>The count of automatic spins (sub 15); 0 ends auto play.</summary>
         internal void SendAutoTimes(int autoTimes)
         {
             if (!_bIsMyPlayNow)
@@ -537,7 +500,6 @@ namespace Lorvivio
             DispatchServerEvent(message, false);
         }
 
-        /// <summary>Event 14: the room was entered again; the table is rebuilt unless it is already current.</summary>
         private void OnEnterRoomMessage(int eventId, object data)
         {
             ClientProto.SC_CMD_ROOM_ENTER_body body = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
@@ -606,11 +568,7 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>
-        /// The messages that carry the table's sequence are checked against ours: the same or one
-        /// or two ahead is in step; anything else asks the server for the table again (true: the
-        /// message is dropped).
-        /// </summary>
+        // Same sequence or one or two ahead is in step; anything else asks for the table again (true: dropped).
         private bool IsOutOfStep(TelriVexEvent message)
         {
             int seq;
@@ -646,11 +604,7 @@ namespace Lorvivio
             return false;
         }
 
-        /// <summary>
-        /// Builds the table from the room-enter data: sequence, room type, bets, whether this client
-        /// plays (the first member is the player; anyone else only watches), the readouts, the
-        /// player's state and scene, and the table's last message, replayed.
-        /// </summary>
+        // The first member is the player; anyone else only watches.
         private void InitRoomFromServer()
         {
             ClientProto.SC_CMD_ROOM_ENTER_body body = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
@@ -723,7 +677,6 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>The player's state and the scene it restores (auto play left, or the free game).</summary>
         private void ApplyPlayerState(PlayerState2 state, string sceneInfo)
         {
             _curPlayerStatus = state;
@@ -740,7 +693,6 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>The table's last game message, replayed when it is one of this game's.</summary>
         private void ReplayLastMessage(string lastSubMessage)
         {
             if (string.IsNullOrEmpty(lastSubMessage))
@@ -781,10 +733,6 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>
-        /// A spin's result (sub 1): the balance, the bet charged on screen, the readouts and the
-        /// winning lines; it is shown until it settles (GameUtils.ShortDuration, or a press).
-        /// </summary>
         private void ApplyGameStart(TelriVexProto.SC_SUBS_GAME_START result, bool isReplay)
         {
             _fLocalResendOrRecetStartTime = -1f;
@@ -820,7 +768,6 @@ namespace Lorvivio
             ShowResult();
         }
 
-        /// <summary>A free spin's result (sub 2): spins used and left, the free game's win so far.</summary>
         private void ApplyFreeGameStart(SC_SUBS_GAME_SMALLGAME_START result, bool isReplay)
         {
             _fLocalResendOrRecetStartTime = -1f;
@@ -922,11 +869,6 @@ namespace Lorvivio
             SetSpinButtonsStatus(UIGame18SpinButton.ButtonStatus.StopSettlement);
         }
 
-        /// <summary>
-        /// The shown result settles: the win counted up (divided by the room type), the balance
-        /// from the server's value; then the free game's progress, a kick that waited, or the next
-        /// automatic spin.
-        /// </summary>
         private void SettleResult()
         {
             _isShowingResult = false;
@@ -983,10 +925,6 @@ namespace Lorvivio
             UpdateAutoNextTime(false);
         }
 
-        /// <summary>
-        /// When the next automatic spin is due: in the free game always, in the base game while
-        /// auto play runs unpaused or the spin button is held.
-        /// </summary>
         private void UpdateAutoNextTime(bool immediately)
         {
             bool due = _bIsInFreeGame
@@ -1012,7 +950,6 @@ namespace Lorvivio
             _iAutoTimes = autoTimes;
         }
 
-        /// <summary>Auto play off, here and at the server.</summary>
         private void ClearAutoPlay()
         {
             bool wasAuto = _bIsAuto;
@@ -1061,7 +998,6 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>Whether this client plays (the chips and bet buttons) or only watches.</summary>
         private void SetMyPlayingState(bool myPlaying)
         {
             _bIsMyPlayNow = myPlaying;
@@ -1114,7 +1050,6 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>The layout turned: the sound button of the shown bar is drawn again.</summary>
         private void OnWhirlChanged(UIWhirlScp.WhirlDirection direction)
         {
             UIGame18Button bar = direction == UIWhirlScp.WhirlDirection.Horizontal ? m_GameButtonScp : m_GameButtonScpV;
@@ -1158,7 +1093,6 @@ namespace Lorvivio
             }
         }
 
-        /// <summary>Back to the lobby after a kick, when the game is the current state.</summary>
         private void ReturnToLobby()
         {
             _bKnickFromServerForGetoutAfterScroll = false;
