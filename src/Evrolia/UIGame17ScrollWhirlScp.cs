@@ -48,7 +48,6 @@ namespace Evrolia
         private bool _isLianhua;
         private PayLineData[] _payLines;
         private long _totalWin;
-        private int _serverTime;
         private string _wildSymbol = string.Empty;
         private float _stageEndTime = -1f;
         private Dictionary<string, Sprite> _spriteByName;
@@ -86,7 +85,6 @@ namespace Evrolia
 
         internal void SetServerTime(int serverTime)
         {
-            _serverTime = serverTime;
             if (onStopFrameAniEvent != null)
             {
                 onStopFrameAniEvent();

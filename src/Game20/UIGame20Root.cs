@@ -202,7 +202,7 @@ namespace Game20
                 }
                 else
                 {
-                    ShowTipText(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    GameManager.ShowErrorTips(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE), GameManager.MessageBoxKind.enType_Tip, string.Empty);
                 }
                 return false;
             }
@@ -993,19 +993,6 @@ namespace Game20
             }
             sb.AppendFormat("Win total {0} \n", GameHelpers.ToLongTruncated(msg.iTotalWinScore / _roomType));
             return sb.ToString();
-        }
-
-        private void ShowTipText(string text)
-        {
-            GameObject go = PageManager.OpenPage(PageManager.TipsPagePath(), false);
-            if (go != null)
-            {
-                UITipsPage page = go.GetComponent<UITipsPage>();
-                if (page != null)
-                {
-                    page.ShowTips(text, 1f);
-                }
-            }
         }
 
         private void OnQuitBoxClosed(MessageBoxResult result)

@@ -199,7 +199,7 @@ namespace Lorvivio
         {
             if (_bIsMyPlayNow && _bIsInFreeGame)
             {
-                ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                GameManager.ShowErrorTips(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT), GameManager.MessageBoxKind.enType_Tip, string.Empty);
                 return;
             }
             if (_gTuichuBox != null)
@@ -399,28 +399,15 @@ namespace Lorvivio
                 }
                 else
                 {
-                    ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    GameManager.ShowErrorTips(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE), GameManager.MessageBoxKind.enType_Tip, string.Empty);
                 }
                 return false;
             }
-            CS_SUBS_GAME_START request = new CS_SUBS_GAME_START
-            {
-                iBet = Convert.ToInt32(_iBetCount * 10f),
-                bIsAuto = _bIsAuto,
-            };
-            SendGameMessage(SubGameStart, JsonUtility.ToJson(request), true);
+            SendSpin(SubGameStart);
             if (!_bIsAuto)
             {
-                if (m_GameButtonScp != null)
-                {
-                    m_GameButtonScp.GrayOutSpinButton();
-                }
-                if (m_GameButtonScpV != null)
-                {
-                    m_GameButtonScpV.GrayOutSpinButton();
-                }
+                ForEachButtonBar(bar => bar.GrayOutSpinButton());
             }
-            _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + GameUtils.ShortDuration;
             return true;
         }
 
@@ -430,12 +417,17 @@ namespace Lorvivio
             {
                 return;
             }
+            SendSpin(SubFreeGameStart);
+        }
+
+        private void SendSpin(int subCmd)
+        {
             CS_SUBS_GAME_START request = new CS_SUBS_GAME_START
             {
                 iBet = Convert.ToInt32(_iBetCount * 10f),
                 bIsAuto = _bIsAuto,
             };
-            SendGameMessage(SubFreeGameStart, JsonUtility.ToJson(request), true);
+            SendGameMessage(subCmd, JsonUtility.ToJson(request), true);
             _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + GameUtils.ShortDuration;
         }
 
@@ -1078,19 +1070,6 @@ namespace Lorvivio
                 text.Append("......................................\n");
             }
             return text.ToString();
-        }
-
-        private static void ShowTip(string text)
-        {
-            GameObject tipsObj = PageManager.OpenPage(PageManager.TipsPagePath(), false);
-            if (tipsObj != null)
-            {
-                UITipsPage tips = tipsObj.GetComponent<UITipsPage>();
-                if (tips != null)
-                {
-                    tips.ShowTips(text, 1f);
-                }
-            }
         }
 
         private void ReturnToLobby()
