@@ -237,12 +237,7 @@ namespace Evrolia
 
         private void OnLeaveClick()
         {
-            PlayClick();
-            UIGame17Root root = UIGame17Root.Instance();
-            if (root != null)
-            {
-                root.HandleExitRequest();
-            }
+            ClickRoot(root => root.HandleExitRequest());
         }
 
         private void OnMusicClick()
@@ -267,32 +262,17 @@ namespace Evrolia
 
         private void OnRefreshClick()
         {
-            PlayClick();
-            UIGame17Root root = UIGame17Root.Instance();
-            if (root != null)
-            {
-                root.SendRefreshBalance();
-            }
+            ClickRoot(root => root.SendRefreshBalance());
         }
 
         private void OnRuleClick()
         {
-            PlayClick();
-            UIGame17Root root = UIGame17Root.Instance();
-            if (root != null)
-            {
-                root.ShowRule();
-            }
+            ClickRoot(root => root.ShowRule());
         }
 
         private void OnBetStepClick(int step)
         {
-            PlayClick();
-            UIGame17Root root = UIGame17Root.Instance();
-            if (root != null)
-            {
-                root.ChangeBet(step);
-            }
+            ClickRoot(root => root.ChangeBet(step));
         }
 
         private void OnBetMenuClick()
@@ -307,13 +287,8 @@ namespace Evrolia
 
         private void OnBetMenuItemClick(int index)
         {
-            PlayClick();
             HideBetRoot();
-            UIGame17Root root = UIGame17Root.Instance();
-            if (root != null)
-            {
-                root.ChangeBetByIndex(index);
-            }
+            ClickRoot(root => root.ChangeBetByIndex(index));
         }
 
         private void OnGambleClick()
@@ -347,17 +322,22 @@ namespace Evrolia
 
         private void OnAutoCloseClick()
         {
-            PlayClick();
-            UIGame17Root root = UIGame17Root.Instance();
-            if (root != null)
-            {
-                root.ResetGameButtons();
-            }
+            ClickRoot(root => root.ResetGameButtons());
         }
 
         private static void PlayClick()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(AudioKeys.FIVEDRAGON_CLICK_SPIN));
+        }
+
+        private static void ClickRoot(System.Action<UIGame17Root> action)
+        {
+            PlayClick();
+            UIGame17Root root = UIGame17Root.Instance();
+            if (root != null)
+            {
+                action(root);
+            }
         }
 
         private static void AddListener(Button button, UnityEngine.Events.UnityAction action)

@@ -81,30 +81,15 @@ namespace Evrolia
 
         internal void vGambleHistoryCard(int[] cards)
         {
-            if (m_HistoryImages == null)
-            {
-                return;
-            }
-            for (int i = 0; i < m_HistoryImages.Length; i++)
-            {
-                if (m_HistoryImages[i] == null)
-                {
-                    continue;
-                }
-                bool shown = cards != null && i < cards.Length;
-                m_HistoryImages[i].gameObject.SetActive(shown);
-                if (shown)
-                {
-                    Sprite sprite = GetCardSprite(cards[i]);
-                    if (sprite != null)
-                    {
-                        m_HistoryImages[i].sprite = sprite;
-                    }
-                }
-            }
+            ShowHistory(cards, GetCardSprite);
         }
 
         internal void SetColors(int[] colors)
+        {
+            ShowHistory(colors, color => color == (int)GambleCardSuit.Red ? m_RedSprite : m_BlackSprite);
+        }
+
+        private void ShowHistory(int[] values, System.Func<int, Sprite> spriteOf)
         {
             if (m_HistoryImages == null)
             {
@@ -116,15 +101,12 @@ namespace Evrolia
                 {
                     continue;
                 }
-                bool shown = colors != null && i < colors.Length;
+                bool shown = values != null && i < values.Length;
                 m_HistoryImages[i].gameObject.SetActive(shown);
-                if (shown)
+                Sprite sprite = shown ? spriteOf(values[i]) : null;
+                if (sprite != null)
                 {
-                    Sprite mark = colors[i] == (int)GambleCardSuit.Red ? m_RedSprite : m_BlackSprite;
-                    if (mark != null)
-                    {
-                        m_HistoryImages[i].sprite = mark;
-                    }
+                    m_HistoryImages[i].sprite = sprite;
                 }
             }
         }
@@ -197,27 +179,22 @@ namespace Evrolia
 
         private void SetButtonsInteractable(bool interactable)
         {
-            if (m_RedButton != null)
-            {
-                m_RedButton.interactable = interactable;
-            }
-            if (m_BlackButton != null)
-            {
-                m_BlackButton.interactable = interactable;
-            }
+            ForEachButton(button => button.interactable = interactable);
+        }
+
+        private void ForEachButton(System.Action<Button> action)
+        {
+            System.Collections.Generic.List<Button> buttons = new System.Collections.Generic.List<Button> { m_RedButton, m_BlackButton, m_CollectButton };
             if (m_SuitButtons != null)
             {
-                foreach (Button button in m_SuitButtons)
-                {
-                    if (button != null)
-                    {
-                        button.interactable = interactable;
-                    }
-                }
+                buttons.AddRange(m_SuitButtons);
             }
-            if (m_CollectButton != null)
+            foreach (Button button in buttons)
             {
-                m_CollectButton.interactable = interactable;
+                if (button != null)
+                {
+                    action(button);
+                }
             }
         }
 
@@ -231,28 +208,7 @@ namespace Evrolia
 
         private void OnDestroy()
         {
-            if (m_RedButton != null)
-            {
-                m_RedButton.onClick.RemoveAllListeners();
-            }
-            if (m_BlackButton != null)
-            {
-                m_BlackButton.onClick.RemoveAllListeners();
-            }
-            if (m_SuitButtons != null)
-            {
-                foreach (Button button in m_SuitButtons)
-                {
-                    if (button != null)
-                    {
-                        button.onClick.RemoveAllListeners();
-                    }
-                }
-            }
-            if (m_CollectButton != null)
-            {
-                m_CollectButton.onClick.RemoveAllListeners();
-            }
+            ForEachButton(button => button.onClick.RemoveAllListeners());
         }
     }
 }
