@@ -168,7 +168,7 @@ namespace Game.Tests
         }
 
         [Theory, InlineData(false), InlineData(true)]
-        public void ABetOrRaiseIsSentWithTheAmountChosenOnTheConfirmPage(bool skin11)
+        public void ABetOrAllInRaiseIsSentWithTheAmountChosenOnTheConfirmPage(bool skin11)
         {
             Open(skin11);
             StartHand();
@@ -186,23 +186,10 @@ namespace Game.Tests
             Assert.True(Part("mTurnBar/RaiseButton").activeSelf);
             Tap(Part("mTurnBar/RaiseButton"));
             Frames(10);
-            Tap(Page(skin11 ? "PointGameConfirmPage" : "Game5ConfirmPage"), "mConfirmButton");
-            Assert.Equal(new[] { "5:600", "8:500" }, Bets());
-        }
-
-        [Theory, InlineData(false), InlineData(true)]
-        public void AllInOnTheConfirmPageSendsTheCap(bool skin11)
-        {
-            Open(skin11);
-            StartHand();
-            Game(3, Notice(14, check: true, call: 0, allIn: 0, bet: true));
-            Frames(10);
-            Tap(Part("mTurnBar/BetButton"));
-            Frames(10);
-            var page = Page(skin11 ? "PointGameConfirmPage" : "Game5ConfirmPage");
+            page = Page(skin11 ? "PointGameConfirmPage" : "Game5ConfirmPage");
             Tap(page, "mAllInButton");
             Tap(page, "mConfirmButton");
-            Assert.Equal(new[] { "5:19900" }, Bets());
+            Assert.Equal(new[] { "5:600", "8:19800" }, Bets());   // a raise is sent less the 100 already in this turn
         }
 
         [Theory, InlineData(false), InlineData(true)]

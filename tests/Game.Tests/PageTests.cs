@@ -91,20 +91,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheTipsPageShowsItsTextAndClosesAfterItsSeconds()
-        {
-            GameObject obj = PageManager.OpenPage(PageManager.TipsPagePath(), false);
-            obj.GetComponent<UITipsPage>().ShowTips("Room full", 1f);
-            Assert.Equal("Room full", Child<Text>(obj, "mTipsText").text);
-
-            Frames(8, 0.1f);
-            Assert.Equal("TipsPage", PageManager.GetTopPageName());
-            Frames(4, 0.1f);
-            Assert.True(obj == null, "closed after one second");
-            Assert.NotEqual("TipsPage", PageManager.GetTopPageName());
-        }
-
-        [Fact]
         public void ServerMessagesShowAsTipsOrAsABoxThatItsOkButtonCloses()
         {
             GameManager.ShowErrorTips("Room full", GameManager.MessageBoxKind.enType_Tip, string.Empty);

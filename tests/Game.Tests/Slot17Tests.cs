@@ -1,12 +1,13 @@
 using System.Linq;
 using Dragons5Proto;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Five Dragons (game 17): the table from the room-enter data, driven by its buttons and the server's game messages.</summary>
+    /// <summary>Five Dragons (game 17): the table from the room-enter data, its buttons, jackpot board, free game and gamble pages, and the server's game messages.</summary>
     public class Slot17Tests : SlotTest
     {
         static TableInfo Table(int status = 2, int player = 1, object scene = null, string last = null) => new TableInfo
@@ -90,6 +91,131 @@ namespace Game.Tests
             Assert.Equal("P:77", Text("m_GameUniqueIdText"));
             Frames(40);
             Assert.Equal("20", Text("m_GameTotalWinText"));
+        }
+
+        [Fact]
+        public void TheJackpotBoardOpensWithTheServersDragonsAndTurnsTheTilesThePlayerPicks()
+        {
+            Enter17(Table());
+            var tiles = Enumerable.Range(0, 5).Select(i => Get<Button>("m_JackpotScp/m_TileButtons" + i)).ToArray();
+            var faces = Enumerable.Range(0, 5).Select(i => Get<Image>("m_JackpotScp/m_TileImages" + i)).ToArray();
+            Server("17", 4, new SC_SUBS_GAME_START_JACKPOT { showDragonSeq = new[] { 1, 2, 0 }, logicSeq = 4 });
+            Assert.True(Find("m_JackpotRoot").activeSelf);
+            Assert.Equal(new[] { true, true, true, false, false }, tiles.Select(t => t.gameObject.activeSelf));   // as many tiles as dragons
+
+            Press(tiles[2]);
+            Assert.Equal("{\"dragonSeqIndex\":0,\"posX\":2,\"posY\":0}", Assert.Single(SentGame("17", 5)));
+            Server("17", 5, new SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON { posX = 2, dragonSeqIndex = 0, dragon = 1, curJetton = 5000, logicSeq = 5 });
+            Assert.Equal("D1", faces[2].sprite.name);
+            Press(tiles[2]);   // a turned tile is not turned again
+            Assert.Single(SentGame("17", 5));
+
+            Press(tiles[0]);
+            Assert.Contains("{\"dragonSeqIndex\":1,\"posX\":0,", SentGame("17", 5)[1]);
+            Server("17", 5, new SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON { posX = 0, dragonSeqIndex = 1, dragon = 2, bAward = true, JackPotDragon = 2, totalWin = 300, jackPotScore = 300, curJetton = 5300, logicSeq = 6 });
+            Assert.Equal("D2", faces[0].sprite.name);
+            var minor = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_JACKPOT_2);
+            Assert.NotEmpty(minor);
+            Assert.Equal(minor, Get<Text>("m_JackpotScp/m_JackpotText").text);
+        }
+
+        [Fact]
+        public void TheJackpotPoolIsAskedForEveryTenSecondsAndTheReplyIsShown()
+        {
+            Enter17(Table());
+            var digits = Enumerable.Range(0, 4).Select(i => Get<Image>("m_GameTextScp/m_GameGrandImageText/m_TextImgChilds" + i)).ToArray();
+            Frames(90);
+            Assert.Empty(SentGame("17", 3));
+            Frames(15);
+            Assert.Single(SentGame("17", 3));
+            Frames(50);
+            Server("17", 3, new SC_SUBS_UPDATE_JACKPOT_POOL { GrandScore = 1234, MajorScore = 500, logicSeq = 4 });
+            Assert.Equal("1 2 3 4", string.Join(" ", digits.Select(d => d.sprite?.name)));
+            Frames(70);
+            Assert.Single(SentGame("17", 3));   // the reply starts the ten seconds again
+        }
+
+        [Fact]
+        public void AKickDuringASpinWaitsForTheSpinThenGoesToTheLobby()
+        {
+            Enter17(Table());
+            Press(Find("m_SpinButton"));
+            Server("17", 1, Result(0), frames: 3);
+            Server("17", 8, new SC_SUBS_LEAVE { result = true, levelPlayerId = Me, jetton = 6000, reason = "kicked" });
+            StateManager.Update();
+            Assert.Equal("CStateGame", StateManager.GetLastStateName());
+            Frames(60);
+            StateManager.Update();
+            Assert.Equal("CStateHome", StateManager.GetLastStateName());
+            Assert.Equal(6000, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
+        }
+
+        static Transform PageChild(string name) => PageManager.GetTopPage().transform.Find(name);
+
+        [Fact]
+        public void ASpinThatWinsTheFreeGameOpensTheDragonPageAndTheChosenDragonStartsTheFreeSpins()
+        {
+            Enter17(Table());
+            Press(Find("m_SpinButton"));
+            var result = Result(0);
+            result.bHaveSmallGame = true;
+            Server("17", 1, result, frames: 60);
+            Assert.Equal("UIGame17ChoiceDragonPage", TopPage());
+
+            Click(PageChild("W2").gameObject);
+            Click(PageChild("W3").gameObject);   // one choice per turn
+            Assert.Equal("{\"SelectWildName\":\"W2\"}", Assert.Single(SentGame("17", 6)));
+
+            Server("17", 6, new SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON { SelectWildName = "W2", curFreeTimes = 0, curTotalFreeTimes = 8, logicSeq = 5 }, frames: 10);
+            Assert.Empty(SentGame("17", 2));
+            Frames(10);   // the chosen dragon is shown a moment, then the free game begins
+            Assert.NotEqual("UIGame17ChoiceDragonPage", TopPage());
+            Assert.True(Find("Screens/m_FreeGameRoot").activeSelf);
+            Assert.False(Find("Screens/m_MainGameRoot").activeSelf);
+            Assert.Single(SentGame("17", 2));
+        }
+
+        static void Click(GameObject item)
+        {
+            var ev = new PointerEventData(null) { pointerPress = item };
+            foreach (var h in item.GetComponents<IPointerClickHandler>()) h.OnPointerClick(ev);
+        }
+
+        [Fact]
+        public void TheGambleButtonOpensTheGambleAGuessTurnsACardAndCollectingEndsIt()
+        {
+            var table = Table();
+            table.bOpenGamble = true;
+            Enter17(table);
+            Press(Find("m_SpinButton"));   // the gamble is offered after a win
+            var result = Result(300);
+            (result.curJetton, result.bOpenGamble) = (5000, true);
+            Server("17", 1, result, frames: 40);
+
+            Click("m_GameButtonScp/m_GambleButton");
+            Assert.Single(SentGame("17", 12));
+            Server("17", 12, new SC_SUBS_GAMBLE_SELECT_START { GambleAmount = 300, cardHistory = new int[0], logicSeq = 5 }, frames: 10);
+            Assert.Equal("UIGame17GamblePage", TopPage());
+            Assert.Equal(("300", "600", "1,200"), (PageChild("m_WinValueText").GetComponent<Text>().text,
+                PageChild("m_DoubleWinValueText").GetComponent<Text>().text, PageChild("m_QuadrupleWinValueText").GetComponent<Text>().text));
+            Assert.Equal("4,700", Chips);
+
+            var red = PageChild("m_RedButton").GetComponent<Button>();
+            Press(red);
+            Assert.Equal("{\"selectNextCardSuit\":4}", Assert.Single(SentGame("17", 13)));
+            Assert.False(red.interactable, "one guess at a time");
+
+            Server("17", 13, new SC_SUBS_GAMBLE_SELECT { cardHistory = new[] { 5 }, selectNextCardSuit = 4, cardValue = 5, GambleAmount = 600, logicSeq = 6 });
+            Assert.Equal("m_CardSprites4", PageChild("m_CardImage").GetComponent<Image>().sprite.name);
+            Assert.Equal("600", PageChild("m_WinValueText").GetComponent<Text>().text);
+            Assert.True(red.interactable);
+
+            Press(PageChild("m_CollectButton").GetComponent<Button>());
+            Assert.Single(SentGame("17", 14));
+            Server("17", 14, new SC_SUBS_GAMBLE_SELECT(), frames: 10);
+            Assert.NotEqual("UIGame17GamblePage", TopPage());
+            Assert.True(Find("Screens/m_MainGameRoot").activeSelf);
+            Assert.Equal("5,300", Chips);   // the 600 collected stays
         }
     }
 }

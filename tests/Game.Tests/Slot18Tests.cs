@@ -102,5 +102,22 @@ namespace Game.Tests
             Assert.Contains("30", page.transform.Find("m_BaseGameItem/m_WinInfoText0").GetComponent<Text>().text);
             Assert.NotNull(page.transform.Find("m_FreeGamePrefab(Clone)"));   // a row per free game
         }
+
+        [Fact]
+        public void AKickWhileTheResultShowsWaitsForItToSettleThenGoesToTheLobby()
+        {
+            Enter18();
+            Press(Find("m_SpinButton"));
+            Server("18", 1, Result(30), frames: 5);
+            Server("18", 8, new SC_SUBS_LEAVE { result = true, levelPlayerId = Me, jetton = 6000, reason = "kicked" });
+            StateManager.Update();
+            Assert.Equal("CStateGame", StateManager.GetLastStateName());
+
+            Press(Find("m_SpinButton"));   // the result settles
+            Frames(10);
+            StateManager.Update();
+            Assert.Equal("CStateHome", StateManager.GetLastStateName());
+            Assert.Equal(6000, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
+        }
     }
 }
