@@ -19,11 +19,9 @@ namespace Game.Tests
         public LobbyTests()
         {
             NativeSocket.Close(); // nothing a live connection of an earlier test sends reaches these tests
-            HostTables();
+            StartOnHostTables();
             SceneManager.LoadScene("Lobby");
             Frames(1);
-            SocketManager.Init();
-            LMMonoSingleton<LobbyManager>.GetInstance().Init();
         }
 
         /// <summary>What arrives on the channel while the action runs.</summary>
@@ -234,29 +232,6 @@ namespace Game.Tests
             Frames(1);
             Assert.Empty(Heard(23, () => Receive(winLose)));
             Assert.Empty(Heard(11, () => Receive(aduQHistory)));
-        }
-    }
-
-    /// <summary>The start joins the lobby: its handlers are registered when the program starts.</summary>
-    public class LobbyStartTests : ProgramTest
-    {
-        public LobbyStartTests(ServerFixture fixture) : base(fixture) { }
-
-        [Fact]
-        public void TheStartRegistersTheLobbyHandlers()
-        {
-            Server.Load("{}");
-            bool connected = false;
-            SocketManager.ConnectedEventHandler onConnect = ok => connected |= ok;
-            SocketManager.AddConnectStateHandler(onConnect);
-            Start();
-            Assert.True(RunUntil(() => connected), "the start connects");
-            SocketManager.RemoveConnectStateListener(onConnect);
-            var got = new List<object>();
-            GlobalEventNotify.GetInstance().AddEventListener(GameEventType.JackpotPush, (id, data) => got.Add(data));
-            NativeSocket.Receive("{\"cmd\":44,\"body\":{\"coin\":5,\"name\":\"Ann\"}}");
-            Frames(1);
-            Assert.Equal(5L, Assert.IsType<JackpotEvent>(Assert.Single(got)).mRefershType.body.coin);
         }
     }
 }

@@ -34,11 +34,11 @@ namespace Game.Tests
             var rows = Field<GameObject[]>(his, "obj");
             string Ref(int i) => Field<Text>(rows[i].GetComponent<UIGame40HisTransItem>(), "refText").text;
             Assert.Equal(("1/2", "R4", "5,000"), (Field<Text>(his, "txtTab").text, Ref(4), Field<Text>(rows[0].GetComponent<UIGame40HisTransItem>(), "betText").text));
-            Click(Btn(his, "nextBtn"));
-            Click(Btn(his, "nextBtn"));
+            Press(Btn(his, "nextBtn"));
+            Press(Btn(his, "nextBtn"));
             Assert.Equal(("2/2", "R5"), (Field<Text>(his, "txtTabS").text, Ref(0)));
             Assert.Equal(new[] { true, true, false, false, false }, rows.Select(r => r.activeSelf));
-            Click(Btn(his, "lastBtn"));
+            Press(Btn(his, "lastBtn"));
             Assert.Equal("R0", Ref(0));
         }
 
@@ -46,7 +46,7 @@ namespace Game.Tests
         public void TheBetListAsksForTheCountrysBetsAndListsOneTitleRowPerTransaction()
         {
             Open(Room4D());
-            Click(Btn(Lobby, "betList"));
+            Press(Btn(Lobby, "betList"));
             var list = Object.FindObjectOfType<UIGame40HisBetList>();
             Assert.Contains("\"countryType\":1,\"isBetList\":true", Assert.Single(Sent(106)));
             Receive(106, new SC_SUBS_QUERY_LOTTERY_HISTORY { isOK = true, isBetList = false, betList = Records(1) });
@@ -65,7 +65,7 @@ namespace Game.Tests
         public void TheWinningNumbersOfTheCountryAreShownAndTheWinnersOfTheDrawListed()
         {
             Open(Room4D());
-            Click(Btn(Lobby, "prizeNum"));
+            Press(Btn(Lobby, "prizeNum"));
             var numbers = Object.FindObjectOfType<UIGame40LotteryNumber>();
             Assert.Contains("\"countryType\":1", Assert.Single(Sent(135)));
             Receive(135, new SC_WIN_NUMBER_LOTTERY { countryType = 2, periode = "K-1", winNumber = new winNumber_Lottery { number1st = "0000" } });
@@ -73,7 +73,7 @@ namespace Game.Tests
             Assert.Equal(("INDOLOTERE 11.30", "P-99"), (Field<Text>(numbers, "countryText").text, Field<Text>(numbers, "periodeText").text));
             Assert.Equal(new[] { "1234", "5678", "9012" }, Field<Text[]>(numbers, "numberTexts").Select(t => t.text));
 
-            Click(Btn(numbers, "winnersButton"));
+            Press(Btn(numbers, "winnersButton"));
             var winners = Object.FindObjectOfType<UIGame40LotteryNumberDetails>();
             Assert.Contains("\"countryType\":1,\"periode\":\"P-99\"", Assert.Single(Sent(108)));
             Receive(108, new SC_WIN_WINNER_LOTTERY
@@ -94,7 +94,7 @@ namespace Game.Tests
         public void TheRulesButtonOpensTheRulesPageFromTheLotterysBundle()
         {
             Open(Room4D());
-            Click(Btn(Lobby, "rules"));
+            Press(Btn(Lobby, "rules"));
             Assert.Equal(PageManager.LotteryGameGuidePrefab, PageManager.GetTopPageName());
         }
 
@@ -103,7 +103,7 @@ namespace Game.Tests
         {
             LoginManager.IsVerticalMode = true;   // as LoginManager sets it
             Open(Room4D());
-            Click(Btn(Lobby, "mail"));
+            Press(Btn(Lobby, "mail"));
             Assert.Contains("\"isInBox\":true", Assert.Single(Sent(39)));
         }
 
@@ -111,7 +111,7 @@ namespace Game.Tests
         public void TheTransactionsButtonAsksForThemAndTheirReplyEndsTheWait()
         {
             Open(Room4D());
-            Click(Btn(Lobby, "transaction"));
+            Press(Btn(Lobby, "transaction"));
             lock (NativeSocket.Sent) Assert.Contains("{\"cmd\":67}", NativeSocket.Sent);
             Assert.Equal("waitTipsPage", PageManager.GetTopPageName());
             NativeSocket.Receive("{\"cmd\":67,\"body\":{}}");
@@ -132,14 +132,14 @@ namespace Game.Tests
             Image sound = Field<Image>(set, "mSoundImage"), music = Field<Image>(set, "mMusicImage");
             Assert.True(sound.sprite == open && music.sprite == close);
 
-            Click(Btn(set, "mSoundButton"));
+            Press(Btn(set, "mSoundButton"));
             Assert.True(PlayerPrefs.GetInt(PlayerPrefKeys.SettingSoundKey) == 1 && sound.sprite == close);
             // Music back on plays the lottery's own loop.
-            Click(Btn(set, "mMusicButton"));
+            Press(Btn(set, "mMusicButton"));
             var sounds = LMMonoSingleton<SoundManager>.GetInstance();
             Assert.True(PlayerPrefs.GetInt(PlayerPrefKeys.SettingMusicKey) == 0 && music.sprite == open && sounds.IsMusicPlaying());
             Assert.Equal(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_LOST_BG), sounds.gameObject.GetComponents<AudioSource>()[0].clip.name);
-            Click(Btn(set, "mMusicButton"));
+            Press(Btn(set, "mMusicButton"));
             Assert.False(sounds.IsMusicPlaying());
 
             Field<UIDropDown>(set, "mSettingDropdown").onItemEvent(0);
@@ -170,16 +170,16 @@ namespace Game.Tests
             var image = stream.GetComponent<RawImage>();
             GameObject tips = Field<GameObject>(stream, "m_NetTipsRootGo");
             Assert.Equal(("KOREA", "rtmp://korea", true), (Txt(Btn(init, "cn1"), "Text"), player.path, player.isPlaying));
-            Click(Btn(init, "cn2"));
+            Press(Btn(init, "cn2"));
             Assert.Equal(("rtmp://china", true), (player.path, Btn(init, "cn2").transform.Find("ImageCheck").gameObject.activeSelf));
 
-            Click(Btn(stream, "m_VedioPlayButton"));
+            Press(Btn(stream, "m_VedioPlayButton"));
             Assert.False(player.isPlaying || image.enabled);
-            Click(Btn(stream, "m_VedioPlayButton"));
+            Press(Btn(stream, "m_VedioPlayButton"));
             Assert.True(player.isPlaying && image.enabled);
             Frames(35);             // the "connecting" tip goes after 3 s
             Assert.False(tips.activeSelf);
-            Click(Btn(stream, "m_VedioRefreshButton"));
+            Press(Btn(stream, "m_VedioRefreshButton"));
             Assert.True(player.isPlaying && tips.activeSelf && image.texture == Field<Texture2D>(stream, "m_WaiteTexture"));
         }
     }

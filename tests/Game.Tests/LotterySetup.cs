@@ -84,9 +84,16 @@ namespace Game.Tests
             specailOdds = new specalNumRoomOdds[0],
         };
 
+        /// <summary>A number game's room: stake x multiple, minBet to 100,000, the discount in hundredths of a percent, these odds.</summary>
+        protected static oneRoom Room(int type, int multiple, int minBet, int disc, params (int betType, int odds)[] odds) => new oneRoom
+        {
+            roomType = type, multiple = multiple, minBet = minBet, maxBet = 100000, disc = new roomDisc { disc_normal = disc },
+            odds = odds.Select(o => new roomOdds { betType = o.betType, odds = o.odds }).ToArray(),
+            blockNum = new specalNumRoomOdds[0], specailOdds = new specalNumRoomOdds[0],
+        };
+
         protected static Button Btn(object o, string field) => Field<Button>(o, field);
         protected static string Txt(Component c, string path) => c.transform.Find(path).GetComponent<Text>().text;
-        protected static void Click(Button b) => Press(b);
 
         /// <summary>Keypad digits, each key pressed and released.</summary>
         protected void Type(string digits)

@@ -1,6 +1,5 @@
 using System.Linq;
 using Game6;
-using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
