@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Big Two (game "14"): the options page (stand up, sit down, back to the room list), the chat page and the result row.</summary>
+    /// <summary>Big Two (game "14").</summary>
     public class BigTwoTests : CardGameTest
     {
         UIGame14Root root;

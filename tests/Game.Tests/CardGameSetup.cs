@@ -4,12 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The card games' tables as the program reaches them: the host's tables and the bundle groups on the device
-    /// (scanned as the download state scans them), the lobby's handlers registered, the player logged in through the
-    /// server's login reply, then the room-enter reply (cmd 31), through which the game state loads the game's
-    /// scene from the host's table. Server messages go through the real dispatch (NativeSocket.Receive).
-    /// </summary>
+    /// <summary>The card games' tables: the host's tables, a logged-in player, and the room entered by its room-enter reply.</summary>
     public abstract class CardGameTest : EngineTest
     {
         protected const string Me = "p1";
@@ -35,10 +30,7 @@ namespace Game.Tests
         protected static void LogIn(long coin) =>
             Receive("{'cmd':1,'body':{'result':true,'isShowChat':true,'data':{'id':'" + Me + "','name':'me','icon':'1','coin':" + coin + "}}}");
 
-        /// <summary>
-        /// The room-enter reply (four seats): the first takes the player into the game's scene; one while at the
-        /// table is a re-entry that only replaces the room's data.
-        /// </summary>
+        /// <summary>The room-enter reply (four seats); one while at the table is a re-entry that only replaces the room's data.</summary>
         protected static void EnterRoom(string gameId, string roomId, string fixRoomPrivate, string members = "[]")
         {
             Receive("{'cmd':31,'body':{'result':true,'gameid':'" + gameId + "','roomid':'" + roomId + "','roomInfo':{'roomId':'" + roomId +
@@ -56,7 +48,6 @@ namespace Game.Tests
         protected static LocManager L => LMMonoSingleton<LocManager>.GetInstance();
     }
 
-    /// <summary>A room of each card game entered from its room-enter reply: the game's scene with its table and the marquee.</summary>
     public class CardRoomTests : CardGameTest
     {
         [Theory]

@@ -4,11 +4,7 @@ using UnityEngine.UI;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The dice and roulette tables as the host's tables hold them: the player logged in and in the lobby, the
-    /// room-enter reply (cmd 31) through the dispatch, the game state entered and the game's scene loaded; server
-    /// messages handed over as the socket does.
-    /// </summary>
+    /// <summary>The dice and roulette tables, entered from the lobby by the room-enter reply.</summary>
     public abstract class DiceTest : EngineTest
     {
         protected DiceTest()

@@ -6,11 +6,7 @@ using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The Domino table (game "5") as the game holds it: the host's tables, the logged-in account, then the
-    /// room-enter reply taking the lobby into the game state, which loads scene "5" with the skin's table.
-    /// Game messages come in as the server sends them.
-    /// </summary>
+    /// <summary>The Domino table (game "5"), entered from the lobby by the room-enter reply.</summary>
     public abstract class DominoTest : EngineTest
     {
         protected GameObject Table;
@@ -34,10 +30,7 @@ namespace Game.Tests
             base.Dispose();
         }
 
-        /// <summary>
-        /// From the lobby, the room-enter reply (cmd 31) switches to the game state, which loads scene "5": the
-        /// 2D table, or on skin 11's build (LoginManager.IsSkin11) its scene "5" holding the 3D table.
-        /// </summary>
+        /// <summary>The 2D table, or on skin 11's build (LoginManager.IsSkin11) its scene "5" holding the 3D table.</summary>
         protected void Open(bool skin11, bool seated = true, string pots = "")
         {
             LoginManager.IsSkin11 = skin11;
@@ -70,7 +63,6 @@ namespace Game.Tests
             Frames(20);
         }
 
-        /// <summary>A Domino game message (cmd 113, game "5") with its sub-command and private data.</summary>
         protected static void Game(int subcmd, string privatedata) => ReceiveGame("5", subcmd, privatedata);
 
         protected GameObject Part(string path) => Table.transform.Find(path)?.gameObject ?? throw new Exception("no part " + path);
@@ -81,7 +73,6 @@ namespace Game.Tests
 
         protected string TextOf(string path) => Label(Part(path).transform);
 
-        /// <summary>What a label shows: a UI Text's or a 3D TextMesh's text.</summary>
         protected static string Label(Transform t) => t.GetComponent<Text>() != null ? t.GetComponent<Text>().text : t.GetComponent<TextMesh>().text;
 
         /// <summary>A click as the UI delivers it: a Button's, or the event system's on a click relay.</summary>
@@ -93,7 +84,6 @@ namespace Game.Tests
 
         protected static void Tap(Transform page, string button) => Tap(page.Find(button).gameObject);
 
-        /// <summary>The private data of each Domino game message (cmd 113) sent with this sub-command.</summary>
         protected static string[] SentGame(int subcmd) => SentGame("5", subcmd);
 
         /// <summary>The bets sent (sub 4) as "type:amount".</summary>

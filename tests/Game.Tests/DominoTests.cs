@@ -5,10 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The Domino table (game "5") on both skins: UIGame5Root (2D) and RootForPointGame (3D, when
-    /// LoginManager.IsSkin11), driven by the server's game messages and the table's own buttons.
-    /// </summary>
+    /// <summary>The Domino table on both skins: UIGame5Root (2D) and RootForPointGame (3D).</summary>
     public class DominoTests : DominoTest
     {
         const string MySeat = "Player (0)/mUIGame4PlayerPokerGame/", BobSeat = "Player (1)/mUIGame4PlayerPokerGame/";

@@ -59,7 +59,6 @@ namespace Game.Tests
         /// <summary>JSON (single quotes for double) as the text of a JSON string.</summary>
         protected static string Quoted(string json) => Newtonsoft.Json.JsonConvert.ToString(json.Replace('\'', '"'));
 
-        /// <summary>The messages the program sent with this cmd.</summary>
         protected static string[] Sent(int cmd)
         {
             lock (NativeSocket.Sent) return NativeSocket.Sent.Where(m => JsonUtility.FromJson<ClientProto.CS_CMD_GAME_MESSAGE>(m).cmd == cmd).ToArray();

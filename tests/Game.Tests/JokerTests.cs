@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Joker poker (game "30"): the table restored from the room data (a won hand, a gamble under way with its page), and the record page of a room's period.</summary>
+    /// <summary>Joker poker (game "30").</summary>
     public class JokerTests : CardGameTest
     {
         /// <summary>The room's table as the room-enter body carries it, its nested messages as JSON text.</summary>

@@ -9,11 +9,6 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// LobbyManager as the start joins it: SocketManager.Init and LobbyManager.Init, then server text
-    /// through the socket stand-in, read back from the GlobalEventNotify listeners, the pages, the
-    /// prefs and what the lobby sends.
-    /// </summary>
     public class LobbyTests : EngineTest
     {
         public LobbyTests()

@@ -4,10 +4,7 @@ using UnityEngine.SceneManagement;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The lobby as its pages see it: the host's tables, the managers started as Boot starts them, a logged-in
-    /// account, the Lobby scene loaded, and the server's messages handed on by the socket stand-in.
-    /// </summary>
+    /// <summary>The lobby scene with a logged-in account.</summary>
     public abstract class LobbyUITest : EngineTest
     {
         readonly bool vertical = LoginManager.IsVerticalMode;
@@ -41,14 +38,12 @@ namespace Game.Tests
         protected static T Find<T>(GameObject page, string path) => page.transform.Find(path).GetComponent<T>();
         protected static bool Active(Component page, string path) => page.transform.Find(path).gameObject.activeSelf;
 
-        /// <summary>The lobby's button of that name pressed, then a frame.</summary>
         protected static void Press(string button)
         {
             Tap(GameObject.Find("DyUIRoot/Lobby/Buttons/" + button).transform);
             Frames(1);
         }
 
-        /// <summary>The lobby's child page of that name.</summary>
         protected static T Page<T>(string name) => GameObject.Find("DyUIRoot/Lobby").transform.Find("Pages/" + name).GetComponent<T>();
 
         /// <summary>A click as the event system hands it to the object (Buttons and click listeners alike).</summary>

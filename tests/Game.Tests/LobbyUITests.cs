@@ -7,7 +7,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 namespace Game.Tests
 {
-    /// <summary>The lobby's account pages: mailbox, profile, settings and the player header.</summary>
+    /// <summary>The lobby's account pages.</summary>
     public class LobbyAccountPageTests : LobbyUITest
     {
         static string TextOn(string page, string part) => Find<Text>(GameObject.Find(page), part).text;
@@ -204,8 +204,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The lobby's game pages and banners: room hall, table pickers, hand history, announcement, marquee,
-    /// top notification, coin keypad and the jackpot effects.</summary>
+    /// <summary>The lobby's game pages and banners.</summary>
     public class LobbyScreenTests : LobbyUITest
     {
         [Fact]

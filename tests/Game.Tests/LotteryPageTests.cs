@@ -7,10 +7,6 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The lottery's pages beside the games: the transaction history and the bet list, the winning
-    /// numbers and the winners, the settings and the live stream.
-    /// </summary>
     public class LotteryPageTests : LotteryTest
     {
         static oneMoveListHistory_Lottery[] Records(int n) => Enumerable.Range(0, n).Select(i => new oneMoveListHistory_Lottery

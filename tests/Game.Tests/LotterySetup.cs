@@ -6,11 +6,7 @@ using UnityEngine.UI;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The lottery (game "40") as the game holds it: the host's tables with the lottery's bundle, a logged-in player,
-    /// then the room-enter reply taking the lobby into the game state, which loads scene "40": the root with the
-    /// country's lobby and the game panel of the layout "Screen" asks for (click mask, keypad and the number-game pages).
-    /// </summary>
+    /// <summary>The lottery (game "40") entered from the lobby; the game panel is the one of the layout "Screen" asks for.</summary>
     public abstract class LotteryTest : EngineTest
     {
         protected UIGame40Root Root;
@@ -34,10 +30,6 @@ namespace Game.Tests
             base.Dispose();
         }
 
-        /// <summary>
-        /// From the lobby, the room-enter reply (cmd 31) with the lottery's state (country 1, these rooms) switches to
-        /// the game state, which loads scene "40".
-        /// </summary>
         protected void Open(params oneRoom[] rooms)
         {
             EnterFromLobby(RoomEnter(rooms));
@@ -63,7 +55,6 @@ namespace Game.Tests
         protected T Page<T>(int gameId) where T : GameIDManager =>
             (T)Field<GameIDManager[]>(Root, PlayerPrefs.GetInt("Screen") == 1 ? "gamePagesH" : "gamePagesV")[gameId];
 
-        /// <summary>The rows of a page.</summary>
         protected static T[] Rows<T>(GameIDManager page) where T : Component =>
             Field<GameObject[]>(page, "objItem").Select(o => o.GetComponent<T>()).ToArray();
 
@@ -95,7 +86,6 @@ namespace Game.Tests
         protected static Button Btn(object o, string field) => Field<Button>(o, field);
         protected static string Txt(Component c, string path) => c.transform.Find(path).GetComponent<Text>().text;
 
-        /// <summary>Keypad digits, each key pressed and released.</summary>
         protected void Type(string digits)
         {
             foreach (char d in digits)
@@ -105,10 +95,8 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>A message from the server (cmd with this data), through the socket's dispatch.</summary>
         protected static void Receive(int cmd, object data) => Receive("{\"cmd\":" + cmd + "," + JsonUtility.ToJson(data).Substring(1));
 
-        /// <summary>A lottery game message (game "40").</summary>
         protected static void Reply(int subcmd, object data) => ReceiveGame("40", subcmd, JsonUtility.ToJson(data));
 
         /// <summary>The bets of each bet request sent (game "40", sub 1).</summary>

@@ -6,10 +6,6 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The lottery room: entering a game from the country's lobby, the 4D/3D/2D rows typed on the
-    /// keypad, the bets confirmed and sent, the reply, the lucky spin, the last amount and the slip.
-    /// </summary>
     public class LotteryRoomTests : LotteryTest
     {
         Game2Special page;
@@ -410,10 +406,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>
-    /// The combination generators of the 4D room, reached through its page dropdown: the 2D group
-    /// generator (Game4DDCOMBINATIONS, page 2) and the 4D/3D/2D permutations (Game3Combinations, page 3).
-    /// </summary>
+    /// <summary>The 4D room's combination generators: the 2D groups (page 2) and the permutations (page 3).</summary>
     public class LotteryComboTests : LotteryTest
     {
         /// <summary>Generator page P, sub-page item of the 4D room, and its ten rows (inactive, as the page holds

@@ -8,10 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The stand-in server on one loopback port for the whole run (SocketManager keeps the first address it
-    /// was given), and the program started the way the host starts it, with the config pointed at that port.
-    /// </summary>
+    /// <summary>The stand-in server on one port for the whole run (SocketManager keeps the first address), the config pointed at it.</summary>
     public sealed class ServerFixture : IDisposable
     {
         public readonly ScriptServer Server = new ScriptServer("{}");
@@ -50,7 +47,6 @@ namespace Game.Tests
             HostTables();
         }
 
-        /// <summary>The program starts as the host starts it.</summary>
         protected static void Start() => new GameObject("Boot").AddComponent<Boot>();
 
         /// <summary>Steps frames of 0.05 s (waiting a little for the network each time) until the condition holds.</summary>

@@ -5,10 +5,6 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// Pages opened through PageManager by their prefab path: the popup stack, the message box and
-    /// its callback, the tips page and GameManager's message helper.
-    /// </summary>
     public class PageTests : EngineTest
     {
         public PageTests()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Prisalix (game "12"): its scene's root driven by the server's game messages and the table's buttons.</summary>
+    /// <summary>Prisalix (game "12").</summary>
     public class PrisalixTests : DiceTest
     {
         // Singles (type 0) take 100-5,000 a spot, any triple (type 1) 100-1,000; the player holds 20,000; betting is open.

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Seven Poker (game "6"): the table, its player's buttons and the server's game messages.</summary>
+    /// <summary>Seven Poker (game "6").</summary>
     public class SevenPokerTests : CardGameTest
     {
         UIGame6Root root;

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Sicbo (game "13"): its scene's root driven by the server's game messages and the table's buttons.</summary>
+    /// <summary>Sicbo (game "13").</summary>
     public class SicboTests : DiceTest
     {
         // Every area takes 100-5,000 but small/big (type 4) at most 500; the player holds 20,000; betting is open.

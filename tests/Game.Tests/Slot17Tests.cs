@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Five Dragons (game 17): the table from the room-enter data, its buttons, jackpot board, free game and gamble pages, and the server's game messages.</summary>
+    /// <summary>Five Dragons (game 17).</summary>
     public class Slot17Tests : SlotTest
     {
         static TableInfo Table(int status = 2, int player = 1, object scene = null, string last = null) => new TableInfo

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>TelriVex (game 18): the table from the room-enter data, its button bar, spin button and the server's game messages.</summary>
+    /// <summary>TelriVex (game 18).</summary>
     public class Slot18Tests : SlotTest
     {
         static TableInfo Table() => new TableInfo { gameUniqueId = 55, logicSeq = 3, roomType = 1, betCnt = 10, betArry = new[] { 10, 20, 50 }, playerState = 1 };

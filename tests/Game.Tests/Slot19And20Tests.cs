@@ -5,10 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// Super Dragon (game 19) and Super Dragon Deluxe (game 20): the table from the room-enter data, its reels, buttons and
-    /// game messages. Game 20's messages have game 19's shape.
-    /// </summary>
+    /// <summary>Super Dragon (game 19) and Super Dragon Deluxe (game 20), whose messages have game 19's shape.</summary>
     public class Slot19And20Tests : SlotTest
     {
         static TableInfo Table() => new TableInfo

@@ -5,10 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The button bars of games 17 to 20: the balance refresh, auto spin and the rule pages, whose prefabs ship in the
-    /// games' downloaded asset bundles.
-    /// </summary>
+    /// <summary>The button bars of games 17 to 20.</summary>
     public class SlotBarTests : SlotTest
     {
         void EnterGame(string game)

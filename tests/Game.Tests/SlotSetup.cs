@@ -7,11 +7,7 @@ using UnityEngine.UI;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// A slot table as the game holds it: the host's tables (with the games' bundles found as the start's download
-    /// state finds them), the player "1001" logged in, then the room-enter reply taking the lobby into the game state,
-    /// which loads the game's scene. Game messages come in as the server sends them.
-    /// </summary>
+    /// <summary>A slot table entered from the lobby by the room-enter reply, the player "1001" logged in.</summary>
     public abstract class SlotTest : EngineTest
     {
         protected const string Me = "1001";
@@ -32,7 +28,7 @@ namespace Game.Tests
             base.Dispose();
         }
 
-        /// <summary>From the lobby, the room-enter reply (cmd 31) of room 7 with this table and the one player, which loads the game's scene.</summary>
+        /// <summary>The room-enter reply of room 7 with this table and the one player.</summary>
         protected void Enter(string gameId, object table, string player = Me, long jetton = 5000)
         {
             EnterFromLobby("{'cmd':31,'body':{'result':true,'gameid':'" + gameId + "','roomid':'7','roomInfo':{'roomId':'7','fixRoomPrivate':" + Quoted(JsonUtility.ToJson(table)) + "}," +
@@ -41,7 +37,6 @@ namespace Game.Tests
             lock (NativeSocket.Sent) NativeSocket.Sent.Clear();
         }
 
-        /// <summary>A game message from the server (cmd 113), then these frames in all.</summary>
         protected static void Server(string gameId, int sub, object body, int frames = 1)
         {
             ReceiveGame(gameId, sub, JsonUtility.ToJson(body));
@@ -73,7 +68,7 @@ namespace Game.Tests
         protected string[] Shown(string reels) => Enumerable.Range(0, 3)
             .Select(r => string.Join(" ", Enumerable.Range(0, 3).Select(j => Get<Image>(reels + "/m_ScrollImg" + (r * 3 + j)).sprite?.name))).ToArray();
 
-        /// <summary>A record page from the game's bundle, opened over the lobby as the lobby's history would open it (nothing in the program opens it), its query sent.</summary>
+        /// <summary>A record page from the game's bundle opened over the lobby (nothing in the program opens it), its query sent.</summary>
         protected static Component RecordPage(string group, string type, string query, params object[] args)
         {
             UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby");

@@ -8,11 +8,6 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The start after the first login: a refused login, register, a server that comes up late, resuming a
-    /// running room, the heartbeat, the silent connection and its reconnects, the kick and a game that cannot
-    /// be entered.
-    /// </summary>
     public class StartTests : ProgramTest
     {
         const string LoginOk = @"{ ""cmd"": 1, ""body"": { ""result"": true, ""gameId"": [4, 5],

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Texas poker (game "4"): the jackpot buy panel, the jackpot, chat and hand history pages, and chat over the seats.</summary>
+    /// <summary>Texas poker (game "4").</summary>
     public class TexasTests : CardGameTest
     {
         void Enter(long coin)
