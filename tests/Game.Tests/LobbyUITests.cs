@@ -69,7 +69,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheProfileChangesTheAvatarTheNicknameAndThePassword()
+        public void TheProfileChangesTheAvatarTheNicknameAndThePasswordWhichClosesIt()
         {
             UIProfilePage page = OpenProfile();
             UIProfilePageItem[] cells = page.transform.Find("mRootObject").GetComponentsInChildren<UIProfilePageItem>();
@@ -89,15 +89,7 @@ namespace Game.Tests
             Find<InputField>(page, "mNewPasswordInputField").text = Find<InputField>(page, "mConfirmPasswordInputField").text = "new2";
             Tap(Find<Button>(page, "mSubmitButton"));
             Assert.Contains("\"oldpasswd\":\"old1\",\"newpasswd\":\"new2\"", Sent(36).Single());
-        }
-
-        [Fact]
-        public void TheProfileClosedByTheAcceptedPasswordNoLongerHearsTheAccountChanges()
-        {
-            UIProfilePage page = OpenProfile();
-            Find<InputField>(page, "mOldPasswordInputField").text = "old1";
-            Find<InputField>(page, "mNewPasswordInputField").text = Find<InputField>(page, "mConfirmPasswordInputField").text = "new2";
-            Tap(Find<Button>(page, "mSubmitButton"));
+            // The accepted password closes the page, which no longer hears the account changes.
             Receive("{'cmd':36,'body':{'result':true}}");
             Frames(1);
             Assert.True(page == null);
@@ -105,7 +97,7 @@ namespace Game.Tests
             TextWriter console = Console.Out;
             Debug.Quiet = false;
             Console.SetOut(log);
-            try { Receive("{'cmd':37,'body':{'result':true,'nickName':'neo'}}"); }
+            try { Receive("{'cmd':37,'body':{'result':true,'nickName':'neo2'}}"); }
             finally { Console.SetOut(console); Debug.Quiet = true; }
             Assert.DoesNotContain("Exception", log.ToString());
         }

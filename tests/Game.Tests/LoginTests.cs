@@ -11,9 +11,6 @@ namespace Game.Tests
     {
         public LoginTests(ServerFixture fixture) : base(fixture) { }
 
-        const string LoginOk = @"{ ""cmd"": 1, ""body"": { ""result"": true, ""gameId"": [4, 5],
-            ""data"": { ""id"": ""1001"", ""name"": ""player"", ""icon"": ""1"", ""coin"": 500000, ""token"": ""t-1001"" } } }";
-
         [Fact]
         public void LogsInWithTheConfigAddressAndReachesTheLobby()
         {

@@ -38,6 +38,8 @@ namespace Game.Tests
     public abstract class ProgramTest : EngineTest
     {
         protected readonly ScriptServer Server;
+        protected const string LoginOk = @"{ ""cmd"": 1, ""body"": { ""result"": true, ""gameId"": [4, 5],
+            ""data"": { ""id"": ""1001"", ""name"": ""player"", ""icon"": ""1"", ""coin"": 500000, ""token"": ""t-1001"" } } }";
 
         protected ProgramTest(ServerFixture fixture)
         {

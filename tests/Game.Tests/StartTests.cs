@@ -10,8 +10,6 @@ namespace Game.Tests
 {
     public class StartTests : ProgramTest
     {
-        const string LoginOk = @"{ ""cmd"": 1, ""body"": { ""result"": true, ""gameId"": [4, 5],
-            ""data"": { ""id"": ""1001"", ""name"": ""player"", ""icon"": ""1"", ""coin"": 500000, ""token"": ""t-1001"" } } }";
         const string GameList = @"{ ""cmd"": 109, ""body"": {} }";
 
         public StartTests(ServerFixture fixture) : base(fixture)

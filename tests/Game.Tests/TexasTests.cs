@@ -56,17 +56,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheChatPagesMovesTabShowsTheChipsAMemberAdded()
-        {
-            Enter(800);
-            var root = Find<UIGame4Root>();
-            ReceiveGame("4", 14, "{\"iCharId\":1,\"addToJetton\":500,\"allPacketJetton\":200,\"logicSeq\":11}");
-            Press(root, "mChatButton");
-            Assert.Equal(new[] { "bob adds 500 chips\n", "bob adds 500 chips\n" },
-                PageManager.GetTopPage().GetComponentsInChildren<UIGame4ChatPage>().Select(c => Text(c, "mGameMoveText")));
-        }
-
-        [Fact]
         public void TheMembersSitAtTheirSeatsAndAChatLineShowsOverTheSendersSeatForAWhile()
         {
             Enter(800);
@@ -84,12 +73,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheChatPageOpensInBothCopiesSendsAnEmojiAndOpensNextOnTheLastTab()
+        public void TheChatPageOpensInBothCopiesWithTheMovesSendsAnEmojiAndOpensNextOnTheLastTab()
         {
             Enter(800);
             var root = Find<UIGame4Root>();
+            ReceiveGame("4", 14, "{\"iCharId\":1,\"addToJetton\":500,\"allPacketJetton\":200,\"logicSeq\":11}");
             Press(root, "mChatButton");
             var copies = PageManager.GetTopPage().GetComponentsInChildren<UIGame4ChatPage>();
+            Assert.Equal(new[] { "bob adds 500 chips\n", "bob adds 500 chips\n" }, copies.Select(c => Text(c, "mGameMoveText")));
             Assert.Equal(new[] { 4, 4 }, copies.Select(c => Field<GameObject>(c, "mEmotionRootObj").transform.childCount)); // the game's emojis
             Field<Toggle>(copies[0], "mTapBarGameMove").isOn = true; // the player picks the moves tab
             Assert.True(Shown(copies[0], "mGameMoveTransFather") && !Shown(copies[0], "mChatTransFather"));
