@@ -36,7 +36,7 @@ namespace Game.Tests
             Assert.True(Part("Player (2)/mSitdownRootObj").activeSelf, "free seats offer to sit down");
             Tap(Part("Player (2)/mSitdownButton"));
             Tap(Page("TakeCoinPage"), "mOkButton");
-            lock (NativeSocket.Sent) Assert.Contains(NativeSocket.Sent, m => m.Contains("\"cmd\":31") && m.Contains("\"roomid\":\"7\"") && m.Contains(":1000"));
+            Assert.Contains(Sent(31), m => m.Contains("\"roomid\":\"7\"") && m.Contains(":1000"));
             Receive(RoomEnter(2));
             Frames(5);
             Assert.Equal("me", TextOf(MySeat + "mNameText"));
@@ -61,7 +61,7 @@ namespace Game.Tests
             Assert.Equal("Check cards: 5", TextOf("mCheckCardTimeText"));
             Frames(100);
             Assert.Equal("", TextOf("mCheckCardTimeText"));
-            lock (NativeSocket.Sent) Assert.Equal(2, NativeSocket.Sent.Count(m => m == "{\"cmd\":38}"));
+            Assert.Equal(2, Sent(38).Length);
             Input.Pressed.Add(KeyCode.Escape);
             Frames(1);
             Input.Pressed.Clear();
@@ -232,7 +232,7 @@ namespace Game.Tests
         {
             Open(skin11);
             Tap(Part("mHistoryButton"));
-            lock (NativeSocket.Sent) Assert.Contains("{\"cmd\":49,\"gameid\":\"5\"}", NativeSocket.Sent);
+            Assert.Contains("{\"cmd\":49,\"gameid\":\"5\"}", Sent(49));
             string hand = "{\"uniqueId\":U,\"mxPlayer\":5,\"selfChair\":0,\"Button\":1,\"JackPot\":500,\"smallBlindCount\":100,\"memList\":[" +
                 "{\"bIsSet\":true,\"name\":\"me\",\"iChairId\":0,\"winJetton\":380,\"handCards\":[12,34,56,66]}," +
                 "{\"bIsSet\":true,\"name\":\"bob\",\"iChairId\":1,\"winJetton\":-200,\"handCards\":[11,22,33,44]}]}";
@@ -273,7 +273,7 @@ namespace Game.Tests
         {
             Open(skin11);
             Tap(BackPage(skin11), "mStandOprButton");
-            lock (NativeSocket.Sent) Assert.Contains("{\"cmd\":30}", NativeSocket.Sent);
+            Assert.Contains("{\"cmd\":30}", Sent(30));
             Receive("{\"cmd\":30,\"body\":{\"result\":true,\"chair\":0,\"isSpectator\":true,\"reason\":\"\",\"logicSeq\":12}}");
             Frames(5);
             Assert.Equal(new[] { "bob" }, LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().memberlist.Select(m => m.name));
@@ -291,7 +291,7 @@ namespace Game.Tests
             Tap(Page("MessageBoxPage"), "mCancelButton");
             Tap(back, leave);
             Tap(Page("MessageBoxPage"), "mOkButton");
-            lock (NativeSocket.Sent) Assert.Single(NativeSocket.Sent, "{\"cmd\":32}");
+            Assert.Single(Sent(32), "{\"cmd\":32}");
             Receive("{\"cmd\":32,\"body\":{\"result\":true,\"jetton\":20400,\"reason\":\"\"}}");
             StateManager.Update();
             Assert.Equal("CStateHome", StateManager.GetLastStateName());

@@ -108,7 +108,7 @@ namespace Game.Tests
         {
             Open(Room4D());
             Press(Btn(Lobby, "transaction"));
-            lock (NativeSocket.Sent) Assert.Contains("{\"cmd\":67}", NativeSocket.Sent);
+            Assert.Contains("{\"cmd\":67}", Sent(67));
             Assert.Equal("waitTipsPage", PageManager.GetTopPageName());
             NativeSocket.Receive("{\"cmd\":67,\"body\":{}}");
             NativeSocket.Update();

@@ -43,16 +43,15 @@ namespace Game.Tests
             return box == null ? null : box.transform.Find("mMessageText").GetComponent<Text>().text;
         }
 
+        static void Ok() => Press(Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>());
+
         static string Tip()
         {
             var tips = Top<UITipsPage>();
             return tips == null ? null : tips.transform.Find("mTipsText").GetComponent<Text>().text;
         }
 
-        static string[] Heartbeats()
-        {
-            lock (NativeSocket.Sent) return NativeSocket.Sent.Where(m => m.Contains("\"cmd\":50,")).ToArray();
-        }
+        static string[] Heartbeats() => Sent(50);
 
         [Fact]
         public void ARefusedLoginShowsTheServersErrorAndAnOldVersionOpensTheUpdateLink()
@@ -61,14 +60,14 @@ namespace Game.Tests
             UILoginPage.GetInstance().Login();
             Assert.True(RunUntil(() => BoxText() != null));
             Assert.Equal("Wrong password", BoxText());
-            Press(Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>());
+            Ok();
 
             Server.Load(@"{ ""replies"": { ""1"": [ { ""cmd"": 1, ""body"": { ""result"": false, ""errmsg"": ""329"", ""updateUrl"": ""https://example.com/update"" } } ] } }");
             UILoginPage.GetInstance().Login();
             Assert.True(RunUntil(() => BoxText() != null));
             Assert.Equal(Loc.GetText(LocKeys.KEY_VERSION_IS_OLD), BoxText());
             Application.OpenedUrls.Clear();
-            Press(Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>());
+            Ok();
             Assert.Equal(new[] { "https://example.com/update" }, Application.OpenedUrls);
             Assert.True(InState("CStateLogin"));
         }
@@ -109,7 +108,7 @@ namespace Game.Tests
             {
                 Create(page, name, password, confirm, code);
                 Assert.Equal(tip, BoxText());
-                Press(Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>());
+                Ok();
             }
             Frames(2);
             Assert.DoesNotContain(NativeSocket.Sent, m => m.Contains("\"cmd\":2,"));
@@ -189,22 +188,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AStillRunningRoomOfAGameNotOpenShowsTheLoadErrorAndStaysAtLogin()
-        {
-            // The server tells of the room the player is still in before the login reply, whose list
-            // leaves that game out; the game list then asks for the game state.
-            AtLogin(@"""1"": [ { ""cmd"": 31, ""body"": { ""result"": true, ""gameid"": ""5"", ""roomid"": ""12"" } }, "
-                + LoginOk.Replace("[4, 5]", "[4]") + ", " + GameList + " ]");
-            UILoginPage.GetInstance().Login();
-            Assert.True(RunUntil(() => BoxText() != null));
-            Frames(3);
-
-            Assert.Equal("Domino QiuQiu could not be loaded.\nPlease try again.", BoxText());
-            Assert.True(InState("CStateLogin"));
-        }
-
-        [Fact]
-        public void TheRoomOfAGameNotOpenSentTwiceAfterTheLoginReplyShowsOneLoadErrorBox()
+        public void TheRoomOfAGameNotOpenSentTwiceAfterTheLoginReplyShowsOneLoadErrorBoxAndStaysAtLogin()
         {
             const string Room = @"{ ""cmd"": 31, ""body"": { ""result"": true, ""gameid"": ""5"", ""roomid"": ""12"" } }";
             AtLogin(@"""1"": [ " + LoginOk.Replace("[4, 5]", "[4]") + ", " + Room + ", " + Room + " ]");
@@ -212,6 +196,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => Object.FindObjectsOfType<UIMessageBoxPage>().Length > 0));
             Frames(3);
             Assert.Single(Object.FindObjectsOfType<UIMessageBoxPage>());
+            Assert.Equal("Domino QiuQiu could not be loaded.\nPlease try again.", BoxText());
             Assert.True(InState("CStateLogin"));
         }
 
