@@ -55,15 +55,8 @@ namespace Game.Tests
         [Fact]
         public void ARoomEnterReplyLoadsTheGameSceneAnotherIsAReentryAndBackToLobbyGoesHome()
         {
-            StateManager.RegisterState(u.CStateGame.StateName, new u.CStateGame());
-            StateManager.ExitAllStates();
-            StateManager.SwitchState("LobbyTests", true); // a state of its own name: neither login nor game
             const string enter = "{\"cmd\":31,\"body\":{\"result\":true,\"gameid\":\"4\",\"roomid\":\"r12\"}}";
-
-            Assert.Empty(Heard(14, () => Receive(enter)));
-            Assert.Equal("r12", LobbyManager.GetInstance().GetRoomEnterBody().roomid);
-            StateManager.Update();
-            Frames(2);
+            Assert.Empty(Heard(14, () => EnterFromLobby(enter)));
             Assert.Equal("CStateGame", StateManager.GetLastStateName());
             Assert.Equal("4", SceneManager.GetActiveScene().name);
 
