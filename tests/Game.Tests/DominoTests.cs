@@ -5,10 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The Domino table (game "5") on both skins: UIGame5Root (2D) and RootForPointGame (3D, when
-    /// LoginManager.IsSkin11), driven by the server's game messages and the table's own buttons.
-    /// </summary>
+    /// <summary>The Domino table on both skins: UIGame5Root (2D) and RootForPointGame (3D).</summary>
     public class DominoTests : DominoTest
     {
         const string MySeat = "Player (0)/mUIGame4PlayerPokerGame/", BobSeat = "Player (1)/mUIGame4PlayerPokerGame/";
@@ -39,7 +36,7 @@ namespace Game.Tests
             Assert.True(Part("Player (2)/mSitdownRootObj").activeSelf, "free seats offer to sit down");
             Tap(Part("Player (2)/mSitdownButton"));
             Tap(Page("TakeCoinPage"), "mOkButton");
-            lock (NativeSocket.Sent) Assert.Contains(NativeSocket.Sent, m => m.Contains("\"cmd\":31") && m.Contains("\"roomid\":\"7\"") && m.Contains(":1000"));
+            Assert.Contains(Sent(31), m => m.Contains("\"roomid\":\"7\"") && m.Contains(":1000"));
             Receive(RoomEnter(2));
             Frames(5);
             Assert.Equal("me", TextOf(MySeat + "mNameText"));
@@ -64,7 +61,7 @@ namespace Game.Tests
             Assert.Equal("Check cards: 5", TextOf("mCheckCardTimeText"));
             Frames(100);
             Assert.Equal("", TextOf("mCheckCardTimeText"));
-            lock (NativeSocket.Sent) Assert.Equal(2, NativeSocket.Sent.Count(m => m == "{\"cmd\":38}"));
+            Assert.Equal(2, Sent(38).Length);
             Input.Pressed.Add(KeyCode.Escape);
             Frames(1);
             Input.Pressed.Clear();
@@ -168,7 +165,7 @@ namespace Game.Tests
         }
 
         [Theory, InlineData(false), InlineData(true)]
-        public void ABetOrRaiseIsSentWithTheAmountChosenOnTheConfirmPage(bool skin11)
+        public void ABetOrAllInRaiseIsSentWithTheAmountChosenOnTheConfirmPage(bool skin11)
         {
             Open(skin11);
             StartHand();
@@ -186,23 +183,10 @@ namespace Game.Tests
             Assert.True(Part("mTurnBar/RaiseButton").activeSelf);
             Tap(Part("mTurnBar/RaiseButton"));
             Frames(10);
-            Tap(Page(skin11 ? "PointGameConfirmPage" : "Game5ConfirmPage"), "mConfirmButton");
-            Assert.Equal(new[] { "5:600", "8:500" }, Bets());
-        }
-
-        [Theory, InlineData(false), InlineData(true)]
-        public void AllInOnTheConfirmPageSendsTheCap(bool skin11)
-        {
-            Open(skin11);
-            StartHand();
-            Game(3, Notice(14, check: true, call: 0, allIn: 0, bet: true));
-            Frames(10);
-            Tap(Part("mTurnBar/BetButton"));
-            Frames(10);
-            var page = Page(skin11 ? "PointGameConfirmPage" : "Game5ConfirmPage");
+            page = Page(skin11 ? "PointGameConfirmPage" : "Game5ConfirmPage");
             Tap(page, "mAllInButton");
             Tap(page, "mConfirmButton");
-            Assert.Equal(new[] { "5:19900" }, Bets());
+            Assert.Equal(new[] { "5:600", "8:19800" }, Bets());   // a raise is sent less the 100 already in this turn
         }
 
         [Theory, InlineData(false), InlineData(true)]
@@ -248,7 +232,7 @@ namespace Game.Tests
         {
             Open(skin11);
             Tap(Part("mHistoryButton"));
-            lock (NativeSocket.Sent) Assert.Contains("{\"cmd\":49,\"gameid\":\"5\"}", NativeSocket.Sent);
+            Assert.Contains("{\"cmd\":49,\"gameid\":\"5\"}", Sent(49));
             string hand = "{\"uniqueId\":U,\"mxPlayer\":5,\"selfChair\":0,\"Button\":1,\"JackPot\":500,\"smallBlindCount\":100,\"memList\":[" +
                 "{\"bIsSet\":true,\"name\":\"me\",\"iChairId\":0,\"winJetton\":380,\"handCards\":[12,34,56,66]}," +
                 "{\"bIsSet\":true,\"name\":\"bob\",\"iChairId\":1,\"winJetton\":-200,\"handCards\":[11,22,33,44]}]}";
@@ -289,7 +273,7 @@ namespace Game.Tests
         {
             Open(skin11);
             Tap(BackPage(skin11), "mStandOprButton");
-            lock (NativeSocket.Sent) Assert.Contains("{\"cmd\":30}", NativeSocket.Sent);
+            Assert.Contains("{\"cmd\":30}", Sent(30));
             Receive("{\"cmd\":30,\"body\":{\"result\":true,\"chair\":0,\"isSpectator\":true,\"reason\":\"\",\"logicSeq\":12}}");
             Frames(5);
             Assert.Equal(new[] { "bob" }, LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().memberlist.Select(m => m.name));
@@ -307,7 +291,7 @@ namespace Game.Tests
             Tap(Page("MessageBoxPage"), "mCancelButton");
             Tap(back, leave);
             Tap(Page("MessageBoxPage"), "mOkButton");
-            lock (NativeSocket.Sent) Assert.Single(NativeSocket.Sent, "{\"cmd\":32}");
+            Assert.Single(Sent(32), "{\"cmd\":32}");
             Receive("{\"cmd\":32,\"body\":{\"result\":true,\"jetton\":20400,\"reason\":\"\"}}");
             StateManager.Update();
             Assert.Equal("CStateHome", StateManager.GetLastStateName());

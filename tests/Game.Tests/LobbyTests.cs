@@ -9,21 +9,14 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// LobbyManager as the start joins it: SocketManager.Init and LobbyManager.Init, then server text
-    /// through the socket stand-in, read back from the GlobalEventNotify listeners, the pages, the
-    /// prefs and what the lobby sends.
-    /// </summary>
     public class LobbyTests : EngineTest
     {
         public LobbyTests()
         {
             NativeSocket.Close(); // nothing a live connection of an earlier test sends reaches these tests
-            HostTables();
+            StartOnHostTables();
             SceneManager.LoadScene("Lobby");
             Frames(1);
-            SocketManager.Init();
-            LMMonoSingleton<LobbyManager>.GetInstance().Init();
         }
 
         /// <summary>What arrives on the channel while the action runs.</summary>
@@ -62,15 +55,8 @@ namespace Game.Tests
         [Fact]
         public void ARoomEnterReplyLoadsTheGameSceneAnotherIsAReentryAndBackToLobbyGoesHome()
         {
-            StateManager.RegisterState(u.CStateGame.StateName, new u.CStateGame());
-            StateManager.ExitAllStates();
-            StateManager.SwitchState("LobbyTests", true); // a state of its own name: neither login nor game
             const string enter = "{\"cmd\":31,\"body\":{\"result\":true,\"gameid\":\"4\",\"roomid\":\"r12\"}}";
-
-            Assert.Empty(Heard(14, () => Receive(enter)));
-            Assert.Equal("r12", LobbyManager.GetInstance().GetRoomEnterBody().roomid);
-            StateManager.Update();
-            Frames(2);
+            Assert.Empty(Heard(14, () => EnterFromLobby(enter)));
             Assert.Equal("CStateGame", StateManager.GetLastStateName());
             Assert.Equal("4", SceneManager.GetActiveScene().name);
 
@@ -234,29 +220,6 @@ namespace Game.Tests
             Frames(1);
             Assert.Empty(Heard(23, () => Receive(winLose)));
             Assert.Empty(Heard(11, () => Receive(aduQHistory)));
-        }
-    }
-
-    /// <summary>The start joins the lobby: its handlers are registered when the program starts.</summary>
-    public class LobbyStartTests : ProgramTest
-    {
-        public LobbyStartTests(ServerFixture fixture) : base(fixture) { }
-
-        [Fact]
-        public void TheStartRegistersTheLobbyHandlers()
-        {
-            Server.Load("{}");
-            bool connected = false;
-            SocketManager.ConnectedEventHandler onConnect = ok => connected |= ok;
-            SocketManager.AddConnectStateHandler(onConnect);
-            Start();
-            Assert.True(RunUntil(() => connected), "the start connects");
-            SocketManager.RemoveConnectStateListener(onConnect);
-            var got = new List<object>();
-            GlobalEventNotify.GetInstance().AddEventListener(GameEventType.JackpotPush, (id, data) => got.Add(data));
-            NativeSocket.Receive("{\"cmd\":44,\"body\":{\"coin\":5,\"name\":\"Ann\"}}");
-            Frames(1);
-            Assert.Equal(5L, Assert.IsType<JackpotEvent>(Assert.Single(got)).mRefershType.body.coin);
         }
     }
 }

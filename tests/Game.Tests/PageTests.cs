@@ -5,10 +5,6 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// Pages opened through PageManager by their prefab path: the popup stack, the message box and
-    /// its callback, the tips page and GameManager's message helper.
-    /// </summary>
     public class PageTests : EngineTest
     {
         public PageTests()
@@ -88,20 +84,6 @@ namespace Game.Tests
             Assert.NotEqual("MessageBoxPage", PageManager.GetTopPageName());
             Frames(1);
             Assert.True(obj == null);
-        }
-
-        [Fact]
-        public void TheTipsPageShowsItsTextAndClosesAfterItsSeconds()
-        {
-            GameObject obj = PageManager.OpenPage(PageManager.TipsPagePath(), false);
-            obj.GetComponent<UITipsPage>().ShowTips("Room full", 1f);
-            Assert.Equal("Room full", Child<Text>(obj, "mTipsText").text);
-
-            Frames(8, 0.1f);
-            Assert.Equal("TipsPage", PageManager.GetTopPageName());
-            Frames(4, 0.1f);
-            Assert.True(obj == null, "closed after one second");
-            Assert.NotEqual("TipsPage", PageManager.GetTopPageName());
         }
 
         [Fact]

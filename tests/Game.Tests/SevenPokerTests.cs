@@ -1,12 +1,11 @@
 using System.Linq;
 using Game6;
-using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Seven Poker (game "6"): the table, its player's buttons and the server's game messages.</summary>
+    /// <summary>Seven Poker (game "6").</summary>
     public class SevenPokerTests : CardGameTest
     {
         UIGame6Root root;

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>TelriVex (game 18): the table from the room-enter data, its button bar, spin button and the server's game messages.</summary>
+    /// <summary>TelriVex (game 18).</summary>
     public class Slot18Tests : SlotTest
     {
         static TableInfo Table() => new TableInfo { gameUniqueId = 55, logicSeq = 3, roomType = 1, betCnt = 10, betArry = new[] { 10, 20, 50 }, playerState = 1 };
@@ -101,6 +101,23 @@ namespace Game.Tests
             Assert.Equal(("77", "0.5 coin", "40 coin"), (Field("m_UniqueIdText").text, Field("m_BetText").text, Field("m_WinScoreText").text));
             Assert.Contains("30", page.transform.Find("m_BaseGameItem/m_WinInfoText0").GetComponent<Text>().text);
             Assert.NotNull(page.transform.Find("m_FreeGamePrefab(Clone)"));   // a row per free game
+        }
+
+        [Fact]
+        public void AKickWhileTheResultShowsWaitsForItToSettleThenGoesToTheLobby()
+        {
+            Enter18();
+            Press(Find("m_SpinButton"));
+            Server("18", 1, Result(30), frames: 5);
+            Server("18", 8, new SC_SUBS_LEAVE { result = true, levelPlayerId = Me, jetton = 6000, reason = "kicked" });
+            StateManager.Update();
+            Assert.Equal("CStateGame", StateManager.GetLastStateName());
+
+            Press(Find("m_SpinButton"));   // the result settles
+            Frames(10);
+            StateManager.Update();
+            Assert.Equal("CStateHome", StateManager.GetLastStateName());
+            Assert.Equal(6000, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
         }
     }
 }

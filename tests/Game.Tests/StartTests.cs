@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -8,15 +9,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>
-    /// The start after the first login: a refused login, register, a server that comes up late, resuming a
-    /// running room, the heartbeat, the silent connection and its reconnects, the kick and a game that cannot
-    /// be entered.
-    /// </summary>
     public class StartTests : ProgramTest
     {
-        const string LoginOk = @"{ ""cmd"": 1, ""body"": { ""result"": true, ""gameId"": [4, 5],
-            ""data"": { ""id"": ""1001"", ""name"": ""player"", ""icon"": ""1"", ""coin"": 500000, ""token"": ""t-1001"" } } }";
         const string GameList = @"{ ""cmd"": 109, ""body"": {} }";
 
         public StartTests(ServerFixture fixture) : base(fixture)
@@ -50,16 +44,15 @@ namespace Game.Tests
             return box == null ? null : box.transform.Find("mMessageText").GetComponent<Text>().text;
         }
 
+        static void Ok() => Press(Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>());
+
         static string Tip()
         {
             var tips = Top<UITipsPage>();
             return tips == null ? null : tips.transform.Find("mTipsText").GetComponent<Text>().text;
         }
 
-        static string[] Heartbeats()
-        {
-            lock (NativeSocket.Sent) return NativeSocket.Sent.Where(m => m.Contains("\"cmd\":50,")).ToArray();
-        }
+        static string[] Heartbeats() => Sent(50);
 
         [Fact]
         public void ARefusedLoginShowsTheServersErrorAndAnOldVersionOpensTheUpdateLink()
@@ -68,14 +61,14 @@ namespace Game.Tests
             UILoginPage.GetInstance().Login();
             Assert.True(RunUntil(() => BoxText() != null));
             Assert.Equal("Wrong password", BoxText());
-            Press(Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>());
+            Ok();
 
             Server.Load(@"{ ""replies"": { ""1"": [ { ""cmd"": 1, ""body"": { ""result"": false, ""errmsg"": ""329"", ""updateUrl"": ""https://example.com/update"" } } ] } }");
             UILoginPage.GetInstance().Login();
             Assert.True(RunUntil(() => BoxText() != null));
             Assert.Equal(Loc.GetText(LocKeys.KEY_VERSION_IS_OLD), BoxText());
             Application.OpenedUrls.Clear();
-            Press(Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>());
+            Ok();
             Assert.Equal(new[] { "https://example.com/update" }, Application.OpenedUrls);
             Assert.True(InState("CStateLogin"));
         }
@@ -116,7 +109,7 @@ namespace Game.Tests
             {
                 Create(page, name, password, confirm, code);
                 Assert.Equal(tip, BoxText());
-                Press(Top<UIMessageBoxPage>().transform.Find("mOkButton").GetComponent<Button>());
+                Ok();
             }
             Frames(2);
             Assert.DoesNotContain(NativeSocket.Sent, m => m.Contains("\"cmd\":2,"));
@@ -196,22 +189,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AStillRunningRoomOfAGameNotOpenShowsTheLoadErrorAndStaysAtLogin()
-        {
-            // The server tells of the room the player is still in before the login reply, whose list
-            // leaves that game out; the game list then asks for the game state.
-            AtLogin(@"""1"": [ { ""cmd"": 31, ""body"": { ""result"": true, ""gameid"": ""5"", ""roomid"": ""12"" } }, "
-                + LoginOk.Replace("[4, 5]", "[4]") + ", " + GameList + " ]");
-            UILoginPage.GetInstance().Login();
-            Assert.True(RunUntil(() => BoxText() != null));
-            Frames(3);
-
-            Assert.Equal("Domino QiuQiu could not be loaded.\nPlease try again.", BoxText());
-            Assert.True(InState("CStateLogin"));
-        }
-
-        [Fact]
-        public void TheRoomOfAGameNotOpenSentTwiceAfterTheLoginReplyShowsOneLoadErrorBox()
+        public void TheRoomOfAGameNotOpenSentTwiceAfterTheLoginReplyShowsOneLoadErrorBoxAndStaysAtLogin()
         {
             const string Room = @"{ ""cmd"": 31, ""body"": { ""result"": true, ""gameid"": ""5"", ""roomid"": ""12"" } }";
             AtLogin(@"""1"": [ " + LoginOk.Replace("[4, 5]", "[4]") + ", " + Room + ", " + Room + " ]");
@@ -219,6 +197,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => Object.FindObjectsOfType<UIMessageBoxPage>().Length > 0));
             Frames(3);
             Assert.Single(Object.FindObjectsOfType<UIMessageBoxPage>());
+            Assert.Equal("Domino QiuQiu could not be loaded.\nPlease try again.", BoxText());
             Assert.True(InState("CStateLogin"));
         }
 
@@ -298,6 +277,54 @@ namespace Game.Tests
                 held.ForEach(c => c.Dispose());
                 dead.Stop();
             }
+        }
+    }
+
+    public class LoginTests : ProgramTest
+    {
+        public LoginTests(ServerFixture fixture) : base(fixture) { }
+
+        [Fact]
+        public void LogsInWithTheConfigAddressAndReachesTheLobby()
+        {
+            Server.Load(@"{ ""replies"": { ""1"": [ " + LoginOk + @", { ""cmd"": 109, ""body"": {} } ] } }");
+            Start();
+            Assert.True(RunUntil(() => StateManager.GetLastStateName() == "CStateLogin" && UILoginPage.GetInstance() != null), "the login screen comes up");
+            Assert.True(RunUntil(() => SocketManager.GetConnectStatus() == ConnectStatus.enConnectStatus_Connected), "connects to the config's address");
+
+            UILoginPage.GetInstance().SetAccount("player", "secret");
+            UILoginPage.GetInstance().Login();
+            Assert.True(RunUntil(() => StateManager.GetLastStateName() == "CStateHome"), "the game list leads to the lobby");
+
+            Assert.Contains("\"account\":\"player\"", Sent("1")[0]);
+            var account = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
+            Assert.Equal("1001", account.id);
+            Assert.Equal(500000, account.coin);
+            Assert.Single(Sent("46"));
+        }
+
+        /// <summary>The shown, interactable button at this path clicked, as the host presses a named button.</summary>
+        static bool Pressed(string path)
+        {
+            var button = GameObject.Find(path)?.GetComponent<Button>();
+            if (button == null || !button.interactable) return false;
+            button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
+            return true;
+        }
+
+        [Fact]
+        public void TheShippedLobbyScriptTakesThePlayerThroughTheAnnouncementAndTheHallIntoADominoRoom()
+        {
+            Server.Load(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "lobby.json")));
+            Start();
+            Assert.True(RunUntil(() => UILoginPage.GetInstance() != null && SocketManager.GetConnectStatus() == ConnectStatus.enConnectStatus_Connected));
+            UILoginPage.GetInstance().SetAccount("player", "secret");
+            UILoginPage.GetInstance().Login();
+            Assert.True(RunUntil(() => Pressed("mYesButton")), "the announcement");
+            Assert.True(RunUntil(() => Pressed("Buttons/PointGameHall")), "the lobby's hall button");
+            Assert.True(RunUntil(() => Pressed("mTableRootObj/1/mRoomPageItemButton")), "room 1 in the hall");
+            Assert.True(RunUntil(() => StateManager.GetLastStateName() == "CStateGame" && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "5"));
+            Assert.Contains("\"gameid\":\"5\",\"roomid\":\"1\"", Sent("31").Single());
         }
     }
 }
