@@ -2,9 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Keeps what the games hand back to the lobby (the function page and game id to return to, the
-/// room level left, the screen orientation), answers whether a game can be entered, reads the game
-/// config shipped in Resources, and shows server messages as a tips page or a message box.
+/// Keeps the screen orientation the games report, answers whether a game can be entered, reads the
+/// game config shipped in Resources, and shows server messages as a tips page or a message box.
 /// </summary>
 public class GameManager : LMMonoSingleton<GameManager>
 {
@@ -28,11 +27,7 @@ public class GameManager : LMMonoSingleton<GameManager>
     /// </summary>
     public static float TipsSeconds = 1f;
 
-    private FunctionPage mFunctionPage = FunctionPage.enFunc_Default;
-    private string mLastGameId = string.Empty;
-    private int mLevelBackRoomType = -1;
     private bool mIsHorScreen = true;
-    private bool mReturnHome = false;
     private JosnConfigData mGameConfig = null;
 
     void Awake()
@@ -72,37 +67,21 @@ public class GameManager : LMMonoSingleton<GameManager>
         return u.AssetBundleManager.ListGameRootIndices();
     }
 
-    /// <summary>
-    /// The lobby page to come back to when the current game is left; enFunc_Default is the lobby
-    /// itself.
-    /// </summary>
+    // Where a left game returns to: the lobby starts anew each time and reads none of them.
     public void SetFunctionPage(FunctionPage page)
     {
-        mFunctionPage = page;
     }
 
-    /// <summary>
-    /// Id of the game being left, stored with SetFunctionPage; empty when going back to the lobby.
-    /// </summary>
     public void SetLastGameId(string gameId)
     {
-        mLastGameId = gameId;
     }
 
-    /// <summary>
-    /// The room level (room type) of the room being left, so the room list opens at that level.
-    /// </summary>
     public void RequestLevelBack(int roomType)
     {
-        mLevelBackRoomType = roomType;
     }
 
-    /// <summary>
-    /// Set from the login flow when it sends the player on to the home state.
-    /// </summary>
     public void SetReturnHome(bool returnHome)
     {
-        mReturnHome = returnHome;
     }
 
     public bool IsHorSreen()

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
@@ -310,7 +309,7 @@ public partial class RootForPointGame : MonoBehaviour
     /// The state of the chip-stack coroutine of ChipsFlyRoutine; it runs IChipsChange with the
     /// arguments it holds.
     /// </summary>
-    private sealed class ChipsFlyRoutineState : IEnumerator
+    private sealed class ChipsFlyRoutineState : LazyRoutine
     {
         internal RootForPointGame owner;
         internal bool startFromZero;
@@ -319,25 +318,10 @@ public partial class RootForPointGame : MonoBehaviour
         internal long currentGold;
         internal GameObject chipsRoot;
         internal bool readCountFromText;
-        private IEnumerator steps;
 
-        public object Current
+        protected override IEnumerator Steps()
         {
-            get { return steps == null ? null : steps.Current; }
-        }
-
-        public bool MoveNext()
-        {
-            if (steps == null)
-            {
-                steps = owner.IChipsChange(chipsRoot, readCountFromText, startFromZero, targetLevel, stepDelay, currentGold);
-            }
-            return steps.MoveNext();
-        }
-
-        public void Reset()
-        {
-            throw new NotSupportedException();
+            return owner.IChipsChange(chipsRoot, readCountFromText, startFromZero, targetLevel, stepDelay, currentGold);
         }
     }
 }

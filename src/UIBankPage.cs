@@ -19,22 +19,8 @@ public class UIBankPage : MonoBehaviour
     [SerializeField]
     protected GameObject mOptionRoot;
 
-    protected bool mNeedShowOption;
-    /// <summary>
-    /// True when opened from the lobby, false from inside a game room.
-    /// </summary>
-    protected bool mIsLobby = true;
-    /// <summary>
-    /// The room or game the player is in ("40" for the lottery, a room id in a game, empty in the
-    /// lobby); the bank request carries it as tbcode.
-    /// </summary>
-    protected string mTbCode = string.Empty;
-
     public void OpenBankPage(bool needShowOption, bool isLobby, string tbcode)
     {
-        mNeedShowOption = needShowOption;
-        mIsLobby = isLobby;
-        mTbCode = tbcode ?? string.Empty;
         gameObject.SetActive(true);
         mOptionRoot.SetActive(needShowOption);
         RefreshCoin();

@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// The lottery's bet list ("LotteryBetList"): the bets of a country (cmd 106 with isBetList,
@@ -8,7 +6,7 @@ using UnityEngine.UI;
 /// (UIGame40HisTransItem) and then one row per bet of the kind its bet type needs
 /// (IBetResultView), laid out top down through LotteryRow and reused through LotteryItemPool.
 /// </summary>
-public class UIGame40HisBetList : MonoBehaviour
+public class UIGame40HisBetList : LotteryRowsPage
 {
     private const int HistoryEvent = 11;
 
@@ -22,38 +20,13 @@ public class UIGame40HisBetList : MonoBehaviour
     }
 
     [SerializeField]
-    private RectTransform content;
-    [SerializeField]
     private GameObject titleItem;
-    [SerializeField]
-    private GameObject item4DC;
-    [SerializeField]
-    private GameObject item5050;
-    [SerializeField]
-    private GameObject itemKK;
-    [SerializeField]
-    private GameObject itemSHIO;
-    [SerializeField]
-    private LotteryItemPool pool;
-    [SerializeField]
-    private Button closeButton;
 
     private int countryType;
-    private readonly List<KeyValuePair<LotteryItemPool.BetKind, GameObject>> rows = new List<KeyValuePair<LotteryItemPool.BetKind, GameObject>>();
 
-    void Awake()
+    protected override string PrefabKey
     {
-        pool.RebuildPools();
-    }
-
-    void OnEnable()
-    {
-        closeButton.onClick.AddListener(OnClose);
-    }
-
-    void OnDisable()
-    {
-        closeButton.onClick.RemoveListener(OnClose);
+        get { return PageManager.LotteryBetListPrefab; }
     }
 
     void OnDestroy()
@@ -62,12 +35,6 @@ public class UIGame40HisBetList : MonoBehaviour
         {
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(HistoryEvent, OnBetListGet);
         }
-    }
-
-    private void OnClose()
-    {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
-        PageManager.ClosePopupByKey(PageManager.LotteryBetListPrefab);
     }
 
     /// <summary>
@@ -149,23 +116,6 @@ public class UIGame40HisBetList : MonoBehaviour
         content.sizeDelta = new Vector2(content.sizeDelta.x, top);
     }
 
-    private GameObject TakeRow(LotteryItemPool.BetKind kind)
-    {
-        GameObject obj = pool.GetFromPool(kind);
-        if (obj == null)
-        {
-            GameObject template = TemplateOf(kind);
-            if (template == null)
-            {
-                return null;
-            }
-            obj = Instantiate(template, content);
-        }
-        obj.SetActive(true);
-        rows.Add(new KeyValuePair<LotteryItemPool.BetKind, GameObject>(kind, obj));
-        return obj;
-    }
-
     private static void Place(GameObject obj, LotteryRow row)
     {
         if (obj == null)
@@ -180,30 +130,8 @@ public class UIGame40HisBetList : MonoBehaviour
         }
     }
 
-    private GameObject TemplateOf(LotteryItemPool.BetKind kind)
+    protected override GameObject TemplateOf(LotteryItemPool.BetKind kind)
     {
-        switch (kind)
-        {
-            case LotteryItemPool.BetKind.Title:
-                return titleItem;
-            case LotteryItemPool.BetKind.SHIO:
-                return itemSHIO;
-            case LotteryItemPool.BetKind.Fifty50:
-                return item5050;
-            case LotteryItemPool.BetKind.KOMBINASI:
-                return itemKK;
-            default:
-                return item4DC;
-        }
-    }
-
-    private void ClearRows()
-    {
-        foreach (KeyValuePair<LotteryItemPool.BetKind, GameObject> row in rows)
-        {
-            row.Value.SetActive(false);
-            pool.ReturnToPool(row.Value, row.Key);
-        }
-        rows.Clear();
+        return kind == LotteryItemPool.BetKind.Title ? titleItem : base.TemplateOf(kind);
     }
 }

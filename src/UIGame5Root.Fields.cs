@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
@@ -448,29 +447,14 @@ public partial class UIGame5Root : MonoBehaviour
     }
 
     /// <summary>The showdown: the PK sign, then the result sequence and the hands in the move history.</summary>
-    private sealed class CompCardsIterator : IEnumerator
+    private sealed class CompCardsIterator : LazyRoutine
     {
         internal DominoProto.SC_SUBS_COMP_CARDS_RES result;
         internal UIGame5Root owner;
-        private IEnumerator steps;
 
-        public object Current
+        protected override IEnumerator Steps()
         {
-            get { return steps == null ? null : steps.Current; }
-        }
-
-        public bool MoveNext()
-        {
-            if (steps == null)
-            {
-                steps = owner.CompCardsSteps(result);
-            }
-            return steps.MoveNext();
-        }
-
-        public void Reset()
-        {
-            throw new NotSupportedException();
+            return owner.CompCardsSteps(result);
         }
     }
 
@@ -497,34 +481,18 @@ public partial class UIGame5Root : MonoBehaviour
     }
 
     /// <summary>A pause of the table's check time (WaitRoutine).</summary>
-    private sealed class WaitIterator : IEnumerator
+    private sealed class WaitIterator : LazyRoutine
     {
         internal UIGame5Root owner;
-        private bool done;
 
-        public object Current
+        protected override IEnumerator Steps()
         {
-            get { return new WaitForSeconds(owner.mCountTableTime); }
-        }
-
-        public bool MoveNext()
-        {
-            if (done)
-            {
-                return false;
-            }
-            done = true;
-            return true;
-        }
-
-        public void Reset()
-        {
-            done = false;
+            yield return new WaitForSeconds(owner.mCountTableTime);
         }
     }
 
     /// <summary>The chip pile coroutine of ChipAnimationRoutine; it runs ChipStackSteps.</summary>
-    private sealed class ChipAnimationIterator : IEnumerator
+    private sealed class ChipAnimationIterator : LazyRoutine
     {
         internal GameObject chipObject;
         internal bool hasDelay;
@@ -533,27 +501,12 @@ public partial class UIGame5Root : MonoBehaviour
         internal float elapsed;
         internal long totalValue;
         internal UIGame5Root owner;
-        private IEnumerator steps;
 
-        public object Current
+        protected override IEnumerator Steps()
         {
-            get { return steps == null ? null : steps.Current; }
-        }
-
-        public bool MoveNext()
-        {
-            if (steps == null)
-            {
-                // hasDelay (a pile that already shows its count) keeps the pile's level; isLoop
-                // builds it up from nothing.
-                steps = owner.ChipStackSteps(chipObject, isLoop && !hasDelay, stepIndex, elapsed, totalValue);
-            }
-            return steps.MoveNext();
-        }
-
-        public void Reset()
-        {
-            throw new NotSupportedException();
+            // hasDelay (a pile that already shows its count) keeps the pile's level; isLoop builds
+            // it up from nothing.
+            return owner.ChipStackSteps(chipObject, isLoop && !hasDelay, stepIndex, elapsed, totalValue);
         }
     }
 }

@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// The lottery's bet page ("LotterySendBet"): the bets just accepted, each with the server's word
@@ -8,7 +6,7 @@ using UnityEngine.UI;
 /// transaction detail reply). Each bet is one row of the kind its bet type needs
 /// (DetailsDataItem4DC, 5050, KK or SHIO, through IBetResultView), rows laid out top down.
 /// </summary>
-public class UILotteryDetailsPage : MonoBehaviour
+public class UILotteryDetailsPage : LotteryRowsPage
 {
     /// <summary>
     /// Layout data of one row of the page (LotteryRow): slot is the row's place, 0 the first.
@@ -18,47 +16,11 @@ public class UILotteryDetailsPage : MonoBehaviour
         public int slot;
     }
 
-    [SerializeField]
-    private RectTransform content;
-    /// <summary>
-    /// Row templates: 4D/3D/2D and the colok kinds (and every kind without its own row), 50-50,
-    /// kombinasi, shio.
-    /// </summary>
-    [SerializeField]
-    private GameObject item4DC;
-    [SerializeField]
-    private GameObject item5050;
-    [SerializeField]
-    private GameObject itemKK;
-    [SerializeField]
-    private GameObject itemSHIO;
-    [SerializeField]
-    private LotteryItemPool pool;
-    [SerializeField]
-    private Button closeButton;
-
-    private readonly List<KeyValuePair<LotteryItemPool.BetKind, GameObject>> rows = new List<KeyValuePair<LotteryItemPool.BetKind, GameObject>>();
     private float nextTop;
 
-    void Awake()
+    protected override string PrefabKey
     {
-        pool.RebuildPools();
-    }
-
-    void OnEnable()
-    {
-        closeButton.onClick.AddListener(OnClose);
-    }
-
-    void OnDisable()
-    {
-        closeButton.onClick.RemoveListener(OnClose);
-    }
-
-    private void OnClose()
-    {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds3.Lottery_CLICK));
-        PageManager.ClosePopupByKey(PageManager.LotterySendBetPrefab);
+        get { return PageManager.LotterySendBetPrefab; }
     }
 
     /// <summary>
@@ -100,55 +62,27 @@ public class UILotteryDetailsPage : MonoBehaviour
         }
     }
 
-    private void ClearRows()
+    protected override void ClearRows()
     {
-        foreach (KeyValuePair<LotteryItemPool.BetKind, GameObject> row in rows)
-        {
-            row.Value.SetActive(false);
-            pool.ReturnToPool(row.Value, row.Key);
-        }
-        rows.Clear();
+        base.ClearRows();
         nextTop = 0;
     }
 
     private IBetResultView AddRow(int betType)
     {
-        LotteryItemPool.BetKind kind = KindOfBetType(betType);
-        GameObject obj = pool.GetFromPool(kind);
+        GameObject obj = TakeRow(KindOfBetType(betType));
         if (obj == null)
         {
-            GameObject template = TemplateOf(kind);
-            if (template == null)
-            {
-                return null;
-            }
-            obj = Instantiate(template, content);
+            return null;
         }
-        obj.SetActive(true);
-        LotteryRow row = new LotteryRow(nextTop, new BetRow { slot = rows.Count });
+        LotteryRow row = new LotteryRow(nextTop, new BetRow { slot = RowCount - 1 });
         RectTransform rect = obj.GetComponent<RectTransform>();
         if (rect != null)
         {
             rect.anchoredPosition = new Vector2(rect.anchoredPosition.x, row.Position);
         }
         nextTop = -row.GetBottom();
-        rows.Add(new KeyValuePair<LotteryItemPool.BetKind, GameObject>(kind, obj));
         return obj.GetComponent<IBetResultView>();
-    }
-
-    private GameObject TemplateOf(LotteryItemPool.BetKind kind)
-    {
-        switch (kind)
-        {
-            case LotteryItemPool.BetKind.SHIO:
-                return itemSHIO;
-            case LotteryItemPool.BetKind.Fifty50:
-                return item5050;
-            case LotteryItemPool.BetKind.KOMBINASI:
-                return itemKK;
-            default:
-                return item4DC;
-        }
     }
 
     /// <summary>
