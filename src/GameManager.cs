@@ -7,10 +7,6 @@ using UnityEngine;
 /// </summary>
 public class GameManager : LMMonoSingleton<GameManager>
 {
-    /// <summary>
-    /// How ShowErrorTips shows a message: enType_Tip as a tips page that closes itself, enType_Box
-    /// as a message box with an OK button.
-    /// </summary>
     public enum MessageBoxKind
     {
         enType_Tip = 0,
@@ -23,7 +19,7 @@ public class GameManager : LMMonoSingleton<GameManager>
     public static string GameConfigPath = "GameConfig";
 
     /// <summary>
-    /// Seconds a tips page opened by ShowErrorTips stays up, as for the other server error tips.
+    /// Seconds a tips page opened by ShowErrorTips stays up.
     /// </summary>
     public static float TipsSeconds = 1f;
 
@@ -32,7 +28,6 @@ public class GameManager : LMMonoSingleton<GameManager>
 
     void Awake()
     {
-        // A horizontal screen unless the app runs in the vertical layout.
         mIsHorScreen = !LoginManager.IsVerticalMode;
     }
 
@@ -122,8 +117,7 @@ public class GameManager : LMMonoSingleton<GameManager>
 
     /// <summary>
     /// The server sends a reason either as a number, which is a LocKeys text key, or as plain text,
-    /// which is shown as it is. For example "329" gives the text of key 329, "Room full" stays
-    /// "Room full". Null gives an empty string.
+    /// which is shown as it is. Null gives an empty string.
     /// </summary>
     public static string GetServerLocTextByContent(string content)
     {
@@ -142,9 +136,8 @@ public class GameManager : LMMonoSingleton<GameManager>
     }
 
     /// <summary>
-    /// Shows a server message (a text key number or plain text, see GetServerLocTextByContent).
-    /// enType_Tip opens the tips page for TipsSeconds; enType_Box opens a message box with an OK
-    /// button that closes it, under the title given, or the notice title when none is given.
+    /// Shows a server message as a tips page for TipsSeconds, or as a message box with an OK button
+    /// under the title given, or the notice title when none is given.
     /// </summary>
     public static void ShowErrorTips(string message, MessageBoxKind kind, string title)
     {

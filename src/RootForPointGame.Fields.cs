@@ -6,8 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The fields the other parts of RootForPointGame use, the one Awake, and the few members that
-/// stand in no part under any name.
+/// The fields the other parts of RootForPointGame use, and its Awake.
 /// </summary>
 public partial class RootForPointGame : MonoBehaviour
 {
@@ -28,7 +27,6 @@ public partial class RootForPointGame : MonoBehaviour
         { 1, 1, 1, 1, 1, 1, 1, 0, 0 },
     };
 
-    /// <summary>The table on the scene; set in Awake, cleared in OnDestroy.</summary>
     private static RootForPointGame _instance;
 
     // Placeholders of the Domino text table's move-history and countdown lines.
@@ -46,7 +44,6 @@ public partial class RootForPointGame : MonoBehaviour
     /// </summary>
     private const int MAX_HISTOYR_STR_COUNT = 190;
 
-    // Seats and table.
     [SerializeField] private Point3DController m_3DController;
     [SerializeField] private UIPointPlayer[] mGame4PlayerArray;
     [SerializeField] private GameObject[] mPlayerFivePtn;
@@ -61,7 +58,6 @@ public partial class RootForPointGame : MonoBehaviour
     [SerializeField] private Text[] mGame5AllinChipsText;
     [SerializeField] private Sprite[] mChipsImage;
 
-    // Art.
     [SerializeField] private Sprite[] cardFornt;
     [SerializeField] private Texture[] cardForntTexture;
     [SerializeField] private Texture[] m_HeadTextureAry;
@@ -83,7 +79,6 @@ public partial class RootForPointGame : MonoBehaviour
     [SerializeField] private Animator mHisdtoryAnimator;
     [SerializeField] private Animator mChipsAnimator;
 
-    // Labels.
     [SerializeField] private Text mTypeText;
     [SerializeField] private Text mChipsText;
     [SerializeField] private Text mRoomUniqueId;
@@ -107,7 +102,6 @@ public partial class RootForPointGame : MonoBehaviour
     [SerializeField] private GameObject mXipaiAnimation;
     [SerializeField] private GameObject mBroadcast;
 
-    // Room.
     internal string mGameID;
     private string mRoomID;
     private int mMaxPlayer;
@@ -120,17 +114,14 @@ public partial class RootForPointGame : MonoBehaviour
     private DominoProto.FixRoomTexasInfo mFixRoomTexasInfoCache;
     private DominoProto.SC_SUBS_SEND_HAND_CARD mSendHandCard;
 
-    // Pots and chips.
     private long mAllGameChip;
     private int mCurChipsCount;
     private int curChipsLevel;
 
-    // Check-card countdown.
     private float mCheckCardEndTime;
     private float mCountAllTime;
     private float mCountSubTime;
 
-    // Jackpot counter.
     private float mNextQueryJeackPotTime = -1f;
     private int mJumpSpeed;
     private long mCurJumpValue;
@@ -139,7 +130,6 @@ public partial class RootForPointGame : MonoBehaviour
     private int mOpenHistoryPageTimes;
     private GameObject mEscapeMessageBox;
 
-    // Running tweens, coroutines and reused callbacks.
     private Tweener mTablePotChange;
     private Tweener mPkGoTweener;
     private Tweener mPkTxtTweener;
@@ -153,7 +143,6 @@ public partial class RootForPointGame : MonoBehaviour
     private TweenCallback mOnShowBankerTweenCallBackAct;
     private TweenCallback mOnShowBankerTweenCallBackAct2;
 
-    /// <summary>A callback run when a chip count tween ends.</summary>
     public delegate void ChipTweenCallback();
 
     private void Awake()
@@ -250,7 +239,6 @@ public partial class RootForPointGame : MonoBehaviour
         mJumpCor = null;
     }
 
-    /// <summary>A chip label back to its plain colour (false) or lit (true).</summary>
     private void AnimTextColor(Text label, bool lit)
     {
         label.color = lit ? Color.yellow : Color.white;

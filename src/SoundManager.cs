@@ -47,9 +47,6 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         mEffectSource.Play();
     }
 
-    /// <summary>
-    /// Plays one of the lobby's own effects, stored under its member name.
-    /// </summary>
     public void PlaySound(SoundIds4 id)
     {
         PlaySound(id.ToString());
@@ -117,17 +114,11 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         PlayMusicClip(LoadClip(name), loop);
     }
 
-    /// <summary>
-    /// Plays one of the lobby's own tracks, stored under its member name.
-    /// </summary>
     public void PlayBG(SoundIds4 id, bool loop = true)
     {
         PlayBG(id.ToString(), loop);
     }
 
-    /// <summary>
-    /// Stops the background music and forgets the track.
-    /// </summary>
     public void CloseBackgroundSound()
     {
         mMusicPaused = false;

@@ -12,7 +12,6 @@ using UnityEngine.UI;
 /// </summary>
 public partial class UIGame30Root : MonoBehaviour
 {
-    /// <summary>The seated player as the room knows it.</summary>
     public class PlayerInfo
     {
         public string Name = string.Empty;
@@ -60,7 +59,6 @@ public partial class UIGame30Root : MonoBehaviour
     private GameObject winCardType;
     [SerializeField]
     private GameObject winCardTypeS;
-    /// <summary>The royal flush effect.</summary>
     [SerializeField]
     private GameObject winRayol;
     [SerializeField]
@@ -78,7 +76,6 @@ public partial class UIGame30Root : MonoBehaviour
     private Button dealOrDrw;
     [SerializeField]
     private Button refreshCoin;
-    /// <summary>The watcher's notice.</summary>
     [SerializeField]
     private Text viewMode;
     [SerializeField]
@@ -341,7 +338,6 @@ public partial class UIGame30Root : MonoBehaviour
         SetDealButtonActive(true);
     }
 
-    /// <summary>The balance, name and watcher notice as the table now stands.</summary>
     private void RefreshUI()
     {
         textMoney.text = CoinFormatter.MoneyMinus(myMoney);

@@ -33,9 +33,6 @@ public class UIGame40Root : MonoBehaviour
 
     private static UIGame40Root instance;
 
-    /// <summary>
-    /// The root on the scene, or null when no lottery scene is loaded.
-    /// </summary>
     public static UIGame40Root GetInstance()
     {
         return instance;
@@ -63,9 +60,6 @@ public class UIGame40Root : MonoBehaviour
     /// </summary>
     [SerializeField]
     private Dropdown[] subPageDropdowns;
-    /// <summary>
-    /// Buttons that leave the game for the country's lobby.
-    /// </summary>
     [SerializeField]
     private Button[] returnButtons;
 
@@ -115,9 +109,6 @@ public class UIGame40Root : MonoBehaviour
     /// </summary>
     [HideInInspector]
     public int currentItem;
-    /// <summary>
-    /// Text of the "confirm the bets" box.
-    /// </summary>
     [HideInInspector]
     public string sendText = string.Empty;
     #endregion
@@ -190,9 +181,6 @@ public class UIGame40Root : MonoBehaviour
         return logicSeq;
     }
 
-    /// <summary>
-    /// The live videos of the countries, from the last country list.
-    /// </summary>
     public LotteryProto.oneVeido[] GetVideoList()
     {
         return videoList;
@@ -242,9 +230,6 @@ public class UIGame40Root : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// The page of the game being played in the current layout, or null.
-    /// </summary>
     private GameIDManager CurrentPage
     {
         get
@@ -377,7 +362,6 @@ public class UIGame40Root : MonoBehaviour
         Game16QuickBet quickBet = page as Game16QuickBet;
         if (quickBet != null)
         {
-            // The heights of the option groups are read when the page is enabled.
             quickBet.HideAllGroups();
             foreach (LotteryProto.oneRoom room in rooms)
             {
@@ -398,9 +382,6 @@ public class UIGame40Root : MonoBehaviour
         return roomType >= 8 && roomType <= 12;
     }
 
-    /// <summary>
-    /// The room the bets of a game go to.
-    /// </summary>
     private int RoomTypeOf(int gameId)
     {
         return gameId <= 2 ? speace4D : gameId;
@@ -696,9 +677,6 @@ public class UIGame40Root : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// A short message over the game.
-    /// </summary>
     public void ShowTips(string text)
     {
         GameObject tipsObj = PageManager.OpenPage(PageManager.TipsPagePath(), false);
@@ -733,9 +711,6 @@ public class UIGame40Root : MonoBehaviour
         lastAmountRoller.SetAmount(lastStake.ToString().Length, 0, (int)lastStake);
     }
 
-    /// <summary>
-    /// The last-amount roll ended.
-    /// </summary>
     public void OnFinishJackPot()
     {
         OnFinishJackPot((int)lastStake);

@@ -6,9 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The fields the other parts of UIGame5Root use, its Awake, Start and OnDestroy (the listeners
-/// and buttons, added here and removed by BindEvents), and the members that stand in no part under
-/// any name.
+/// The fields the other parts of UIGame5Root use, and its Awake, Start and OnDestroy.
 /// </summary>
 public partial class UIGame5Root : MonoBehaviour
 {
@@ -25,7 +23,6 @@ public partial class UIGame5Root : MonoBehaviour
         Raise = 8,
     }
 
-    /// <summary>A callback run when a pot count tween ends.</summary>
     public delegate void CompletionCallback();
 
     /// <summary>
@@ -45,7 +42,6 @@ public partial class UIGame5Root : MonoBehaviour
         { 1, 1, 1, 1, 1, 1, 1, 0, 0 },
     };
 
-    /// <summary>The table on the scene; set in Awake, cleared in OnDestroy.</summary>
     private static UIGame5Root _instance;
 
     /// <summary>A win line kept for the move history while the room is being entered again.</summary>
@@ -66,7 +62,6 @@ public partial class UIGame5Root : MonoBehaviour
     /// </summary>
     private const int MAX_HISTOYR_STR_COUNT = 190;
 
-    // Seats and table.
     [SerializeField] private UIGame5Player[] mGame4PlayerArray;
     [SerializeField] private GameObject[] mPlayerFivePtn;
     [SerializeField] private GameObject[] mPlayerSevenPtn;
@@ -88,7 +83,6 @@ public partial class UIGame5Root : MonoBehaviour
     [SerializeField] private Text[] mGame5AllinChipsText;
     [SerializeField] private Sprite[] mChipsImage;
 
-    // Art.
     [SerializeField] private Texture[] cardForntTexture;
     [SerializeField] private Sprite[] mEmojAllSpriteLists;
 
@@ -114,7 +108,6 @@ public partial class UIGame5Root : MonoBehaviour
     [SerializeField] private Animator mHisdtoryAnimator;
     [SerializeField] private Animator mChipsAnimator;
 
-    // Labels.
     [SerializeField] private Text mTypeText;
     [SerializeField] private Text mChipsText;
     [SerializeField] private Text mRoomUniqueId;
@@ -139,7 +132,6 @@ public partial class UIGame5Root : MonoBehaviour
     [SerializeField] private GameObject mXipaiAnimation;
     [SerializeField] private GameObject mBroadcast;
 
-    // Room.
     public string mGameID;
     private string mRoomID;
     /// <summary>The seat clicked to sit down; -1 for none.</summary>
@@ -159,7 +151,6 @@ public partial class UIGame5Root : MonoBehaviour
     private List<UIGame5Player> mGamePlayerList = new List<UIGame5Player>();
     private List<int> mPublicPokerList = new List<int>();
 
-    // Pots and chips.
     private long mAllGameChip;
     private int mCurChipsCount;
     private int curChipsLevel;
@@ -178,7 +169,6 @@ public partial class UIGame5Root : MonoBehaviour
     private List<string> moveHistory = new List<string>() { "0" };
     private int curHistoryStrHeadIndex = 1;
 
-    // Pot counter rolling.
     public float mAllJumpTime = 1.3f;
     public float mJumpTime = 0.1f;
     public float mJumpDelay = 0.02f;
@@ -199,7 +189,6 @@ public partial class UIGame5Root : MonoBehaviour
     private int mOpenHistoryPageTimes;
     private GameObject mEscapeMessageBox;
 
-    // Running tweens, coroutines and reused callbacks.
     private Tweener mTablePotChange;
     private Tweener mPkGoTweener;
     private Tweener mPkTxtTweener;
@@ -273,7 +262,6 @@ public partial class UIGame5Root : MonoBehaviour
         }
     }
 
-    /// <summary>A short notice over the table.</summary>
     public void ShowTipsText(string tip)
     {
         GameManager.ShowErrorTips(tip, GameManager.MessageBoxKind.enType_Tip, string.Empty);
@@ -288,7 +276,6 @@ public partial class UIGame5Root : MonoBehaviour
         }
     }
 
-    /// <summary>True while a hand is being played.</summary>
     private bool isBeginState()
     {
         return mIsGameStart;
@@ -316,7 +303,6 @@ public partial class UIGame5Root : MonoBehaviour
         return true;
     }
 
-    /// <summary>The stand-up line of the move history.</summary>
     private void AddPlayerLeaveHistory(string playerName)
     {
         AddMoveHistory(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_STANDUP).Replace(MOVEHIS_KEY_NAME, playerName));
@@ -480,7 +466,6 @@ public partial class UIGame5Root : MonoBehaviour
         }
     }
 
-    /// <summary>A pause of the table's check time (WaitRoutine).</summary>
     private sealed class WaitIterator : LazyRoutine
     {
         internal UIGame5Root owner;
@@ -491,7 +476,6 @@ public partial class UIGame5Root : MonoBehaviour
         }
     }
 
-    /// <summary>The chip pile coroutine of ChipAnimationRoutine; it runs ChipStackSteps.</summary>
     private sealed class ChipAnimationIterator : LazyRoutine
     {
         internal GameObject chipObject;
