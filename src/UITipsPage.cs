@@ -26,9 +26,4 @@ public class UITipsPage : MonoBehaviour
         // OpenPopup names the page after its prefab, so the name finds this page on the stack.
         PageManager.ClosePopupNamed(gameObject.name);
     }
-
-    private void OnDestroy()
-    {
-        mTipsText = null;
-    }
 }

@@ -55,14 +55,5 @@ namespace Game13
         {
             UIGame13Root.Instance().CanOpenPanel(MenuTab.Rule);
         }
-
-        private void OnDestroy()
-        {
-            m_BkgButton = null;
-            m_CloseButtonH = null;
-            m_CloseButtonV = null;
-            m_CustomizeSlideH = null;
-            m_CustomizeSlideV = null;
-        }
     }
 }

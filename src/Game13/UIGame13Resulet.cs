@@ -87,26 +87,24 @@ namespace Game13
         {
             gameObject.SetActive(true);
             ClearChipTween();
-            if (CurWinImgH != null)
+            ChipFlyHTweener = ShowWin(CurWinImgH, mFlyChipH, m_FlyChipH, flyChip);
+            ChipFlyVTweener = ShowWin(CurWinImgV, mFlyChipV, m_FlyChipV, flyChip);
+        }
+
+        private static Tweener ShowWin(Image winImg, Transform chip, Transform target, bool flyChip)
+        {
+            if (winImg == null)
             {
-                CurWinImgH.gameObject.SetActive(true);
-                if (mFlyChipH != null && flyChip)
-                {
-                    mFlyChipH.position = CurWinImgH.transform.position;
-                    mFlyChipH.gameObject.SetActive(true);
-                    ChipFlyHTweener = mFlyChipH.DOMove(m_FlyChipH.position, BetUiHelper.DefaultFadeY).SetDelay(0.5f).SetEase(Ease.OutQuad).OnComplete(HideChipH);
-                }
+                return null;
             }
-            if (CurWinImgV != null)
+            winImg.gameObject.SetActive(true);
+            if (chip == null || !flyChip)
             {
-                CurWinImgV.gameObject.SetActive(true);
-                if (mFlyChipV != null && flyChip)
-                {
-                    mFlyChipV.position = CurWinImgV.transform.position;
-                    mFlyChipV.gameObject.SetActive(true);
-                    ChipFlyVTweener = mFlyChipV.DOMove(m_FlyChipV.position, BetUiHelper.DefaultFadeY).SetDelay(0.5f).SetEase(Ease.OutQuad).OnComplete(HideChipV);
-                }
+                return null;
             }
+            chip.position = winImg.transform.position;
+            chip.gameObject.SetActive(true);
+            return chip.DOMove(target.position, BetUiHelper.DefaultFadeY).SetDelay(0.5f).SetEase(Ease.OutQuad).OnComplete(() => HideChip(chip));
         }
 
         /// <summary>
@@ -141,36 +139,21 @@ namespace Game13
             }
             ChipFlyHTweener = null;
             ChipFlyVTweener = null;
-            HideChipH();
-            HideChipV();
+            HideChip(mFlyChipH);
+            HideChip(mFlyChipV);
         }
 
-        private void HideChipH()
+        private static void HideChip(Transform chip)
         {
-            if (mFlyChipH != null)
+            if (chip != null)
             {
-                mFlyChipH.gameObject.SetActive(false);
-            }
-        }
-
-        private void HideChipV()
-        {
-            if (mFlyChipV != null)
-            {
-                mFlyChipV.gameObject.SetActive(false);
+                chip.gameObject.SetActive(false);
             }
         }
 
         private void OnDestroy()
         {
             ClearChipTween();
-            m_MidWinValueText = null;
-            m_MidWInImg = null;
-            m_LeftWinImg = null;
-            m_MidInfoImg = null;
-            m_LeftWinValBgImgH = null;
-            m_FlyChipH = null;
-            m_FlyChipV = null;
         }
     }
 }

@@ -219,16 +219,5 @@ namespace Game13
                 target.localScale = scale;
             }
         }
-
-        private void OnDestroy()
-        {
-            mTableImgH = null;
-            mTableImgV = null;
-            mTableTextH = null;
-            mTableTextV = null;
-            mChipsSprite = null;
-            mErrorBetSprite = null;
-            CurTableChipsItem = null;
-        }
     }
 }

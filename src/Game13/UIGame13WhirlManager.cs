@@ -85,11 +85,5 @@ namespace Game13
         protected virtual void OnLayout(bool isHorizontal)
         {
         }
-
-        private void OnDestroy()
-        {
-            m_HorizontalGo = null;
-            m_VerticalGo = null;
-        }
     }
 }

@@ -91,11 +91,5 @@ namespace Game7
                     return string.Empty;
             }
         }
-
-        private void OnDestroy()
-        {
-            mContent = null;
-            mItemPrefab = null;
-        }
     }
 }

@@ -47,10 +47,5 @@ namespace Game7
                 }
             }
         }
-
-        private void OnDestroy()
-        {
-            m_ValueTexts = null;
-        }
     }
 }

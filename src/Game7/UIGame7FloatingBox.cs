@@ -49,13 +49,5 @@ namespace Game7
         {
             gameObject.SetActive(false);
         }
-
-        private void OnDestroy()
-        {
-            m_BoxRect = null;
-            m_MinText = null;
-            m_MaxText = null;
-            m_OddsText = null;
-        }
     }
 }

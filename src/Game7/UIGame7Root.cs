@@ -10,9 +10,6 @@ namespace Game7
     /// </summary>
     public class UIGame7Root : MonoBehaviour
     {
-        /// <summary>
-        /// Set in Awake and cleared in OnDestroy.
-        /// </summary>
         public static UIGame7Root Instance { get; private set; }
 
         [SerializeField]
@@ -48,8 +45,6 @@ namespace Game7
             {
                 Instance = null;
             }
-            mTableTipsScp = null;
-            BigballList = null;
         }
 
         /// <summary>
