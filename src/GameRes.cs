@@ -21,14 +21,13 @@ public class GameRes : LMMonoSingleton<GameRes>
     private readonly Dictionary<Type, object> tableItems = new Dictionary<Type, object>();
 
     /// <summary>
-    /// Reads the table file "name" as a TTable and keeps its mSzDataList rows under TItem. A table
-    /// already loaded is kept unless reload is true; with append the new rows are added after the
-    /// ones already held, otherwise they replace them. A missing or unreadable file leaves what was
-    /// held and logs a warning.
+    /// Reads the table file "name" as a TTable and keeps its mSzDataList rows under TItem; a table
+    /// already loaded is kept (every caller passes false for reload and append). A missing or
+    /// unreadable file logs a warning.
     /// </summary>
     public void LoadTable<TTable, TItem>(string name, bool reload, bool append)
     {
-        if (!reload && !append && tableItems.ContainsKey(typeof(TItem)))
+        if (tableItems.ContainsKey(typeof(TItem)))
         {
             return;
         }
@@ -60,16 +59,7 @@ public class GameRes : LMMonoSingleton<GameRes>
             Debug.LogWarning("GameRes: " + typeof(TTable).Name + " has no " + typeof(TItem).Name + " list");
             return;
         }
-
-        List<TItem> held = GetTableItems<TItem>();
-        if (append && held != null)
-        {
-            held.AddRange(rows);
-        }
-        else
-        {
-            tableItems[typeof(TItem)] = new List<TItem>(rows);
-        }
+        tableItems[typeof(TItem)] = new List<TItem>(rows);
     }
 
     /// <summary>

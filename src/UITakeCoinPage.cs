@@ -41,12 +41,10 @@ public class UITakeCoinPage : MonoBehaviour
     private string mGameID = string.Empty;
     private string mRoomID = string.Empty;
     private int mTakeType = TAKE_TYPE_SITDOWN;
-    private int mChairID = -1;
-    private bool mIsSitDown;
 
     /// <summary>
     /// coin is the player's balance, minGold/maxGold the table's buy-in range, curJetton the chips
-    /// he already has on the table (0 when sitting down). chairId is the seat clicked, -1 for any.
+    /// he already has on the table (0 when sitting down).
     /// </summary>
     public void ShowTakeCoinInfo(long coin, long minGold, long maxGold, string gameId, string roomId, int takeType, int chairId, bool isSitDown, long curJetton)
     {
@@ -56,8 +54,6 @@ public class UITakeCoinPage : MonoBehaviour
         mGameID = gameId;
         mRoomID = roomId;
         mTakeType = takeType;
-        mChairID = chairId;
-        mIsSitDown = isSitDown;
         mCurJetton = curJetton;
         gameObject.SetActive(true);
         mInputNumPage.gameObject.SetActive(false);
@@ -95,7 +91,7 @@ public class UITakeCoinPage : MonoBehaviour
     private void Awake()
     {
         mInputNumPage.Init();
-        mInputNumPage.onInputOk = OnInputNumber;
+        mInputNumPage.onInputOk = SetTakeCoin;
     }
 
     private void OnEnable()
@@ -133,14 +129,6 @@ public class UITakeCoinPage : MonoBehaviour
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundIds4.COIN_DEPOSIT);
         mInputNumPage.ResetInput();
         mInputNumPage.gameObject.SetActive(true);
-    }
-
-    /// <summary>
-    /// A typed number outside the range is brought to its nearer end.
-    /// </summary>
-    private void OnInputNumber(long num)
-    {
-        SetTakeCoin(num);
     }
 
     /// <summary>
