@@ -10,7 +10,6 @@ using UnityEngine.UI;
 public class UIGame14Root : MonoBehaviour
 {
     public const string GAME_ID = "14";
-    /// <summary>Seconds a chat line stays up.</summary>
     public const float TALK_SECONDS = 3f;
 
     private static UIGame14Root instance;

@@ -9,10 +9,6 @@ using UnityEngine.UI;
 /// </summary>
 public class UIGame30Gamble : MonoBehaviour
 {
-    /// <summary>The joker's code and its sprite in mCardSprites.</summary>
-    public const int JOKER_CODE = 66;
-    public const int JOKER_SPRITE_INDEX = 53;
-
     [SerializeField]
     private Text mAmountText;
     [SerializeField]
@@ -47,7 +43,7 @@ public class UIGame30Gamble : MonoBehaviour
             mHistoryCards[i].gameObject.SetActive(has);
             if (has)
             {
-                mHistoryCards[i].sprite = GetCardSprite(scene.cardColorHistory[i]);
+                mHistoryCards[i].sprite = UIGame30SitchFruits.GetCardSprite(mCardSprites, scene.cardColorHistory[i]);
             }
         }
         List<int> offered = new List<int>();
@@ -63,11 +59,5 @@ public class UIGame30Gamble : MonoBehaviour
         {
             player.GambleButtons = offered;
         }
-    }
-
-    private Sprite GetCardSprite(int code)
-    {
-        int index = code == JOKER_CODE ? JOKER_SPRITE_INDEX : code / 16 * 13 + code % 16;
-        return index >= 0 && index < mCardSprites.Length ? mCardSprites[index] : null;
     }
 }

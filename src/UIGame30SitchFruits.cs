@@ -52,7 +52,7 @@ public class UIGame30SitchFruits : MonoBehaviour
         for (int i = 0; i < mCards.Length && cards != null && i < cards.Length; i++)
         {
             mCards[i].gameObject.SetActive(true);
-            mCards[i].sprite = GetCardSprite(cards[i]);
+            mCards[i].sprite = GetCardSprite(mCardSprites, cards[i]);
         }
     }
 
@@ -66,7 +66,6 @@ public class UIGame30SitchFruits : MonoBehaviour
         mDealCor = StartCoroutine(DealFaceDown());
     }
 
-    /// <summary>Every card face down at once.</summary>
     public void ResetCards()
     {
         StopDeal();
@@ -100,10 +99,11 @@ public class UIGame30SitchFruits : MonoBehaviour
         }
     }
 
-    private Sprite GetCardSprite(int code)
+    /// <summary>The face of a card code in sprites (the gamble page's cards too).</summary>
+    public static Sprite GetCardSprite(Sprite[] sprites, int code)
     {
         int index = code == JOKER_CODE ? JOKER_SPRITE_INDEX : code / 16 * 13 + code % 16;
-        return index >= 0 && index < mCardSprites.Length ? mCardSprites[index] : null;
+        return index >= 0 && index < sprites.Length ? sprites[index] : null;
     }
 
     private void StopDeal()

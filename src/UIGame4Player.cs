@@ -7,7 +7,6 @@ using UnityEngine.UI;
 /// </summary>
 public class UIGame4Player : MonoBehaviour
 {
-    /// <summary>Seconds a chat bubble stays up.</summary>
     public const float TALK_SECONDS = 3f;
 
     [SerializeField]
@@ -63,7 +62,6 @@ public class UIGame4Player : MonoBehaviour
         ShowCards(null);
     }
 
-    /// <summary>The seat is free.</summary>
     public void Clear()
     {
         mPlayerId = string.Empty;

@@ -134,33 +134,21 @@ namespace Game13
             return mChipsSprite[sliTemp];
         }
 
-        /// <summary>
-        /// Lets the areas take bets.
-        /// </summary>
         public void EnableTable()
         {
             CurTableChipsItem.SetCanClick(true);
         }
 
-        /// <summary>
-        /// Drops clicks on the areas.
-        /// </summary>
         public void DisableTable()
         {
             CurTableChipsItem.SetCanClick(false);
         }
 
-        /// <summary>
-        /// Lights a winning area.
-        /// </summary>
         public void HighlightChip(int index)
         {
             CurTableChipsItem.SetChipLightChecked(index, true);
         }
 
-        /// <summary>
-        /// Empties every area's chip picture and amounts.
-        /// </summary>
         public void ClearBetDisplays()
         {
             CurTableChipsItem.ResetChipStates();
