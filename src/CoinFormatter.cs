@@ -18,8 +18,7 @@ public static class CoinFormatter
     /// <summary>
     /// The short form for narrow labels: the amount in thousands (K), millions (M) or billions (B)
     /// with at most <paramref name="decimals"/> digits after the point, cut off rather than rounded
-    /// so that a label never shows more than the amount. 1500 gives "1.5K", 2000 gives "2K",
-    /// 1990000 with one decimal gives "1.9M"; amounts below 1000 stay whole, e.g. 500 gives "500".
+    /// so that a label never shows more than the amount; amounts below 1000 stay whole.
     /// </summary>
     public static string ConvertNumToShortNum(long amount, int decimals)
     {

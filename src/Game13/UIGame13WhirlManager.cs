@@ -25,9 +25,6 @@ namespace Game13
 
         private TStatus mScreenStatus;
 
-        /// <summary>
-        /// The layout shown now.
-        /// </summary>
         internal TStatus GetScreenStatus()
         {
             return mScreenStatus;
@@ -81,7 +78,6 @@ namespace Game13
             OnLayout(isHorizontal);
         }
 
-        /// <summary>What else follows the layout.</summary>
         protected virtual void OnLayout(bool isHorizontal)
         {
         }
