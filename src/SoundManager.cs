@@ -34,11 +34,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
     /// </summary>
     public void PlaySound(string name)
     {
-        if (!IsSoundOn())
-        {
-            return;
-        }
-        AudioClip clip = LoadClip(name);
+        AudioClip clip = IsSoundOn() ? LoadClip(name) : null;
         if (clip == null)
         {
             return;
@@ -58,11 +54,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
     /// </summary>
     public void PlaySync(string name)
     {
-        if (!IsSoundOn())
-        {
-            return;
-        }
-        AudioClip clip = LoadClip(name);
+        AudioClip clip = IsSoundOn() ? LoadClip(name) : null;
         if (clip == null)
         {
             return;

@@ -183,10 +183,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>The bet changer shows while the room offers more than one bet.</summary>
     private void InitBetOptions()
     {
-        if (changeOdds != null)
-        {
-            changeOdds.SetActive(betArry.Count > 1);
-        }
+        SetBetControlsActive(true);
     }
 
     /// <summary>Steps to the next bet the room offers (after the last, the first again).</summary>
@@ -243,11 +240,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         for (int i = 0; i < fiveHold.Length; i++)
         {
-            Transform hold = fiveHold[i].transform.Find("hold");
-            if (hold != null)
-            {
-                hold.gameObject.SetActive(show && myCard.Contains(i));
-            }
+            SetChildActive(fiveHold[i], "hold", show && myCard.Contains(i));
         }
     }
 
@@ -326,10 +319,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private IEnumerator ShowLoseRoutine(bool rotateCards)
     {
-        if (LOSE_SHOW_SECONDS > 0f)
-        {
-            yield return new WaitForSeconds(LOSE_SHOW_SECONDS);
-        }
+        yield return new WaitForSeconds(LOSE_SHOW_SECONDS);
         mCardR = rotateCards;
         animMask.SetActive(false);
         animMaskS.SetActive(false);
