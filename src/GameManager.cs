@@ -2,16 +2,11 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Keeps what the games hand back to the lobby (the function page and game id to return to, the
-/// room level left, the screen orientation), answers whether a game can be entered, reads the game
-/// config shipped in Resources, and shows server messages as a tips page or a message box.
+/// Keeps the screen orientation the games report, answers whether a game can be entered, reads the
+/// game config shipped in Resources, and shows server messages as a tips page or a message box.
 /// </summary>
 public class GameManager : LMMonoSingleton<GameManager>
 {
-    /// <summary>
-    /// How ShowErrorTips shows a message: enType_Tip as a tips page that closes itself, enType_Box
-    /// as a message box with an OK button.
-    /// </summary>
     public enum MessageBoxKind
     {
         enType_Tip = 0,
@@ -24,20 +19,15 @@ public class GameManager : LMMonoSingleton<GameManager>
     public static string GameConfigPath = "GameConfig";
 
     /// <summary>
-    /// Seconds a tips page opened by ShowErrorTips stays up, as for the other server error tips.
+    /// Seconds a tips page opened by ShowErrorTips stays up.
     /// </summary>
     public static float TipsSeconds = 1f;
 
-    private FunctionPage mFunctionPage = FunctionPage.enFunc_Default;
-    private string mLastGameId = string.Empty;
-    private int mLevelBackRoomType = -1;
     private bool mIsHorScreen = true;
-    private bool mReturnHome = false;
     private JosnConfigData mGameConfig = null;
 
     void Awake()
     {
-        // A horizontal screen unless the app runs in the vertical layout.
         mIsHorScreen = !LoginManager.IsVerticalMode;
     }
 
@@ -72,37 +62,21 @@ public class GameManager : LMMonoSingleton<GameManager>
         return u.AssetBundleManager.ListGameRootIndices();
     }
 
-    /// <summary>
-    /// The lobby page to come back to when the current game is left; enFunc_Default is the lobby
-    /// itself.
-    /// </summary>
+    // Where a left game returns to: the lobby starts anew each time and reads none of them.
     public void SetFunctionPage(FunctionPage page)
     {
-        mFunctionPage = page;
     }
 
-    /// <summary>
-    /// Id of the game being left, stored with SetFunctionPage; empty when going back to the lobby.
-    /// </summary>
     public void SetLastGameId(string gameId)
     {
-        mLastGameId = gameId;
     }
 
-    /// <summary>
-    /// The room level (room type) of the room being left, so the room list opens at that level.
-    /// </summary>
     public void RequestLevelBack(int roomType)
     {
-        mLevelBackRoomType = roomType;
     }
 
-    /// <summary>
-    /// Set from the login flow when it sends the player on to the home state.
-    /// </summary>
     public void SetReturnHome(bool returnHome)
     {
-        mReturnHome = returnHome;
     }
 
     public bool IsHorSreen()
@@ -143,8 +117,7 @@ public class GameManager : LMMonoSingleton<GameManager>
 
     /// <summary>
     /// The server sends a reason either as a number, which is a LocKeys text key, or as plain text,
-    /// which is shown as it is. For example "329" gives the text of key 329, "Room full" stays
-    /// "Room full". Null gives an empty string.
+    /// which is shown as it is. Null gives an empty string.
     /// </summary>
     public static string GetServerLocTextByContent(string content)
     {
@@ -163,9 +136,8 @@ public class GameManager : LMMonoSingleton<GameManager>
     }
 
     /// <summary>
-    /// Shows a server message (a text key number or plain text, see GetServerLocTextByContent).
-    /// enType_Tip opens the tips page for TipsSeconds; enType_Box opens a message box with an OK
-    /// button that closes it, under the title given, or the notice title when none is given.
+    /// Shows a server message as a tips page for TipsSeconds, or as a message box with an OK button
+    /// under the title given, or the notice title when none is given.
     /// </summary>
     public static void ShowErrorTips(string message, MessageBoxKind kind, string title)
     {

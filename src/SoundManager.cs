@@ -34,11 +34,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
     /// </summary>
     public void PlaySound(string name)
     {
-        if (!IsSoundOn())
-        {
-            return;
-        }
-        AudioClip clip = LoadClip(name);
+        AudioClip clip = IsSoundOn() ? LoadClip(name) : null;
         if (clip == null)
         {
             return;
@@ -47,9 +43,6 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         mEffectSource.Play();
     }
 
-    /// <summary>
-    /// Plays one of the lobby's own effects, stored under its member name.
-    /// </summary>
     public void PlaySound(SoundIds4 id)
     {
         PlaySound(id.ToString());
@@ -61,11 +54,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
     /// </summary>
     public void PlaySync(string name)
     {
-        if (!IsSoundOn())
-        {
-            return;
-        }
-        AudioClip clip = LoadClip(name);
+        AudioClip clip = IsSoundOn() ? LoadClip(name) : null;
         if (clip == null)
         {
             return;
@@ -117,17 +106,11 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         PlayMusicClip(LoadClip(name), loop);
     }
 
-    /// <summary>
-    /// Plays one of the lobby's own tracks, stored under its member name.
-    /// </summary>
     public void PlayBG(SoundIds4 id, bool loop = true)
     {
         PlayBG(id.ToString(), loop);
     }
 
-    /// <summary>
-    /// Stops the background music and forgets the track.
-    /// </summary>
     public void CloseBackgroundSound()
     {
         mMusicPaused = false;

@@ -12,7 +12,6 @@ using UnityEngine.UI;
 /// </summary>
 public partial class UIGame30Root : MonoBehaviour
 {
-    /// <summary>The seated player as the room knows it.</summary>
     public class PlayerInfo
     {
         public string Name = string.Empty;
@@ -60,7 +59,6 @@ public partial class UIGame30Root : MonoBehaviour
     private GameObject winCardType;
     [SerializeField]
     private GameObject winCardTypeS;
-    /// <summary>The royal flush effect.</summary>
     [SerializeField]
     private GameObject winRayol;
     [SerializeField]
@@ -78,7 +76,6 @@ public partial class UIGame30Root : MonoBehaviour
     private Button dealOrDrw;
     [SerializeField]
     private Button refreshCoin;
-    /// <summary>The watcher's notice.</summary>
     [SerializeField]
     private Text viewMode;
     [SerializeField]
@@ -186,10 +183,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// <summary>The bet changer shows while the room offers more than one bet.</summary>
     private void InitBetOptions()
     {
-        if (changeOdds != null)
-        {
-            changeOdds.SetActive(betArry.Count > 1);
-        }
+        SetBetControlsActive(true);
     }
 
     /// <summary>Steps to the next bet the room offers (after the last, the first again).</summary>
@@ -246,11 +240,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         for (int i = 0; i < fiveHold.Length; i++)
         {
-            Transform hold = fiveHold[i].transform.Find("hold");
-            if (hold != null)
-            {
-                hold.gameObject.SetActive(show && myCard.Contains(i));
-            }
+            SetChildActive(fiveHold[i], "hold", show && myCard.Contains(i));
         }
     }
 
@@ -329,10 +319,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private IEnumerator ShowLoseRoutine(bool rotateCards)
     {
-        if (LOSE_SHOW_SECONDS > 0f)
-        {
-            yield return new WaitForSeconds(LOSE_SHOW_SECONDS);
-        }
+        yield return new WaitForSeconds(LOSE_SHOW_SECONDS);
         mCardR = rotateCards;
         animMask.SetActive(false);
         animMaskS.SetActive(false);
@@ -341,7 +328,6 @@ public partial class UIGame30Root : MonoBehaviour
         SetDealButtonActive(true);
     }
 
-    /// <summary>The balance, name and watcher notice as the table now stands.</summary>
     private void RefreshUI()
     {
         textMoney.text = CoinFormatter.MoneyMinus(myMoney);

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
@@ -7,9 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The fields the other parts of UIGame5Root use, its Awake, Start and OnDestroy (the listeners
-/// and buttons, added here and removed by BindEvents), and the members that stand in no part under
-/// any name.
+/// The fields the other parts of UIGame5Root use, and its Awake, Start and OnDestroy.
 /// </summary>
 public partial class UIGame5Root : MonoBehaviour
 {
@@ -26,7 +23,6 @@ public partial class UIGame5Root : MonoBehaviour
         Raise = 8,
     }
 
-    /// <summary>A callback run when a pot count tween ends.</summary>
     public delegate void CompletionCallback();
 
     /// <summary>
@@ -46,7 +42,6 @@ public partial class UIGame5Root : MonoBehaviour
         { 1, 1, 1, 1, 1, 1, 1, 0, 0 },
     };
 
-    /// <summary>The table on the scene; set in Awake, cleared in OnDestroy.</summary>
     private static UIGame5Root _instance;
 
     /// <summary>A win line kept for the move history while the room is being entered again.</summary>
@@ -67,7 +62,6 @@ public partial class UIGame5Root : MonoBehaviour
     /// </summary>
     private const int MAX_HISTOYR_STR_COUNT = 190;
 
-    // Seats and table.
     [SerializeField] private UIGame5Player[] mGame4PlayerArray;
     [SerializeField] private GameObject[] mPlayerFivePtn;
     [SerializeField] private GameObject[] mPlayerSevenPtn;
@@ -89,7 +83,6 @@ public partial class UIGame5Root : MonoBehaviour
     [SerializeField] private Text[] mGame5AllinChipsText;
     [SerializeField] private Sprite[] mChipsImage;
 
-    // Art.
     [SerializeField] private Texture[] cardForntTexture;
     [SerializeField] private Sprite[] mEmojAllSpriteLists;
 
@@ -115,7 +108,6 @@ public partial class UIGame5Root : MonoBehaviour
     [SerializeField] private Animator mHisdtoryAnimator;
     [SerializeField] private Animator mChipsAnimator;
 
-    // Labels.
     [SerializeField] private Text mTypeText;
     [SerializeField] private Text mChipsText;
     [SerializeField] private Text mRoomUniqueId;
@@ -140,7 +132,6 @@ public partial class UIGame5Root : MonoBehaviour
     [SerializeField] private GameObject mXipaiAnimation;
     [SerializeField] private GameObject mBroadcast;
 
-    // Room.
     public string mGameID;
     private string mRoomID;
     /// <summary>The seat clicked to sit down; -1 for none.</summary>
@@ -160,7 +151,6 @@ public partial class UIGame5Root : MonoBehaviour
     private List<UIGame5Player> mGamePlayerList = new List<UIGame5Player>();
     private List<int> mPublicPokerList = new List<int>();
 
-    // Pots and chips.
     private long mAllGameChip;
     private int mCurChipsCount;
     private int curChipsLevel;
@@ -179,7 +169,6 @@ public partial class UIGame5Root : MonoBehaviour
     private List<string> moveHistory = new List<string>() { "0" };
     private int curHistoryStrHeadIndex = 1;
 
-    // Pot counter rolling.
     public float mAllJumpTime = 1.3f;
     public float mJumpTime = 0.1f;
     public float mJumpDelay = 0.02f;
@@ -200,7 +189,6 @@ public partial class UIGame5Root : MonoBehaviour
     private int mOpenHistoryPageTimes;
     private GameObject mEscapeMessageBox;
 
-    // Running tweens, coroutines and reused callbacks.
     private Tweener mTablePotChange;
     private Tweener mPkGoTweener;
     private Tweener mPkTxtTweener;
@@ -274,7 +262,6 @@ public partial class UIGame5Root : MonoBehaviour
         }
     }
 
-    /// <summary>A short notice over the table.</summary>
     public void ShowTipsText(string tip)
     {
         GameManager.ShowErrorTips(tip, GameManager.MessageBoxKind.enType_Tip, string.Empty);
@@ -289,7 +276,6 @@ public partial class UIGame5Root : MonoBehaviour
         }
     }
 
-    /// <summary>True while a hand is being played.</summary>
     private bool isBeginState()
     {
         return mIsGameStart;
@@ -317,7 +303,6 @@ public partial class UIGame5Root : MonoBehaviour
         return true;
     }
 
-    /// <summary>The stand-up line of the move history.</summary>
     private void AddPlayerLeaveHistory(string playerName)
     {
         AddMoveHistory(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_STANDUP).Replace(MOVEHIS_KEY_NAME, playerName));
@@ -448,29 +433,14 @@ public partial class UIGame5Root : MonoBehaviour
     }
 
     /// <summary>The showdown: the PK sign, then the result sequence and the hands in the move history.</summary>
-    private sealed class CompCardsIterator : IEnumerator
+    private sealed class CompCardsIterator : LazyRoutine
     {
         internal DominoProto.SC_SUBS_COMP_CARDS_RES result;
         internal UIGame5Root owner;
-        private IEnumerator steps;
 
-        public object Current
+        protected override IEnumerator Steps()
         {
-            get { return steps == null ? null : steps.Current; }
-        }
-
-        public bool MoveNext()
-        {
-            if (steps == null)
-            {
-                steps = owner.CompCardsSteps(result);
-            }
-            return steps.MoveNext();
-        }
-
-        public void Reset()
-        {
-            throw new NotSupportedException();
+            return owner.CompCardsSteps(result);
         }
     }
 
@@ -496,35 +466,17 @@ public partial class UIGame5Root : MonoBehaviour
         }
     }
 
-    /// <summary>A pause of the table's check time (WaitRoutine).</summary>
-    private sealed class WaitIterator : IEnumerator
+    private sealed class WaitIterator : LazyRoutine
     {
         internal UIGame5Root owner;
-        private bool done;
 
-        public object Current
+        protected override IEnumerator Steps()
         {
-            get { return new WaitForSeconds(owner.mCountTableTime); }
-        }
-
-        public bool MoveNext()
-        {
-            if (done)
-            {
-                return false;
-            }
-            done = true;
-            return true;
-        }
-
-        public void Reset()
-        {
-            done = false;
+            yield return new WaitForSeconds(owner.mCountTableTime);
         }
     }
 
-    /// <summary>The chip pile coroutine of ChipAnimationRoutine; it runs ChipStackSteps.</summary>
-    private sealed class ChipAnimationIterator : IEnumerator
+    private sealed class ChipAnimationIterator : LazyRoutine
     {
         internal GameObject chipObject;
         internal bool hasDelay;
@@ -533,27 +485,12 @@ public partial class UIGame5Root : MonoBehaviour
         internal float elapsed;
         internal long totalValue;
         internal UIGame5Root owner;
-        private IEnumerator steps;
 
-        public object Current
+        protected override IEnumerator Steps()
         {
-            get { return steps == null ? null : steps.Current; }
-        }
-
-        public bool MoveNext()
-        {
-            if (steps == null)
-            {
-                // hasDelay (a pile that already shows its count) keeps the pile's level; isLoop
-                // builds it up from nothing.
-                steps = owner.ChipStackSteps(chipObject, isLoop && !hasDelay, stepIndex, elapsed, totalValue);
-            }
-            return steps.MoveNext();
-        }
-
-        public void Reset()
-        {
-            throw new NotSupportedException();
+            // hasDelay (a pile that already shows its count) keeps the pile's level; isLoop builds
+            // it up from nothing.
+            return owner.ChipStackSteps(chipObject, isLoop && !hasDelay, stepIndex, elapsed, totalValue);
         }
     }
 }

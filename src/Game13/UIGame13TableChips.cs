@@ -134,33 +134,21 @@ namespace Game13
             return mChipsSprite[sliTemp];
         }
 
-        /// <summary>
-        /// Lets the areas take bets.
-        /// </summary>
         public void EnableTable()
         {
             CurTableChipsItem.SetCanClick(true);
         }
 
-        /// <summary>
-        /// Drops clicks on the areas.
-        /// </summary>
         public void DisableTable()
         {
             CurTableChipsItem.SetCanClick(false);
         }
 
-        /// <summary>
-        /// Lights a winning area.
-        /// </summary>
         public void HighlightChip(int index)
         {
             CurTableChipsItem.SetChipLightChecked(index, true);
         }
 
-        /// <summary>
-        /// Empties every area's chip picture and amounts.
-        /// </summary>
         public void ClearBetDisplays()
         {
             CurTableChipsItem.ResetChipStates();
@@ -218,17 +206,6 @@ namespace Game13
                 target.localRotation = Quaternion.Euler(rotation.x, rotation.y, rotation.z);
                 target.localScale = scale;
             }
-        }
-
-        private void OnDestroy()
-        {
-            mTableImgH = null;
-            mTableImgV = null;
-            mTableTextH = null;
-            mTableTextV = null;
-            mChipsSprite = null;
-            mErrorBetSprite = null;
-            CurTableChipsItem = null;
         }
     }
 }
