@@ -23,7 +23,11 @@ public class GameManager : LMMonoSingleton<GameManager>
     /// </summary>
     public static float TipsSeconds = 1f;
 
+    private FunctionPage mFunctionPage = FunctionPage.enFunc_Default;
+    private string mLastGameId = string.Empty;
+    private int mLevelBackRoomType = -1;
     private bool mIsHorScreen = true;
+    private bool mReturnHome = false;
     private JosnConfigData mGameConfig = null;
 
     void Awake()
@@ -62,21 +66,25 @@ public class GameManager : LMMonoSingleton<GameManager>
         return u.AssetBundleManager.ListGameRootIndices();
     }
 
-    // Where a left game returns to: the lobby starts anew each time and reads none of them.
+    // Where a left game returns to: its page, game id and room level.
     public void SetFunctionPage(FunctionPage page)
     {
+        mFunctionPage = page;
     }
 
     public void SetLastGameId(string gameId)
     {
+        mLastGameId = gameId;
     }
 
     public void RequestLevelBack(int roomType)
     {
+        mLevelBackRoomType = roomType;
     }
 
     public void SetReturnHome(bool returnHome)
     {
+        mReturnHome = returnHome;
     }
 
     public bool IsHorSreen()
