@@ -1,7 +1,6 @@
 using DG.Tweening;
 using DominoProto;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Game5
 {
@@ -22,29 +21,9 @@ namespace Game5
         private long mMyJetton;
         private Tween mMoveTween;
 
-        private void OnEnable()
+        private void Start()
         {
-            for (int i = 0; mTurnOperTapArray != null && i < mTurnOperTapArray.Length; i++)
-            {
-                Button button = mTurnOperTapArray[i].GetComponent<Button>();
-                if (button != null)
-                {
-                    UIGame5TurnBarItem item = mTurnOperTapArray[i];
-                    button.onClick.AddListener(() => OnItemClick(item));
-                }
-            }
-        }
-
-        private void OnDisable()
-        {
-            for (int i = 0; mTurnOperTapArray != null && i < mTurnOperTapArray.Length; i++)
-            {
-                Button button = mTurnOperTapArray[i].GetComponent<Button>();
-                if (button != null)
-                {
-                    button.onClick.RemoveAllListeners();
-                }
-            }
+            PointGame.UGUIHelper.AddClickListeners(mTurnOperTapArray, index => OnItemClick(mTurnOperTapArray[index]));
         }
 
         /// <summary>The turn came: the actions the notice allows slide in.</summary>

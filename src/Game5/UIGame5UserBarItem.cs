@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 namespace Game5
 {
-    public class UIGame5UserBarItem : MonoBehaviour
+    public class UIGame5UserBarItem : MonoBehaviour, PointGame.IUserBarItem
     {
         [SerializeField] private Image mButtonImage;
         [SerializeField] private Text mButtonText;

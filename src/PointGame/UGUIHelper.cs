@@ -105,6 +105,20 @@ namespace PointGame{
 		{
 			PageManager.ClosePopupByKey(obj.name);
 		}
+
+		/// <summary>Each item's button (an item without one is passed over) calls onClick with the item's index.</summary>
+		public static void AddClickListeners(Component[] items, System.Action<int> onClick)
+		{
+			for (int i = 0; items != null && i < items.Length; i++)
+			{
+				Button button = items[i].GetComponent<Button>();
+				if (button != null)
+				{
+					int index = i;
+					button.onClick.AddListener(() => onClick(index));
+				}
+			}
+		}
 		#endregion
 
 	}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using DG.Tweening;
 
 namespace PointGame
@@ -12,66 +11,32 @@ namespace PointGame
     /// </summary>
     public class UIPointUserBar : UIPointUserBar<UIPointUserBarItem>
     {
-        /// <summary>The server's pre-selection: the bar is shown with the current picks.</summary>
-        public void OnPreSelection(DominoProto.SC_SUBS_PRE_SELECTION preSelection)
+        public UIPointUserBar() : base(item => item.PlayAnimation(), pick => RootForPointGame.Instance().SetPreSelectIndex2(pick))
         {
-            ShowBar();
-        }
-
-        /// <summary>The turn came or the hand ended: the bar slides out; the pick is kept for the turn bar.</summary>
-        public void ExitPreSelect()
-        {
-            HideBar();
-        }
-
-        /// <summary>Someone raised: a pick made before no longer holds.</summary>
-        public void CheckCard()
-        {
-            ClearPick();
         }
 
         /// <summary>A new hand: no pick.</summary>
         public void ClearLogData()
         {
-            ClearPick();
+            CheckCard();
         }
+    }
 
-        /// <summary>Entering the room: the bar is hidden at once and holds no pick.</summary>
-        public void InitUI()
-        {
-            ResetBar();
-        }
+    /// <summary>A pick of a pre-selection bar.</summary>
+    public interface IUserBarItem
+    {
+        bool IsSelected();
 
-        protected override bool IsSelected(UIPointUserBarItem item)
-        {
-            return item.IsSelected();
-        }
+        void Select();
 
-        protected override void Select(UIPointUserBarItem item)
-        {
-            item.Select();
-            item.PlayAnimation();
-        }
-
-        protected override void Deselect(UIPointUserBarItem item)
-        {
-            item.Deselect();
-        }
-
-        protected override void SetPick(int pick)
-        {
-            if (RootForPointGame.Instance() != null)
-            {
-                RootForPointGame.Instance().SetPreSelectIndex2(pick);
-            }
-        }
+        void Deselect();
     }
 
     /// <summary>
     /// A pre-selection bar of TItem picks; UIPointUserBar and Game5's UIGame5UserBar. Visible at
     /// local Y 0, hidden at -110, as the turn bar.
     /// </summary>
-    public abstract class UIPointUserBar<TItem> : MonoBehaviour where TItem : Component
+    public abstract class UIPointUserBar<TItem> : MonoBehaviour where TItem : Component, IUserBarItem
     {
         [SerializeField] private RectTransform mBarRoot;
         [SerializeField] private TItem[] mItems;
@@ -84,32 +49,22 @@ namespace PointGame
             new[] { 1, 6 },
         };
 
+        /// <summary>A picked item's animation.</summary>
+        private readonly System.Action<TItem> mPlayAnimation;
+        /// <summary>Sets the root's pre-select index (0: no pick); the root lives as long as its bar.</summary>
+        private readonly System.Action<int> mSetPick;
         private int mMode;
         private Tween mMoveTween;
 
-        private void OnEnable()
+        protected UIPointUserBar(System.Action<TItem> playAnimation, System.Action<int> setPick)
         {
-            for (int i = 0; mItems != null && i < mItems.Length; i++)
-            {
-                Button button = mItems[i].GetComponent<Button>();
-                if (button != null)
-                {
-                    int pick = i + 1;
-                    button.onClick.AddListener(() => OnItemClick(pick));
-                }
-            }
+            mPlayAnimation = playAnimation;
+            mSetPick = setPick;
         }
 
-        private void OnDisable()
+        private void Start()
         {
-            for (int i = 0; mItems != null && i < mItems.Length; i++)
-            {
-                Button button = mItems[i].GetComponent<Button>();
-                if (button != null)
-                {
-                    button.onClick.RemoveAllListeners();
-                }
-            }
+            UGUIHelper.AddClickListeners(mItems, index => OnItemClick(index + 1));
         }
 
         /// <summary>
@@ -122,7 +77,7 @@ namespace PointGame
             if (mode != mMode)
             {
                 // The picks of another mode no longer apply.
-                ClearPick();
+                CheckCard();
             }
             mMode = Mathf.Clamp(mode, 0, ModeItems.Length - 1);
             for (int i = 0; mItems != null && i < mItems.Length; i++)
@@ -132,26 +87,36 @@ namespace PointGame
             Move(0f);
         }
 
-        /// <summary>The bar slides in with the current picks.</summary>
-        protected void ShowBar()
+        /// <summary>The server's pre-selection: the bar slides in with the current picks.</summary>
+        public void OnPreSelection(DominoProto.SC_SUBS_PRE_SELECTION preSelection)
         {
             EditerSetMaxChip(mMode);
         }
 
-        /// <summary>The bar slides out; the pick is kept for the turn bar.</summary>
-        protected void HideBar()
+        /// <summary>The turn came or the hand ended: the bar slides out; the pick is kept for the turn bar.</summary>
+        public void ExitPreSelect()
         {
             for (int i = 0; mItems != null && i < mItems.Length; i++)
             {
-                Deselect(mItems[i]);
+                mItems[i].Deselect();
             }
             Move(-110f);
         }
 
-        /// <summary>The bar is hidden at once and holds no pick.</summary>
-        protected void ResetBar()
+        /// <summary>Someone raised: a pick made before no longer holds.</summary>
+        public void CheckCard()
         {
-            ClearPick();
+            for (int i = 0; mItems != null && i < mItems.Length; i++)
+            {
+                mItems[i].Deselect();
+            }
+            mSetPick(0);
+        }
+
+        /// <summary>Entering the room: the bar is hidden at once and holds no pick.</summary>
+        public void InitUI()
+        {
+            CheckCard();
             if (mMoveTween != null)
             {
                 mMoveTween.Kill();
@@ -163,35 +128,17 @@ namespace PointGame
             }
         }
 
-        protected abstract bool IsSelected(TItem item);
-
-        /// <summary>The item is marked picked and plays its animation.</summary>
-        protected abstract void Select(TItem item);
-
-        protected abstract void Deselect(TItem item);
-
-        /// <summary>The root's pre-select index.</summary>
-        protected abstract void SetPick(int pick);
-
         private void OnItemClick(int pick)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_CLICK));
-            bool wasSelected = IsSelected(mItems[pick - 1]);
-            ClearPick();
+            bool wasSelected = mItems[pick - 1].IsSelected();
+            CheckCard();
             if (!wasSelected)
             {
-                Select(mItems[pick - 1]);
-                SetPick(pick);
+                mItems[pick - 1].Select();
+                mPlayAnimation(mItems[pick - 1]);
+                mSetPick(pick);
             }
-        }
-
-        protected void ClearPick()
-        {
-            for (int i = 0; mItems != null && i < mItems.Length; i++)
-            {
-                Deselect(mItems[i]);
-            }
-            SetPick(0);
         }
 
         private void Move(float y)

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 namespace PointGame
 {
-    public class UIPointUserBarItem : MonoBehaviour
+    public class UIPointUserBarItem : MonoBehaviour, IUserBarItem
     {
         [SerializeField] Image mButtonImage;
         [SerializeField] Text mButtonText;
