@@ -9,7 +9,7 @@ namespace Evrolia
     /// fills one row per room (UIRoomDragonPageItem: its number, the player in it, its minor and
     /// mini jackpots; a tap enters it) and the grand and major jackpots of the room type.
     /// </summary>
-    internal sealed class UIRoomDragonPage : UIRoomDragonPage<UIRoomDragonPageItem, UIRoomDragonPage.RoomInfo>
+    internal sealed class UIRoomDragonPage : UIRoomDragonPage<UIRoomDragonPageItem, Dragons5RoomListEvent>
     {
         /// <summary>A room as a row shows it.</summary>
         internal sealed class RoomInfo
@@ -24,34 +24,16 @@ namespace Evrolia
         [SerializeField] private Text m_GrandJackpotText;
         [SerializeField] private Text m_MajorJackpotText;
 
-        protected override int RoomListEventId => GameEventType.SC_OPEN_ALL_ROOM;
-        protected override string GameId => UIRoomSlotMachine.GameDragonId;
-
-        protected override void OnRoomList(int eventId, object data)
+        public UIRoomDragonPage() : base(GameEventType.SC_OPEN_ALL_ROOM, UIRoomSlotMachine.GameDragonId)
         {
-            Dragons5RoomListEvent e = data as Dragons5RoomListEvent;
-            if (e == null || e.RoomList == null)
+        }
+
+        protected override void ShowRoomList(Dragons5RoomListEvent e)
+        {
+            Dragons5Proto.SC_SUBS_QUERY_ROOMLIST list = e.RoomList;
+            if (list == null)
             {
                 return;
-            }
-            Dragons5Proto.SC_SUBS_QUERY_ROOMLIST list = e.RoomList;
-            _rooms.Clear();
-            if (list.roomList != null)
-            {
-                foreach (Dragons5Proto.RoomUnit unit in list.roomList)
-                {
-                    if (unit == null)
-                    {
-                        continue;
-                    }
-                    _rooms.Add(new RoomInfo
-                    {
-                        roomId = unit.roomId,
-                        OwnerNickName = unit.playerName,
-                        MinorJackpot = unit.MinorScore,
-                        MiniJackpot = unit.MiniScore,
-                    });
-                }
             }
             if (m_GrandJackpotText != null)
             {
@@ -61,34 +43,39 @@ namespace Evrolia
             {
                 m_MajorJackpotText.text = CoinFormatter.MoneyMinus(list.MajorScore);
             }
-            ShowRooms(list.roomType, list.showJetton, list.willShowMessage);
-        }
-
-        protected override void BindRoom(UIRoomDragonPageItem item, int index, RoomInfo room)
-        {
-            item.BindRoom(index, room);
+            ShowRooms(list.roomList, (item, index, unit) => item.BindRoom(index, new RoomInfo
+            {
+                roomId = unit.roomId,
+                OwnerNickName = unit.playerName,
+                MinorJackpot = unit.MinorScore,
+                MiniJackpot = unit.MiniScore,
+            }), list.roomType, list.showJetton, list.willShowMessage);
         }
     }
 
     /// <summary>
-    /// A slot game's room list in the lobby (TItem rows showing TRoom rooms): on opening it asks
-    /// for the rooms of the chosen room type (LobbyManager.QueryRoomList); the answer gives the
-    /// rooms, the jetton shown and a message to show.
+    /// A slot game's room list in the lobby (TItem rows): on opening it asks for the rooms of the
+    /// chosen room type (LobbyManager.QueryRoomList); the answer, a TEvent on the room list event,
+    /// gives the rooms, the jetton shown and a message to show.
     /// </summary>
-    internal abstract class UIRoomDragonPage<TItem, TRoom> : MonoBehaviour where TItem : Component
+    internal abstract class UIRoomDragonPage<TItem, TEvent> : MonoBehaviour where TItem : Component where TEvent : class
     {
         [SerializeField] private TItem[] m_DataItems;
         [SerializeField] private Text m_JettonText;
 
+        private readonly int _roomListEventId;
+        private readonly string _gameId;
         private int _roomType;
-        protected readonly List<TRoom> _rooms = new List<TRoom>();
 
-        protected abstract int RoomListEventId { get; }
-        protected abstract string GameId { get; }
+        protected UIRoomDragonPage(int roomListEventId, string gameId)
+        {
+            _roomListEventId = roomListEventId;
+            _gameId = gameId;
+        }
 
         private void Start()
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(RoomListEventId, OnRoomList);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(_roomListEventId, OnRoomList);
             RequestRoomList();
         }
 
@@ -96,36 +83,52 @@ namespace Evrolia
         {
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(RoomListEventId, OnRoomList);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(_roomListEventId, OnRoomList);
             }
         }
 
         /// <summary>Asks for the rooms of the current room type.</summary>
         internal void RequestRoomList()
         {
-            LMMonoSingleton<LobbyManager>.GetInstance().QueryRoomList(GameId, _roomType);
+            LMMonoSingleton<LobbyManager>.GetInstance().QueryRoomList(_gameId, _roomType);
         }
 
-        /// <summary>Reads the answer into _rooms and shows it.</summary>
-        protected abstract void OnRoomList(int eventId, object data);
+        private void OnRoomList(int eventId, object data)
+        {
+            TEvent e = data as TEvent;
+            if (e != null)
+            {
+                ShowRoomList(e);
+            }
+        }
 
-        protected abstract void BindRoom(TItem item, int index, TRoom room);
+        /// <summary>Shows the answer's rooms (ShowRooms).</summary>
+        protected abstract void ShowRoomList(TEvent e);
 
-        /// <summary>One row per room (rows left over are hidden), the jetton, and the message if any.</summary>
-        protected void ShowRooms(int roomType, long jetton, string message)
+        /// <summary>
+        /// One row per room, skipping empty entries (rows left over are hidden; bindRoom fills a
+        /// row with its index), the jetton, and the message if any.
+        /// </summary>
+        protected void ShowRooms<TUnit>(TUnit[] units, System.Action<TItem, int, TUnit> bindRoom, int roomType, long jetton, string message) where TUnit : class
         {
             _roomType = roomType;
+            List<TUnit> rooms = new List<TUnit>();
+            if (units != null)
+            {
+                rooms.AddRange(units);
+                rooms.RemoveAll(unit => unit == null);
+            }
             for (int i = 0; m_DataItems != null && i < m_DataItems.Length; i++)
             {
                 if (m_DataItems[i] == null)
                 {
                     continue;
                 }
-                if (i < _rooms.Count)
+                if (i < rooms.Count)
                 {
                     // The row's name holds the index it shows; a new list redraws every row.
                     m_DataItems[i].name = string.Empty;
-                    BindRoom(m_DataItems[i], i, _rooms[i]);
+                    bindRoom(m_DataItems[i], i, rooms[i]);
                 }
                 else
                 {

@@ -5,7 +5,7 @@ namespace Lorvivio
     /// (TelriVexRoomListEvent on GlobalEventNotify 38) fills one row per room
     /// (UIRoomTelriVexPageItem: its number and the player in it; a tap enters it).
     /// </summary>
-    internal sealed class UIRoomTelriVexPage : Evrolia.UIRoomDragonPage<UIRoomTelriVexPageItem, UIRoomTelriVexPage.RoomEntry>
+    internal sealed class UIRoomTelriVexPage : Evrolia.UIRoomDragonPage<UIRoomTelriVexPageItem, TelriVexRoomListEvent>
     {
         /// <summary>A room as a row shows it.</summary>
         internal sealed class RoomEntry
@@ -15,34 +15,17 @@ namespace Lorvivio
             internal string gameNickName;
         }
 
-        protected override int RoomListEventId => 38;
-        protected override string GameId => UIRoomSlotMachine.GameTelriVexId;
-
-        protected override void OnRoomList(int eventId, object data)
+        public UIRoomTelriVexPage() : base(38, UIRoomSlotMachine.GameTelriVexId)
         {
-            TelriVexRoomListEvent e = data as TelriVexRoomListEvent;
-            if (e == null || e.scSubsQueryRoomList == null)
-            {
-                return;
-            }
-            TelriVexProto.SC_SUBS_QUERY_ROOMLIST list = e.scSubsQueryRoomList;
-            _rooms.Clear();
-            if (list.roomList != null)
-            {
-                foreach (TelriVexProto.RoomUnit unit in list.roomList)
-                {
-                    if (unit != null)
-                    {
-                        _rooms.Add(new RoomEntry { roomId = unit.roomId, gameNickName = unit.playerName });
-                    }
-                }
-            }
-            ShowRooms(list.roomType, list.showJetton, list.willShowMessage);
         }
 
-        protected override void BindRoom(UIRoomTelriVexPageItem item, int index, RoomEntry room)
+        protected override void ShowRoomList(TelriVexRoomListEvent e)
         {
-            item.BindRoom(index, room);
+            TelriVexProto.SC_SUBS_QUERY_ROOMLIST list = e.scSubsQueryRoomList;
+            if (list != null)
+            {
+                ShowRooms(list.roomList, (item, index, unit) => item.BindRoom(index, new RoomEntry { roomId = unit.roomId, gameNickName = unit.playerName }), list.roomType, list.showJetton, list.willShowMessage);
+            }
         }
     }
 }
