@@ -41,16 +41,10 @@ public class UIGame14BuyIn : MonoBehaviour
     private string mRoomId = string.Empty;
     private int mChair;
 
-    void OnEnable()
+    void Awake()
     {
         mConfirmButton.onClick.AddListener(OnConfirmButton);
         mCloseButton.onClick.AddListener(OnCloseButton);
-    }
-
-    void OnDisable()
-    {
-        mConfirmButton.onClick.RemoveListener(OnConfirmButton);
-        mCloseButton.onClick.RemoveListener(OnCloseButton);
     }
 
     /// <summary>

@@ -25,17 +25,10 @@ public class UIMessageBoxPage : MonoBehaviour
     private MessageBoxType mBoxType = MessageBoxType.enMessageBoxType_OK_CACNEL;
     private MessageBoxCallback mCallback;
 
-    void OnEnable()
+    void Awake()
     {
-        // Paired with OnDisable so re-enabling never stacks listeners.
         mOkButton.onClick.AddListener(OnOkClicked);
         mCancelButton.onClick.AddListener(OnCancelClicked);
-    }
-
-    void OnDisable()
-    {
-        mOkButton.onClick.RemoveListener(OnOkClicked);
-        mCancelButton.onClick.RemoveListener(OnCancelClicked);
     }
 
     /// <summary>

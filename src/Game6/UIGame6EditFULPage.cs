@@ -29,20 +29,12 @@ namespace Game6
 
         private int mValue = MIN_FUL;
 
-        void OnEnable()
+        void Awake()
         {
             mAddButton.onClick.AddListener(OnAddButton);
             mSubButton.onClick.AddListener(OnSubButton);
             mConfirmButton.onClick.AddListener(OnConfirmButton);
             mCloseButton.onClick.AddListener(OnCloseButton);
-        }
-
-        void OnDisable()
-        {
-            mAddButton.onClick.RemoveListener(OnAddButton);
-            mSubButton.onClick.RemoveListener(OnSubButton);
-            mConfirmButton.onClick.RemoveListener(OnConfirmButton);
-            mCloseButton.onClick.RemoveListener(OnCloseButton);
         }
 
         /// <summary>Opens on the table's current value, brought into the allowed range.</summary>

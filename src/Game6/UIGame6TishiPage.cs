@@ -27,16 +27,10 @@ namespace Game6
         private MessageBoxType mBoxType = MessageBoxType.enMessageBoxType_OK_CACNEL;
         private MessageBoxCallback mCallback;
 
-        void OnEnable()
+        void Awake()
         {
             mOkButton.onClick.AddListener(OnOkButton);
             mCancelButton.onClick.AddListener(OnCancelButton);
-        }
-
-        void OnDisable()
-        {
-            mOkButton.onClick.RemoveListener(OnOkButton);
-            mCancelButton.onClick.RemoveListener(OnCancelButton);
         }
 
         public void OpenMessageBox(MessageBoxType boxType, string title, string content, MessageBoxCallback callback)

@@ -44,7 +44,7 @@ namespace Game6
         private UIGame6Root.CommonLocKeys mState = UIGame6Root.CommonLocKeys.NoPlayer;
         private int mCoinStage = STAGE_WAIT_START;
 
-        void OnEnable()
+        void Awake()
         {
             mStartButton.onClick.AddListener(OnStartButton);
             mBetButton.onClick.AddListener(OnBetButton);
@@ -54,18 +54,6 @@ namespace Game6
             mCallInButton.onClick.AddListener(OnCallInButton);
             mCallOutButton.onClick.AddListener(OnCallOutButton);
             mRefreshButton.onClick.AddListener(OnRefreshButton);
-        }
-
-        void OnDisable()
-        {
-            mStartButton.onClick.RemoveListener(OnStartButton);
-            mBetButton.onClick.RemoveListener(OnBetButton);
-            mFoldButton.onClick.RemoveListener(OnFoldButton);
-            mSaveButton.onClick.RemoveListener(OnSaveButton);
-            mFulButton.onClick.RemoveListener(OnFulButton);
-            mCallInButton.onClick.RemoveListener(OnCallInButton);
-            mCallOutButton.onClick.RemoveListener(OnCallOutButton);
-            mRefreshButton.onClick.RemoveListener(OnRefreshButton);
         }
 
         /// <summary>
