@@ -46,14 +46,14 @@ namespace Game6
 
         void Awake()
         {
-            mStartButton.onClick.AddListener(OnStartButton);
-            mBetButton.onClick.AddListener(OnBetButton);
-            mFoldButton.onClick.AddListener(OnFoldButton);
-            mSaveButton.onClick.AddListener(OnSaveButton);
-            mFulButton.onClick.AddListener(OnFulButton);
-            mCallInButton.onClick.AddListener(OnCallInButton);
-            mCallOutButton.onClick.AddListener(OnCallOutButton);
-            mRefreshButton.onClick.AddListener(OnRefreshButton);
+            Hook(mStartButton, OnStartButton);
+            Hook(mBetButton, OnBetButton);
+            Hook(mFoldButton, OnFoldButton);
+            Hook(mSaveButton, OnSaveButton);
+            Hook(mFulButton, OnFulButton);
+            Hook(mCallInButton, OnCallInButton);
+            Hook(mCallOutButton, OnCallOutButton);
+            Hook(mRefreshButton, OnRefreshButton);
         }
 
         /// <summary>
@@ -150,9 +150,16 @@ namespace Game6
             mSaveButton.gameObject.SetActive(false);
         }
 
-        private bool CanAct()
+        /// <summary>A press acts only for the seated player, while the table is up.</summary>
+        private void Hook(Button button, UnityEngine.Events.UnityAction onPress)
         {
-            return mState == UIGame6Root.CommonLocKeys.Player && UIGame6Root.GetInstance() != null;
+            button.onClick.AddListener(() =>
+            {
+                if (mState == UIGame6Root.CommonLocKeys.Player && UIGame6Root.GetInstance() != null)
+                {
+                    onPress();
+                }
+            });
         }
 
         private void PlayClick(SoundKeys key)
@@ -162,10 +169,6 @@ namespace Game6
 
         private void OnStartButton()
         {
-            if (!CanAct())
-            {
-                return;
-            }
             PlayClick(SoundKeys.SevenPoker_GAME_START);
             if (!UIGame6Root.GetInstance().TrySendBetAmount(START_BET_TYPE))
             {
@@ -175,30 +178,18 @@ namespace Game6
 
         private void OnBetButton()
         {
-            if (!CanAct())
-            {
-                return;
-            }
             PlayClick(SoundKeys.SevenPoker_GAME_BET);
             UIGame6Root.GetInstance().TrySendBetType(BET_BET_TYPE);
         }
 
         private void OnFoldButton()
         {
-            if (!CanAct())
-            {
-                return;
-            }
             PlayClick(SoundKeys.SevenPoker_GAME_FOLD);
             UIGame6Root.GetInstance().TrySendBetType(FOLD_BET_TYPE);
         }
 
         private void OnSaveButton()
         {
-            if (!CanAct())
-            {
-                return;
-            }
             PlayClick(SoundKeys.SevenPoker_CLICK);
             mSaveButton.gameObject.SetActive(false);
             UIGame6Root.GetInstance().SendSaveAction();
@@ -206,10 +197,6 @@ namespace Game6
 
         private void OnFulButton()
         {
-            if (!CanAct())
-            {
-                return;
-            }
             PlayClick(SoundKeys.SevenPoker_CLICK);
             UIGame6Root.GetInstance().RequestFulEditor();
         }
@@ -217,10 +204,6 @@ namespace Game6
         /// <summary>Call in: wallet coins become table chips.</summary>
         private void OnCallInButton()
         {
-            if (!CanAct())
-            {
-                return;
-            }
             PlayClick(SoundKeys.SevenPoker_CHIPS_MOVETO_TABLE);
             UIGame6Root.GetInstance().RouteCallChoice(1);
         }
@@ -231,10 +214,6 @@ namespace Game6
         /// </summary>
         private void OnCallOutButton()
         {
-            if (!CanAct())
-            {
-                return;
-            }
             UIGame6Root root = UIGame6Root.GetInstance();
             if (mCoinStage != STAGE_WAIT_START)
             {
@@ -252,10 +231,6 @@ namespace Game6
 
         private void OnRefreshButton()
         {
-            if (!CanAct())
-            {
-                return;
-            }
             PlayClick(SoundKeys.SevenPoker_CLICK);
             UIGame6Root.GetInstance().RequestBalanceRefresh();
         }
