@@ -27,8 +27,8 @@ public class UIMessageBoxPage : MonoBehaviour
 
     void Awake()
     {
-        mOkButton.onClick.AddListener(OnOkClicked);
-        mCancelButton.onClick.AddListener(OnCancelClicked);
+        mOkButton.onClick.AddListener(() => Answer(MessageBoxResult.enButton_OK));
+        mCancelButton.onClick.AddListener(() => Answer(MessageBoxResult.enButton_Cancel));
     }
 
     /// <summary>
@@ -43,16 +43,6 @@ public class UIMessageBoxPage : MonoBehaviour
         mMessageText.text = message;
         // Only the OK/cancel box has a second button; the other types answer with OK alone.
         mCancelButton.gameObject.SetActive(boxType == MessageBoxType.enMessageBoxType_OK_CACNEL);
-    }
-
-    private void OnOkClicked()
-    {
-        Answer(MessageBoxResult.enButton_OK);
-    }
-
-    private void OnCancelClicked()
-    {
-        Answer(MessageBoxResult.enButton_Cancel);
     }
 
     private void Answer(MessageBoxResult result)

@@ -29,8 +29,8 @@ namespace Game6
 
         void Awake()
         {
-            mOkButton.onClick.AddListener(OnOkButton);
-            mCancelButton.onClick.AddListener(OnCancelButton);
+            mOkButton.onClick.AddListener(() => Answer(MessageBoxResult.enButton_OK));
+            mCancelButton.onClick.AddListener(() => Answer(MessageBoxResult.enButton_Cancel));
         }
 
         public void OpenMessageBox(MessageBoxType boxType, string title, string content, MessageBoxCallback callback)
@@ -48,16 +48,6 @@ namespace Game6
                 mCancelText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_TISHIPAGE_NO);
             }
             mCancelButton.gameObject.SetActive(boxType == MessageBoxType.enMessageBoxType_OK_CACNEL);
-        }
-
-        private void OnOkButton()
-        {
-            Answer(MessageBoxResult.enButton_OK);
-        }
-
-        private void OnCancelButton()
-        {
-            Answer(MessageBoxResult.enButton_Cancel);
         }
 
         private void Answer(MessageBoxResult result)
