@@ -88,7 +88,7 @@ namespace Evrolia
         }
 
         /// <summary>Asks for the rooms of the current room type.</summary>
-        internal void RequestRoomList()
+        private void RequestRoomList()
         {
             LMMonoSingleton<LobbyManager>.GetInstance().QueryRoomList(_gameId, _roomType);
         }
