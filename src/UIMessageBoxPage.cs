@@ -25,17 +25,10 @@ public class UIMessageBoxPage : MonoBehaviour
     private MessageBoxType mBoxType = MessageBoxType.enMessageBoxType_OK_CACNEL;
     private MessageBoxCallback mCallback;
 
-    void OnEnable()
+    void Awake()
     {
-        // Paired with OnDisable so re-enabling never stacks listeners.
-        mOkButton.onClick.AddListener(OnOkClicked);
-        mCancelButton.onClick.AddListener(OnCancelClicked);
-    }
-
-    void OnDisable()
-    {
-        mOkButton.onClick.RemoveListener(OnOkClicked);
-        mCancelButton.onClick.RemoveListener(OnCancelClicked);
+        mOkButton.onClick.AddListener(() => Answer(MessageBoxResult.enButton_OK));
+        mCancelButton.onClick.AddListener(() => Answer(MessageBoxResult.enButton_Cancel));
     }
 
     /// <summary>
@@ -50,16 +43,6 @@ public class UIMessageBoxPage : MonoBehaviour
         mMessageText.text = message;
         // Only the OK/cancel box has a second button; the other types answer with OK alone.
         mCancelButton.gameObject.SetActive(boxType == MessageBoxType.enMessageBoxType_OK_CACNEL);
-    }
-
-    private void OnOkClicked()
-    {
-        Answer(MessageBoxResult.enButton_OK);
-    }
-
-    private void OnCancelClicked()
-    {
-        Answer(MessageBoxResult.enButton_Cancel);
     }
 
     private void Answer(MessageBoxResult result)

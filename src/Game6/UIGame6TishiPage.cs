@@ -27,16 +27,10 @@ namespace Game6
         private MessageBoxType mBoxType = MessageBoxType.enMessageBoxType_OK_CACNEL;
         private MessageBoxCallback mCallback;
 
-        void OnEnable()
+        void Awake()
         {
-            mOkButton.onClick.AddListener(OnOkButton);
-            mCancelButton.onClick.AddListener(OnCancelButton);
-        }
-
-        void OnDisable()
-        {
-            mOkButton.onClick.RemoveListener(OnOkButton);
-            mCancelButton.onClick.RemoveListener(OnCancelButton);
+            mOkButton.onClick.AddListener(() => Answer(MessageBoxResult.enButton_OK));
+            mCancelButton.onClick.AddListener(() => Answer(MessageBoxResult.enButton_Cancel));
         }
 
         public void OpenMessageBox(MessageBoxType boxType, string title, string content, MessageBoxCallback callback)
@@ -54,16 +48,6 @@ namespace Game6
                 mCancelText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_GAME6_TISHIPAGE_NO);
             }
             mCancelButton.gameObject.SetActive(boxType == MessageBoxType.enMessageBoxType_OK_CACNEL);
-        }
-
-        private void OnOkButton()
-        {
-            Answer(MessageBoxResult.enButton_OK);
-        }
-
-        private void OnCancelButton()
-        {
-            Answer(MessageBoxResult.enButton_Cancel);
         }
 
         private void Answer(MessageBoxResult result)
