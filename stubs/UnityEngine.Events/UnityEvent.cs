@@ -9,13 +9,10 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
     public abstract class UnityEventBase
     {
         internal readonly List<(Object target, MethodInfo method, object[] args)> persistent = new List<(Object, MethodInfo, object[])>();
-        public int GetPersistentEventCount() => persistent.Count;
         protected void InvokePersistent()
         {
             foreach (var (target, method, args) in persistent.ToArray())
@@ -28,7 +25,6 @@ namespace UnityEngine.Events
             }
         }
         public abstract void RemoveAllListeners();
-        internal abstract int Count { get; }
     }
 
     public class ListenerList<D> : UnityEventBase where D : Delegate
@@ -37,12 +33,9 @@ namespace UnityEngine.Events
         public void AddListener(D call) { if (call != null) listeners.Add(call); }
         public void RemoveListener(D call) { int i = listeners.LastIndexOf(call); if (i >= 0) listeners.RemoveAt(i); }
         public override void RemoveAllListeners() => listeners.Clear();
-        internal override int Count => listeners.Count;
         protected D[] Snapshot() => listeners.ToArray();
     }
 
     [Serializable] public class UnityEvent : ListenerList<UnityAction> { public void Invoke() { InvokePersistent(); foreach (var l in Snapshot()) l(); } }
     [Serializable] public class UnityEvent<T0> : ListenerList<UnityAction<T0>> { public void Invoke(T0 a) { InvokePersistent(); foreach (var l in Snapshot()) l(a); } }
-    [Serializable] public class UnityEvent<T0, T1> : ListenerList<UnityAction<T0, T1>> { }
-    [Serializable] public class UnityEvent<T0, T1, T2> : ListenerList<UnityAction<T0, T1, T2>> { }
 }

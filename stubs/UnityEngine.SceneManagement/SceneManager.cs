@@ -15,8 +15,6 @@ namespace UnityEngine.SceneManagement
         internal string sceneName;
         public string name => sceneName ?? "";
         public bool IsValid() => handle != 0;
-        public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
-        public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
         public override bool Equals(object o) => o is Scene s && s.handle == handle;
         public override int GetHashCode() => handle;
     }
@@ -65,7 +63,6 @@ namespace UnityEngine.SceneManagement
             var scene = new Scene { handle = nextHandle++, sceneName = sceneName };
             loaded.Add(scene);
             if (mode == LoadSceneMode.Single || !active.IsValid()) active = scene;
-            Time.levelLoadTime = Time.time;
             var roots = new List<GameObject>();
             var laid = new List<(GameObject, string)>();
             Life.suspended = true;

@@ -10,8 +10,7 @@ namespace UnityEngine.UI
     public partial class ScrollRect : UIBehaviour
     {
         public class ScrollRectEvent : UnityEvent<Vector2> { }
-        ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
-        public ScrollRectEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
         [SerializeField] RectTransform m_Content;
         [SerializeField] bool m_Horizontal = true;

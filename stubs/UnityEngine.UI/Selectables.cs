@@ -17,13 +17,20 @@ namespace UnityEngine.UI
     {
         public bool interactable { get; set; } = true;
         public ColorBlock colors { get; set; } = new ColorBlock { normalColor = Color.white };
+
+        /// <summary>A change of the value raises the event with the new value.</summary>
+        protected void Change<T>(ref T field, T value, UnityEvent<T> changed)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value)) return;
+            field = value;
+            changed.Invoke(value);
+        }
     }
 
     public partial class Button : Selectable, IPointerClickHandler
     {
         public class ButtonClickedEvent : UnityEvent { }
-        ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 
         /// <summary>A left click on an active, interactable button raises onClick.</summary>
         public virtual void OnPointerClick(PointerEventData eventData)
@@ -35,8 +42,7 @@ namespace UnityEngine.UI
     public partial class Toggle : Selectable
     {
         public class ToggleEvent : UnityEvent<bool> { }
-        ToggleEvent m_OnValueChanged = new ToggleEvent();
-        public ToggleEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
 
         ToggleGroup m_Group;
         public ToggleGroup group
@@ -88,24 +94,11 @@ namespace UnityEngine.UI
     {
         public class OnChangeEvent : UnityEvent<string> { }
         public class SubmitEvent : UnityEvent<string> { }
-        OnChangeEvent m_OnValueChanged = new OnChangeEvent();
-        SubmitEvent m_OnEndEdit = new SubmitEvent();
-        public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-        public SubmitEvent onEndEdit { get => m_OnEndEdit; set => m_OnEndEdit = value; }
+        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
 
         string m_Text = "";
-        /// <summary>A change raises onValueChanged with the new text.</summary>
-        public string text
-        {
-            get => m_Text;
-            set
-            {
-                value ??= "";
-                if (m_Text == value) return;
-                m_Text = value;
-                onValueChanged.Invoke(value);
-            }
-        }
+        public string text { get => m_Text; set => Change(ref m_Text, value ?? "", onValueChanged); }
         public bool readOnly { get; set; }
         public bool isFocused => false;
     }
@@ -118,44 +111,21 @@ namespace UnityEngine.UI
             public string text { get; set; }
         }
         public class DropdownEvent : UnityEvent<int> { }
-        DropdownEvent m_OnValueChanged = new DropdownEvent();
-        List<OptionData> m_Options = new List<OptionData>();
-        public DropdownEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-        public List<OptionData> options { get => m_Options; set => m_Options = value; }
+        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
+        public List<OptionData> options { get; set; } = new List<OptionData>();
 
         int m_Value;
-        /// <summary>Kept within the options when there are some; a change raises onValueChanged with the new index.</summary>
-        public int value
-        {
-            get => m_Value;
-            set
-            {
-                if (options.Count > 0) value = Mathf.Clamp(value, 0, options.Count - 1);
-                if (m_Value == value) return;
-                m_Value = value;
-                onValueChanged.Invoke(value);
-            }
-        }
+        /// <summary>Kept within the options when there are some.</summary>
+        public int value { get => m_Value; set => Change(ref m_Value, options.Count > 0 ? Mathf.Clamp(value, 0, options.Count - 1) : value, onValueChanged); }
     }
 
     public partial class Scrollbar : Selectable
     {
         public class ScrollEvent : UnityEvent<float> { }
-        ScrollEvent m_OnValueChanged = new ScrollEvent();
-        public ScrollEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+        public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
 
         float m_Value;
-        /// <summary>Kept within 0..1; a change raises onValueChanged with the new value.</summary>
-        public float value
-        {
-            get => m_Value;
-            set
-            {
-                value = Mathf.Clamp01(value);
-                if (m_Value == value) return;
-                m_Value = value;
-                onValueChanged.Invoke(value);
-            }
-        }
+        /// <summary>Kept within 0..1.</summary>
+        public float value { get => m_Value; set => Change(ref m_Value, Mathf.Clamp01(value), onValueChanged); }
     }
 }

@@ -30,11 +30,9 @@ namespace UnityEngine
     public partial class Material : Object
     {
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+        public Color color { set => SetColor("_Color", value); }
         public Texture mainTexture { get; set; }
-        T Get<T>(string name, T d) => props.TryGetValue(name, out var v) && v is T t ? t : d;
         public void SetColor(string name, Color value) => props[name] = value;
-        public Color GetColor(string name) => Get(name, Color.white);
         public void SetFloat(string name, float value) => props[name] = value;
     }
 }

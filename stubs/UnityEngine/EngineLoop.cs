@@ -150,7 +150,6 @@ namespace UnityEngine
         internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
             => invokes.Add(new InvokeEntry { Owner = owner, Method = method, At = Time.time + Math.Max(0f, delay), Repeat = repeat });
         internal static void CancelInvokes(MonoBehaviour owner, string method) => invokes.RemoveAll(i => i.Owner == owner && (method == null || i.Method == method));
-        internal static bool IsInvoking(MonoBehaviour owner, string method) => invokes.Any(i => i.Owner == owner && (method == null || i.Method == method));
 
         static void RunInvokes()
         {
@@ -234,7 +233,6 @@ namespace UnityEngine
 
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -249,26 +247,11 @@ namespace UnityEngine
         public WaitForSecondsRealtime(float time) { waitTime = time; until = Time.realtimeSinceStartup + time; }
         public override bool keepWaiting => Time.realtimeSinceStartup < until;
     }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
 
     public partial class AsyncOperation : YieldInstruction
     {
         internal bool done;
         public bool isDone => done;
-        public float progress => done ? 1f : 0f;
-        public bool allowSceneActivation = true;
-        public int priority;
         public event Action<AsyncOperation> completed;
         internal void Finish() { done = true; completed?.Invoke(this); }
     }
@@ -279,19 +262,15 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float smoothDeltaTime => deltaTime;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad => time - levelLoadTime;
         public static int frameCount { get; private set; }
-        internal static float levelLoadTime;
 
         internal static void Advance(float seconds)
         {
             unscaledDeltaTime = seconds; unscaledTime += seconds; realtimeSinceStartup += seconds;
             deltaTime = seconds * timeScale; time += deltaTime; frameCount++;
         }
-        internal static void Reset() { time = unscaledTime = deltaTime = unscaledDeltaTime = realtimeSinceStartup = levelLoadTime = 0f; frameCount = 0; timeScale = 1f; }
+        internal static void Reset() { time = unscaledTime = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f; frameCount = 0; timeScale = 1f; }
     }
 }

@@ -30,14 +30,7 @@ namespace UnityEngine
             if (EngineLoop.Layouts.TryGetValue(path, out var values)) Layout.Apply(placeholder, values);
             return placeholder;
         }
-        public static T[] LoadAll<T>(string path) where T : Object => new T[0];
-        public static Object[] LoadAll(string path) => new Object[0];
-        public static Object[] LoadAll(string path, Type type) => (Object[])Array.CreateInstance(type, 0);
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path, Type type) { var r = new ResourceRequest { asset = Load(path, type) }; r.Finish(); return r; }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
-        public static void UnloadAsset(Object assetToUnload) { }
 
         static readonly System.Collections.Generic.Dictionary<string, GameObject> prefabs = new System.Collections.Generic.Dictionary<string, GameObject>();
         internal static void Forget() => prefabs.Clear();
@@ -70,13 +63,9 @@ namespace UnityEngine
         }
     }
 
-    public partial class ResourceRequest : AsyncOperation { public Object asset { get; internal set; } }
-
     public partial class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this(new byte[0]) { }
-        public TextAsset(string text) : this(System.Text.Encoding.UTF8.GetBytes(text ?? "")) { }
         internal TextAsset(byte[] data) { this.data = data; }
         public string text => System.Text.Encoding.UTF8.GetString(data);
         public byte[] bytes => data;
