@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public static partial class DOTween
+    public static class DOTween
     {
         static readonly List<Tween> running = new List<Tween>();
         static int lastFrame;

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    public static partial class TweenSettingsExtensions
+    public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { if (t != null) t.ease = ease; return t; }
         public static T SetDelay<T>(this T t, float delay) where T : Tween { if (t != null) t.delay = delay; return t; }
@@ -21,7 +21,7 @@ namespace DG.Tweening
         public static Sequence Insert(this Sequence s, float atPosition, Tween t) { s?.Add(atPosition, t); return s; }
     }
 
-    public static partial class TweenExtensions
+    public static class TweenExtensions
     {
         public static void Kill(this Tween t, bool complete = false)
         {
@@ -39,7 +39,7 @@ namespace DG.Tweening
         public static bool IsPlaying(this Tween t) => t != null && t.active && !t.completed;
     }
 
-    public static partial class ShortcutExtensions
+    public static class ShortcutExtensions
     {
         static TweenerCore<Vector3, Vector3, NoOptions> V3(Transform target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
             => DOTween.Make(getter, setter, endValue, duration, DOTween.Lerp, target);
@@ -82,7 +82,7 @@ namespace DG.Tweening
         public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
     }
 
-    public static partial class ShortcutExtensions46
+    public static class ShortcutExtensions46
     {
         public static TweenerCore<float, float, NoOptions> DOAnchorPosX(this RectTransform target, float endValue, float duration, bool snapping = false)
             => DOTween.Make(() => target.anchoredPosition.x, v => { var p = target.anchoredPosition; p.x = ShortcutExtensions.Snap(v, snapping); target.anchoredPosition = p; }, endValue, duration, DOTween.Lerp, target);

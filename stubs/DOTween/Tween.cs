@@ -12,7 +12,7 @@ namespace DG.Tweening
     public enum LoopType { Restart, Yoyo }
     public enum RotateMode { Fast }
 
-    public abstract partial class Tween
+    public abstract class Tween
     {
         public object id;
         internal object target;
@@ -107,7 +107,7 @@ namespace DG.Tweening
         }
     }
 
-    public abstract partial class Tweener : Tween
+    public abstract class Tweener : Tween
     {
         internal float duration;
         internal Action capture;
@@ -122,7 +122,7 @@ namespace DG.Tweening
         }
     }
 
-    public sealed partial class Sequence : Tween
+    public sealed class Sequence : Tween
     {
         readonly List<(float at, Tween tween)> items = new List<(float, Tween)>();
 
@@ -188,18 +188,18 @@ namespace DG.Tweening.Core
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
 
-    public partial class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
+    public class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
     {
     }
 }
 
 namespace DG.Tweening.Plugins.Options
 {
-    public partial struct NoOptions { }
+    public struct NoOptions { }
 }
 
 namespace DG.Tweening.Core.Enums
 {
     // Stand-in only: src/ imports this namespace but uses none of its types; this keeps the namespace present.
-    public enum UpdateMode { Update, Goto }
+    public enum UpdateMode { Update }
 }

@@ -5,13 +5,13 @@ using System.Collections.Generic;
 
 namespace Spine
 {
-    public partial class TrackEntry
+    public class TrackEntry
     {
         public string AnimationName { get; internal set; }
         public bool Loop { get; internal set; }
     }
 
-    public partial class AnimationState
+    public class AnimationState
     {
         public delegate void TrackEntryDelegate(TrackEntry trackEntry);
 
@@ -31,7 +31,7 @@ namespace Spine
 
 namespace Spine.Unity
 {
-    public partial class SkeletonGraphic : UnityEngine.UI.Graphic
+    public class SkeletonGraphic : UnityEngine.UI.Graphic
     {
         readonly AnimationState state = new AnimationState();
         public AnimationState AnimationState => state;

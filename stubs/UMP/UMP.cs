@@ -3,7 +3,7 @@
 using System;
 using UnityEngine;
 
-public partial class UniversalMediaPlayer : MonoBehaviour
+public class UniversalMediaPlayer : MonoBehaviour
 {
     public string path { get; private set; } = "";
     public bool isPlaying { get; private set; }
@@ -21,7 +21,7 @@ public partial class UniversalMediaPlayer : MonoBehaviour
 namespace UMP
 {
     [RequireComponent(typeof(AudioSource))]
-    public partial class AudioOutput : MonoBehaviour
+    public class AudioOutput : MonoBehaviour
     {
         public enum AudioChannels { Both, Left, Right }
 

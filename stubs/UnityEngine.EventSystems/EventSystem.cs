@@ -2,21 +2,21 @@
 // interfaces; no input is read, handlers are called only by code or a test.
 namespace UnityEngine.EventSystems
 {
-    public partial class EventSystem : UIBehaviour
+    public class EventSystem : UIBehaviour
     {
     }
 
-    public partial class BaseEventData
+    public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
     }
 
-    public partial struct RaycastResult
+    public struct RaycastResult
     {
         public GameObject gameObject { get; set; }
     }
 
-    public partial class PointerEventData : BaseEventData
+    public class PointerEventData : BaseEventData
     {
         public enum InputButton { Left, Right, Middle }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
@@ -25,12 +25,13 @@ namespace UnityEngine.EventSystems
         public GameObject pointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
+        public Camera enterEventCamera { get; set; }
     }
 
     public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
-    public interface IDragHandler { void OnDrag(PointerEventData eventData); }
-    public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
+    public interface IBeginDragHandler { }
+    public interface IDragHandler { }
+    public interface IEndDragHandler { }
 }

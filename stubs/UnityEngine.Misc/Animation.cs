@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-    public partial class Animator : Behaviour
+    public class Animator : Behaviour
     {
         /// <summary>Stand-in only: the state last given to Play.</summary>
         public string PlayingState { get; private set; }
@@ -13,7 +13,7 @@ namespace UnityEngine
     }
 
     [Serializable]
-    public partial struct Keyframe
+    public struct Keyframe
     {
         public float time;
         public float value;
@@ -21,7 +21,7 @@ namespace UnityEngine
     }
 
     [Serializable]
-    public partial class AnimationCurve
+    public class AnimationCurve
     {
         public Keyframe[] keys;
         public AnimationCurve(params Keyframe[] keys)

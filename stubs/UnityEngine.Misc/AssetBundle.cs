@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public partial class AssetBundle : Object
+    public class AssetBundle : Object
     {
         string[] assetNames;
 

@@ -2,7 +2,7 @@
 // nothing is heard.
 namespace UnityEngine
 {
-    public partial class AudioSource : Behaviour
+    public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
         public bool mute { get; set; }

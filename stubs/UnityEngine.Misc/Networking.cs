@@ -12,7 +12,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public partial class UnityWebRequest : IDisposable
+    public class UnityWebRequest : IDisposable
     {
         public string url { get; set; }
         public string error { get; private set; }

@@ -2,36 +2,36 @@
 // particle systems keep what the code sets on them; nothing is drawn or emitted.
 namespace UnityEngine
 {
-    public partial class Camera : Behaviour
+    public class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
     }
 
-    public partial class Renderer : Component
+    public class Renderer : Component
     {
         public int sortingOrder { get; set; }
         public Material material { get; set; }
     }
 
-    public partial class MeshRenderer : Renderer { }
+    public class MeshRenderer : Renderer { }
 
-    public partial class ParticleSystemRenderer : Renderer { }
+    public class ParticleSystemRenderer : Renderer { }
 
-    public partial class Mesh : Object { }
+    public class Mesh : Object { }
 
-    public partial class MeshFilter : Component
+    public class MeshFilter : Component
     {
         public Mesh mesh { get; set; }
     }
 
-    public partial class TextMesh : Component
+    public class TextMesh : Component
     {
         public string text { get; set; } = "";
     }
 
     /// <summary>Comes with its renderer, as in the engine. Play and Stop keep the playing state.</summary>
     [RequireComponent(typeof(ParticleSystemRenderer))]
-    public partial class ParticleSystem : Component
+    public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }

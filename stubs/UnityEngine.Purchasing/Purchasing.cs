@@ -2,5 +2,5 @@
 // holds just the kinds of product; nothing is ever bought.
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
+    public enum ProductType { Consumable }
 }

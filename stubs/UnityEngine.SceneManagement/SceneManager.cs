@@ -9,7 +9,7 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single, Additive }
 
-    public partial struct Scene
+    public struct Scene
     {
         internal int handle;
         internal string sceneName;
@@ -19,7 +19,7 @@ namespace UnityEngine.SceneManagement
         public override int GetHashCode() => handle;
     }
 
-    public static partial class SceneManager
+    public static class SceneManager
     {
         static int nextHandle = 1;
         internal static readonly List<Scene> loaded = new List<Scene>();

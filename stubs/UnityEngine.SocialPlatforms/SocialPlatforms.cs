@@ -2,10 +2,10 @@
 // imports them, so each holds one plain type; no platform is reached.
 namespace UnityEngine.SocialPlatforms
 {
-    public enum UserState { Online, OnlineAndAway, OnlineAndBusy, Offline, Playing }
+    public enum UserState { Online }
 }
 
 namespace UnityEngine.SocialPlatforms.Impl
 {
-    public partial class UserProfile { }
+    public class UserProfile { }
 }

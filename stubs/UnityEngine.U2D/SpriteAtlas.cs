@@ -2,7 +2,7 @@
 // asked name.
 namespace UnityEngine.U2D
 {
-    public partial class SpriteAtlas : Object
+    public class SpriteAtlas : Object
     {
         public int spriteCount { get; internal set; }
         public Sprite GetSprite(string name) => new Sprite { name = name };

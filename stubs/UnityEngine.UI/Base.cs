@@ -1,7 +1,7 @@
 // Stand-in for the engine's UI base classes: UIBehaviour and Graphic keep their state; nothing is drawn.
 namespace UnityEngine.EventSystems
 {
-    public abstract partial class UIBehaviour : MonoBehaviour
+    public abstract class UIBehaviour : MonoBehaviour
     {
         protected virtual void Awake() { }
         protected virtual void OnEnable() { }
@@ -15,7 +15,7 @@ namespace UnityEngine.EventSystems
 namespace UnityEngine.UI
 {
     [RequireComponent(typeof(RectTransform))]
-    public abstract partial class Graphic : EventSystems.UIBehaviour
+    public abstract class Graphic : EventSystems.UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
         public RectTransform rectTransform => (RectTransform)transform;

@@ -12,7 +12,7 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    public partial class Text : Graphic
+    public class Text : Graphic
     {
         string m_Text = "";
         public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
@@ -29,7 +29,7 @@ namespace UnityEngine.UI
         public float preferredHeight => Lines.Length * fontSize;
     }
 
-    public partial class Image : Graphic
+    public class Image : Graphic
     {
         public enum OriginVertical { Bottom, Top }
         public Sprite sprite { get; set; }
@@ -42,7 +42,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public partial class RawImage : Graphic
+    public class RawImage : Graphic
     {
         public Texture texture { get; set; }
     }

@@ -5,12 +5,12 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public abstract partial class BaseMeshEffect : UIBehaviour
+    public abstract class BaseMeshEffect : UIBehaviour
     {
         public abstract void ModifyMesh(VertexHelper vh);
     }
 
-    public partial class VertexHelper
+    public class VertexHelper
     {
         readonly List<UIVertex> verts = new List<UIVertex>();
         readonly List<int> indices = new List<int>();
@@ -30,7 +30,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine
 {
-    public partial struct UIVertex
+    public struct UIVertex
     {
         public Vector3 position;
         public Vector3 normal;
@@ -40,7 +40,7 @@ namespace UnityEngine
         public Vector4 uv1;
     }
 
-    public partial struct GradientColorKey
+    public struct GradientColorKey
     {
         public Color color;
         public float time;
@@ -48,7 +48,7 @@ namespace UnityEngine
     }
 
     /// <summary>Colour keys only (alpha is 1); a new gradient goes from white to white.</summary>
-    public partial class Gradient
+    public class Gradient
     {
         public GradientColorKey[] colorKeys { get; set; } = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
 

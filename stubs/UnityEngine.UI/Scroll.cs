@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
     [RequireComponent(typeof(RectTransform))]
-    public partial class ScrollRect : UIBehaviour
+    public class ScrollRect : UIBehaviour
     {
         public class ScrollRectEvent : UnityEvent<Vector2> { }
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();

@@ -7,13 +7,13 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public partial struct ColorBlock
+    public struct ColorBlock
     {
         public Color normalColor { get; set; }
     }
 
     [RequireComponent(typeof(RectTransform))]
-    public partial class Selectable : UIBehaviour
+    public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
         public ColorBlock colors { get; set; } = new ColorBlock { normalColor = Color.white };
@@ -27,7 +27,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public partial class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable, IPointerClickHandler
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
@@ -39,7 +39,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public partial class Toggle : Selectable
+    public class Toggle : Selectable
     {
         public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
@@ -74,7 +74,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public partial class ToggleGroup : UIBehaviour
+    public class ToggleGroup : UIBehaviour
     {
         List<Toggle> m_Toggles = new List<Toggle>();
         public bool allowSwitchOff { get; set; }
@@ -90,7 +90,7 @@ namespace UnityEngine.UI
         public IEnumerable<Toggle> ActiveToggles() => m_Toggles.Where(t => t != null && t.isOn).ToArray();
     }
 
-    public partial class InputField : Selectable
+    public class InputField : Selectable
     {
         public class OnChangeEvent : UnityEvent<string> { }
         public class SubmitEvent : UnityEvent<string> { }
@@ -103,7 +103,7 @@ namespace UnityEngine.UI
         public bool isFocused => false;
     }
 
-    public partial class Dropdown : Selectable
+    public class Dropdown : Selectable
     {
         [System.Serializable]
         public class OptionData
@@ -119,7 +119,7 @@ namespace UnityEngine.UI
         public int value { get => m_Value; set => Change(ref m_Value, options.Count > 0 ? Mathf.Clamp(value, 0, options.Count - 1) : value, onValueChanged); }
     }
 
-    public partial class Scrollbar : Selectable
+    public class Scrollbar : Selectable
     {
         public class ScrollEvent : UnityEvent<float> { }
         public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();

@@ -5,29 +5,29 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public partial class Texture : Object
+    public class Texture : Object
     {
         public virtual int width { get; set; } = 64;
         public virtual int height { get; set; } = 64;
     }
 
-    public partial class Texture2D : Texture
+    public class Texture2D : Texture
     {
         public Texture2D() : this(64, 64) { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
 
-    public partial class Sprite : Object
+    public class Sprite : Object
     {
         public Texture2D texture { get; internal set; } = new Texture2D();
         public Rect rect { get; internal set; } = new Rect(0, 0, 64, 64);
     }
 
-    public partial class AudioClip : Object
+    public class AudioClip : Object
     {
     }
 
-    public partial class Material : Object
+    public class Material : Object
     {
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
         public Color color { set => SetColor("_Color", value); }

@@ -248,7 +248,7 @@ namespace UnityEngine
         public override bool keepWaiting => Time.realtimeSinceStartup < until;
     }
 
-    public partial class AsyncOperation : YieldInstruction
+    public class AsyncOperation : YieldInstruction
     {
         internal bool done;
         public bool isDone => done;
@@ -256,7 +256,7 @@ namespace UnityEngine
         internal void Finish() { done = true; completed?.Invoke(this); }
     }
 
-    public static partial class Time
+    public static class Time
     {
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }

@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public partial class Object
+    public class Object
     {
         static int nextId;
         readonly int instanceId = ++nextId;
@@ -100,7 +100,7 @@ namespace UnityEngine
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
-    public partial class GameObject : Object
+    public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfFlag = true;
@@ -250,7 +250,7 @@ namespace UnityEngine
         }
     }
 
-    public partial class Component : Object
+    public class Component : Object
     {
         internal GameObject gameObjectRef;
         public GameObject gameObject => gameObjectRef;
@@ -274,7 +274,7 @@ namespace UnityEngine
         }
     }
 
-    public partial class Behaviour : Component
+    public class Behaviour : Component
     {
         bool enabledFlag = true;
         public bool enabled
@@ -290,7 +290,7 @@ namespace UnityEngine
         public bool isActiveAndEnabled => enabledFlag && gameObject != null && gameObject.activeInHierarchy;
     }
 
-    public partial class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Behaviour
     {
         public static void print(object message) => Debug.Log(message);
 

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public static partial class Resources
+    public static class Resources
     {
         public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
@@ -63,7 +63,7 @@ namespace UnityEngine
         }
     }
 
-    public partial class TextAsset : Object
+    public class TextAsset : Object
     {
         readonly byte[] data;
         internal TextAsset(byte[] data) { this.data = data; }

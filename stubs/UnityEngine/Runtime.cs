@@ -15,7 +15,7 @@ namespace UnityEngine
     public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3, AutoRotation = 5 }
     public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft }
 
-    public static partial class Debug
+    public static class Debug
     {
         public static bool Quiet;
         static void Write(string kind, object message) { if (!Quiet) Console.WriteLine(kind + message); }
@@ -26,7 +26,7 @@ namespace UnityEngine
         public static void LogFormat(string format, params object[] args) => Write("", string.Format(format, args));
     }
 
-    public static partial class Application
+    public static class Application
     {
         internal static bool quitting;
         public static void Quit() { quitting = true; }
@@ -40,7 +40,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
     }
 
-    public static partial class Screen
+    public static class Screen
     {
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
@@ -51,7 +51,7 @@ namespace UnityEngine
         public static bool autorotateToLandscapeRight { get; set; } = true;
     }
 
-    public static partial class PlayerPrefs
+    public static class PlayerPrefs
     {
         static Dictionary<string, object> values;
         static string loadedFrom;
@@ -87,7 +87,7 @@ namespace UnityEngine
         internal static void Forget() { values = null; loadedFrom = null; }
     }
 
-    public static partial class JsonUtility
+    public static class JsonUtility
     {
         sealed class EngineRules : DefaultContractResolver
         {
@@ -130,7 +130,7 @@ namespace UnityEngine
     public enum KeyCode { Escape = 27 }
 
     /// <summary>No device here: nothing is pressed unless a test says so.</summary>
-    public static partial class Input
+    public static class Input
     {
         public static readonly HashSet<KeyCode> Pressed = new HashSet<KeyCode>();
         public static Vector3 acceleration { get; set; }

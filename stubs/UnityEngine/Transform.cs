@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public enum Space { World, Self }
 
-    public partial class Transform : Component, IEnumerable
+    public class Transform : Component, IEnumerable
     {
         internal Transform parentInternal;
         internal readonly List<Transform> children = new List<Transform>();
@@ -116,7 +116,7 @@ namespace UnityEngine
         public void Rotate(Vector3 euler, Space space) { if (space == Space.Self) localRotation = localRotation * Quaternion.Euler(euler); else rotation = Quaternion.Euler(euler) * rotation; }
     }
 
-    public partial class RectTransform : Transform
+    public class RectTransform : Transform
     {
         public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
