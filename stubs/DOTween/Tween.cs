@@ -1,5 +1,5 @@
 // Stand-in for the DOTween tween library (DG.Tweening): tweens, tweeners and sequences that move values on the
-// engine stand-in's frame loop, with delay, loops, ease, callbacks and kill/complete.
+// engine stand-in's frame loop (every ease runs linear), with delay, loops, callbacks and kill/complete.
 using System;
 using System.Collections.Generic;
 using DG.Tweening.Core;
@@ -19,7 +19,6 @@ namespace DG.Tweening
         internal float delay;
         internal int loops = 1;
         internal LoopType loopType;
-        internal Ease ease = Ease.OutQuad;
         internal bool active = true;
         internal bool started;
         internal bool completed;
@@ -118,7 +117,7 @@ namespace DG.Tweening
         internal override void Render(int loop, float fraction)
         {
             if (loopType == LoopType.Yoyo && loop % 2 == 1) fraction = 1f - fraction;
-            apply(Easing.Evaluate(ease, fraction));
+            apply(fraction);
         }
     }
 
@@ -161,24 +160,6 @@ namespace DG.Tweening
             if (!active) return;
             base.Die();
             foreach (var (_, t) in items) t.Die();
-        }
-    }
-
-    /// <summary>The simple eases; the others (OutElastic) run linear.</summary>
-    static class Easing
-    {
-        internal static float Evaluate(Ease ease, float t)
-        {
-            switch (ease)
-            {
-                case Ease.InQuad: return t * t;
-                case Ease.OutQuad: return t * (2f - t);
-                case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: { float u = t - 1f; return u * u * u + 1f; }
-                case Ease.OutQuint: { float u = t - 1f; return u * u * u * u * u + 1f; }
-                case Ease.OutBack: { const float s = 1.70158f; float u = t - 1f; return u * u * ((s + 1f) * u + s) + 1f; }
-                default: return t;
-            }
         }
     }
 }

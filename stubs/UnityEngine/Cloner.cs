@@ -73,21 +73,19 @@ namespace UnityEngine
 
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth = 0)
         {
-            for (var t = src.GetType(); t != null && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
-                foreach (var f in t.GetFields(All | BindingFlags.DeclaredOnly))
+            foreach (var f in Fields(src.GetType()))
+            {
+                if (f.IsInitOnly || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                if (!EngineType(f.DeclaringType) && !Serialized(f)) continue;
+                if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType))
                 {
-                    if (f.IsInitOnly || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-                    if (!EngineType(t) && !Serialized(f)) continue;
-                    if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType))
-                    {
-                        if (f.GetValue(src) is Events.UnityEventBase from && f.GetValue(dst) is Events.UnityEventBase to)
-                            foreach (var (target, method, args) in from.persistent)
-                                to.persistent.Add((target != null && map.TryGetValue(target, out var t2) ? t2 : target, method, args));
-                        continue;
-                    }
-                    var v = f.GetValue(src);
-                    if (Copy(v, map, depth, out var copied)) f.SetValue(dst, copied);
+                    if (f.GetValue(src) is Events.UnityEventBase from && f.GetValue(dst) is Events.UnityEventBase to)
+                        foreach (var (target, method, args) in from.persistent)
+                            to.persistent.Add((target != null && map.TryGetValue(target, out var t2) ? t2 : target, method, args));
+                    continue;
                 }
+                if (Copy(f.GetValue(src), map, depth, out var copied)) f.SetValue(dst, copied);
+            }
         }
 
         /// <summary>The copy of a serialized value; false where the engine would not copy it (the new value stays).</summary>
@@ -133,9 +131,8 @@ namespace UnityEngine
         public static void Carry(GameObject go, Type t)
         {
             if (typeof(Transform).IsAssignableFrom(t)) { if (t == typeof(RectTransform)) go.EnsureRectTransform(); return; }
-            foreach (RequireComponent req in t.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (rt != null && !typeof(Transform).IsAssignableFrom(rt) && go.GetComponent(rt) == null) go.AddComponentInternal(rt, false);
+            foreach (var rt in RequireComponent.Of(t))
+                if (!typeof(Transform).IsAssignableFrom(rt) && go.GetComponent(rt) == null) go.AddComponentInternal(rt, false);
             if (go.GetComponent(t) == null) go.AddComponentInternal(t, false);
         }
 

@@ -155,9 +155,7 @@ namespace UnityEngine
         {
             if (type == typeof(Transform)) return transform;
             if (type == typeof(RectTransform)) return EnsureRectTransform();
-            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (rt != null && GetComponent(rt) == null) AddComponent(rt);
+            foreach (var rt in RequireComponent.Of(type)) if (GetComponent(rt) == null) AddComponent(rt);
             return AddComponentInternal(type, true);
         }
         internal RectTransform EnsureRectTransform()
