@@ -26,7 +26,6 @@ namespace StandInServer
         JObject script;
         readonly TcpListener listener;
         readonly CancellationTokenSource stop = new CancellationTokenSource();
-        readonly List<WebSocket> clients = new List<WebSocket>();
 
         /// <summary>What the clients sent, in order (heartbeats left out).</summary>
         public readonly List<string> Received = new List<string>();
@@ -65,7 +64,6 @@ namespace StandInServer
                 var stream = tcp.GetStream();
                 if (!await Handshake(stream)) return;
                 var ws = WebSocket.CreateFromStream(stream, true, null, TimeSpan.FromSeconds(30));
-                lock (clients) clients.Add(ws);
                 Console.WriteLine("client connected");
                 foreach (var push in script["push"] as JArray ?? new JArray())
                     _ = PushLater(ws, (double?)push["after"] ?? 0, push["message"].ToString(Newtonsoft.Json.Formatting.None));
@@ -85,7 +83,6 @@ namespace StandInServer
                     }
                 }
                 catch (Exception) { }
-                lock (clients) clients.Remove(ws);
                 Console.WriteLine("client gone");
             }
         }

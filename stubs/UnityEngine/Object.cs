@@ -31,19 +31,13 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !IsNull(o);
 
-        public static void Destroy(Object obj) => Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj, float t = 0f)
         {
             if (IsNull(obj)) return;
             if (t > 0f) { EngineLoop.Schedule(Time.time + t, () => Destroy(obj)); return; }
             EngineLoop.QueueDestroy(obj);
         }
-        public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            if (IsNull(obj)) return;
-            obj.DestroyNow();
-        }
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets = false) { if (!IsNull(obj)) obj.DestroyNow(); }
         internal virtual void DestroyNow() { destroyed = true; }
 
         public static void DontDestroyOnLoad(Object target)
@@ -53,11 +47,8 @@ namespace UnityEngine
             go.transform.root.gameObject.keptAcrossLoads = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
-        public static Object Instantiate(Object original) => Instantiate(original, null, false);
-        public static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
+        public static T Instantiate<T>(T original, Transform parent = null, bool worldPositionStays = false) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
+        public static Object Instantiate(Object original, Transform parent = null, bool worldPositionStays = false)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             if (original is GameObject go) return Cloner.CloneObject(go, parent);
@@ -74,11 +65,9 @@ namespace UnityEngine
         internal void GiveNewId() { Unsafe.SetId(this, ++nextId); }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object FindObjectOfType(Type type) => FindObjectOfType(type, false);
-        public static Object FindObjectOfType(Type type, bool includeInactive) => FindObjectsOfType(type, includeInactive).FirstOrDefault();
+        public static Object FindObjectOfType(Type type, bool includeInactive = false) => FindObjectsOfType(type, includeInactive).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-        public static Object[] FindObjectsOfType(Type type) => FindObjectsOfType(type, false);
-        public static Object[] FindObjectsOfType(Type type, bool includeInactive)
+        public static Object[] FindObjectsOfType(Type type, bool includeInactive = false)
         {
             var found = new List<Object>();
             foreach (var go in EngineLoop.SceneObjects())
@@ -110,13 +99,8 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject(string name) : this(name, Type.EmptyTypes) { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name, params Type[] components) : this(name, false, false)
         {
-            this.name = name;
-            ownerScene = SceneManagement.SceneManager.GetActiveScene();
-            AddComponentInternal(typeof(Transform), false);
-            EngineLoop.Register(this);
             foreach (var t in components) AddComponent(t);
         }
         internal GameObject(string name, bool asset, bool rect)
@@ -186,15 +170,13 @@ namespace UnityEngine
         }
         public T[] GetComponents<T>() => components.Where(c => !IsNull(c) && c is T).Cast<T>().ToArray();
 
-        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) { var c = GetComponentInChildren(typeof(T), includeInactive); return c == null ? default : (T)(object)c; }
+        public T GetComponentInChildren<T>(bool includeInactive = false) { var c = GetComponentInChildren(typeof(T), includeInactive); return c == null ? default : (T)(object)c; }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             foreach (var go in transform.Walk(includeInactive)) { var c = go.GetComponent(type); if (c != null) return c; }
             return null;
         }
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => transform.Walk(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.Walk(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
         public T GetComponentInParent<T>() { var c = GetComponentInParent(typeof(T)); return c == null ? default : (T)(object)c; }
         public Component GetComponentInParent(Type type)
         {
@@ -208,8 +190,7 @@ namespace UnityEngine
             return l.ToArray();
         }
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             bool any = false;
             foreach (var c in components.ToArray()) if (!IsNull(c)) any |= Life.Call(c, methodName, value);
@@ -255,10 +236,8 @@ namespace UnityEngine
         public Transform transform => gameObjectRef?.transform;
         public override string name { get => gameObjectRef != null ? gameObjectRef.name : base.name; set { if (gameObjectRef != null) gameObjectRef.name = value; else base.name = value; } }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-        public T GetComponentInChildren<T>(bool includeInactive) => gameObject.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
         public T[] GetComponentsInParent<T>(bool includeInactive = false) => gameObject.GetComponentsInParent<T>(includeInactive);
         public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
@@ -302,8 +281,7 @@ namespace UnityEngine
             }
             return EngineLoop.StartCoroutine(this, routine, null);
         }
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName, object value = null)
         {
             var m = Life.Find(GetType(), methodName, value == null ? 0 : 1);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) return null;
@@ -389,7 +367,7 @@ namespace UnityEngine
         }
 
         /// <summary>An object and its children became active or inactive in the hierarchy.</summary>
-        public static void HierarchyActiveChanged(GameObject go, bool active, bool recurseInactive = true)
+        public static void HierarchyActiveChanged(GameObject go, bool active)
         {
             if (suspended) return;
             var list = new List<GameObject>();

@@ -76,8 +76,7 @@ namespace UnityEngine
         static void Set(string key, object value) { Values[key] = value; Save(); }
         public static void SetInt(string key, int value) => Set(key, (long)value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
-        public static int GetInt(string key) => GetInt(key, 0);
-        public static int GetInt(string key, int defaultValue) => Values.TryGetValue(key, out var v) && v is long l ? (int)l : defaultValue;
+        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is long l ? (int)l : defaultValue;
         public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static void Save()
         {
@@ -116,8 +115,7 @@ namespace UnityEngine
             Error = (s, e) => { e.ErrorContext.Handled = true; },
         };
 
-        public static string ToJson(object obj) => ToJson(obj, false);
-        public static string ToJson(object obj, bool prettyPrint) =>
+        public static string ToJson(object obj, bool prettyPrint = false) =>
             obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
         public static object FromJson(string json, Type type)
