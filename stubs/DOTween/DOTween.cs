@@ -59,7 +59,6 @@ namespace DG.Tweening
             => Make(getter, setter, endValue, duration, Lerp);
         public static TweenerCore<Vector2, Vector2, NoOptions> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
             => Make(getter, setter, endValue, duration, Lerp);
-        /// <summary>Tweens only the alpha of the colour the getter gives.</summary>
         public static TweenerCore<Color, Color, NoOptions> ToAlpha(DOGetter<Color> getter, DOSetter<Color> setter, float endValue, float duration)
         {
             var t = new TweenerCore<Color, Color, NoOptions> { duration = duration };

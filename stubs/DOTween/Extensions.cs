@@ -74,7 +74,6 @@ namespace DG.Tweening
             t.apply = f => target.localEulerAngles = DOTween.Lerp(start, end, f);
             return DOTween.Add(t);
         }
-        /// <summary>Snapping rounds the moved values to whole numbers.</summary>
         internal static float Snap(float v, bool snapping) => snapping ? Mathf.Round(v) : v;
         internal static Vector3 Snap(Vector3 v, bool snapping) => snapping ? new Vector3(Mathf.Round(v.x), Mathf.Round(v.y), Mathf.Round(v.z)) : v;
         static float Turn(float d) { d %= 360f; if (d > 180f) d -= 360f; else if (d < -180f) d += 360f; return d; }

@@ -27,7 +27,6 @@ namespace DG.Tweening
         internal float position;
         internal TweenCallback onComplete, onStart;
 
-        /// <summary>Length of one loop.</summary>
         internal abstract float LoopDuration { get; }
         /// <summary>Length of all loops; infinite for endless loops (inside a sequence, one loop).</summary>
         internal float Lifetime => loops < 0 ? (owner != null ? LoopDuration : float.PositiveInfinity) : LoopDuration * Math.Max(1, loops);
@@ -97,7 +96,6 @@ namespace DG.Tweening
             GoTo(Lifetime);
         }
 
-        /// <summary>Removes the tween for good.</summary>
         internal virtual void Die()
         {
             if (!active) return;
@@ -181,6 +179,6 @@ namespace DG.Tweening.Plugins.Options
 
 namespace DG.Tweening.Core.Enums
 {
-    // Stand-in only: src/ imports this namespace but uses none of its types; this keeps the namespace present.
+    // src/ imports this namespace and uses none of its types: one keeps it present.
     public enum UpdateMode { Update }
 }

@@ -15,7 +15,7 @@ namespace UnityEngine.UI
         [SerializeField] RectTransform m_Content;
         [SerializeField] bool m_Horizontal = true;
         [SerializeField] bool m_Vertical = true;
-        public RectTransform content { get => m_Content; set => m_Content = value; }
+        public RectTransform content => m_Content;
         public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
         public bool vertical { get => m_Vertical; set => m_Vertical = value; }
 

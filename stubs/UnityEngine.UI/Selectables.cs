@@ -32,7 +32,6 @@ namespace UnityEngine.UI
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 
-        /// <summary>A left click on an active, interactable button raises onClick.</summary>
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (eventData.button == PointerEventData.InputButton.Left && IsActive() && interactable) onClick.Invoke();
@@ -115,7 +114,6 @@ namespace UnityEngine.UI
         public List<OptionData> options { get; set; } = new List<OptionData>();
 
         int m_Value;
-        /// <summary>Kept within the options when there are some.</summary>
         public int value { get => m_Value; set => Change(ref m_Value, options.Count > 0 ? Mathf.Clamp(value, 0, options.Count - 1) : value, onValueChanged); }
     }
 
@@ -125,7 +123,6 @@ namespace UnityEngine.UI
         public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
 
         float m_Value;
-        /// <summary>Kept within 0..1.</summary>
         public float value { get => m_Value; set => Change(ref m_Value, Mathf.Clamp01(value), onValueChanged); }
     }
 }

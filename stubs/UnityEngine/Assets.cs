@@ -19,8 +19,8 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; internal set; } = new Texture2D();
-        public Rect rect { get; internal set; } = new Rect(0, 0, 64, 64);
+        public Texture2D texture { get; } = new Texture2D();
+        public Rect rect { get; } = new Rect(0, 0, 64, 64);
     }
 
     public class AudioClip : Object

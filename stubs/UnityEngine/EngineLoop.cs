@@ -19,7 +19,6 @@ namespace UnityEngine
 
         /// <summary>Called once a frame after the coroutines; the tween stand-in runs here.</summary>
         public static event Action<float> Frame;
-        /// <summary>The frame's length that Run() uses.</summary>
         public static float FrameSeconds = 1f / 30f;
 
         /// <summary>What each scene holds: root objects by path ("Canvas/Root") with their component types. The host fills it.</summary>
@@ -31,7 +30,6 @@ namespace UnityEngine
         public static readonly Dictionary<string, List<string>> Layouts = new Dictionary<string, List<string>>();
         /// <summary>The kind of art at a path, for loads that name no type (an atlas, say). The host fills it.</summary>
         public static readonly Dictionary<string, Type> Assets = new Dictionary<string, Type>();
-        /// <summary>Where data files (TextAsset) are read from.</summary>
         public static string ResourcesFolder = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static void AddScene(string scene, string path, params Type[] components)
@@ -71,7 +69,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Runs the given number of frames of the given length.</summary>
         public static void Step(float seconds, int frames)
         {
             for (int i = 0; i < frames; i++) Step(seconds);
@@ -113,7 +110,6 @@ namespace UnityEngine
             }
         }
 
-        // ---- coroutines
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             var c = new Coroutine(owner, routine, methodName);
@@ -144,7 +140,6 @@ namespace UnityEngine
             foreach (var c in coroutines.Concat(endOfFrame).Where(c => c.Owner == owner && which(c)).ToArray()) c.done = true;
         }
 
-        // ---- Invoke
         sealed class InvokeEntry { public MonoBehaviour Owner; public string Method; public float At; public float Repeat; }
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)

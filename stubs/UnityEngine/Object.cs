@@ -162,7 +162,8 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>() { var c = GetComponent(typeof(T)); return c == null ? default : (T)(object)c; }
+        static T As<T>(Component c) => c == null ? default : (T)(object)c;
+        public T GetComponent<T>() => As<T>(GetComponent(typeof(T)));
         public Component GetComponent(Type type)
         {
             foreach (var c in components) if (!IsNull(c) && type.IsInstanceOfType(c)) return c;
@@ -170,14 +171,14 @@ namespace UnityEngine
         }
         public T[] GetComponents<T>() => components.Where(c => !IsNull(c) && c is T).Cast<T>().ToArray();
 
-        public T GetComponentInChildren<T>(bool includeInactive = false) { var c = GetComponentInChildren(typeof(T), includeInactive); return c == null ? default : (T)(object)c; }
+        public T GetComponentInChildren<T>(bool includeInactive = false) => As<T>(GetComponentInChildren(typeof(T), includeInactive));
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             foreach (var go in transform.Walk(includeInactive)) { var c = go.GetComponent(type); if (c != null) return c; }
             return null;
         }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.Walk(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
-        public T GetComponentInParent<T>() { var c = GetComponentInParent(typeof(T)); return c == null ? default : (T)(object)c; }
+        public T GetComponentInParent<T>() => As<T>(GetComponentInParent(typeof(T)));
         public Component GetComponentInParent(Type type)
         {
             for (var t = transform; t != null; t = t.parentInternal) { var c = t.gameObject.GetComponent(type); if (c != null) return c; }
@@ -366,7 +367,6 @@ namespace UnityEngine
             if (c is MonoBehaviour mb) EngineLoop.StopCoroutines(mb, x => true);
         }
 
-        /// <summary>An object and its children became active or inactive in the hierarchy.</summary>
         public static void HierarchyActiveChanged(GameObject go, bool active)
         {
             if (suspended) return;
