@@ -70,13 +70,4 @@ namespace UnityEngine
             return c;
         }
     }
-
-    public partial struct Vector4
-    {
-        public static Vector4 Lerp(Vector4 a, Vector4 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Vector4(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t);
-        }
-    }
 }

@@ -81,7 +81,7 @@ namespace UnityEngine
             {
                 if (member.EndsWith("+")) { Call(root, target, member.TrimEnd('+'), line.Substring(eq + 1).Trim()); continue; }
                 if (member == "active") { target.SetActive(bool.Parse(line.Substring(eq + 1))); continue; }
-                var (owner, type, set, get) = Member(target, member);
+                var (type, set, get) = Member(target, member);
                 if (head == br) set(Items(root, target, member, type, line.Substring(br)));
                 else set(Value(root, type, line.Substring(eq + 1).Trim(), get()));
             }
@@ -103,15 +103,15 @@ namespace UnityEngine
             return at.Select(t => t.gameObject).ToArray();
         }
 
-        static (object owner, Type type, Action<object> set, Func<object> get) Member(GameObject go, string name)
+        static (Type type, Action<object> set, Func<object> get) Member(GameObject go, string name)
         {
             foreach (var c in go.components.Where(c => !(c is Transform)).Concat(go.components.Where(c => c is Transform)))
                 for (var t = c.GetType(); t != null && t != typeof(object); t = t.BaseType)
                 {
                     if (t.GetField(name, All | BindingFlags.DeclaredOnly) is FieldInfo f)
-                        return (c, f.FieldType, v => f.SetValue(c, v), () => f.GetValue(c));
+                        return (f.FieldType, v => f.SetValue(c, v), () => f.GetValue(c));
                     if (t.GetProperty(name, All | BindingFlags.DeclaredOnly) is PropertyInfo p && p.CanWrite)
-                        return (c, p.PropertyType, v => p.SetValue(c, v), () => p.GetValue(c));
+                        return (p.PropertyType, v => p.SetValue(c, v), () => p.GetValue(c));
                 }
             throw new ArgumentException("no member " + name + " on " + go.name);
         }
@@ -141,7 +141,7 @@ namespace UnityEngine
         /// <summary>"t.M(arg)" added to the persistent calls of the event.</summary>
         static void Call(GameObject root, GameObject owner, string member, string text)
         {
-            var (_, _, _, get) = Member(owner, member);
+            var (_, _, get) = Member(owner, member);
             int open = text.IndexOf('('), dot = text.LastIndexOf('.', open);
             string at = text.Substring(0, dot), name = text.Substring(dot + 1, open - dot - 1);
             string arg = text.Substring(open + 1, text.LastIndexOf(')') - open - 1).Trim();
