@@ -1,5 +1,5 @@
 // Stand-in for the DOTween tween library (DG.Tweening): tweens, tweeners and sequences that move values on the
-// engine stand-in's frame loop, with delay, loops, ease, callbacks and kill/complete.
+// engine stand-in's frame loop (every ease runs linear), with delay, loops, callbacks and kill/complete.
 using System;
 using System.Collections.Generic;
 using DG.Tweening.Core;
@@ -12,14 +12,13 @@ namespace DG.Tweening
     public enum LoopType { Restart, Yoyo }
     public enum RotateMode { Fast }
 
-    public abstract partial class Tween
+    public abstract class Tween
     {
         public object id;
         internal object target;
         internal float delay;
         internal int loops = 1;
         internal LoopType loopType;
-        internal Ease ease = Ease.OutQuad;
         internal bool active = true;
         internal bool started;
         internal bool completed;
@@ -28,7 +27,6 @@ namespace DG.Tweening
         internal float position;
         internal TweenCallback onComplete, onStart;
 
-        /// <summary>Length of one loop.</summary>
         internal abstract float LoopDuration { get; }
         /// <summary>Length of all loops; infinite for endless loops (inside a sequence, one loop).</summary>
         internal float Lifetime => loops < 0 ? (owner != null ? LoopDuration : float.PositiveInfinity) : LoopDuration * Math.Max(1, loops);
@@ -98,7 +96,6 @@ namespace DG.Tweening
             GoTo(Lifetime);
         }
 
-        /// <summary>Removes the tween for good.</summary>
         internal virtual void Die()
         {
             if (!active) return;
@@ -107,7 +104,7 @@ namespace DG.Tweening
         }
     }
 
-    public abstract partial class Tweener : Tween
+    public abstract class Tweener : Tween
     {
         internal float duration;
         internal Action capture;
@@ -118,11 +115,11 @@ namespace DG.Tweening
         internal override void Render(int loop, float fraction)
         {
             if (loopType == LoopType.Yoyo && loop % 2 == 1) fraction = 1f - fraction;
-            apply(Easing.Evaluate(ease, fraction));
+            apply(fraction);
         }
     }
 
-    public sealed partial class Sequence : Tween
+    public sealed class Sequence : Tween
     {
         readonly List<(float at, Tween tween)> items = new List<(float, Tween)>();
 
@@ -163,24 +160,6 @@ namespace DG.Tweening
             foreach (var (_, t) in items) t.Die();
         }
     }
-
-    /// <summary>The simple eases; the others (OutElastic) run linear.</summary>
-    static class Easing
-    {
-        internal static float Evaluate(Ease ease, float t)
-        {
-            switch (ease)
-            {
-                case Ease.InQuad: return t * t;
-                case Ease.OutQuad: return t * (2f - t);
-                case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: { float u = t - 1f; return u * u * u + 1f; }
-                case Ease.OutQuint: { float u = t - 1f; return u * u * u * u * u + 1f; }
-                case Ease.OutBack: { const float s = 1.70158f; float u = t - 1f; return u * u * ((s + 1f) * u + s) + 1f; }
-                default: return t;
-            }
-        }
-    }
 }
 
 namespace DG.Tweening.Core
@@ -188,18 +167,18 @@ namespace DG.Tweening.Core
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
 
-    public partial class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
+    public class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
     {
     }
 }
 
 namespace DG.Tweening.Plugins.Options
 {
-    public partial struct NoOptions { }
+    public struct NoOptions { }
 }
 
 namespace DG.Tweening.Core.Enums
 {
-    // Stand-in only: src/ imports this namespace but uses none of its types; this keeps the namespace present.
-    public enum UpdateMode { Update, Goto }
+    // src/ imports this namespace and uses none of its types: one keeps it present.
+    public enum UpdateMode { Update }
 }

@@ -9,19 +9,17 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single, Additive }
 
-    public partial struct Scene
+    public struct Scene
     {
         internal int handle;
         internal string sceneName;
         public string name => sceneName ?? "";
         public bool IsValid() => handle != 0;
-        public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
-        public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
         public override bool Equals(object o) => o is Scene s && s.handle == handle;
         public override int GetHashCode() => handle;
     }
 
-    public static partial class SceneManager
+    public static class SceneManager
     {
         static int nextHandle = 1;
         internal static readonly List<Scene> loaded = new List<Scene>();
@@ -31,10 +29,8 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => active;
 
-        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(string sceneName, LoadSceneMode mode) => EngineLoop.pendingLoads.Add(() => Load(sceneName, mode, null));
-        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => EngineLoop.pendingLoads.Add(() => Load(sceneName, mode, null));
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
             var op = new AsyncOperation();
             EngineLoop.pendingLoads.Add(() => Load(sceneName, mode, op));
@@ -65,7 +61,6 @@ namespace UnityEngine.SceneManagement
             var scene = new Scene { handle = nextHandle++, sceneName = sceneName };
             loaded.Add(scene);
             if (mode == LoadSceneMode.Single || !active.IsValid()) active = scene;
-            Time.levelLoadTime = Time.time;
             var roots = new List<GameObject>();
             var laid = new List<(GameObject, string)>();
             Life.suspended = true;

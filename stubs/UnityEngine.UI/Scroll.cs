@@ -7,16 +7,15 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
     [RequireComponent(typeof(RectTransform))]
-    public partial class ScrollRect : UIBehaviour
+    public class ScrollRect : UIBehaviour
     {
         public class ScrollRectEvent : UnityEvent<Vector2> { }
-        ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
-        public ScrollRectEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
         [SerializeField] RectTransform m_Content;
         [SerializeField] bool m_Horizontal = true;
         [SerializeField] bool m_Vertical = true;
-        public RectTransform content { get => m_Content; set => m_Content = value; }
+        public RectTransform content => m_Content;
         public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
         public bool vertical { get => m_Vertical; set => m_Vertical = value; }
 

@@ -19,7 +19,6 @@ namespace UnityEngine
 
         /// <summary>Called once a frame after the coroutines; the tween stand-in runs here.</summary>
         public static event Action<float> Frame;
-        /// <summary>The frame's length that Run() uses.</summary>
         public static float FrameSeconds = 1f / 30f;
 
         /// <summary>What each scene holds: root objects by path ("Canvas/Root") with their component types. The host fills it.</summary>
@@ -31,7 +30,6 @@ namespace UnityEngine
         public static readonly Dictionary<string, List<string>> Layouts = new Dictionary<string, List<string>>();
         /// <summary>The kind of art at a path, for loads that name no type (an atlas, say). The host fills it.</summary>
         public static readonly Dictionary<string, Type> Assets = new Dictionary<string, Type>();
-        /// <summary>Where data files (TextAsset) are read from.</summary>
         public static string ResourcesFolder = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static void AddScene(string scene, string path, params Type[] components)
@@ -71,7 +69,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Runs the given number of frames of the given length.</summary>
         public static void Step(float seconds, int frames)
         {
             for (int i = 0; i < frames; i++) Step(seconds);
@@ -113,7 +110,6 @@ namespace UnityEngine
             }
         }
 
-        // ---- coroutines
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             var c = new Coroutine(owner, routine, methodName);
@@ -144,13 +140,11 @@ namespace UnityEngine
             foreach (var c in coroutines.Concat(endOfFrame).Where(c => c.Owner == owner && which(c)).ToArray()) c.done = true;
         }
 
-        // ---- Invoke
         sealed class InvokeEntry { public MonoBehaviour Owner; public string Method; public float At; public float Repeat; }
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
             => invokes.Add(new InvokeEntry { Owner = owner, Method = method, At = Time.time + Math.Max(0f, delay), Repeat = repeat });
         internal static void CancelInvokes(MonoBehaviour owner, string method) => invokes.RemoveAll(i => i.Owner == owner && (method == null || i.Method == method));
-        internal static bool IsInvoking(MonoBehaviour owner, string method) => invokes.Any(i => i.Owner == owner && (method == null || i.Method == method));
 
         static void RunInvokes()
         {
@@ -234,7 +228,6 @@ namespace UnityEngine
 
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -249,49 +242,30 @@ namespace UnityEngine
         public WaitForSecondsRealtime(float time) { waitTime = time; until = Time.realtimeSinceStartup + time; }
         public override bool keepWaiting => Time.realtimeSinceStartup < until;
     }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
 
-    public partial class AsyncOperation : YieldInstruction
+    public class AsyncOperation : YieldInstruction
     {
         internal bool done;
         public bool isDone => done;
-        public float progress => done ? 1f : 0f;
-        public bool allowSceneActivation = true;
-        public int priority;
         public event Action<AsyncOperation> completed;
         internal void Finish() { done = true; completed?.Invoke(this); }
     }
 
-    public static partial class Time
+    public static class Time
     {
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float smoothDeltaTime => deltaTime;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad => time - levelLoadTime;
         public static int frameCount { get; private set; }
-        internal static float levelLoadTime;
 
         internal static void Advance(float seconds)
         {
             unscaledDeltaTime = seconds; unscaledTime += seconds; realtimeSinceStartup += seconds;
             deltaTime = seconds * timeScale; time += deltaTime; frameCount++;
         }
-        internal static void Reset() { time = unscaledTime = deltaTime = unscaledDeltaTime = realtimeSinceStartup = levelLoadTime = 0f; frameCount = 0; timeScale = 1f; }
+        internal static void Reset() { time = unscaledTime = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f; frameCount = 0; timeScale = 1f; }
     }
 }
