@@ -1,7 +1,7 @@
 // Five Dragons (game 17) JSON messages that JsonClassInfo.cs lacks, read and written with
 // JsonUtility: public fields only. CS_* are sent by UIGame17Root, SC_* arrive in a game message's
-// privatedata and are handed on by LobbyManager in a Dragons5Event. Each class carries the fields
-// the code reads or sets.
+// privatedata and are handed on by LobbyManager in a Dragons5Event. The bet, auto and balance
+// messages are Super Dragon's (SuperDragonProto).
 using System;
 
 namespace Dragons5Proto
@@ -16,37 +16,11 @@ namespace Dragons5Proto
         public string[] Symbol;
     }
 
-    /// <summary>
-    /// Auto-play count, sub 15.
-    /// </summary>
-    [Serializable]
-    public class CS_SUBS_SET_AUTO_TIMES
-    {
-        public int autoTimes;
-    }
-
-    [Serializable]
-    public class SC_SUBS_SET_AUTO_TIMES
-    {
-        public int autoTimes;
-        public int logicSeq;
-    }
-
-    /// <summary>
-    /// Bet change, sub 10. The bet is ten times the shown bet.
-    /// </summary>
-    [Serializable]
-    public class CS_SUBS_BROAD_CHANGE_BET
-    {
-        public int bet;
-    }
-
-    [Serializable]
-    public class SC_SUBS_BROAD_CHANGE_BET
-    {
-        public int bet;
-        public int logicSeq;
-    }
+    [Serializable] public class CS_SUBS_SET_AUTO_TIMES : SuperDragonProto.CS_SUBS_SET_AUTO_TIMES { }
+    [Serializable] public class SC_SUBS_SET_AUTO_TIMES : SuperDragonProto.SC_SUBS_SET_AUTO_TIMES { }
+    [Serializable] public class CS_SUBS_BROAD_CHANGE_BET : SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET { }
+    [Serializable] public class SC_SUBS_BROAD_CHANGE_BET : SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET { }
+    [Serializable] public class SC_SUBS_REFRESH_BALANCE : SuperDragonProto.SC_SUBS_REFRESH_BALANCE { }
 
     /// <summary>
     /// Gamble round opened, sub 12.
@@ -76,14 +50,5 @@ namespace Dragons5Proto
         public int cardValue;
         public long GambleAmount;
         public int logicSeq;
-    }
-
-    /// <summary>
-    /// Balance refresh, sub 18: sent empty as the request, the reply carries the balance.
-    /// </summary>
-    [Serializable]
-    public class SC_SUBS_REFRESH_BALANCE
-    {
-        public long allPacketJetton;
     }
 }

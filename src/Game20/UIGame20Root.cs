@@ -1080,7 +1080,7 @@ namespace Game20
         /// The server's list is by reel and the matrix is by row, as game 19 turns it: row i holds
         /// symbol i of each reel; missing cells are 0.
         /// </summary>
-        private static int[][] ReelMatrix(SymbolList[] reels)
+        private static int[][] ReelMatrix(SuperDragonProto.SymbolList[] reels)
         {
             int[][] matrix = new int[ReelCount][];
             for (int i = 0; i < ReelCount; i++)

@@ -19,19 +19,22 @@ namespace SuperDragonDeluxeProto
         public CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body;
     }
 
+    /// <summary>The reply: the round's record in the game's record type.</summary>
     [Serializable]
-    public class SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body
+    public class SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body<TRecord>
     {
         public int roomId;
         public long periode;
-        public GameRecord recode;
+        public TRecord recode;
     }
 
     [Serializable]
-    public class SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
+    public class SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL<TRecord>
     {
-        public SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body;
+        public SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body<TRecord> body;
     }
+
+    [Serializable] public class SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL : SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL<GameRecord> { }
 
     /// <summary>
     /// One round: gi game id, pe player, we win, tp time (seconds since 1970), be the base game

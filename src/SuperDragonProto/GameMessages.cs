@@ -1,7 +1,7 @@
 // Super Dragon (game 19) JSON messages, read and written with JsonUtility: public fields only.
 // CS_* are sent by UIGame19Root, SC_* arrive in a game message's privatedata and are handed on by
-// LobbyManager in a SuperDragonEvent2 (the room list in a RoomListPacket). Each class carries the
-// fields the code reads or sets.
+// LobbyManager in a SuperDragonEvent2 (the room list in a RoomListPacket). Super Dragon Deluxe,
+// TelriVex and Five Dragons take over the messages of the same shape.
 using System;
 
 namespace SuperDragonProto
@@ -88,6 +88,7 @@ namespace SuperDragonProto
     public class SC_SUBS_SET_AUTO_TIMES
     {
         public int autoTimes;
+        public int logicSeq;
     }
 
     /// <summary>
@@ -99,18 +100,8 @@ namespace SuperDragonProto
         public long allPacketJetton;
     }
 
-    /// <summary>
-    /// A player leaves or is sent out, sub 8. A jetton at or below -999999999 carries no balance.
-    /// </summary>
-    [Serializable]
-    public class SC_SUBS_LEAVE
-    {
-        public bool result;
-        public string levelPlayerId;
-        public long jetton;
-        public string reason;
-        public bool bMustOut;
-    }
+    /// <summary>A player leaves or is sent out, sub 8. A jetton at or below -999999999 carries no balance.</summary>
+    [Serializable] public class SC_SUBS_LEAVE : Dragons5Proto.SC_SUBS_LEAVE { }
 
     /// <summary>
     /// The payout of one win type (type indexes the rule page's odds texts).
@@ -127,7 +118,7 @@ namespace SuperDragonProto
     /// or a reconnect.
     /// </summary>
     [Serializable]
-    public class TableInfo
+    public class TableInfo<TOdds>
     {
         public long gameUniqueId;
         public int logicSeq;
@@ -138,37 +129,30 @@ namespace SuperDragonProto
         public int betCnt;
         public int[] betArry;
         public long curTimestamp;
-        public GameOddsUnit[] gameOddsList;
+        public TOdds[] gameOddsList;
         public int[] haveHoldReelList;
     }
 
-    /// <summary>
-    /// TableInfo.sceneInfo while the spin result is shown.
-    /// </summary>
-    [Serializable]
-    public class CommonGame_Show_Scene
-    {
-        public int remaindAutoTimes;
-    }
+    [Serializable] public class TableInfo : TableInfo<GameOddsUnit> { }
 
-    [Serializable]
-    public class RoomUnit
-    {
-        public int roomId;
-        public string playerName;
-        public bool bIsCanPlay;
-    }
+    /// <summary>TableInfo.sceneInfo while the spin result is shown.</summary>
+    [Serializable] public class CommonGame_Show_Scene : Dragons5Proto.CommonGame_Show_Scene { }
+
+    /// <summary>A room of the room list: playerName is the seated player, empty when the seat is free.</summary>
+    [Serializable] public class RoomUnit : Dragons5Proto.RoomUnit { }
 
     /// <summary>
     /// Room list, sub 7.
     /// </summary>
     [Serializable]
-    public class SC_SUBS_QUERY_ROOMLIST
+    public class SC_SUBS_QUERY_ROOMLIST<TRoom>
     {
         public int roomType;
         public int[] roomTypeList;
-        public RoomUnit[] roomList;
+        public TRoom[] roomList;
         public string willShowMessage;
         public long showJetton;
     }
+
+    [Serializable] public class SC_SUBS_QUERY_ROOMLIST : SC_SUBS_QUERY_ROOMLIST<RoomUnit> { }
 }

@@ -8,20 +8,7 @@ namespace SuperDragonProto
     [Serializable] public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body : SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { }
     [Serializable] public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL : SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { }
 
-    [Serializable]
-    public class SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body
-    {
-        public int roomId;
-        public long periode;
-        public GameRecord recode;
-    }
-
-    [Serializable]
-    public class SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
-    {
-        public SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body;
-    }
-
+    [Serializable] public class SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL : SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL<GameRecord> { }
     [Serializable] public class GameRecord : SuperDragonDeluxeProto.GameRecord { }
     [Serializable] public class BaseGameRecord : SuperDragonDeluxeProto.BaseGameRecord { }
 }

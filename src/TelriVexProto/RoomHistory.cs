@@ -8,19 +8,7 @@ namespace TelriVexProto
     [Serializable] public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body : SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { }
     [Serializable] public class CS_SUBS_QUERY_ROOM_HISTROY_DETAIL : SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { }
 
-    [Serializable]
-    public class SC_SUBS_QUERY_ROOM_HISTROY_DETAIL_body
-    {
-        public int roomId;
-        public long periode;
-        public GameRecord recode;
-    }
-
-    [Serializable]
-    public class SC_SUBS_QUERY_ROOM_HISTROY_DETAIL
-    {
-        public SC_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body;
-    }
+    [Serializable] public class SC_SUBS_QUERY_ROOM_HISTROY_DETAIL : SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL<GameRecord> { }
 
     /// <summary>
     /// One round as Super Dragon Deluxe's, with ft the free games (JSON of FreeGameRecord each), go

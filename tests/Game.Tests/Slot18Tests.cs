@@ -96,7 +96,7 @@ namespace Game.Tests
 
             var freeGame = JsonUtility.ToJson(new FreeGameRecord { cfs = 1, tcfs = 1, cft = 1, tw = 10, rts = 1 });
             var record = new TelriVexProto.GameRecord { gi = "18", pe = "me", we = 40, be = JsonUtility.ToJson(new BaseGameRecord { bet = 5, te = 30, hsg = true }), ft = new[] { freeGame } };
-            Global("18", 19, new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = 7, periode = 77, recode = record } });
+            Global("18", 19, new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body<TelriVexProto.GameRecord> { roomId = 7, periode = 77, recode = record } });
             Text Field(string name) => page.transform.Find(name).GetComponent<Text>();
             Assert.Equal(("77", "0.5 coin", "40 coin"), (Field("m_UniqueIdText").text, Field("m_BetText").text, Field("m_WinScoreText").text));
             Assert.Contains("30", page.transform.Find("m_BaseGameItem/m_WinInfoText0").GetComponent<Text>().text);

@@ -64,7 +64,7 @@ namespace Game.Tests
             var page = RecordPage(group, "Game" + game + ".UIGame" + game + "RecordPage", query, "7", "77");
             Assert.Contains("\"gameId\":\"" + game + "\",\"subMsgId\":17", Assert.Single(Sent(302)));
             var record = new SuperDragonProto.GameRecord { gi = game, pe = "me", we = 30, be = JsonUtility.ToJson(new BaseGameRecord { bet = 5, te = 30 }) };
-            Global(game, 17, new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = 7, periode = 77, recode = record } });
+            Global(game, 17, new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body<SuperDragonProto.GameRecord> { roomId = 7, periode = 77, recode = record } });
             string Field(string name) => page.transform.Find(name).GetComponent<Text>().text;
             Assert.Equal(("77", "0 coin", "30 coin"), (Field("m_UniqueIdText"), Field("m_TotalBetText"), Field("m_WinScoreText")));
             Assert.Contains("30", Field("m_GameWinText"));
