@@ -5,18 +5,7 @@ namespace DominoProto
 	/// <summary>
 	/// One seat's entry in a hand-history record; betState 1 is a fold.
 	/// </summary>
-	[Serializable]
-	public class hisMemberInfo
-	{
-		public bool bIsSet;
-		public string name;
-		public int iChairId;
-		public long winJetton;
-		public long feeJetton;
-		public string icon;
-		public int[] handCards;
-		public int betState;
-	}
+	[Serializable] public class hisMemberInfo : TexaspokerProto.hisMemberInfo { }
 
 	/// <summary>
 	/// Record of one finished hand as the server sends it.

@@ -2,24 +2,7 @@ using System;
 
 namespace DominoProto
 {
-	/// <summary>
-	/// One player's showdown entry.
-	/// </summary>
-	[Serializable]
-	public class CmpPlayer
-	{
-		public int CharId;
-		public string playerid;
-		public string nickName;
-		public bool directOver;
-		public long winJetton;
-		public long feeJetton;
-		public int cardType;
-		public int[] cardList;
-		public int[] holeCards;
-		public long totalJetton;
-		public long allPacketJetton;
-	}
+	[Serializable] public class CmpPlayer : TexaspokerProto.CmpPlayer { }
 
 	/// <summary>
 	/// Result of comparing hands for one pot; winNoticeType 0 means no special win.
@@ -33,12 +16,7 @@ namespace DominoProto
 		public int winNoticeType;
 	}
 
-	[Serializable]
-	public class JackpotRes
-	{
-		public int CharId;
-		public int winJetton;
-	}
+	[Serializable] public class JackpotRes : TexaspokerProto.JackpotRes { }
 
 	/// <summary>
 	/// Showdown: per-pot results, every player's result and any jackpot wins.

@@ -6,19 +6,8 @@ namespace DominoProto
 	/// One seat of the table snapshot; throughCardShow is -1 when the seat has shown no tile.
 	/// </summary>
 	[Serializable]
-	public class ChairStatus
+	public class ChairStatus : TexaspokerProto.ChairStatus
 	{
-		public int charId;
-		public string playerNickName;
-		public bool bIsSet;
-		public long iTurnJetton;
-		public long totalJetton;
-		public long allPacketJetton;
-		public int betType;
-		public bool isPlaying;
-		public int[] holeCards;
-		public int thisTurnBuyJackpot;
-		public int lastTurnBuyJackpot;
 		public int throughCardShow;
 	}
 

@@ -7,7 +7,7 @@ namespace DominoProto
 	/// which pot-sized raises (1, 3, 5 times the pot) are allowed.
 	/// </summary>
 	[Serializable]
-	public class SC_SUBS_NOTICE_BET
+	public class SC_SUBS_NOTICE_BET : TexaspokerProto.SC_SUBS_NOTICE_BET
 	{
 		public int iCharId;
 		public int remaindSec;
@@ -24,6 +24,5 @@ namespace DominoProto
 		public bool bCanPot1;
 		public bool bCanPot3;
 		public bool bCanPot5;
-		public int logicSeq;
 	}
 }
