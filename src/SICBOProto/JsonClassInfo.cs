@@ -1,7 +1,6 @@
 // The Sicbo game's (game "13") JSON messages, read and written with JsonUtility: public fields
 // only. SC_* are the server's messages (the table also sends some of them as requests), CS_* the
-// client's. Each class carries the fields the code reads or sets; the room list matches
-// PRISALIXProto's field for field.
+// client's. The classes whose fields and types match PRISALIXProto's are PRISALIXProto's.
 using System;
 
 namespace SICBOProto
@@ -62,15 +61,7 @@ namespace SICBOProto
         public int logicSeq;
     }
 
-    /// <summary>
-    /// The pending bets cleared, sub 4.
-    /// </summary>
-    [Serializable]
-    public class SC_SUBS_SEND_BET_CLEAR
-    {
-        public string playerid;
-        public int logicSeq;
-    }
+    [Serializable] public class SC_SUBS_SEND_BET_CLEAR : PRISALIXProto.SC_SUBS_SEND_BET_CLEAR { }
 
     /// <summary>
     /// The last round's bets repeated, sub 5: the new pending list, or an error text.
@@ -96,19 +87,7 @@ namespace SICBOProto
         public int logicSeq;
     }
 
-    /// <summary>
-    /// A player's totals in a result.
-    /// </summary>
-    [Serializable]
-    public class CmpPlayer
-    {
-        public string playerid;
-        public string nickName;
-        public long bet;
-        public long confirmBet;
-        public long winLose;
-        public long totalJetton;
-    }
+    [Serializable] public class CmpPlayer : PRISALIXProto.CmpPlayer { }
 
     /// <summary>
     /// A winning bet in a result.
@@ -132,17 +111,8 @@ namespace SICBOProto
         public int logicSeq;
     }
 
-    /// <summary>
-    /// A round starts, sub 8. waitTime is in milliseconds.
-    /// </summary>
-    [Serializable]
-    public class SC_SUBS_GAME_START
-    {
-        public string gameUniqueId;
-        public int waitTime;
-        public string vedioAddress;
-        public int logicSeq;
-    }
+    /// <summary>A round starts, sub 8. waitTime is in milliseconds.</summary>
+    [Serializable] public class SC_SUBS_GAME_START : PRISALIXProto.SC_SUBS_GAME_START { }
 
     /// <summary>
     /// Betting stops, sub 9.
@@ -166,23 +136,9 @@ namespace SICBOProto
         public int logicSeq;
     }
 
-    /// <summary>
-    /// One room of the room list.
-    /// </summary>
-    [Serializable]
-    public class oneRoom
-    {
-        public int roomType;
-        public int roomId;
-        public long blindMin;
-        public long blindMax;
-        public int playerCount;
-        public int[] balls;
-    }
+    [Serializable] public class oneRoom : PRISALIXProto.oneRoom { }
 
-    /// <summary>
-    /// The room list, sub 11, with a notice to show (a LocKeys number or a text).
-    /// </summary>
+    /// <summary>The room list, sub 11, with a notice to show (a LocKeys number or a text).</summary>
     [Serializable]
     public class SC_SUBS_QUERY_ROOMLIST
     {
@@ -190,28 +146,9 @@ namespace SICBOProto
         public string willShowMessage;
     }
 
-    /// <summary>
-    /// A player left for the lobby, sub 12. jetton is the balance (-999999999 or less: none sent).
-    /// </summary>
-    [Serializable]
-    public class SC_SUBS_ROOM_BACKLOBBY
-    {
-        public bool result;
-        public string levelPlayerId;
-        public long jetton;
-        public string reason;
-    }
+    [Serializable] public class SC_SUBS_ROOM_BACKLOBBY : PRISALIXProto.SC_SUBS_ROOM_BACKLOBBY { }
 
-    /// <summary>
-    /// A place on the road map: the dice sum at a row and column.
-    /// </summary>
-    [Serializable]
-    public class historyBall
-    {
-        public int ball;
-        public int column;
-        public int row;
-    }
+    [Serializable] public class historyBall : PRISALIXProto.historyBall { }
 
     /// <summary>
     /// The road map: the last sums and their odd/even and big/small grids.
@@ -233,24 +170,10 @@ namespace SICBOProto
         public BigBallList bigBallList;
     }
 
-    /// <summary>
-    /// The dice of one past round.
-    /// </summary>
-    [Serializable]
-    public class historyBallLists
-    {
-        public int periode;
-        public int[] ball;
-    }
+    [Serializable] public class historyBallLists : PRISALIXProto.historyBallLists { }
 
-    /// <summary>
-    /// The dice of the last rounds, sub 16 (the table also sends it, empty, as the request).
-    /// </summary>
-    [Serializable]
-    public class SC_SUBS_QUERY_BALL_HISTORY
-    {
-        public historyBallLists[] his;
-    }
+    /// <summary>The dice of the last rounds, sub 16 (the table also sends it, empty, as the request).</summary>
+    [Serializable] public class SC_SUBS_QUERY_BALL_HISTORY : PRISALIXProto.SC_SUBS_QUERY_BALL_LIST { }
 
     /// <summary>
     /// The request for the player's past rounds, sub 14; the reply is RouletteProto's.
@@ -260,15 +183,7 @@ namespace SICBOProto
     {
     }
 
-    /// <summary>
-    /// A bet refused, sub 17.
-    /// </summary>
-    [Serializable]
-    public class SC_SUBS_BET_ERROR
-    {
-        public string errorMsg;
-        public int logicSeq;
-    }
+    [Serializable] public class SC_SUBS_BET_ERROR : PRISALIXProto.SC_SUBS_BET_ERROR { }
 
     /// <summary>
     /// A player's seat: the pending and confirmed bets and the balance.
@@ -320,15 +235,5 @@ namespace SICBOProto
         public SC_SUBS_GAME_STATUS gameStatus;
     }
 
-    /// <summary>
-    /// One past round of the player.
-    /// </summary>
-    [Serializable]
-    public class GameHistory
-    {
-        public int periode;
-        public long amount;
-        public long finalJetton;
-        public int historyUniqueId;
-    }
+    [Serializable] public class GameHistory : PRISALIXProto.GameHistory { }
 }
