@@ -1,6 +1,0 @@
-using System;
-
-namespace DominoProto
-{
-	[Serializable] public class CS_SUBS_OPEN_RAISE : TexaspokerProto.CS_SUBS_OPEN_RAISE { }
-}
