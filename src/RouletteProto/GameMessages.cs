@@ -35,6 +35,18 @@ namespace RouletteProto
     }
 
     /// <summary>
+    /// The bets of one past round, sub 15 (also the reply of the dice games 12 and 13): the bets,
+    /// the drawn balls or dice and the game id.
+    /// </summary>
+    [System.Serializable]
+    public class SC_SUBS_QUERY_HISTORY_Detail
+    {
+        public HistoryBet[] betLists;
+        public int[] ball;
+        public string gameId;
+    }
+
+    /// <summary>
     /// One past round of the player, in the row history of games 7, 12 and 13. roomType is the
     /// roulette table kind (2: 24, 3: 36, 4: 50 numbers); historyUniqueId is what the detail
     /// request names.
@@ -58,18 +70,6 @@ namespace RouletteProto
     public class SC_SUBS_QUERY_ROW_HISTORY
     {
         public GameHistory[] his;
-    }
-
-    /// <summary>
-    /// The bets of one past round, sub 15 (also the reply of the dice games 12 and 13): the bets,
-    /// the drawn balls or dice and the game id.
-    /// </summary>
-    [System.Serializable]
-    public class SC_SUBS_QUERY_HISTORY_Detail
-    {
-        public HistoryBet[] betLists;
-        public int[] ball;
-        public string gameId;
     }
 
     // The messages below the lobby only hands on (RouletteEvent); no code reads a field of them.
