@@ -10,12 +10,7 @@ namespace ClientProto
     /// <summary>
     /// Bank information, cmd 58.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_QUERY_BANK
-    {
-        public int cmd;
-        public CS_CMD_QUERY_BANK_body body = new CS_CMD_QUERY_BANK_body();
-    }
+    [Serializable] public class CS_CMD_QUERY_BANK : Request<CS_CMD_QUERY_BANK_body> { }
 
     [Serializable]
     public class CS_CMD_QUERY_BANK_body
@@ -72,12 +67,7 @@ namespace ClientProto
     /// <summary>
     /// Add a bank account, cmd 62.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_INSERT_BANK
-    {
-        public int cmd;
-        public CS_CMD_INSERT_BANK_body body = new CS_CMD_INSERT_BANK_body();
-    }
+    [Serializable] public class CS_CMD_INSERT_BANK : Request<CS_CMD_INSERT_BANK_body> { }
 
     [Serializable]
     public class CS_CMD_INSERT_BANK_body
@@ -101,12 +91,7 @@ namespace ClientProto
     /// <summary>
     /// Deposit, cmd 63.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_DOING_BANK_DEPOSIT
-    {
-        public int cmd;
-        public CS_CMD_DOING_BANK_DEPOSIT_body body = new CS_CMD_DOING_BANK_DEPOSIT_body();
-    }
+    [Serializable] public class CS_CMD_DOING_BANK_DEPOSIT : Request<CS_CMD_DOING_BANK_DEPOSIT_body> { }
 
     [Serializable]
     public class CS_CMD_DOING_BANK_DEPOSIT_body
@@ -123,12 +108,7 @@ namespace ClientProto
     /// <summary>
     /// Withdrawal, cmd 64.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_DOING_BANK_WITHDRAW
-    {
-        public int cmd;
-        public CS_CMD_DOING_BANK_WITHDRAW_body body = new CS_CMD_DOING_BANK_WITHDRAW_body();
-    }
+    [Serializable] public class CS_CMD_DOING_BANK_WITHDRAW : Request<CS_CMD_DOING_BANK_WITHDRAW_body> { }
 
     [Serializable]
     public class CS_CMD_DOING_BANK_WITHDRAW_body
@@ -158,12 +138,7 @@ namespace ClientProto
     /// <summary>
     /// Win/lose report of a day, cmd 70 (lobby) or 89 (number games).
     /// </summary>
-    [Serializable]
-    public class CS_CMD_QUERY_TRANS_WINLOSE
-    {
-        public int cmd;
-        public CS_CMD_QUERY_TRANS_WINLOSE_body body = new CS_CMD_QUERY_TRANS_WINLOSE_body();
-    }
+    [Serializable] public class CS_CMD_QUERY_TRANS_WINLOSE : Request<CS_CMD_QUERY_TRANS_WINLOSE_body> { }
 
     [Serializable]
     public class CS_CMD_QUERY_TRANS_WINLOSE_body

@@ -7,6 +7,25 @@ using System;
 namespace ClientProto
 {
     /// <summary>
+    /// A request: cmd is its wire number; the body holds the request's fields.
+    /// </summary>
+    [Serializable]
+    public class Request<TBody> where TBody : new()
+    {
+        public int cmd;
+        public TBody body = new TBody();
+    }
+
+    /// <summary>
+    /// A reply: the body holds the reply's fields.
+    /// </summary>
+    [Serializable]
+    public class Reply<TBody> where TBody : new()
+    {
+        public TBody body = new TBody();
+    }
+
+    /// <summary>
     /// A game request: cmd is CommandCodes.CMD_GAME_MESSAGE, subcmd the game's own request number and
     /// body.privatedata the game proto request as JSON (PageManager.SendGameCommand*).
     /// </summary>
@@ -47,12 +66,7 @@ namespace ClientProto
     /// A request to a single-player game outside its table (history details), cmd 302 (0x12E,
     /// CMD.CS_CMD_SINGLEGAMEMSG): subMsgId is the game's request number and subMsg the request as JSON.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_SINGLG_GAME_GLOBAL_MSG
-    {
-        public int cmd;
-        public CS_CMD_SINGLG_GAME_GLOBAL_MSG_body body = new CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
-    }
+    [Serializable] public class CS_CMD_SINGLG_GAME_GLOBAL_MSG : Request<CS_CMD_SINGLG_GAME_GLOBAL_MSG_body> { }
 
     [Serializable]
     public class CS_CMD_SINGLG_GAME_GLOBAL_MSG_body
@@ -65,11 +79,7 @@ namespace ClientProto
     /// <summary>
     /// The reply to CS_CMD_SINGLG_GAME_GLOBAL_MSG, routed by body.gameId and body.subMsgId.
     /// </summary>
-    [Serializable]
-    public class SC_CMD_SINGLG_GAME_GLOBAL_MSG
-    {
-        public SC_CMD_SINGLG_GAME_GLOBAL_MSG_body body = new SC_CMD_SINGLG_GAME_GLOBAL_MSG_body();
-    }
+    [Serializable] public class SC_CMD_SINGLG_GAME_GLOBAL_MSG : Reply<SC_CMD_SINGLG_GAME_GLOBAL_MSG_body> { }
 
     [Serializable]
     public class SC_CMD_SINGLG_GAME_GLOBAL_MSG_body

@@ -15,11 +15,7 @@ namespace ClientProto
         public int cmd;
     }
 
-    [Serializable]
-    public class SC_CMD_QUERY_JACKPOT
-    {
-        public SC_CMD_QUERY_JACKPOT_body body = new SC_CMD_QUERY_JACKPOT_body();
-    }
+    [Serializable] public class SC_CMD_QUERY_JACKPOT : Reply<SC_CMD_QUERY_JACKPOT_body> { }
 
     [Serializable]
     public class SC_CMD_QUERY_JACKPOT_body
@@ -31,12 +27,7 @@ namespace ClientProto
     /// <summary>
     /// The jackpot value, pushed by the server (cmd 44) or built from an SC_CMD_QUERY_JACKPOT.
     /// </summary>
-    [Serializable]
-    public class SC_CMD_JACKPOT_PUSH
-    {
-        public int cmd;
-        public SC_CMD_JACKPOT_PUSH_body body = new SC_CMD_JACKPOT_PUSH_body();
-    }
+    [Serializable] public class SC_CMD_JACKPOT_PUSH : Request<SC_CMD_JACKPOT_PUSH_body> { }
 
     [Serializable]
     public class SC_CMD_JACKPOT_PUSH_body
@@ -56,12 +47,7 @@ namespace ClientProto
     /// <summary>
     /// Jackpot winners of a game, cmd 53.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_QUERY_JACKPOT_WINLIST
-    {
-        public int cmd;
-        public CS_CMD_QUERY_JACKPOT_WINLIST_body body = new CS_CMD_QUERY_JACKPOT_WINLIST_body();
-    }
+    [Serializable] public class CS_CMD_QUERY_JACKPOT_WINLIST : Request<CS_CMD_QUERY_JACKPOT_WINLIST_body> { }
 
     [Serializable]
     public class CS_CMD_QUERY_JACKPOT_WINLIST_body

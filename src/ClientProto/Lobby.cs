@@ -9,12 +9,7 @@ namespace ClientProto
     /// <summary>
     /// Chat line or emotion at the table, cmd 17.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_CHAT
-    {
-        public int cmd;
-        public CS_CMD_CHAT_body body = new CS_CMD_CHAT_body();
-    }
+    [Serializable] public class CS_CMD_CHAT : Request<CS_CMD_CHAT_body> { }
 
     [Serializable]
     public class CS_CMD_CHAT_body
@@ -38,11 +33,7 @@ namespace ClientProto
     /// <summary>
     /// A chat line of a player at the table.
     /// </summary>
-    [Serializable]
-    public class SC_CMD_CHAT
-    {
-        public SC_CMD_CHAT_body body = new SC_CMD_CHAT_body();
-    }
+    [Serializable] public class SC_CMD_CHAT : Reply<SC_CMD_CHAT_body> { }
 
     [Serializable]
     public class SC_CMD_CHAT_body
@@ -54,11 +45,7 @@ namespace ClientProto
     /// <summary>
     /// A marquee line built from a template: tmpId 209 is the jackpot announcement (name, room id, money, card type).
     /// </summary>
-    [Serializable]
-    public class SC_CMD_MARQUEE_MSG
-    {
-        public SC_CMD_MARQUEE_MSG_body body = new SC_CMD_MARQUEE_MSG_body();
-    }
+    [Serializable] public class SC_CMD_MARQUEE_MSG : Reply<SC_CMD_MARQUEE_MSG_body> { }
 
     [Serializable]
     public class SC_CMD_MARQUEE_MSG_body
@@ -71,11 +58,7 @@ namespace ClientProto
     /// <summary>
     /// A broadcast line shown as it is.
     /// </summary>
-    [Serializable]
-    public class SC_CMD_ROLLING_BROADMSG
-    {
-        public SC_CMD_ROLLING_BROADMSG_body body = new SC_CMD_ROLLING_BROADMSG_body();
-    }
+    [Serializable] public class SC_CMD_ROLLING_BROADMSG : Reply<SC_CMD_ROLLING_BROADMSG_body> { }
 
     [Serializable]
     public class SC_CMD_ROLLING_BROADMSG_body
@@ -86,12 +69,7 @@ namespace ClientProto
     /// <summary>
     /// Announcement (or rules) text, cmd 66.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_RULES_NEWS
-    {
-        public int cmd;
-        public CS_CMD_RULES_NEWS_body body = new CS_CMD_RULES_NEWS_body();
-    }
+    [Serializable] public class CS_CMD_RULES_NEWS : Request<CS_CMD_RULES_NEWS_body> { }
 
     [Serializable]
     public class CS_CMD_RULES_NEWS_body
@@ -99,11 +77,7 @@ namespace ClientProto
         public bool isRules;
     }
 
-    [Serializable]
-    public class SC_CMD_RULES_NEWS
-    {
-        public SC_CMD_RULES_NEWS_body body = new SC_CMD_RULES_NEWS_body();
-    }
+    [Serializable] public class SC_CMD_RULES_NEWS : Reply<SC_CMD_RULES_NEWS_body> { }
 
     [Serializable]
     public class SC_CMD_RULES_NEWS_body
@@ -116,12 +90,7 @@ namespace ClientProto
     /// <summary>
     /// Lobby room page of a slot game, sent with CMD_LOBBY_WORD_GAME.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_LOBBY_WORD_GAME
-    {
-        public int cmd;
-        public CS_CMD_LOBBY_WORD_GAME_body body = new CS_CMD_LOBBY_WORD_GAME_body();
-    }
+    [Serializable] public class CS_CMD_LOBBY_WORD_GAME : Request<CS_CMD_LOBBY_WORD_GAME_body> { }
 
     [Serializable]
     public class CS_CMD_LOBBY_WORD_GAME_body
@@ -129,11 +98,7 @@ namespace ClientProto
         public string gameId;
     }
 
-    [Serializable]
-    public class SC_CMD_LOBBY_WORD_GAME
-    {
-        public SC_CMD_LOBBY_WORD_GAME_body body = new SC_CMD_LOBBY_WORD_GAME_body();
-    }
+    [Serializable] public class SC_CMD_LOBBY_WORD_GAME : Reply<SC_CMD_LOBBY_WORD_GAME_body> { }
 
     /// <summary>
     /// Passed on to the room pages as it is; no field of it is read here.
@@ -161,11 +126,7 @@ namespace ClientProto
         public int cmd;
     }
 
-    [Serializable]
-    public class SC_CMD_LOBBY_QUERY_SOLTINFO
-    {
-        public SC_CMD_LOBBY_QUERY_SOLTINFO_body body = new SC_CMD_LOBBY_QUERY_SOLTINFO_body();
-    }
+    [Serializable] public class SC_CMD_LOBBY_QUERY_SOLTINFO : Reply<SC_CMD_LOBBY_QUERY_SOLTINFO_body> { }
 
     [Serializable]
     public class SC_CMD_LOBBY_QUERY_SOLTINFO_body
@@ -186,11 +147,7 @@ namespace ClientProto
         public string gameid;
     }
 
-    [Serializable]
-    public class SC_CMD_QUERY_GAMEHISTORY
-    {
-        public SC_CMD_QUERY_GAMEHISTORY_body body = new SC_CMD_QUERY_GAMEHISTORY_body();
-    }
+    [Serializable] public class SC_CMD_QUERY_GAMEHISTORY : Reply<SC_CMD_QUERY_GAMEHISTORY_body> { }
 
     [Serializable]
     public class SC_CMD_QUERY_GAMEHISTORY_body

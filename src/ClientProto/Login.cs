@@ -32,12 +32,7 @@ namespace ClientProto
     /// <summary>
     /// Login request, cmd 1. The reply is SC_CMD_LOGIN.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_LOGIN
-    {
-        public int cmd;
-        public CS_CMD_LOGIN_body body = new CS_CMD_LOGIN_body();
-    }
+    [Serializable] public class CS_CMD_LOGIN : Request<CS_CMD_LOGIN_body> { }
 
     [Serializable]
     public class CS_CMD_LOGIN_body
@@ -62,11 +57,7 @@ namespace ClientProto
     /// <summary>
     /// Login reply.
     /// </summary>
-    [Serializable]
-    public class SC_CMD_LOGIN
-    {
-        public SC_CMD_LOGIN_body body = new SC_CMD_LOGIN_body();
-    }
+    [Serializable] public class SC_CMD_LOGIN : Reply<SC_CMD_LOGIN_body> { }
 
     [Serializable]
     public class SC_CMD_LOGIN_body
@@ -101,12 +92,7 @@ namespace ClientProto
     /// <summary>
     /// Register request, cmd 2. The reply is SC_CMD_REGISTER.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_REGISTER
-    {
-        public int cmd;
-        public CS_CMD_REGISTER_body body = new CS_CMD_REGISTER_body();
-    }
+    [Serializable] public class CS_CMD_REGISTER : Request<CS_CMD_REGISTER_body> { }
 
     [Serializable]
     public class CS_CMD_REGISTER_body
@@ -121,11 +107,7 @@ namespace ClientProto
         public eConfigLanguage language;
     }
 
-    [Serializable]
-    public class SC_CMD_REGISTER
-    {
-        public SC_CMD_REGISTER_body body = new SC_CMD_REGISTER_body();
-    }
+    [Serializable] public class SC_CMD_REGISTER : Reply<SC_CMD_REGISTER_body> { }
 
     [Serializable]
     public class SC_CMD_REGISTER_body
@@ -137,11 +119,7 @@ namespace ClientProto
     /// <summary>
     /// Game list pushed after login; LoginManager keeps the body.
     /// </summary>
-    [Serializable]
-    public class SC_CMD_GAMELIST
-    {
-        public SC_CMD_GAMELIST_body body = new SC_CMD_GAMELIST_body();
-    }
+    [Serializable] public class SC_CMD_GAMELIST : Reply<SC_CMD_GAMELIST_body> { }
 
     /// <summary>
     /// Kept by LoginManager (GetGameListData); no field of it is read.
@@ -154,11 +132,7 @@ namespace ClientProto
     /// <summary>
     /// Server list pushed after login; LoginManager keeps the body.
     /// </summary>
-    [Serializable]
-    public class SC_CMD_SERVERLIST
-    {
-        public SC_CMD_SERVERLIST_body body = new SC_CMD_SERVERLIST_body();
-    }
+    [Serializable] public class SC_CMD_SERVERLIST : Reply<SC_CMD_SERVERLIST_body> { }
 
     /// <summary>
     /// Kept by LoginManager (GetServerListBody); no field of it is read.
@@ -171,12 +145,7 @@ namespace ClientProto
     /// <summary>
     /// Asks whether the player still sits in a room of a game, cmd 46.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_QUERY_CURRENTFIXROOM
-    {
-        public int cmd;
-        public CS_CMD_QUERY_CURRENTFIXROOM_body body = new CS_CMD_QUERY_CURRENTFIXROOM_body();
-    }
+    [Serializable] public class CS_CMD_QUERY_CURRENTFIXROOM : Request<CS_CMD_QUERY_CURRENTFIXROOM_body> { }
 
     [Serializable]
     public class CS_CMD_QUERY_CURRENTFIXROOM_body
@@ -187,11 +156,7 @@ namespace ClientProto
     /// <summary>
     /// When isInRoom, the client enters gameid/roomid again.
     /// </summary>
-    [Serializable]
-    public class SC_CMD_QUERY_CURRENTFIXROOM
-    {
-        public SC_CMD_QUERY_CURRENTFIXROOM_body body = new SC_CMD_QUERY_CURRENTFIXROOM_body();
-    }
+    [Serializable] public class SC_CMD_QUERY_CURRENTFIXROOM : Reply<SC_CMD_QUERY_CURRENTFIXROOM_body> { }
 
     [Serializable]
     public class SC_CMD_QUERY_CURRENTFIXROOM_body
@@ -260,12 +225,7 @@ namespace ClientProto
     /// <summary>
     /// Logs in again on a new connection with the token of the first login, cmd 52.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_RECONNECT_LOGIN
-    {
-        public int cmd;
-        public CS_CMD_RECONNECT_LOGIN_body body = new CS_CMD_RECONNECT_LOGIN_body();
-    }
+    [Serializable] public class CS_CMD_RECONNECT_LOGIN : Request<CS_CMD_RECONNECT_LOGIN_body> { }
 
     [Serializable]
     public class CS_CMD_RECONNECT_LOGIN_body
@@ -275,11 +235,7 @@ namespace ClientProto
         public string token;
     }
 
-    [Serializable]
-    public class SC_CMD_RECONNECT_LOGIN
-    {
-        public SC_CMD_RECONNECT_LOGIN_body body = new SC_CMD_RECONNECT_LOGIN_body();
-    }
+    [Serializable] public class SC_CMD_RECONNECT_LOGIN : Reply<SC_CMD_RECONNECT_LOGIN_body> { }
 
     [Serializable]
     public class SC_CMD_RECONNECT_LOGIN_body

@@ -9,12 +9,7 @@ namespace ClientProto
     /// <summary>
     /// The mails of the inbox (isInBox) or of the sent box, cmd 39.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_QUERY_MAILBOX
-    {
-        public int cmd;
-        public CS_CMD_QUERY_MAILBOX_body body = new CS_CMD_QUERY_MAILBOX_body();
-    }
+    [Serializable] public class CS_CMD_QUERY_MAILBOX : Request<CS_CMD_QUERY_MAILBOX_body> { }
 
     [Serializable]
     public class CS_CMD_QUERY_MAILBOX_body
@@ -22,11 +17,7 @@ namespace ClientProto
         public bool isInBox;
     }
 
-    [Serializable]
-    public class SC_CMD_QUERY_MAILBOX
-    {
-        public SC_CMD_QUERY_MAILBOX_body body = new SC_CMD_QUERY_MAILBOX_body();
-    }
+    [Serializable] public class SC_CMD_QUERY_MAILBOX : Reply<SC_CMD_QUERY_MAILBOX_body> { }
 
     [Serializable]
     public class SC_CMD_QUERY_MAILBOX_body
@@ -48,12 +39,7 @@ namespace ClientProto
     /// <summary>
     /// Mark a mail read (isRead true) or delete it (isRead false), cmd 40.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_READ_MAIL
-    {
-        public int cmd;
-        public CS_CMD_READ_MAIL_body body = new CS_CMD_READ_MAIL_body();
-    }
+    [Serializable] public class CS_CMD_READ_MAIL : Request<CS_CMD_READ_MAIL_body> { }
 
     [Serializable]
     public class CS_CMD_READ_MAIL_body
@@ -62,11 +48,7 @@ namespace ClientProto
         public bool isRead;
     }
 
-    [Serializable]
-    public class SC_CMD_READ_MAIL
-    {
-        public SC_CMD_READ_MAIL_body body = new SC_CMD_READ_MAIL_body();
-    }
+    [Serializable] public class SC_CMD_READ_MAIL : Reply<SC_CMD_READ_MAIL_body> { }
 
     [Serializable]
     public class SC_CMD_READ_MAIL_body
@@ -80,12 +62,7 @@ namespace ClientProto
     /// <summary>
     /// Send a mail to the service, cmd 42.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_SEND_MAIL
-    {
-        public int cmd;
-        public CS_CMD_SEND_MAIL_body body = new CS_CMD_SEND_MAIL_body();
-    }
+    [Serializable] public class CS_CMD_SEND_MAIL : Request<CS_CMD_SEND_MAIL_body> { }
 
     [Serializable]
     public class CS_CMD_SEND_MAIL_body
@@ -94,11 +71,7 @@ namespace ClientProto
         public string message;
     }
 
-    [Serializable]
-    public class SC_CMD_SEND_MAIL
-    {
-        public SC_CMD_SEND_MAIL_body body = new SC_CMD_SEND_MAIL_body();
-    }
+    [Serializable] public class SC_CMD_SEND_MAIL : Reply<SC_CMD_SEND_MAIL_body> { }
 
     [Serializable]
     public class SC_CMD_SEND_MAIL_body

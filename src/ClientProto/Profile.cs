@@ -9,12 +9,7 @@ namespace ClientProto
     /// <summary>
     /// Change head icon, cmd 35.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_CHANGE_HEAD
-    {
-        public int cmd;
-        public CS_CMD_CHANGE_HEAD_body body = new CS_CMD_CHANGE_HEAD_body();
-    }
+    [Serializable] public class CS_CMD_CHANGE_HEAD : Request<CS_CMD_CHANGE_HEAD_body> { }
 
     [Serializable]
     public class CS_CMD_CHANGE_HEAD_body
@@ -22,11 +17,7 @@ namespace ClientProto
         public string headicon;
     }
 
-    [Serializable]
-    public class SC_CMD_CHANGE_HEAD
-    {
-        public SC_CMD_CHANGE_HEAD_body body = new SC_CMD_CHANGE_HEAD_body();
-    }
+    [Serializable] public class SC_CMD_CHANGE_HEAD : Reply<SC_CMD_CHANGE_HEAD_body> { }
 
     [Serializable]
     public class SC_CMD_CHANGE_HEAD_body
@@ -37,12 +28,7 @@ namespace ClientProto
     /// <summary>
     /// Change nickname, cmd 37.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_CHANGE_NICKNAME
-    {
-        public int cmd;
-        public CS_CMD_CHANGE_NICKNAME_body body = new CS_CMD_CHANGE_NICKNAME_body();
-    }
+    [Serializable] public class CS_CMD_CHANGE_NICKNAME : Request<CS_CMD_CHANGE_NICKNAME_body> { }
 
     [Serializable]
     public class CS_CMD_CHANGE_NICKNAME_body
@@ -50,11 +36,7 @@ namespace ClientProto
         public string nickName;
     }
 
-    [Serializable]
-    public class SC_CMD_CHANGE_NICKNAME
-    {
-        public SC_CMD_CHANGE_NICKNAME_body body = new SC_CMD_CHANGE_NICKNAME_body();
-    }
+    [Serializable] public class SC_CMD_CHANGE_NICKNAME : Reply<SC_CMD_CHANGE_NICKNAME_body> { }
 
     [Serializable]
     public class SC_CMD_CHANGE_NICKNAME_body
@@ -66,12 +48,7 @@ namespace ClientProto
     /// <summary>
     /// Change password, cmd 36.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_CHANGE_PASSWD
-    {
-        public int cmd;
-        public CS_CMD_CHANGE_PASSWD_body body = new CS_CMD_CHANGE_PASSWD_body();
-    }
+    [Serializable] public class CS_CMD_CHANGE_PASSWD : Request<CS_CMD_CHANGE_PASSWD_body> { }
 
     [Serializable]
     public class CS_CMD_CHANGE_PASSWD_body
@@ -80,11 +57,7 @@ namespace ClientProto
         public string newpasswd;
     }
 
-    [Serializable]
-    public class SC_CMD_CHANGE_PASSWD
-    {
-        public SC_CMD_CHANGE_PASSWD_body body = new SC_CMD_CHANGE_PASSWD_body();
-    }
+    [Serializable] public class SC_CMD_CHANGE_PASSWD : Reply<SC_CMD_CHANGE_PASSWD_body> { }
 
     [Serializable]
     public class SC_CMD_CHANGE_PASSWD_body
@@ -102,11 +75,7 @@ namespace ClientProto
         public int cmd;
     }
 
-    [Serializable]
-    public class SC_CMD_CHECK_BALANCE
-    {
-        public SC_CMD_CHECK_BALANCE_body body = new SC_CMD_CHECK_BALANCE_body();
-    }
+    [Serializable] public class SC_CMD_CHECK_BALANCE : Reply<SC_CMD_CHECK_BALANCE_body> { }
 
     [Serializable]
     public class SC_CMD_CHECK_BALANCE_body

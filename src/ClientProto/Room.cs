@@ -9,12 +9,7 @@ namespace ClientProto
     /// <summary>
     /// Room list of one room type of a game, cmd 28.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_QUERY_ROOMLIST
-    {
-        public int cmd;
-        public CS_CMD_QUERY_ROOMLIST_body body = new CS_CMD_QUERY_ROOMLIST_body();
-    }
+    [Serializable] public class CS_CMD_QUERY_ROOMLIST : Request<CS_CMD_QUERY_ROOMLIST_body> { }
 
     [Serializable]
     public class CS_CMD_QUERY_ROOMLIST_body
@@ -23,11 +18,7 @@ namespace ClientProto
         public int roomtype;
     }
 
-    [Serializable]
-    public class SC_CMD_QUERY_ROOMLIST
-    {
-        public SC_CMD_QUERY_ROOMLIST_body body = new SC_CMD_QUERY_ROOMLIST_body();
-    }
+    [Serializable] public class SC_CMD_QUERY_ROOMLIST : Reply<SC_CMD_QUERY_ROOMLIST_body> { }
 
     [Serializable]
     public class SC_CMD_QUERY_ROOMLIST_body
@@ -110,12 +101,7 @@ namespace ClientProto
     /// <summary>
     /// Player counts of one room type, cmd 56.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_QUERY_ROOM_PLAYER_COUNT
-    {
-        public int cmd;
-        public CS_CMD_QUERY_ROOM_PLAYER_COUNT_body body = new CS_CMD_QUERY_ROOM_PLAYER_COUNT_body();
-    }
+    [Serializable] public class CS_CMD_QUERY_ROOM_PLAYER_COUNT : Request<CS_CMD_QUERY_ROOM_PLAYER_COUNT_body> { }
 
     [Serializable]
     public class CS_CMD_QUERY_ROOM_PLAYER_COUNT_body
@@ -124,11 +110,7 @@ namespace ClientProto
         public int roomtype;
     }
 
-    [Serializable]
-    public class SC_CMD_QUERY_ROOM_PLAYER_COUNT
-    {
-        public SC_CMD_QUERY_ROOM_PLAYER_COUNT_body body = new SC_CMD_QUERY_ROOM_PLAYER_COUNT_body();
-    }
+    [Serializable] public class SC_CMD_QUERY_ROOM_PLAYER_COUNT : Reply<SC_CMD_QUERY_ROOM_PLAYER_COUNT_body> { }
 
     [Serializable]
     public class SC_CMD_QUERY_ROOM_PLAYER_COUNT_body
@@ -141,12 +123,7 @@ namespace ClientProto
     /// <summary>
     /// Enter a room, cmd 31.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_ROOM_ENTER
-    {
-        public int cmd;
-        public CS_CMD_ROOM_ENTER_body body = new CS_CMD_ROOM_ENTER_body();
-    }
+    [Serializable] public class CS_CMD_ROOM_ENTER : Request<CS_CMD_ROOM_ENTER_body> { }
 
     [Serializable]
     public class CS_CMD_ROOM_ENTER_body
@@ -159,11 +136,7 @@ namespace ClientProto
         public long takeInJetton;
     }
 
-    [Serializable]
-    public class SC_CMD_ROOM_ENTER
-    {
-        public SC_CMD_ROOM_ENTER_body body = new SC_CMD_ROOM_ENTER_body();
-    }
+    [Serializable] public class SC_CMD_ROOM_ENTER : Reply<SC_CMD_ROOM_ENTER_body> { }
 
     /// <summary>
     /// The room entered; LobbyManager keeps it (GetRoomEnterBody) for the game screens.
@@ -247,11 +220,7 @@ namespace ClientProto
         public int cmd;
     }
 
-    [Serializable]
-    public class SC_CMD_ROOM_BACKLOBBY
-    {
-        public SC_CMD_ROOM_BACKLOBBY_body body = new SC_CMD_ROOM_BACKLOBBY_body();
-    }
+    [Serializable] public class SC_CMD_ROOM_BACKLOBBY : Reply<SC_CMD_ROOM_BACKLOBBY_body> { }
 
     [Serializable]
     public class SC_CMD_ROOM_BACKLOBBY_body
@@ -279,11 +248,7 @@ namespace ClientProto
     /// <summary>
     /// A player sat down.
     /// </summary>
-    [Serializable]
-    public class SC_CMD_ROOM_SITDOWN
-    {
-        public SC_CMD_ROOM_SITDOWN_body body = new SC_CMD_ROOM_SITDOWN_body();
-    }
+    [Serializable] public class SC_CMD_ROOM_SITDOWN : Reply<SC_CMD_ROOM_SITDOWN_body> { }
 
     [Serializable]
     public class SC_CMD_ROOM_SITDOWN_body
@@ -297,11 +262,7 @@ namespace ClientProto
     /// <summary>
     /// A player stood up.
     /// </summary>
-    [Serializable]
-    public class SC_CMD_ROOM_STANDUP
-    {
-        public SC_CMD_ROOM_STANDUP_body body = new SC_CMD_ROOM_STANDUP_body();
-    }
+    [Serializable] public class SC_CMD_ROOM_STANDUP : Reply<SC_CMD_ROOM_STANDUP_body> { }
 
     [Serializable]
     public class SC_CMD_ROOM_STANDUP_body
@@ -319,11 +280,7 @@ namespace ClientProto
     /// <summary>
     /// Start (or cancel) of the countdown before a round.
     /// </summary>
-    [Serializable]
-    public class SC_CMD_ROOM_COUNTDOWN
-    {
-        public SC_CMD_ROOM_COUNTDOWN_body body = new SC_CMD_ROOM_COUNTDOWN_body();
-    }
+    [Serializable] public class SC_CMD_ROOM_COUNTDOWN : Reply<SC_CMD_ROOM_COUNTDOWN_body> { }
 
     [Serializable]
     public class SC_CMD_ROOM_COUNTDOWN_body
@@ -336,12 +293,7 @@ namespace ClientProto
     /// <summary>
     /// Sit down at any free seat, cmd 45.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_AUTO_SITDOWN
-    {
-        public int cmd;
-        public CS_CMD_AUTO_SITDOWN_body body = new CS_CMD_AUTO_SITDOWN_body();
-    }
+    [Serializable] public class CS_CMD_AUTO_SITDOWN : Request<CS_CMD_AUTO_SITDOWN_body> { }
 
     [Serializable]
     public class CS_CMD_AUTO_SITDOWN_body
@@ -352,11 +304,7 @@ namespace ClientProto
         public int isFast;
     }
 
-    [Serializable]
-    public class SC_CMD_AUTO_SITDOWN
-    {
-        public SC_CMD_AUTO_SITDOWN_body body = new SC_CMD_AUTO_SITDOWN_body();
-    }
+    [Serializable] public class SC_CMD_AUTO_SITDOWN : Reply<SC_CMD_AUTO_SITDOWN_body> { }
 
     [Serializable]
     public class SC_CMD_AUTO_SITDOWN_body
@@ -371,12 +319,7 @@ namespace ClientProto
     /// <summary>
     /// Quick-seat settings of a game, cmd 57.
     /// </summary>
-    [Serializable]
-    public class CS_CMD_QUICKSEAT_INFO
-    {
-        public int cmd;
-        public CS_CMD_QUICKSEAT_INFO_body body = new CS_CMD_QUICKSEAT_INFO_body();
-    }
+    [Serializable] public class CS_CMD_QUICKSEAT_INFO : Request<CS_CMD_QUICKSEAT_INFO_body> { }
 
     [Serializable]
     public class CS_CMD_QUICKSEAT_INFO_body
@@ -384,11 +327,7 @@ namespace ClientProto
         public string gameid;
     }
 
-    [Serializable]
-    public class SC_CMD_QUICKSEAT_INFO
-    {
-        public SC_CMD_QUICKSEAT_INFO_body body = new SC_CMD_QUICKSEAT_INFO_body();
-    }
+    [Serializable] public class SC_CMD_QUICKSEAT_INFO : Reply<SC_CMD_QUICKSEAT_INFO_body> { }
 
     /// <summary>
     /// Kept by LobbyManager (QuickSeatInfo); no field of it is read.
