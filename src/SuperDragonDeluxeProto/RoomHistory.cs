@@ -21,10 +21,8 @@ namespace SuperDragonDeluxeProto
 
     /// <summary>The reply: the round's record in the game's record type.</summary>
     [Serializable]
-    public class SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body<TRecord>
+    public class SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body<TRecord> : CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body
     {
-        public int roomId;
-        public long periode;
         public TRecord recode;
     }
 

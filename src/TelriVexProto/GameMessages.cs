@@ -54,8 +54,5 @@ namespace TelriVexProto
     [Serializable] public class CS_SUBS_SET_AUTO_TIMES : SuperDragonProto.CS_SUBS_SET_AUTO_TIMES { }
 
     /// <summary>The balance request (sub 17).</summary>
-    [Serializable]
-    public class CS_SUBS_REFRESH_BALANCE
-    {
-    }
+    [Serializable] public class CS_SUBS_REFRESH_BALANCE { }
 }
