@@ -67,25 +67,13 @@ namespace SICBOProto
     /// The last round's bets repeated, sub 5: the new pending list, or an error text.
     /// </summary>
     [Serializable]
-    public class SC_SUBS_SEND_SAME_GAME
+    public class SC_SUBS_SEND_SAME_GAME : SC_SUBS_SEND_BET_UNDO
     {
-        public string playerid;
-        public oneBet[] newBetLists;
         public string errorMsg;
-        public int logicSeq;
     }
 
-    /// <summary>
-    /// The pending bets doubled, sub 6: the new pending list, or an error text.
-    /// </summary>
-    [Serializable]
-    public class SC_SUBS_SEND_BET_2X
-    {
-        public string playerid;
-        public oneBet[] newBetLists;
-        public string errorMsg;
-        public int logicSeq;
-    }
+    /// <summary>The pending bets doubled, sub 6: the new pending list, or an error text.</summary>
+    [Serializable] public class SC_SUBS_SEND_BET_2X : SC_SUBS_SEND_SAME_GAME { }
 
     [Serializable] public class CmpPlayer : PRISALIXProto.CmpPlayer { }
 
