@@ -955,7 +955,7 @@ namespace Game20
         }
 
         // The server's list is by reel; row i of the matrix holds symbol i of each reel (missing cells are 0).
-        private static int[][] ReelMatrix(SymbolList[] reels)
+        private static int[][] ReelMatrix(SuperDragonProto.SymbolList[] reels)
         {
             int[][] matrix = new int[ReelCount][];
             for (int i = 0; i < ReelCount; i++)
