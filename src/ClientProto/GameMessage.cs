@@ -7,7 +7,8 @@ using System;
 namespace ClientProto
 {
     /// <summary>
-    /// A request: cmd is its wire number; the body holds the request's fields.
+    /// A message that carries its wire number cmd (the requests, and the jackpot push); the body
+    /// holds its fields.
     /// </summary>
     [Serializable]
     public class Request<TBody> where TBody : new()

@@ -49,13 +49,13 @@ namespace Evrolia
                 OwnerNickName = unit.playerName,
                 MinorJackpot = unit.MinorScore,
                 MiniJackpot = unit.MiniScore,
-            }), list.roomType, list.showJetton, list.willShowMessage);
+            }), list.showJetton, list.willShowMessage);
         }
     }
 
     /// <summary>
     /// A slot game's room list in the lobby (TItem rows): on opening it asks for the rooms of the
-    /// chosen room type (LobbyManager.QueryRoomList); the answer, a TEvent on the room list event,
+    /// first room type (LobbyManager.QueryRoomList); the answer, a TEvent on the room list event,
     /// gives the rooms, the jetton shown and a message to show.
     /// </summary>
     internal abstract class UIRoomDragonPage<TItem, TEvent> : MonoBehaviour where TItem : Component where TEvent : class
@@ -65,7 +65,6 @@ namespace Evrolia
 
         private readonly int _roomListEventId;
         private readonly string _gameId;
-        private int _roomType;
 
         protected UIRoomDragonPage(int roomListEventId, string gameId)
         {
@@ -76,7 +75,8 @@ namespace Evrolia
         private void Start()
         {
             LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(_roomListEventId, OnRoomList);
-            RequestRoomList();
+            // The rooms of the first room type.
+            LMMonoSingleton<LobbyManager>.GetInstance().QueryRoomList(_gameId, 0);
         }
 
         private void OnDestroy()
@@ -85,12 +85,6 @@ namespace Evrolia
             {
                 LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(_roomListEventId, OnRoomList);
             }
-        }
-
-        /// <summary>Asks for the rooms of the current room type.</summary>
-        private void RequestRoomList()
-        {
-            LMMonoSingleton<LobbyManager>.GetInstance().QueryRoomList(_gameId, _roomType);
         }
 
         private void OnRoomList(int eventId, object data)
@@ -109,9 +103,8 @@ namespace Evrolia
         /// One row per room, skipping empty entries (rows left over are hidden; bindRoom fills a
         /// row with its index), the jetton, and the message if any.
         /// </summary>
-        protected void ShowRooms<TUnit>(TUnit[] units, System.Action<TItem, int, TUnit> bindRoom, int roomType, long jetton, string message) where TUnit : class
+        protected void ShowRooms<TUnit>(TUnit[] units, System.Action<TItem, int, TUnit> bindRoom, long jetton, string message) where TUnit : class
         {
-            _roomType = roomType;
             List<TUnit> rooms = new List<TUnit>();
             if (units != null)
             {

@@ -24,7 +24,7 @@ namespace Lorvivio
             TelriVexProto.SC_SUBS_QUERY_ROOMLIST list = e.scSubsQueryRoomList;
             if (list != null)
             {
-                ShowRooms(list.roomList, (item, index, unit) => item.BindRoom(index, new RoomEntry { roomId = unit.roomId, gameNickName = unit.playerName }), list.roomType, list.showJetton, list.willShowMessage);
+                ShowRooms(list.roomList, (item, index, unit) => item.BindRoom(index, new RoomEntry { roomId = unit.roomId, gameNickName = unit.playerName }), list.showJetton, list.willShowMessage);
             }
         }
     }
