@@ -96,20 +96,14 @@ namespace PointGame
         /// <summary>The turn came or the hand ended: the bar slides out; the pick is kept for the turn bar.</summary>
         public void ExitPreSelect()
         {
-            for (int i = 0; mItems != null && i < mItems.Length; i++)
-            {
-                mItems[i].Deselect();
-            }
+            DeselectItems();
             Move(-110f);
         }
 
         /// <summary>Someone raised: a pick made before no longer holds.</summary>
         public void CheckCard()
         {
-            for (int i = 0; mItems != null && i < mItems.Length; i++)
-            {
-                mItems[i].Deselect();
-            }
+            DeselectItems();
             mSetPick(0);
         }
 
@@ -125,6 +119,14 @@ namespace PointGame
             if (mBarRoot != null)
             {
                 mBarRoot.localPosition = new Vector3(mBarRoot.localPosition.x, -110f, mBarRoot.localPosition.z);
+            }
+        }
+
+        private void DeselectItems()
+        {
+            for (int i = 0; mItems != null && i < mItems.Length; i++)
+            {
+                mItems[i].Deselect();
             }
         }
 
