@@ -168,7 +168,7 @@ namespace PointGame {
                 StringBuilder sb = new StringBuilder();
                 sb.Append(CoinFormatter.MoneyMinus(beginJetton));
                 sb.Append("\n");
-                sb.Append("+");
+                sb.Append(winScore < 0 ? "" : "+");
                 sb.Append(CoinFormatter.MoneyMinus(winScore));
                 sb.Append("\n");
                 string feeFormat = CoinFormatter.MoneyMinus(feeJetton);

@@ -117,6 +117,7 @@ namespace Game.Tests
             Frames(55);
             Assert.Equal("Twin Series", TextOf(BobSeat + "mCardTypeText"));
             if (skin11) Assert.Contains("+380\nFee: 20", TextOf("m_3DController/m_PlayerInfoItems0/m_ChipText"));
+            if (skin11) Assert.Contains("\n-200\n", TextOf("m_3DController/m_PlayerInfoItems1/m_ChipText"));
             else Assert.Equal("+380", TextOf(MySeat + "mMessageText"));
             Assert.Equal(20280, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
         }
