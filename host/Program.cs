@@ -1,8 +1,9 @@
 // The engine's part, done by hand: what each scene, prefab and asset bundle holds, as data (Tables/*.txt; engine
 // scenes themselves are not written), then one object with Boot and the frame loop.
-// Usage: Host [data folder] [account password [button ...]]: with an account, it types it into the login page and
-// presses login, as a player would; then presses each named button (a scene object's name or path, as
-// GameObject.Find takes it) in turn, once it is shown.
+// Usage: Host [app=IDENTIFIER] [data folder] [account password [button ...]]: app= starts the build of that app
+// identifier (a skin, see UseBuild); with an account, it types it into the login page and presses login, as a player
+// would; then presses each named button (a scene object's name or path, as GameObject.Find takes it) in turn, once
+// it is shown.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,8 +14,11 @@ public static class Program
 {
     public static void Main(string[] args)
     {
+        string app = args.FirstOrDefault(a => a.StartsWith("app="));
+        args = args.Where(a => a != app).ToArray();
         Application.persistentDataPath = args.Length > 0 ? args[0] : Path.Combine(Environment.CurrentDirectory, "data");
         LoadTables(Application.persistentDataPath);
+        if (app != null) UseBuild(app.Substring(4));
         new GameObject("Boot").AddComponent(typeof(Boot));
         string state = null;
         bool typed = args.Length < 3;
@@ -38,10 +42,24 @@ public static class Program
         EngineLoop.Run();
     }
 
+    /// <summary>The build of this app identifier (a skin's, as LoginManager tells them apart): the identifier set, and
+    /// each scene the tables list as "NAME IDENTIFIER" put in place of the scene NAME.</summary>
+    public static void UseBuild(string identifier)
+    {
+        Application.identifier = identifier;
+        foreach (var scene in EngineLoop.Scenes.Keys.Where(k => k.EndsWith(" " + identifier)).ToArray())
+        {
+            var name = scene.Substring(0, scene.Length - identifier.Length - 1);
+            EngineLoop.Scenes[name] = EngineLoop.Scenes[scene];
+            foreach (var key in EngineLoop.Layouts.Keys.Where(k => k.StartsWith(scene + ":")).ToArray())
+                EngineLoop.Layouts[name + key.Substring(scene.Length)] = EngineLoop.Layouts[key];
+        }
+    }
+
     /// <summary>
     /// Reads the tables (Tables/*.txt beside the program) into the engine stand-in, and puts each bundle group into
     /// the data folder as a device that has downloaded it holds it. The tables, one entry a line:
-    ///   scene NAME                 the root objects that follow ("path: types", each with its layout indented below)
+    ///   scene NAME [IDENTIFIER]    the root objects that follow ("path: types", each with its layout indented below)
     ///   prefab PATH: types         a prefab (a path under Resources, or a bundle's asset), its layout indented below
     ///   asset PATH: type           the kind of art at a path (its values, "member=value", indented below)
     ///   bundle GROUP: names        a bundle group folder: its depend file and one bundle listing these assets

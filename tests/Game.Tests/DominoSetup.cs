@@ -25,6 +25,7 @@ namespace Game.Tests
         public override void Dispose()
         {
             LoginManager.IsSkin11 = false;
+            Application.identifier = LoginManager.NORMAL_APP_ID[0];
             StateManager.ExitAllStates();
             StateManager.SwitchState("CStateHome", true);
             base.Dispose();
@@ -34,12 +35,7 @@ namespace Game.Tests
         protected void Open(bool skin11, bool seated = true, string pots = "")
         {
             LoginManager.IsSkin11 = skin11;
-            if (skin11)
-            {
-                EngineLoop.Scenes["5"] = EngineLoop.Scenes["5 skin11"];
-                foreach (var key in EngineLoop.Layouts.Keys.Where(k => k.StartsWith("5 skin11:")).ToArray())
-                    EngineLoop.Layouts["5:" + key.Substring("5 skin11:".Length)] = EngineLoop.Layouts[key];
-            }
+            if (skin11) Program.UseBuild("com.example.variant11");
             EnterFromLobby(RoomEnter(seated ? 0 : -1, pots));
             Table = skin11 ? Object.FindObjectOfType<RootForPointGame>().gameObject : Object.FindObjectOfType<UIGame5Root>().gameObject;
         }
