@@ -271,7 +271,11 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void HandleShowRoomInfoEvent(int eventId, object data)
     {
+        // The members changed (a sit-down or a stand-up): the room is laid out again, but the
+        // sequence stays where the game's messages took it, past the room-enter snapshot's.
+        int logicSeq = mLogicSeq;
         ApplyRoomEnter();
+        mLogicSeq = logicSeq;
     }
 
     private void HandleGameResultEvent(int eventId, object data)

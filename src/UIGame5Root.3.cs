@@ -55,7 +55,11 @@ public partial class UIGame5Root : MonoBehaviour
     private void OnRoomDataUpdated(int eventId, object param)
     {
         Debug.Log("==========HandleUpdateRoomDataEvent=========");
+        // The members changed (a sit-down or a stand-up): the room is laid out again, but the
+        // sequence stays where the game's messages took it, past the room-enter snapshot's.
+        int logicSeq = mLogicSeq;
         OnRoomEntered();
+        mLogicSeq = logicSeq;
     }
 
     /// <summary>

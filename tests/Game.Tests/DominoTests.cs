@@ -299,6 +299,21 @@ namespace Game.Tests
             Assert.Equal(20400, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
         }
 
+        [Theory, InlineData(false), InlineData(true)]
+        public void SeatChangesMidHandKeepTheSequenceSoTheShowdownAndMyStandUpAfterThemAreApplied(bool skin11)
+        {
+            Open(skin11);
+            StartHand();
+            Receive("{\"cmd\":114,\"body\":{\"result\":true,\"chair\":2,\"logicSeq\":13,\"member\":{\"id\":\"3003\",\"name\":\"ann\",\"icon\":\"3\",\"chair\":2,\"jetton\":9000}}}");
+            Game(5, "{\"AllPlayerCmpRes\":[" + Me + "," + Bob + "],\"logicSeq\":14}");
+            Assert.Equal(20280, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
+            Receive("{\"cmd\":30,\"body\":{\"result\":true,\"chair\":0,\"isSpectator\":true,\"reason\":\"\",\"logicSeq\":15}}");
+            Frames(5);
+            Assert.Empty(Sent(51));
+            Assert.False(Part("Player (0)/mPokerRootObj").activeSelf, "my seat is empty");
+            Assert.Equal("ann", TextOf("Player (2)/mUIGame4PlayerPokerWatch/mNameText"));   // seated mid-hand, she watches it
+        }
+
         [Fact]
         public void ThePointResultPageShowsTheItemOfThePotsHandTypeAndNoneForTypeZero()
         {
