@@ -23,6 +23,11 @@ namespace Game5
         [SerializeField] private GameObject mChatRoot;
         [SerializeField] private GameObject mGameMoveRoot;
         [SerializeField] private Text mGameMoveText;
+        [SerializeField] private GameObject mEmotionRootObj;
+        [SerializeField] private Button mEmotionPrefabObj;
+        [SerializeField] private GameObject mShorMsgRootObj;
+        [SerializeField] private Button mShorMsgPrefabObj;
+        [SerializeField] private Sprite[] mEmojItemSprite;
 
         private List<string> mMoveHistory;
 
@@ -46,6 +51,26 @@ namespace Game5
             mTapBarGameMove.isOn = !isChat;
             ShowTab(isChat);
             RefreshGameMove();
+            // The emotions and phrases of the table games' chat (game 4's lists, as the 3D table's page reads them).
+            foreach (FenbeNex.ChatEmojItem emoj in LMMonoSingleton<LobbyManager>.GetInstance().FindChatEmojisByGame("4"))
+            {
+                Button item = Instantiate(mEmotionPrefabObj, mEmotionRootObj.transform);
+                item.GetComponent<Image>().sprite = System.Array.Find(mEmojItemSprite, sprite => sprite.name == emoj.mEmojName);
+                item.onClick.AddListener(() => SendChat(true, emoj.mEmojName));
+            }
+            foreach (FenbeNex.ChadraviVelItem phrase in LMMonoSingleton<LobbyManager>.GetInstance().GetItemsByGameId("4"))
+            {
+                Button item = Instantiate(mShorMsgPrefabObj, mShorMsgRootObj.transform);
+                string text = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)phrase.mLocID);
+                item.GetComponentInChildren<Text>().text = text;
+                item.onClick.AddListener(() => SendChat(false, text));
+            }
+        }
+
+        private void SendChat(bool isEmotion, string content)
+        {
+            PageManager.ClosePopupByKey(PageManager.Game5ChatPagePath());
+            LMMonoSingleton<LobbyManager>.GetInstance().SendChatMessage(isEmotion, content);
         }
 
         private void Update()

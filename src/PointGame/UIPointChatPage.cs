@@ -168,9 +168,11 @@ namespace PointGame
 
         public void OnTapBarChanged(bool isOn)
         {
-            // Assumes the two tab pages are the only children of one parent, at sibling indexes 0
-            // and 1. The other page is updated by message, then this one.
+            // Where two copies of the page are the only children of one parent, at sibling indexes 0
+            // and 1, the other copy is updated by message, then this one. The table opens the page
+            // alone (its root is the page), so there may be no other child to message.
             int siblingIndex = this.gameObject.transform.GetSiblingIndex();
+            if (this.transform.parent.childCount == 2)
             this.transform.parent.GetChild(1 - siblingIndex).SendMessage("SetTapContentShow");
             this.SetTapContentShow();
         }

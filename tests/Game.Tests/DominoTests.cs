@@ -249,16 +249,22 @@ namespace Game.Tests
         }
 
         [Theory, InlineData(false), InlineData(true)]
-        public void AChatLineAndAnEmotionShowInTheSendersBubble(bool skin11)
+        public void APhraseAndAnEmotionPickedOnTheChatPageAreSentAndAChatLineAndAnEmotionShowInTheSendersBubble(bool skin11)
         {
             Open(skin11);
+            string page = skin11 ? "PointGameChatPage" : "Game5ChatPage", button = skin11 ? "(Clone)/mItemButton" : "(Clone)";
+            Tap(Part("mChatButton"));
+            Tap(Page(page), "mShorMsgRootObj/mShorMsgPrefabObj" + button);
+            Tap(Part("mChatButton"));
+            Tap(Page(page), "mEmotionRootObj/mEmotionPrefabObj" + button);
+            Assert.Equal(new[] { "2:Hello!", "3:emoj_1" }, Sent(17).Select(JsonUtility.FromJson<ClientProto.CS_CMD_CHAT>).Select(m => m.body.content.type + ":" + m.body.content.tent));
             Receive("{\"cmd\":17,\"body\":{\"playerId\":\"2002\",\"content\":{\"type\":2,\"tent\":\"nice hand\"}}}");
-            Receive("{\"cmd\":17,\"body\":{\"playerId\":\"1001\",\"content\":{\"type\":3,\"tent\":\"wink\"}}}");
+            Receive("{\"cmd\":17,\"body\":{\"playerId\":\"1001\",\"content\":{\"type\":3,\"tent\":\"emoj_1\"}}}");
             Assert.True(Part("Player (1)/mTalk").activeSelf);
             Assert.Equal("nice hand", TextOf("Player (1)/mTalk/mContentWord"));
             var emotion = Part("Player (0)/mTalk/mContentEmotion");
             Assert.True(emotion.activeSelf && !Part("Player (0)/mTalk/mContentWord").activeSelf);
-            Assert.Equal(new[] { "wink_01", "wink_02" }, emotion.GetComponent<UISpriteAnimation>().SpriteFrames.Select(f => f.name));
+            Assert.Equal(new[] { "emoj_1_01", "emoj_1_02" }, emotion.GetComponent<UISpriteAnimation>().SpriteFrames.Select(f => f.name));
             Frames(50);
             Assert.False(Part("Player (1)/mTalk").activeSelf, "the bubble goes after its seconds");
         }
