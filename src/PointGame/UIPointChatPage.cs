@@ -173,7 +173,7 @@ namespace PointGame
             // alone (its root is the page), so there may be no other child to message.
             int siblingIndex = this.gameObject.transform.GetSiblingIndex();
             if (this.transform.parent.childCount == 2)
-            this.transform.parent.GetChild(1 - siblingIndex).SendMessage("SetTapContentShow");
+                this.transform.parent.GetChild(1 - siblingIndex).SendMessage("SetTapContentShow");
             this.SetTapContentShow();
         }
 
