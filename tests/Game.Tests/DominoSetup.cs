@@ -18,13 +18,14 @@ namespace Game.Tests
             LogIn(50000);
         }
 
-        /// <summary>The login reply (cmd 1): account 1001 "me" with these coins.</summary>
+        /// <summary>The login reply (cmd 1): account 1001 "me" with these coins, the domino chat shown.</summary>
         protected static void LogIn(long coin) =>
-            Receive("{'cmd':1,'body':{'result':true,'gameId':[5],'data':{'id':'1001','name':'me','icon':'1','coin':" + coin + "}}}");
+            Receive("{'cmd':1,'body':{'result':true,'gameId':[5],'isShowChat_game5':true,'data':{'id':'1001','name':'me','icon':'1','coin':" + coin + "}}}");
 
         public override void Dispose()
         {
             LoginManager.IsSkin11 = false;
+            Application.identifier = LoginManager.NORMAL_APP_ID[0];
             StateManager.ExitAllStates();
             StateManager.SwitchState("CStateHome", true);
             base.Dispose();
@@ -34,12 +35,7 @@ namespace Game.Tests
         protected void Open(bool skin11, bool seated = true, string pots = "")
         {
             LoginManager.IsSkin11 = skin11;
-            if (skin11)
-            {
-                EngineLoop.Scenes["5"] = EngineLoop.Scenes["5 skin11"];
-                foreach (var key in EngineLoop.Layouts.Keys.Where(k => k.StartsWith("5 skin11:")).ToArray())
-                    EngineLoop.Layouts["5:" + key.Substring("5 skin11:".Length)] = EngineLoop.Layouts[key];
-            }
+            if (skin11) Program.UseBuild("com.example.variant11");
             EnterFromLobby(RoomEnter(seated ? 0 : -1, pots));
             Table = skin11 ? Object.FindObjectOfType<RootForPointGame>().gameObject : Object.FindObjectOfType<UIGame5Root>().gameObject;
         }

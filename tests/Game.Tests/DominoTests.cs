@@ -117,6 +117,7 @@ namespace Game.Tests
             Frames(55);
             Assert.Equal("Twin Series", TextOf(BobSeat + "mCardTypeText"));
             if (skin11) Assert.Contains("+380\nFee: 20", TextOf("m_3DController/m_PlayerInfoItems0/m_ChipText"));
+            if (skin11) Assert.Contains("\n-200\n", TextOf("m_3DController/m_PlayerInfoItems1/m_ChipText"));
             else Assert.Equal("+380", TextOf(MySeat + "mMessageText"));
             Assert.Equal(20280, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
         }
@@ -248,16 +249,22 @@ namespace Game.Tests
         }
 
         [Theory, InlineData(false), InlineData(true)]
-        public void AChatLineAndAnEmotionShowInTheSendersBubble(bool skin11)
+        public void APhraseAndAnEmotionPickedOnTheChatPageAreSentAndAChatLineAndAnEmotionShowInTheSendersBubble(bool skin11)
         {
             Open(skin11);
+            string page = skin11 ? "PointGameChatPage" : "Game5ChatPage", button = skin11 ? "(Clone)/mItemButton" : "(Clone)";
+            Tap(Part("mChatButton"));
+            Tap(Page(page), "mShorMsgRootObj/mShorMsgPrefabObj" + button);
+            Tap(Part("mChatButton"));
+            Tap(Page(page), "mEmotionRootObj/mEmotionPrefabObj" + button);
+            Assert.Equal(new[] { "2:Hello!", "3:emoj_1" }, Sent(17).Select(JsonUtility.FromJson<ClientProto.CS_CMD_CHAT>).Select(m => m.body.content.type + ":" + m.body.content.tent));
             Receive("{\"cmd\":17,\"body\":{\"playerId\":\"2002\",\"content\":{\"type\":2,\"tent\":\"nice hand\"}}}");
-            Receive("{\"cmd\":17,\"body\":{\"playerId\":\"1001\",\"content\":{\"type\":3,\"tent\":\"wink\"}}}");
+            Receive("{\"cmd\":17,\"body\":{\"playerId\":\"1001\",\"content\":{\"type\":3,\"tent\":\"emoj_1\"}}}");
             Assert.True(Part("Player (1)/mTalk").activeSelf);
             Assert.Equal("nice hand", TextOf("Player (1)/mTalk/mContentWord"));
             var emotion = Part("Player (0)/mTalk/mContentEmotion");
             Assert.True(emotion.activeSelf && !Part("Player (0)/mTalk/mContentWord").activeSelf);
-            Assert.Equal(new[] { "wink_01", "wink_02" }, emotion.GetComponent<UISpriteAnimation>().SpriteFrames.Select(f => f.name));
+            Assert.Equal(new[] { "emoj_1_01", "emoj_1_02" }, emotion.GetComponent<UISpriteAnimation>().SpriteFrames.Select(f => f.name));
             Frames(50);
             Assert.False(Part("Player (1)/mTalk").activeSelf, "the bubble goes after its seconds");
         }
@@ -296,6 +303,21 @@ namespace Game.Tests
             StateManager.Update();
             Assert.Equal("CStateHome", StateManager.GetLastStateName());
             Assert.Equal(20400, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void SeatChangesMidHandKeepTheSequenceSoTheShowdownAndMyStandUpAfterThemAreApplied(bool skin11)
+        {
+            Open(skin11);
+            StartHand();
+            Receive("{\"cmd\":114,\"body\":{\"result\":true,\"chair\":2,\"logicSeq\":13,\"member\":{\"id\":\"3003\",\"name\":\"ann\",\"icon\":\"3\",\"chair\":2,\"jetton\":9000}}}");
+            Game(5, "{\"AllPlayerCmpRes\":[" + Me + "," + Bob + "],\"logicSeq\":14}");
+            Assert.Equal(20280, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
+            Receive("{\"cmd\":30,\"body\":{\"result\":true,\"chair\":0,\"isSpectator\":true,\"reason\":\"\",\"logicSeq\":15}}");
+            Frames(5);
+            Assert.Empty(Sent(51));
+            Assert.False(Part("Player (0)/mPokerRootObj").activeSelf, "my seat is empty");
+            Assert.Equal("ann", TextOf("Player (2)/mUIGame4PlayerPokerWatch/mNameText"));   // seated mid-hand, she watches it
         }
 
         [Fact]
