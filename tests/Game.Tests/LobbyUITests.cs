@@ -364,9 +364,14 @@ namespace Game.Tests
         [Fact]
         public void TheMarqueeShowsTheMessagesOfTheCurrentGameOnly()
         {
+            UIBroadcast marquee = Object.FindObjectOfType<UIBroadcast>();
+            Receive("{'cmd':118,'body':{'msg':'5Jackpot!'}}");
+            Receive("{'cmd':117,'body':{'tmpId':-1,'szParamList':['Welcome to all']}}");
+            Frames(20);
+            Assert.Equal("Welcome to all", Find<Text>(marquee, "mValueText").text);
             UnityEngine.SceneManagement.SceneManager.LoadScene("5");
             Frames(1);
-            UIBroadcast marquee = Object.FindObjectOfType<UIBroadcast>();
+            marquee = Object.FindObjectOfType<UIBroadcast>();
             Receive("{'cmd':118,'body':{'msg':'7Big win at table 7'}}");
             Receive("{'cmd':118,'body':{'msg':'5Jackpot!'}}");
             Frames(20);
