@@ -291,6 +291,16 @@ namespace Game.Tests
             Assert.True(page == null);
         }
 
+        [Fact]
+        public void TheLobbysBonusButtonOpensTheBonusPageWhichClosesByItsBackButton()
+        {
+            Press("Bonus");
+            var page = PageManager.GetTopPage().GetComponent<UIBonusPage>();
+            Tap(Find<Button>(page, "mBackButton"));
+            Frames(1);
+            Assert.True(page == null);
+        }
+
         [Theory]
         [InlineData("FiveDragons", "17")]
         [InlineData("TelriVex", "18")]
