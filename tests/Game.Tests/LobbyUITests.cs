@@ -282,23 +282,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheLobbysBankRecordButtonOpensTheRecordsWhichCloseByTheirButton()
+        public void TheLobbysBankRecordAndBonusButtonsOpenTheirPagesWhichCloseByTheirButtons()
         {
             Press("BankRecord");
-            var page = PageManager.GetTopPage().GetComponent<UIBankRecordPage>();
-            Tap(Find<Button>(page, "mCloseButton"));
-            Frames(1);
-            Assert.True(page == null);
-        }
-
-        [Fact]
-        public void TheLobbysBonusButtonOpensTheBonusPageWhichClosesByItsBackButton()
-        {
+            var record = Object.FindObjectOfType<UIBankRecordPage>();
+            Assert.Single(Sent(67));
+            Receive("{'cmd':67,'body':{}}");
+            Assert.Same(record.gameObject, PageManager.GetTopPage());
+            Tap(Find<Button>(record, "mCloseButton"));
             Press("Bonus");
-            var page = PageManager.GetTopPage().GetComponent<UIBonusPage>();
-            Tap(Find<Button>(page, "mBackButton"));
+            var bonus = PageManager.GetTopPage().GetComponent<UIBonusPage>();
+            Tap(Find<Button>(bonus, "mBackButton"));
             Frames(1);
-            Assert.True(page == null);
+            Assert.True(record == null && bonus == null);
         }
 
         [Theory]
