@@ -244,9 +244,9 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("Sicbo", "13", 4)]
-        [InlineData("OGLK", "12", 5)]
-        public void ATablePageStillAnswersAfterBeingHiddenAndShownAgain(string name, string gameId, int roomType)
+        [InlineData("Sicbo", "13", 4, "Sicbo")]
+        [InlineData("OGLK", "12", 5, "Prisalix")]
+        public void ATablePageStillAnswersAfterBeingHiddenAndShownAgain(string name, string gameId, int roomType, string title)
         {
             Press(name);
             Frames(1);
@@ -257,7 +257,7 @@ namespace Game.Tests
             ReceiveGame(gameId, 11, "{'roomList':[{'roomType':" + roomType + ",'roomId':7,'playerCount':3,'blindMin':100,'blindMax':500}]}");
             Assert.True(Active(page, "mOklgTableRoot"));
             Tap(Find<Button>(page, "mTableBtn"));
-            Assert.Equal("3", Find<Text>(page, "mPlayerNumText").text);
+            Assert.Equal(new[] { "3", title }, new[] { Find<Text>(page, "mPlayerNumText").text, Find<Text>(page, "mTitleText").text });
             Tap(Find<Button>(page, "mTable1Btn"));
             Assert.Contains("\"roomid\":\"7\"", Sent(31).Single());
         }

@@ -52,7 +52,7 @@ namespace Game.Tests
         {
             Chip(root, 5);                     // 50,000 with 20,000 in hand
             Press(Spot(root, 0));
-            Assert.Equal(Loc(Game12TextKey.KEY_GAME12_PROMPT_CHIPS_NOTENOUGT), Tip(root));
+            Assert.Equal("Not enough chips.", Tip(root));
             Chip(root, 3);                     // 5,000 on the any-triple spot
             Press(Spot(root, 6));
             Assert.Contains("100-1k", Tip(root));   // the spot's limits
@@ -141,11 +141,12 @@ namespace Game.Tests
             Assert.False(table.gameObject.activeSelf);
             ReceiveGame("12", 14, "{'his':[{'periode':5,'type':'WIN','amount':1000,'finalJetton':3000,'gameId':'12','historyUniqueId':42}]}");
             var row = Part<GameObject>(root, "m_DataHishtoryScp", "mContentH").transform.GetChild(0);
-            Assert.Equal(new[] { "5", "WIN", "1,000", "3,000", Loc(Game12TextKey.KEY_GAME12_TITLE) }, row.GetComponentsInChildren<Text>().Select(t => t.text));
+            Assert.Equal(new[] { "5", "WIN", "1,000", "3,000", "Prisalix" }, row.GetComponentsInChildren<Text>().Select(t => t.text));
             Press(row.GetComponent<Button>());
             Assert.Equal(new[] { "{\"historyUniqueId\":42}" }, SentGame("12", 15));
             ReceiveGame("12", 15, "{'betLists':[{'win':2000,'odds':1,'bet':{'betType':0,'betStart':1,'betCount':1000}}],'ball':[1,2,6],'gameId':'12'}");
             var detail = Field<UIGame12DataHistroyItem>(root, "mHistoryDetail");
+            Assert.Equal("Win:", Field<Text>(detail, "mTitleText").text);
             Assert.Equal(new[] { "face1", "face2", "face6" }, Names(Field<Text>(detail, "mTitleText").GetComponentsInChildren<Image>()));
             Assert.Equal("face1", Field<GameObject>(detail, "mValueContent").transform.GetChild(0).Find("text_bet").GetComponentInChildren<Image>().sprite.name);
             Press(Field<Button>(detail, "mCloseButton"));
