@@ -1,6 +1,7 @@
 // Stand-in for the engine's runtime services: Debug to the console, Application and Screen as settings,
 // PlayerPrefs kept in a file under Application.persistentDataPath, JsonUtility handed on to Newtonsoft.Json
-// with the engine's rules (public and [SerializeField] fields, no properties), Input with nothing pressed.
+// with the engine's rules (public and [SerializeField] fields, no properties; a serializable class field, array or
+// list never null), Input with nothing pressed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -104,6 +105,30 @@ namespace UnityEngine
                 var p = base.CreateProperty(member, memberSerialization);
                 p.Readable = p.Writable = true;
                 return p;
+            }
+            protected override JsonObjectContract CreateObjectContract(Type objectType)
+            {
+                var c = base.CreateObjectContract(objectType);
+                c.OnDeserializedCallbacks.Add((o, _) => Fill(o));
+                return c;
+            }
+            /// <summary>A serializable class field, array or list left null comes back new (filled the same way) or empty.</summary>
+            void Fill(object o)
+            {
+                foreach (FieldInfo f in GetSerializableMembers(o.GetType()))
+                {
+                    if (f.GetValue(o) != null) continue;
+                    var t = f.FieldType;
+                    if (t.IsArray) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
+                    else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(t));
+                    else if (t.IsClass && !t.IsAbstract && t.IsSerializable && t.Assembly != typeof(string).Assembly && !typeof(Object).IsAssignableFrom(t)
+                        && t.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        var v = Activator.CreateInstance(t);
+                        f.SetValue(o, v);
+                        Fill(v);
+                    }
+                }
             }
         }
 

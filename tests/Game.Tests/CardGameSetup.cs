@@ -28,7 +28,7 @@ namespace Game.Tests
 
         /// <summary>The login reply (chat allowed at the tables).</summary>
         protected static void LogIn(long coin) =>
-            Receive("{'cmd':1,'body':{'result':true,'isShowChat':true,'data':{'id':'" + Me + "','name':'me','icon':'1','coin':" + coin + "}}}");
+            Receive("{'cmd':1,'body':{'result':true,'isShowChat':true,'gameId':[4,6,8,9,10,11,14,30],'data':{'id':'" + Me + "','name':'me','icon':'1','coin':" + coin + "}}}");
 
         /// <summary>The room-enter reply (four seats); one while at the table is a re-entry that only replaces the room's data.</summary>
         protected static void EnterRoom(string gameId, string roomId, string fixRoomPrivate, string members = "[]")

@@ -56,7 +56,7 @@ namespace Game.Tests
         {
             Open(false);
             // Back in a room whose check-card time has 5 s left.
-            Receive(RoomEnter(0).Replace("\\\"gameStatus\\\":0", "\\\"gameStatus\\\":2,\\\"gamePlayingStatus\\\":3,\\\"leftCheckCardTime4\\\":5000"));
+            Receive(RoomEnter(0).Replace("\\\"gameStatus\\\":0", "\\\"gameStatus\\\":2,\\\"curOpChair\\\":-1,\\\"gamePlayingStatus\\\":3,\\\"leftCheckCardTime4\\\":5000"));
             Frames(1);
             Assert.Equal("Check cards: 5", TextOf("mCheckCardTimeText"));
             Frames(100);
@@ -132,12 +132,14 @@ namespace Game.Tests
         }
 
         [Theory, InlineData(false), InlineData(true)]
-        public void AShowdownWithoutPotsStillSettlesMyBalance(bool skin11)
+        public void AShowdownWithoutPotsStillSettlesMyBalanceAndEndsWithTheSeatsChips(bool skin11)
         {
             Open(skin11);
             StartHand();
             Game(5, "{\"AllPlayerCmpRes\":[" + Me + "," + Bob + "],\"logicSeq\":14}");
             Assert.Equal(20280, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
+            Frames(55);
+            Assert.Equal("200", TextOf(BobSeat + "mChipsText"));
         }
 
         [Theory, InlineData(false), InlineData(true)]
