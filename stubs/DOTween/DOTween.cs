@@ -33,8 +33,10 @@ namespace DG.Tweening
             {
                 if (!t.active) continue;
                 if (t.TargetGone) { t.active = false; running.Remove(t); continue; }
+                // As the library's safe mode: a tween whose getter, setter or callback fails (a target gone that it
+                // does not hold as its target) is killed, the error not logged under the default log behaviour.
                 try { t.Advance(seconds); }
-                catch (Exception ex) { Debug.LogException(ex); t.Die(); }
+                catch (Exception) { t.Die(); }
             }
         }
 

@@ -128,6 +128,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LeavingWhileTheWinningSpotsPulseReportsNoError()
+        {
+            ReceiveGame("12", 7, "{'nowPlayer':{'playerid':'p1'},'ball':[4,1,1],'winBet':[],'logicSeq':11}");
+            Frames(30);
+            var log = new System.IO.StringWriter();
+            System.IO.TextWriter console = System.Console.Out;
+            Debug.Quiet = false;
+            System.Console.SetOut(log);
+            try { UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby"); Frames(5); }
+            finally { System.Console.SetOut(console); Debug.Quiet = true; }
+            Assert.DoesNotContain("Exception", log.ToString());
+        }
+
+        [Fact]
         public void TheHistoryPaymentAndRulesPagesOpenFillFromTheirRepliesAndARowShowsItsRoundWithOneBasedFaces()
         {
             ReceiveGame("12", 13, "{'his':[{'periode':1,'ball':[1,2,3]},{'periode':2,'ball':[6,6,6]}]}");
