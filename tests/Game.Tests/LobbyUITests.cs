@@ -244,9 +244,9 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("Sicbo", "13", 4)]
-        [InlineData("OGLK", "12", 5)]
-        public void ATablePageStillAnswersAfterBeingHiddenAndShownAgain(string name, string gameId, int roomType)
+        [InlineData("Sicbo", "13", 4, "Sicbo")]
+        [InlineData("OGLK", "12", 5, "Prisalix")]
+        public void ATablePageStillAnswersAfterBeingHiddenAndShownAgain(string name, string gameId, int roomType, string title)
         {
             Press(name);
             Frames(1);
@@ -257,7 +257,7 @@ namespace Game.Tests
             ReceiveGame(gameId, 11, "{'roomList':[{'roomType':" + roomType + ",'roomId':7,'playerCount':3,'blindMin':100,'blindMax':500}]}");
             Assert.True(Active(page, "mOklgTableRoot"));
             Tap(Find<Button>(page, "mTableBtn"));
-            Assert.Equal("3", Find<Text>(page, "mPlayerNumText").text);
+            Assert.Equal(new[] { "3", title }, new[] { Find<Text>(page, "mPlayerNumText").text, Find<Text>(page, "mTitleText").text });
             Tap(Find<Button>(page, "mTable1Btn"));
             Assert.Contains("\"roomid\":\"7\"", Sent(31).Single());
         }
@@ -282,13 +282,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheLobbysBankRecordButtonOpensTheRecordsWhichCloseByTheirButton()
+        public void TheLobbysBankRecordAndBonusButtonsOpenTheirPagesWhichCloseByTheirButtons()
         {
             Press("BankRecord");
-            var page = PageManager.GetTopPage().GetComponent<UIBankRecordPage>();
-            Tap(Find<Button>(page, "mCloseButton"));
+            var record = Object.FindObjectOfType<UIBankRecordPage>();
+            Assert.Single(Sent(67));
+            Receive("{'cmd':67,'body':{}}");
+            Assert.Same(record.gameObject, PageManager.GetTopPage());
+            Tap(Find<Button>(record, "mCloseButton"));
+            Press("Bonus");
+            var bonus = PageManager.GetTopPage().GetComponent<UIBonusPage>();
+            Tap(Find<Button>(bonus, "mBackButton"));
             Frames(1);
-            Assert.True(page == null);
+            Assert.True(record == null && bonus == null);
         }
 
         [Theory]
@@ -364,9 +370,14 @@ namespace Game.Tests
         [Fact]
         public void TheMarqueeShowsTheMessagesOfTheCurrentGameOnly()
         {
+            UIBroadcast marquee = Object.FindObjectOfType<UIBroadcast>();
+            Receive("{'cmd':118,'body':{'msg':'5Jackpot!'}}");
+            Receive("{'cmd':117,'body':{'tmpId':-1,'szParamList':['Welcome to all']}}");
+            Frames(20);
+            Assert.Equal("Welcome to all", Find<Text>(marquee, "mValueText").text);
             UnityEngine.SceneManagement.SceneManager.LoadScene("5");
             Frames(1);
-            UIBroadcast marquee = Object.FindObjectOfType<UIBroadcast>();
+            marquee = Object.FindObjectOfType<UIBroadcast>();
             Receive("{'cmd':118,'body':{'msg':'7Big win at table 7'}}");
             Receive("{'cmd':118,'body':{'msg':'5Jackpot!'}}");
             Frames(20);
