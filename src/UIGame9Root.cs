@@ -11,7 +11,7 @@ public class UIGame9Root : UIGame9Root<UIGame9Root>
 /// <summary>
 /// The table root of one of the Bandar games (8 to 11), T being the root's own type: while it is on
 /// the scene the heartbeat sends the sequence of its game's last message, which LobbyManager keeps
-/// as it hands each message on.
+/// as it hands each message on, from the room data's on entry.
 /// </summary>
 public class UIGame9Root<T> : MonoBehaviour where T : UIGame9Root<T>
 {
@@ -30,6 +30,11 @@ public class UIGame9Root<T> : MonoBehaviour where T : UIGame9Root<T>
     void Awake()
     {
         instance = (T)this;
+        ClientProto.SC_CMD_ROOM_ENTER_body body = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
+        if (body != null && !string.IsNullOrEmpty(body.roomInfo.fixRoomPrivate))
+        {
+            LMMonoSingleton<LobbyManager>.GetInstance().SetRoundSeq(JsonUtility.FromJson<BandarQProto.PveRoomBandarQInfo>(body.roomInfo.fixRoomPrivate).gameStatus.logicSeq);
+        }
     }
 
     void OnDestroy()

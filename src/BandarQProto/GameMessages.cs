@@ -51,6 +51,17 @@ namespace BandarQProto
     [Serializable]
     public class SC_SUBS_GAME_STATUS
     {
+        public int logicSeq;
+    }
+
+    /// <summary>
+    /// The room's data in the room-enter reply (fixRoomPrivate) of the Bandar games: the table's
+    /// state.
+    /// </summary>
+    [Serializable]
+    public class PveRoomBandarQInfo
+    {
+        public SC_SUBS_GAME_STATUS gameStatus;
     }
 
     [Serializable]

@@ -121,15 +121,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void InABandarGameTheHeartbeatCarriesTheSequenceOfItsLastMessage()
+        public void InABandarGameTheHeartbeatCarriesTheSequenceOfTheRoomDataThenOfItsLastMessage()
         {
-            foreach (var (game, root) in new[] { ("8", typeof(UIGame8Root)), ("9", typeof(UIGame9Root)), ("10", typeof(UIGame10Root)), ("11", typeof(UIGame11Root)) })
+            foreach (var game in new[] { "8", "9", "10", "11" })
             {
-                SceneManager.LoadScene(game);
-                Frames(1);
+                EnterFromLobby("{'cmd':31,'body':{'result':true,'gameid':'" + game + "','roomid':'r1','roomInfo':{'fixRoomPrivate':" + Quoted("{'gameStatus':{'logicSeq':5" + game + "}}") + "}}}");
+                Assert.Contains("\"logicSeq\":5" + game + ",", HeartBeat());
                 ReceiveGame(game, 2, "{'logicSeq':6" + game + "}");
+                Assert.Contains("\"logicSeq\":6" + game + ",", HeartBeat());
+            }
+            static string HeartBeat()
+            {
                 SocketManager.SendHeartBeat();
-                lock (NativeSocket.Sent) Assert.Contains("\"logicSeq\":6" + game + ",", NativeSocket.Sent.Last());
+                lock (NativeSocket.Sent) return NativeSocket.Sent.Last();
             }
         }
 
