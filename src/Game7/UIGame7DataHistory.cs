@@ -42,7 +42,7 @@ namespace Game7
                 GameObject row = Instantiate(mItemPrefab, mContent.transform);
                 row.SetActive(true);
                 row.name = round.historyUniqueId.ToString();
-                Text[] texts = row.GetComponentsInChildren<Text>();
+                Text[] texts = row.GetComponentsInChildren<Text>(true);
                 SetText(texts, 0, round.periode.ToString());
                 SetText(texts, 1, round.type);
                 SetText(texts, 2, CoinFormatter.MoneyMinus(round.amount));

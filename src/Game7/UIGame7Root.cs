@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Game7
 {
@@ -6,7 +7,9 @@ namespace Game7
     /// The roulette table (game "7") of 24, 36 or 50 numbers: the state the rest of the program
     /// reads from it (the logic sequence for a revert, the table kind for the broadcasts, the
     /// road-map lists and the number colours for the statistic page, the dealer's scene status for
-    /// the data pages) and its tips. Instance is null while no roulette table is on the scene.
+    /// the data pages), its tips, and its data pages: their buttons open and close them, and the
+    /// room's road map (sub 13) and the player's past rounds (sub 14), asked for on entry, fill
+    /// them. Instance is null while no roulette table is on the scene.
     /// </summary>
     public class UIGame7Root : MonoBehaviour
     {
@@ -14,6 +17,13 @@ namespace Game7
 
         [SerializeField]
         private UIGame7Prompt mTableTipsScp;
+        [SerializeField]
+        private UIGame7DataBase mDataPages;
+        /// <summary>
+        /// The data pages' buttons, in the order of UIGame7DataBase.enDataPageType.
+        /// </summary>
+        [SerializeField]
+        private Button[] mDataPageButtons;
 
         /// <summary>
         /// The logic sequence of the last accepted table message.
@@ -26,9 +36,8 @@ namespace Game7
         public enTableType CurTableType { get; set; }
 
         /// <summary>
-        /// The road-map lists of the room (last numbers, odd/even and big/small grids); readers lock
-        /// on it while they copy it. The sicbo road map was made from roulette's and its lists have
-        /// this shape; RouletteProto has no class of its own for them.
+        /// The road-map lists of the room (last numbers, odd/even and big/small grids), as the last
+        /// road map (sub 13) gave them; readers lock on it while they copy it.
         /// </summary>
         public SICBOProto.BigBallList BigballList;
 
@@ -39,11 +48,53 @@ namespace Game7
             Instance = this;
         }
 
+        private void Start()
+        {
+            mDataPages.MyStart();
+            for (int i = 0; i < mDataPageButtons.Length; i++)
+            {
+                UIGame7DataBase.enDataPageType page = (UIGame7DataBase.enDataPageType)i;
+                mDataPageButtons[i].onClick.AddListener(() => mDataPages.ShowDataPage(page, true));
+            }
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, OnGameMessage);
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "7", 13, "{}");
+            PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "7", 14, "{}");
+        }
+
         private void OnDestroy()
         {
             if (Instance == this)
             {
                 Instance = null;
+            }
+            if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+            {
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, OnGameMessage);
+            }
+        }
+
+        /// <summary>
+        /// A roulette message: the road map (13) is kept for the statistic page, which draws it as it
+        /// opens or at once when open, and the player's past rounds (14) go to the history page.
+        /// </summary>
+        private void OnGameMessage(int eventId, object data)
+        {
+            RouletteEvent message = data as RouletteEvent;
+            if (message == null)
+            {
+                return;
+            }
+            if (message.Id == 13)
+            {
+                BigballList = message.QueryHistory.bigBallList;
+                if (mDataPages.CurIsStatisticPageOpen())
+                {
+                    mDataPages.SetData(UIGame7DataBase.enDataPageType.Statistic, null);
+                }
+            }
+            else if (message.Id == 14)
+            {
+                mDataPages.SetData(UIGame7DataBase.enDataPageType.History, message.rowHistoryMsg.his);
             }
         }
 

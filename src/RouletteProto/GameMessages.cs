@@ -72,6 +72,11 @@ namespace RouletteProto
         public GameHistory[] his;
     }
 
+    /// <summary>
+    /// The road map, sub 13: the same lists as sicbo's, whose road map was made from roulette's.
+    /// </summary>
+    [System.Serializable] public class SC_SUBS_QUERY_HISTORY : SICBOProto.SC_SUBS_QUERY_HISTORY { }
+
     // The messages below the lobby only hands on (RouletteEvent); no code reads a field of them.
     [System.Serializable] public class SC_SUBS_SEND_BET { }          // a bet placed, broadcast, sub 1
     [System.Serializable] public class SC_SUBS_SEND_BET_CONFIRM { }  // the bets confirmed, sub 2
@@ -84,6 +89,5 @@ namespace RouletteProto
     [System.Serializable] public class SC_SUBS_GAME_DEALING { }      // the ball is thrown, sub 10
     [System.Serializable] public class SC_SUBS_QUERY_ROOMLIST { }    // the room list, sub 11
     [System.Serializable] public class SC_SUBS_ROOM_BACKLOBBY { }    // a player left for the lobby, sub 12
-    [System.Serializable] public class SC_SUBS_QUERY_HISTORY { }     // the ball history, sub 13
     [System.Serializable] public class SC_SUBS_BET_ERROR { }         // a bet refused, sub 16
 }
