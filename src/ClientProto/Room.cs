@@ -179,11 +179,14 @@ namespace ClientProto
     }
 
     /// <summary>
-    /// Jackpot payout multipliers of a Texas poker room, shown on the jackpot page.
+    /// Jackpot payout multipliers of a Texas poker room, shown on the jackpot page, and the three jackpot buy tiers.
     /// </summary>
     [Serializable]
     public class FixRoomTexasInfo
     {
+        public int buyjackpot1;
+        public int buyjackpot2;
+        public int buyjackpot3;
         public int royalFlushTimes;
         public int straightFlushTimes;
         public int fourKindTimes;

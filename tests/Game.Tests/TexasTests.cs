@@ -11,16 +11,16 @@ namespace Game.Tests
         void Enter(long coin)
         {
             LogIn(coin);
-            EnterRoom("4", "401", "{\"royalFlushTimes\":500,\"straightFlushTimes\":100,\"fourKindTimes\":50,\"fullHouseTimes\":10}",
+            EnterRoom("4", "401", "{\"buyjackpot1\":500,\"buyjackpot2\":1000,\"buyjackpot3\":2000,\"royalFlushTimes\":500,\"straightFlushTimes\":100,\"fourKindTimes\":50,\"fullHouseTimes\":10}",
                 "[{\"id\":\"p1\",\"name\":\"me\",\"chair\":0,\"jetton\":300},{\"id\":\"p2\",\"name\":\"bob\",\"chair\":1,\"jetton\":700}]");
         }
 
         [Fact]
-        public void BuyingAJackpotChecksTheBalanceAndMarksOnlyWhatTheServerConfirms()
+        public void BuyingAJackpotOfTheRoomsTiersChecksTheBalanceAndMarksOnlyWhatTheServerConfirms()
         {
             Enter(800);
             var buy = Find<UIGame4BuyJackpot>();
-            buy.SetJackpotAmounts(500, 1000, 2000); // as a table would set the room's tiers
+            Assert.Equal(new[] { "500", "1K", "2K" }, new[] { "m500Text", "m1000Text", "m2000Text" }.Select(t => Text(buy, t)));
 
             Press(buy, "m1000Button");
             Assert.Equal(L.GetText(LocKeys.KEY_GAME4_BUY_JACKPOT_TIPS_0), Tip());
