@@ -13,6 +13,7 @@ namespace Game.Tests
         static string Table(int status, int uniqueId, object startMessage = null, object scene = null, int[] bets = null, object hold = null) => JsonConvert.SerializeObject(new
         {
             gameUniqueId = uniqueId, gameStatus = status, logicSeq = 20, betCnt = 50, roomType = 1, betArry = bets ?? new[] { 10, 50, 100 },
+            gameOddsList = new[] { new { cardType = 1, odds = 2 } },
             lastSubMessage = startMessage == null ? "" : Message(startMessage),
             sceneInfo = scene == null ? "" : JsonConvert.SerializeObject(scene), mLastHoldMsg = hold == null ? "" : Message(hold),
         });
@@ -45,6 +46,21 @@ namespace Game.Tests
             Assert.Equal(("556", "bob"), (Text(root, "roomP"), Text(root, "textName")));
             Assert.True(Shown(root, "viewMode"));
             Assert.Equal("deal", Field<Button>(root, "dealOrDrw").transform.Find("Image").GetComponent<Image>().sprite.name);
+        }
+
+        [Fact]
+        public void TheBetChangerStepsThroughTheRoomsBetsAndThePayTableFollows()
+        {
+            LogIn(5000);
+            EnterRoom("30", "3001", Table(1, 555), MeSeated);
+            var root = Find<UIGame30Root>();
+            var changer = Field<GameObject>(root, "changeOdds").GetComponent<Button>();
+            Text bet = root.transform.Find("TextNum").GetComponent<Text>(), payout = Field<GameObject[]>(root, "cardTypeOdds")[0].transform.Find("num").GetComponent<Text>();
+            Assert.Equal(("50", "100"), (bet.text, payout.text));
+            Press(changer);
+            Assert.Equal(("10", "20"), (bet.text, payout.text));
+            Press(changer);
+            Assert.Equal(("100", "200"), (bet.text, payout.text));
         }
 
         [Fact]
