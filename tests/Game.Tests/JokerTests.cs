@@ -64,7 +64,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ATableEnteredDuringAGambleOpensTheGamblePageAsTheRoomLeftIt()
+        public void ATableEnteredDuringAGambleOpensTheGamblePageAsTheRoomLeftItAndEachPickPlaysOnUntilTheTableTakesTheBalance()
         {
             LogIn(5000);
             EnterRoom("30", "3001", Table(4, 557, scene: new { GambleAmount = 500, GambleWin = 1000, cardColorHistory = new[] { 1, 66 }, gambleButton = new[] { 1, 3 } },
@@ -75,6 +75,19 @@ namespace Game.Tests
             Assert.Equal(new[] { true, true, false }, Field<Image[]>(gamble, "mHistoryCards").Take(3).Select(c => c.gameObject.activeSelf));
             Assert.Equal(new[] { true, false, true }, Field<Button[]>(gamble, "mBetButtons").Select(b => b.gameObject.activeSelf));
             Assert.Equal("8889", Text(Find<UIGame30Root>(), "roomP"));
+
+            Field<Toggle>(gamble, "mBigToggle").isOn = true; // the player picks big
+            Press(Field<Button[]>(gamble, "mBetButtons")[2]);
+            Assert.Equal("{\"IsBig\":true,\"gambleBetType\":3}", SentGame("30", 13).Single());
+            ReceiveGame("30", 13, "{'bPlayNext':true,'cardValue':17,'cardHistory':[1,66,17],'GambleAmount':1000,'gambolWin':2000,'gambleButton':[1,2]}");
+            Assert.Equal(Field<Sprite[]>(gamble, "mCardSprites")[14], Field<Image>(gamble, "mDrawnCard").sprite);
+            Assert.Equal(("1,000", "2,000"), (Text(gamble, "mAmountText"), Text(gamble, "mWinText")));
+            Assert.Equal(new[] { true, true, true, false }, Field<Image[]>(gamble, "mHistoryCards").Take(4).Select(c => c.gameObject.activeSelf));
+            Assert.Equal(new[] { true, true, false }, Field<Button[]>(gamble, "mBetButtons").Select(b => b.gameObject.activeSelf));
+
+            ReceiveGame("30", 13, "{'bPlayNext':false,'cardValue':2,'cardHistory':[1,66,17,2],'allPacketJetton':12000}");
+            Assert.Equal("12,000", Text(Find<UIGame30Root>(), "textMoney"));
+            Assert.True(gamble == null, "the page closes");
         }
 
         [Fact]
