@@ -40,6 +40,21 @@ namespace Game.Tests
             Assert.Equal(("50", "5,049"), (Text("m_GameTotalWinText"), Chips));
         }
 
+        [Theory, InlineData("19", "m_ScrollWhirlScp/m_NewAniForScroll2"), InlineData("20", "m_ScrollReal")]
+        public void AReelsHoldButtonHoldsThatReelAlone(string game, string reels)
+        {
+            Enter(game, Table());
+            Press(Find("m_SpinButton"));
+            Server(game, 1, Result(50), frames: 5);
+            Click("m_GameButtonScp/m_HoldButton1");
+            Click("m_GameButtonScp/m_HoldReelButton2");
+            Assert.Equal(new[] { "{\"reel\":1}", "{\"reel\":2}" }, SentGame(game, 19));
+            Server(game, 19, new SC_SUBS_HOLD_REEL { haveHoldReel = new[] { 1 }, logicSeq = 4 }, frames: 10);
+            var shown = Shown(reels);
+            Assert.Equal("Blue2 Blue1 Gray0", shown[1]);
+            Assert.NotEqual("Red2 Blue1 Blue0", shown[0]);
+        }
+
         [Fact]
         public void TheBarsAutoCountIsSentAndItsPauseHoldsTheRun()
         {
