@@ -204,6 +204,13 @@ public partial class UIGame30Root : MonoBehaviour
         }
     }
 
+    /// <summary>The round's number shown is the last round played: pressing it opens that round's record.</summary>
+    private void OpenRecordPage()
+    {
+        GameObject page = PageManager.OpenPage(PageManager.Game30RecordPagePrefab, PlayerPrefKeys.FiveJokerName);
+        page.GetComponent<UIGame30RecordPage>().RequestGameLogByRoom(roomId.text, roomP.text);
+    }
+
     /// <summary>The pay table's multipliers, one per pay table row (cardType - 1).</summary>
     private void InitOddsList(JokerPokerProto.GameOddsUnit[] odds)
     {

@@ -357,6 +357,15 @@ internal sealed class UIGame19Text : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// The round id shown is the last round played: pressing it opens that round's record in the
+    /// room entered.
+    /// </summary>
+    internal void OpenRecordPage() {
+        GameObject page = PageManager.OpenPage(PageManager.Game19RecordPagePrefab, PlayerPrefKeys.GameTypeKeys.SuperDragon.ToString());
+        page.GetComponent<UIGame19RecordPage>().RequestRecordDetail(LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomid, m_GameUniqueIdText.text);
+    }
+
     internal void SetUniqueIdText(string uniqueId) {
         if (m_GameUniqueIdText) {
             m_GameUniqueIdText.text = uniqueId;

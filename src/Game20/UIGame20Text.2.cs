@@ -26,6 +26,16 @@ namespace Game20
             }
         }
 
+        /// <summary>
+        /// The round id shown is the last round played: pressing it opens that round's record in the
+        /// room entered.
+        /// </summary>
+        internal void OpenRecordPage()
+        {
+            GameObject page = PageManager.OpenPage(PageManager.Game20RecordPagePrefab, PlayerPrefKeys.GameTypeKeys.SuperDragonDeluxe.ToString());
+            page.GetComponent<UIGame20RecordPage>().RequestRoomDetail(LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomid, m_GameUniqueIdText.text);
+        }
+
         internal void SetRoomId(string txt)
         {
             if (m_GameRoomIDText != null)

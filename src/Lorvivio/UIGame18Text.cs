@@ -216,6 +216,16 @@ namespace Lorvivio
             SetUniqueIdLabel(gameUniqueID);
         }
 
+        /// <summary>
+        /// The round id shown is the last round played: pressing it opens that round's record in the
+        /// room entered. The id is shown after its "P:" prefix.
+        /// </summary>
+        internal void OpenRecordPage()
+        {
+            GameObject page = PageManager.OpenPage(PageManager.Game18RecordPagePrefab, PlayerPrefKeys.GameTypeKeys.TelriVex.ToString());
+            page.GetComponent<UIGame18RecordPage>().SendDetailQuery(LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomid, m_GameUniqueIdText.text.Substring("P:".Length));
+        }
+
         internal void SetRoomId(string gameRoomID)
         {
             if (m_GameRoomIDText != null)

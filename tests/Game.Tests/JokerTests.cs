@@ -106,13 +106,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheRecordPageAsksForARoomsPeriodAndShowsItsDealAndHold()
+        public void TheRoundsNumberOpensItsRecordPageWhichShowsItsDealAndHold()
         {
             LogIn(5000);
-            EnterRoom("30", "3001", Table(1, 555), MeSeated);
-            var page = PageManager.OpenPage(PageManager.Game30RecordPagePrefab, PlayerPrefKeys.FiveJokerName).GetComponent<UIGame30RecordPage>();
-
-            page.RequestGameLogByRoom("7", "1234");
+            EnterRoom("30", "7", Table(1, 1234), MeSeated);
+            Press(Field<Text>(Find<UIGame30Root>(), "roomP").GetComponent<Button>());
+            var page = Top<UIGame30RecordPage>();
             page.RequestGameLogByRoom("7", "1234"); // asked again before the reply
             var request = JsonUtility.FromJson<ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG>(Sent(302).Last()).body;
             Assert.Equal(("30", 20, "{\"room_id\":7,\"periode\":1234}"), (request.gameId, request.subMsgId, request.subMsg));

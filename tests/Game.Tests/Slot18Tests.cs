@@ -89,16 +89,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheRecordPageAsksForTheRoundAndShowsItsBaseAndFreeGamesEvenForASmallBet()
+        public void TheRoundIdOpensItsRecordPageWhichShowsItsBaseAndFreeGamesEvenForASmallBet()
         {
-            var page = RecordPage("TelriVex", "Lorvivio.UIGame18RecordPage", "SendDetailQuery", "7", "77");
+            Enter18();
+            var page = RecordPage();
             Assert.Contains("\"gameId\":\"18\",\"subMsgId\":19", Assert.Single(Sent(302)));
+            Assert.Contains("roomId\\\":7,\\\"periode\\\":55", Sent(302)[0]);
 
             var freeGame = JsonUtility.ToJson(new FreeGameRecord { cfs = 1, tcfs = 1, cft = 1, tw = 10, rts = 1 });
             var record = new TelriVexProto.GameRecord { gi = "18", pe = "me", we = 40, be = JsonUtility.ToJson(new BaseGameRecord { bet = 5, te = 30, hsg = true }), ft = new[] { freeGame } };
-            Global("18", 19, new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body<TelriVexProto.GameRecord> { roomId = 7, periode = 77, recode = record } });
+            Global("18", 19, new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body<TelriVexProto.GameRecord> { roomId = 7, periode = 55, recode = record } });
             Text Field(string name) => page.transform.Find(name).GetComponent<Text>();
-            Assert.Equal(("77", "0.5 coin", "40 coin"), (Field("m_UniqueIdText").text, Field("m_BetText").text, Field("m_WinScoreText").text));
+            Assert.Equal(("55", "0.5 coin", "40 coin"), (Field("m_UniqueIdText").text, Field("m_BetText").text, Field("m_WinScoreText").text));
             Assert.Contains("30", page.transform.Find("m_BaseGameItem/m_WinInfoText0").GetComponent<Text>().text);
             Assert.NotNull(page.transform.Find("m_FreeGamePrefab(Clone)"));   // a row per free game
         }

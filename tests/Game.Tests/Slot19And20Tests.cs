@@ -70,15 +70,17 @@ namespace Game.Tests
             Assert.Single(SentGame("19", 1));   // no next spin while paused
         }
 
-        [Theory, InlineData("19", "SuperDragon", "RequestRecordDetail"), InlineData("20", "SuperDragonDeluxe", "RequestRoomDetail")]
-        public void TheRecordPageAsksForTheRoundAndShowsItEvenForASmallBet(string game, string group, string query)
+        [Theory, InlineData("19"), InlineData("20")]
+        public void TheRoundIdOpensItsRecordPageWhichShowsItEvenForASmallBet(string game)
         {
-            var page = RecordPage(group, "Game" + game + ".UIGame" + game + "RecordPage", query, "7", "77");
+            Enter(game, Table());
+            var page = RecordPage();
             Assert.Contains("\"gameId\":\"" + game + "\",\"subMsgId\":17", Assert.Single(Sent(302)));
+            Assert.Contains("roomId\\\":7,\\\"periode\\\":55", Sent(302)[0]);
             var record = new SuperDragonProto.GameRecord { gi = game, pe = "me", we = 30, be = JsonUtility.ToJson(new BaseGameRecord { bet = 5, te = 30 }) };
-            Global(game, 17, new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body<SuperDragonProto.GameRecord> { roomId = 7, periode = 77, recode = record } });
+            Global(game, 17, new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { body = new SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body<SuperDragonProto.GameRecord> { roomId = 7, periode = 55, recode = record } });
             string Field(string name) => page.transform.Find(name).GetComponent<Text>().text;
-            Assert.Equal(("77", "0 coin", "30 coin"), (Field("m_UniqueIdText"), Field("m_TotalBetText"), Field("m_WinScoreText")));
+            Assert.Equal(("55", "0 coin", "30 coin"), (Field("m_UniqueIdText"), Field("m_TotalBetText"), Field("m_WinScoreText")));
             Assert.Contains("30", Field("m_GameWinText"));
         }
 

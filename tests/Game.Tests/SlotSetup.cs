@@ -68,15 +68,11 @@ namespace Game.Tests
         protected string[] Shown(string reels) => Enumerable.Range(0, 3)
             .Select(r => string.Join(" ", Enumerable.Range(0, 3).Select(j => Get<Image>(reels + "/m_ScrollImg" + (r * 3 + j)).sprite?.name))).ToArray();
 
-        /// <summary>A record page from the game's bundle opened over the lobby (nothing in the program opens it), its query sent.</summary>
-        protected static Component RecordPage(string group, string type, string query, params object[] args)
+        /// <summary>The round id shown pressed: the record page of that round, its query sent.</summary>
+        protected GameObject RecordPage()
         {
-            UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby");
-            Frames(1);
-            var t = typeof(LobbyManager).Assembly.GetType(type, true);
-            var page = PageManager.OpenPage(t.Name, group).GetComponent(t);
-            t.GetMethod(query, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(page, args);
-            return page;
+            Click("m_GameTextScp/m_GameUniqueIdText");
+            return PageManager.GetTopPage();
         }
     }
 }
