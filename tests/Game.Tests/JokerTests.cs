@@ -13,6 +13,7 @@ namespace Game.Tests
         static string Table(int status, int uniqueId, object startMessage = null, object scene = null, int[] bets = null, object hold = null) => JsonConvert.SerializeObject(new
         {
             gameUniqueId = uniqueId, gameStatus = status, logicSeq = 20, betCnt = 50, roomType = 1, betArry = bets ?? new[] { 10, 50, 100 },
+            gameOddsList = new[] { new { cardType = 1, odds = 2 } },
             lastSubMessage = startMessage == null ? "" : Message(startMessage),
             sceneInfo = scene == null ? "" : JsonConvert.SerializeObject(scene), mLastHoldMsg = hold == null ? "" : Message(hold),
         });
@@ -48,7 +49,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ATableEnteredDuringAGambleOpensTheGamblePageAsTheRoomLeftIt()
+        public void TheBetChangerStepsThroughTheRoomsBetsAndThePayTableFollows()
+        {
+            LogIn(5000);
+            EnterRoom("30", "3001", Table(1, 555), MeSeated);
+            var root = Find<UIGame30Root>();
+            var changer = Field<GameObject>(root, "changeOdds").GetComponent<Button>();
+            Text bet = root.transform.Find("TextNum").GetComponent<Text>(), payout = Field<GameObject[]>(root, "cardTypeOdds")[0].transform.Find("num").GetComponent<Text>();
+            Assert.Equal(("50", "100"), (bet.text, payout.text));
+            Press(changer);
+            Assert.Equal(("10", "20"), (bet.text, payout.text));
+            Press(changer);
+            Assert.Equal(("100", "200"), (bet.text, payout.text));
+        }
+
+        [Fact]
+        public void ATableEnteredDuringAGambleOpensTheGamblePageAsTheRoomLeftItAndEachPickPlaysOnUntilTheTableTakesTheBalance()
         {
             LogIn(5000);
             EnterRoom("30", "3001", Table(4, 557, scene: new { GambleAmount = 500, GambleWin = 1000, cardColorHistory = new[] { 1, 66 }, gambleButton = new[] { 1, 3 } },
@@ -59,6 +75,19 @@ namespace Game.Tests
             Assert.Equal(new[] { true, true, false }, Field<Image[]>(gamble, "mHistoryCards").Take(3).Select(c => c.gameObject.activeSelf));
             Assert.Equal(new[] { true, false, true }, Field<Button[]>(gamble, "mBetButtons").Select(b => b.gameObject.activeSelf));
             Assert.Equal("8889", Text(Find<UIGame30Root>(), "roomP"));
+
+            Field<Toggle>(gamble, "mBigToggle").isOn = true; // the player picks big
+            Press(Field<Button[]>(gamble, "mBetButtons")[2]);
+            Assert.Equal("{\"IsBig\":true,\"gambleBetType\":3}", SentGame("30", 13).Single());
+            ReceiveGame("30", 13, "{'bPlayNext':true,'cardValue':17,'cardHistory':[1,66,17],'GambleAmount':1000,'gambolWin':2000,'gambleButton':[1,2]}");
+            Assert.Equal(Field<Sprite[]>(gamble, "mCardSprites")[14], Field<Image>(gamble, "mDrawnCard").sprite);
+            Assert.Equal(("1,000", "2,000"), (Text(gamble, "mAmountText"), Text(gamble, "mWinText")));
+            Assert.Equal(new[] { true, true, true, false }, Field<Image[]>(gamble, "mHistoryCards").Take(4).Select(c => c.gameObject.activeSelf));
+            Assert.Equal(new[] { true, true, false }, Field<Button[]>(gamble, "mBetButtons").Select(b => b.gameObject.activeSelf));
+
+            ReceiveGame("30", 13, "{'bPlayNext':false,'cardValue':2,'cardHistory':[1,66,17,2],'allPacketJetton':12000}");
+            Assert.Equal("12,000", Text(Find<UIGame30Root>(), "textMoney"));
+            Assert.True(gamble == null, "the page closes");
         }
 
         [Fact]
@@ -77,13 +106,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheRecordPageAsksForARoomsPeriodAndShowsItsDealAndHold()
+        public void TheRoundsNumberOpensItsRecordPageWhichShowsItsDealAndHold()
         {
             LogIn(5000);
-            EnterRoom("30", "3001", Table(1, 555), MeSeated);
-            var page = PageManager.OpenPage(PageManager.Game30RecordPagePrefab, PlayerPrefKeys.FiveJokerName).GetComponent<UIGame30RecordPage>();
-
-            page.RequestGameLogByRoom("7", "1234");
+            EnterRoom("30", "7", Table(1, 1234), MeSeated);
+            Press(Field<Text>(Find<UIGame30Root>(), "roomP").GetComponent<Button>());
+            var page = Top<UIGame30RecordPage>();
             page.RequestGameLogByRoom("7", "1234"); // asked again before the reply
             var request = JsonUtility.FromJson<ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG>(Sent(302).Last()).body;
             Assert.Equal(("30", 20, "{\"room_id\":7,\"periode\":1234}"), (request.gameId, request.subMsgId, request.subMsg));
