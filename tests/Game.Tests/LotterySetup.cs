@@ -86,13 +86,21 @@ namespace Game.Tests
         protected static Button Btn(object o, string field) => Field<Button>(o, field);
         protected static string Txt(Component c, string path) => c.transform.Find(path).GetComponent<Text>().text;
 
+        /// <summary>Each digit's key pressed and released, the press landing on the key.</summary>
         protected void Type(string digits)
         {
             foreach (char d in digits)
             {
-                var key = Field<GameObject[]>(Keys, "numItems")[d - '0'];
-                key.GetComponent<ButtonPointerDown>().OnPointerUp(new PointerEventData(null) { pointerPress = key });
+                var key = KeyDown(d - '0');
+                key.GetComponent<ButtonPointerDown>().OnPointerUp(new PointerEventData(null) { pointerPress = key.gameObject });
             }
+        }
+
+        protected ButtonPointerDown KeyDown(int digit)
+        {
+            var key = Field<GameObject[]>(Keys, "numItems")[digit].GetComponent<ButtonPointerDown>();
+            key.OnPointerDown(new PointerEventData(null) { pointerCurrentRaycast = new RaycastResult { gameObject = key.gameObject } });
+            return key;
         }
 
         protected static void Receive(int cmd, object data) => Receive("{\"cmd\":" + cmd + "," + JsonUtility.ToJson(data).Substring(1));

@@ -1,6 +1,7 @@
 using System.Linq;
 using LotteryProto;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -170,6 +171,21 @@ namespace Game.Tests
             Reply(1, new SC_SUBS_SEND_BET { isOk = true, totalJetton = 492560, logicSeq = 7, betLists = bets });
             Assert.Equal((492560L, 7, "-"), (LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin, Root.GetLogicSeq(), Total("TextNum")));
             Assert.Equal(string.Empty, rows[0].GetNumberString());
+        }
+
+        [Fact]
+        public void AKeyHeldOverASecondShowsItsLargeImageUntilItIsReleased()
+        {
+            Enter4D();
+            Press(NumBtn(0, 0));
+            var key = KeyDown(7);
+            var big = key.transform.Find("ImageBig").gameObject;
+            Frames(5);
+            Assert.False(big.activeSelf);
+            Frames(6);
+            Assert.True(big.activeSelf);
+            key.OnPointerUp(new PointerEventData(null) { pointerPress = key.gameObject });
+            Assert.Equal(("7", false), (rows[0].GetNumberString(), big.activeSelf));
         }
 
         [Fact]
