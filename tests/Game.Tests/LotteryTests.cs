@@ -347,6 +347,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void QuickBetShowsTheGroupOfEachRoomOfferedWhoseOptionsBetTheirOwnTypes()
+        {
+            Open(Room(8, 1000, 1000, 500, (602, 21000)), Room(9, 1000, 1000, 500), Room(11, 1000, 1000, 500), Room(12, 1000, 1000, 500, (1008, 25000)));
+            Enter(14);
+            var items = Field<GameObject[]>(Page<Game16QuickBet>(14), "objItem");
+            Assert.Equal("2.100", Field<Text[]>(items[5].GetComponent<Game16Item3>(), "oddsT")[1].text);
+
+            Press(Field<Button[]>(items[11].GetComponent<Game16Item5>(), "toogleType")[1]);
+            Type("5");
+            Press(Btn(Keys, "confirm"));
+            var bet = Assert.Single(Assert.Single(SentBets()));
+            Assert.Equal((12, 1008, 5000L), (bet.roomType, bet.betType, bet.betJetton));
+        }
+
+        [Fact]
         public void KombinasiPairsTwoPositionsInTheOrderPickedEvenWhenOneIsPickedAgain()
         {
             Open(Room(13, 2000, 1000, 1000, (2001, 35000)));
