@@ -46,11 +46,15 @@ namespace Game.Tests
             var list = Object.FindObjectOfType<UIGame40HisBetList>();
             Assert.Contains("\"countryType\":1,\"isBetList\":true", Assert.Single(Sent(106)));
             Receive(106, new SC_SUBS_QUERY_LOTTERY_HISTORY { isOK = true, isBetList = false, betList = Records(1) });
-            Receive(106, new SC_SUBS_QUERY_LOTTERY_HISTORY { isOK = true, isBetList = true, countryType = 1, betList = Records(2) });
+            var records = Records(2);
+            records[1].betDetail[0].betType = 505;
+            Receive(106, new SC_SUBS_QUERY_LOTTERY_HISTORY { isOK = true, isBetList = true, countryType = 1, betList = records });
 
             var shown = list.GetComponentsInChildren<UIGame40HisTransItem>();
             Assert.Equal(new[] { "R0", "R1" }, shown.Select(r => Field<Text>(r, "refText").text));
             Assert.Equal("INDOLOTERE 11.30", Field<Text>(shown[0], "countryText").text);
+            var shio = Assert.Single(list.GetComponentsInChildren<DetailsDataItemSHIO>());
+            Assert.Equal(LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_DRAGON), Txt(Field<GameObject>(shio, "guessZ").transform, "Text"));
 
             Receive(106, new SC_SUBS_QUERY_LOTTERY_HISTORY { isOK = false, isBetList = true, error = "Try later", betList = Records(0) });
             Assert.Empty(list.GetComponentsInChildren<UIGame40HisTransItem>());

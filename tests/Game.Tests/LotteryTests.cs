@@ -344,6 +344,9 @@ namespace Game.Tests
             Press(Btn(Keys, "confirm"));
             var bet = Assert.Single(Assert.Single(SentBets()));
             Assert.Equal((10, 802, "0", 10000L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton));
+            Reply(1, new SC_SUBS_SEND_BET { isOk = true, totalJetton = 490000, betLists = new[] { bet } });
+            var row = Assert.Single(Object.FindObjectOfType<UILotteryDetailsPage>().GetComponentsInChildren<DetailsDataItem5050>());
+            Assert.Equal(("AS", "10,000"), (Field<Text>(row, "typeT").text, Field<Text>(row, "betText").text));
         }
 
         [Fact]
