@@ -393,22 +393,22 @@ namespace Game.Tests
         [Fact]
         public void KembangKempisRowsBetTheirOwnTypeAtTheRoomsOdds()
         {
-            Open(Room(12, 1000, 1000, 1000, (1001, 20000), (1004, 25000)));
+            Open(Room(12, 1000, 1000, 1000, (1001, 20000), (1009, 25000)));
             Enter(12);
             var kk = Page<Game14KembangKempis>(12);
             var rows = Rows<Game14Item>(kk);
             Press(Field<Button[]>(Root, "returnButtons")[0]);
             Enter(12);
-            Assert.Single(rows[1].writeOdds.GetInvocationList());
-            Assert.Equal("2.500", Field<Text>(rows[1], "txtOdds").text);
+            Assert.Single(rows[8].writeOdds.GetInvocationList());
+            Assert.Equal("2.500", Field<Text>(rows[8], "txtOdds").text);
 
-            Press(Btn(rows[1], "payBet"));
+            Press(Btn(rows[8], "payBet"));
             Type("5");
             Assert.Equal(("5,000", "500"), (Txt(Field<Transform>(kk, "objAllMoney"), "TextNum"), Txt(Field<Transform>(kk, "objAllMoney"), "TextDis")));
             Press(Btn(Keys, "confirm"));
             Ok();
             var bet = Assert.Single(Assert.Single(SentBets()));
-            Assert.Equal((12, 1004, "0", 5000L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton));
+            Assert.Equal((12, 1009, "0", 5000L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton));
         }
 
         [Fact]
