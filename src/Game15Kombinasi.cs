@@ -243,6 +243,7 @@ public class Game15Kombinasi : GameIDManager
     public override void OnRoomUpdated(LotteryProto.oneRoom roomList)
     {
         curRoomList = roomList;
+        txtMultiple.text = "(x" + roomList.multiple.ToString() + ")";
         minCoin = roomList.minBet;
         maxCoin = roomList.maxBet;
         for (int i = 0; i < objItem.Length; i++)

@@ -9,7 +9,7 @@
 //                       an array or list of that many items (or of these names): blank children carrying the element
 //                       type and the types named, or copies of a prefab, put under the object (or under `in path`);
 //                       a name with '/' is the part at that path (each part, with '*'), made when missing; "-" none;
-//                       art as placeholders; numbers and texts as written
+//                       art as placeholders; numbers and texts as written (a dropdown's options as their texts)
 //   a/b[3] [+T] [=@key] that many children b0, b1, ... under a, blank with the types named or copies of a prefab
 //   [path:]active=false the object shown or hidden
 //   [path:]e+=t.M(arg)  a call the event e holds (as the editor sets it on a button's onClick): method M of the
@@ -130,6 +130,7 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(type)) return Resources.Placeholder(type, text);
             if (type == typeof(string)) return text;
             if (type.IsEnum) return Enum.Parse(type, text);
+            if (type == typeof(UI.Dropdown.OptionData)) return new UI.Dropdown.OptionData { text = text };
             if (type == typeof(Vector2) || type == typeof(Vector3))
             {
                 var n = text.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();

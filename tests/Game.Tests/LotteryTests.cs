@@ -375,6 +375,9 @@ namespace Game.Tests
             Press(Field<Button[]>(Root, "returnButtons")[0]);
             Enter(13);
             Assert.Single(row.writeOdds.GetInvocationList());
+            var loc = LMMonoSingleton<LocManager>.GetInstance();
+            Assert.Equal(new[] { loc.GetText(GameTextKey.KEY_GAMETYPE_Big), loc.GetText(GameTextKey.KEY_GAMETYPE_Even) }, new[] { lists[3].options[0].text, lists[3].options[3].text });
+            Assert.Equal("(x2000)", Field<Text>(komb, "txtMultiple").text);
 
             lists[0].value = 1;
             lists[2].value = 3;
