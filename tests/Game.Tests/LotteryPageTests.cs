@@ -69,9 +69,16 @@ namespace Game.Tests
             var numbers = Object.FindObjectOfType<UIGame40LotteryNumber>();
             Assert.Contains("\"countryType\":1", Assert.Single(Sent(135)));
             Receive(135, new SC_WIN_NUMBER_LOTTERY { countryType = 2, periode = "K-1", winNumber = new winNumber_Lottery { number1st = "0000" } });
-            Receive(135, new SC_WIN_NUMBER_LOTTERY { countryType = 1, periode = "P-99", winNumber = new winNumber_Lottery { number1st = "1234", number2st = "5678", number3st = "9012" } });
+            Receive(135, new SC_WIN_NUMBER_LOTTERY { countryType = 1, periode = "P-99", winNumber = new winNumber_Lottery { number1st = "1234", number2st = "5678", number3st = "9012", jitu = true } });
             Assert.Equal(("INDOLOTERE 11.30", "P-99"), (Field<Text>(numbers, "countryText").text, Field<Text>(numbers, "periodeText").text));
             Assert.Equal(new[] { "1234", "5678", "9012" }, Field<Text[]>(numbers, "numberTexts").Select(t => t.text));
+
+            Press(Btn(numbers, "dataButton"));      // the kinds of bet the draw settles
+            var data = Object.FindObjectOfType<UIGame40LotteryNumberData>();
+            var kinds = Field<GameObject[]>(data, "objS");
+            Assert.Equal(new[] { false, true, false }, kinds.Skip(1).Take(3).Select(k => k.activeSelf));
+            Assert.Equal(("COLOK JITU", "1234"), (Field<Text>(kinds[2].GetComponent<NumberDataItem>(), "titleText").text, Field<Text>(kinds[2].GetComponent<NumberDataItem>(), "numberText").text));
+            Press(Btn(data, "close"));
 
             Press(Btn(numbers, "winnersButton"));
             var winners = Object.FindObjectOfType<UIGame40LotteryNumberDetails>();
