@@ -31,7 +31,7 @@ namespace Game.Tests
         public void TheLobbyButtonOfARoomEntersItsGameWithTheRoomDataAndReturnLeavesIt()
         {
             Enter4D();
-            Assert.Equal("1", Field<Button[]>(Lobby, "gameBtn")[1].name);
+            Assert.Equal(("1", false), (Field<Button[]>(Lobby, "gameBtn")[1].name, Field<Button[]>(Lobby, "gameBtn")[2].gameObject.activeSelf));    // no room for button 2
             Assert.True(!Lobby.gameObject.activeSelf && page.gameObject.activeInHierarchy);
             Assert.Equal(("INDOLOTERE 11.30", "P-100", "(x1000)"), (page.ctry.text, page.idText.text, Field<Text>(page, "txtMultiple").text));
             Assert.Equal(3, Root.betCount);     // stake digits: 500,000 / 1000
