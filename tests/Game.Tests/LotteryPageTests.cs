@@ -18,6 +18,8 @@ namespace Game.Tests
         /// <summary>A page of the lottery's bundle, opened as the game opens it.</summary>
         static T OpenPage<T>(string name) where T : Component => PageManager.OpenPage(name, PlayerPrefKeys.LotteryName).GetComponent<T>();
 
+        Button LobbyButton(string name) => Lobby.transform.Find(name).GetComponent<Button>();
+
         [Fact]
         public void TheHistoryAsksForTheBetsAndShowsThemFivePerPage()
         {
@@ -98,11 +100,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheRulesButtonOpensTheRulesPageFromTheLotterysBundle()
+        public void TheRulesButtonOpensTheRulesPageFromTheLotterysBundleAndItsCloseButtonClosesIt()
         {
             Open(Room4D());
             Press(Btn(Lobby, "rules"));
             Assert.Equal(PageManager.LotteryGameGuidePrefab, PageManager.GetTopPageName());
+            Press(PageManager.GetTopPageObject().transform.Find("close").GetComponent<Button>());
+            Assert.NotEqual(PageManager.LotteryGameGuidePrefab, PageManager.GetTopPageName());
         }
 
         [Fact]
@@ -127,15 +131,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSettingsSwitchSoundAndMusicPickTheLanguageAndTheOrientation()
+        public void TheLobbysSettingsSwitchSoundAndMusicPickTheLanguageAndTheOrientationAndClose()
         {
             PlayerPrefs.SetInt(PlayerPrefKeys.SettingMusicKey, 1);
             Open(Room4D());
             var whirl = Root.GetComponent<UIWhirlSet>();
-            var set = OpenPage<UISettingGame40Page>(PageManager.SettingGame40PagePrefab);
+            Press(LobbyButton("settingPage"));
+            var set = Object.FindObjectOfType<UISettingGame40Page>();
             Sprite open = Field<Sprite>(set, "mOpenSprite"), close = Field<Sprite>(set, "mCloseSprite");
             var group = Field<ToggleGroup>(set, "toggleG");
-            set.InitSettingView();
             Image sound = Field<Image>(set, "mSoundImage"), music = Field<Image>(set, "mMusicImage");
             Assert.True(sound.sprite == open && music.sprite == close);
 
@@ -149,17 +153,22 @@ namespace Game.Tests
             Press(Btn(set, "mMusicButton"));
             Assert.False(sounds.IsMusicPlaying());
 
-            Field<UIDropDown>(set, "mSettingDropdown").onItemEvent(0);
+            var languages = Field<UIDropDown>(set, "mSettingDropdown");
+            Press(Btn(languages, "mDropDownBtn"));
+            Press(languages.transform.Find("mListViewGo/0").GetComponent<Button>());
             Assert.Equal(("EN", "Settings"), (PlayerPrefs.GetString(PlayerPrefKeys.LanguageTagKey, ""), Field<Text>(set, "mTitleText").text));
 
             group.transform.GetChild(1).GetComponent<Toggle>().isOn = true;
             set.OnClickHorizatol();
             Assert.Equal(2, PlayerPrefs.GetInt("Screen"));
             Assert.True(Field<GameObject>(whirl, "m_VerticalGo").activeSelf && !Field<GameObject>(whirl, "m_HorizontalGo").activeSelf);
+            Press(Btn(set, "mBackButton"));
+            Frames(1);
+            Assert.Null(Object.FindObjectOfType<UISettingGame40Page>());
         }
 
         [Fact]
-        public void TheLiveStreamPlaysTheChosenCountrysVideoAndItsButtonsStopPlayAndRefreshIt()
+        public void TheLobbysLiveStreamPlaysTheChosenCountrysVideoAndItsButtonsStopPlayRefreshAndCloseIt()
         {
             Open(Room4D());
             var live = Root.transform.Find("LotteryPage").GetComponent<UILotteryPage>();
@@ -170,7 +179,7 @@ namespace Game.Tests
                 result = true,
                 vidioShow = new[] { new oneVeido { countryName = "KOREA", timeVedioAddress = "rtmp://korea" }, new oneVeido { countryName = "CHINA4D", timeVedioAddress = "rtmp://china" } },
             });
-            live.gameObject.SetActive(true);
+            Press(LobbyButton("liveDraw"));
             Frames(1);
 
             var player = stream.GetComponent<UniversalMediaPlayer>();
@@ -188,6 +197,8 @@ namespace Game.Tests
             Assert.False(tips.activeSelf);
             Press(Btn(stream, "m_VedioRefreshButton"));
             Assert.True(player.isPlaying && tips.activeSelf && image.texture == Field<Texture2D>(stream, "m_WaiteTexture"));
+            Press(Btn(init, "close"));
+            Assert.False(live.gameObject.activeSelf);
         }
     }
 }
