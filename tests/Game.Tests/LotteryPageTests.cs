@@ -18,6 +18,8 @@ namespace Game.Tests
         /// <summary>A page of the lottery's bundle, opened as the game opens it.</summary>
         static T OpenPage<T>(string name) where T : Component => PageManager.OpenPage(name, PlayerPrefKeys.LotteryName).GetComponent<T>();
 
+        Button LobbyButton(string name) => Lobby.transform.Find(name).GetComponent<Button>();
+
         [Fact]
         public void TheHistoryAsksForTheBetsAndShowsThemFivePerPage()
         {
@@ -46,11 +48,15 @@ namespace Game.Tests
             var list = Object.FindObjectOfType<UIGame40HisBetList>();
             Assert.Contains("\"countryType\":1,\"isBetList\":true", Assert.Single(Sent(106)));
             Receive(106, new SC_SUBS_QUERY_LOTTERY_HISTORY { isOK = true, isBetList = false, betList = Records(1) });
-            Receive(106, new SC_SUBS_QUERY_LOTTERY_HISTORY { isOK = true, isBetList = true, countryType = 1, betList = Records(2) });
+            var records = Records(2);
+            records[1].betDetail[0].betType = 505;
+            Receive(106, new SC_SUBS_QUERY_LOTTERY_HISTORY { isOK = true, isBetList = true, countryType = 1, betList = records });
 
             var shown = list.GetComponentsInChildren<UIGame40HisTransItem>();
             Assert.Equal(new[] { "R0", "R1" }, shown.Select(r => Field<Text>(r, "refText").text));
             Assert.Equal("INDOLOTERE 11.30", Field<Text>(shown[0], "countryText").text);
+            var shio = Assert.Single(list.GetComponentsInChildren<DetailsDataItemSHIO>());
+            Assert.Equal(LMMonoSingleton<LocManager>.GetInstance().GetText(GameTextKey.KEY_GAMETYPE_DRAGON), Txt(Field<GameObject>(shio, "guessZ").transform, "Text"));
 
             Receive(106, new SC_SUBS_QUERY_LOTTERY_HISTORY { isOK = false, isBetList = true, error = "Try later", betList = Records(0) });
             Assert.Empty(list.GetComponentsInChildren<UIGame40HisTransItem>());
@@ -65,9 +71,16 @@ namespace Game.Tests
             var numbers = Object.FindObjectOfType<UIGame40LotteryNumber>();
             Assert.Contains("\"countryType\":1", Assert.Single(Sent(135)));
             Receive(135, new SC_WIN_NUMBER_LOTTERY { countryType = 2, periode = "K-1", winNumber = new winNumber_Lottery { number1st = "0000" } });
-            Receive(135, new SC_WIN_NUMBER_LOTTERY { countryType = 1, periode = "P-99", winNumber = new winNumber_Lottery { number1st = "1234", number2st = "5678", number3st = "9012" } });
+            Receive(135, new SC_WIN_NUMBER_LOTTERY { countryType = 1, periode = "P-99", winNumber = new winNumber_Lottery { number1st = "1234", number2st = "5678", number3st = "9012", jitu = true } });
             Assert.Equal(("INDOLOTERE 11.30", "P-99"), (Field<Text>(numbers, "countryText").text, Field<Text>(numbers, "periodeText").text));
             Assert.Equal(new[] { "1234", "5678", "9012" }, Field<Text[]>(numbers, "numberTexts").Select(t => t.text));
+
+            Press(Btn(numbers, "dataButton"));      // the kinds of bet the draw settles
+            var data = Object.FindObjectOfType<UIGame40LotteryNumberData>();
+            var kinds = Field<GameObject[]>(data, "objS");
+            Assert.Equal(new[] { false, true, false }, kinds.Skip(1).Take(3).Select(k => k.activeSelf));
+            Assert.Equal(("COLOK JITU", "1234"), (Field<Text>(kinds[2].GetComponent<NumberDataItem>(), "titleText").text, Field<Text>(kinds[2].GetComponent<NumberDataItem>(), "numberText").text));
+            Press(Btn(data, "close"));
 
             Press(Btn(numbers, "winnersButton"));
             var winners = Object.FindObjectOfType<UIGame40LotteryNumberDetails>();
@@ -87,11 +100,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheRulesButtonOpensTheRulesPageFromTheLotterysBundle()
+        public void TheRulesButtonOpensTheRulesPageFromTheLotterysBundleAndItsCloseButtonClosesIt()
         {
             Open(Room4D());
             Press(Btn(Lobby, "rules"));
             Assert.Equal(PageManager.LotteryGameGuidePrefab, PageManager.GetTopPageName());
+            Press(PageManager.GetTopPageObject().transform.Find("close").GetComponent<Button>());
+            Assert.NotEqual(PageManager.LotteryGameGuidePrefab, PageManager.GetTopPageName());
         }
 
         [Fact]
@@ -116,15 +131,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSettingsSwitchSoundAndMusicPickTheLanguageAndTheOrientation()
+        public void TheLobbysSettingsSwitchSoundAndMusicPickTheLanguageAndTheOrientationAndClose()
         {
             PlayerPrefs.SetInt(PlayerPrefKeys.SettingMusicKey, 1);
             Open(Room4D());
             var whirl = Root.GetComponent<UIWhirlSet>();
-            var set = OpenPage<UISettingGame40Page>(PageManager.SettingGame40PagePrefab);
+            Press(LobbyButton("settingPage"));
+            var set = Object.FindObjectOfType<UISettingGame40Page>();
             Sprite open = Field<Sprite>(set, "mOpenSprite"), close = Field<Sprite>(set, "mCloseSprite");
             var group = Field<ToggleGroup>(set, "toggleG");
-            set.InitSettingView();
             Image sound = Field<Image>(set, "mSoundImage"), music = Field<Image>(set, "mMusicImage");
             Assert.True(sound.sprite == open && music.sprite == close);
 
@@ -138,17 +153,22 @@ namespace Game.Tests
             Press(Btn(set, "mMusicButton"));
             Assert.False(sounds.IsMusicPlaying());
 
-            Field<UIDropDown>(set, "mSettingDropdown").onItemEvent(0);
+            var languages = Field<UIDropDown>(set, "mSettingDropdown");
+            Press(Btn(languages, "mDropDownBtn"));
+            Press(languages.transform.Find("mListViewGo/0").GetComponent<Button>());
             Assert.Equal(("EN", "Settings"), (PlayerPrefs.GetString(PlayerPrefKeys.LanguageTagKey, ""), Field<Text>(set, "mTitleText").text));
 
             group.transform.GetChild(1).GetComponent<Toggle>().isOn = true;
             set.OnClickHorizatol();
             Assert.Equal(2, PlayerPrefs.GetInt("Screen"));
             Assert.True(Field<GameObject>(whirl, "m_VerticalGo").activeSelf && !Field<GameObject>(whirl, "m_HorizontalGo").activeSelf);
+            Press(Btn(set, "mBackButton"));
+            Frames(1);
+            Assert.Null(Object.FindObjectOfType<UISettingGame40Page>());
         }
 
         [Fact]
-        public void TheLiveStreamPlaysTheChosenCountrysVideoAndItsButtonsStopPlayAndRefreshIt()
+        public void TheLobbysLiveStreamPlaysTheChosenCountrysVideoAndItsButtonsStopPlayRefreshAndCloseIt()
         {
             Open(Room4D());
             var live = Root.transform.Find("LotteryPage").GetComponent<UILotteryPage>();
@@ -159,7 +179,7 @@ namespace Game.Tests
                 result = true,
                 vidioShow = new[] { new oneVeido { countryName = "KOREA", timeVedioAddress = "rtmp://korea" }, new oneVeido { countryName = "CHINA4D", timeVedioAddress = "rtmp://china" } },
             });
-            live.gameObject.SetActive(true);
+            Press(LobbyButton("liveDraw"));
             Frames(1);
 
             var player = stream.GetComponent<UniversalMediaPlayer>();
@@ -177,6 +197,8 @@ namespace Game.Tests
             Assert.False(tips.activeSelf);
             Press(Btn(stream, "m_VedioRefreshButton"));
             Assert.True(player.isPlaying && tips.activeSelf && image.texture == Field<Texture2D>(stream, "m_WaiteTexture"));
+            Press(Btn(init, "close"));
+            Assert.False(live.gameObject.activeSelf);
         }
     }
 }

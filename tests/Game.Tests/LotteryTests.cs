@@ -1,6 +1,7 @@
 using System.Linq;
 using LotteryProto;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -30,7 +31,7 @@ namespace Game.Tests
         public void TheLobbyButtonOfARoomEntersItsGameWithTheRoomDataAndReturnLeavesIt()
         {
             Enter4D();
-            Assert.Equal("1", Field<Button[]>(Lobby, "gameBtn")[1].name);
+            Assert.Equal(("1", false), (Field<Button[]>(Lobby, "gameBtn")[1].name, Field<Button[]>(Lobby, "gameBtn")[2].gameObject.activeSelf));    // no room for button 2
             Assert.True(!Lobby.gameObject.activeSelf && page.gameObject.activeInHierarchy);
             Assert.Equal(("INDOLOTERE 11.30", "P-100", "(x1000)"), (page.ctry.text, page.idText.text, Field<Text>(page, "txtMultiple").text));
             Assert.Equal(3, Root.betCount);     // stake digits: 500,000 / 1000
@@ -170,6 +171,21 @@ namespace Game.Tests
             Reply(1, new SC_SUBS_SEND_BET { isOk = true, totalJetton = 492560, logicSeq = 7, betLists = bets });
             Assert.Equal((492560L, 7, "-"), (LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin, Root.GetLogicSeq(), Total("TextNum")));
             Assert.Equal(string.Empty, rows[0].GetNumberString());
+        }
+
+        [Fact]
+        public void AKeyHeldOverASecondShowsItsLargeImageUntilItIsReleased()
+        {
+            Enter4D();
+            Press(NumBtn(0, 0));
+            var key = KeyDown(7);
+            var big = key.transform.Find("ImageBig").gameObject;
+            Frames(5);
+            Assert.False(big.activeSelf);
+            Frames(6);
+            Assert.True(big.activeSelf);
+            key.OnPointerUp(new PointerEventData(null) { pointerPress = key.gameObject });
+            Assert.Equal(("7", false), (rows[0].GetNumberString(), big.activeSelf));
         }
 
         [Fact]
@@ -328,6 +344,24 @@ namespace Game.Tests
             Press(Btn(Keys, "confirm"));
             var bet = Assert.Single(Assert.Single(SentBets()));
             Assert.Equal((10, 802, "0", 10000L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton));
+            Reply(1, new SC_SUBS_SEND_BET { isOk = true, totalJetton = 490000, betLists = new[] { bet } });
+            var row = Assert.Single(Object.FindObjectOfType<UILotteryDetailsPage>().GetComponentsInChildren<DetailsDataItem5050>());
+            Assert.Equal(("AS", "10,000"), (Field<Text>(row, "typeT").text, Field<Text>(row, "betText").text));
+        }
+
+        [Fact]
+        public void QuickBetShowsTheGroupOfEachRoomOfferedWhoseOptionsBetTheirOwnTypes()
+        {
+            Open(Room(8, 1000, 1000, 500, (602, 21000)), Room(9, 1000, 1000, 500), Room(11, 1000, 1000, 500), Room(12, 1000, 1000, 500, (1008, 25000)));
+            Enter(14);
+            var items = Field<GameObject[]>(Page<Game16QuickBet>(14), "objItem");
+            Assert.Equal("2.100", Field<Text[]>(items[5].GetComponent<Game16Item3>(), "oddsT")[1].text);
+
+            Press(Field<Button[]>(items[11].GetComponent<Game16Item5>(), "toogleType")[1]);
+            Type("5");
+            Press(Btn(Keys, "confirm"));
+            var bet = Assert.Single(Assert.Single(SentBets()));
+            Assert.Equal((12, 1008, 5000L), (bet.roomType, bet.betType, bet.betJetton));
         }
 
         [Fact]
@@ -341,6 +375,9 @@ namespace Game.Tests
             Press(Field<Button[]>(Root, "returnButtons")[0]);
             Enter(13);
             Assert.Single(row.writeOdds.GetInvocationList());
+            var loc = LMMonoSingleton<LocManager>.GetInstance();
+            Assert.Equal(new[] { loc.GetText(GameTextKey.KEY_GAMETYPE_Big), loc.GetText(GameTextKey.KEY_GAMETYPE_Even) }, new[] { lists[3].options[0].text, lists[3].options[3].text });
+            Assert.Equal("(x2000)", Field<Text>(komb, "txtMultiple").text);
 
             lists[0].value = 1;
             lists[2].value = 3;
@@ -359,22 +396,22 @@ namespace Game.Tests
         [Fact]
         public void KembangKempisRowsBetTheirOwnTypeAtTheRoomsOdds()
         {
-            Open(Room(12, 1000, 1000, 1000, (1001, 20000), (1004, 25000)));
+            Open(Room(12, 1000, 1000, 1000, (1001, 20000), (1009, 25000)));
             Enter(12);
             var kk = Page<Game14KembangKempis>(12);
             var rows = Rows<Game14Item>(kk);
             Press(Field<Button[]>(Root, "returnButtons")[0]);
             Enter(12);
-            Assert.Single(rows[1].writeOdds.GetInvocationList());
-            Assert.Equal("2.500", Field<Text>(rows[1], "txtOdds").text);
+            Assert.Single(rows[8].writeOdds.GetInvocationList());
+            Assert.Equal("2.500", Field<Text>(rows[8], "txtOdds").text);
 
-            Press(Btn(rows[1], "payBet"));
+            Press(Btn(rows[8], "payBet"));
             Type("5");
             Assert.Equal(("5,000", "500"), (Txt(Field<Transform>(kk, "objAllMoney"), "TextNum"), Txt(Field<Transform>(kk, "objAllMoney"), "TextDis")));
             Press(Btn(Keys, "confirm"));
             Ok();
             var bet = Assert.Single(Assert.Single(SentBets()));
-            Assert.Equal((12, 1004, "0", 5000L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton));
+            Assert.Equal((12, 1009, "0", 5000L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton));
         }
 
         [Fact]
