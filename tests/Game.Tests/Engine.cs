@@ -59,6 +59,18 @@ namespace Game.Tests
         /// <summary>JSON (single quotes for double) as the text of a JSON string.</summary>
         protected static string Quoted(string json) => Newtonsoft.Json.JsonConvert.ToString(json.Replace('\'', '"'));
 
+        /// <summary>What the program logs to the console while it does this.</summary>
+        protected static string LogOf(Action act)
+        {
+            var log = new StringWriter();
+            TextWriter console = Console.Out;
+            Debug.Quiet = false;
+            Console.SetOut(log);
+            try { act(); }
+            finally { Console.SetOut(console); Debug.Quiet = true; }
+            return log.ToString();
+        }
+
         protected static string[] Sent(int cmd)
         {
             lock (NativeSocket.Sent) return NativeSocket.Sent.Where(m => JsonUtility.FromJson<ClientProto.CS_CMD_GAME_MESSAGE>(m).cmd == cmd).ToArray();

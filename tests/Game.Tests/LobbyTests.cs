@@ -140,27 +140,15 @@ namespace Game.Tests
         [Fact]
         public void AMessageOutOfLogicSequenceIsReportedYetDeliveredAndTheSequenceGoesOnFromIt()
         {
-            var log = new StringWriter();
-            TextWriter console = Console.Out;
-            Debug.Quiet = false;
-            Console.SetOut(log);
-            List<object> got;
-            try
+            List<object> got = null;
+            // Each step is expected 2 above the last (a new lobby starts at 0): 7 is out of step.
+            string log = LogOf(() => got = Heard(9, () =>
             {
-                // Each step is expected 2 above the last (a new lobby starts at 0): 7 is out of step.
-                got = Heard(9, () =>
-                {
-                    foreach (int seq in new[] { 2, 4, 7, 9 })
-                        ReceiveGame("4", 7, "{\"logicSeq\":" + seq + "}");
-                });
-            }
-            finally
-            {
-                Console.SetOut(console);
-                Debug.Quiet = true;
-            }
+                foreach (int seq in new[] { 2, 4, 7, 9 })
+                    ReceiveGame("4", 7, "{\"logicSeq\":" + seq + "}");
+            }));
             Assert.Equal(new[] { 2, 4, 7, 9 }, got.Cast<TexasEvent>().Select(e => e.GameStart.logicSeq));
-            var reports = log.ToString().Split('\n').Where(l => l.StartsWith("Error: ===========")).Select(l => l.Trim());
+            var reports = log.Split('\n').Where(l => l.StartsWith("Error: ===========")).Select(l => l.Trim());
             Assert.Equal(new[] { "Error: ===========:7:4" }, reports);
         }
 

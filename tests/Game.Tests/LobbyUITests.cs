@@ -93,13 +93,7 @@ namespace Game.Tests
             Receive("{'cmd':36,'body':{'result':true}}");
             Frames(1);
             Assert.True(page == null);
-            var log = new StringWriter();
-            TextWriter console = Console.Out;
-            Debug.Quiet = false;
-            Console.SetOut(log);
-            try { Receive("{'cmd':37,'body':{'result':true,'nickName':'neo2'}}"); }
-            finally { Console.SetOut(console); Debug.Quiet = true; }
-            Assert.DoesNotContain("Exception", log.ToString());
+            Assert.DoesNotContain("Exception", LogOf(() => Receive("{'cmd':37,'body':{'result':true,'nickName':'neo2'}}")));
         }
 
         [Theory]

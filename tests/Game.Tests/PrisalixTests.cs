@@ -132,13 +132,7 @@ namespace Game.Tests
         {
             ReceiveGame("12", 7, "{'nowPlayer':{'playerid':'p1'},'ball':[4,1,1],'winBet':[],'logicSeq':11}");
             Frames(30);
-            var log = new System.IO.StringWriter();
-            System.IO.TextWriter console = System.Console.Out;
-            Debug.Quiet = false;
-            System.Console.SetOut(log);
-            try { UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby"); Frames(5); }
-            finally { System.Console.SetOut(console); Debug.Quiet = true; }
-            Assert.DoesNotContain("Exception", log.ToString());
+            Assert.DoesNotContain("Exception", LogOf(() => { UnityEngine.SceneManagement.SceneManager.LoadScene("Lobby"); Frames(5); }));
         }
 
         [Fact]
