@@ -26,12 +26,12 @@ namespace Game7
         private Button[] mDataPageButtons;
 
         /// <summary>
-        /// The logic sequence of the last accepted table message.
+        /// The logic sequence of the last game start (sub 8), the one roulette message that carries it.
         /// </summary>
         public int LogicSeq { get; set; }
 
         /// <summary>
-        /// The kind of table entered.
+        /// The kind of table entered, from the room's type on entry.
         /// </summary>
         public enTableType CurTableType { get; set; }
 
@@ -50,6 +50,12 @@ namespace Game7
 
         private void Start()
         {
+            // The room's type names the table: 2 the 24-number table, 3 the 36, 4 the 50.
+            ClientProto.SC_CMD_ROOM_ENTER_body body = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
+            if (body != null)
+            {
+                CurTableType = body.roomInfo.roomtype == 4 ? enTableType.T50 : body.roomInfo.roomtype == 3 ? enTableType.T36 : enTableType.T24;
+            }
             mDataPages.MyStart();
             for (int i = 0; i < mDataPageButtons.Length; i++)
             {
@@ -74,8 +80,9 @@ namespace Game7
         }
 
         /// <summary>
-        /// A roulette message: the road map (13) is kept for the statistic page, which draws it as it
-        /// opens or at once when open, and the player's past rounds (14) go to the history page.
+        /// A roulette message: the game start (8) gives the logic sequence, the road map (13) is kept
+        /// for the statistic page, which draws it as it opens or at once when open, and the player's
+        /// past rounds (14) go to the history page.
         /// </summary>
         private void OnGameMessage(int eventId, object data)
         {
@@ -84,7 +91,11 @@ namespace Game7
             {
                 return;
             }
-            if (message.Id == 13)
+            if (message.Id == 8)
+            {
+                LogicSeq = message.gameStart.logicSeq;
+            }
+            else if (message.Id == 13)
             {
                 BigballList = message.QueryHistory.bigBallList;
                 if (mDataPages.CurIsStatisticPageOpen())

@@ -50,6 +50,33 @@ namespace Game.Tests
             Assert.False(history.gameObject.activeSelf);
         }
 
+        [Fact]
+        public void TheRoomsTypeNamesTheTableAndTheGameStartGivesTheHeartbeatItsSequence()
+        {
+            // A 36-number room (type 3): 32 is red and 17 small, and a 36 table's broadcast scrolls there.
+            EnterFromLobby("{'cmd':31,'body':{'result':true,'gameid':'7','roomid':'r1','roomInfo':{'roomtype':3}}}");
+            var stat = UIGame7Root.Instance.GetComponentInChildren<UIGame7DataStatistic>(true);
+            ReceiveGame("7", 13, "{'bigBallList':{'balls':[32],'bigLists':[{'ball':17}]}}");
+            Press(Field<Button[]>(UIGame7Root.Instance, "mDataPageButtons")[1]);
+            Assert.Equal("TextBgRed", Field<Text[]>(stat, "mHistoryTestsH")[0].transform.parent.GetComponent<Image>().sprite.name);
+            Assert.Equal("QuanQuanRed", Field<GameObject>(stat, "mQuanQuanRoot").transform.GetChild(0).GetComponent<Image>().sprite.name);
+            Assert.True(Marquee36Shown());
+            ReceiveGame("7", 8, "{'logicSeq':7}");
+            SocketManager.SendHeartBeat();
+            lock (NativeSocket.Sent) Assert.Contains("\"logicSeq\":7,", NativeSocket.Sent.Last());
+
+            // A 24-number room (type 2) shows no broadcast of the 36 table.
+            EnterFromLobby("{'cmd':31,'body':{'result':true,'gameid':'7','roomid':'r2','roomInfo':{'roomtype':2}}}");
+            Assert.False(Marquee36Shown());
+
+            static bool Marquee36Shown()
+            {
+                Receive("{'cmd':117,'body':{'tmpId':-1,'gameid':'7','szParamList':['Ann won 9,000','36']}}");
+                Frames(10);
+                return Field<GameObject>(Object.FindObjectOfType<UIBroadcast>(), "showRoot").activeSelf;
+            }
+        }
+
         static string L(Game7LocKeys key) => LMMonoSingleton<LocManager>.GetInstance().GetText(key);
     }
 }
