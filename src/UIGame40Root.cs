@@ -486,8 +486,8 @@ public class UIGame40Root : MonoBehaviour
     }
 
     /// <summary>
-    /// One lobby button per room of the current country: the 4D room on button 1 (named speace4D,
-    /// the listed 4D room: 1 normal, 2 special), room r on button r.
+    /// One lobby button per room of the current country that has a game page: the 4D room on
+    /// button 1 (named speace4D, the listed 4D room: 1 normal, 2 special), room r on button r.
     /// </summary>
     private void ApplyLobbyButtons()
     {
@@ -495,6 +495,7 @@ public class UIGame40Root : MonoBehaviour
         {
             return;
         }
+        GameIDManager[] pages = IsHorizontal ? gamePagesH : gamePagesV;
         foreach (LotteryProto.oneCountry country in countryList)
         {
             if (country.countryType != curCountryId || country.roomTypeList == null)
@@ -503,6 +504,10 @@ public class UIGame40Root : MonoBehaviour
             }
             foreach (int roomType in country.roomTypeList)
             {
+                if (roomType >= pages.Length || pages[roomType] == null)
+                {
+                    continue;
+                }
                 if (roomType <= 2)
                 {
                     speace4D = roomType;

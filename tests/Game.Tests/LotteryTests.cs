@@ -41,6 +41,14 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARoomOfferedWithNoGamePageGetsNoLobbyButton()
+        {
+            Open(Room4D(), Room(3, 1, 1000, 0), Room(8, 1, 1000, 0));
+            var buttons = Field<Button[]>(Lobby, "gameBtn");
+            Assert.Equal((true, true, false), (buttons[1].gameObject.activeSelf, buttons[3].gameObject.activeSelf, buttons[8].gameObject.activeSelf));
+        }
+
+        [Fact]
         public void TheLobbysSettingButtonTurnsTheScreenToPortraitWhereTheGameOpensOnItsPanel()
         {
             Open(Room4D());
