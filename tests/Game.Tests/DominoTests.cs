@@ -255,10 +255,11 @@ namespace Game.Tests
         {
             Open(skin11);
             string page = skin11 ? "PointGameChatPage" : "Game5ChatPage", button = skin11 ? "(Clone)/mItemButton" : "(Clone)";
+            string lists = skin11 ? "mChatTransFather/" : "mChatRoot/";
             Tap(Part("mChatButton"));
-            Tap(Page(page), "mShorMsgRootObj/mShorMsgPrefabObj" + button);
+            Tap(Page(page), lists + "mShorMsgRootObj/mShorMsgPrefabObj" + button);
             Tap(Part("mChatButton"));
-            Tap(Page(page), "mEmotionRootObj/mEmotionPrefabObj" + button);
+            Tap(Page(page), lists + "mEmotionRootObj/mEmotionPrefabObj" + button);
             Assert.Equal(new[] { "2:Hello!", "3:emoj_1" }, Sent(17).Select(JsonUtility.FromJson<ClientProto.CS_CMD_CHAT>).Select(m => m.body.content.type + ":" + m.body.content.tent));
             Receive("{\"cmd\":17,\"body\":{\"playerId\":\"2002\",\"content\":{\"type\":2,\"tent\":\"nice hand\"}}}");
             Receive("{\"cmd\":17,\"body\":{\"playerId\":\"1001\",\"content\":{\"type\":3,\"tent\":\"emoj_1\"}}}");
