@@ -14,10 +14,10 @@ namespace Game.Tests
             LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo = new ClientProto.AccountBaseInfo { id = "p1", name = "Ann" };
         }
 
-        /// <summary>The room-enter reply with the room's own data (single-quoted) while in the lobby, then its game scene.</summary>
-        protected static void Enter(string gameId, string room)
+        /// <summary>The room-enter reply with the room's type and own data (single-quoted) while in the lobby, then its game scene.</summary>
+        protected static void Enter(string gameId, string room, int roomType = 0)
         {
-            EnterFromLobby("{'cmd':31,'body':{'result':true,'gameid':'" + gameId + "','roomid':'r1','roomInfo':{'fixRoomPrivate':" + Quoted(room) + "}}}");
+            EnterFromLobby("{'cmd':31,'body':{'result':true,'gameid':'" + gameId + "','roomid':'r1','roomInfo':{'roomtype':" + roomType + ",'fixRoomPrivate':" + Quoted(room) + "}}}");
         }
 
         // ---- what the table shows

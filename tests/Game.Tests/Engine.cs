@@ -71,6 +71,13 @@ namespace Game.Tests
             return log.ToString();
         }
 
+        /// <summary>A heartbeat sent now, as the program sends it.</summary>
+        protected static string HeartBeat()
+        {
+            SocketManager.SendHeartBeat();
+            lock (NativeSocket.Sent) return NativeSocket.Sent.Last();
+        }
+
         protected static string[] Sent(int cmd)
         {
             lock (NativeSocket.Sent) return NativeSocket.Sent.Where(m => JsonUtility.FromJson<ClientProto.CS_CMD_GAME_MESSAGE>(m).cmd == cmd).ToArray();

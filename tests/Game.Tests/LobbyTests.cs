@@ -130,11 +130,6 @@ namespace Game.Tests
                 ReceiveGame(game, 2, "{'logicSeq':6" + game + "}");
                 Assert.Contains("\"logicSeq\":6" + game + ",", HeartBeat());
             }
-            static string HeartBeat()
-            {
-                SocketManager.SendHeartBeat();
-                lock (NativeSocket.Sent) return NativeSocket.Sent.Last();
-            }
         }
 
         [Fact]

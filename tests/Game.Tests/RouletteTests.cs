@@ -54,7 +54,7 @@ namespace Game.Tests
         public void TheRoomsTypeNamesTheTableAndTheGameStartGivesTheHeartbeatItsSequence()
         {
             // A 36-number room (type 3): 32 is red and 17 small, and a 36 table's broadcast scrolls there.
-            EnterFromLobby("{'cmd':31,'body':{'result':true,'gameid':'7','roomid':'r1','roomInfo':{'roomtype':3}}}");
+            Enter("7", "{}", 3);
             var stat = UIGame7Root.Instance.GetComponentInChildren<UIGame7DataStatistic>(true);
             ReceiveGame("7", 13, "{'bigBallList':{'balls':[32],'bigLists':[{'ball':17}]}}");
             Press(Field<Button[]>(UIGame7Root.Instance, "mDataPageButtons")[1]);
@@ -62,11 +62,10 @@ namespace Game.Tests
             Assert.Equal("QuanQuanRed", Field<GameObject>(stat, "mQuanQuanRoot").transform.GetChild(0).GetComponent<Image>().sprite.name);
             Assert.True(Marquee36Shown());
             ReceiveGame("7", 8, "{'logicSeq':7}");
-            SocketManager.SendHeartBeat();
-            lock (NativeSocket.Sent) Assert.Contains("\"logicSeq\":7,", NativeSocket.Sent.Last());
+            Assert.Contains("\"logicSeq\":7,", HeartBeat());
 
             // A 24-number room (type 2) shows no broadcast of the 36 table.
-            EnterFromLobby("{'cmd':31,'body':{'result':true,'gameid':'7','roomid':'r2','roomInfo':{'roomtype':2}}}");
+            Enter("7", "{}", 2);
             Assert.False(Marquee36Shown());
 
             static bool Marquee36Shown()
