@@ -2,8 +2,8 @@
 // scenes themselves are not written), then one object with Boot and the frame loop.
 // Usage: Host [app=IDENTIFIER] [data folder] [account password [button ...]]: app= starts the build of that app
 // identifier (a skin, see UseBuild); with an account, it types it into the login page and presses login, as a player
-// would; then presses each named button (a scene object's name or path, as GameObject.Find takes it) in turn, once
-// it is shown.
+// would; then presses each named button or toggle (a scene object's name or path, as GameObject.Find takes it) in
+// turn, once it is shown.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,11 +32,11 @@ public static class Program
                 UILoginPage.GetInstance().SetAccount(args[1], args[2]);
                 UILoginPage.GetInstance().Login();
             }
-            var button = presses.Count > 0 ? GameObject.Find(presses.Peek())?.GetComponent<UnityEngine.UI.Button>() : null;
-            if (button != null && button.interactable)
+            var button = presses.Count > 0 ? GameObject.Find(presses.Peek())?.GetComponent<UnityEngine.UI.Selectable>() : null;
+            if (button is UnityEngine.EventSystems.IPointerClickHandler clicked && button.interactable)
             {
                 Console.WriteLine("press: " + presses.Dequeue());
-                button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
+                clicked.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
             }
         };
         EngineLoop.Run();

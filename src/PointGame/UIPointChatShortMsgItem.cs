@@ -52,8 +52,6 @@ namespace PointGame
 
         private void OnEnable()
         {
-            // The listener is added on each enable and never removed, so every re-enable adds one
-            // more handler.
             mItemButton.onClick.AddListener(OnItemClick);
         }
 
@@ -63,6 +61,7 @@ namespace PointGame
 
         private void OnDisable()
         {
+            mItemButton.onClick.RemoveListener(OnItemClick);
         }
     }
 }

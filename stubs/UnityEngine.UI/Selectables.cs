@@ -38,7 +38,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Toggle : Selectable
+    public class Toggle : Selectable, IPointerClickHandler
     {
         public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
@@ -70,6 +70,12 @@ namespace UnityEngine.UI
                 if (value) m_Group?.TurnOthersOff(this);
                 onValueChanged.Invoke(value);
             }
+        }
+
+        /// <summary>A click flips the toggle, as isOn's setter allows.</summary>
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button == PointerEventData.InputButton.Left && IsActive() && interactable) isOn = !isOn;
         }
     }
 

@@ -71,12 +71,9 @@ namespace Game.Tests
 
         protected static string Label(Transform t) => t.GetComponent<Text>() != null ? t.GetComponent<Text>().text : t.GetComponent<TextMesh>().text;
 
-        /// <summary>A click as the UI delivers it: a Button's, or the event system's on a click relay.</summary>
-        protected static void Tap(GameObject target)
-        {
-            if (target.GetComponent<Button>() != null) target.GetComponent<Button>().OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
-            else target.GetComponent<EventTriggerListener>().OnPointerClick(null);
-        }
+        /// <summary>A click as the UI delivers it: a Button's or Toggle's, or the event system's on a click relay.</summary>
+        protected static void Tap(GameObject target) =>
+            target.GetComponent<UnityEngine.EventSystems.IPointerClickHandler>().OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
 
         protected static void Tap(Transform page, string button) => Tap(page.Find(button).gameObject);
 
