@@ -47,6 +47,10 @@ namespace Game5
         public void InitChatPage(List<string> moveHistory, bool isChat)
         {
             mMoveHistory = moveHistory;
+            // With the table's chat switched off, only the move tab shows, as on the 3D page.
+            bool showChat = LMMonoSingleton<LoginManager>.GetInstance().GetShowChatGame5();
+            mTapBarChat.gameObject.SetActive(showChat);
+            isChat &= showChat;
             mTapBarChat.isOn = isChat;
             mTapBarGameMove.isOn = !isChat;
             ShowTab(isChat);
@@ -62,7 +66,7 @@ namespace Game5
             {
                 Button item = Instantiate(mShorMsgPrefabObj, mShorMsgRootObj.transform);
                 string text = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)phrase.mLocID);
-                item.GetComponentInChildren<Text>().text = text;
+                item.GetComponentInChildren<Text>(true).text = text;
                 item.onClick.AddListener(() => SendChat(false, text));
             }
         }

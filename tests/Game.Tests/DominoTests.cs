@@ -257,6 +257,8 @@ namespace Game.Tests
             string page = skin11 ? "PointGameChatPage" : "Game5ChatPage", button = skin11 ? "(Clone)/mItemButton" : "(Clone)";
             string lists = skin11 ? "mChatTransFather/" : "mChatRoot/";
             Tap(Part("mChatButton"));
+            Tap(Page(page), "mTapBarGameMove");
+            Tap(Page(page), "mTapBarChat");
             Tap(Page(page), lists + "mShorMsgRootObj/mShorMsgPrefabObj" + button);
             Tap(Part("mChatButton"));
             Tap(Page(page), lists + "mEmotionRootObj/mEmotionPrefabObj" + button);
@@ -270,6 +272,19 @@ namespace Game.Tests
             Assert.Equal(new[] { "emoj_1_01", "emoj_1_02" }, emotion.GetComponent<UISpriteAnimation>().SpriteFrames.Select(f => f.name));
             Frames(50);
             Assert.False(Part("Player (1)/mTalk").activeSelf, "the bubble goes after its seconds");
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
+        public void WithTheTablesChatSwitchedOffTheChatPageOpensOnTheMovesAndSendsNothing(bool skin11)
+        {
+            Receive("{'cmd':1,'body':{'result':true,'gameId':[5],'isShowChat_game5':false,'data':{'id':'1001','name':'me','icon':'1','coin':50000}}}");
+            Open(skin11);
+            Tap(Part("mChatButton"));
+            var page = Page(skin11 ? "PointGameChatPage" : "Game5ChatPage");
+            Assert.False(page.Find("mTapBarChat").gameObject.activeSelf);
+            Assert.True(page.Find("mTapBarGameMove").GetComponent<Toggle>().isOn);
+            Tap(page, (skin11 ? "mChatTransFather/" : "mChatRoot/") + "mShorMsgRootObj/mShorMsgPrefabObj(Clone)" + (skin11 ? "/mItemButton" : ""));
+            Assert.Empty(Sent(17));
         }
 
         Transform BackPage(bool skin11)
