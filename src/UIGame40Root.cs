@@ -504,7 +504,7 @@ public class UIGame40Root : MonoBehaviour
             }
             foreach (int roomType in country.roomTypeList)
             {
-                if (roomType >= pages.Length || pages[roomType] == null)
+                if (roomType < 0 || roomType >= pages.Length || pages[roomType] == null)
                 {
                     continue;
                 }

@@ -43,7 +43,7 @@ namespace Game.Tests
         [Fact]
         public void ARoomOfferedWithNoGamePageGetsNoLobbyButton()
         {
-            Open(Room4D(), Room(3, 1, 1000, 0), Room(8, 1, 1000, 0));
+            Open(Room4D(), Room(-1, 1, 1000, 0), Room(3, 1, 1000, 0), Room(8, 1, 1000, 0));
             var buttons = Field<Button[]>(Lobby, "gameBtn");
             Assert.Equal((true, true, false), (buttons[1].gameObject.activeSelf, buttons[3].gameObject.activeSelf, buttons[8].gameObject.activeSelf));
         }
