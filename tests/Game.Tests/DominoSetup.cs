@@ -18,9 +18,9 @@ namespace Game.Tests
             LogIn(50000);
         }
 
-        /// <summary>The login reply (cmd 1): account 1001 "me" with these coins, the domino chat shown.</summary>
-        protected static void LogIn(long coin) =>
-            Receive("{'cmd':1,'body':{'result':true,'gameId':[5],'isShowChat_game5':true,'data':{'id':'1001','name':'me','icon':'1','coin':" + coin + "}}}");
+        /// <summary>The login reply (cmd 1): account 1001 "me" with these coins, the domino chat shown unless switched off.</summary>
+        protected static void LogIn(long coin, bool chat = true) =>
+            Receive("{'cmd':1,'body':{'result':true,'gameId':[5],'isShowChat_game5':" + (chat ? "true" : "false") + ",'data':{'id':'1001','name':'me','icon':'1','coin':" + coin + "}}}");
 
         public override void Dispose()
         {

@@ -254,14 +254,13 @@ namespace Game.Tests
         public void APhraseAndAnEmotionPickedOnTheChatPageAreSentAndAChatLineAndAnEmotionShowInTheSendersBubble(bool skin11)
         {
             Open(skin11);
-            string page = skin11 ? "PointGameChatPage" : "Game5ChatPage", button = skin11 ? "(Clone)/mItemButton" : "(Clone)";
-            string lists = skin11 ? "mChatTransFather/" : "mChatRoot/";
+            string page = skin11 ? "PointGameChatPage" : "Game5ChatPage";
             Tap(Part("mChatButton"));
             Tap(Page(page), "mTapBarGameMove");
             Tap(Page(page), "mTapBarChat");
-            Tap(Page(page), lists + "mShorMsgRootObj/mShorMsgPrefabObj" + button);
+            Tap(Page(page), ChatItem(skin11, "mShorMsgRootObj/mShorMsgPrefabObj"));
             Tap(Part("mChatButton"));
-            Tap(Page(page), lists + "mEmotionRootObj/mEmotionPrefabObj" + button);
+            Tap(Page(page), ChatItem(skin11, "mEmotionRootObj/mEmotionPrefabObj"));
             Assert.Equal(new[] { "2:Hello!", "3:emoj_1" }, Sent(17).Select(JsonUtility.FromJson<ClientProto.CS_CMD_CHAT>).Select(m => m.body.content.type + ":" + m.body.content.tent));
             Receive("{\"cmd\":17,\"body\":{\"playerId\":\"2002\",\"content\":{\"type\":2,\"tent\":\"nice hand\"}}}");
             Receive("{\"cmd\":17,\"body\":{\"playerId\":\"1001\",\"content\":{\"type\":3,\"tent\":\"emoj_1\"}}}");
@@ -277,15 +276,19 @@ namespace Game.Tests
         [Theory, InlineData(false), InlineData(true)]
         public void WithTheTablesChatSwitchedOffTheChatPageOpensOnTheMovesAndSendsNothing(bool skin11)
         {
-            Receive("{'cmd':1,'body':{'result':true,'gameId':[5],'isShowChat_game5':false,'data':{'id':'1001','name':'me','icon':'1','coin':50000}}}");
+            LogIn(50000, chat: false);
             Open(skin11);
             Tap(Part("mChatButton"));
             var page = Page(skin11 ? "PointGameChatPage" : "Game5ChatPage");
             Assert.False(page.Find("mTapBarChat").gameObject.activeSelf);
             Assert.True(page.Find("mTapBarGameMove").GetComponent<Toggle>().isOn);
-            Tap(page, (skin11 ? "mChatTransFather/" : "mChatRoot/") + "mShorMsgRootObj/mShorMsgPrefabObj(Clone)" + (skin11 ? "/mItemButton" : ""));
+            Tap(page, ChatItem(skin11, "mShorMsgRootObj/mShorMsgPrefabObj"));
             Assert.Empty(Sent(17));
         }
+
+        /// <summary>The first copy of a chat list's item, under the chat tab's root; the 3D page's item is a button within.</summary>
+        static string ChatItem(bool skin11, string list) =>
+            (skin11 ? "mChatTransFather/" : "mChatRoot/") + list + (skin11 ? "(Clone)/mItemButton" : "(Clone)");
 
         Transform BackPage(bool skin11)
         {
