@@ -127,8 +127,8 @@ namespace Evrolia
                     m_PlayerChipsTextV.gameObject.SetActive(true);
 
                 // In this branch the vertical name is hidden only when it exists, while the
-                // horizontal name is always hidden. In the other branch only the vertical name is
-                // shown again.
+                // horizontal name is always hidden. In the other branch both names are shown
+                // again.
                 m_PlayerNameText.gameObject.SetActive(false);
                 if (m_PlayerNameTextV != null)
                     m_PlayerNameTextV.gameObject.SetActive(false);
@@ -143,6 +143,7 @@ namespace Evrolia
                 if (m_PlayerChipsTextV != null)
                     m_PlayerChipsTextV.gameObject.SetActive(false);
 
+                m_PlayerNameText.gameObject.SetActive(true);
                 if (m_PlayerNameTextV != null)
                     m_PlayerNameTextV.gameObject.SetActive(true);
             }
