@@ -514,6 +514,8 @@ namespace Evrolia
                 long loop = (long)Mathf.Floor(x);
                 target.text = loop.ToString();
             }, (float)cur, (float)newValue, GameTiming.ShortTween).OnComplete(delegate () {
+                target.text = newValue.ToString();
+
                 if (this._tweenerLst.Contains(twc))
                 {
                     this._tweenerLst.Remove(twc);
