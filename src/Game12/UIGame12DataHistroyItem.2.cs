@@ -113,16 +113,14 @@ namespace Game12
             {
                 if (this.IsShowWinValue)
                 {
-                    // A null listParams in win mode returns before any rows are built, so the list
-                    // stays empty after the clear above.
+                    // A null listParams in win mode leaves the empty title from OpenHistory; the
+                    // rows are still built below.
                     if (listParams == null)
                     {
-                        return;
                     }
-
                     // The title is only set when the game id and the listParams length match; any
                     // other pair leaves the empty title from OpenHistory.
-                    if (gameID.Equals("7") && listParams.Length == 1)
+                    else if (gameID.Equals("7") && listParams.Length == 1)
                     {
                         this.mTitleText.text = string.Format(LM.GetInstance().GetText(Game7LocKeys.KEY_GAME7_HISTORY_DETAIL_WINTITLE), listParams[0]);
                         ((Image)(this.mTitleText.GetComponentsInChildren<Image>()[0])).enabled = false;
