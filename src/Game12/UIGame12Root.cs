@@ -669,7 +669,7 @@ namespace Game12
                 return;
             }
             SetChipOnTable(true, louhu.bet);
-            CurPlayerInfo.jetton = louhu.totalJetton;
+            CurPlayerInfo.jetton = louhu.totalJetton + GetPendingBet() + louhu.bet.betCount;
 
             // Balance comes from the server's total jetton rather than being subtracted locally,
             // so it already reflects the new chip.
@@ -1478,9 +1478,9 @@ namespace Game12
         // Place one chip on a table slot
         internal void PlaceBetOnIndex(int index)
         {
-            // Refuses the chip when the balance minus pending bets minus this chip would drop
-            // below zero.
-            if (GetPlayerJetton() - GetPendingBet() - GetSelectedChip() < 0)
+            // Refuses the chip when the balance before pending chips, minus the pending chips and
+            // this chip, would drop below zero.
+            if (CurPlayerInfo.jetton - GetPendingBet() - GetSelectedChip() < 0)
             {
                 ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_PROMPT_CHIPS_NOTENOUGT));
                 return;
