@@ -289,7 +289,7 @@ namespace Game12
                 // every lambda would use the value the loop variable has after the loop ends.
                 int betcopy = bet;
                 mBetChipsButtonsK[betcopy].onClick.AddListener(() => {
-                    Bet(true, mBetChipsButtonsK[betcopy], OneChips[betcopy], betcopy);
+                    Bet(true, mBetChipsButtonsK[betcopy], betcopy < OneChips.Length ? OneChips[betcopy] : -1, betcopy);
                 });
             }
 
@@ -772,7 +772,7 @@ namespace Game12
                         mInputChips.ResetInput();
                         mInputChips.gameObject.SetActive(true);
                     }
-                    else
+                    else if (index < OneChips.Length)
                     {
                         UIGame12Root.GetInstance().SetOneChipAmountNow(OneChips[index]);
                     }
