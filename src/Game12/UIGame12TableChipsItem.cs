@@ -33,8 +33,8 @@ namespace Game12
         /// </summary>
         internal void ResetTable()
         {
-            // Listeners are added on each call without removing old ones, so calling this or Init
-            // more than once stacks click handlers.
+            // Old click listeners are cleared before new ones are added, so calling this or Init
+            // more than once keeps a single handler per button.
             AddButtonEvent();
             for (int i = 0; i < m_TableButtonH.Length; i++)
             {
@@ -395,6 +395,7 @@ namespace Game12
             {
                 // Copies the loop variable so each lambda captures its own index.
                 var canssi = i;
+                m_TableButtonH[i].onClick.RemoveAllListeners();
                 m_TableButtonH[i].onClick.AddListener(() => PlayBettingSound(canssi));
                 pressLogic = m_TableButtonH[i].GetComponent<UIGame12TableChipsPress>();
                 if (pressLogic == null)
@@ -413,6 +414,7 @@ namespace Game12
             for (int i = 0; i < m_TableButtonV.Length; i++)
             {
                 var canssi = i;
+                m_TableButtonV[i].onClick.RemoveAllListeners();
                 m_TableButtonV[i].onClick.AddListener(() => PlayBettingSound(canssi));
                 pressLogic = m_TableButtonV[i].GetComponent<UIGame12TableChipsPress>();
                 if (pressLogic == null)
