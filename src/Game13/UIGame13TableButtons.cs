@@ -370,7 +370,7 @@ namespace Game13
                 if (chipText.text.CompareTo("?") == 0)
                 {
                     JumpBtn(mBetChipsButtonsK[CurJumpedChipsBtnIndex].gameObject, 0);
-                    JumpBtn(mBetChipsButtonsTextK[CurJumpedChipsBtnIndex].gameObject, 0);
+                    JumpBtn(mBetChipsButtonsTextK[CurJumpedChipsBtnIndex].transform.parent.gameObject, 0);
 
                     JumpBtn(mBetChipsButtonsK[PreJumpedChipsBtnIndex].gameObject, BetJumpY);
                     JumpBtn(mBetChipsButtonsTextK[PreJumpedChipsBtnIndex].transform.parent.gameObject, BetJumpY);
