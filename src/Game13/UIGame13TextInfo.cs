@@ -303,10 +303,11 @@ namespace Game13
                     }
 
                     // Clamp raises the -1 left by the timeout to 0 so the label reads "(0)". Its
-                    // upper bound is the value itself, so it never lowers anything.
-                    CurTimeCount = Mathf.Clamp(CurTimeCount, 0, CurTimeCount);
-                    mDaojishiNumTextH.text = "(" + CurTimeCount + ")";
-                    mDaojishiNumTextV.text = "(" + CurTimeCount + ")";
+                    // upper bound is the value itself, so it never lowers anything. CurTimeCount
+                    // itself keeps the negative marker.
+                    float shownCount = Mathf.Clamp(CurTimeCount, 0, CurTimeCount);
+                    mDaojishiNumTextH.text = "(" + shownCount + ")";
+                    mDaojishiNumTextV.text = "(" + shownCount + ")";
                     if (IsChangeColor)
                     {
                         Color TempColor = Color.green;
