@@ -1184,9 +1184,13 @@ namespace Game19
         private void OnWinSkipClickEvent()
         {
             // StopAndResetAll resets the positions and hides the win display. HideEndShow then
-            // clears the statuses and raises the win event.
+            // clears the statuses and raises the win event, unless the round has already ended.
+            bool roundActive = GetOverallWhirlStatus() != WhirlStatus.None;
             StopAndResetAll();
-            HideEndShow();
+            if (roundActive)
+            {
+                HideEndShow();
+            }
         }
 
         private void HideWinFrameAni(int scrIndex)
