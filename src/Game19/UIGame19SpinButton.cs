@@ -432,6 +432,12 @@ namespace Game19
         public void OnPointerUp(PointerEventData eventData)
         {
             _clickStartTime = -1f;
+            if (_enButtonStatus == ButtonState.CanNotClick)
+            {
+                _clickDuringTime = -1f;
+                SetButtonImageStatus(false);
+                return;
+            }
             // Same long-press check as EndPress. The short-tap action runs only if Update did not
             // reach ShakeDuration.
             if (_clickDuringTime >= UiTweenHelpers.ShakeDuration)
