@@ -172,6 +172,7 @@ namespace Game20
                 if (m_PlayerChipsTextV != null)
                     m_PlayerChipsTextV.gameObject.SetActive(false);
 
+                m_PlayerNameText.gameObject.SetActive(true);
                 if (m_PlayerNameTextV != null)
                     m_PlayerNameTextV.gameObject.SetActive(true);
             }
