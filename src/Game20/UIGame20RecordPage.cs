@@ -278,7 +278,7 @@ namespace Game20
 
             // tp is counted in seconds from 1970-01-01 and is shown in the device's local time
             // zone.
-            playerId = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(grocode.tp).ToString("yyyy/MM/dd HH:mm:ss");
+            playerId = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(grocode.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
             if (m_TimeText!=null)
             {
                 m_TimeText.text = playerId;
