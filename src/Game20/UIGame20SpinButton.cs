@@ -187,6 +187,7 @@ namespace Game20
                 _enClickStatus = ClickStatus.LongStatus;
             else
                 _enClickStatus = ClickStatus.SortStatus;
+            RefreshButtonStatus();
             // The root is told the new mode after it is already stored, so reading ReadClickStatus
             // from there sees the updated value.
             if (_game17Root != null) _game17Root.OnClickStatusChanged(_enClickStatus);
@@ -251,7 +252,14 @@ namespace Game20
             if (_enClickStatus == clickStatus)
                 return;
             _enClickStatus = clickStatus;
-            SetButtonStatus(_enButtonStatus);
+            RefreshButtonStatus();
+        }
+
+        private void RefreshButtonStatus()
+        {
+            var status = _enButtonStatus;
+            _enButtonStatus = ButtonStatus.None;
+            SetButtonStatus(status);
         }
 
         public void OnPointerUp(PointerEventData eventData)
@@ -259,11 +267,11 @@ namespace Game20
             // -1 is the "no press in progress" sentinel that Update checks.
             _clickStartTime = -1;
             // A press that already reached the hold limit was handled as a toggle in Update, so
-            // the release is swallowed and the duration reset to -1. Any shorter press counts as a
-            // tap.
+            // the release is swallowed and the duration reset to -1. Any shorter press on a
+            // clickable button counts as a tap.
             if (_clickDuringTime >= GameHelpers.FinalTweenTime)
                 _clickDuringTime = -1f;
-            else
+            else if (_enButtonStatus != ButtonStatus.CanNotClick)
                 HandleClick();
             ShowPressed(false);
         }
