@@ -269,7 +269,7 @@ public class Game3Item : MonoBehaviour
             }
         }
         //判断是否需要显示固定赔率
-        ForOdds(betInfo, numType, val1, txtOdds);
+        ForOdds(betInfo, numType, curBet, txtOdds);
 
 
         // For type 21 the two sub-labels take fixed odds from bet types 28 and 29. Type 22 below
@@ -461,7 +461,7 @@ public class Game3Item : MonoBehaviour
             }
         }
         //判断是否需要显示固定赔率
-        ForOdds(betInfo, numType, val1, txtOdds);
+        ForOdds(betInfo, numType, curBet, txtOdds);
 
 
         if (numType == 21)
