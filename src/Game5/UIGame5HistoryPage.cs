@@ -1,6 +1,7 @@
 using DominoProto;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Game5
@@ -73,17 +74,22 @@ namespace Game5
         /// 本局中参与的玩家
         private List<UIGame5Player> playerList = new List<UIGame5Player>();
 
+        // 历史按钮的点击回调，用于反注册
+        private UnityAction[] mItemClickActions;
+
         #region 注册事件和反注册事件
         private void OnEnable()
         {
             this.mCloseButton.onClick.AddListener(UI_CloseButtonClick);
 
+            this.mItemClickActions = new UnityAction[this.mHistoryPageItemArray.Length];
             for (int i = 0; i < this.mHistoryPageItemArray.Length; i++)
             {
                 int index = i;
                 // Copy the loop index so each click handler keeps its own slot instead of sharing
                 // the final loop value.
-                this.mHistoryPageItemArray[i].gameObject.GetComponent<Button>().onClick.AddListener(() => OnHistoryItemButtonClick(this.mHistoryPageItemArray[index].gameObject));
+                this.mItemClickActions[i] = () => OnHistoryItemButtonClick(this.mHistoryPageItemArray[index].gameObject);
+                this.mHistoryPageItemArray[i].gameObject.GetComponent<Button>().onClick.AddListener(this.mItemClickActions[i]);
             }
         }
 
@@ -185,7 +191,7 @@ namespace Game5
             for (int i = 0; i < this.mHistoryPageItemArray.Length; i++)
             {
                 int index = i;
-                this.mHistoryPageItemArray[i].gameObject.GetComponent<Button>().onClick.RemoveListener(() => OnHistoryItemButtonClick(this.mHistoryPageItemArray[index].gameObject));
+                this.mHistoryPageItemArray[i].gameObject.GetComponent<Button>().onClick.RemoveListener(this.mItemClickActions[i]);
             }
         }
 
