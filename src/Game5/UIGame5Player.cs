@@ -700,10 +700,9 @@ namespace Game5
                 // The id "Move" + seat index is what KillMoveTweens targets. That only covers
                 // indexes 0 to 6, which matches the seven-seat maximum.
                 mMoveSequence.SetId("Move" + mCurPosition);
-                mMoveSequence.Append(transform.DOMove(mTranformList[1].position, DOTime).SetEase(Ease.Linear));
-                if (mTranformList.Count > 2)
+                if (mTranformList.Count > 1)
                 {
-                    for (int i = 2; i < mTranformList.Count; i++)
+                    for (int i = 1; i < mTranformList.Count; i++)
                     {
                         int index = i;
                         bool bIsLast = (index == mTranformList.Count - 1)?true:false;
@@ -711,7 +710,7 @@ namespace Game5
                         // the previous one. Only the callback from the final pass survives, and
                         // bIsLast is true there. Because of this, the chip and poker layout switch
                         // happens only once, after the whole walk ends. With exactly two entries,
-                        // no OnComplete is attached, so the layout switch never runs.
+                        // the one pass is the last.
                         mMoveSequence.Append(transform.DOMove(mTranformList[index].position, DOTime).SetEase(Ease.Linear)).OnComplete(delegate ()
                         {
                             if (bIsLast)
