@@ -28,7 +28,7 @@ namespace Game7
             // Index 1 of GetComponentsInParent is the first parent above the text, since index 0
             // is the text's own RectTransform; zeroing it hides the old frame until the next size
             // update.
-            mInfoText.GetComponentsInParent<RectTransform>()[1].sizeDelta = new Vector2(0, 0);
+            mInfoText.GetComponentsInParent<RectTransform>(true)[1].sizeDelta = new Vector2(0, 0);
             gameObject.SetActive(true);
             mInfoText.text = msg;
             mInfoImg.gameObject.SetActive(false);
