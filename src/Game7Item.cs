@@ -783,6 +783,7 @@ public class Game7Item : MonoBehaviour
         ShowOddsPlaceholders(true);
         // All focus and input state returns to the initial values, matching the field
         // initialisers.
+        StopCoroutine("LoopFlash");
         openFlash = false;
         curBtn = null;
         index = -1;
@@ -880,6 +881,7 @@ public class Game7Item : MonoBehaviour
         SetButtonIdle(payBet.transform);
 
         ShowOddsPlaceholders(true);
+        StopCoroutine("LoopFlash");
         openFlash = false;
         curBtn = null;
         index = -1;
