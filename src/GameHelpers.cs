@@ -171,12 +171,11 @@ internal static class GameHelpers
 		if (canvas != null)
 		{
 			Renderer[] componentsInChildren = particle.GetComponentsInChildren<Renderer>(true);
-			if (componentsInChildren != null)
+			if (componentsInChildren != null && componentsInChildren.Length > 1)
 			{
 				int sortingOrder = canvas.sortingOrder;
-				// Index 1 is the baseline, not index 0, so the first renderer found is left
-				// unchanged. Fewer than two renderers throws IndexOutOfRange;
-				// GetComponentsInChildren returns an empty array rather than null.
+				// Index 0 is the particle system's own root renderer and is left unchanged; index 1
+				// is the baseline.
 				int sortingOrder2 = componentsInChildren[1].sortingOrder;
 				int num = 1;
 				while (num < componentsInChildren.Length)
@@ -417,11 +416,11 @@ internal static class GameHelpers
 		if (canvas != null)
 		{
 			Renderer[] componentsInChildren = particle.GetComponentsInChildren<Renderer>(true);
-			if (componentsInChildren != null)
+			if (componentsInChildren != null && componentsInChildren.Length > 1)
 			{
 				int sortingOrder = canvas.sortingOrder;
-				// Same baseline rule as SetParticleSortingOrder: index 1 is read and index 0 is
-				// skipped, so fewer than two renderers throws.
+				// Same baseline rule as SetParticleSortingOrder: index 1 is read and the root
+				// renderer at index 0 is skipped.
 				int sortingOrder2 = componentsInChildren[1].sortingOrder;
 				int num = 1;
 				while (num < componentsInChildren.Length)
