@@ -238,7 +238,7 @@ static class GameTiming
             // Passing true also collects renderers on inactive children, so they are ordered
             // correctly when they are switched on later.
             var renders = particle.GetComponentsInChildren<Renderer>(true);
-            if (renders != null)
+            if (renders != null && renders.Length > 1)
             {
                 var order = canvas.sortingOrder;
                 var foreOrderLayer = renders[1].sortingOrder;
