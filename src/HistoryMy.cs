@@ -241,6 +241,7 @@ public class HistoryMy : MonoBehaviour
                 cardNormal.Find((i + 1).ToString()).gameObject.SetActive(false);
                 continue;
             }
+            cardNormal.Find((i + 1).ToString()).gameObject.SetActive(true);
             // Suit codes go back to sprite numbers using the server offsets: suit 3 adds 16, suit
             // 2 adds 32, suit 4 adds 48. Any other suit, such as -1, leaves the slot's old sprite.
             switch (cards[i] / 100)
