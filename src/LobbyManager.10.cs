@@ -184,7 +184,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 						wordDescription = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_MARQUEE_MSG_JACKPOT);
 						wordDescription = wordDescription.Replace("{NAME}",message.body.szParamList[0]);
 						wordDescription = wordDescription.Replace("{ROOMID}",message.body.szParamList[1]);
-						wordDescription = wordDescription.Replace("{MONEY}",message.body.szParamList[4]);
+						wordDescription = wordDescription.Replace("{MONEY}",message.body.szParamList.Length > 4 ? message.body.szParamList[4] : string.Empty);
 
 					}
 					else
@@ -355,12 +355,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				}
 
 				Debug.LogError("gameMessage.body.szParamList.Length" + message.body.szParamList.Length);
-				// Only the gameid "4" branch is guarded by this length check. The "5", "6" and
-				// "30" branches below belong to the else, so they run only when there are three or
-				// fewer parameters.
-				if(message.body.szParamList.Length > 3)
+				// Each gameid branch below checks its own parameter count before reading the card
+				// type.
+				if(message.body.gameid == "4")
 				{
-					if(message.body.gameid == "4")
+					if(message.body.szParamList.Length > 3)
 					{ 	
 						Debug.LogError("gameMessage.body.szParamList3" + message.body.szParamList[3]);
 						int cardTypeId = 0;
@@ -390,6 +389,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 						{
 							wordDescription = wordDescription.Replace("{CARDTYPE}",string.Empty);
 						}
+					}
+					else
+					{
+						wordDescription = wordDescription.Replace("{CARDTYPE}",string.Empty);
 					}
 				}
 				else if(message.body.gameid == "5")
