@@ -33,7 +33,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                         str = LMMonoSingleton<LocManager>.GetInstance().GetText(Game6TextKey.KEY_MARQUEE_MSG_JACKPOT);
                         str = str.Replace("{NAME}", gameMessage.body.szParamList[0]);
                         str = str.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
-                        str = str.Replace("{MONEY}", gameMessage.body.szParamList[4]);
+                        str = str.Replace("{MONEY}", gameMessage.body.szParamList.Length > 4 ? gameMessage.body.szParamList[4] : string.Empty);
                     }
                     else
                     {
