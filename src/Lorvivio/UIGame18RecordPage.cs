@@ -394,9 +394,9 @@ namespace Lorvivio
                 m_WinScoreTextV.text = winScore;
             }
 
-            // tp is in seconds from 1970-01-01. The epoch is moved into local time first, and the
-            // seconds are then added on top.
-            string time = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(_logData.tp).ToString("yyyy/MM/dd HH:mm:ss");
+            // tp is in seconds from 1970-01-01. The seconds are added to the UTC epoch first, and
+            // the result is then moved into local time.
+            string time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(_logData.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
             if (m_TimeText != null)
             {
                 m_TimeText.text = time;
