@@ -163,6 +163,11 @@ namespace Lorvivio
 
       private void SetButtonUnisonStatus()
       {
+         if(this._enButtonStatus == ButtonStatus.CanNotClick)
+         {
+            return;
+         }
+
          // A short tap does nothing while auto-spin is on and the button is in its idle state, so
          // it produces no sound and no SetUnis call.
          if((this._enClickStatus == ClickStatus.LongStatus) && (this._enButtonStatus == ButtonStatus.Defalut))
