@@ -49,6 +49,7 @@ public class LotteryRow
         TimeStamp = timeStamp;
         Serial = serial;
         Slot = slot;
+        ItemKind = kind;
         // Negated so a downward offset becomes a falling y. Length 100 here; the bet-carrying
         // constructors use 116.
         Position = position * -1;
