@@ -581,7 +581,10 @@ namespace PointGame
 						firstTween = tween;
 					}
 				}
-				firstTween.OnComplete(() => CollapseCards(index, localTarget, rotation));
+				if (firstTween != null)
+					firstTween.OnComplete(() => CollapseCards(index, localTarget, rotation));
+				else
+					CollapseCards(index, localTarget, rotation);
 			}
 			else
 			{
