@@ -220,6 +220,10 @@ namespace PointGame
                     list[i][j].name = i + "-" + j;
                 }
             }
+            for (int i = meshAry.Length; i < list.Count; i++)
+            {
+                list[i].ForEach(d => { if (d != null) d.gameObject.SetActive(false); });
+            }
         }
 
         private IEnumerator FlyChipsRoutine(long flyChipsVal)
