@@ -244,9 +244,9 @@ namespace PointGame
                 lefVal = clipsValue[i];
                 for (int j = 0; j < _CHIPS_FIXED_VALUE_.Length; j++)
                 {
-                    // Only face values below both the heap's cut and the heap's remaining value
-                    // are counted.
-                    if (_CHIPS_HEAP_CLIP_[i] > _CHIPS_FIXED_VALUE_[j] && lefVal > _CHIPS_FIXED_VALUE_[j])
+                    // Only face values below the heap's cut and at or below the heap's remaining
+                    // value are counted.
+                    if (_CHIPS_HEAP_CLIP_[i] > _CHIPS_FIXED_VALUE_[j] && lefVal >= _CHIPS_FIXED_VALUE_[j])
                     {
                         idx++;
                     }
@@ -267,7 +267,7 @@ namespace PointGame
                 meshTmp.Clear();
                 // j drops only when the current face value no longer fits, so one value can be
                 // added many times.
-                for (int j = idx - 1; j >= 0;)
+                for (int j = idx; j >= 0;)
                 {
                     if (lefVal >= _CHIPS_FIXED_VALUE_[j])
                     {
@@ -891,12 +891,18 @@ namespace PointGame
                 return;
             }
             ResetChipsAndSend();
+            bool settled = false;
             for (int i = 0; i < _tableChips.Length; i++)
             {
-                // This callback runs once per pool pile, and each run adds the chips and resets
-                // the pool text.
+                // This callback runs once per pool pile; only the first run adds the chips and
+                // resets the pool text.
                 _tableChips[i].CollectChips(isFast, _playerChips[chairId].PlayerChips.GetChipPositions(_CHIPS_HEAP_CLIP_.Length), (isDone) =>
                 {
+                    if (settled)
+                    {
+                        return;
+                    }
+                    settled = true;
                     _playerChips[chairId].PlayerChips.AddChipsQuiet(chips);
                     _playerInfo[chairId].SetChipBreakdown(chips, potValue, extra);
                     SetPoolCountText(0);
