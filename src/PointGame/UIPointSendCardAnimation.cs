@@ -47,12 +47,9 @@ namespace PointGame
         {
             curCardCount = cardCount;
             initUI();
-            // Stopping all four sequences here means a card already mid-flight is frozen where it
-            // is when another card is scheduled.
-            DOTween.Kill("seq" + mSeqId);
-            DOTween.Kill("seq" + (mSeqId + 1));
-            DOTween.Kill("seq" + (mSeqId + 2));
-            DOTween.Kill("seq" + (mSeqId + 3));
+            // Only this card's own sequence is stopped, so other cards already mid-flight keep
+            // animating when another card is scheduled.
+            DOTween.Kill("seq" + (mSeqId + cardCount));
             if (moveTweener[cardCount] != null && moveTweener[cardCount].IsActive())
             {
                 moveTweener[cardCount].Kill(false);
@@ -66,10 +63,7 @@ namespace PointGame
         {
             curCardCount = cardCount;
             initUI();
-            DOTween.Kill("seq" + mSeqId);
-            DOTween.Kill("seq" + (mSeqId + 1));
-            DOTween.Kill("seq" + (mSeqId + 2));
-            DOTween.Kill("seq" + (mSeqId + 3));
+            DOTween.Kill("seq" + (mSeqId + cardCount));
             if (moveTweener[cardCount] != null && moveTweener[cardCount].IsActive())
             {
                 moveTweener[cardCount].Kill(false);
@@ -80,9 +74,8 @@ namespace PointGame
         }
         private void Update()
         {
-            // Counts below 3 poll cards 0-2 together; count 3 polls only card 3, so a pending card
-            // 0-2 is not started while curCardCount is 3.
-            if (curCardCount < 3)
+            // Counts up to 3 poll cards 0-2 together; count 3 also polls card 3.
+            if (curCardCount <= 3)
             {
                 // A new sequence is created every frame even if no card is due.
                 Sequence seq = DOTween.Sequence();
@@ -105,7 +98,7 @@ namespace PointGame
                     }
                 }
             }
-            else if (curCardCount == 3)
+            if (curCardCount == 3)
             {
                 if (mWillMoveTime[3] > 0f && mWillMoveTime[3] < Time.time)
                 {
