@@ -25,6 +25,7 @@ namespace PointGame
         private long mMyJetton;         //此时此刻玩家筹码值
 
         private Tween mCloseTween = null;   //关闭动画Tween
+        private Tween mSlideTween = null;   //操作后滑出Tween
 
 		public UIPointTurnBar() 
 		{
@@ -80,6 +81,13 @@ namespace PointGame
         void HandleUIPointInputTap(GameObject obj, PointerEventData eventData)
         {
             Debug.LogError("Handler:" + obj.name);
+
+            // A tap while the bar slides out after an action is ignored, so the action is sent
+            // once.
+            if (mSlideTween.IsActive())
+            {
+                return;
+            }
 
             UIPointTurnBarItem pointItemControl = obj.GetComponent<UIPointTurnBarItem>();
             if (pointItemControl != null)
@@ -276,7 +284,7 @@ namespace PointGame
         /// </summary>
         public void SlideOutAndAct(string name)
         {
-            mTurnRootImage.rectTransform.DOLocalMoveY(-110.0f, 0.2f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() => {
+            mSlideTween = mTurnRootImage.rectTransform.DOLocalMoveY(-110.0f, 0.2f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() => {
                 // The action is matched on the GameObject name, so renaming a button in the scene
                 // silently stops it from sending anything.
                 if(name.Equals("CheckButton"))
