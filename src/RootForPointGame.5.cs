@@ -315,8 +315,8 @@ public partial class RootForPointGame : MonoBehaviour
                             mGamePlayerList[localPlayercId].ShowFloatingText(cardType, 0f);
                             
                         }
-                        // At most one chair can be local, so the scan stops once it is handled.
-                        break;
+                        // The scan goes on past the local chair so later chairs still show their revealed cards.
+                        continue;
                     }
                     else
                     {
