@@ -21,16 +21,14 @@ public class TreeNode
 		this.Depth = deep;
 	}
 	/// <summary>
-	/// The hash follows the ancestor chain, so it changes whenever the node is reparented or its
+	/// The hash uses Name and Depth, as Equals does, so it changes whenever the node's
 	/// Depth changes.
 	/// </summary>
 	public override int GetHashCode()
 	{
 		unchecked
 		{
-			int hashCode = (Parent != null ? Parent.GetHashCode() : 0);
-			hashCode = (hashCode * 397) ^ (Children != null ? Children.GetHashCode() : 0);
-			hashCode = (hashCode * 397) ^ Depth;
+			int hashCode = Depth;
 			hashCode = (hashCode * 397) ^ (Name != null ? Name.GetHashCode() : 0);
 			return hashCode;
 		}
@@ -62,7 +60,7 @@ public class TreeNode
 				// most one child.
 				if (child == Children[i])
 				{
-					Children.Remove(Children[i]);
+					Children.RemoveAt(i);
 					break;
 				}
 			}
@@ -86,7 +84,7 @@ public class TreeNode
 			{
 				if (child == Children[i])
 				{
-					Children.Remove(Children[i]);
+					Children.RemoveAt(i);
 					break;
 				}
 			}
@@ -95,7 +93,7 @@ public class TreeNode
 
 	public void DetachChildren()
 	{
-		Children = null;
+		Children = new List<TreeNode>();
 	}
 
 	/// <summary>
@@ -191,7 +189,7 @@ public class TreeNode
 
 	public void ReleaseChildren()
 	{
-		Children = null;
+		Children = new List<TreeNode>();
 	}
 
 	public void DetachChild(TreeNode child)
