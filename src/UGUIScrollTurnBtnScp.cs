@@ -209,10 +209,11 @@ public class UGUIScrollTurnBtnScp : MonoBehaviour
 
     private void UpdatePosition()
     {
+        _pageIndex = Mathf.Max(0, _pageTotal - 1);
         for (int i = 0; i < _pageTotal; ++i)
         {
             // Finds the first page boundary past the current scroll position and takes the page
-            // before it. If no boundary matches, the index stays unchanged.
+            // before it. If no boundary matches, the last page is taken.
             if (m_ScrollRect.horizontal && (m_ScrollRect.normalizedPosition.x < _pageValInScroll[i]) ||
                 m_ScrollRect.vertical && (m_ScrollRect.normalizedPosition.y > _pageValInScroll[i]))
             {
