@@ -65,6 +65,8 @@ namespace UI.Extension
 					uiVertex3 = list[i + 1];
 					uiVertex4 = list[i + 2];
 				}
+				UIVertex startVertex = uiVertex;
+				UIVertex startVertex2 = uiVertex2;
 				// Needs at least two keys: with one key, the first branch colours one edge and
 				// adds no vertices.
 				for (int j = 0; j < gradientColor.colorKeys.Length; j++)
@@ -93,11 +95,11 @@ namespace UI.Extension
 						// Middle keys cut a band at the key's time: uiVertex5 is on one side edge
 						// and uiVertex6 on the other, and they become the start edge of the next
 						// band.
-						uiVertex5 = this.LerpVertex(uiVertex2, uiVertex4, gradientColorKey.time);
+						uiVertex5 = this.LerpVertex(startVertex2, uiVertex4, gradientColorKey.time);
 						vh.AddVert(uiVertex);
 						vh.AddVert(uiVertex2);
 						vh.AddVert(uiVertex5);
-						uiVertex6 = this.LerpVertex(uiVertex, uiVertex3, gradientColorKey.time);
+						uiVertex6 = this.LerpVertex(startVertex, uiVertex3, gradientColorKey.time);
 						vh.AddVert(uiVertex5);
 						vh.AddVert(uiVertex6);
 						vh.AddVert(uiVertex);
