@@ -336,14 +336,14 @@ public class UIGame30RecordPage : MonoBehaviour {
                     string resultTypeCard = string.Empty;
                     ShowDeckCardH(m_JackpotItem, cardParent, gameRecord.detail[i].holdcardlist, gameRecord.detail[i].type, 1);
                     ShowDeckCardH(m_JackpotItemV, cardParentV, gameRecord.detail[i].holdcardlist, gameRecord.detail[i].type, 1);
-                    // Negative totals are shown with the sign flipped and without the /100 scaling
+                    // Negative totals are shown with the sign flipped and with the /100 scaling
                     // used on the win branch.
                     if (endbalance < 0)
                     {
-                        m_WinScoreText.text =  CoinFormatter.MoneyMinus(endbalance*-1);
+                        m_WinScoreText.text =  CoinFormatter.MoneyMinus(endbalance / -100);
                         m_WinScoreText.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
 
-                        m_WinScoreTextV.text = CoinFormatter.MoneyMinus(endbalance*-1);
+                        m_WinScoreTextV.text = CoinFormatter.MoneyMinus(endbalance / -100);
                         m_WinScoreTextV.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
                     }
                     else
