@@ -180,12 +180,13 @@ public class UIGame40HisTrans : MonoBehaviour
     }
 
     /// <summary>
-    /// The reply replaces the whole record list and recounts the pages, but curTab is kept, so the
-    /// current page may now be past the new last page.
+    /// The reply replaces the whole record list, recounts the pages and returns to the first
+    /// page.
     /// </summary>
     private void onHisTransGet(int eventID, object data)
     {
         his = (LotteryHistoryEvent)data;
+        curTab = 1;
         // Rounds the page count up: 12 records give 3 pages, and 0 records give 0 pages, which
         // shows as "1/0".
         allTab = Math.Ceiling(his.his.Count / 5.0f);
