@@ -218,7 +218,7 @@ public class UIGame40Keys : MonoBehaviour
     {
         payObj.SetActive(isOpen);
         // With Screen set to 1, only the height changes (156 open, 91 closed). Otherwise the width
-        // is taken from anchoredPosition.x and the height is 677 or 480.
+        // is kept and the height is 677 or 480.
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
             if (isOpen)
@@ -238,11 +238,11 @@ public class UIGame40Keys : MonoBehaviour
         {
             if (isOpen)
             {
-                img.sizeDelta = new Vector2(img.anchoredPosition.x, 677);
+                img.sizeDelta = new Vector2(img.sizeDelta.x, 677);
             }
             else
             {
-                img.sizeDelta = new Vector2(img.anchoredPosition.x, 480);
+                img.sizeDelta = new Vector2(img.sizeDelta.x, 480);
                 payBet.transform.Find("TextS").gameObject.SetActive(false);
             }
         }
