@@ -1213,7 +1213,7 @@ public class UIGame6Root : MonoBehaviour
         mUniqueIdText.text = "P: " + GetGameUniqueId();
         // Unlike room entry, no empty-seat state is set here; the seat is either this account's or
         // watched.
-        if (CurPlayerInfo.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
+        if (CurPlayerInfo.playerid != null && CurPlayerInfo.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
         {
             mCurGameState = CommonLocKeys.Player;
             mViewModeText.gameObject.SetActive(false);
