@@ -137,8 +137,15 @@ public class UIPointJackpotWin : MonoBehaviour
     public void Play(long seed)
     {
         mIsInGap = true;
+        mControlButton.onClick.RemoveListener(ClickButton);
         mControlButton.onClick.AddListener(ClickButton);
         mCurClickCount = 0;
+        if (mProgressCor != null)
+        {
+            StopCoroutine(mProgressCor);
+            mProgressCor = null;
+            PlayStart();
+        }
         // A fresh array for each play; slots stay null until ProgressCor starts that digit.
         mTextTweener = new Tweener[mJackpotCountText.Length];
         gameObject.SetActive(true);
