@@ -172,15 +172,21 @@ public class UISettingGame40Page : MonoBehaviour {
         mSettingDropdown.onItemEvent = ClickLanguageItem;
         for (int i = 0; i < list.Count; i++)
         {
-            // Rows are appended on every call. When no entry matches the stored language, which
+            // Rows are appended on the first call only. When no entry matches the stored language, which
             // defaults to "EN", the current label is left unchanged.
-            mSettingDropdown.AddValue(list[i].mLanguageDes);
+            if (!mLanguageRowsAdded)
+            {
+                mSettingDropdown.AddValue(list[i].mLanguageDes);
+            }
             if (currentValue.Equals(list[i].mLanguage))
             {
                 mSettingDropdown.mCurText.text = list[i].mLanguageDes;
             }
         }
+        mLanguageRowsAdded = true;
     }
+
+    private bool mLanguageRowsAdded;
 
     public void PopulateLanguageDropdown()
     {
