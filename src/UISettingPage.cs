@@ -36,6 +36,7 @@ public class UISettingPage : MonoBehaviour
     private GameObject mSettingRootObj;
     [SerializeField]
     private UIDropDown mSettingDropdown;
+    private bool mLanguageItemsAdded;
 
     [SerializeField]
     private Text mTitleText;
@@ -140,8 +141,8 @@ public class UISettingPage : MonoBehaviour
         // while the page is open.
         GlobalEventNotify.GetInstance().RemoveEventListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
         GlobalEventNotify.GetInstance().AddEventListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
-        // Adds every supported language again on each call, so the dropdown only stays free of
-        // duplicates if it was empty.
+        // Adds the supported languages on the first call only; later calls just refresh the
+        // current entry.
         RebuildLanguageDropdown();
         // Same rule as the click handlers: above 0 means off, absent means on.
         int isClose = PlayerPrefs.GetInt(PlayerPrefKeys.SettingSoundKey, 0);
@@ -270,12 +271,16 @@ public class UISettingPage : MonoBehaviour
 
         for (int i = 0; i < allSupportTags.Count; i++)
         {
-            mSettingDropdown.AddValue(allSupportTags[i].mLanguageDes);
+            if (!mLanguageItemsAdded)
+            {
+                mSettingDropdown.AddValue(allSupportTags[i].mLanguageDes);
+            }
             if (strLanguageTag.Equals(allSupportTags[i].mLanguage))
             {
                 mSettingDropdown.mCurText.text = allSupportTags[i].mLanguageDes;
             }
         }
+        mLanguageItemsAdded = true;
     }
 
     private void OnCurValChange(int nIndex)
