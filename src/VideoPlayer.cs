@@ -57,8 +57,8 @@ public class VideoPlayer : IPlaybackCore, IItemProvider, IUriItemSource
 
         eventDispatcher = new PlaybackOptions(monoBehaviour, this);
         // These handlers keep isStarted in step with the dispatcher's Playing and Paused events.
-        eventDispatcher.ljk(OnPlayerPlaying);
-        eventDispatcher.ljo(OnPlayerPaused);
+        eventDispatcher.ljl(OnPlayerPlaying);
+        eventDispatcher.ljp(OnPlayerPaused);
     }
 
     private void OnPlayerPaused()
@@ -109,6 +109,7 @@ public class VideoPlayer : IPlaybackCore, IItemProvider, IUriItemSource
         }
         else
         {
+            isPlaying = true;
             Stop();
         }
 
@@ -138,6 +139,7 @@ public class VideoPlayer : IPlaybackCore, IItemProvider, IUriItemSource
         }
         else
         {
+            isPlaying = true;
             Stop();
         }
 
@@ -151,7 +153,7 @@ public class VideoPlayer : IPlaybackCore, IItemProvider, IUriItemSource
 
     public void StopKeepingTexture()
     {
-        Stop(true);
+        Stop(false);
     }
 
     /// <summary>
