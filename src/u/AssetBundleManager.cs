@@ -173,12 +173,12 @@ namespace u
             localUrl = localPath;
 
             // These suffixes are appended on every call, so repeated requests keep growing
-            // remoteUrl and localUrl from the passed paths. streamingPath is never reset, so it
-            // gains another "/Android/" each time.
+            // remoteUrl and localUrl from the passed paths. streamingPath is rebuilt from the
+            // streaming assets root each time.
             remoteUrl += "/Android/";
 
             localUrl += "/Android/";
-            streamingPath += "/Android/";
+            streamingPath = Application.streamingAssetsPath + "/Android/";
 
             // Only one download coroutine runs per bundle name. Later requests for the same name
             // just join the multicast callbacks of the existing entry.
@@ -226,6 +226,7 @@ namespace u
         public static void StopAllDownloads()
         {
             Coroutiner.DestroyHost();
+            downloads.Clear();
         }
 
         public static void PlaceholderStep()
@@ -568,9 +569,9 @@ namespace u
                     }
                 }
             }
-            // This tests the shared index across all groups. Once any earlier folder has indexed
-            // assets, a failing later folder is still marked as loaded instead of being deleted.
-            if (assetIndex == null || assetIndex.Count == 0)
+            // This tests this folder's own group in the index, so a folder that indexed nothing
+            // is deleted rather than marked as loaded.
+            if (assetIndex == null || !assetIndex.ContainsKey(A_1) || assetIndex[A_1].Count == 0)
             {
                 Debug.Log("load error ");
                 DeleteBundleFolder(A_1);
