@@ -25,6 +25,9 @@ namespace u
 
 		private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
 		{
+			SceneManager.sceneLoaded -= new UnityEngine.Events.UnityAction<Scene, LoadSceneMode>(this.OnSceneLoaded);
+			SceneManager.sceneUnloaded -= new UnityEngine.Events.UnityAction<Scene>(this.OnSceneUnloaded);
+			SceneManager.sceneUnloaded += new UnityEngine.Events.UnityAction<Scene>(this.OnSceneUnloaded);
 		}
 
 		/// <summary>
@@ -41,9 +44,8 @@ namespace u
 		public void OnStateEnter()
 		{
 			SceneManager.sceneLoaded += new UnityEngine.Events.UnityAction<Scene, LoadSceneMode>(this.OnSceneLoaded);
-			SceneManager.sceneUnloaded += new UnityEngine.Events.UnityAction<Scene>(this.OnSceneUnloaded);
 			ClientProto.SC_CMD_ROOM_ENTER_body sC_CMD_ROOM_ENTER_body = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
-			// With no room data nothing is loaded, and both scene handlers stay attached.
+			// With no room data nothing is loaded, and the scene load handler stays attached.
 			if (sC_CMD_ROOM_ENTER_body == null)
 			{
 				Debug.LogError("Invalid roomEnterBody");
