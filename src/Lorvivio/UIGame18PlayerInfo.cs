@@ -135,8 +135,7 @@ namespace Lorvivio
                 m_PlayerChipsText.gameObject.SetActive(true);
                 if (m_PlayerChipsTextV != null)
                     m_PlayerChipsTextV.gameObject.SetActive(true);
-                // Showing chips hides the name in both layouts. Hiding chips brings back only the
-                // vertical name, so the horizontal name stays hidden.
+                // Showing chips hides the name in both layouts; hiding chips shows both names again.
                 m_PlayerNameText.gameObject.SetActive(false);
                 if (m_PlayerNameTextV != null)
                     m_PlayerNameTextV.gameObject.SetActive(false);
@@ -149,6 +148,7 @@ namespace Lorvivio
                 m_PlayerChipsText.gameObject.SetActive(false);
                 if (m_PlayerChipsTextV != null)
                     m_PlayerChipsTextV.gameObject.SetActive(false);
+                m_PlayerNameText.gameObject.SetActive(true);
                 if (m_PlayerNameTextV != null)
                     m_PlayerNameTextV.gameObject.SetActive(true);
             }
@@ -176,6 +176,7 @@ namespace Lorvivio
                 m_PlayerChipsText.gameObject.SetActive(false);
                 if (m_PlayerChipsTextV != null)
                     m_PlayerChipsTextV.gameObject.SetActive(false);
+                m_PlayerNameText.gameObject.SetActive(true);
                 if (m_PlayerNameTextV != null)
                     m_PlayerNameTextV.gameObject.SetActive(true);
             }
