@@ -303,7 +303,7 @@ public class UIGame30RecordPage : MonoBehaviour {
 
                     // savetime is read as Unix seconds and converted through the current local
                     // time zone, using that zone's offset at the epoch.
-                    m_TimeText.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(gameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
+                    m_TimeText.text = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(gameRecord.detail[i].savetime).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
 
                     m_PlayerNameText.text = gameRecord.detail[i].name;
                     // The amount is integer-divided by 100 before Abs is applied, so any fraction
@@ -317,7 +317,7 @@ public class UIGame30RecordPage : MonoBehaviour {
                     m_UniqueIdTextV.text = msg.roomGameLog.periode.ToString();
                     m_GameIdTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(GameStrings.KEY_GAME5POKER_HAPPYROYALTitle);
 
-                    m_TimeTextV.text = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(gameRecord.detail[i].savetime).ToString("yyyy/MM/dd HH:mm:ss");
+                    m_TimeTextV.text = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(gameRecord.detail[i].savetime).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
 
                     m_PlayerNameTextV.text = gameRecord.detail[i].name;
                     m_EndBalanceTextV.text = CoinFormatter.MoneyMinus(Mathf.Abs(gameRecord.detail[i].bet / 100)) + " Coin";

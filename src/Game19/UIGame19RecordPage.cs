@@ -145,7 +145,7 @@ namespace Game19
 
             // Treats tp as Unix seconds. For example, tp = 86400 gives 1970/01/02 00:00:00 plus
             // the local offset.
-            strValue = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(gameRecord.tp).ToString("yyyy/MM/dd HH:mm:ss");
+            strValue = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(gameRecord.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
             if (m_TimeText != null)
                 m_TimeText.text = strValue;
             if (m_TimeTextV != null)
