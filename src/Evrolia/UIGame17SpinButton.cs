@@ -56,9 +56,9 @@ namespace Evrolia
 
         private void OnClickButton()
         {
-            // While auto spin is on and the button shows Spin, a short press is ignored, so only a
-            // long hold can end auto spin.
-            if (_enClickStatus == ClickStatus.LongStatus && _enButtonStatus == ButtonStatus.Defalut)
+            // A locked button ignores a press. While auto spin is on and the button shows Spin, a
+            // short press is ignored too, so only a long hold can end auto spin.
+            if (_enButtonStatus == ButtonStatus.CanNotClick || _enClickStatus == ClickStatus.LongStatus && _enButtonStatus == ButtonStatus.Defalut)
             {
                 return;
             }
@@ -76,14 +76,7 @@ namespace Evrolia
 
             // Each completed long hold toggles auto spin, and the new state is passed to the game
             // screen.
-            if (_enClickStatus == ClickStatus.SortStatus)
-            {
-                _enClickStatus = ClickStatus.LongStatus;
-            }
-            else
-            {
-                _enClickStatus = ClickStatus.SortStatus;
-            }
+            SetClickStatus(_enClickStatus == ClickStatus.SortStatus ? ClickStatus.LongStatus : ClickStatus.SortStatus);
 
             if (_game17Root != null)
             {
@@ -150,7 +143,11 @@ namespace Evrolia
                 return;
             }
             _enClickStatus = status;
-            SetButtonStatus(_enButtonStatus);
+            // Setting None first gets past the equality guard in SetButtonStatus, so the bottom
+            // label is drawn again for the new click status.
+            ButtonStatus current = _enButtonStatus;
+            _enButtonStatus = ButtonStatus.None;
+            SetButtonStatus(current);
         }
 
         internal void Init(UIGame17Root root)

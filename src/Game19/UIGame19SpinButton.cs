@@ -164,14 +164,7 @@ namespace Game19
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SuperDragonEvent.SUPERDRAGON_SPINCLICK));
             // Each long press flips between the short and long click states, which is auto-spin
             // off or on. The root is told the new state.
-            if (_enClickStatus == ClickState.SortStatus)
-            {
-                _enClickStatus = ClickState.LongStatus;
-            }
-            else
-            {
-                _enClickStatus = ClickState.SortStatus;
-            }
+            SetClickState(_enClickStatus == ClickState.SortStatus ? ClickState.LongStatus : ClickState.SortStatus);
             if (_game17Root != null)
             {
                 _game17Root.SetSpinButtonStatus(_enClickStatus);

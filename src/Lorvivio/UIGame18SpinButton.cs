@@ -89,14 +89,7 @@ namespace Lorvivio
 
          // Flips between short and long click mode, so each completed long press toggles auto-spin
          // on or off.
-         if(this._enClickStatus == ClickStatus.SortStatus)
-         {
-            this._enClickStatus = ClickStatus.LongStatus;
-         }
-         else
-         {
-            this._enClickStatus = ClickStatus.SortStatus;
-         }
+         this.SetClickStatus((this._enClickStatus == ClickStatus.SortStatus) ? ClickStatus.LongStatus : ClickStatus.SortStatus);
          // Without a root, the mode still toggles locally and the sound still plays, but no status
          // change is reported.
          if(this._game17Root != null)
