@@ -45,7 +45,7 @@ namespace Game7
         /// <param name="showTime">展示时长</param>
         public void Show(Sprite sp, float showTime = 2)
         {
-            mInfoText.GetComponentsInParent<RectTransform>()[1].sizeDelta = new Vector2(0, 0);
+            mInfoText.GetComponentsInParent<RectTransform>(true)[1].sizeDelta = new Vector2(0, 0);
             gameObject.SetActive(true);
             mInfoText.text = string.Empty;
             mInfoImg.sprite = sp;
