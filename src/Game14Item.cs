@@ -622,6 +622,7 @@ public class Game14Item : MonoBehaviour
 
         ResetDiscountTexts();
 
+        StopCoroutine("LoopFlash");
         openFlash = false;
         curBtn = null;
         index = -1;

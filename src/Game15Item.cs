@@ -113,6 +113,7 @@ public class Game15Item : MonoBehaviour {
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         ShowDiscountText();
         InitItemData();
+        StopCoroutine("LoopFlash");
         curBtn = null;
         index = -1;
         typeBetOn.Clear();

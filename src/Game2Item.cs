@@ -315,6 +315,7 @@ public class Game2Item : MonoBehaviour
 
         ShowEmptyPayoutTexts();
 
+        StopCoroutine("LoopFlash");
         curBtn = null;
         index = -1;
         // This repeats the reset done in the first loop, but it also covers any numBet slot beyond

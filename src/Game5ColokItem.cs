@@ -445,6 +445,7 @@ public class Game5ColokItem : MonoBehaviour{
         // This unmasks every position so that a new bet can pick any of them.
         SetReset(false);
 
+        this.StopCoroutine("LoopFlash");
         openFlash = false;
 
         curBtn = null;

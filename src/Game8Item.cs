@@ -579,6 +579,7 @@ public class Game8Item : MonoBehaviour
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         SetSubtotalVisible(false);
         ResetOddsDisplay();
+        StopCoroutine("LoopFlash");
         openFlash = false;
         curBtn = null;
         index = -1;
