@@ -20,6 +20,7 @@ namespace Game5
         private long mTurnBet;
         private long mMyJetton;
         private Tween mMoveTween;
+        private bool mHiding;
 
         private void Start()
         {
@@ -116,7 +117,8 @@ namespace Game5
 
         private void OnItemClick(UIGame5TurnBarItem item)
         {
-            if (mNoticeBet == null)
+            // A tap while the bar slides out after an action is ignored, so the action is sent once.
+            if (mNoticeBet == null || (mHiding && mMoveTween != null))
             {
                 return;
             }
@@ -170,6 +172,7 @@ namespace Game5
 
         private void Move(float y, TweenCallback onDone)
         {
+            mHiding = y < 0f;
             if (mTurnRoot == null)
             {
                 if (onDone != null)
