@@ -837,9 +837,9 @@ public partial class RootForPointGame : MonoBehaviour
                             string cardType = CardTypeJudge.GetWinTypeText(mSendHandCard.cardList);
                             mGamePlayerList[curUserId].ShowFloatingText(cardType, 0);
                         }
-                        // Stops at the local chair, so other chairs listed after it never get
-                        // their public card shown in this loop.
-                        break;
+                        // The scan goes on past the local chair so later chairs still show their
+                        // public card.
+                        continue;
                     }
                     else
                     {

@@ -371,7 +371,7 @@ public partial class UIGame5Root : MonoBehaviour
                             string resultString = CardTextFormatter.GetWinTypeLabel(mSendHandCard.cardList);
                             mGamePlayerList[myChirId].ShowPlayerTextHint(resultString, 0);
                         }
-                        break;
+                        continue;
                     }
                     else
                     {

@@ -221,7 +221,7 @@ public partial class UIGame5Root : MonoBehaviour {
 							string pkType = CardTextFormatter.GetWinTypeLabel(mSendHandCard.cardList);
 							mGamePlayerList[temp].ShowPlayerTextHint(pkType,0);
 						}
-						break;
+						continue;
 					} else {
 						if (gameData.chairStatusList[i].throughCardShow != -1) {
 							mGamePlayerList[gameData.chairStatusList[i].charId].UpdateWatchCount(gameData.chairStatusList[i].throughCardShow);
