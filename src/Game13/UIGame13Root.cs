@@ -944,8 +944,9 @@ namespace Game13 {
             }
 
             AddPlayerBet(true, msg.bet);
-            // The server's total becomes the base that ClearUnconfirmedBets goes back to.
-            CurPlayerInfo.jetton = msg.totalJetton;
+            // The balance before the pending chips becomes the base that ClearUnconfirmedBets goes
+            // back to.
+            CurPlayerInfo.jetton = msg.totalJetton + PendingBet2() + msg.bet.betCount;
             SetTotalBet(TotalBet2() + msg.bet.betCount);
             SetPendingBet(PendingBet2() + msg.bet.betCount);
             SetPlayerJetton(msg.totalJetton);
@@ -1445,9 +1446,9 @@ namespace Game13 {
         }
 
         internal void PlaceBetOnNumber(int index) {
-            // The balance check leaves out the pending stake. With 1000 free, 800 pending and a
-            // 500 chip, the bet is refused.
-            if (PlayerJetton2() - PendingBet2() - OneChip2() < 0) {
+            // Refuses the chip when the balance before pending chips, minus the pending chips and
+            // this chip, would drop below zero.
+            if (CurPlayerInfo.jetton - PendingBet2() - OneChip2() < 0) {
                 ShowMessage(LMMonoSingleton<LocManager>.GetInstance().GetText(Game13LocKeys.KEY_GAME13_PROMPT_CHIPS_NOTENOUGT));
                 return;
             }
