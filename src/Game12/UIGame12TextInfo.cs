@@ -552,9 +552,10 @@ namespace Game12
                         IsChangeColor = false;
                     }
                     // The lower clamp keeps -1 from showing, so the label reads (0) at the end.
-                    CurTimeCount = Mathf.Clamp(CurTimeCount, 0, CurTimeCount);
-                    mDaojishiNumTextH.text = "(" + CurTimeCount + ")";
-                    mDaojishiNumTextV.text = "(" + CurTimeCount + ")";
+                    // CurTimeCount itself keeps the negative marker.
+                    float shownCount = Mathf.Clamp(CurTimeCount, 0, CurTimeCount);
+                    mDaojishiNumTextH.text = "(" + shownCount + ")";
+                    mDaojishiNumTextV.text = "(" + shownCount + ")";
 
 
 
