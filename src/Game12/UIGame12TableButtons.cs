@@ -708,7 +708,7 @@ namespace Game12
                 if (m_mCurBetValueText.text.CompareTo("?") == 0)
                 {
                     SetTargetJumpY(mBetChipsButtonsK[CurJumpedChipsBtnIndex].gameObject, 0);
-                    SetTargetJumpY(mBetChipsButtonsTextK[CurJumpedChipsBtnIndex].gameObject, 0);
+                    SetTargetJumpY(mBetChipsButtonsTextK[CurJumpedChipsBtnIndex].transform.parent.gameObject, 0);
                     SetTargetJumpY(mBetChipsButtonsK[PreJumpedChipsBtnIndex].gameObject, BetJumpY);
                     // The text is moved through its parent, the same transform that Bet raises.
                     SetTargetJumpY(mBetChipsButtonsTextK[PreJumpedChipsBtnIndex].transform.parent.gameObject, BetJumpY);
