@@ -196,7 +196,7 @@ namespace Game13
                         mInputChips.ResetNumber();
                         mInputChips.gameObject.SetActive(true);
                     }
-                    else
+                    else if (betBtnInde < OneChips.Length)
                     {
                         UIGame13Root.Instance().TrySetOneChip(OneChips[betBtnInde]);
                     }
@@ -291,7 +291,7 @@ namespace Game13
                 // index is copied so each closure keeps its own button position. OneChips[index]
                 // is read at click time, so a set swapped in by Init applies without re-adding
                 // listeners.
-                mBetChipsButtonsK[index].onClick.AddListener(() => { ClickCallBetChips(true, mBetChipsButtonsK[index], OneChips[index], index); });
+                mBetChipsButtonsK[index].onClick.AddListener(() => { ClickCallBetChips(true, mBetChipsButtonsK[index], index < OneChips.Length ? OneChips[index] : -1, index); });
             }
 
             mConfirmButtonH.onClick.AddListener(OnConfirmButtonClick);
