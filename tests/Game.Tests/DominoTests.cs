@@ -119,6 +119,7 @@ namespace Game.Tests
             if (skin11) Assert.Contains("+380\nFee: 20", TextOf("m_3DController/m_PlayerInfoItems0/m_ChipText"));
             if (skin11) Assert.Contains("\n-200\n", TextOf("m_3DController/m_PlayerInfoItems1/m_ChipText"));
             else Assert.Equal("+380", TextOf(MySeat + "mMessageText"));
+            if (skin11) Assert.Equal("200", TextOf("m_3DController/m_PlayerChipsItems0/m_UIChipsText"));   // the win is added once, not once per pool pile
             Assert.Equal(20280, LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo().coin);
         }
 
@@ -162,6 +163,7 @@ namespace Game.Tests
             foreach (var action in new[] { "CallButton", "AllInButton", "FoldButton" })
             {
                 Tap(Part("mTurnBar/" + action));
+                Tap(Part("mTurnBar/" + action));   // a second tap as the bar slides out sends nothing
                 Frames(10);
             }
             Assert.Equal(new[] { "2:0", "4:300", "3:0", "1:0" }, Bets());
