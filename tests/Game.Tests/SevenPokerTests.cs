@@ -89,6 +89,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AWaitForTheStartResetsTheViewOfAnEmptySeat()
+        {
+            Enter(Room().Replace("\"playerid\":\"" + Me + "\",\"playerNickName\":\"me\",", ""));
+            Assert.Equal("2", Text(chips, "mFulText"));   // the room's FUL while the seat is empty
+            Assert.DoesNotContain("Exception", LogOf(() => ReceiveGame("6", 9, "{\"gameStatus\":0,\"gameUniqueId\":78,\"murniWinGet\":[],\"logicSeq\":11,\"nowPlayer\":{\"totalJetton\":0,\"holeCards\":[],\"fullSet\":3}}")));
+            Assert.Equal("3", Text(chips, "mFulText"));
+        }
+
+        [Fact]
         public void TheFulEditorSendsTheChosenValueAndTheServersReplySetsIt()
         {
             Enter(Room(status: 1)); // the FUL button shows while the opening bet is awaited

@@ -40,6 +40,21 @@ namespace Game.Tests
             Assert.Equal(("50", "5,049"), (Text("m_GameTotalWinText"), Chips));
         }
 
+        [Fact]
+        public void SkippingTheWinShownAfterItIsCountedDoesNotReleaseTheReelsAgain()
+        {
+            Enter("19", Table());
+            Press(Find("m_SpinButton"));
+            Server("19", 1, Result(5000), frames: 5);
+            Press(Find("m_SpinButton"));
+            Server("19", 19, new SC_SUBS_HOLD_REEL { haveHoldReel = new[] { 0, 1, 2 }, logicSeq = 4 }, frames: 10);
+            Frames(40);   // the win counted and the reels released; its display still shown
+            Assert.Equal(6, SentGame("19", 19).Length);
+            Click("m_ScrollWhirlScp/m_WinSkipButton");
+            Frames(5);
+            Assert.Equal(6, SentGame("19", 19).Length);
+        }
+
         [Theory, InlineData("19", "m_ScrollWhirlScp/m_NewAniForScroll2"), InlineData("20", "m_ScrollReal")]
         public void AReelsHoldButtonHoldsThatReelAlone(string game, string reels)
         {
