@@ -38,6 +38,11 @@ namespace Game.Tests
             Assert.Equal(new[] { true, true, false, false, false }, rows.Select(r => r.activeSelf));
             Press(Btn(his, "lastBtn"));
             Assert.Equal("R0", Ref(0));
+
+            Press(Btn(his, "nextBtn"));
+            his.RequestHistory();                   // asked again on page 2: fewer records come back
+            Assert.DoesNotContain("Exception", LogOf(() => Receive(106, new SC_SUBS_QUERY_LOTTERY_HISTORY { isOK = true, betList = Records(2) })));
+            Assert.Equal(("1/1", "R1"), (Field<Text>(his, "txtTab").text, Ref(1)));
         }
 
         [Fact]

@@ -321,6 +321,19 @@ namespace Game.Tests
             var bet = Assert.Single(Assert.Single(SentBets()));
             Assert.Equal((5, 301, "42", 5000L), (bet.roomType, bet.betType, bet.betNumber, bet.betJetton));
         }
+
+        [Fact]
+        public void AnAcceptedBetClearsTheRowsWhileAnEmptyFieldFlashesWithoutError()
+        {
+            var rows = Enter<Game7Item>(5, Room(5, 1000, 1000, 500, (301, 700000), (302, 60000), (303, 30000)));
+            Press(Field<Button[]>(rows[0], "numsBtn")[0]);
+            Type("425");
+            Press(Field<Button[]>(rows[1], "numsBtn")[0]);     // an empty field: it flashes
+            Confirm();
+            Ok();
+            Reply(1, new SC_SUBS_SEND_BET { isOk = true, totalJetton = 495000, betLists = SentBets()[0] });
+            Assert.DoesNotContain("NullReferenceException", LogOf(() => Frames(30)));
+        }
     }
 
     /// <summary>The other number games: quick bet, kombinasi, kembang kempis, and the rows no page hosts (4D v1, naga).</summary>
@@ -512,6 +525,7 @@ namespace Game.Tests
         {
             var room = Room(10000);
             room.blockNum = new[] { new specalNumRoomOdds { betType = 2, detail = new[] { new specalNumRoomOddsDetail { specalNum = "321" } } } };
+            room.specailOdds = new[] { new specalNumRoomOdds { betType = 5, detail = new[] { new specalNumRoomOddsDetail { specalNum = "12", odds = 123000 } } } };
             var (page, rows) = Generator<Game3Combinations, Game3Item>(3, room);
             var kinds = Field<Toggle[]>(page, "toggleComb");
             var betList = Field<GameObject>(page, "betList");
@@ -541,7 +555,7 @@ namespace Game.Tests
             Frames(1);
             Assert.True(betList.activeSelf);
             Assert.Equal(("3D", "1", "2", "3", "47,500"), (Field<Text>(rows[0], "txtType").text, Digit(rows[0], 1), Digit(rows[0], 2), Digit(rows[0], 3), Field<Text>(rows[0], "txtSubtotal").text));
-            Assert.Equal("BLOCK", Field<Text>(rows[5], "txtOdds").text);
+            Assert.Equal(("BLOCK", "12.3x", "70x"), (Field<Text>(rows[5], "txtOdds").text, Field<Text>(rows[6], "txtOdds").text, Field<Text>(rows[7], "txtOdds").text));   // 12R at its fixed odds
             Assert.Equal(new[] { "600,000", "21,000", "579,000" }, new[] { "TextBet", "TextDis", "TextSub" }.Select(t => Txt(Field<GameObject>(page, "allMoney").transform, t)));   // 5% off 3D, 2% off 2D
 
             Press(Btn(Keys, "confirm"));
