@@ -131,6 +131,10 @@ namespace Game.Tests
                 rows.Select(r => (r.Find("Text") ?? r).GetComponent<Text>().text));
             var faces = Field<Sprite[]>(page, "m_CardSprites");
             Assert.Equal(new[] { 1, 14, 27, 4, 53 }.Select(i => faces[i]), Enumerable.Range(1, 5).Select(i => rows[1].GetChild(i).GetComponent<Image>().sprite));
+
+            // A lost hold: its loss is shown in coins, as a win is.
+            ReceiveGame("30", 20, JsonConvert.SerializeObject(new { room_id = 7, periode = 1234, detail = JsonConvert.SerializeObject(new[] { new { type = "hold", winscore = -500, holdcardlist = "[1,2,3,4,5]" } }) }));
+            Assert.Equal(("5", "GAME LOSE:"), (Text(page, "m_WinScoreText"), Field<Text>(page, "m_WinScoreText").transform.parent.GetComponent<Text>().text));
         }
     }
 }

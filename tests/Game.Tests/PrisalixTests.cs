@@ -48,6 +48,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void InARoomWithFewerChipsThanButtonsATapOnATrailingButtonBreaksNothingAndTheNextChipStillBets()
+        {
+            Enter("12", Room.Replace("[100,500,1000,5000,10000,50000,-1]", "[100,500,1000,-1]"));
+            var table = UIGame12Root.GetInstance();
+            Assert.DoesNotContain("Exception", LogOf(() => { Chip(table, 4); Frames(5); }));
+            Chip(table, 2);
+            Press(Spot(table, 2));
+            Assert.Equal(new[] { "{\"betType\":0,\"betStart\":3,\"betCount\":1000}" }, SentGame("12", 1));
+        }
+
+        [Fact]
         public void ABetBeyondTheBalanceOrTheSpotsLimitIsRefusedAndAnEchoOutOfLimitIsMarkedAndNotConfirmed()
         {
             Chip(root, 5);                     // 50,000 with 20,000 in hand
@@ -75,10 +86,11 @@ namespace Game.Tests
             ReceiveGame("12", 2, "{'playerid':'p1','betConfirm':[{'betType':0,'betStart':3,'betCount':1000}],'logicSeq':12}");
             Frames(10);
             Assert.Equal(new[] { "1k", "", "1k" }, new[] { 0, 1, 2 }.Select(r => SpotText(root, 2, r)));
-            Assert.Equal("1,000", Info(root, "mConfirmBetTextH"));
+            Assert.Equal(new[] { "1,000", "19,000" }, new[] { Info(root, "mConfirmBetTextH"), Info(root, "mPlayerNumbTextH") });   // the chip is taken once
             ReceiveGame("12", 1, Bet(0, 4, 500, 18500, 13));
             ReceiveGame("12", 4, "{'playerid':'p1','logicSeq':14}");
-            Assert.Equal(string.Empty, SpotText(root, 3, 1));
+            Frames(10);
+            Assert.Equal(new[] { "", "19,000" }, new[] { SpotText(root, 3, 1), Info(root, "mPlayerNumbTextH") });   // the cleared chip is given back
             Assert.False(Part<Button>(root, "mTableButtonsScp", "mClearButtonH").enabled);   // only confirmed chips are left
             ReceiveGame("12", 2, "{'playerid':'p2','betConfirm':[{'betType':1,'betStart':1,'betCount':700}],'logicSeq':15}");
             Assert.Equal("700", SpotText(root, 6, 0));   // another player's confirm only adds to the table total

@@ -38,8 +38,9 @@ namespace Game.Tests
 
             ReceiveGame("13", 1, "{'playerid':'p1','bet':{'betType':10,'betStart':7,'betCount':500},'totalJetton':19500,'logicSeq':11}");
             Assert.Equal("500", SpotText(root, 20, 1));
-            ReceiveGame("13", 4, "{'playerid':'p1','logicSeq':12}");   // the clear reply takes the unconfirmed chip off
-            Assert.Equal(string.Empty, SpotText(root, 20, 1));
+            ReceiveGame("13", 4, "{'playerid':'p1','logicSeq':12}");   // the clear reply takes the unconfirmed chip off and gives it back
+            Frames(10);
+            Assert.Equal(new[] { "", "20,000" }, new[] { SpotText(root, 20, 1), Info(root, "mPlayerNumbTextH") });
             ReceiveGame("13", 17, "{'errorMsg':'Table closed','logicSeq':13}");   // 17 is the bet error here; 16 is the ball history
             Assert.Equal("Table closed", Tip(root));
         }
