@@ -204,8 +204,8 @@ namespace Game12
 
             OnGameInfo();
 
-            PRISALIXProto.SC_SUBS_QUERY_ROW_HISTORY louhu = new PRISALIXProto.SC_SUBS_QUERY_ROW_HISTORY();
-            string data = JsonUtility.ToJson(louhu);
+            PRISALIXProto.SC_SUBS_QUERY_ROW_HISTORY request = new PRISALIXProto.SC_SUBS_QUERY_ROW_HISTORY();
+            string data = JsonUtility.ToJson(request);
             // Requests the payout history on entering.
             PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 14, data);
 
@@ -654,28 +654,28 @@ namespace Game12
         {
             mHistoryDetail.OpenHistory(index, time);
 
-            PRISALIXProto.CS_SUBS_QUERY_HISTORY_Detail louhu = new PRISALIXProto.CS_SUBS_QUERY_HISTORY_Detail();
-            louhu.historyUniqueId = id;
-            string reqstr = JsonUtility.ToJson(louhu);
+            PRISALIXProto.CS_SUBS_QUERY_HISTORY_Detail request = new PRISALIXProto.CS_SUBS_QUERY_HISTORY_Detail();
+            request.historyUniqueId = id;
+            string reqstr = JsonUtility.ToJson(request);
             PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 15, reqstr);
         }
 
 
         // Process=10======
-        private void Process_SC_SUBS_SEND_BET(PRISALIXProto.SC_SUBS_SEND_BET louhu)
+        private void Process_SC_SUBS_SEND_BET(PRISALIXProto.SC_SUBS_SEND_BET msg)
         {
-            if (louhu.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (msg.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
-            SetChipOnTable(true, louhu.bet);
-            CurPlayerInfo.jetton = louhu.totalJetton + GetPendingBet() + louhu.bet.betCount;
+            SetChipOnTable(true, msg.bet);
+            CurPlayerInfo.jetton = msg.totalJetton + GetPendingBet() + msg.bet.betCount;
 
             // Balance comes from the server's total jetton rather than being subtracted locally,
             // so it already reflects the new chip.
-            SetTotalBet(GetTotalBet() + louhu.bet.betCount);
-            SetPendingBet(GetPendingBet() + louhu.bet.betCount);
-            SetPlayerJetton(louhu.totalJetton);
+            SetTotalBet(GetTotalBet() + msg.bet.betCount);
+            SetPendingBet(GetPendingBet() + msg.bet.betCount);
+            SetPlayerJetton(msg.totalJetton);
 
             // ani
             mTextInfoScp.SetPlayerInfoText(CurPlayerInfo.playerNickName, GetPlayerJetton(), true, 0f);
@@ -693,17 +693,17 @@ namespace Game12
             }
         }
 
-        private void Process_SC_SUBS_SEND_SAME_GAME(PRISALIXProto.SC_SUBS_SEND_SAME_GAME louhu)
+        private void Process_SC_SUBS_SEND_SAME_GAME(PRISALIXProto.SC_SUBS_SEND_SAME_GAME msg)
         {
-            if (louhu.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (msg.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
-            if (!string.IsNullOrEmpty(louhu.errorMsg))
+            if (!string.IsNullOrEmpty(msg.errorMsg))
             {
-                mTableTipsScp.ShowText(louhu.errorMsg, 2f);
+                mTableTipsScp.ShowText(msg.errorMsg, 2f);
             }
-            else if (louhu.newBetLists == null || louhu.newBetLists.Length == 0)
+            else if (msg.newBetLists == null || msg.newBetLists.Length == 0)
             {
                 ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_PROMPT_BET_SAME));
             }
@@ -713,11 +713,11 @@ namespace Game12
                 OnClear_NotSurBet();
 
                 // add
-                for (int i = 0; i < louhu.newBetLists.Length; ++i)
+                for (int i = 0; i < msg.newBetLists.Length; ++i)
                 {
-                    SetTotalBet(GetTotalBet() + louhu.newBetLists[i].betCount);
-                    SetPendingBet(GetPendingBet() + louhu.newBetLists[i].betCount);
-                    SetChipOnTable(true, louhu.newBetLists[i]);
+                    SetTotalBet(GetTotalBet() + msg.newBetLists[i].betCount);
+                    SetPendingBet(GetPendingBet() + msg.newBetLists[i].betCount);
+                    SetChipOnTable(true, msg.newBetLists[i]);
                 }
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CHIPS_ADD));
 
@@ -726,9 +726,9 @@ namespace Game12
             }
         }
 
-        private void Process_SC_SUBS_SEND_BET_CLEAR(PRISALIXProto.SC_SUBS_SEND_BET_CLEAR louhu)
+        private void Process_SC_SUBS_SEND_BET_CLEAR(PRISALIXProto.SC_SUBS_SEND_BET_CLEAR msg)
         {
-            if (louhu.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (msg.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -756,9 +756,9 @@ namespace Game12
             }
         }
 
-        private void Process_SC_SUBS_SEND_BET_UNDO(PRISALIXProto.SC_SUBS_SEND_BET_UNDO louhu)
+        private void Process_SC_SUBS_SEND_BET_UNDO(PRISALIXProto.SC_SUBS_SEND_BET_UNDO msg)
         {
-            if (louhu.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (msg.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -771,7 +771,7 @@ namespace Game12
                 OnClear_NotSurBet();
 
                 //HandleChipsOnTable
-                foreach (PRISALIXProto.oneBet bet in louhu.newBetLists)
+                foreach (PRISALIXProto.oneBet bet in msg.newBetLists)
                 {
                     SetTotalBet(GetTotalBet() + bet.betCount);
                     SetPendingBet(GetPendingBet() + bet.betCount);
@@ -805,13 +805,13 @@ namespace Game12
             }
         }
 
-        private void Process_SC_SUBS_SEND_BET_CONFIRM(PRISALIXProto.SC_SUBS_SEND_BET_CONFIRM louhu)
+        private void Process_SC_SUBS_SEND_BET_CONFIRM(PRISALIXProto.SC_SUBS_SEND_BET_CONFIRM msg)
         {
-            if (louhu.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (msg.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 // Another player's confirm only adds to the shared totals; the rest of the method
                 // is for this player.
-                foreach (PRISALIXProto.oneBet bet in louhu.betConfirm)
+                foreach (PRISALIXProto.oneBet bet in msg.betConfirm)
                 {
                     SetAllUsersChipOnTable(bet);
                 }
@@ -821,7 +821,7 @@ namespace Game12
             //Clean up players bet
             OnClear_NotSurBet();
 
-            foreach (PRISALIXProto.oneBet bet in louhu.betConfirm)
+            foreach (PRISALIXProto.oneBet bet in msg.betConfirm)
             {
                 SetConfirmedBet(GetConfirmedBet() + bet.betCount);
                 // The balance is reduced here because OnClear_NotSurBet reset it to the stored
@@ -844,18 +844,18 @@ namespace Game12
             RequestPanelData(MenuTab.Payment, false);
         }
 
-        private void Process_SC_SUBS_SEND_BET_2X(PRISALIXProto.SC_SUBS_SEND_BET_2X louhu)
+        private void Process_SC_SUBS_SEND_BET_2X(PRISALIXProto.SC_SUBS_SEND_BET_2X msg)
         {
-            if (louhu.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (msg.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
 
-            if (!string.IsNullOrEmpty(louhu.errorMsg))
+            if (!string.IsNullOrEmpty(msg.errorMsg))
             {
-                ShowTip(louhu.errorMsg);
+                ShowTip(msg.errorMsg);
             }
-            else if (louhu.newBetLists == null || louhu.newBetLists.Length == 0)
+            else if (msg.newBetLists == null || msg.newBetLists.Length == 0)
             {
                 ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game12TextKey.KEY_GAME12_PROMPT_BET_2XBET));
             }
@@ -863,7 +863,7 @@ namespace Game12
             {
                 OnClear_NotSurBet();
 
-                foreach (PRISALIXProto.oneBet bet in louhu.newBetLists)
+                foreach (PRISALIXProto.oneBet bet in msg.newBetLists)
                 {
                     SetChipOnTable(true, bet);
 
@@ -874,56 +874,56 @@ namespace Game12
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_CHIPS_ADD));
         }
 
-        private void Process_SC_SUBS_GAME_START(PRISALIXProto.SC_SUBS_GAME_START louhu)
+        private void Process_SC_SUBS_GAME_START(PRISALIXProto.SC_SUBS_GAME_START msg)
         {
             SetWinLose(0);
             OnClearChip();
             FlushDataFromNet(false);
             mResultScp.HideResult();
-            SetGameUniqueId(louhu.gameUniqueId);
+            SetGameUniqueId(msg.gameUniqueId);
             mTextInfoScp.SetPeriodText(GetGameUniqueId());
-            MonoBehaviour.print("cur waite time is " + louhu.waitTime);
-            ProcessGameStatus(GameState3.enGameState_bet, louhu.waitTime, louhu.waitTime, true);
+            MonoBehaviour.print("cur waite time is " + msg.waitTime);
+            ProcessGameStatus(GameState3.enGameState_bet, msg.waitTime, msg.waitTime, true);
             //ani
             ShowSpriteTip(mArtFontPlaceBetsSpt);
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(RouletteSoundKey.ROULETTE_PLACEYOURBETS));
 
             #region live stream
-            if (!String.IsNullOrEmpty(louhu.vedioAddress))
-                m_LiveStreamScp.InitStreamUrl(louhu.vedioAddress, true);
+            if (!String.IsNullOrEmpty(msg.vedioAddress))
+                m_LiveStreamScp.InitStreamUrl(msg.vedioAddress, true);
             #endregion
         }
 
-        private void Process_SC_SUBS_GAME_STOP_BET(PRISALIXProto.SC_SUBS_GAME_STOP_BET louhu)
+        private void Process_SC_SUBS_GAME_STOP_BET(PRISALIXProto.SC_SUBS_GAME_STOP_BET msg)
         {
             ClearNotSureBet();
             FlushDataFromNet(false);
-            ProcessGameStatus(louhu.gameStatus, 0, 0, true);
-            SetGameUniqueId(louhu.gameUniqueId);
+            ProcessGameStatus(msg.gameStatus, 0, 0, true);
+            SetGameUniqueId(msg.gameUniqueId);
 
             mTextInfoScp.SetPeriodText(GetGameUniqueId());
         }
 
-        private void Process_SC_SUBS_GAME_DEALING(PRISALIXProto.SC_SUBS_GAME_DEALING louhu)
+        private void Process_SC_SUBS_GAME_DEALING(PRISALIXProto.SC_SUBS_GAME_DEALING msg)
         {
             ClearNotSureBet();
             FlushDataFromNet(false);
-            ProcessGameStatus(louhu.gameStatus, 0, 0, false);
-            SetGameUniqueId(louhu.gameUniqueId);
+            ProcessGameStatus(msg.gameStatus, 0, 0, false);
+            SetGameUniqueId(msg.gameUniqueId);
 
             mTextInfoScp.SetPeriodText(GetGameUniqueId());
         }
 
-        private void Process_SC_SUBS_GAME_RESULET(PRISALIXProto.SC_SUBS_GAME_RESULET louhu)
+        private void Process_SC_SUBS_GAME_RESULET(PRISALIXProto.SC_SUBS_GAME_RESULET msg)
         {
-            if (louhu.nowPlayer.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (msg.nowPlayer.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
             Debug.Log("----------> process result");
             // A first die of 0 means the result is not ready yet, so only a tip is shown; checked
             // before conversion to zero-based values.
-            if (louhu.ball[0] == 0)
+            if (msg.ball[0] == 0)
             {
                 ShowTip(LMMonoSingleton<LocManager>.GetInstance().GetText(Game7LocKeys.KEY_GAME7_RESULT_LATER));
             }
@@ -931,30 +931,30 @@ namespace Game12
             {
                 ProcessGameStatus(GameState3.enGameState_result, 0, 0, true);
 
-                // Converts dice in place to zero-based values, so later users of louhu.ball
+                // Converts dice in place to zero-based values, so later users of msg.ball
                 // (result box, highlight coroutine) see 0..5.
-                ConvertBallToIndex(louhu.ball);
+                ConvertBallToIndex(msg.ball);
 
-                CurPlayerInfo.playerNickName = louhu.nowPlayer.nickName;
-                CurPlayerInfo.playerid = louhu.nowPlayer.playerid;
+                CurPlayerInfo.playerNickName = msg.nowPlayer.nickName;
+                CurPlayerInfo.playerid = msg.nowPlayer.playerid;
 
-                SetConfirmedBet(louhu.nowPlayer.confirmBet);
-                SetTotalBet(louhu.nowPlayer.bet);
-                SetPlayerJetton(louhu.nowPlayer.totalJetton);
-                SetWinLose(louhu.nowPlayer.winLose);
-                mResultScp.ApplyResult(louhu.nowPlayer.winLose >= 0, louhu.ball, louhu.nowPlayer.winLose, louhu.nowPlayer.confirmBet != 0);
+                SetConfirmedBet(msg.nowPlayer.confirmBet);
+                SetTotalBet(msg.nowPlayer.bet);
+                SetPlayerJetton(msg.nowPlayer.totalJetton);
+                SetWinLose(msg.nowPlayer.winLose);
+                mResultScp.ApplyResult(msg.nowPlayer.winLose >= 0, msg.ball, msg.nowPlayer.winLose, msg.nowPlayer.confirmBet != 0);
 
-                mResultScp.ShowResult(louhu.nowPlayer.confirmBet != 0 && louhu.winBet != null && louhu.winBet.Length > 0);
+                mResultScp.ShowResult(msg.nowPlayer.confirmBet != 0 && msg.winBet != null && msg.winBet.Length > 0);
 
                 // Wins are added to the balance only when this player had confirmed bets; the
                 // winning-slot sound is picked from bet types whose odds are at least 10.
-                if (louhu.nowPlayer.confirmBet != 0)
+                if (msg.nowPlayer.confirmBet != 0)
                 {
-                    if (louhu.winBet != null)
+                    if (msg.winBet != null)
                     {
-                        for (int i = 0; i < louhu.winBet.Length; i++)
+                        for (int i = 0; i < msg.winBet.Length; i++)
                         {
-                            SetPlayerJetton(GetPlayerJetton() + louhu.winBet[i].winJetton);
+                            SetPlayerJetton(GetPlayerJetton() + msg.winBet[i].winJetton);
                         }
                     }
 
@@ -964,12 +964,12 @@ namespace Game12
 
 
                     #region voice
-                    if (louhu.winBet != null && louhu.winBet.Length != 0)
+                    if (msg.winBet != null && msg.winBet.Length != 0)
                     {
                         bool flag = false;
-                        for (int i = 0; i < louhu.winBet.Length; i++)
+                        for (int i = 0; i < msg.winBet.Length; i++)
                         {
-                            if (CurTenWinType.Contains(louhu.winBet[i].betType))
+                            if (CurTenWinType.Contains(msg.winBet[i].betType))
                             {
                                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(PrisalixEvent.PRISALIX_WIN_LUCK));
                                 flag = true;
@@ -995,43 +995,43 @@ namespace Game12
                 }
                 // A previous highlight is stopped so two coroutines never append to the
                 // winning-slot list at once.
-                ShanshuoCor = StartCoroutine(startShanshuo(louhu.ball));
+                ShanshuoCor = StartCoroutine(startShanshuo(msg.ball));
 
                 RequestPanelData(MenuTab.History, false);
                 RequestPanelData(MenuTab.Payment, false);
             }
         }
 
-        private void Process_SC_SUBS_ROOM_BACKLOBBY(PRISALIXProto.SC_SUBS_ROOM_BACKLOBBY louhu)
+        private void Process_SC_SUBS_ROOM_BACKLOBBY(PRISALIXProto.SC_SUBS_ROOM_BACKLOBBY msg)
         {
-            if (louhu.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (msg.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
 
-            if (louhu.result)
+            if (msg.result)
             {
                 // A jetton at or below -999999999 is treated as "no value" and the stored chips
                 // are left unchanged.
-                if (louhu.jetton > -999999999) LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(louhu.jetton);
+                if (msg.jetton > -999999999) LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(msg.jetton);
                 // Only switches to home when the previous state was the game state.
                 if (StateManager.GetLastStateName() == "CStateGame")
                 {
                     StateManager.SwitchState("CStateHome", false);
                     LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = string.Empty;
 
-                    if (!string.IsNullOrEmpty(louhu.reason) && louhu.reason != "0")
+                    if (!string.IsNullOrEmpty(msg.reason) && msg.reason != "0")
                     {
                         // A numeric reason is mapped to a localized server error; any other text
                         // is shown as is.
                         int value = 0;
-                        if (int.TryParse(louhu.reason, out value))
+                        if (int.TryParse(msg.reason, out value))
                         {
                             LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)value);
                         }
                         else
                         {
-                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = louhu.reason;
+                            LMMonoSingleton<LobbyManager>.GetInstance().StatusMessage = msg.reason;
                         }
                     }
 
@@ -1040,23 +1040,23 @@ namespace Game12
             }
             else
             {
-                ShowTip(louhu.reason);
+                ShowTip(msg.reason);
             }
         }
 
-        private void Process_SC_SUBS_QUERY_ROW_HISTORY(RouletteProto.SC_SUBS_QUERY_ROW_HISTORY louhu)
+        private void Process_SC_SUBS_QUERY_ROW_HISTORY(RouletteProto.SC_SUBS_QUERY_ROW_HISTORY msg)
         {
-            if (louhu.his == null)
+            if (msg.his == null)
             {
                 return;
             }
 
-            m_DataHishtoryScp.ShowHistoryData(louhu.his);
+            m_DataHishtoryScp.ShowHistoryData(msg.his);
         }
 
-        private void Process_SC_SUBS_QUERY_BALL_LIST(PRISALIXProto.SC_SUBS_QUERY_BALL_LIST louhu)
+        private void Process_SC_SUBS_QUERY_BALL_LIST(PRISALIXProto.SC_SUBS_QUERY_BALL_LIST msg)
         {
-            if (louhu == null || louhu.his == null)
+            if (msg == null || msg.his == null)
             {
                 return;
             }
@@ -1065,23 +1065,23 @@ namespace Game12
             // and BetList counts how often each face appeared.
             RoomBetState hi = new RoomBetState();
 
-            hi.BetMatrix = new int[louhu.his.Length, 3];
+            hi.BetMatrix = new int[msg.his.Length, 3];
 
             hi.count = 0;
             hi.BetList = new int[6];
-            for (int i = 0; i < louhu.his.Length; i++)
+            for (int i = 0; i < msg.his.Length; i++)
             {
-                if (louhu.his[i].ball != null)
+                if (msg.his[i].ball != null)
                 {
-                    ConvertBallToIndex(louhu.his[i].ball);
-                    hi.BetMatrix[i, 0] = louhu.his[i].ball[0];
-                    hi.BetMatrix[i, 1] = louhu.his[i].ball[1];
-                    hi.BetMatrix[i, 2] = louhu.his[i].ball[2];
+                    ConvertBallToIndex(msg.his[i].ball);
+                    hi.BetMatrix[i, 0] = msg.his[i].ball[0];
+                    hi.BetMatrix[i, 1] = msg.his[i].ball[1];
+                    hi.BetMatrix[i, 2] = msg.his[i].ball[2];
                     hi.count++;
 
-                    hi.BetList[louhu.his[i].ball[0]]++;
-                    hi.BetList[louhu.his[i].ball[1]]++;
-                    hi.BetList[louhu.his[i].ball[2]]++;
+                    hi.BetList[msg.his[i].ball[0]]++;
+                    hi.BetList[msg.his[i].ball[1]]++;
+                    hi.BetList[msg.his[i].ball[2]]++;
                 }
             }
 
@@ -1096,22 +1096,22 @@ namespace Game12
             m_DataTableHistoryScp.SetHistoryData(hi);
         }
 
-        private void Process_SC_SUBS_QUERY_HISTORY_Detail(RouletteProto.SC_SUBS_QUERY_HISTORY_Detail louhu)
+        private void Process_SC_SUBS_QUERY_HISTORY_Detail(RouletteProto.SC_SUBS_QUERY_HISTORY_Detail msg)
         {
-            if (louhu.betLists == null)
+            if (msg.betLists == null)
             {
                 return;
             }
-            mHistoryDetail.RefreshHistoryList(louhu.betLists, louhu.ball, louhu.gameId);
+            mHistoryDetail.RefreshHistoryList(msg.betLists, msg.ball, msg.gameId);
         }
 
-        private void Process_SC_SUBS_BET_ERROR(PRISALIXProto.SC_SUBS_BET_ERROR louhu)
+        private void Process_SC_SUBS_BET_ERROR(PRISALIXProto.SC_SUBS_BET_ERROR msg)
         {
-            if (string.IsNullOrEmpty(louhu.errorMsg))
+            if (string.IsNullOrEmpty(msg.errorMsg))
             {
                 return;
             }
-            ShowTip(louhu.errorMsg);
+            ShowTip(msg.errorMsg);
         }
 
 
@@ -1125,8 +1125,8 @@ namespace Game12
             if (eButtons == MenuTab.Payment)
             {
                 // request payout
-                PRISALIXProto.SC_SUBS_QUERY_ROW_HISTORY louhu = new PRISALIXProto.SC_SUBS_QUERY_ROW_HISTORY();
-                string data = JsonUtility.ToJson(louhu);
+                PRISALIXProto.SC_SUBS_QUERY_ROW_HISTORY request = new PRISALIXProto.SC_SUBS_QUERY_ROW_HISTORY();
+                string data = JsonUtility.ToJson(request);
                 PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 14, data);
             }
             else if (eButtons != MenuTab.Rule)
@@ -1404,9 +1404,9 @@ namespace Game12
             LMMonoSingleton<GameManager>.GetInstance().SetFunctionPage(FunctionPage.enFunc_NumbergamePage);
             LMMonoSingleton<GameManager>.GetInstance().SetLastGameId(GetGameId());
             PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
-            ClientProto.CS_CMD_ROOM_BACKLOBBY louhu = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
-            louhu.cmd = 32;
-            string strJson = JsonUtility.ToJson(louhu);
+            ClientProto.CS_CMD_ROOM_BACKLOBBY request = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
+            request.cmd = 32;
+            string strJson = JsonUtility.ToJson(request);
             SocketManager.SendRaw(strJson, false);
         }
 
@@ -1418,8 +1418,8 @@ namespace Game12
             if (ReadSelectedBetIndex() == -1)
             {
                 //Send comfirm
-                PRISALIXProto.SC_SUBS_SEND_BET_CONFIRM louhu = new PRISALIXProto.SC_SUBS_SEND_BET_CONFIRM();
-                string reqStr = JsonUtility.ToJson(louhu);
+                PRISALIXProto.SC_SUBS_SEND_BET_CONFIRM request = new PRISALIXProto.SC_SUBS_SEND_BET_CONFIRM();
+                string reqStr = JsonUtility.ToJson(request);
                 PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 2, reqStr);
             }
             else
@@ -1446,32 +1446,32 @@ namespace Game12
                 }
             }
 
-            PRISALIXProto.SC_SUBS_SEND_BET_2X louhu = new PRISALIXProto.SC_SUBS_SEND_BET_2X();
-            string reqStr = JsonUtility.ToJson(louhu);
+            PRISALIXProto.SC_SUBS_SEND_BET_2X request = new PRISALIXProto.SC_SUBS_SEND_BET_2X();
+            string reqStr = JsonUtility.ToJson(request);
             PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 6, reqStr);
         }
 
         // Resend
         internal void SendSameGameRequest()
         {
-            PRISALIXProto.SC_SUBS_SEND_SAME_GAME louhu = new PRISALIXProto.SC_SUBS_SEND_SAME_GAME();
-            string reqStr = JsonUtility.ToJson(louhu);
+            PRISALIXProto.SC_SUBS_SEND_SAME_GAME request = new PRISALIXProto.SC_SUBS_SEND_SAME_GAME();
+            string reqStr = JsonUtility.ToJson(request);
             PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 5, reqStr);
         }
 
         // Clean up the chips
         internal void SendClearBetNow()
         {
-            PRISALIXProto.SC_SUBS_SEND_BET_CLEAR louhu = new PRISALIXProto.SC_SUBS_SEND_BET_CLEAR();
-            string reqStr = JsonUtility.ToJson(louhu);
+            PRISALIXProto.SC_SUBS_SEND_BET_CLEAR request = new PRISALIXProto.SC_SUBS_SEND_BET_CLEAR();
+            string reqStr = JsonUtility.ToJson(request);
             PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 4, reqStr);
         }
 
         // Undo
         internal void SendBetUndoRequest()
         {
-            PRISALIXProto.SC_SUBS_SEND_BET_UNDO louhu = new PRISALIXProto.SC_SUBS_SEND_BET_UNDO();
-            string reqStr = JsonUtility.ToJson(louhu);
+            PRISALIXProto.SC_SUBS_SEND_BET_UNDO request = new PRISALIXProto.SC_SUBS_SEND_BET_UNDO();
+            string reqStr = JsonUtility.ToJson(request);
             PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 3, reqStr);
         }
 
@@ -1507,11 +1507,11 @@ namespace Game12
             }
             // Only sends the request; the chip appears on the table when the server echoes it back
             // as a bet message.
-            PRISALIXProto.CS_SUBS_SEND_BET louhu = new PRISALIXProto.CS_SUBS_SEND_BET();
-            louhu.betType = oddsType;
-            louhu.betStart = betStart;
-            louhu.betCount = GetSelectedChip();
-            string reqStr = JsonUtility.ToJson(louhu);
+            PRISALIXProto.CS_SUBS_SEND_BET request = new PRISALIXProto.CS_SUBS_SEND_BET();
+            request.betType = oddsType;
+            request.betStart = betStart;
+            request.betCount = GetSelectedChip();
+            string reqStr = JsonUtility.ToJson(request);
             PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 1, reqStr);
         }
 
