@@ -90,7 +90,7 @@ namespace Game20
             HideRoll();
             // The listener must be registered before the send so that the reply is not missed.
             // OnDestroy unregisters it.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, CS_Male_Msg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, OnHistoryDetailEvent);
 
             SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL setVal = new SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
             {
@@ -156,7 +156,7 @@ namespace Game20
             // to unregister.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, CS_Male_Msg);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(9, OnHistoryDetailEvent);
             }
         }
 
@@ -181,7 +181,7 @@ namespace Game20
                 m_CloseButtonV.onClick.AddListener(CloseButton_clicked);
             }
             HideRoll();
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, CS_Male_Msg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, OnHistoryDetailEvent);
 
             SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL setVal = new SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
             {
@@ -205,7 +205,7 @@ namespace Game20
             SocketManager.SendRaw(jsonsend, false);
         }
 
-        private void CS_Male_Msg(int notifyCode, object notify) {
+        private void OnHistoryDetailEvent(int notifyCode, object notify) {
             // Event 9 carries events from other sources too, so anything that is not a
             // SuperDragonDeluxeEvent is ignored.
             if (notify.GetType() != typeof(SuperDragonDeluxeEvent))
@@ -221,8 +221,8 @@ namespace Game20
             }
         }
 
-        private void UpdateUICanvas(int balance, long periode, SuperDragonDeluxeProto.GameRecord grocode) {
-            if (grocode == null)
+        private void UpdateUICanvas(int balance, long periode, SuperDragonDeluxeProto.GameRecord record) {
+            if (record == null)
             {
                 return;
             }
@@ -237,23 +237,23 @@ namespace Game20
                 m_UniqueIdTextV.text = periode.ToString();
             }
 
-            string playerId = PlayerPrefKeys.GetLocalizedGameName(grocode.gi);
+            string text = PlayerPrefKeys.GetLocalizedGameName(record.gi);
             if (m_GameIdText!=null)
             {
-                m_GameIdText.text = playerId;
+                m_GameIdText.text = text;
             }
             if (m_GameIdTextV != null)
             {
-                m_GameIdTextV.text = playerId;
+                m_GameIdTextV.text = text;
             }
 
             if (m_PlayerNameText!=null)
             {
-                m_PlayerNameText.text = grocode.pe;
+                m_PlayerNameText.text = record.pe;
             }
             if (m_PlayerNameTextV != null)
             {
-                m_PlayerNameTextV.text = grocode.pe;
+                m_PlayerNameTextV.text = record.pe;
             }
 
             if (m_EndBalanceText != null)
@@ -265,43 +265,43 @@ namespace Game20
                 m_EndBalanceTextV.text = balance.ToString();
             }
 
-            playerId = CoinFormatter.MoneyMinus(grocode.we) + " coin";
+            text = CoinFormatter.MoneyMinus(record.we) + " coin";
             
             if (m_WinScoreText!=null)
             {
-                m_WinScoreText.text = playerId;
+                m_WinScoreText.text = text;
             }
             if (m_WinScoreTextV != null)
             {
-                m_WinScoreTextV.text = playerId;
+                m_WinScoreTextV.text = text;
             }
 
             // tp is counted in seconds from 1970-01-01 and is shown in the device's local time
             // zone.
-            playerId = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(grocode.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
+            text = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(record.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
             if (m_TimeText!=null)
             {
-                m_TimeText.text = playerId;
+                m_TimeText.text = text;
             }
             if (m_TimeTextV != null)
             {
-                m_TimeTextV.text = playerId;
+                m_TimeTextV.text = text;
             }
 
-            var rec = JsonUtility.FromJson<SuperDragonDeluxeProto.BaseGameRecord>(grocode.be);
+            var rec = JsonUtility.FromJson<SuperDragonDeluxeProto.BaseGameRecord>(record.be);
             if (rec !=null)
             {
                 // The stored bet is divided by 10 before it is shown. For example, a bet of 500
                 // displays as "50 coin".
                 int perBet = rec.bet / 10;
-                playerId = perBet.ToString() + " coin";
+                text = perBet.ToString() + " coin";
                 if (m_TotalBetText != null)
                 {
-                    m_TotalBetText.text = playerId;
+                    m_TotalBetText.text = text;
                 }
                 if (m_TotalBetTextV != null)
                 {
-                    m_TotalBetTextV.text = playerId;
+                    m_TotalBetTextV.text = text;
                 }
                 HelpUpdate(rec.lb);
                 StringBuilder sb = new StringBuilder();
@@ -317,14 +317,14 @@ namespace Game20
                     // A round with no win uses the Lorvivio loss text with 0 filled in.
                     sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeysLorvivio.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS),0));
                 }
-                playerId = sb.ToString();
+                text = sb.ToString();
                 if (m_GameWinText != null)
                 {
-                    m_GameWinText.text = playerId;
+                    m_GameWinText.text = text;
                 }
                 if (m_GameWinTextV != null)
                 {
-                    m_GameWinTextV.text = playerId;
+                    m_GameWinTextV.text = text;
                 }
             }
         }
