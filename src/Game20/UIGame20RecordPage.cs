@@ -381,11 +381,11 @@ namespace Game20
             try
             {
                 string[][] rsts = ResultToString(results);
-                for (int col = 0; col < rsts.Length; col++)
+                for (int row = 0; row < rsts.Length; row++)
                 {
-                    for (int row = 0; row < rsts[col].Length; row++)
+                    for (int col = 0; col < rsts[row].Length; col++)
                     {
-                        SetSpriteToImageVer(row, col, rsts[col][row]);
+                        SetSpriteToImageVer(col, row, rsts[row][col]);
                     }
                 }
             }
