@@ -394,9 +394,9 @@ namespace Game12
             for (int i = 0; i < m_TableButtonH.Length; i++)
             {
                 // Copies the loop variable so each lambda captures its own index.
-                var canssi = i;
+                var spotIndex = i;
                 m_TableButtonH[i].onClick.RemoveAllListeners();
-                m_TableButtonH[i].onClick.AddListener(() => PlayBettingSound(canssi));
+                m_TableButtonH[i].onClick.AddListener(() => PlayBettingSound(spotIndex));
                 pressLogic = m_TableButtonH[i].GetComponent<UIGame12TableChipsPress>();
                 if (pressLogic == null)
                 {
@@ -404,7 +404,7 @@ namespace Game12
                     pressLogic = m_TableButtonH[i].gameObject.AddComponent<UIGame12TableChipsPress>();
                 }
 
-                pressLogic.SetChipValue(canssi);
+                pressLogic.SetChipValue(spotIndex);
                 pressLogic.SetIsSelected(false);
                 pressLogic.onTableChipsPress = PlayNumberChange;
                 pressLogic.onTableChipsExit = PlayNumberDown;
@@ -413,16 +413,16 @@ namespace Game12
             //竖屏的筹码按钮添加事件
             for (int i = 0; i < m_TableButtonV.Length; i++)
             {
-                var canssi = i;
+                var spotIndex = i;
                 m_TableButtonV[i].onClick.RemoveAllListeners();
-                m_TableButtonV[i].onClick.AddListener(() => PlayBettingSound(canssi));
+                m_TableButtonV[i].onClick.AddListener(() => PlayBettingSound(spotIndex));
                 pressLogic = m_TableButtonV[i].GetComponent<UIGame12TableChipsPress>();
                 if (pressLogic == null)
                 {
                     pressLogic = m_TableButtonV[i].gameObject.AddComponent<UIGame12TableChipsPress>();
                 }
 
-                pressLogic.SetChipValue(canssi);
+                pressLogic.SetChipValue(spotIndex);
                 pressLogic.SetIsSelected(true);
                 pressLogic.onTableChipsPress = PlayNumberChange;
                 pressLogic.onTableChipsExit = PlayNumberDown;
@@ -434,7 +434,7 @@ namespace Game12
         /// <summary>
         /// Clicks are dropped while IsCanClick is false.
         /// </summary>
-        private void PlayBettingSound(int obj)
+        private void PlayBettingSound(int spotIndex)
         {
             if (!IsCanClick)
             {
@@ -443,7 +443,7 @@ namespace Game12
 
             if (onTableClickEvent != null)
             {
-                onTableClickEvent(obj);
+                onTableClickEvent(spotIndex);
             }
         }
 
