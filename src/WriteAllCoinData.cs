@@ -64,9 +64,9 @@ public class WriteAllCoinData : MonoBehaviour
     /// <summary>
     /// 写入金额的方法
     /// </summary>
-    public static void SetCoinAmount(Text markererer, long Maldives)
+    public static void SetCoinAmount(Text label, long amount)
     {
-        markererer.text = CoinFormatter.MoneyMinus(Maldives);
+        label.text = CoinFormatter.MoneyMinus(amount);
     }
 
 
@@ -74,29 +74,29 @@ public class WriteAllCoinData : MonoBehaviour
     /// <summary>
     /// 写入赔率的方法
     /// </summary>
-    public static void SetOddsText(Text markererer, int Maldives)
+    public static void SetOddsText(Text label, int scaledOdds)
     {
         // Odds are stored scaled by 10000. For example, 19500 becomes 1.950.
-        float itemS = Maldives / 10000.0f;
-        markererer.text = itemS.ToString("f3");
+        float odds = scaledOdds / 10000.0f;
+        label.text = odds.ToString("f3");
     }
     /// <summary>
     /// 写入赔率倍数的方法
     /// </summary>
-    public static void SetOddsMultiplierLabel(Text markererer, int Maldives)
+    public static void SetOddsMultiplierLabel(Text label, int scaledOdds)
     {
         // The raw float text is used either way. For example, 19500 becomes "1.95x".
-        string dddddss = (Maldives / 10000.0f).ToString();
-        if (dddddss.Length <= 5)
+        string oddsText = (scaledOdds / 10000.0f).ToString();
+        if (oddsText.Length <= 5)
         {
-            markererer.text = (Maldives / 10000.0f) + "x";
+            label.text = (scaledOdds / 10000.0f) + "x";
         }
         else
         {
-            markererer.text = dddddss + "x";
+            label.text = oddsText + "x";
         }
         // Centers the label because its width varies with the number of digits.
-        markererer.alignment = TextAnchor.MiddleCenter;
+        label.alignment = TextAnchor.MiddleCenter;
     }
     public static LotteryProto.roomOdds CreateRoomOddsFromRange(int wlotteryid, int treeid)
     {
@@ -109,9 +109,9 @@ public class WriteAllCoinData : MonoBehaviour
     /// <summary>
     /// 写入金额的方法
     /// </summary>
-    public static void SetCoinAmountText(Text markererer, long Maldives)
+    public static void SetCoinAmountText(Text label, long amount)
     {
-        markererer.text = CoinFormatter.MoneyMinus(Maldives);
+        label.text = CoinFormatter.MoneyMinus(amount);
     }
     #endregion
 
