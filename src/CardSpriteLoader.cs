@@ -9,77 +9,77 @@ public class CardSpriteLoader
 
     public static Texture LoadBigCardTexture(int i)
     {
-        Texture tt = null;
-        int hh = 0;
-        string hz = string.Empty;
+        Texture texture = null;
+        int rank = 0;
+        string suitSuffix = string.Empty;
         if (i >= 1 && i <= 13)
         {
-            hh = i;
-            hz = "_square";
+            rank = i;
+            suitSuffix = "_square";
         }
         else if (i >= 17 && i <= 29)
         {
-            hh = i - 16;
-            hz = "_red";
+            rank = i - 16;
+            suitSuffix = "_red";
         }
         else if (i >= 33 && i <= 45)
         {
-            hh = i - 32;
-            hz = "_blossom";
+            rank = i - 32;
+            suitSuffix = "_blossom";
         }
         else if (i >= 49 && i <= 61)
         {
-            hh = i - 48;
-            hz = "_black";
+            rank = i - 48;
+            suitSuffix = "_black";
         }
 
         // Codes outside the four blocks, such as 0, 14–16 or anything above 61, return null
         // without touching Resources.
-        if (hh == 0 || hz.Length == 0)
+        if (rank == 0 || suitSuffix.Length == 0)
         {
             return null;
         }
 
         // For example, code 20 gives rank 4 and the path "PokerBig/4_red".
-        tt = Resources.Load("PokerBig/" + hh + hz, typeof(Texture)) as Texture;
-        return tt;
+        texture = Resources.Load("PokerBig/" + rank + suitSuffix, typeof(Texture)) as Texture;
+        return texture;
     }
 
     public static Texture LoadCardTexture(int i)
     {
-        Texture tt = null;
-        int hh = 0;
-        string hz = string.Empty;
+        Texture texture = null;
+        int rank = 0;
+        string suitSuffix = string.Empty;
         if (i >= 1 && i <= 13)
         {
-            hh = i;
-            hz = "_square";
+            rank = i;
+            suitSuffix = "_square";
         }
         else if (i >= 17 && i <= 29)
         {
-            hh = i - 16;
-            hz = "_red";
+            rank = i - 16;
+            suitSuffix = "_red";
         }
         else if (i >= 33 && i <= 45)
         {
-            hh = i - 32;
-            hz = "_blossom";
+            rank = i - 32;
+            suitSuffix = "_blossom";
         }
         else if (i >= 49 && i <= 61)
         {
-            hh = i - 48;
-            hz = "_black";
+            rank = i - 48;
+            suitSuffix = "_black";
         }
 
-        if (hh == 0 || hz.Length == 0)
+        if (rank == 0 || suitSuffix.Length == 0)
         {
             return null;
         }
 
         // This uses the same naming as the big faces, but from the "Poker" folder. For example, 49
         // loads "Poker/1_black".
-        tt = Resources.Load("Poker/" + hh + hz, typeof(Texture)) as Texture;
-        return tt;
+        texture = Resources.Load("Poker/" + rank + suitSuffix, typeof(Texture)) as Texture;
+        return texture;
     }
 
     /// <summary>
@@ -87,145 +87,145 @@ public class CardSpriteLoader
     /// </summary>
     public static Sprite LoadSuitSprite(int poker)
     {
-        string rt = string.Empty;
+        string iconName = string.Empty;
         if (poker >= 1 && poker <= 13)
         {
-            rt = "tips_sign_flush3";
+            iconName = "tips_sign_flush3";
         }
         else if (poker >= 17 && poker <= 29)
         {
-            rt = "tips_sign_flush";
+            iconName = "tips_sign_flush";
         }
         else if (poker >= 33 && poker <= 45)
         {
-            rt = "tips_sign_flush4";
+            iconName = "tips_sign_flush4";
         }
         else if (poker >= 49 && poker <= 61)
         {
-            rt = "tips_sign_flush2";
+            iconName = "tips_sign_flush2";
         }
 
-        // An unmatched code leaves rt empty, so the path becomes just "Color/".
-        return Resources.Load("Color/" + rt, typeof(Sprite)) as Sprite;
+        // An unmatched code leaves iconName empty, so the path becomes just "Color/".
+        return Resources.Load("Color/" + iconName, typeof(Sprite)) as Sprite;
     }
 
     public static Sprite LoadCardSprite(int i)
     {
-        Sprite sss = null;
-        int hh = 0;
-        string hz = string.Empty;
+        Sprite sprite = null;
+        int rank = 0;
+        string suitSuffix = string.Empty;
         if (i >= 1 && i <= 13)
         {
-            hh = i;
-            hz = "_square";
+            rank = i;
+            suitSuffix = "_square";
         }
         else if (i >= 17 && i <= 29)
         {
-            hh = i - 16;
-            hz = "_red";
+            rank = i - 16;
+            suitSuffix = "_red";
         }
         else if (i >= 33 && i <= 45)
         {
-            hh = i - 32;
-            hz = "_blossom";
+            rank = i - 32;
+            suitSuffix = "_blossom";
         }
         else if (i >= 49 && i <= 61)
         {
-            hh = i - 48;
-            hz = "_black";
+            rank = i - 48;
+            suitSuffix = "_black";
         }
 
-        if (hh == 0 || hz.Length == 0)
+        if (rank == 0 || suitSuffix.Length == 0)
         {
             return null;
         }
         // The type argument asks for a Sprite, so the asset under this path has to be imported as
         // a sprite. Otherwise the cast yields null.
-        sss = Resources.Load("Poker/" + hh + hz, typeof(Sprite)) as Sprite;
-        return sss;
+        sprite = Resources.Load("Poker/" + rank + suitSuffix, typeof(Sprite)) as Sprite;
+        return sprite;
 
     }
 
-    public static string GetRankLabel(int hhh)
+    public static string GetRankLabel(int card)
     {
-        string rt = string.Empty;
-        int hh = 0;
-        if (hhh >= 1 && hhh <= 13)
+        string label = string.Empty;
+        int rank = 0;
+        if (card >= 1 && card <= 13)
         {
-            hh = hhh;
+            rank = card;
         }
-        else if (hhh >= 17 && hhh <= 29)
+        else if (card >= 17 && card <= 29)
         {
-            hh = hhh - 16;
+            rank = card - 16;
         }
-        else if (hhh >= 33 && hhh <= 45)
+        else if (card >= 33 && card <= 45)
         {
-            hh = hhh - 32;
+            rank = card - 32;
         }
-        else if (hhh >= 49 && hhh <= 61)
+        else if (card >= 49 && card <= 61)
         {
-            hh = hhh - 48;
+            rank = card - 48;
         }
 
         // Ranks map to A, 2–10, J, Q and K. For example, 43 gives rank 11 and "J". Codes outside
         // the blocks leave rank 0 and return an empty string.
-        if (hh == 1)
+        if (rank == 1)
         {
-            rt = "A";
+            label = "A";
         }
-        else if (hh <= 10 && hh > 1)
+        else if (rank <= 10 && rank > 1)
         {
-            rt = hh.ToString();
+            label = rank.ToString();
         }
-        else if (hh == 11)
+        else if (rank == 11)
         {
-            rt = "J";
+            label = "J";
         }
-        else if (hh == 12)
+        else if (rank == 12)
         {
-            rt = "Q";
+            label = "Q";
         }
-        else if (hh == 13)
+        else if (rank == 13)
         {
-            rt = "K";
+            label = "K";
         }
 
-        return rt;
+        return label;
     }
 
     public static Sprite LoadCardSpriteAsset(int i)
     {
-        Sprite tt = null;
-        int hh = 0;
-        string hz = string.Empty;
+        Sprite sprite = null;
+        int rank = 0;
+        string suitSuffix = string.Empty;
         if (i >= 1 && i <= 13)
         {
-            hh = i;
-            hz = "_square";
+            rank = i;
+            suitSuffix = "_square";
         }
         else if (i >= 17 && i <= 29)
         {
-            hh = i - 16;
-            hz = "_red";
+            rank = i - 16;
+            suitSuffix = "_red";
         }
         else if (i >= 33 && i <= 45)
         {
-            hh = i - 32;
-            hz = "_blossom";
+            rank = i - 32;
+            suitSuffix = "_blossom";
         }
         else if (i >= 49 && i <= 61)
         {
-            hh = i - 48;
-            hz = "_black";
+            rank = i - 48;
+            suitSuffix = "_black";
         }
 
-        if (hh == 0 || hz.Length == 0)
+        if (rank == 0 || suitSuffix.Length == 0)
         {
             return null;
         }
 
-        tt = Resources.Load("Poker/" + hh + hz, typeof(Sprite)) as Sprite;
-        return tt;
+        sprite = Resources.Load("Poker/" + rank + suitSuffix, typeof(Sprite)) as Sprite;
+        return sprite;
     }
 
     /// <summary>
@@ -234,37 +234,37 @@ public class CardSpriteLoader
     /// </summary>
     public static Texture LoadSmallCardTexture(int i)
     {
-        Texture tt = null;
-        int hh = 0;
-        string hz = string.Empty;
+        Texture texture = null;
+        int rank = 0;
+        string suitSuffix = string.Empty;
         if (i >= 1 && i <= 13)
         {
-            hh = i;
-            hz = "_square";
+            rank = i;
+            suitSuffix = "_square";
         }
         else if (i >= 17 && i <= 29)
         {
-            hh = i - 16;
-            hz = "_red";
+            rank = i - 16;
+            suitSuffix = "_red";
         }
         else if (i >= 33 && i <= 45)
         {
-            hh = i - 32;
-            hz = "_blossom";
+            rank = i - 32;
+            suitSuffix = "_blossom";
         }
         else if (i >= 49 && i <= 61)
         {
-            hh = i - 48;
-            hz = "_black";
+            rank = i - 48;
+            suitSuffix = "_black";
         }
 
-        if (hh == 0 || hz.Length == 0)
+        if (rank == 0 || suitSuffix.Length == 0)
         {
             return null;
         }
 
-        tt = Resources.Load("Poker/" + hh + hz, typeof(Texture)) as Texture;
-        return tt;
+        texture = Resources.Load("Poker/" + rank + suitSuffix, typeof(Texture)) as Texture;
+        return texture;
     }
 
     /// <summary>
@@ -272,37 +272,37 @@ public class CardSpriteLoader
     /// </summary>
     public static Texture LoadBigCardTextureByValue(int i)
     {
-        Texture tt = null;
-        int hh = 0;
-        string hz = string.Empty;
+        Texture texture = null;
+        int rank = 0;
+        string suitSuffix = string.Empty;
         if (i >= 1 && i <= 13)
         {
-            hh = i;
-            hz = "_square";
+            rank = i;
+            suitSuffix = "_square";
         }
         else if (i >= 17 && i <= 29)
         {
-            hh = i - 16;
-            hz = "_red";
+            rank = i - 16;
+            suitSuffix = "_red";
         }
         else if (i >= 33 && i <= 45)
         {
-            hh = i - 32;
-            hz = "_blossom";
+            rank = i - 32;
+            suitSuffix = "_blossom";
         }
         else if (i >= 49 && i <= 61)
         {
-            hh = i - 48;
-            hz = "_black";
+            rank = i - 48;
+            suitSuffix = "_black";
         }
 
-        if (hh == 0 || hz.Length == 0)
+        if (rank == 0 || suitSuffix.Length == 0)
         {
             return null;
         }
 
-        tt = Resources.Load("PokerBig/" + hh + hz, typeof(Texture)) as Texture;
-        return tt;
+        texture = Resources.Load("PokerBig/" + rank + suitSuffix, typeof(Texture)) as Texture;
+        return texture;
     }
 
     /// <summary>
@@ -313,50 +313,50 @@ public class CardSpriteLoader
         return LoadSuitSprite(card);
     }
 
-    public static string GetRankText(int local)
+    public static string GetRankText(int card)
     {
-        string rt = string.Empty;
-        int hh = 0;
-        if (local >= 1 && local <= 13)
+        string label = string.Empty;
+        int rank = 0;
+        if (card >= 1 && card <= 13)
         {
-            hh = local;
+            rank = card;
         }
-        else if (local >= 17 && local <= 29)
+        else if (card >= 17 && card <= 29)
         {
-            hh = local - 16;
+            rank = card - 16;
         }
-        else if (local >= 33 && local <= 45)
+        else if (card >= 33 && card <= 45)
         {
-            hh = local - 32;
+            rank = card - 32;
         }
-        else if (local >= 49 && local <= 61)
+        else if (card >= 49 && card <= 61)
         {
-            hh = local - 48;
+            rank = card - 48;
         }
 
         // The labels match GetRankLabel, for example code 61 gives rank 13 and "K".
-        if (hh == 1)
+        if (rank == 1)
         {
-            rt = "A";
+            label = "A";
         }
-        else if (hh <= 10 && hh > 1)
+        else if (rank <= 10 && rank > 1)
         {
-            rt = hh.ToString();
+            label = rank.ToString();
         }
-        else if (hh == 11)
+        else if (rank == 11)
         {
-            rt = "J";
+            label = "J";
         }
-        else if (hh == 12)
+        else if (rank == 12)
         {
-            rt = "Q";
+            label = "Q";
         }
-        else if (hh == 13)
+        else if (rank == 13)
         {
-            rt = "K";
+            label = "K";
         }
 
-        return rt;
+        return label;
     }
 
 }
