@@ -9,7 +9,6 @@ public class CardSpriteLoader
 
     public static Texture LoadBigCardTexture(int i)
     {
-        Texture texture = null;
         int rank = 0;
         string suitSuffix = string.Empty;
         if (i >= 1 && i <= 13)
@@ -41,13 +40,11 @@ public class CardSpriteLoader
         }
 
         // For example, code 20 gives rank 4 and the path "PokerBig/4_red".
-        texture = Resources.Load("PokerBig/" + rank + suitSuffix, typeof(Texture)) as Texture;
-        return texture;
+        return Resources.Load("PokerBig/" + rank + suitSuffix, typeof(Texture)) as Texture;
     }
 
     public static Texture LoadCardTexture(int i)
     {
-        Texture texture = null;
         int rank = 0;
         string suitSuffix = string.Empty;
         if (i >= 1 && i <= 13)
@@ -78,8 +75,7 @@ public class CardSpriteLoader
 
         // This uses the same naming as the big faces, but from the "Poker" folder. For example, 49
         // loads "Poker/1_black".
-        texture = Resources.Load("Poker/" + rank + suitSuffix, typeof(Texture)) as Texture;
-        return texture;
+        return Resources.Load("Poker/" + rank + suitSuffix, typeof(Texture)) as Texture;
     }
 
     /// <summary>
@@ -111,7 +107,6 @@ public class CardSpriteLoader
 
     public static Sprite LoadCardSprite(int i)
     {
-        Sprite sprite = null;
         int rank = 0;
         string suitSuffix = string.Empty;
         if (i >= 1 && i <= 13)
@@ -141,8 +136,7 @@ public class CardSpriteLoader
         }
         // The type argument asks for a Sprite, so the asset under this path has to be imported as
         // a sprite. Otherwise the cast yields null.
-        sprite = Resources.Load("Poker/" + rank + suitSuffix, typeof(Sprite)) as Sprite;
-        return sprite;
+        return Resources.Load("Poker/" + rank + suitSuffix, typeof(Sprite)) as Sprite;
 
     }
 
@@ -195,7 +189,6 @@ public class CardSpriteLoader
 
     public static Sprite LoadCardSpriteAsset(int i)
     {
-        Sprite sprite = null;
         int rank = 0;
         string suitSuffix = string.Empty;
         if (i >= 1 && i <= 13)
@@ -224,8 +217,7 @@ public class CardSpriteLoader
             return null;
         }
 
-        sprite = Resources.Load("Poker/" + rank + suitSuffix, typeof(Sprite)) as Sprite;
-        return sprite;
+        return Resources.Load("Poker/" + rank + suitSuffix, typeof(Sprite)) as Sprite;
     }
 
     /// <summary>
@@ -234,7 +226,6 @@ public class CardSpriteLoader
     /// </summary>
     public static Texture LoadSmallCardTexture(int i)
     {
-        Texture texture = null;
         int rank = 0;
         string suitSuffix = string.Empty;
         if (i >= 1 && i <= 13)
@@ -263,8 +254,7 @@ public class CardSpriteLoader
             return null;
         }
 
-        texture = Resources.Load("Poker/" + rank + suitSuffix, typeof(Texture)) as Texture;
-        return texture;
+        return Resources.Load("Poker/" + rank + suitSuffix, typeof(Texture)) as Texture;
     }
 
     /// <summary>
@@ -272,7 +262,6 @@ public class CardSpriteLoader
     /// </summary>
     public static Texture LoadBigCardTextureByValue(int i)
     {
-        Texture texture = null;
         int rank = 0;
         string suitSuffix = string.Empty;
         if (i >= 1 && i <= 13)
@@ -301,8 +290,7 @@ public class CardSpriteLoader
             return null;
         }
 
-        texture = Resources.Load("PokerBig/" + rank + suitSuffix, typeof(Texture)) as Texture;
-        return texture;
+        return Resources.Load("PokerBig/" + rank + suitSuffix, typeof(Texture)) as Texture;
     }
 
     /// <summary>
