@@ -22,20 +22,20 @@ public partial class UIGame5Root : MonoBehaviour
         //计算一张牌需要的时间
         int time = sendTime / 250;
         //发牌的工具
-        List<UIGame5SendCardAnimation> soursCard = new List<UIGame5SendCardAnimation>();
+        List<UIGame5SendCardAnimation> dealAnimations = new List<UIGame5SendCardAnimation>();
         //当前角色的chairPos
-        int selfPos = 0;
+        int dealerPos = 0;
         #region 获得当前的所有玩家列表，并计算时间
         //获得玩家的列表
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             // Finds the first active seat that IsDealerChair2 accepts; dealing starts with the
-            // seat after it and wraps round to end on it. If none matches, selfPos stays 0.
+            // seat after it and wraps round to end on it. If none matches, dealerPos stays 0.
             if (mGamePlayerList[i].IsActivePlaying())
             {
                 if (IsDealerChair2(i))
                 {
-                    selfPos = i;
+                    dealerPos = i;
                     break;
                 }
             }
@@ -45,64 +45,64 @@ public partial class UIGame5Root : MonoBehaviour
 
         var isBeginNew = isBeginState();
         //从当前角色之后开始发牌，先给后面的所有人发
-        if (selfPos + 1 < mGamePlayerList.Count)
+        if (dealerPos + 1 < mGamePlayerList.Count)
         {
-            // Seats after selfPos come first so the deal order goes round the table from the seat
-            // after selfPos.
-            for (int i = selfPos + 1; i < mGamePlayerList.Count; i++)
+            // Seats after dealerPos come first so the deal order goes round the table from the seat
+            // after dealerPos.
+            for (int i = dealerPos + 1; i < mGamePlayerList.Count; i++)
             {
                 if (mGamePlayerList[i].IsActivePlaying())
                 {
-                    soursCard.Add(mGamePlayerList[i].GetSendCardAnimation());
+                    dealAnimations.Add(mGamePlayerList[i].GetSendCardAnimation());
                 }
             }
         }
         //从最开始给后面的所有人发牌，知道自己
-        for (int i = 0; i < selfPos + 1; i++)
+        for (int i = 0; i < dealerPos + 1; i++)
         {
             if (mGamePlayerList[i].IsActivePlaying())
             {
-                soursCard.Add(mGamePlayerList[i].GetSendCardAnimation());
+                dealAnimations.Add(mGamePlayerList[i].GetSendCardAnimation());
             }
         }
         #endregion
 
 
         //PVP的情况下，对面在倒计时中也要发牌
-        if (time >= soursCard.Count * (isReEnter ? 3 : 1))
+        if (time >= dealAnimations.Count * (isReEnter ? 3 : 1))
         {
             // Caps the per-card time budget at the number of cards to deal (3 per seat on
             // re-entry, 1 otherwise); with 4 seats and no re-entry a time of 10 becomes 4.
-            time = soursCard.Count * (isReEnter ? 3 : 1);
+            time = dealAnimations.Count * (isReEnter ? 3 : 1);
         }
         //PVP的情况下，若动画播放时间太长，会导致对方未发牌完成，就播放倒计时，所以这里做特殊处理
-        int sugNum = soursCard.Count * (isReEnter ? 3 : 1) - time;
-        int cyouc = 0;
+        int sugNum = dealAnimations.Count * (isReEnter ? 3 : 1) - time;
+        int startedCount = 0;
         //如果是重进的直接全部给手牌
         if (isReEnter)
         {
             int d = 0;
             //首先发手牌1
             int r = 0;
-            for (; d < soursCard.Count; d++) 
+            for (; d < dealAnimations.Count; d++) 
             {
                 
-                if (d>= sugNum && soursCard[d] != null)
+                if (d>= sugNum && dealAnimations[d] != null)
                 {
                     // The seat's UIGame5Player is expected two levels above the animation object;
                     // folded or non-playing seats get no card and do not advance the delay
                     // counter.
-                    if (!((UnityEngine.Component)soursCard[d]).transform.parent.parent.GetComponent<UIGame5Player>().GetFoldState())
+                    if (!dealAnimations[d].transform.parent.parent.GetComponent<UIGame5Player>().GetFoldState())
                     {
-                        if (((UnityEngine.Component)soursCard[d]).transform.parent.parent.GetComponent<UIGame5Player>().GetIsPlaying())
+                        if (dealAnimations[d].transform.parent.parent.GetComponent<UIGame5Player>().GetIsPlaying())
                         {
                             // First-hand slot: delay index is the count of cards already started
                             // in this pass minus sugNum, so the leading sugNum deals of the whole
                             // sequence are treated as already elapsed and later cards start
                             // earlier.
-                            soursCard[d].Play(0,r - sugNum);
+                            dealAnimations[d].Play(0,r - sugNum);
                             r++;
-                            cyouc++;
+                            startedCount++;
                         }                        
                     }
                 }
@@ -111,22 +111,22 @@ public partial class UIGame5Root : MonoBehaviour
             //之后发手牌2
             int d2 = 0;
             int r2 = 0;
-            for (; d2 < soursCard.Count; d2++) 
+            for (; d2 < dealAnimations.Count; d2++) 
             {
-                // Second-hand pass: indices are offset by soursCard.Count so the skip threshold
+                // Second-hand pass: indices are offset by dealAnimations.Count so the skip threshold
                 // sugNum is measured across all three passes; a seat is skipped only when its
                 // place in the full 3×N sequence falls below sugNum.
-                if ((d2+ soursCard.Count) >= sugNum && soursCard[d2] != null)
+                if ((d2+ dealAnimations.Count) >= sugNum && dealAnimations[d2] != null)
                 {
-                    if (!((UnityEngine.Component)soursCard[d2]).transform.parent.parent.GetComponent<UIGame5Player>().GetFoldState())
+                    if (!dealAnimations[d2].transform.parent.parent.GetComponent<UIGame5Player>().GetFoldState())
                     {
-                        if (((UnityEngine.Component)soursCard[d2]).transform.parent.parent.GetComponent<UIGame5Player>().GetIsPlaying())
+                        if (dealAnimations[d2].transform.parent.parent.GetComponent<UIGame5Player>().GetIsPlaying())
                         {
                             // Delay continues after the first pass: with 4 seats and sugNum 0,
                             // second-hand cards get delays 4..7.
-                            soursCard[d2].Play(1,soursCard.Count + r2 - sugNum);
+                            dealAnimations[d2].Play(1,dealAnimations.Count + r2 - sugNum);
                             r2++;
-                            cyouc++;
+                            startedCount++;
                         }
                     }
                 }
@@ -135,19 +135,19 @@ public partial class UIGame5Root : MonoBehaviour
             //最后发公共牌
             int d3 = 0;
             int r3 = 0;
-            for (; d3 < soursCard.Count; d3++)
+            for (; d3 < dealAnimations.Count; d3++)
             {
                 // Third pass is offset by 2×Count, so with 4 seats and sugNum 0 its cards get
                 // delays 8..11.
-                if ((d3 + soursCard.Count*2) >=  sugNum && soursCard[d3] != null)
+                if ((d3 + dealAnimations.Count*2) >=  sugNum && dealAnimations[d3] != null)
                 {
-                    if (!((UnityEngine.Component)soursCard[d3]).transform.parent.parent.GetComponent<UIGame5Player>().GetFoldState())
+                    if (!dealAnimations[d3].transform.parent.parent.GetComponent<UIGame5Player>().GetFoldState())
                     {
-                        if (((UnityEngine.Component)soursCard[d3]).transform.parent.parent.GetComponent<UIGame5Player>().GetIsPlaying())
+                        if (dealAnimations[d3].transform.parent.parent.GetComponent<UIGame5Player>().GetIsPlaying())
                         {
-                            soursCard[d3].Play(2, soursCard.Count*2 + r3- sugNum);
+                            dealAnimations[d3].Play(2, dealAnimations.Count*2 + r3- sugNum);
                             r3++;
-                            cyouc++;
+                            startedCount++;
                         }
                     }
                 }
@@ -158,22 +158,22 @@ public partial class UIGame5Root : MonoBehaviour
             int d = 0;
             //只发中间的牌
             int r = 0;
-            for (; d < soursCard.Count; d++)
+            for (; d < dealAnimations.Count; d++)
             {
                 // Only one card per seat in a fresh deal; offsetting by Count means sugNum only
                 // drops seats when it exceeds the seat count.
-                if ((d + soursCard.Count) >= sugNum && soursCard[d] != null)
+                if ((d + dealAnimations.Count) >= sugNum && dealAnimations[d] != null)
                 {                   
-                    if (!((UnityEngine.Component)soursCard[d]).transform.parent.parent.GetComponent<UIGame5Player>().GetFoldState())
+                    if (!dealAnimations[d].transform.parent.parent.GetComponent<UIGame5Player>().GetFoldState())
                     {
-                        if (((UnityEngine.Component)soursCard[d]).transform.parent.parent.GetComponent<UIGame5Player>().GetIsPlaying())
+                        if (dealAnimations[d].transform.parent.parent.GetComponent<UIGame5Player>().GetIsPlaying())
                         {
-                            soursCard[d].SetCardState(3,true);
+                            dealAnimations[d].SetCardState(3,true);
                             // Delay starts at Count/4 (integer division), so with fewer than 4
                             // seats the first card has no lead-in.
-                            soursCard[d].Play(3,  soursCard.Count/4 + r - sugNum);
+                            dealAnimations[d].Play(3,  dealAnimations.Count/4 + r - sugNum);
                             r++;
-                            cyouc++;
+                            startedCount++;
                         }
                     }
                 }
@@ -198,12 +198,12 @@ public partial class UIGame5Root : MonoBehaviour
         ResetGrilAnimation();
         // The dealer animation is told how many cards were actually started, which can be fewer
         // than seats times passes.
-        grilAniDoMost = cyouc;
+        grilAniDoMost = startedCount;
         grilAniDoTimes = 0;
-        var hah = mGrilAni.AnimationState;
+        var animState = mGrilAni.AnimationState;
         // Speeds the dealer's looping deal animation to fit the short per-card timing.
-        hah.TimeScale = 3.2f;
-        hah.SetAnimation(0, mGrilFaPaiAniName, true);
+        animState.TimeScale = 3.2f;
+        animState.SetAnimation(0, mGrilFaPaiAniName, true);
         mNowIsFaPaiAni = true;
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds2.DOMINO_SEND_CARD));
         // Deal end time in real seconds: with time 4 it is 1.5s plus mCountTableTime after now.
