@@ -99,9 +99,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 	}
 
-	public void SetLastMessageSeq(int value)
+	public void StoreFallbackChair(int value)
 	{
-		this.lastMessageSeq = value;
+		this.fallbackChair = value;
 	}
 	void HandleWinLoseQuery(JsonEnvelope a)
 	{

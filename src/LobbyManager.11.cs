@@ -444,9 +444,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    public int GetPendingRequestCount()
+    public int GetFallbackChair()
     {
-        return lastMessageSeq;
+        return fallbackChair;
     }
 
     /// <summary>

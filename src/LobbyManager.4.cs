@@ -94,19 +94,19 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
 	/// <summary>
 	/// Returns the local player's chair in the entered room, or a substitute index when the player
-	/// is not in memberlist. It can also change the stored room id as a side effect, so callers
+	/// is not in memberlist. It can also change the stored fallback chair as a side effect, so callers
 	/// should not treat it as a pure query.
 	/// </summary>
 	public int GetMyChairIndex()
 	{
 		ClientProto.AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
 		ClientProto.SC_CMD_ROOM_ENTER_body scroomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
-		// Reaching the table's maxmember while requests are pending resets the stored room id to 0
-		// before the member scan runs. When no chair is found and PendingCount is still positive,
+		// A fallback chair at or past the table's maxmember is reset to 0
+		// before the member scan runs. When no chair is found and FallbackChair is still positive,
 		// the reset is not undone afterwards.
-		if (PendingCount >= scroomEnterBody.roomInfo.maxmember)
+		if (FallbackChair >= scroomEnterBody.roomInfo.maxmember)
 		{
-			SetRoomId(0);
+			SetFallbackChair(0);
 		}
 		int result = -1;
 		ClientProto.RoomMember[] memberlist = scroomEnterBody.memberlist;
@@ -125,12 +125,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			}
 		}
 		// This is the fallback order. A matching member gives their own chair. With no match and
-		// pending requests, PendingCount itself is returned as the chair index. Otherwise the
-		// result is clamped to 0 and stored through SetRoomId. For example, no match with
-		// PendingCount 2 returns 2 and leaves the room id untouched.
-		if (PendingCount > 0 && result < 0)
+		// a positive fallback chair, FallbackChair itself is returned as the chair index. Otherwise the
+		// result is clamped to 0 and stored through SetFallbackChair. For example, no match with
+		// FallbackChair 2 returns 2 and leaves the stored chair untouched.
+		if (FallbackChair > 0 && result < 0)
 		{
-			result = PendingCount;
+			result = FallbackChair;
 		}
 		else
 		{
@@ -138,7 +138,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			{
 				result = 0;
 			}
-			SetRoomId(result);
+			SetFallbackChair(result);
 		}
 		return result;
 	}

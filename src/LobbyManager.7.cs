@@ -885,11 +885,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         }
     }
 
-    public int PendingCount
+    public int FallbackChair
     {
         get
         {
-            return lastMessageSeq;
+            return fallbackChair;
         }
     }
     void OnPrisalixSendBetConfirm(JsonEnvelope rdr)

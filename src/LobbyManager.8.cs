@@ -15,7 +15,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     string ServerAddress = string.Empty;
     ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody;
     string cachedRoomId;
-    int lastMessageSeq;
+    int fallbackChair;
     int StatusCode;
     int SelectedRoomId;
     ClientProto.SC_CMD_QUICKSEAT_INFO_body quickSeatInfo;

@@ -669,11 +669,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     }
 
     /// <summary>
-    /// Stores the value in lastMessageSeq. It does not write cachedRoomId.
+    /// Stores the local player's fallback chair (-1 when unset). It does not write cachedRoomId.
     /// </summary>
-    public void SetRoomId(int value)
+    public void SetFallbackChair(int value)
     {
-        lastMessageSeq = value;
+        fallbackChair = value;
     }
 
     /// <summary>

@@ -743,8 +743,8 @@ public partial class RootForPointGame : MonoBehaviour
 
         mNextQueryJeackPotTime = -1f;
 
-        // The room id is reset before ApplyRoomEnter so the entry is handled as a fresh room.
-        LMMonoSingleton<LobbyManager>.GetInstance().SetRoomId(-1);
+        // The fallback chair is reset to -1 before ApplyRoomEnter so the entry is handled as a fresh room.
+        LMMonoSingleton<LobbyManager>.GetInstance().SetFallbackChair(-1);
         ApplyRoomEnter();
         LMMonoSingleton<LobbyManager>.GetInstance().MarqueeQueue().Clear();
 

@@ -123,12 +123,12 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void UpdateOpenSeat()
     {
-        if (LMMonoSingleton<LobbyManager>.GetInstance().PendingCount < 0)
+        if (LMMonoSingleton<LobbyManager>.GetInstance().FallbackChair < 0)
         {
             int _maxMember = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody().roomInfo.maxmember;
             int _openCount = 0;
-            // The room id is reset to 0 first, so it stays 0 when no slot qualifies.
-            LMMonoSingleton<LobbyManager>.GetInstance().SetRoomId(0);
+            // The fallback chair is reset to 0 first, so it stays 0 when no slot qualifies.
+            LMMonoSingleton<LobbyManager>.GetInstance().SetFallbackChair(0);
             for (int i = 0; i < mSetOpenSet.GetLength(1); i++)
             {
                 // mSetOpenSet is indexed as [max members, seat slot]; a value above 0 marks the
@@ -136,11 +136,11 @@ public partial class UIGame5Root : MonoBehaviour
                 if (mSetOpenSet[_maxMember, i] > 0)
                 {
                     // Reaching an open slot at index 3 or more (4 or more when mMaxTableNum is not
-                    // 5) sets the room id to max members minus the open slots counted before it,
+                    // 5) sets the fallback chair to max members minus the open slots counted before it,
                     // then stops.
                     if (i >= (mMaxTableNum == 5 ? 3 : 4))
                     {
-                        LMMonoSingleton<LobbyManager>.GetInstance().SetRoomId(_maxMember - _openCount);
+                        LMMonoSingleton<LobbyManager>.GetInstance().SetFallbackChair(_maxMember - _openCount);
                         return;
                     }
                     _openCount++;

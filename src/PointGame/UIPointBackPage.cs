@@ -365,9 +365,9 @@ namespace PointGame
 
         void CS_CMD_ROOM_CHANGE_CHAIR()
         {
-            // The room id is reset to -1 before the auto sit-down request for game "5" in the
+            // The fallback chair is reset to -1 before the auto sit-down request for game "5" in the
             // current room type.
-            LobbyManager.GetInstance().SetRoomId(-1);
+            LobbyManager.GetInstance().SetFallbackChair(-1);
             LobbyManager.GetInstance().RequestAutoSitDown("5", LobbyManager.GetInstance().GetRoomEnterBody().roomInfo.roomtype , -1, -1);
         }
 

@@ -173,9 +173,9 @@ namespace PointGame
             {
                 foreach (var jackpotWin in mSCSubsCompCardsRes.AllJackpotWinRes)
                 {
-                    // This compares against PendingCount, while ProcessJactPotWin compares against
+                    // This compares against FallbackChair, while ProcessJactPotWin compares against
                     // FindMySeatChair.
-                    if (jackpotWin.CharId == LobbyManager.GetInstance().PendingCount
+                    if (jackpotWin.CharId == LobbyManager.GetInstance().FallbackChair
                         && jackpotWin.winJetton >= mPlayBigWinSoundWinSeed)
                     {
                         isBigWin = true;
