@@ -678,15 +678,15 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SocketManager.SendRaw(dataStr, false);
 	}
 	//------------------------转账查询------------------------------
-	public void QueryWinLose(int hal, string queryDate, int paymoney)
+	public void QueryWinLose(int trans, string queryDate, int hal)
 	{
 		PageManager.OpenPage (PageManager.WaitTipsPagePrefab, false);
 		ClientProto.CS_CMD_QUERY_TRANS_WINLOSE transDetailRequest = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
 		transDetailRequest.cmd = 70;
 		transDetailRequest.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
 		transDetailRequest.body.queryDate = queryDate;
-		// The body's hal field is set from paymoney; the hal parameter is not used.
-		transDetailRequest.body.hal = paymoney;
+		// trans is not sent; hal is forwarded as the body's hal field.
+		transDetailRequest.body.hal = hal;
 		string dataStr = JsonUtility.ToJson (transDetailRequest);
 		SocketManager.SendRaw (dataStr, false);
 	}
