@@ -84,10 +84,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 GameObject goWnd = PageManager.OpenPage(PageManager.TipsPagePath(), false);
                 if (goWnd != null)
                 {
-                    UITipsPage tipsPres = goWnd.GetComponent<UITipsPage>();
-                    if (tipsPres != null)
+                    UITipsPage tipsPage = goWnd.GetComponent<UITipsPage>();
+                    if (tipsPage != null)
                     {
-                        tipsPres.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NICKNAME_ALREADY_EXIST), 1f);
+                        tipsPage.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_NICKNAME_ALREADY_EXIST), 1f);
                     }
                 }
             }
@@ -148,11 +148,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             SC_CMD_GAME_MESSAGE gameMsg = msg.Parse<SC_CMD_GAME_MESSAGE>();
 
-            Poker7Proto.SC_SUBS_REFRESH_BALANCE sinJack = JsonUtility.FromJson<Poker7Proto.SC_SUBS_REFRESH_BALANCE>(gameMsg.body.privatedata);
+            Poker7Proto.SC_SUBS_REFRESH_BALANCE refreshBalance = JsonUtility.FromJson<Poker7Proto.SC_SUBS_REFRESH_BALANCE>(gameMsg.body.privatedata);
 
             Poker7Event ev = new Poker7Event();
             ev.Id = 15;
-            ev.refreshBalance = sinJack;
+            ev.refreshBalance = refreshBalance;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
@@ -278,11 +278,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             SC_CMD_GAME_MESSAGE gameMsg = msg.Parse<SC_CMD_GAME_MESSAGE>();
 
-            SICBOProto.SC_SUBS_GAME_RESULET sinJack = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_RESULET>(gameMsg.body.privatedata);
+            SICBOProto.SC_SUBS_GAME_RESULET gameResult = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_RESULET>(gameMsg.body.privatedata);
 
             SicboEvent ev = new SicboEvent();
             ev.Id = 7;
-            ev.GameResult = sinJack;
+            ev.GameResult = gameResult;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
@@ -369,12 +369,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SC_CMD_GAME_MESSAGE gameMsg = msg.Parse<SC_CMD_GAME_MESSAGE>();
 
 
-            TexaspokerProto.SC_SUBS_PRE_SELECTION ddzJ = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_PRE_SELECTION>(gameMsg.body.privatedata);
+            TexaspokerProto.SC_SUBS_PRE_SELECTION preSelection = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_PRE_SELECTION>(gameMsg.body.privatedata);
 
-            TexasEvent sb = new TexasEvent();
-            sb.Id = 9;
-            sb.preSelection = ddzJ;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, sb);
+            TexasEvent ev = new TexasEvent();
+            ev.Id = 9;
+            ev.preSelection = preSelection;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, ev);
         }
     }
     /// <summary>
@@ -386,11 +386,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             SC_CMD_GAME_MESSAGE gameMsg = msg.Parse<SC_CMD_GAME_MESSAGE>();
 
-            LotteryProto.SC_SUBS_QUERY_COUNTRYLIST ddzJ = JsonUtility.FromJson<LotteryProto.SC_SUBS_QUERY_COUNTRYLIST>(gameMsg.body.privatedata);
+            LotteryProto.SC_SUBS_QUERY_COUNTRYLIST countryList = JsonUtility.FromJson<LotteryProto.SC_SUBS_QUERY_COUNTRYLIST>(gameMsg.body.privatedata);
 
             GameCommand lot = new GameCommand();
             lot.eventtype = 11;
-            lot.mList = ddzJ;
+            lot.mList = countryList;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, lot);
         }
     }
