@@ -377,13 +377,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// SicboEvent on the shared game-submessage channel. Listeners tell games apart by the event
 	/// type and its Id.
 	/// </summary>
-	private void OnRouletteRowHistory3(JsonEnvelope ackHandch)
+	private void OnRouletteRowHistory3(JsonEnvelope packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// The outer envelope is parsed first. The game-specific payload is a JSON string
 			// nested in body.privatedata and needs a second FromJson pass.
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			// JsonUtility.FromJson throws when privatedata is not valid JSON, so a malformed
 			// sub-message stops this handler before anything is published.
 			RouletteProto.SC_SUBS_QUERY_ROW_HISTORY row = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(ret.body.privatedata);
@@ -407,26 +407,26 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// The wait popup opens before sending and is expected to be closed by the reply handler.
 		// If no reply arrives, it stays open.
 		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
-		ClientProto.CS_CMD_CHANGE_NICKNAME sipak = new ClientProto.CS_CMD_CHANGE_NICKNAME();
+		ClientProto.CS_CMD_CHANGE_NICKNAME request = new ClientProto.CS_CMD_CHANGE_NICKNAME();
 		// 37 is the raw command number put on the wire for this request. Replies come back through
 		// the handler bound to CMD_CHANGE_NICKNAME.
-		sipak.cmd = 37;
-		sipak.body = new ClientProto.CS_CMD_CHANGE_NICKNAME_body();
-		sipak.body.nickName = Name;
-		string abc = JsonUtility.ToJson(sipak);
+		request.cmd = 37;
+		request.body = new ClientProto.CS_CMD_CHANGE_NICKNAME_body();
+		request.body.nickName = Name;
+		string json = JsonUtility.ToJson(request);
 		// The request is serialized with JsonUtility. Only public or serialized fields of the
 		// request classes reach the server.
-		SocketManager.SendRaw(abc, false);
+		SocketManager.SendRaw(json, false);
 	}
 
-	private void OnDragons5RoomList(JsonEnvelope ackHandch)
+	private void OnDragons5RoomList(JsonEnvelope packet)
 	{
 		// The wait popup is closed before the null check, so even an empty reply dismisses it.
 		PageManager.ClosePopupByKey(PageManager.WaitTipsPagePrefab);
 		print("HandQueryRoomListEvent_Game7 ok");
-		if (ackHandch != null)
+		if (packet != null)
 		{
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			// The room-list payload is nested JSON inside privatedata and is decoded separately
 			// from the envelope.
 			Dragons5Proto.SC_SUBS_QUERY_ROOMLIST row = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_QUERY_ROOMLIST>(ret.body.privatedata);
@@ -441,11 +441,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// <summary>
 	/// This handles "will play same game" for BandarQ (key "9", sub-id 3).
 	/// </summary>
-	void OnBandarQWillSameGame(JsonEnvelope ackHandch)
+	void OnBandarQWillSameGame(JsonEnvelope packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			BandarQProto.SC_SUBS_WILL_SAME_GAME row = JsonUtility.FromJson<BandarQProto.SC_SUBS_WILL_SAME_GAME>(ret.body.privatedata);
 			BandarQEvent result = new BandarQEvent();
 			result.Id = 3;
@@ -464,12 +464,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// This stores the quick-seat info first and then raises ACK_QUICKSEAT with no payload.
 	/// Listeners must read the stored body rather than the event argument.
 	/// </summary>
-	private void OnQuickSeatInfo(JsonEnvelope ackHandch)
+	private void OnQuickSeatInfo(JsonEnvelope packet)
 	{
 		Debug.LogError("HandQuickSeatInfoMsgEvent");
-		if (ackHandch != null)
+		if (packet != null)
 		{
-			ClientProto.SC_CMD_QUICKSEAT_INFO ret = ackHandch.Parse<ClientProto.SC_CMD_QUICKSEAT_INFO>();
+			ClientProto.SC_CMD_QUICKSEAT_INFO ret = packet.Parse<ClientProto.SC_CMD_QUICKSEAT_INFO>();
 			// A parse that yields null leaves the previous quick-seat info in place and raises no
 			// event.
 			if (ret != null)
@@ -497,13 +497,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// <summary>
 	/// 修改头像
 	/// </summary>
-	private void OnChangeHead(JsonEnvelope ackHandch)
+	private void OnChangeHead(JsonEnvelope packet)
 	{
 
 		// This closes the net-tips popup, not the wait popup, on every reply including a null one.
 		PageManager.ClosePopupByKey(PageManager.NetTipsPagePrefab);
-		if(ackHandch !=null){
-			ClientProto.SC_CMD_CHANGE_HEAD ret = ackHandch.Parse<ClientProto.SC_CMD_CHANGE_HEAD>();
+		if(packet !=null){
+			ClientProto.SC_CMD_CHANGE_HEAD ret = packet.Parse<ClientProto.SC_CMD_CHANGE_HEAD>();
 			// The returned account info object is modified in place. Every holder of that object
 			// sees the new icon without a separate update.
 			ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountInfo();
@@ -515,12 +515,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 	}
 
-	void OnDaduGameDealing(JsonEnvelope ackHandch)
+	void OnDaduGameDealing(JsonEnvelope packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// This handles Dadu dealing (sub-id 10 in this handler's Id).
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			DaduProto.SC_SUBS_GAME_DEALING row = JsonUtility.FromJson<DaduProto.SC_SUBS_GAME_DEALING>(ret.body.privatedata);
 			DaduEvent result = new DaduEvent();
 			result.Id = 10;
@@ -534,11 +534,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 	}
 
-	void OnSakongGameStart2(JsonEnvelope ackHandch)
+	void OnSakongGameStart2(JsonEnvelope packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SAKONGProto.SC_SUBS_GAME_START row = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_START>(ret.body.privatedata);
 			SakongEvent result = new SakongEvent();
 			result.Id = 7;
@@ -552,14 +552,14 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 	}
 
-	private void OnQueryGameHistoryAduq(JsonEnvelope ackHandch)
+	private void OnQueryGameHistoryAduq(JsonEnvelope packet)
 	{
 		// Closing the popup first means the history request always ends its spinner, even when the
 		// reply is empty.
 		PageManager.ClosePopupByKey(PageManager.NetTipsPagePrefab);
-		if (ackHandch != null)
+		if (packet != null)
 		{
-			ClientProto.SC_CMD_QUERY_GAMEHISTORY recv = ackHandch.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
+			ClientProto.SC_CMD_QUERY_GAMEHISTORY recv = packet.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
 			if (recv != null)
 			{
 				GameHistoryEvent result = new GameHistoryEvent();
@@ -590,27 +590,27 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// The amount is logged through LogError so it appears in error-level logs.
 		Debug.LogError("SendDoingWithdraw:"+withdraw);
 		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
-		ClientProto.CS_CMD_DOING_BANK_WITHDRAW sipak = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW();
+		ClientProto.CS_CMD_DOING_BANK_WITHDRAW request = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW();
 		// 64 is the raw command number for a withdrawal. The amount is sent as a long in the
 		// currency units the server expects.
-		sipak.cmd = 64;
-		sipak.body = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW_body();
+		request.cmd = 64;
+		request.body = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW_body();
 		// The client passes the amount through without any range check before sending.
-		sipak.body.withdrawAmount = withdraw;
-		string abc = JsonUtility.ToJson(sipak);
-		SocketManager.SendRaw(abc, false);
+		request.body.withdrawAmount = withdraw;
+		string json = JsonUtility.ToJson(request);
+		SocketManager.SendRaw(json, false);
 	}
 
 	/// <summary>
 	/// 离开游戏   TelriVexCoin
 	/// </summary>
-	/// <param name="ackHandch"></param>
-	void OnTelriVexLeave2(JsonEnvelope  ackHandch)
+	/// <param name="packet"></param>
+	void OnTelriVexLeave2(JsonEnvelope  packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// The slot leave payload is nested JSON inside privatedata.
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			TelriVexProto.SC_SUBS_LEAVE row = JsonUtility.FromJson<TelriVexProto.SC_SUBS_LEAVE>(ret.body.privatedata);
 			TelriVexEvent result = new TelriVexEvent();
 			// Id 8 matches the leave sub-id used for the TelriVex key in the slot tables.
@@ -622,13 +622,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
 	}
 
-	void OnTelriVexRefreshBalance(JsonEnvelope ackHandch)
+	void OnTelriVexRefreshBalance(JsonEnvelope packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// This handles the TelriVex balance refresh. Id 17 matches the sub-id used for it in
 			// the slot tables.
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			TelriVexProto.SC_SUBS_REFRESH_BALANCE row = JsonUtility.FromJson<TelriVexProto.SC_SUBS_REFRESH_BALANCE>(ret.body.privatedata);
 			TelriVexEvent result = new TelriVexEvent();
 			result.Id = 17;
@@ -648,29 +648,29 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// The date is sent as a string in whatever format the server parses. hcal is forwarded as
 		// the hal field.
 		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
-		ClientProto.CS_CMD_QUERY_TRANS_WINLOSE sipak = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
+		ClientProto.CS_CMD_QUERY_TRANS_WINLOSE request = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
 		// 70 is the raw command number for the win/lose transaction query.
-		sipak.cmd = 70;
-		sipak.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
-		sipak.body.queryDate = date;
-		sipak.body.hal = hcal;
+		request.cmd = 70;
+		request.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
+		request.body.queryDate = date;
+		request.body.hal = hcal;
 
-		string abc = JsonUtility.ToJson(sipak);
-		SocketManager.SendRaw(abc, false);
+		string json = JsonUtility.ToJson(request);
+		SocketManager.SendRaw(json, false);
 
 	}
 
 	/// <summary>
 	/// 回应账户余额
 	/// </summary>
-	/// <param name="ackHandch"></param>
-	private void OnCheckBalance(JsonEnvelope ackHandch)
+	/// <param name="packet"></param>
+	private void OnCheckBalance(JsonEnvelope packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// The balance is stored on the login manager before the event fires, so listeners read
 			// the updated asset.
-			ClientProto.SC_CMD_CHECK_BALANCE ret = ackHandch.Parse<ClientProto.SC_CMD_CHECK_BALANCE>();
+			ClientProto.SC_CMD_CHECK_BALANCE ret = packet.Parse<ClientProto.SC_CMD_CHECK_BALANCE>();
 			// This overwrites the cached asset with the server value. There is no merging with any
 			// local balance.
 			LoginManager.GetInstance().SetCoinAmount(ret.body.balance);
@@ -680,12 +680,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 	}
 
-	void OnSakongWillLobby2(JsonEnvelope ackHandch)
+	void OnSakongWillLobby2(JsonEnvelope packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// This handles Sakong "will return to lobby" (Id 4).
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SAKONGProto.SC_SUBS_WILL_LOBBY row = JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_LOBBY>(ret.body.privatedata);
 			SakongEvent result = new SakongEvent();
 			result.Id = 4;
@@ -698,12 +698,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 	}
 
-	void OnTexasPotList(JsonEnvelope ackHandch)
+	void OnTexasPotList(JsonEnvelope packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// This handles the Texas pot list update (sub-id 12 under key "4").
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			TexaspokerProto.SC_SUBS_UPDATE_POTLIST row = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_POTLIST>(ret.body.privatedata);
 			TexasEvent result = new TexasEvent();
 			result.Id = 12;
@@ -716,13 +716,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 	}
 
-	void OnSuperDragonGameStart(JsonEnvelope ackHandch)
+	void OnSuperDragonGameStart(JsonEnvelope packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// Super Dragon payloads are published without a logicSeq check, unlike the table card
 			// games.
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SuperDragonProto.SC_SUBS_GAME_START row = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_GAME_START>(ret.body.privatedata);
 			SuperDragonEvent2 result = new SuperDragonEvent2();
 			// Id 1 marks game start for SuperDragonEvent2 listeners.
@@ -732,13 +732,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 	}
 
-	void OnSuperDragonHoldReel(JsonEnvelope ackHandch)
+	void OnSuperDragonHoldReel(JsonEnvelope packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// Hold-reel results use Id 19, matching the sub-id used for this game's hold reel in
 			// the slot tables.
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SuperDragonProto.SC_SUBS_HOLD_REEL row = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_HOLD_REEL>(ret.body.privatedata);
 			SuperDragonEvent2 result = new SuperDragonEvent2();
 			result.m_iGame_MSG_ID = 19;
@@ -748,12 +748,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	}
 
 
-	void OnDominoSendPublicCards(JsonEnvelope  ackHandch)
+	void OnDominoSendPublicCards(JsonEnvelope  packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// This handles Domino public cards (sub-id 2 under key "5").
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			DominoProto.SC_SUBS_SEND_PUBLIC_CARDS row = JsonUtility.FromJson<DominoProto.SC_SUBS_SEND_PUBLIC_CARDS>(ret.body.privatedata);
 			DominoEvent result = new DominoEvent();
 			result.Id = 2;
@@ -765,12 +765,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 	}
 
-	void OnDominoAddChips(JsonEnvelope ackHandch)
+	void OnDominoAddChips(JsonEnvelope packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// This handles Domino add-chips (sub-id 14 under key "5").
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			DominoProto.SC_SUBS_ADD_CHIPS row = JsonUtility.FromJson<DominoProto.SC_SUBS_ADD_CHIPS>(ret.body.privatedata);
 			DominoEvent result = new DominoEvent();
 			result.Id = 14;
@@ -784,12 +784,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	}
 
 
-	void OnBig2GameStatus(JsonEnvelope ackHandch)
+	void OnBig2GameStatus(JsonEnvelope packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// The Big2 status payload is published without a sequence check.
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			Big2Proto.SC_SUBS_GAME_STATUS row = JsonUtility.FromJson<Big2Proto.SC_SUBS_GAME_STATUS>(ret.body.privatedata);
 			Big2Event result = new Big2Event();
 			result.Id = 6;
@@ -799,12 +799,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	}
 
 
-	void OnSicboGameResult2(JsonEnvelope  ackHandch)
+	void OnSicboGameResult2(JsonEnvelope  packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// This publishes the Sicbo game result as Id 7 on the shared submessage channel.
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			SICBOProto.SC_SUBS_GAME_RESULET row = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_RESULET>(ret.body.privatedata);
 			SicboEvent result = new SicboEvent();
 			result.Id = 7;
@@ -814,12 +814,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	}
 
 
-	void OnBandarQSendBet(JsonEnvelope  ackHandch)
+	void OnBandarQSendBet(JsonEnvelope  packet)
 	{
-		if (ackHandch != null)
+		if (packet != null)
 		{
 			// This handles BandarQ send bet (sub-id 2 under key "9").
-			ClientProto.SC_CMD_GAME_MESSAGE ret = ackHandch.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
+			ClientProto.SC_CMD_GAME_MESSAGE ret = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 			BandarQProto.SC_SUBS_SEND_BET row = JsonUtility.FromJson<BandarQProto.SC_SUBS_SEND_BET>(ret.body.privatedata);
 			BandarQEvent  result = new BandarQEvent();
 			result.Id = 2;
