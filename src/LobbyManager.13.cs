@@ -443,9 +443,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (message != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE packet = message.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            PRISALIXProto.SC_SUBS_GAME_STOP_BET scGaneStopBet = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_GAME_STOP_BET>(packet.body.privatedata);
+            PRISALIXProto.SC_SUBS_GAME_STOP_BET scGameStopBet = JsonUtility.FromJson<PRISALIXProto.SC_SUBS_GAME_STOP_BET>(packet.body.privatedata);
             // Stop-bet goes out as Prisalix cmd 9.
-            PrisalixEvent2 pData = new PrisalixEvent2() { Id = 9, SC_SUBS_GAME_STOP_BET = scGaneStopBet };
+            PrisalixEvent2 pData = new PrisalixEvent2() { Id = 9, SC_SUBS_GAME_STOP_BET = scGameStopBet };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(9, pData);
         }
     }
@@ -852,8 +852,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             if (resMsg.body.result) {
                 // The cached account name is changed before event 3 is raised, so listeners that
                 // read the account see the new nickname.
-                ClientProto.AccountBaseInfo acBI = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
-                acBI.name = resMsg.body.nickName;
+                ClientProto.AccountBaseInfo accountInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountInfo();
+                accountInfo.name = resMsg.body.nickName;
                 LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(3, null);
             } else {
                 // A failed rename shows the duplicate nickname tip for 1 second. Each step checks
