@@ -53,7 +53,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
                         if (int.TryParse(gameMessage.body.szParamList[3], out cardType))
                         {
-                            int intX = 153;
+                            int cardTypeResKey = 153;
                             if (cardType == 11)
                             {
                                 cardType = 2;
@@ -62,7 +62,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                             {
                                 cardType = 3;
                             }
-                            intX += cardType - 1;
+                            cardTypeResKey += cardType - 1;
 
                             if (cardType - 1 < 0)
                             {
@@ -71,7 +71,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                             }
                             else
                             {
-                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)intX));
+                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)cardTypeResKey));
                             }
                         }
                     }
@@ -193,7 +193,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                         int cardType = 0;
                         if (int.TryParse(gameMessage.body.szParamList[3], out cardType))
                         {
-                            int intX = 153;
+                            int cardTypeResKey = 153;
 
 
                             if (cardType == 11)
@@ -205,7 +205,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                                 cardType = 3;
                             }
 
-                            intX += cardType - 1;
+                            cardTypeResKey += cardType - 1;
 
                             if (cardType - 1 < 0)
                             {
@@ -214,7 +214,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                             }
                             else
                             {
-                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)intX));
+                                str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((LocKeys)cardTypeResKey));
                             }
                         }
                         else
