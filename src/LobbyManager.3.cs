@@ -408,9 +408,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// If no reply arrives, it stays open.
 		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		ClientProto.CS_CMD_CHANGE_NICKNAME request = new ClientProto.CS_CMD_CHANGE_NICKNAME();
-		// 37 is the raw command number put on the wire for this request. Replies come back through
-		// the handler bound to CMD_CHANGE_NICKNAME.
-		request.cmd = 37;
+		// Replies come back through the handler bound to CMD_CHANGE_NICKNAME.
+		request.cmd = (int)CommandCodes.CMD_CHANGE_NICKNAME;
 		request.body = new ClientProto.CS_CMD_CHANGE_NICKNAME_body();
 		request.body.nickName = Name;
 		string json = JsonUtility.ToJson(request);
@@ -591,9 +590,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		Debug.LogError("SendDoingWithdraw:"+withdraw);
 		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		ClientProto.CS_CMD_DOING_BANK_WITHDRAW request = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW();
-		// 64 is the raw command number for a withdrawal. The amount is sent as a long in the
-		// currency units the server expects.
-		request.cmd = 64;
+		// The amount is sent as a long in the currency units the server expects.
+		request.cmd = (int)CommandCodes.CMD_DOING_BANK_WTIHDRAW;
 		request.body = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW_body();
 		// The client passes the amount through without any range check before sending.
 		request.body.withdrawAmount = withdraw;
@@ -649,8 +647,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// the hal field.
 		PageManager.OpenPage(PageManager.WaitTipsPagePrefab, false);
 		ClientProto.CS_CMD_QUERY_TRANS_WINLOSE request = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
-		// 70 is the raw command number for the win/lose transaction query.
-		request.cmd = 70;
+		request.cmd = (int)CommandCodes.CMD_QUERY_TRANS_WINLOSE;
 		request.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
 		request.body.queryDate = date;
 		request.body.hal = hcal;
