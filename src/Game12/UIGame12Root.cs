@@ -1405,7 +1405,7 @@ namespace Game12
             LMMonoSingleton<GameManager>.GetInstance().SetLastGameId(GetGameId());
             PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY request = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
-            request.cmd = 32;
+            request.cmd = (int)CommandCodes.CMD_ROOM_BACKLOBBY;
             string strJson = JsonUtility.ToJson(request);
             SocketManager.SendRaw(strJson, false);
         }
