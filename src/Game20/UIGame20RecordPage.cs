@@ -105,7 +105,7 @@ namespace Game20
             string json = JsonUtility.ToJson(setVal);
             ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG sendJson = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG
             {
-                cmd = 0x12E,
+                cmd = (int)CommandCodes.CMD_SINGLG_GAME_GLOBAL_MSG,
                 body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body
                 {
                     gameId = "20",
@@ -193,7 +193,7 @@ namespace Game20
             string json = JsonUtility.ToJson(setVal);
             ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG sendJson = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG
             {
-                cmd = 0x12E,
+                cmd = (int)CommandCodes.CMD_SINGLG_GAME_GLOBAL_MSG,
                 body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body
                 {
                     gameId = "20",
