@@ -23,7 +23,7 @@ public partial class UIGame5Root : MonoBehaviour
         int time = sendTime / 250;
         //发牌的工具
         List<UIGame5SendCardAnimation> dealAnimations = new List<UIGame5SendCardAnimation>();
-        //当前角色的chairPos
+        //庄家的chairPos
         int dealerPos = 0;
         #region 获得当前的所有玩家列表，并计算时间
         //获得玩家的列表
