@@ -8,23 +8,23 @@ using UnityEngine.EventSystems;
 public class UIGame12TableChipsPress : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    private int chipValue;
+    private int spotIndex;
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    private bool isSelected;
+    private bool showOnTop;
 
     public UIGame12TableChipsPress.ChipSelectHandler onTableChipsPress;
     public UIGame12TableChipsPress.ChipSelectHandler onTableChipsExit;
 
     private bool isPress;
 
-    public void SetChipValue(int value)
+    public void SetSpotIndex(int value)
     {
-        chipValue = value;
+        spotIndex = value;
     }
 
-    internal bool GetIsSelected()
+    internal bool GetShowOnTop()
     {
-        return isSelected;
+        return showOnTop;
     }
 
     /// <summary>
@@ -37,7 +37,7 @@ public class UIGame12TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoin
         {
             if (this.onTableChipsPress != null)
             {
-                this.onTableChipsPress(this.ReadChipValue());
+                this.onTableChipsPress(this.ReadSpotIndex());
             }
             this.isPress = true;
         }
@@ -48,19 +48,19 @@ public class UIGame12TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoin
             // parent's space; if the projection fails, no box is shown.
             if (RectTransformUtility.ScreenPointToWorldPointInRectangle(base.transform.parent.gameObject.GetComponent<RectTransform>(), evt.position, evt.enterEventCamera, out position))
             {
-                Game12.UIGame12Root.GetInstance().ShowBetFloatingBox(this.ReadChipValue(), false, this.ReadIsSelected(), position);
+                Game12.UIGame12Root.GetInstance().ShowBetFloatingBox(this.ReadSpotIndex(), false, this.ReadShowOnTop(), position);
             }
         }
     }
 
-    public int GetChipValue()
+    public int GetSpotIndex()
     {
-        return chipValue;
+        return spotIndex;
     }
 
-    internal void SetIsSelected(bool value)
+    internal void SetShowOnTop(bool value)
     {
-        isSelected = value;
+        showOnTop = value;
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ public class UIGame12TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoin
         this.isPress = false;
         if (this.onTableChipsExit != null)
         {
-            this.onTableChipsExit(this.ReadChipValue());
+            this.onTableChipsExit(this.ReadSpotIndex());
         }
         if (Game12.UIGame12Root.GetInstance())
         {
@@ -86,7 +86,7 @@ public class UIGame12TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoin
     {
         isPress = false;
         if (onTableChipsExit != null) {
-            onTableChipsExit(ReadChipValue());
+            onTableChipsExit(ReadSpotIndex());
         }
         if (Game12.UIGame12Root.GetInstance()) {
             Game12.UIGame12Root.GetInstance().CloseFloatingBox();
@@ -102,7 +102,7 @@ public class UIGame12TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoin
         {
             if (this.onTableChipsPress != null)
             {
-                this.onTableChipsPress(this.ReadChipValue());
+                this.onTableChipsPress(this.ReadSpotIndex());
             }
             this.isPress = true;
         }
@@ -110,33 +110,33 @@ public class UIGame12TableChipsPress : MonoBehaviour, IPointerDownHandler, IPoin
             Vector3 position = new Vector3();
             if (RectTransformUtility.ScreenPointToWorldPointInRectangle(base.transform.parent.gameObject.GetComponent<RectTransform>(), eventData.position, eventData.enterEventCamera, out position))
             {
-                Game12.UIGame12Root.GetInstance().ShowBetFloatingBox(this.ReadChipValue(), false, this.ReadIsSelected(), position);
+                Game12.UIGame12Root.GetInstance().ShowBetFloatingBox(this.ReadSpotIndex(), false, this.ReadShowOnTop(), position);
             }
         }
     }
 
     /// <summary>
-    /// Same field as SetIsSelected; the Read and Write pairs share state with the Get and Set
+    /// Same field as SetShowOnTop; the Read and Write pairs share state with the Get and Set
     /// pairs.
     /// </summary>
-    internal void WriteIsSelected(bool value)
+    internal void WriteShowOnTop(bool value)
     {
-        this.isSelected = value;
+        this.showOnTop = value;
     }
 
-    public void WriteChipValue(int value)
+    public void WriteSpotIndex(int value)
     {
-        this.chipValue = value;
+        this.spotIndex = value;
     }
 
-    public int ReadChipValue()
+    public int ReadSpotIndex()
     {
-        return this.chipValue;
+        return this.spotIndex;
     }
 
-    internal bool ReadIsSelected()
+    internal bool ReadShowOnTop()
     {
-        return this.isSelected;
+        return this.showOnTop;
     }
 
     public delegate void ChipSelectHandler(int value);

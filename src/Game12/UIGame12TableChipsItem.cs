@@ -404,8 +404,8 @@ namespace Game12
                     pressLogic = m_TableButtonH[i].gameObject.AddComponent<UIGame12TableChipsPress>();
                 }
 
-                pressLogic.SetChipValue(spotIndex);
-                pressLogic.SetIsSelected(false);
+                pressLogic.SetSpotIndex(spotIndex);
+                pressLogic.SetShowOnTop(false);
                 pressLogic.onTableChipsPress = PlayNumberChange;
                 pressLogic.onTableChipsExit = PlayNumberDown;
             }
@@ -422,8 +422,8 @@ namespace Game12
                     pressLogic = m_TableButtonV[i].gameObject.AddComponent<UIGame12TableChipsPress>();
                 }
 
-                pressLogic.SetChipValue(spotIndex);
-                pressLogic.SetIsSelected(true);
+                pressLogic.SetSpotIndex(spotIndex);
+                pressLogic.SetShowOnTop(true);
                 pressLogic.onTableChipsPress = PlayNumberChange;
                 pressLogic.onTableChipsExit = PlayNumberDown;
             }
