@@ -160,9 +160,9 @@ namespace Game12
             // Only the part after the last ':' is read, with thousands commas removed. Any other
             // text fails TryParse, and then no tween is made.
             var temp = target.text.Split(':');
-            string inZZZ = temp[temp.Length - 1];
-            inZZZ = inZZZ.Replace(",", string.Empty);
-            if (long.TryParse(inZZZ, out iStartValue))
+            string numberText = temp[temp.Length - 1];
+            numberText = numberText.Replace(",", string.Empty);
+            if (long.TryParse(numberText, out iStartValue))
             {
                 if (iStartValue == value)
                 {
