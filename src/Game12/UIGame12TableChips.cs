@@ -87,7 +87,7 @@ namespace Game12 {
                     break;
                 }
             }
-            int sliTemp = -1;
+            int spriteIndex = -1;
             // With no blind levels loaded, the first sprite is returned before any amount is
             // checked.
             if (UIGame12Root.GetInstance().ReadBlindShowLevels() == null) {
@@ -97,43 +97,43 @@ namespace Game12 {
             // total of 200.
             currentBet = currentBet == -1L ? 0L : currentBet;
             addedBet = addedBet == -1L ? 0L : addedBet;
-            long temp = currentBet + addedBet;
+            long totalBet = currentBet + addedBet;
             // A zero total always maps to the first chip sprite.
-            if (temp == 0L) {
+            if (totalBet == 0L) {
                 return mChipsSprite[0];
             }
             // A total below the lowest blind level maps to the last sprite in the array.
-            if (temp < UIGame12Root.GetInstance().ReadBlindShowLevels()[0]) {
+            if (totalBet < UIGame12Root.GetInstance().ReadBlindShowLevels()[0]) {
                 return mChipsSprite[mChipsSprite.Length - 1];
             }
             // This stays true unless the selected chip equals one of the levels levels[0] through
             // levels[Length-2]; while it is true the last sprite is returned.
-            bool flag = true;
+            bool useLastSprite = true;
             if (UIGame12Root.GetInstance().ReadBlindShowLevels() != null) {
                 // Only the ranges [levels[i], levels[i+1]) for i up to Length-3 are tested, and
                 // the last match wins. With levels {10, 50, 100, 500}, a total of 60 gives index
                 // 1.
                 for (int i = 0; i < UIGame12Root.GetInstance().ReadBlindShowLevels().Length - 2; i++) {
-                    if (UIGame12Root.GetInstance().ReadBlindShowLevels()[i] <= temp && temp < UIGame12Root.GetInstance().ReadBlindShowLevels()[i + 1]) {
-                        sliTemp = i;
+                    if (UIGame12Root.GetInstance().ReadBlindShowLevels()[i] <= totalBet && totalBet < UIGame12Root.GetInstance().ReadBlindShowLevels()[i + 1]) {
+                        spriteIndex = i;
                     }
                     if (UIGame12Root.GetInstance().GetSelectedChip() == UIGame12Root.GetInstance().ReadBlindShowLevels()[i]) {
-                        flag = false;
+                        useLastSprite = false;
                     }
                 }
                 // A total with no matching range falls back to index Length-2. With levels {10,
                 // 50, 100, 500}, a total of 300 gives 2. This index is used directly in
                 // mChipsSprite, so that array needs at least Length-1 entries.
-                sliTemp = ((sliTemp != -1) ? sliTemp : (UIGame12Root.GetInstance().ReadBlindShowLevels().Length - 2));
+                spriteIndex = ((spriteIndex != -1) ? spriteIndex : (UIGame12Root.GetInstance().ReadBlindShowLevels().Length - 2));
                 // The loop stops before Length-2, so that level is checked separately here.
                 if (UIGame12Root.GetInstance().GetSelectedChip() == UIGame12Root.GetInstance().ReadBlindShowLevels()[UIGame12Root.GetInstance().ReadBlindShowLevels().Length - 2]) {
-                    flag = false;
+                    useLastSprite = false;
                 }
             }
-            if (flag) {
+            if (useLastSprite) {
                 return mChipsSprite[mChipsSprite.Length - 1];
             }
-            return mChipsSprite[sliTemp];
+            return mChipsSprite[spriteIndex];
         }
         /// <summary>
         /// 允许点击桌面筹码区域。
