@@ -13,30 +13,30 @@ namespace Game12
 
 
         /// <summary>
-        /// Shows text as a toast for b seconds of real time, so pausing Time.timeScale does not
+        /// Shows text as a toast for the given seconds of real time, so pausing Time.timeScale does not
         /// stall the countdown.
         /// </summary>
-        public void ShowText(string a, float b = 2)
+        public void ShowText(string text, float seconds = 2)
         {
             gameObject.SetActive(true);
             UnityEngine.Debug.Log(mInfoText.transform.parent.gameObject);
-            var rtfs = mInfoText.GetComponentsInParent<UnityEngine.RectTransform>();
-            UnityEngine.Debug.Log("rtfs : " + rtfs.Length);
-            for (var i = 0; i < rtfs.Length; i++)
+            var parentRects = mInfoText.GetComponentsInParent<UnityEngine.RectTransform>();
+            UnityEngine.Debug.Log("rtfs : " + parentRects.Length);
+            for (var i = 0; i < parentRects.Length; i++)
             {
-                UnityEngine.Debug.Log(rtfs[i] + " '''''  ");
+                UnityEngine.Debug.Log(parentRects[i] + " '''''  ");
             };
             // Index 1 is the first RectTransform above the text; it is zeroed here and sized again
             // by RefreshLayout on the next Update, because UpdateTime is reset to 0.
             mInfoText.GetComponentsInParent<UnityEngine.RectTransform>()[1].sizeDelta = new UnityEngine.Vector2(0, 0);
 
-            mInfoText.text = a;
+            mInfoText.text = text;
             mInfoImg.gameObject.SetActive(false);
 
             UpdateTime = 0;
             // The hide deadline is absolute; calling again while shown restarts the timer rather
             // than adding to it.
-            ShowTime = UnityEngine.Time.realtimeSinceStartup + b;
+            ShowTime = UnityEngine.Time.realtimeSinceStartup + seconds;
             IsShow = true;
             IsSprite = false;
         }
