@@ -312,9 +312,9 @@ public class UIGame6Root : MonoBehaviour
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_GAME_IN));
 
         //注册事件
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(6, new GlobalEventHandler(light));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(9, new GlobalEventHandler(lightv2));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(14, new GlobalEventHandler(lightv3));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.LET_UPDATE_ROOM_EVENT, new GlobalEventHandler(light));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.GameStatusChange, new GlobalEventHandler(lightv2));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.EVENT_RECONNECT, new GlobalEventHandler(lightv3));
         RegClickListener();
         //////////////////结算栏////////////////////////////////////////////////////////////////////////////////////////////
         mGameResulet.mMurniWin = new Game6.UIGame6ResultControl.MurniDelegate(SetResultMurin);
@@ -392,9 +392,9 @@ public class UIGame6Root : MonoBehaviour
         }
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(6, new GlobalEventHandler(light));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(9, new GlobalEventHandler(lightv2));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(14, new GlobalEventHandler(lightv3));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GameEventType.LET_UPDATE_ROOM_EVENT, new GlobalEventHandler(light));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GameEventType.GameStatusChange, new GlobalEventHandler(lightv2));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GameEventType.EVENT_RECONNECT, new GlobalEventHandler(lightv3));
         }
         RemoveClickListener();
         ClearTexts();
