@@ -312,9 +312,9 @@ public class UIGame6Root : MonoBehaviour
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_GAME_IN));
 
         //注册事件
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.LET_UPDATE_ROOM_EVENT, new GlobalEventHandler(light));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.GameStatusChange, new GlobalEventHandler(lightv2));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.EVENT_RECONNECT, new GlobalEventHandler(lightv3));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.LET_UPDATE_ROOM_EVENT, new GlobalEventHandler(OnRoomDataUpdated));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.GameStatusChange, new GlobalEventHandler(OnGameMessage));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.EVENT_RECONNECT, new GlobalEventHandler(OnRoomReentered));
         RegClickListener();
         //////////////////结算栏////////////////////////////////////////////////////////////////////////////////////////////
         mGameResulet.mMurniWin = new Game6.UIGame6ResultControl.MurniDelegate(SetResultMurin);
@@ -392,9 +392,9 @@ public class UIGame6Root : MonoBehaviour
         }
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GameEventType.LET_UPDATE_ROOM_EVENT, new GlobalEventHandler(light));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GameEventType.GameStatusChange, new GlobalEventHandler(lightv2));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GameEventType.EVENT_RECONNECT, new GlobalEventHandler(lightv3));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GameEventType.LET_UPDATE_ROOM_EVENT, new GlobalEventHandler(OnRoomDataUpdated));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GameEventType.GameStatusChange, new GlobalEventHandler(OnGameMessage));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().RemoveEventListener(GameEventType.EVENT_RECONNECT, new GlobalEventHandler(OnRoomReentered));
         }
         RemoveClickListener();
         ClearTexts();
@@ -1503,7 +1503,7 @@ public class UIGame6Root : MonoBehaviour
     /// <summary>
     /// 侦听房间数据刷新
     /// </summary>
-    private void light(int a, object b)
+    private void OnRoomDataUpdated(int a, object b)
     {
         Debug.Log("==========HandleUpdateRoomDataEvent=========");
         ReloadRoom();
@@ -1512,7 +1512,7 @@ public class UIGame6Root : MonoBehaviour
     /// 侦听信息
     /// </summary>
     /// <param name="param"></param>
-    private void lightv2(int param, object _obj)
+    private void OnGameMessage(int param, object _obj)
     {
         Poker7Event mInfo = (Poker7Event)_obj;
         bool _mConAssert = false;
@@ -1595,7 +1595,7 @@ public class UIGame6Root : MonoBehaviour
     /// <summary>
     /// 侦听重连
     /// </summary>
-    private void lightv3(int a, object b)
+    private void OnRoomReentered(int a, object b)
     {
         ClientProto.SC_CMD_ROOM_ENTER_body _mEnterRoomData = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterBody();
         if (_mEnterRoomData == null)
