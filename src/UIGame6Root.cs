@@ -517,9 +517,9 @@ public class UIGame6Root : MonoBehaviour
     /// <summary>
     /// 发送下注消息
     /// </summary>
-    /// <param name="a"></param>
+    /// <param name="betType"></param>
     /// <returns></returns>
-    public bool TrySendBetAmount(int a)
+    public bool TrySendBetAmount(int betType)
     {
         // Refuses to send when the table chips are below the blind bet. TrySendBetType sends
         // without this check.
@@ -528,9 +528,9 @@ public class UIGame6Root : MonoBehaviour
             return false;
         }
         print(DateTime.Now.Second + ":" + DateTime.Now.Millisecond + ":-----------------------send bet----------------------------------");
-        Poker7Proto.CS_SUBS_SEND_BET cB = new Poker7Proto.CS_SUBS_SEND_BET();
-        cB.betType = a;
-        string body = JsonUtility.ToJson(cB);
+        Poker7Proto.CS_SUBS_SEND_BET request = new Poker7Proto.CS_SUBS_SEND_BET();
+        request.betType = betType;
+        string body = JsonUtility.ToJson(request);
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 4, body);
         // Advances the local sequence by one for each bet sent. IsConnectGame accepts incoming
         // sequences up to two ahead of it.
@@ -540,13 +540,13 @@ public class UIGame6Root : MonoBehaviour
     /// <summary>
     /// 发送下注消息
     /// </summary>
-    /// <param name="a"></param>
+    /// <param name="betType"></param>
     /// <returns></returns>
-    public bool TrySendBetType(int a)
+    public bool TrySendBetType(int betType)
     {
-        Poker7Proto.CS_SUBS_SEND_BET cB = new Poker7Proto.CS_SUBS_SEND_BET();
-        cB.betType = a;
-        string body = JsonUtility.ToJson(cB);
+        Poker7Proto.CS_SUBS_SEND_BET request = new Poker7Proto.CS_SUBS_SEND_BET();
+        request.betType = betType;
+        string body = JsonUtility.ToJson(request);
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 4, body);
         OnStartBetCalle();
         return true;
@@ -557,9 +557,9 @@ public class UIGame6Root : MonoBehaviour
     /// <param name="val"></param>
     public void SendFulSet(int val)
     {
-        Poker7Proto.CS_SUBS_SET_FULL cB = new Poker7Proto.CS_SUBS_SET_FULL();
-        cB.card = val;
-        string body = JsonUtility.ToJson(cB);
+        Poker7Proto.CS_SUBS_SET_FULL request = new Poker7Proto.CS_SUBS_SET_FULL();
+        request.card = val;
+        string body = JsonUtility.ToJson(request);
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 3, body);
     }
     /// <summary>
@@ -583,8 +583,8 @@ public class UIGame6Root : MonoBehaviour
     public void SendSaveAction()
     {
         print("----------------------------send save-----------------------------");
-        Poker7Proto.CS_SUBS_SEND_BET cB = new Poker7Proto.CS_SUBS_SEND_BET();
-        string body = JsonUtility.ToJson(cB);
+        Poker7Proto.CS_SUBS_SEND_BET request = new Poker7Proto.CS_SUBS_SEND_BET();
+        string body = JsonUtility.ToJson(request);
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, GetGameId(), 8, body);
     }
     /// <summary>
@@ -1817,12 +1817,12 @@ public class UIGame6Root : MonoBehaviour
         mGameChips.SetOnlyWin(pri, jtype);
     }
 
-    private void SetResultFull(long den)
+    private void SetResultFull(long fullWin)
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundKeys.SevenPoker_FUL_GOLD));
         mCardPoker.ShowFulWin();
         mSprotPoker.ShowFulWin();
-        mGameChips.SetFullWin(den);
+        mGameChips.SetFullWin(fullWin);
     }
 
     private void SetResultMurin(long m, int a, long winChips)
