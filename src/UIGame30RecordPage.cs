@@ -189,38 +189,38 @@ public class UIGame30RecordPage : MonoBehaviour {
 
     void ShowTitleCards(GameObject prefab, Transform parent, string caption)
     {
-        GameObject perfb = GameObject.Instantiate(prefab);
-        perfb.SetActive(true);
-        perfb.transform.SetParent(parent);
-        perfb.transform.localPosition = Vector3.zero;
-        perfb.transform.localScale = Vector3.one;
+        GameObject titleCard = GameObject.Instantiate(prefab);
+        titleCard.SetActive(true);
+        titleCard.transform.SetParent(parent);
+        titleCard.transform.localPosition = Vector3.zero;
+        titleCard.transform.localScale = Vector3.one;
 
         // The fixed size 50x65 matches the row height the layout expects.
-        perfb.GetComponent<RectTransform>().sizeDelta = new Vector2(50, 65);
+        titleCard.GetComponent<RectTransform>().sizeDelta = new Vector2(50, 65);
 
-        perfb.GetComponent<Text>().text = caption;
+        titleCard.GetComponent<Text>().text = caption;
     }
 
     void ShowDeckCardH(GameObject prefab, Transform parent, string cards, string type, int betType = 1)
     {
         string[] cardResult;
 
-        GameObject perfb = GameObject.Instantiate(prefab);
-        perfb.SetActive(true);
-        perfb.transform.SetParent(parent);
-        perfb.transform.localPosition = Vector3.zero;
-        perfb.transform.localScale = Vector3.one;
+        GameObject deckItem = GameObject.Instantiate(prefab);
+        deckItem.SetActive(true);
+        deckItem.transform.SetParent(parent);
+        deckItem.transform.localPosition = Vector3.zero;
+        deckItem.transform.localScale = Vector3.one;
         if (type == "deal")
         {
-            perfb.transform.Find("Text").GetComponent<Text>().text = "First Turn";
+            deckItem.transform.Find("Text").GetComponent<Text>().text = "First Turn";
         }
         else if (type == "hold")
         {
-            perfb.transform.Find("Text").GetComponent<Text>().text = "Second Turn";
+            deckItem.transform.Find("Text").GetComponent<Text>().text = "Second Turn";
         }
         else
         {
-            perfb.transform.Find("Text").GetComponent<Text>().text = "Gamble Bet " + betType;
+            deckItem.transform.Find("Text").GetComponent<Text>().text = "Gamble Bet " + betType;
         }
 
         // A string longer than two characters is treated as a bracketed comma list such as
@@ -236,7 +236,7 @@ public class UIGame30RecordPage : MonoBehaviour {
         {
             cardResult = new string[1] { cards };
         }
-        ShowDeck(perfb, cardResult);
+        ShowDeck(deckItem, cardResult);
     }
 
     void OnCloseButton()
