@@ -144,11 +144,11 @@ namespace Game20
         /// <summary>
         /// 切换显示筹码或名字
         /// </summary>
-        internal void ApplyChipsAndNameVisible(bool mais)
+        internal void ApplyChipsAndNameVisible(bool showChips)
         {
             // true shows the chip icon and amount and hides the name; false hides the chip icon
             // and amount.
-            if (mais)
+            if (showChips)
             {
                 m_PlayerChipsImg.gameObject.SetActive(true);
                 if (m_PlayerChipsImgV != null)
@@ -255,9 +255,9 @@ namespace Game20
             DeductChips(chipsTotalCount);
         }
 
-        internal bool IsChipsAmountInRange(long chipsdda)
+        internal bool IsChipsAmountInRange(long amount)
         {
-            return IsChipsAmountValid(chipsdda);
+            return IsChipsAmountValid(amount);
         }
         #endregion
 
@@ -346,11 +346,11 @@ namespace Game20
         /// <summary>
         /// 检查筹码值是否在0到当前总筹码之间
         /// </summary>
-        internal bool IsChipsAmountValid(long chipsdda)
+        internal bool IsChipsAmountValid(long amount)
         {
             // Both bounds are inclusive: with a balance of 100, 0 and 100 pass while -1 and 101
             // fail.
-            if (chipsdda >= 0 && chipsdda <= _curChipsCount)
+            if (amount >= 0 && amount <= _curChipsCount)
                 return true;
             return false;
         }
