@@ -183,13 +183,13 @@ public class UIGame14Options : MonoBehaviour
         string jsonData = string.Empty;
         if (isEnter)//站起
         {
-            CS_SUBS_SEND_BET cscsSUBSSENDBET = new CS_SUBS_SEND_BET
+            CS_SUBS_SEND_BET standUpRequest = new CS_SUBS_SEND_BET
             {
                 betType = (enTPBetState.enTPBetState_WAIT),
                 playCardType = (cardType.CT_INVALID),
                 cardList = null
             };
-            jsonData = JsonUtility.ToJson(cscsSUBSSENDBET);
+            jsonData = JsonUtility.ToJson(standUpRequest);
             PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
             // This sends a WAIT bet as the stand-up request. The literal values "14" and 8 must
             // stay in step with what the server expects.
