@@ -56,8 +56,8 @@ public class UILogin : MonoBehaviour
         //預拉大廳及對戰的背景音樂
         LMMonoSingleton<LoginManager>.GetInstance().SetMusicClips(mLobbyBGMClip, mGameBGMClip);
         // A missing preference reads as 0, which means sound is on.
-        int nSE = PlayerPrefs.GetInt(PlayerPrefKeys.SettingSoundKey, 0);
-        if (nSE == 0)
+        int soundSetting = PlayerPrefs.GetInt(PlayerPrefKeys.SettingSoundKey, 0);
+        if (soundSetting == 0)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlayBG(SoundIds4.CLIP_ENABLE_SOUND_EFFECT, false);
         }
