@@ -627,8 +627,8 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         loginReq.body.media = "android";
         loginReq.body.language = UIDropDown.GetCurrentLanguage();
         Debug.LogError("loginReq.body.deviceToken:" + loginReq.body.deviceToken);
-        string slgJson = JsonUtility.ToJson(loginReq);
-        SocketManager.SendRaw(slgJson, false);
+        string json = JsonUtility.ToJson(loginReq);
+        SocketManager.SendRaw(json, false);
     }
 
     public void RequestLanguageChoose()
@@ -709,8 +709,8 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
         reqVersion.cmd = 46;
         reqVersion.body = new CS_CMD_QUERY_CURRENTFIXROOM_body();
         reqVersion.body.gameid = _gameId;
-        string slgJson = JsonUtility.ToJson(reqVersion);
-        SocketManager.SendRaw(slgJson, false);
+        string json = JsonUtility.ToJson(reqVersion);
+        SocketManager.SendRaw(json, false);
     }
 
     #region 更改集中到此处来协议统一注册和取消注册
