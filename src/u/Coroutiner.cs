@@ -10,7 +10,7 @@ namespace u
 	    
 		private static GameObject __go = null;
 
-        public static Coroutine StartCoroutine(IEnumerator ieo)
+        public static Coroutine StartCoroutine(IEnumerator routine)
         {
             // The host is created lazily on the first start call, and only when __go is null, so
             // after Shutdown the next start call builds a fresh host.
@@ -26,10 +26,10 @@ namespace u
                 _co = __go.AddComponent(typeof(CoroutinerInstance)) as CoroutinerInstance;
             }
 
-            return _co.StartRoutine(ieo);
+            return _co.StartRoutine(routine);
         }
 
-		public static Coroutine StartManagedCoroutine(IEnumerator a)
+		public static Coroutine StartManagedCoroutine(IEnumerator routine)
 		{
 			if(__go==null)
 			{
@@ -41,18 +41,18 @@ namespace u
 				_co = __go.AddComponent(typeof(CoroutinerInstance)) as CoroutinerInstance;
 			}
 
-			return _co.StartRoutine(a);
+			return _co.StartRoutine(routine);
 		}
 
-		public static void QueueCoroutine(IEnumerator iep)
+		public static void QueueCoroutine(IEnumerator routine)
 		{
 			// The host must already exist, because _co is only set by a start call.
-			_co.QueueRoutine(iep);
+			_co.QueueRoutine(routine);
 		}
 		
-		public static void EnqueueCoroutine(IEnumerator a)
+		public static void EnqueueCoroutine(IEnumerator routine)
 		{
-			_co.QueueRoutine(a);
+			_co.QueueRoutine(routine);
 		}
 		
 		public static void Shutdown()
