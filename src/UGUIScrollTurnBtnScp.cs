@@ -139,21 +139,21 @@ public class UGUIScrollTurnBtnScp : MonoBehaviour
     /// <summary>
     /// 计算每一页对应的滚动位置
     /// </summary>
-    private void CalculatePageIndex(int inb)
+    private void CalculatePageIndex(int pageCount)
     {
         // With one page or fewer, the page count and positions are left as they were.
-        if (inb <= 1)
+        if (pageCount <= 1)
         {
             return;
         }
 
-        _pageTotal = inb;
+        _pageTotal = pageCount;
         _pageValInScroll = new float[_pageTotal];
         _pageValInScroll[0] = 0;
         // Step between pages; with 4 pages it is 1/3, so the positions run 0, 0.33, 0.67, 1. The
         // last entry is set to 1 directly, so rounding in the running sum never leaves the end
         // short.
-        _pageValInScroll[1] = 1.0f / (inb - 1);
+        _pageValInScroll[1] = 1.0f / (pageCount - 1);
         _pageValInScroll[_pageTotal - 1] = 1;
         for (int i = 2; i < _pageTotal - 1; ++i)
         {
