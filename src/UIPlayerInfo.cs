@@ -61,8 +61,8 @@ public class UIPlayerInfo : MonoBehaviour
         {
             // Must pass the same event ids and handlers as OnEnable, or a disabled header keeps
             // getting callbacks.
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(3, new GlobalEventHandler(OnAccountInfoChanged));
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(18, new GlobalEventHandler(OnCoinChanged));
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GameEventType.HandHeadIconChanged, new GlobalEventHandler(OnAccountInfoChanged));
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().RemoveEventListener(GameEventType.ASK_QUERY_BALANCE, new GlobalEventHandler(OnCoinChanged));
 
         }
         // Pairs with the AddListener in OnEnable so repeated enable cycles do not stack click
@@ -140,8 +140,8 @@ public class UIPlayerInfo : MonoBehaviour
     {
         // Subscribed on enable and removed on disable, so updates arrive only while the header is
         // active.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(3, new GlobalEventHandler(OnAccountInfoChanged));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(18, new GlobalEventHandler(OnCoinChanged));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.HandHeadIconChanged, new GlobalEventHandler(OnAccountInfoChanged));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().AddEventListener(GameEventType.ASK_QUERY_BALANCE, new GlobalEventHandler(OnCoinChanged));
         mHeadButton.onClick.AddListener(OnHeadButtonClick);
     }
     #endregion
