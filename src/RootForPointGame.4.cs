@@ -267,13 +267,13 @@ public partial class RootForPointGame : MonoBehaviour
         }
 
         int iSendCount = 0;
-        int iBeginPalyerChair = 0;
-        int iPingType = 3;
+        int startCardIndex = 0;
+        int cardCount = 3;
         if (!isDealCard)
         {
             iSendCount = iCurGameUserCharList.Count;
-            iBeginPalyerChair = 3;
-            iPingType = 1;
+            startCardIndex = 3;
+            cardCount = 1;
 
             mCountAllTime = mCountTableTime;
             mCountSubTime = 0;
@@ -281,8 +281,8 @@ public partial class RootForPointGame : MonoBehaviour
         else
         {
             iSendCount = iCurGameUserCharList.Count * 3;
-            iBeginPalyerChair = 0;
-            iPingType = 3;
+            startCardIndex = 0;
+            cardCount = 3;
 
             mCountAllTime = 0;
             mCountSubTime = 0;
@@ -298,8 +298,8 @@ public partial class RootForPointGame : MonoBehaviour
 
         // This is the number of dealing steps left after removing the final player's offset,
         // passed to the deal animation.
-        int iLastSendNumIndex = iSendCount - iFinalPlayerChair;
-        m_3DController.DealCards(iCurGameUserCharList.ToArray(), iCards, iBeginPalyerChair, iPingType, iLastSendNumIndex, isDealCard);
+        int skipCount = iSendCount - iFinalPlayerChair;
+        m_3DController.DealCards(iCurGameUserCharList.ToArray(), iCards, startCardIndex, cardCount, skipCount, isDealCard);
     }
 
     void OnJackpotPush(int args, object data)
@@ -553,23 +553,23 @@ public partial class RootForPointGame : MonoBehaviour
                 iCurGameUserCharList.Add(mGamePlayerList[i].GetChairIndex());
         }
 
-        int iBeginPlayerChair = 0;
-        int iPingType = 4;
+        int startCardIndex = 0;
+        int cardCount = 4;
 
-        // On the first turn the deal starts at position 0 with type 3; later turns start at 3 with
-        // type 1. The same values are used in StartCheckCardCountdown.
+        // On the first turn the deal starts at card 0 with 3 cards; later turns start at card 3 with
+        // 1 card. The same values are used in StartCheckCardCountdown.
         if (obj.isFirstTurn == true)
         {
-            iBeginPlayerChair = 0;
-            iPingType = 3;
+            startCardIndex = 0;
+            cardCount = 3;
         }
         else
         {
-            iBeginPlayerChair = 3;
-            iPingType = 1;
+            startCardIndex = 3;
+            cardCount = 1;
         }
 
-        m_3DController.DealCards(iCurGameUserCharList.ToArray(), obj.cardList, iBeginPlayerChair, iPingType, 0, obj.isFirstTurn);
+        m_3DController.DealCards(iCurGameUserCharList.ToArray(), obj.cardList, startCardIndex, cardCount, 0, obj.isFirstTurn);
     }
 
     string BuildBetNoticeText(SC_SUBS_NOTICE_BET description)
