@@ -267,10 +267,10 @@ public partial class RootForPointGame : MonoBehaviour
             }
         }
     }
-    private void BeginCardCheck(int[] targetCard, int total, bool nst)
+    private void BeginCardCheck(int[] targetCard, int total, bool isFast)
     {
         // The time left is divided by 250, so 1000 ms gives 4 steps. This step count is subtracted
-        // from the total number of steps to get the delay passed to PlayCompCards.
+        // from the total number of steps to get the skip count passed to DealCards.
         int checkTime = total / 250;
         List<int> _needCMPCardChairID = new List<int>();
         // Compare order starts at the seat after the dealer and wraps round to the dealer, who
@@ -289,36 +289,36 @@ public partial class RootForPointGame : MonoBehaviour
                 _needCMPCardChairID.Add(mGamePlayerList[i].GetChairIndex());
             }
         }
-        int _totalChickTimes = 0;
-        int _delayTime = 0;
-        int delAniSpeed = 1;
-        if (!nst)
+        int totalDealSteps = 0;
+        int startCardIndex = 0;
+        int cardCount = 1;
+        if (!isFast)
         {
-            _totalChickTimes = _needCMPCardChairID.Count;
-            _delayTime = 3;
-            delAniSpeed = 1;
+            totalDealSteps = _needCMPCardChairID.Count;
+            startCardIndex = 3;
+            cardCount = 1;
             mCountAllTime = mCountTableTime;
             mCountSubTime = 0;
         }
         else
         {
-            // Quick mode plays three stages per player, so 3 players give 9 steps with no extra
-            // delay and a faster animation speed.
-            _totalChickTimes = _needCMPCardChairID.Count * 3; // 摸牌 定式 牌型
-            _delayTime = 0;
-            delAniSpeed = 3;
+            // Quick mode plays three stages per player, so 3 players give 9 steps dealing all
+            // 3 cards from card 0.
+            totalDealSteps = _needCMPCardChairID.Count * 3; // 摸牌 定式 牌型
+            startCardIndex = 0;
+            cardCount = 3;
             mCountAllTime = 0;
             mCountSubTime = 0;
         }
         // End time as a realtime timestamp: steps/4 seconds, plus 0.5 s, plus the table time.
         // Quick mode sets it to -1 instead.
         mCheckCardEndTime = checkTime / 4.0f + 0.5f + mCountTableTime + Time.realtimeSinceStartup;
-        if (nst)
+        if (isFast)
         {
             mCheckCardEndTime = -1;
         }
-        int delayTime = _totalChickTimes - checkTime;
-        m_3DController.DealCards(_needCMPCardChairID.ToArray(), targetCard, _delayTime, delAniSpeed, delayTime, nst);
+        int skipCount = totalDealSteps - checkTime;
+        m_3DController.DealCards(_needCMPCardChairID.ToArray(), targetCard, startCardIndex, cardCount, skipCount, isFast);
     }
 
     public int GetLogicSeq2()
