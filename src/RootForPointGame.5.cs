@@ -116,13 +116,13 @@ public partial class RootForPointGame : MonoBehaviour
         mAllGameChip = allGameChip;
         Debug.LogError("allGameChip:" + mAllGameChip);
 
-        int localPlayercId = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
+        int myChairId = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             mGamePlayerList[i].MoveSeatTween(false, null, false);
 
         }
-        Debug.LogError("Dutton:" + _gameStatus.button + ":" + localPlayercId);
+        Debug.LogError("Dutton:" + _gameStatus.button + ":" + myChairId);
         // The button chair indexes mGamePlayerList directly; it must be a valid index because the
         // returned tween is used without a null check.
         Tween moveAni = mGamePlayerList[_gameStatus.button].MoveSeatTween(true, null, true);
@@ -255,7 +255,7 @@ public partial class RootForPointGame : MonoBehaviour
                 {
                     // Only the local chair restores its hole cards, add-chips button and jackpot
                     // label; other chairs only show a revealed card, if any.
-                    if (_gameStatus.chairStatusList[i].charId == localPlayercId)
+                    if (_gameStatus.chairStatusList[i].charId == myChairId)
                     {
                         // A folded local player may add chips only while their total stays under
                         // the room maximum; any other bet type gives up the seat if still seated.
@@ -312,7 +312,7 @@ public partial class RootForPointGame : MonoBehaviour
                         if (mSendHandCard.cardList.Length == 4)
                         {
                             string cardType = CardTypeJudge.GetWinTypeText(mSendHandCard.cardList);
-                            mGamePlayerList[localPlayercId].ShowFloatingText(cardType, 0f);
+                            mGamePlayerList[myChairId].ShowFloatingText(cardType, 0f);
                             
                         }
                         // The scan goes on past the local chair so later chairs still show their revealed cards.
@@ -342,10 +342,10 @@ public partial class RootForPointGame : MonoBehaviour
                 OnNoticeBet(_gameStatus.noticeBet);
             }
             //预选操作
-            if (localChairId != _gameStatus.curOpChair && localPlayercId >= 0)
+            if (localChairId != _gameStatus.curOpChair && myChairId >= 0)
             {
-                Debug.LogError("mastPlaying:" + mGamePlayerList[localPlayercId].IsPlayingNow() );
-                if (mGamePlayerList[localPlayercId].IsPlayingNow() && mGamePlayerList[localPlayercId].GetBetState() != 1)
+                Debug.LogError("mastPlaying:" + mGamePlayerList[myChairId].IsPlayingNow() );
+                if (mGamePlayerList[myChairId].IsPlayingNow() && mGamePlayerList[myChairId].GetBetState() != 1)
                 {
                     RefreshUserBarState();
                 }
@@ -363,7 +363,7 @@ public partial class RootForPointGame : MonoBehaviour
         // absent.
         for (int i = 0; i < _gameStatus.chairStatusList.Length; i++)
         {
-            if (_gameStatus.chairStatusList[i].charId == localPlayercId)
+            if (_gameStatus.chairStatusList[i].charId == myChairId)
             {
                 buyJpValue = _gameStatus.chairStatusList[i].thisTurnBuyJackpot;
             }
@@ -377,7 +377,7 @@ public partial class RootForPointGame : MonoBehaviour
         bool callBackSucc = false;
         for (int i = 0; i < _gameStatus.chairStatusList.Length; i++)
         {
-            if (_gameStatus.chairStatusList[i].charId == localPlayercId)
+            if (_gameStatus.chairStatusList[i].charId == myChairId)
             {
                 callBackSucc = true;
                 Debug.Log("---set coin " + i + "  total is " + _gameStatus.chairStatusList[i].allPacketJetton);
@@ -388,7 +388,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         if (!callBackSucc && _gameStatus.myAllPackageMoney >= 0)
         {
-            Debug.Log("---set coin " + localPlayercId + "  total is " + _gameStatus.myAllPackageMoney);
+            Debug.Log("---set coin " + myChairId + "  total is " + _gameStatus.myAllPackageMoney);
             LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(_gameStatus.myAllPackageMoney);
         }
 
