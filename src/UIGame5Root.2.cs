@@ -187,16 +187,16 @@ public partial class UIGame5Root : MonoBehaviour
 
         Debug.LogError("allGameChip:" + mAllGameChip);
 
-        int myChirId = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
+        int myChairId = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             // Every dealer marker is hidden first, then only the button chair shows it.
             // gameStatus.button must be a valid index into mGamePlayerList.
             mGamePlayerList[i].TweenPlayerMove(false, null, false);
         }
-        Debug.LogError("Dutton:" + gameStatus.button + ":" + myChirId);
-        var xx = mGamePlayerList[gameStatus.button].TweenPlayerMove(true, null, true);
-        xx.OnComplete(DoNothing2);
+        Debug.LogError("Dutton:" + gameStatus.button + ":" + myChairId);
+        var moveTween = mGamePlayerList[gameStatus.button].TweenPlayerMove(true, null, true);
+        moveTween.OnComplete(DoNothing2);
         ResetGrilAnimation();
 
         mIsGameStart = false;
@@ -315,7 +315,7 @@ public partial class UIGame5Root : MonoBehaviour
                 print(i + "-------chair is playing---------- " + gameStatus.chairStatusList[i].isPlaying);
                 if (gameStatus.chairStatusList[i].isPlaying)
                 {
-                    if (gameStatus.chairStatusList[i].charId == myChirId)
+                    if (gameStatus.chairStatusList[i].charId == myChairId)
                     {
 
                         needShowCard = true;
@@ -350,8 +350,8 @@ public partial class UIGame5Root : MonoBehaviour
                         // animation plays for the remaining send time.
                         if (!isShowCard && gameStatus.gamePlayingStatus >= 2)
                         {
-                            mGamePlayerList[myChirId].ShowCardsDefault(mSendHandCard.cardList, false, 0f, true, gameStatus.chairStatusList[i].throughCardShow);
-                            mGamePlayerList[myChirId].GetSendCardAnimation().SetCardState(3, true);
+                            mGamePlayerList[myChairId].ShowCardsDefault(mSendHandCard.cardList, false, 0f, true, gameStatus.chairStatusList[i].throughCardShow);
+                            mGamePlayerList[myChairId].GetSendCardAnimation().SetCardState(3, true);
                             
                             PlaySendCardAnimation(gameStatus.chairStatusList[i].holeCards, gameStatus.leftSendCardTime, (gameStatus.gamePlayingStatus < 4));
                             
@@ -363,13 +363,13 @@ public partial class UIGame5Root : MonoBehaviour
                         {
                             // Dealing is over, so the cards are shown face up after 0.65 seconds.
                             // Status 1 shows nothing yet.
-                            mGamePlayerList[myChirId].ShowCardsDefault(mSendHandCard.cardList, true, 0.65f, true, gameStatus.chairStatusList[i].throughCardShow);
+                            mGamePlayerList[myChairId].ShowCardsDefault(mSendHandCard.cardList, true, 0.65f, true, gameStatus.chairStatusList[i].throughCardShow);
                         }
                         // The win-type hint is shown only for a full four-card hand.
                         if (mSendHandCard.cardList.Length == 4)
                         {
                             string resultString = CardTextFormatter.GetWinTypeLabel(mSendHandCard.cardList);
-                            mGamePlayerList[myChirId].ShowPlayerTextHint(resultString, 0);
+                            mGamePlayerList[myChairId].ShowPlayerTextHint(resultString, 0);
                         }
                         continue;
                     }
@@ -394,12 +394,12 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 ProcessNoticeBet(gameStatus.noticeBet);
             }
-            if (myChairStatus != gameStatus.curOpChair && myChirId >= 0)
+            if (myChairStatus != gameStatus.curOpChair && myChairId >= 0)
             {
-                Debug.LogError("mastPlaying:" + mGamePlayerList[myChirId].GetIsPlaying());
+                Debug.LogError("mastPlaying:" + mGamePlayerList[myChairId].GetIsPlaying());
                 // Outside this player's turn, the raise bar is refreshed unless bet state 1
                 // applies.
-                if (mGamePlayerList[myChirId].GetIsPlaying() && mGamePlayerList[myChirId].GetBetState() != 1)
+                if (mGamePlayerList[myChairId].GetIsPlaying() && mGamePlayerList[myChairId].GetBetState() != 1)
                 {
                     UpdateUserBarState();
                 }
@@ -416,7 +416,7 @@ public partial class UIGame5Root : MonoBehaviour
         // has no chair in the snapshot.
         for (int i = 0; i < gameStatus.chairStatusList.Length; i++)
         {
-            if (gameStatus.chairStatusList[i].charId == myChirId)
+            if (gameStatus.chairStatusList[i].charId == myChairId)
             {
                 jpValue = gameStatus.chairStatusList[i].thisTurnBuyJackpot;
             }
@@ -429,7 +429,7 @@ public partial class UIGame5Root : MonoBehaviour
         bool haveMeChair = false;
         for (int i = 0; i < gameStatus.chairStatusList.Length; i++)
         {
-            if (gameStatus.chairStatusList[i].charId == myChirId)
+            if (gameStatus.chairStatusList[i].charId == myChairId)
             {
                 haveMeChair = true;
                 LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(gameStatus.chairStatusList[i].allPacketJetton);
@@ -582,7 +582,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         ShowGameStartMoveHistory(gameStart.gameUniqueId);
 
-        int myChirId = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
+        int myChairId = LMMonoSingleton<LobbyManager>.GetInstance().FindMySeatChair();
 
         bool haveMeChair = false;
 
@@ -596,7 +596,7 @@ public partial class UIGame5Root : MonoBehaviour
         {
             mGamePlayerList[gameStart.playerIdList[i].charId].SetIsPlayingFlag(true);
 
-            if (myChirId == gameStart.playerIdList[i].charId)
+            if (myChairId == gameStart.playerIdList[i].charId)
             {
                 haveMeChair = true;
                 LMMonoSingleton<LoginManager>.GetInstance().SetCoinAmount(gameStart.playerIdList[i].allPacketJetton);
