@@ -303,10 +303,10 @@ public partial class UIGame5Root : MonoBehaviour {
 	/// </summary>
 	/// <param name="gameNum">Game number.</param>
 	private void ShowGameStartMoveHistory(int gameNum) {
-		string histori = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_GAME_START);
-		histori = histori.Replace(MOVEHIS_KEY_GAMENUM, gameNum.ToString());
-		histori += "\n";
-		AddMoveHistory(histori);
+		string historyLine = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys2.KEY_GAME5_MOVEHISTORY_GAME_START);
+		historyLine = historyLine.Replace(MOVEHIS_KEY_GAMENUM, gameNum.ToString());
+		historyLine += "\n";
+		AddMoveHistory(historyLine);
 	}
 
 	/// <summary>
@@ -328,13 +328,13 @@ public partial class UIGame5Root : MonoBehaviour {
 		chipsNum.CopyTo(tempChipsList, 0);
 		Array.Reverse(tempChipsList);
 
-		string strempChipsList = new string(tempChipsList);
+		string reversedDigits = new string(tempChipsList);
 		
 		if (!needAnimal) {
 			for (int i = 0; i < mCenterText.Count; i++)
 			{
-				if (i < strempChipsList.Count()) {
-					mCenterText[i].text = strempChipsList[i] + "";
+				if (i < reversedDigits.Count()) {
+					mCenterText[i].text = reversedDigits[i] + "";
 				} else {
 					mCenterText[i].text = "0";
 				}
@@ -355,8 +355,8 @@ public partial class UIGame5Root : MonoBehaviour {
 			for (int i = 0; i < mCenterText.Count; i++) 
 			{
 
-				if (i < strempChipsList.Count()) {
-					mOtherText[i].text = strempChipsList[i] + "";
+				if (i < reversedDigits.Count()) {
+					mOtherText[i].text = reversedDigits[i] + "";
 				} else {
 					mOtherText[i].text = "0";
 				}
@@ -389,12 +389,12 @@ public partial class UIGame5Root : MonoBehaviour {
 	/// Gets the player five PTN.
 	/// </summary>
 	/// <returns>The player five PTN.</returns>
-	/// <param name="pettenNum">Pettern number.</param>
-	public GameObject GetFivePtnPlayerObject(int pettenNum)
+	/// <param name="patternIndex">Pattern index.</param>
+	public GameObject GetFivePtnPlayerObject(int patternIndex)
 	{
 		// Any pattern number outside 0 to 4 falls back to pattern 0.
-		pettenNum = pettenNum >= 0 && pettenNum <= 4 ? pettenNum : 0;
-		return mPlayerFivePtn[pettenNum];
+		patternIndex = patternIndex >= 0 && patternIndex <= 4 ? patternIndex : 0;
+		return mPlayerFivePtn[patternIndex];
 	}
 
 	/// <summary>
