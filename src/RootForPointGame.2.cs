@@ -130,10 +130,10 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     if (this.mFixRoomTexasInfoCache == null)
       return;
     UnityEngine.GameObject go = PointGame.UGUIHelper.CreateInstance(LMMonoSingleton<PointGame.UGUIHelper>.GetInstance().GetJackpotPrefab());
-    if (!((UnityEngine.Object) go != (UnityEngine.Object) null))
+    if (go == null)
       return;
     PointGame.UIPointJackpotPage component = go.GetComponent<PointGame.UIPointJackpotPage>();
-    if (!((UnityEngine.Object) component != (UnityEngine.Object) null))
+    if (component == null)
       return;
     component.SetTimesValues(this.mFixRoomTexasInfoCache);
   }
@@ -205,11 +205,11 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
   private void Update()
   {
     // A second Escape press does not open a second box while one is still open.
-    if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape) && (UnityEngine.Object) this.mEscapeMessageBox == (UnityEngine.Object) null)
+    if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape) && this.mEscapeMessageBox == null)
       this.ShowEscapeMessageBox2();
     // The jackpot query is repeated at most once every 10 seconds of game time. It is never sent
     // when the object's name ends in "v" (case-insensitive).
-    if ((double) UnityEngine.Time.time > (double) this.mNextQueryJeackPotTime && !((UnityEngine.Object) ((UnityEngine.Component) this).gameObject).name.ToLower().EndsWith("v"))
+    if (UnityEngine.Time.time > this.mNextQueryJeackPotTime && !this.gameObject.name.ToLower().EndsWith("v"))
     {
       this.mNextQueryJeackPotTime = UnityEngine.Time.time + 10f;
       LMMonoSingleton<LobbyManager>.GetInstance().RequestJackpot();
@@ -326,11 +326,11 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
       this.m_3DController.UpdatePlayerInfoValues(iCharId, remaindSec, remaindSec);
     if (roomChar == iCharId)
     {
-      if ((UnityEngine.Object) this.mUserBar != (UnityEngine.Object) null)
+      if (this.mUserBar != null)
         this.mUserBar.ExitPreSelect();
       // Without a turn bar the turn sound and bet controls are skipped, but the user bar has
       // already been updated.
-      if (!((UnityEngine.Object) this.mTurnBar != (UnityEngine.Object) null))
+      if (this.mTurnBar == null)
         return;
       // Seats are indexed directly by chair id here, so iCharId must be within mGamePlayerList.
       long totalBet = this.mGamePlayerList[iCharId].GetTurnAllChip();
@@ -340,7 +340,7 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     }
     else
     {
-      if (!((UnityEngine.Object) this.mTurnBar != (UnityEngine.Object) null))
+      if (this.mTurnBar == null)
         return;
       this.mTurnBar.AnimateHideBarDelayed();
     }
@@ -365,13 +365,13 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
   {
     if (players == null)
       return;
-    PointGame.UIPointPlayer uiPointPlayer = (PointGame.UIPointPlayer) null;
+    PointGame.UIPointPlayer uiPointPlayer = null;
     for (int index = 0; index < players.Length; ++index)
     {
       // Players with no active seat are skipped; the others get their final chip total on both the
       // UI and the 3D table.
       uiPointPlayer = this.FindActivePlayerById(players[index].playerid);
-      if ((UnityEngine.Object) uiPointPlayer != (UnityEngine.Object) null)
+      if (uiPointPlayer != null)
       {
         uiPointPlayer.ShowChipAmount(players[index].totalJetton);
         this.m_3DController.SetSeatJetton(uiPointPlayer.GetChairIndex(), players[index].totalJetton);
@@ -452,13 +452,13 @@ public partial class RootForPointGame : UnityEngine.MonoBehaviour
     // are hidden.
     if (num < 0)
     {
-      ((UnityEngine.Component) this.mGame4BuyJackpot).gameObject.SetActive(false);
-      ((UnityEngine.Component) this.mChatButton).gameObject.SetActive(false);
+      this.mGame4BuyJackpot.gameObject.SetActive(false);
+      this.mChatButton.gameObject.SetActive(false);
     }
     else
     {
-      ((UnityEngine.Component) this.mGame4BuyJackpot).gameObject.SetActive(true);
-      ((UnityEngine.Component) this.mChatButton).gameObject.SetActive(true);
+      this.mGame4BuyJackpot.gameObject.SetActive(true);
+      this.mChatButton.gameObject.SetActive(true);
     }
   }
 }
