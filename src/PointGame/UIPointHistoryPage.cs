@@ -223,10 +223,10 @@ namespace PointGame
 
         private void OnDisable()
         {
-            ((UnityEngine.Events.UnityEvent) this.mCloseButton.onClick).RemoveListener(new UnityEngine.Events.UnityAction(this.OnCloseButtonClcik));
+            this.mCloseButton.onClick.RemoveListener(new UnityEngine.Events.UnityAction(this.OnCloseButtonClcik));
             for (int i = 0; i < this.mHistoryPageItemArray.Length; i++)
             {
-                ((UnityEngine.Events.UnityEvent) mHistoryPageItemArray[i].gameObject.GetComponent<Button>().onClick).RemoveListener(new UnityEngine.Events.UnityAction(((Action)(() =>
+                mHistoryPageItemArray[i].gameObject.GetComponent<Button>().onClick.RemoveListener(new UnityEngine.Events.UnityAction(((Action)(() =>
                 {
                     OnSelectObject(mHistoryPageItemArray[i].gameObject);
                 }))));// 这种写法无法解除回调
