@@ -74,7 +74,7 @@ namespace Lorvivio
 
         internal void ShowBaseGameRecord(float betCount, TelriVexProto.BaseGameRecord record, Dictionary<string, Sprite> symbolSprites)
         {
-            if ((UnityEngine.Object)m_TitleText != (UnityEngine.Object)null)
+            if (m_TitleText != null)
             {
                 m_TitleText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
             }
@@ -202,7 +202,7 @@ namespace Lorvivio
             // Free rounds start from a clean set of info lines. The base game methods do not
             // reset, so their lines append after any already shown.
             ResetWinInfoTexts();
-            if ((UnityEngine.Object)m_TitleText != (UnityEngine.Object)null)
+            if (m_TitleText != null)
             {
                 m_TitleText.text = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), record.cfs, record.tcfs);
             }
@@ -268,7 +268,7 @@ namespace Lorvivio
         /// </summary>
         internal void RefreshBaseGameRecord(float betCount, TelriVexProto.BaseGameRecord record, Dictionary<string, Sprite> symbolSprites)
         {
-            if ((UnityEngine.Object)m_TitleText != (UnityEngine.Object)null)
+            if (m_TitleText != null)
             {
                 m_TitleText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
             }
@@ -318,7 +318,7 @@ namespace Lorvivio
         internal long RefreshFreeGameRecord(float betCount, TelriVexProto.FreeGameRecord record, Dictionary<string, Sprite> symbolSprites)
         {
             ResetWinInfoTexts();
-            if ((UnityEngine.Object)m_TitleText != (UnityEngine.Object)null)
+            if (m_TitleText != null)
             {
                 m_TitleText.text = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), record.cfs, record.tcfs);
             }
