@@ -982,7 +982,7 @@ namespace Game19
             // remaining count in result stays above 0.
             for (int i = 3; i < stepMax; i++)
             {
-                ((Component)itemSource[i]).gameObject.SetActive(true);
+                itemSource[i].gameObject.SetActive(true);
                 do
                 {
                     rdm_1 = _rdmNum.Next(0, 100);
