@@ -73,7 +73,7 @@ public class Game14KembangKempis : GameIDManager
         objItem[ItemId].GetComponent<Game14Item>().ShiftLuckyNumber(value);
     }
 
-    public override void OnRoomOpened(int value)
+    public override void OnNumberDigit(int value)
     {
     }
 

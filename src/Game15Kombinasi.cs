@@ -187,7 +187,7 @@ public class Game15Kombinasi : GameIDManager
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
-    public override void OnRoomOpened(int a)
+    public override void OnNumberDigit(int a)
     {
         objItem[ItemId].GetComponent<Game15Item>().SetBetPreset(a);
     }

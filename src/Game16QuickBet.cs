@@ -267,7 +267,7 @@ public class Game16QuickBet : GameIDManager
         OnHistoryLoaded();
     }
 
-    public override void OnRoomOpened(int roomType)
+    public override void OnNumberDigit(int digit)
     {
     }
 

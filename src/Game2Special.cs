@@ -341,9 +341,9 @@ public class Game2Special : GameIDManager
         }
     }
 
-    public override void OnRoomOpened(int type)
+    public override void OnNumberDigit(int digit)
     {
-        PlaceBet(type);
+        PlaceBet(digit);
     }
 
     private void GetAllEstimatedMoney()

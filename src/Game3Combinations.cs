@@ -839,7 +839,7 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    public override void OnRoomOpened(int digit)
+    public override void OnNumberDigit(int digit)
     {
         AppendFiveDigit(digit);
     }

@@ -158,7 +158,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     {
     }
 
-    public override void OnRoomOpened(int roomId)
+    public override void OnNumberDigit(int digit)
     {
     }
 

@@ -151,7 +151,7 @@ public class Game5Colok : GameIDManager {
     }
 
     public void ApplyRoomData(LotteryProto.oneRoom a) {
-        // The stored room supplies the odds tables used later by OnRoomOpened, so it must be
+        // The stored room supplies the odds tables used later by OnNumberDigit, so it must be
         // applied before rows ask for odds.
         curRoomList = a;
 
@@ -190,7 +190,7 @@ public class Game5Colok : GameIDManager {
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
-    public override void OnRoomOpened(int a) {
+    public override void OnNumberDigit(int a) {
         objItem[ItemId].GetComponent<Game5ColokItem>().SetNumBet(a);
 
         int itemType = objItem[ItemId].GetComponent<Game5ColokItem>().GetBetType();
@@ -247,7 +247,7 @@ public class Game5Colok : GameIDManager {
     }
 
     public void ApplyItemOdds(int a) {
-        OnRoomOpened(a);
+        OnNumberDigit(a);
     }
 
     public void OnItemBetChanged(int a) {

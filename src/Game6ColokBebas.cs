@@ -231,7 +231,7 @@ public class Game6ColokBebas : GameIDManager {
         Debug.Log("当前点击的item为" + a);
     }
 
-    public override void OnRoomOpened(int a) {
+    public override void OnNumberDigit(int a) {
 
     }
 

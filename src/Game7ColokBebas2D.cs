@@ -99,7 +99,7 @@ public class Game7ColokBebas2D : GameIDManager
         RefreshTotalBet();
     }
 
-    public override void OnRoomOpened(int DleNumber)
+    public override void OnNumberDigit(int DleNumber)
     {
         objItem[ItemId].GetComponent<Game7Item>().SetNumberBet(DleNumber);
         int type = objItem[ItemId].GetComponent<Game7Item>().GetNumType();

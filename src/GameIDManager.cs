@@ -12,7 +12,7 @@ public class GameIDManager : MonoBehaviour
     /// <summary>
     /// The empty virtual hooks are meant to be overridden by subclasses that need them.
     /// </summary>
-    public virtual void OnRoomOpened(int room)
+    public virtual void OnNumberDigit(int digit)
     {
     }
 

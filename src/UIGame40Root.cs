@@ -531,7 +531,7 @@ public class UIGame40Root : MonoBehaviour
         }
         if (btnData == ButtonMode.num)
         {
-            page.OnRoomOpened(number);
+            page.OnNumberDigit(number);
         }
         else
         {
@@ -594,7 +594,7 @@ public class UIGame40Root : MonoBehaviour
         GameIDManager page = CurrentPage;
         if (page != null)
         {
-            page.OnRoomOpened(number);
+            page.OnNumberDigit(number);
         }
     }
 
