@@ -225,12 +225,12 @@ public class Game14KembangKempis : GameIDManager
         PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "40", 1, str);
     }
     //接收单个Item的赔率
-    public override void OnCoinChanged(int getOdds)
+    public override void OnStakeDigit(int digit)
     {
         // The room discount is applied to the current item before its stake digit changes. Then
         // the panel totals are recomputed.
         objItem[ItemId].GetComponent<Game14Item>().SetDiscNormal(curRoomList.disc);
-        objItem[ItemId].GetComponent<Game14Item>().EditBetDigit(getOdds);
+        objItem[ItemId].GetComponent<Game14Item>().EditBetDigit(digit);
         recTotalAllBet();
     }
     public override void OnPlayerJoined(int ItemId)

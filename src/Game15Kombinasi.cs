@@ -461,9 +461,9 @@ public class Game15Kombinasi : GameIDManager
         }
     }
 
-    public override void OnCoinChanged(int toogleType)
+    public override void OnStakeDigit(int digit)
     {
-        objItem[ItemId].GetComponent<Game15Item>().AppendBetDigit(toogleType);
+        objItem[ItemId].GetComponent<Game15Item>().AppendBetDigit(digit);
         UpdateTotals();
     }
 

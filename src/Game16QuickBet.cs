@@ -368,7 +368,7 @@ public class Game16QuickBet : GameIDManager
         }
     }
 
-    public override void OnCoinChanged(int num)
+    public override void OnStakeDigit(int num)
     {
         // -1 acts as backspace. On an empty amount it does nothing.
         if (num == -1)
@@ -434,7 +434,7 @@ public class Game16QuickBet : GameIDManager
 
     public void ApplyBetDigit(int num)
     {
-        OnCoinChanged(num);
+        OnStakeDigit(num);
     }
 
     private void InitItem5(oneRoom rooms)

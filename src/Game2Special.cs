@@ -439,7 +439,7 @@ public class Game2Special : GameIDManager
         objItem[ItemId].GetComponent<Game2Item>().AdvanceLuckyNumber(num);
     }
 
-    public override void OnCoinChanged(int num)
+    public override void OnStakeDigit(int num)
     {
         objItem[ItemId].GetComponent<Game2Item>().AppendBetDigit(num);
         GetAllEstimatedMoney();
@@ -447,7 +447,7 @@ public class Game2Special : GameIDManager
 
     public void SetItemChip(int num)
     {
-        OnCoinChanged(num);
+        OnStakeDigit(num);
     }
 
     private void SetSpecialOdds(int a, string b, int c)

@@ -432,7 +432,7 @@ public class Game3Combinations : GameIDManager
     }
 
     // 输入投注金额
-    public override void OnCoinChanged(int a)
+    public override void OnStakeDigit(int a)
     {
         // -1 is the delete key; on an empty amount it does nothing.
         if (a == -1)
@@ -481,7 +481,7 @@ public class Game3Combinations : GameIDManager
     // 输入投注金额
     public void AppendBetDigitOverride(int a)
     {
-        // Same input rules as OnCoinChanged: -1 deletes the last digit.
+        // Same input rules as OnStakeDigit: -1 deletes the last digit.
         if (a == -1)
         {
             if (curBetNum != string.Empty)

@@ -289,7 +289,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
         }
     }
 
-    public override void OnCoinChanged(int digit)
+    public override void OnStakeDigit(int digit)
     {
         AppendBetDigit(digit);
     }

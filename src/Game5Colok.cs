@@ -42,7 +42,7 @@ public class Game5Colok : GameIDManager {
         SetItemAmount(a);
     }
 
-    public override void OnCoinChanged(int a) {
+    public override void OnStakeDigit(int a) {
         objItem[ItemId].GetComponent<Game5ColokItem>().AppendDigit(a);
         MoneyStatistics();
     }

@@ -239,7 +239,7 @@ public class Game6ColokBebas : GameIDManager {
         
     }
 
-    public override void OnCoinChanged(int a) {
+    public override void OnStakeDigit(int a) {
         objItem[ItemId].GetComponent<Game6Item>().AppendBetDigit(a);
         RefreshTotals();
     }

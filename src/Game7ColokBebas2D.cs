@@ -93,9 +93,9 @@ public class Game7ColokBebas2D : GameIDManager
         contentAll.GetComponent<RectTransform>().DOAnchorPosY(435f, 0.2f);
     }
 
-    public override void OnCoinChanged(int coinnum)
+    public override void OnStakeDigit(int digit)
     {
-        objItem[ItemId].GetComponent<Game7Item>().InputDigit(coinnum);
+        objItem[ItemId].GetComponent<Game7Item>().InputDigit(digit);
         RefreshTotalBet();
     }
 

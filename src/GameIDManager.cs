@@ -63,7 +63,7 @@ public class GameIDManager : MonoBehaviour
     {
     }
 
-    public virtual void OnCoinChanged(int coin)
+    public virtual void OnStakeDigit(int digit)
     {
     }
 

@@ -535,7 +535,7 @@ public class UIGame40Root : MonoBehaviour
         }
         else
         {
-            page.OnCoinChanged(number);
+            page.OnStakeDigit(number);
         }
     }
 
@@ -745,11 +745,11 @@ public class UIGame40Root : MonoBehaviour
         }
         for (int i = 0; i < betCount; i++)
         {
-            page.OnCoinChanged(-1);
+            page.OnStakeDigit(-1);
         }
         foreach (char c in amount.ToString())
         {
-            page.OnCoinChanged(c - '0');
+            page.OnStakeDigit(c - '0');
         }
     }
 
