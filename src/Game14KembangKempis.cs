@@ -233,7 +233,7 @@ public class Game14KembangKempis : GameIDManager
         objItem[ItemId].GetComponent<Game14Item>().EditBetDigit(digit);
         recTotalAllBet();
     }
-    public override void OnPlayerJoined(int ItemId)
+    public override void OnRowFocused(int ItemId)
     {
         // Items from index 6 up scroll the content only when the "Screen" preference is 1.
         if (ItemId >= 6)

@@ -389,7 +389,7 @@ public class Game15Kombinasi : GameIDManager
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormatter.MoneyMinus(num3);
     }
 
-    public override void OnPlayerJoined(int items)
+    public override void OnRowFocused(int items)
     {
         if (items >= 6)
         {

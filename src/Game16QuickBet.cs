@@ -102,7 +102,7 @@ public class Game16QuickBet : GameIDManager
         payOut.text = string.Empty;
     }
 
-    public override void OnPlayerJoined(int hs)
+    public override void OnRowFocused(int hs)
     {
         // -1 means no item has been picked yet. In that case item 0 is cleared before the new
         // index is stored.
@@ -123,7 +123,7 @@ public class Game16QuickBet : GameIDManager
 
     public void SelectItem(int hs)
     {
-        OnPlayerJoined(hs);
+        OnRowFocused(hs);
     }
 
     public void ResolveGameTypeForItem()

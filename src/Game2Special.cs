@@ -51,7 +51,7 @@ public class Game2Special : GameIDManager
         Debug.Log("当前点击的item为"+ a);
     }
 
-    public override void OnPlayerJoined(int a)
+    public override void OnRowFocused(int a)
     {
         OnItemIndexChanged(a);
     }

@@ -527,7 +527,7 @@ public class Game3Combinations : GameIDManager
         Debug.Log("当前点击的item为" + index);
     }
 
-    public override void OnPlayerJoined(int index)
+    public override void OnRowFocused(int index)
     {
         Debug.Log("当前点击的item为" + index);
     }

@@ -162,7 +162,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     {
     }
 
-    public override void OnPlayerJoined(int playerId)
+    public override void OnRowFocused(int itemId)
     {
     }
 

@@ -70,7 +70,7 @@ public class Game5Colok : GameIDManager {
         Debug.Log("当前点击的item为" + a);
     }
 
-    public override void OnPlayerJoined(int a) {
+    public override void OnRowFocused(int a) {
         OnItemClicked(a);
     }
 

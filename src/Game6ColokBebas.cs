@@ -220,7 +220,7 @@ public class Game6ColokBebas : GameIDManager {
         curRoomType = a;
     }
 
-    public override void OnPlayerJoined(int a) {
+    public override void OnRowFocused(int a) {
         if (a >= 6 && PlayerPrefs.GetInt("Screen") == 1 && PlayerPrefs.GetInt("Screen") == 1) {
             StartCoroutine("InsSrollBar");
         }

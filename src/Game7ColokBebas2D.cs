@@ -46,7 +46,7 @@ public class Game7ColokBebas2D : GameIDManager
     /// When the focus moves to another row, the old row's selection is cleared before ItemId
     /// changes. Clearing after the change would clear the new row instead.
     /// </summary>
-    public override void OnPlayerJoined(int NumberId)
+    public override void OnRowFocused(int NumberId)
     {
         // Only rows from index 6 upward scroll the list, and only when the "Screen" preference is
         // 1.

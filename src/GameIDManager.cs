@@ -59,7 +59,7 @@ public class GameIDManager : MonoBehaviour
     {
     }
 
-    public virtual void OnPlayerJoined(int position)
+    public virtual void OnRowFocused(int itemId)
     {
     }
 

@@ -651,7 +651,7 @@ public class UIGame40Root : MonoBehaviour
         GameIDManager page = CurrentPage;
         if (page != null)
         {
-            page.OnPlayerJoined(itemId);
+            page.OnRowFocused(itemId);
         }
     }
 
