@@ -47,7 +47,7 @@ public class UIGame40Keys : MonoBehaviour
 
     /// <summary>
     /// Runs on pointer up. It relies on each number key's object name being an integer, which is
-    /// passed to SelectMoneyStateExit.
+    /// passed to OnKeypadDigit.
     /// </summary>
     private void HandlePointDownTime(PointerEventData evenData)
     {
@@ -58,7 +58,7 @@ public class UIGame40Keys : MonoBehaviour
         {
             UIGame40Root.GetInstance().btnData = UIGame40Root.ButtonMode.bet;
         }
-        UIGame40Root.GetInstance().SelectMoneyStateExit(int.Parse(evenData.pointerPress.name));
+        UIGame40Root.GetInstance().OnKeypadDigit(int.Parse(evenData.pointerPress.name));
         if (curImage != null)
         {
             curImage.SetActive(false);
@@ -118,7 +118,7 @@ public class UIGame40Keys : MonoBehaviour
     void ClearClick()
     {
         // Passes -1 as the selection, unlike a key release, which passes the key's own number.
-        UIGame40Root.GetInstance().SelectMoneyStateExit(-1);
+        UIGame40Root.GetInstance().OnKeypadDigit(-1);
     }
 
     void LucklyBetClick()

@@ -522,7 +522,7 @@ public class UIGame40Root : MonoBehaviour
     /// <summary>
     /// A keypad digit (-1: delete): the focused row's number or stake, as btnData says.
     /// </summary>
-    public void SelectMoneyStateExit(int number)
+    public void OnKeypadDigit(int number)
     {
         GameIDManager page = CurrentPage;
         if (page == null || spinning)
