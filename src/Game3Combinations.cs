@@ -66,10 +66,10 @@ public class Game3Combinations : GameIDManager
         {
             LotteryProto.oneBet oneB = new LotteryProto.oneBet();
             oneB.countryType = UIGame40Root.GetInstance().curCountryId;
-            int gee = UIGame40Root.GetInstance().curGameId;
+            int gameId = UIGame40Root.GetInstance().curGameId;
             // Game ids of 4 and above are sent as the room type directly; lower ids send speace4D
             // instead.
-            if (gee >= 4)
+            if (gameId >= 4)
             {
                 oneB.roomType = UIGame40Root.GetInstance().curGameId;
             }
@@ -325,9 +325,9 @@ public class Game3Combinations : GameIDManager
         }
     }
     // 私有方法 ClickTip
-    private void ClickTip(bool onr)
+    private void ClickTip(bool isNumberButton)
     {
-        if (onr)
+        if (isNumberButton)
         {
             if (curFiveNums == string.Empty)
             {
@@ -682,8 +682,8 @@ public class Game3Combinations : GameIDManager
         //整理可见范围进行更新
         for (int i = 0; i < 8; i++)
         {
-            int dizi = objItem[i].GetComponent<Game3Item>().curItemId;
-            if (dizi < startIndex || dizi >= lastIndex)
+            int itemId = objItem[i].GetComponent<Game3Item>().curItemId;
+            if (itemId < startIndex || itemId >= lastIndex)
             {
                 objItem[i].gameObject.SetActive(false);
                 break;
@@ -719,8 +719,8 @@ public class Game3Combinations : GameIDManager
         //整理可见范围进行更新
         for (int i = 0; i < 9; i++)
         {
-            int dizi = objItem[i].GetComponent<Game3Item>().curItemId;
-            if (dizi < startIndex || dizi >= lastIndex)
+            int itemId = objItem[i].GetComponent<Game3Item>().curItemId;
+            if (itemId < startIndex || itemId >= lastIndex)
             {
                 objItem[i].gameObject.SetActive(false);
                 break;
