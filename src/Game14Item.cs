@@ -495,11 +495,11 @@ public class Game14Item : MonoBehaviour
     /// <summary>
     /// 设置开关
     /// </summary>
-    private void OnTransparency(bool kg)
+    private void OnTransparency(bool isDigitButton)
     {
         // true means a digit button and reads numBet[index], so index must be valid; false means
         // the bet button and reads curBet.
-        if (kg)
+        if (isDigitButton)
         {
             if (numBet[index] == -1)
             {
