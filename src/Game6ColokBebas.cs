@@ -22,19 +22,19 @@ public class Game6ColokBebas : GameIDManager {
     List<LotteryProto.oneBet> bets = new List<LotteryProto.oneBet>();
 
 
-    public void SelectItem(int ora) {
+    public void SelectItem(int itemId) {
         // The scroll is nudged only for items from index 6 onward and only when the Screen
         // preference equals 1.
-        if (ora >= 6 && PlayerPrefs.GetInt("Screen") == 1 && PlayerPrefs.GetInt("Screen") == 1) {
+        if (itemId >= 6 && PlayerPrefs.GetInt("Screen") == 1 && PlayerPrefs.GetInt("Screen") == 1) {
             StartCoroutine("InsSrollBar");
         }
         // Changing selection first releases the previously selected item so that only one item is
         // in the editing state at a time.
-        if (ItemId != ora) {
+        if (ItemId != itemId) {
             objItem[ItemId].GetComponent<Game6Item>().HandlePayBetRelease();
-            ItemId = ora;
+            ItemId = itemId;
         } 
-        Debug.Log("当前点击的item为" + ora);
+        Debug.Log("当前点击的item为" + itemId);
     }
 
     void Start() {
@@ -56,8 +56,8 @@ public class Game6ColokBebas : GameIDManager {
 
     }
 
-    public void SetRoomType5(int oqx) {
-        curRoomType = oqx;
+    public void SetRoomType5(int roomType) {
+        curRoomType = roomType;
     }
     /// <summary>
     /// Only numbers with a positive stake count toward the totals; when none do, all three fields
@@ -211,8 +211,8 @@ public class Game6ColokBebas : GameIDManager {
     /// Each call feeds one digit into the selected number's stake and recomputes the panel totals
     /// straight away.
     /// </summary>
-    public void SetBetAmount(int oqz) {
-        objItem[ItemId].GetComponent<Game6Item>().AppendBetDigit(oqz);
+    public void SetBetAmount(int digit) {
+        objItem[ItemId].GetComponent<Game6Item>().AppendBetDigit(digit);
         RefreshTotals();
     }
 
@@ -248,11 +248,11 @@ public class Game6ColokBebas : GameIDManager {
 
     }
 
-    public void OnFlagChanged(bool orb) {
+    public void OnFlagChanged(bool flag) {
 
     }
 
-    public void OnIndexChanged(int orc) {
+    public void OnIndexChanged(int index) {
 
     }
 
@@ -359,7 +359,7 @@ public class Game6ColokBebas : GameIDManager {
         objItem[ItemId].GetComponent<Game6Item>().HandlePayBetRelease();
     }    
 
-    public void OnCountChanged(int oqy) {
+    public void OnCountChanged(int count) {
         
     }
 
