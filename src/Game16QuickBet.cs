@@ -204,8 +204,8 @@ public class Game16QuickBet : GameIDManager
             int.Parse(curBet) * curRoomOne.multiple < curRoomOne.minBet ||
             int.Parse(curBet) * curRoomOne.multiple > curRoomOne.maxBet)
         {
-            string stip = "The bet Number must be >= " + curRoomOne.minBet + " and <= " + curRoomOne.maxBet;
-            UIGame40Root.GetInstance().ShowTips(stip);
+            string tip = "The bet Number must be >= " + curRoomOne.minBet + " and <= " + curRoomOne.maxBet;
+            UIGame40Root.GetInstance().ShowTips(tip);
             return;
         }
 
@@ -455,17 +455,17 @@ public class Game16QuickBet : GameIDManager
 
     private void InitItem3(oneRoom rooms)
     {
-            List<roomOdds> ssly = new List<roomOdds>();
+            List<roomOdds> odds = new List<roomOdds>();
             for (int j = 0; j < rooms.odds.Length; j++)
             {
-                ssly.Add(rooms.odds[j]);
+                odds.Add(rooms.odds[j]);
             }
 
             // Items 6–8 receive the room's odds with local indices 0–2. Items 0–3 and 9–11 follow
             // the same pattern for their groups.
             for (int i = 6; i < 9; i++)
             {
-                objItem[i].GetComponent<Game16Item4>().ApplyItemOdds(ssly, i - 6);
+                objItem[i].GetComponent<Game16Item4>().ApplyItemOdds(odds, i - 6);
             }
 
         objSH.transform.Find("ImageNmaeSH/TextSubtotal").GetComponent<Text>().text =
@@ -474,15 +474,15 @@ public class Game16QuickBet : GameIDManager
 
     private void InitItem1(oneRoom rooms)
     {
-            List<roomOdds> ssly = new List<roomOdds>();
+            List<roomOdds> odds = new List<roomOdds>();
             for (int j = 0; j < rooms.odds.Length; j++)
             {
-                ssly.Add(rooms.odds[j]);
+                odds.Add(rooms.odds[j]);
             }
 
             for (int i = 0; i < 4; i++)
             {
-                objItem[i].GetComponent<Game16Item1>().ApplyOddsForItem(ssly, i);
+                objItem[i].GetComponent<Game16Item1>().ApplyOddsForItem(odds, i);
             }
 
         obj50.transform.Find("ImageNmae50/TextSubtotal").GetComponent<Text>().text =
@@ -492,15 +492,15 @@ public class Game16QuickBet : GameIDManager
 
     private void InitItem5_1(oneRoom rooms)
     {
-            List<roomOdds> ssly = new List<roomOdds>();
+            List<roomOdds> odds = new List<roomOdds>();
             for (int j = 0; j < rooms.odds.Length; j++)
             {
-                ssly.Add(rooms.odds[j]);
+                odds.Add(rooms.odds[j]);
             }
 
             for (int i = 9; i < 12; i++)
             {
-                objItem[i].GetComponent<Game16Item5>().ApplyItemOdds(ssly, i - 9);
+                objItem[i].GetComponent<Game16Item5>().ApplyItemOdds(odds, i - 9);
             }
 
         objKK.transform.Find("ImageNmaeKK/TextSubtotal").GetComponent<Text>().text =
