@@ -374,7 +374,7 @@ public class Game15Item : MonoBehaviour {
     {
      
     }
-    private void OpenBtn(Transform operaB)
+    private void OpenBtn(Transform button)
     {
         // Clears the highlight on every row before this one is highlighted, so only one input is
         // active on screen.
@@ -382,12 +382,12 @@ public class Game15Item : MonoBehaviour {
         UIGame40Root.GetInstance().RefreshItemStatus();
         UIGame40Root.GetInstance().SetCurItemData(curItemId);
 
-        operaB.Find("ImageBg").gameObject.SetActive(true);
-        operaB.Find("Texth").gameObject.SetActive(false);
+        button.Find("ImageBg").gameObject.SetActive(true);
+        button.Find("Texth").gameObject.SetActive(false);
         StopCoroutine("LoopFlash");
         // The previous button loses its highlight. If it was the stake button and is still empty,
         // its placeholder comes back.
-        if (curBtn != operaB.gameObject && curBtn != null)
+        if (curBtn != button.gameObject && curBtn != null)
         {
             curBtn.transform.Find("ImageBg").gameObject.SetActive(false);
             if (curBtn.name == "ButtonBet")
