@@ -119,8 +119,8 @@ public class Game5Colok : GameIDManager {
         if (bets.Count != 0) {
             Debug.Log("没有不合法的 押注");
             if (obj != null) {
-                UIMessageBoxPage harkUi = obj.GetComponent<UIMessageBoxPage>();
-                if (harkUi != null) harkUi.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm",
+                UIMessageBoxPage messageBox = obj.GetComponent<UIMessageBoxPage>();
+                if (messageBox != null) messageBox.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm",
                     UIGame40Root.GetInstance().sendText, SendOk);
             }
         }
@@ -128,8 +128,8 @@ public class Game5Colok : GameIDManager {
             string tips = ",";
 
             if (obj != null) {
-                UIMessageBoxPage harkUi = obj.GetComponent<UIMessageBoxPage>();
-                if (harkUi != null) harkUi.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail",
+                UIMessageBoxPage messageBox = obj.GetComponent<UIMessageBoxPage>();
+                if (messageBox != null) messageBox.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail",
                     ReEnter);
             }
 
