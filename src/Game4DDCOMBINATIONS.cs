@@ -53,13 +53,13 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     private GameObject btnConbetS;
 
     //所有的下注
-    private List<LotteryProto.oneBet> onebtes = new List<LotteryProto.oneBet>();
+    private List<LotteryProto.oneBet> betList = new List<LotteryProto.oneBet>();
 
    // 组
    private int typeLast = -1;
 
    // 单双
-   private int oELast = -1;
+   private int selectedOddEven = -1;
 
    // 大小
    private int bSLast = -1;
@@ -193,14 +193,14 @@ public class Game4DDCOMBINATIONS : GameIDManager {
         {
             if (indexid == i) // 单双
             {
-                if (oELast == indexid)
+                if (selectedOddEven == indexid)
                 {
-                    oELast = -1;
+                    selectedOddEven = -1;
                     oddEvent[indexid].transform.Find("Image").gameObject.SetActive(false);
                 }
                 else
                 {
-                    oELast = indexid;
+                    selectedOddEven = indexid;
                     oddEvent[indexid].transform.Find("Image").gameObject.SetActive(true);
                 }
             }
@@ -635,7 +635,7 @@ public class Game4DDCOMBINATIONS : GameIDManager {
         }
 
         typeLast = -1;
-        oELast = -1;
+        selectedOddEven = -1;
         bSLast = -1;
         curBetNum = string.Empty;
         curBtn = null;
@@ -666,13 +666,13 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     }
 
     /// <summary>
-    ///  获取所有的号码 oELast = -1 全部 0 单数 1 双数
+    ///  获取所有的号码 selectedOddEven = -1 全部 0 单数 1 双数
     /// </summary>
     private void GetAllNUms(int num)
     {
         string ss = string.Empty;
         ss = num.ToString();
-        switch (oELast)
+        switch (selectedOddEven)
         {
             case -1:
                 myNumsBet.Add(ss);
@@ -701,26 +701,26 @@ public class Game4DDCOMBINATIONS : GameIDManager {
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(SoundIds.BANDERADuQ_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET msg = new LotteryProto.CS_SUBS_SEND_BET();
-        onebtes.Clear();
+        betList.Clear();
         for (int i = 0; i < myNumsBet.Count; i++)
         {
-            LotteryProto.oneBet onebit = new LotteryProto.oneBet();
-            onebit.countryType = UIGame40Root.GetInstance().curCountryId;
-            onebit.roomType = UIGame40Root.GetInstance().speace4D;
+            LotteryProto.oneBet bet = new LotteryProto.oneBet();
+            bet.countryType = UIGame40Root.GetInstance().curCountryId;
+            bet.roomType = UIGame40Root.GetInstance().speace4D;
             // The group choice maps 0, 1 and anything else to bet types 3, 4 and 5; when speace4D
             // is 2 the type is shifted by 20, so group 1 becomes 24.
             int num = (typeLast == 0) ? 3 : (typeLast == 1) ? 4 : 5;
-            onebit.betType = UIGame40Root.GetInstance().speace4D == 2 ? (num + 20) : (num);
-            onebit.betNumber = int.Parse(myNumsBet[i]) < 10 ? ("0" + myNumsBet[i]) : myNumsBet[i];
+            bet.betType = UIGame40Root.GetInstance().speace4D == 2 ? (num + 20) : (num);
+            bet.betNumber = int.Parse(myNumsBet[i]) < 10 ? ("0" + myNumsBet[i]) : myNumsBet[i];
 
             // Each number carries the same amount, the typed stake times the room multiple.
-            onebit.betJetton = long.Parse(curBetNum) * multiple;
-            onebtes.Add(onebit);
+            bet.betJetton = long.Parse(curBetNum) * multiple;
+            betList.Add(bet);
         }
-        msg.betLists = onebtes.ToArray();
-        string cc = JsonUtility.ToJson(msg);
+        msg.betLists = betList.ToArray();
+        string json = JsonUtility.ToJson(msg);
         PageManager.OpenPage(PageManager.NetTipsPagePrefab, false);
-        PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "40", 1, cc);
+        PageManager.SendGameCommandAlt(CommandCodes.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     private void Start()
