@@ -322,13 +322,13 @@ public class Game7ColokBebas2D : GameIDManager
         Debug.Log("当前合法的项目有" + curBetList.Count);
         // The popup is opened before the count is checked, and each branch fills it as either a
         // confirmation or a notice.
-        GameObject messageBoxPagePrefab = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
+        GameObject messageBoxPage = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
-            if (messageBoxPagePrefab != null)
+            if (messageBoxPage != null)
             {
-                UIMessageBoxPage mbp = messageBoxPagePrefab.GetComponent<UIMessageBoxPage>();
+                UIMessageBoxPage mbp = messageBoxPage.GetComponent<UIMessageBoxPage>();
                 if (mbp != null)
                     mbp.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (type) =>
                     {
@@ -345,9 +345,9 @@ public class Game7ColokBebas2D : GameIDManager
         }
         else
         {
-            if (messageBoxPagePrefab != null)
+            if (messageBoxPage != null)
             {
-                UIMessageBoxPage mbp = messageBoxPagePrefab.GetComponent<UIMessageBoxPage>();
+                UIMessageBoxPage mbp = messageBoxPage.GetComponent<UIMessageBoxPage>();
                 if (mbp != null)
                     mbp.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail", (type) =>
                     {
@@ -388,13 +388,13 @@ public class Game7ColokBebas2D : GameIDManager
             }
         }
         Debug.Log("当前合法的项目有" + curBetList.Count);
-        GameObject messageBoxPagePrefab = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
+        GameObject messageBoxPage = PageManager.OpenPage(PageManager.MessageBoxPageAltPath(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
-            if (messageBoxPagePrefab != null)
+            if (messageBoxPage != null)
             {
-                UIMessageBoxPage mbp = messageBoxPagePrefab.GetComponent<UIMessageBoxPage>();
+                UIMessageBoxPage mbp = messageBoxPage.GetComponent<UIMessageBoxPage>();
                 if (mbp != null)
                     mbp.SetMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (type) =>
                     {
@@ -411,9 +411,9 @@ public class Game7ColokBebas2D : GameIDManager
         }
         else
         {
-            if (messageBoxPagePrefab != null)
+            if (messageBoxPage != null)
             {
-                UIMessageBoxPage mbp = messageBoxPagePrefab.GetComponent<UIMessageBoxPage>();
+                UIMessageBoxPage mbp = messageBoxPage.GetComponent<UIMessageBoxPage>();
                 if (mbp != null)
                     mbp.SetMessageBox(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail", (type) =>
                     {
