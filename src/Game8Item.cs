@@ -555,9 +555,9 @@ public class Game8Item : MonoBehaviour
 
         // The discount is in ten-thousandths and divided as a float, as in GetNetAmount and
         // RefreshTotals.
-        long allM = (long)(long.Parse(curBet) * multiple - long.Parse(curBet) * multiple * (curDisNum / 10000f));
-        oneBet.betActualJetton = allM;
-        Debug.Log("当前传入服务器真实的钱数为：" + allM);
+        long actualBetJetton = (long)(long.Parse(curBet) * multiple - long.Parse(curBet) * multiple * (curDisNum / 10000f));
+        oneBet.betActualJetton = actualBetJetton;
+        Debug.Log("当前传入服务器真实的钱数为：" + actualBetJetton);
         return oneBet;
     }
 
