@@ -60,10 +60,10 @@ public class LastAmountManager : MonoBehaviour {
 
     #region 2.0.1.6
     /// <summary>
-    /// Pads both values to numcun digits so digit i of last lines up with digit i of target, e.g.
-    /// last 7, target 120, numcun 4 gives "0007" and "0120".
+    /// Pads both values to digitCount digits so digit i of last lines up with digit i of target, e.g.
+    /// last 7, target 120, digitCount 4 gives "0007" and "0120".
     /// </summary>
-    public void SetAmount(int numcun = 4, int last = 0, int target = 9999)
+    public void SetAmount(int digitCount = 4, int last = 0, int target = 9999)
     {
         this.target = target;
         // Equal totals skip the roll entirely and report completion at once, with no digit shown
@@ -73,19 +73,19 @@ public class LastAmountManager : MonoBehaviour {
             FinishJackPot();
             return;
         }
-        char[] targetChar = target.ToString().PadLeft(numcun, '0').ToCharArray();
-        char[] lastChar = last.ToString().PadLeft(numcun, '0').ToCharArray();
+        char[] targetChar = target.ToString().PadLeft(digitCount, '0').ToCharArray();
+        char[] lastChar = last.ToString().PadLeft(digitCount, '0').ToCharArray();
         // The end handler moves to the first digit that rolls; an unchanged digit never ends.
         localBouns[mEndDigit].UnsubscribeEnd(FinishJackPot);
-        for (mEndDigit = 0; mEndDigit < numcun - 1 && lastChar[mEndDigit] == targetChar[mEndDigit]; mEndDigit++) { }
+        for (mEndDigit = 0; mEndDigit < digitCount - 1 && lastChar[mEndDigit] == targetChar[mEndDigit]; mEndDigit++) { }
         localBouns[mEndDigit].AttachEndHandler(FinishJackPot);
-        // Hides every slot first so slots beyond numcun stay hidden after a shorter layout.
+        // Hides every slot first so slots beyond digitCount stay hidden after a shorter layout.
         for (int i = 0; i < localBouns.Length; i++)
         {
             localBouns[i].SetVisible(false);
         }
-        // The x offsets centre 1 to 4 digits; other numcun values leave positions unchanged.
-        switch (numcun)
+        // The x offsets centre 1 to 4 digits; other digitCount values leave positions unchanged.
+        switch (digitCount)
         {
             case 1:
                 localBouns[0].SetTextX(pos1);
@@ -106,7 +106,7 @@ public class LastAmountManager : MonoBehaviour {
                 localBouns[3].SetTextX(pos4[3]);
                 break;
         }
-        for (int i = 0; i < numcun; i++)
+        for (int i = 0; i < digitCount; i++)
         {
             // Only changed digits animate; unchanged ones are just shown.
             if (lastChar[i] != targetChar[i])
