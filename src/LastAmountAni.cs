@@ -16,7 +16,7 @@ public class LastAmountAni : MonoBehaviour
 
     List<Tweener> mJumpTweenerLst = new List<Tweener>();
 
-    private Coroutine corution;
+    private Coroutine countRoutine;
 
     private int textHeigh = 140;
 
@@ -59,9 +59,9 @@ public class LastAmountAni : MonoBehaviour
 
     public void StopJump()
     {
-        if (corution != null)
+        if (countRoutine != null)
         {
-            StopCoroutine(corution);
+            StopCoroutine(countRoutine);
         }
     }
 
@@ -87,7 +87,7 @@ public class LastAmountAni : MonoBehaviour
         // divide by zero: Mathf.Abs yields int 0, and the float division gives infinity.
         delaying = 0.7f / Mathf.Abs(curNum - targetNum);
         SetVisible(true);
-        corution = StartCoroutine(CountRoutine());
+        countRoutine = StartCoroutine(CountRoutine());
     }
 
     private IEnumerator CountRoutine()
