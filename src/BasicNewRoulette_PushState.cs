@@ -1,5 +1,5 @@
 /// <summary>
-/// Roulette message states as LobbyManager.6 tags its RouletteEvents; each value is the sub-id the
+/// Roulette message states as LobbyManager.Teardown tags its RouletteEvents; each value is the sub-id the
 /// same message has under game "7".
 /// </summary>
 public enum BasicNewRoulette_PushState

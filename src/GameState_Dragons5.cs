@@ -1,5 +1,5 @@
 /// <summary>
-/// Five Dragons (game 17) message numbers as LobbyManager.6 names them; each is the sub-id of the
+/// Five Dragons (game 17) message numbers as LobbyManager.Teardown names them; each is the sub-id of the
 /// same message elsewhere (the balance refresh goes out and comes back under 18).
 /// </summary>
 public enum GameState_Dragons5

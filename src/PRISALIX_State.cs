@@ -1,5 +1,5 @@
 /// <summary>
-/// Prisalix message states as LobbyManager.6 tags its PrisalixEvent2s; the value is the sub-id the
+/// Prisalix message states as LobbyManager.Teardown tags its PrisalixEvent2s; the value is the sub-id the
 /// same message has under game "12".
 /// </summary>
 public enum PRISALIX_State

@@ -1,5 +1,5 @@
 /// <summary>
-/// Sicbo message states as LobbyManager.6 tags its SicboEvents; the value is the sub-id the same
+/// Sicbo message states as LobbyManager.Teardown tags its SicboEvents; the value is the sub-id the same
 /// message has under game "13".
 /// </summary>
 public enum SdbGameState
