@@ -170,23 +170,19 @@ public class UISettingGame40Page : MonoBehaviour {
         // The handler is assigned, not added, so calling this again replaces it instead of adding
         // a second one.
         mSettingDropdown.onItemEvent = ClickLanguageItem;
+        // The rows are cleared first, so calling this again does not list the languages twice.
+        mSettingDropdown.ResetItems();
         for (int i = 0; i < list.Count; i++)
         {
-            // Rows are appended on the first call only. When no entry matches the stored language, which
-            // defaults to "EN", the current label is left unchanged.
-            if (!mLanguageRowsAdded)
-            {
-                mSettingDropdown.AddValue(list[i].mLanguageDes);
-            }
+            // When no entry matches the stored language, which defaults to "EN", the label shows
+            // the first row.
+            mSettingDropdown.AddValue(list[i].mLanguageDes);
             if (currentValue.Equals(list[i].mLanguage))
             {
                 mSettingDropdown.mCurText.text = list[i].mLanguageDes;
             }
         }
-        mLanguageRowsAdded = true;
     }
-
-    private bool mLanguageRowsAdded;
 
     public void PopulateLanguageDropdown()
     {

@@ -36,7 +36,6 @@ public class UISettingPage : MonoBehaviour
     private GameObject mSettingRootObj;
     [SerializeField]
     private UIDropDown mSettingDropdown;
-    private bool mLanguageItemsAdded;
 
     [SerializeField]
     private Text mTitleText;
@@ -141,8 +140,8 @@ public class UISettingPage : MonoBehaviour
         // while the page is open.
         GlobalEventNotify.GetInstance().RemoveEventListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
         GlobalEventNotify.GetInstance().AddEventListener(EVENT_UPDATE_UI, OnEventUpdateUIHandle);
-        // Adds the supported languages on the first call only; later calls just refresh the
-        // current entry.
+        // The dropdown is cleared before the supported languages are added, so a second call
+        // lists them once.
         RebuildLanguageDropdown();
         // Same rule as the click handlers: above 0 means off, absent means on.
         int isClose = PlayerPrefs.GetInt(PlayerPrefKeys.SettingSoundKey, 0);
@@ -268,19 +267,16 @@ public class UISettingPage : MonoBehaviour
         var allSupportTags = LocManager.GetInstance().GetLocalizationItems();
         // Set before items are added, so a selection always reaches OnCurValChange.
         mSettingDropdown.onItemEvent = OnCurValChange;
+        mSettingDropdown.ResetItems();
 
         for (int i = 0; i < allSupportTags.Count; i++)
         {
-            if (!mLanguageItemsAdded)
-            {
-                mSettingDropdown.AddValue(allSupportTags[i].mLanguageDes);
-            }
+            mSettingDropdown.AddValue(allSupportTags[i].mLanguageDes);
             if (strLanguageTag.Equals(allSupportTags[i].mLanguage))
             {
                 mSettingDropdown.mCurText.text = allSupportTags[i].mLanguageDes;
             }
         }
-        mLanguageItemsAdded = true;
     }
 
     private void OnCurValChange(int nIndex)
