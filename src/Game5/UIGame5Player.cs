@@ -700,40 +700,37 @@ namespace Game5
                 // The id "Move" + seat index is what KillMoveTweens targets. That only covers
                 // indexes 0 to 6, which matches the seven-seat maximum.
                 mMoveSequence.SetId("Move" + mCurPosition);
-                if (mTranformList.Count > 1)
+                for (int i = 1; i < mTranformList.Count; i++)
                 {
-                    for (int i = 1; i < mTranformList.Count; i++)
+                    int index = i;
+                    bool bIsLast = (index == mTranformList.Count - 1)?true:false;
+                    // OnComplete is set on the sequence on every pass, and each call replaces
+                    // the previous one. Only the callback from the final pass survives, and
+                    // bIsLast is true there. Because of this, the chip and poker layout switch
+                    // happens only once, after the whole walk ends. With exactly two entries,
+                    // the one pass is the last.
+                    mMoveSequence.Append(transform.DOMove(mTranformList[index].position, DOTime).SetEase(Ease.Linear)).OnComplete(delegate ()
                     {
-                        int index = i;
-                        bool bIsLast = (index == mTranformList.Count - 1)?true:false;
-                        // OnComplete is set on the sequence on every pass, and each call replaces
-                        // the previous one. Only the callback from the final pass survives, and
-                        // bIsLast is true there. Because of this, the chip and poker layout switch
-                        // happens only once, after the whole walk ends. With exactly two entries,
-                        // the one pass is the last.
-                        mMoveSequence.Append(transform.DOMove(mTranformList[index].position, DOTime).SetEase(Ease.Linear)).OnComplete(delegate ()
+                        if (bIsLast)
                         {
-                            if (bIsLast)
+                            if (mPlayerStartUpChip != null)
                             {
-                                if (mPlayerStartUpChip != null)
-                                {
-                                    // When the seat moves by tween, the chip and poker layout are
-                                    // switched only when the tween finishes. PlaceAtSeat does this
-                                    // switch immediately, but only when iPosition is -1.
-                                    mPlayerStartUpChip.ChangePositionPipe(mCurRoomCount);
-                                }
-                                if (mUIGame4PlayerPokerGame != null)
-                                {
-                                    mUIGame4PlayerPokerGame.ChangePostion(mCurRoomCount, false);
-                                }
-                                if (mUIGame4PlayerPokerWatch != null)
-                                {
-                                    mUIGame4PlayerPokerWatch.ChangePostion(mCurRoomCount, false);
-                                }
+                                // When the seat moves by tween, the chip and poker layout are
+                                // switched only when the tween finishes. PlaceAtSeat does this
+                                // switch immediately, but only when iPosition is -1.
+                                mPlayerStartUpChip.ChangePositionPipe(mCurRoomCount);
                             }
-                        });
-                       
-                    }
+                            if (mUIGame4PlayerPokerGame != null)
+                            {
+                                mUIGame4PlayerPokerGame.ChangePostion(mCurRoomCount, false);
+                            }
+                            if (mUIGame4PlayerPokerWatch != null)
+                            {
+                                mUIGame4PlayerPokerWatch.ChangePostion(mCurRoomCount, false);
+                            }
+                        }
+                    });
+                   
                 }
             }
 
