@@ -858,7 +858,7 @@ namespace Evrolia
 
         void TryStartRound()
         {
-            if (IsMyTurn())
+            if (!IsMyTurn())
             {
                 return;
             }
