@@ -173,9 +173,9 @@ namespace Game19
 
         private void OnClickGame()
         {
-            // A short tap does nothing while auto-spin is on and the button shows the spin state.
-            // In the stop states it still reaches the root.
-            if (_enClickStatus == ClickState.LongStatus && _enButtonStatus == ButtonState.Defalut)
+            // A locked button ignores a tap. A short tap also does nothing while auto-spin is on
+            // and the button shows the spin state. In the stop states it still reaches the root.
+            if (_enButtonStatus == ButtonState.CanNotClick || _enClickStatus == ClickState.LongStatus && _enButtonStatus == ButtonState.Defalut)
             {
                 return;
             }
