@@ -340,13 +340,12 @@ namespace Evrolia
 
         /// <summary>
         /// The room id is prefixed with the localized room label and a space. The portrait text
-        /// copies the landscape result instead of rebuilding it, so the landscape widget must be
-        /// assigned whenever the portrait one is.
+        /// gets the same string.
         /// </summary>
         internal void SetGameRoomId(string id)
         {
             if (this.m_GameRoomIDText != null) { this.m_GameRoomIDText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + id; }
-            if (this.m_GameRoomIDTextV != null) { this.m_GameRoomIDTextV.text = this.m_GameRoomIDText.text; }
+            if (this.m_GameRoomIDTextV != null) { this.m_GameRoomIDTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + id; }
         }
 
         /// <summary>
@@ -355,7 +354,7 @@ namespace Evrolia
         internal void ShowGameRoomId(string roomId)
         {
             if (this.m_GameRoomIDText != null) { this.m_GameRoomIDText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId; }
-            if (this.m_GameRoomIDTextV != null) { this.m_GameRoomIDTextV.text = this.m_GameRoomIDText.text; }
+            if (this.m_GameRoomIDTextV != null) { this.m_GameRoomIDTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId; }
         }
 
         /// <summary>
@@ -563,8 +562,7 @@ namespace Evrolia
         }
 
         /// <summary>
-        /// The total bet is formatted with ToAmountMoney. The portrait widget copies the landscape
-        /// text, so it depends on the landscape widget being assigned.
+        /// The total bet is formatted with ToAmountMoney. The portrait widget gets the same text.
         /// </summary>
         internal void SetGameTotalBet(long value)
         {
@@ -575,7 +573,7 @@ namespace Evrolia
 
             if (this.m_GameTotalBetTextV)
             {
-                this.m_GameTotalBetTextV.text = this.m_GameTotalBetText.text;
+                this.m_GameTotalBetTextV.text = CoinFormatter.MoneyMinus(value);
             }
         }
 
@@ -607,12 +605,12 @@ namespace Evrolia
 
             if (this.m_GameTotalBetTextV)
             {
-                this.m_GameTotalBetTextV.text = this.m_GameTotalBetText.text;
+                this.m_GameTotalBetTextV.text = CoinFormatter.MoneyMinus(value);
             }
         }
 
         /// <summary>
-        /// Jackpot-screen total bet. The portrait copies the landscape text, as in SetGameTotalBet.
+        /// Jackpot-screen total bet. The portrait gets the same text, as in SetGameTotalBet.
         /// </summary>
         internal void SetJackpotTotalBet(long value)
         {
@@ -623,7 +621,7 @@ namespace Evrolia
 
             if (this.m_JackpotTotalBetTextV)
             {
-                this.m_JackpotTotalBetTextV.text = this.m_JackpotTotalBetText.text;
+                this.m_JackpotTotalBetTextV.text = CoinFormatter.MoneyMinus(value);
             }
         }
 
@@ -639,13 +637,13 @@ namespace Evrolia
 
             if (this.m_JackpotTotalBetTextV)
             {
-                this.m_JackpotTotalBetTextV.text = this.m_JackpotTotalBetText.text;
+                this.m_JackpotTotalBetTextV.text = CoinFormatter.MoneyMinus(value);
             }
         }
 
         /// <summary>
-        /// Jackpot-screen total win, set immediately without animation. The portrait copies the
-        /// landscape text.
+        /// Jackpot-screen total win, set immediately without animation. The portrait gets the same
+        /// text.
         /// </summary>
         internal void SetJackpotTotalWin(long value)
         {
@@ -656,7 +654,7 @@ namespace Evrolia
 
             if (this.m_JackpotTotalWinTextV)
             {
-                this.m_JackpotTotalWinTextV.text = this.m_JackpotTotalWinText.text;
+                this.m_JackpotTotalWinTextV.text = CoinFormatter.MoneyMinus(value);
             }
         }
 
@@ -672,7 +670,7 @@ namespace Evrolia
 
             if (this.m_JackpotTotalWinTextV)
             {
-                this.m_JackpotTotalWinTextV.text = this.m_JackpotTotalWinText.text;
+                this.m_JackpotTotalWinTextV.text = CoinFormatter.MoneyMinus(value);
             }
         }
 
@@ -1198,7 +1196,7 @@ namespace Evrolia
         }
 
         /// <summary>
-        /// Main-game total win, set immediately. The portrait copies the landscape text.
+        /// Main-game total win, set immediately. The portrait gets the same text.
         /// </summary>
         internal void SetGameTotalWinText(long value)
         {
@@ -1209,7 +1207,7 @@ namespace Evrolia
 
             if (this.m_GameTotalWinTextV)
             {
-                this.m_GameTotalWinTextV.text = this.m_GameTotalWinText.text;
+                this.m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(value);
             }
         }
 
@@ -1225,7 +1223,7 @@ namespace Evrolia
 
             if (this.m_GameTotalWinTextV)
             {
-                this.m_GameTotalWinTextV.text = this.m_GameTotalWinText.text;
+                this.m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(value);
             }
         }
 

@@ -165,9 +165,9 @@ internal sealed class UIGame19Text : MonoBehaviour {
         }
 
         if (m_GameTotalBetTextV) {
-            // The portrait field copies the already formatted landscape text, so it always matches
-            // the landscape field character for character.
-            m_GameTotalBetTextV.text = m_GameTotalBetText.text;
+            // The portrait field gets the same formatted text, so it matches the landscape field
+            // character for character.
+            m_GameTotalBetTextV.text = CoinFormatter.MoneyMinus(totalBet);
         }
     }
 
@@ -177,7 +177,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
         }
 
         if (m_GameRoomIDTextV != null) {
-            m_GameRoomIDTextV.text = m_GameRoomIDText.text;
+            m_GameRoomIDTextV.text = roomId;
         }
     }
 
@@ -243,7 +243,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
         }
 
         if (m_GameRoomIDTextV != null) {
-            m_GameRoomIDTextV.text = m_GameRoomIDText.text;
+            m_GameRoomIDTextV.text = roomId;
         }
     }
 
@@ -253,7 +253,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
         }
 
         if (m_GameTotalWinTextV) {
-            m_GameTotalWinTextV.text = m_GameTotalWinText.text;
+            m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(totalWin);
         }
     }
 
@@ -293,9 +293,8 @@ internal sealed class UIGame19Text : MonoBehaviour {
                 }
 
                 if (m_GameOddsTextsV[oddsUnits[index].type] != null) {
-                    // The portrait odds copy the landscape text instead of formatting again, so
-                    // the two layouts cannot drift apart.
-                    m_GameOddsTextsV[oddsUnits[index].type].text = m_GameOddsTexts[oddsUnits[index].type].text;
+                    // The portrait odds get the same text, so the two layouts cannot drift apart.
+                    m_GameOddsTextsV[oddsUnits[index].type].text = oddsUnits[index].odds.ToString();
                 }
             }
         } catch {
@@ -327,7 +326,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
         }
 
         if (m_GameTotalBetTextV) {
-            m_GameTotalBetTextV.text = m_GameTotalBetText.text;
+            m_GameTotalBetTextV.text = CoinFormatter.MoneyMinus(totalBet);
         }
     }
 
@@ -416,7 +415,7 @@ internal sealed class UIGame19Text : MonoBehaviour {
         }
 
         if (m_GameTotalWinTextV) {
-            m_GameTotalWinTextV.text = m_GameTotalWinText.text;
+            m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(totalWin);
         }
     }
 

@@ -44,7 +44,7 @@ namespace Game20
             }
             if (m_GameRoomIDTextV != null)
             {
-                m_GameRoomIDTextV.text = m_GameRoomIDText.text;
+                m_GameRoomIDTextV.text = txt;
             }
         }
 
@@ -60,7 +60,7 @@ namespace Game20
             }
             if (m_GameTotalBetTextV)
             {
-                m_GameTotalBetTextV.text = m_GameTotalBetText.text;
+                m_GameTotalBetTextV.text = CoinFormatter.MoneyMinus(amount);
             }
         }
         internal void SetOneBet(float amount, long gameType)
@@ -89,7 +89,7 @@ namespace Game20
 
             if (m_GameTotalWinTextV)
             {
-                m_GameTotalWinTextV.text = m_GameTotalWinText.text;
+                m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(amount);
             }
         }
 
@@ -262,8 +262,8 @@ namespace Game20
 
                     if (m_GameOddsTextsV[oddsUnits[i].type] != null)
                     {
-                        // Portrait copies the landscape text at the same index.
-                        m_GameOddsTextsV[oddsUnits[i].type].text = m_GameOddsTexts[oddsUnits[i].type].text;
+                        // Portrait gets the same text at the same index.
+                        m_GameOddsTextsV[oddsUnits[i].type].text = oddsUnits[i].odds.ToString();
                     }
                 }
             }
@@ -320,9 +320,8 @@ namespace Game20
             }
             if (m_GameRoomIDTextV != null)
             {
-                // The portrait text copies the landscape text after it has been set, so both show
-                // the same string.
-                m_GameRoomIDTextV.text = m_GameRoomIDText.text;
+                // The portrait text is set to the same string, so both show the same string.
+                m_GameRoomIDTextV.text = txt;
             }
         }
 
@@ -334,13 +333,12 @@ namespace Game20
         {
             if (m_GameTotalBetText)
             {
-                // Formatted with thousands separators. The portrait text then copies the result,
-                // so both layouts match.
+                // Formatted with thousands separators, the same in both layouts.
                 m_GameTotalBetText.text = CoinFormatter.MoneyMinus(amount);
             }
             if (m_GameTotalBetTextV)
             {
-                m_GameTotalBetTextV.text = m_GameTotalBetText.text;
+                m_GameTotalBetTextV.text = CoinFormatter.MoneyMinus(amount);
             }
         }
         internal void UpdateOneBet(float amount, long gameType)
@@ -373,7 +371,7 @@ namespace Game20
 
             if (m_GameTotalWinTextV)
             {
-                m_GameTotalWinTextV.text = m_GameTotalWinText.text;
+                m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(amount);
             }
         }
 

@@ -235,8 +235,8 @@ namespace Lorvivio
             }
             if (m_GameRoomIDTextV != null)
             {
-                // Portrait copies the landscape string so both layouts show identical text.
-                m_GameRoomIDTextV.text = m_GameRoomIDText.text;
+                // Portrait gets the same string, so both layouts show identical text.
+                m_GameRoomIDTextV.text = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + gameRoomID;
             }
         }
 
@@ -256,8 +256,8 @@ namespace Lorvivio
             }
             if (m_GameTotalBetTextV)
             {
-                // Portrait mirrors the landscape formatted bet instead of formatting it again.
-                m_GameTotalBetTextV.text = m_GameTotalBetText.text;
+                // Portrait shows the same formatted bet.
+                m_GameTotalBetTextV.text = CoinFormatter.MoneyMinus(cash);
             }
         }
 
@@ -277,8 +277,8 @@ namespace Lorvivio
             }
             if (m_GameTotalWinTextV)
             {
-                // Portrait mirrors the landscape formatted win.
-                m_GameTotalWinTextV.text = m_GameTotalWinText.text;
+                // Portrait shows the same formatted win.
+                m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(cash);
             }
         }
 
