@@ -1333,10 +1333,11 @@ namespace Game19
         {
             bool bCanProcess = false;
             // With the reels closed, a hold tap starts a spin; while they turn, it holds that
-            // reel.
+            // reel. A start already sent locks the spin button until the reels turn, so a second
+            // tap sends no second start.
             if (m_ScrollWhirlScp.GetOverallWhirlStatus() == UIGame19ScrollWhirlScp.WhirlStatus.None)
             {
-                if (RequestGameStart())
+                if ((m_SpinButton == null || m_SpinButton.GetButtonState() != UIGame19SpinButton.ButtonState.CanNotClick) && RequestGameStart())
                 {
                     bCanProcess = true;
                     if (m_SpinButton != null)

@@ -70,6 +70,15 @@ namespace Game.Tests
             Assert.NotEqual("Red2 Blue1 Blue0", shown[0]);
         }
 
+        [Theory, InlineData("19"), InlineData("20")]
+        public void AHoldTappedTwiceWithTheReelsClosedSendsOneStart(string game)
+        {
+            Enter(game, Table());
+            Click("m_GameButtonScp/m_HoldReelButton0");
+            Click("m_GameButtonScp/m_HoldReelButton1");   // before the start's reply
+            Assert.Single(SentGame(game, 1));
+        }
+
         [Fact]
         public void TheBarsAutoCountIsSentAndItsPauseHoldsTheRun()
         {
