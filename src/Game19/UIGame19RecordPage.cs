@@ -196,11 +196,10 @@ namespace Game19
             {
                 for (int i = 0; i < m_ScrollImg.Length; i++)
                 {
-                    // This assumes m_ScrollImgV is at least as long as m_ScrollImg, because the
-                    // same index is used for both.
+                    // The vertical images are hidden as far as that layout has them.
                     m_ScrollImg[i].enabled = false;
 
-                    if (m_ScrollImgV != null)
+                    if (m_ScrollImgV != null && i < m_ScrollImgV.Length)
                         m_ScrollImgV[i].enabled = false;
                 }
             }
@@ -276,8 +275,8 @@ namespace Game19
             // Images are stored column by column, three rows per column: column 2, row 1 gives
             // index 7.
             int index = row + colum * 3;
-            // The bound is checked only against m_ScrollImg, but the vertical array is indexed the
-            // same way below.
+            // The bound is checked against m_ScrollImg here; the vertical image is set only where
+            // that layout has one.
             if (index < 0 || index >= m_ScrollImg.Length)
                 return;
 
@@ -306,14 +305,18 @@ namespace Game19
             if (sprite == null)
             {
                 m_ScrollImg[index].enabled = false;
-                m_ScrollImgV[index].enabled = false;
+                if (m_ScrollImgV != null && index < m_ScrollImgV.Length)
+                    m_ScrollImgV[index].enabled = false;
             }
             else
             {
                 m_ScrollImg[index].sprite = sprite;
                 m_ScrollImg[index].enabled = true;
-                m_ScrollImgV[index].sprite = sprite;
-                m_ScrollImgV[index].enabled = true;
+                if (m_ScrollImgV != null && index < m_ScrollImgV.Length)
+                {
+                    m_ScrollImgV[index].sprite = sprite;
+                    m_ScrollImgV[index].enabled = true;
+                }
             }
         }
 

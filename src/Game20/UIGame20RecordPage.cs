@@ -330,8 +330,7 @@ namespace Game20
         }
 
         /// <summary>
-        /// Relies on m_ScrollImgV being at least as long as m_ScrollImg, because it is indexed with
-        /// the same i.
+        /// The portrait images are hidden as far as that layout has them.
         /// </summary>
         void HideRoll() {
             if (m_ScrollImg!=null)
@@ -339,7 +338,7 @@ namespace Game20
                 for (int i = 0; i < m_ScrollImg.Length; i++)
                 {
                     m_ScrollImg[i].enabled = false;
-                    if (m_ScrollImgV != null)
+                    if (m_ScrollImgV != null && i < m_ScrollImgV.Length)
                     {
                         m_ScrollImgV[i].enabled = false;
                     }
@@ -405,8 +404,8 @@ namespace Game20
         void SetSpriteToImageVer(int col, int row, string state)
         {
             int id = row + col * 3;
-            // Only the landscape array is bounds-checked, so the portrait array must be at least
-            // as long.
+            // The landscape array is bounds-checked here; the portrait image is set only where
+            // that layout has one.
             if (id < 0 || id >= m_ScrollImg.Length)
             {
                 return;
@@ -440,14 +439,20 @@ namespace Game20
             if (sp == null)
             {
                 m_ScrollImg[id].enabled = false;
-                m_ScrollImgV[id].enabled = false;
+                if (m_ScrollImgV != null && id < m_ScrollImgV.Length)
+                {
+                    m_ScrollImgV[id].enabled = false;
+                }
             }
             else
             {
                 m_ScrollImg[id].sprite = sp;
                 m_ScrollImg[id].enabled = true;
-                m_ScrollImgV[id].sprite = sp;
-                m_ScrollImgV[id].enabled = true;
+                if (m_ScrollImgV != null && id < m_ScrollImgV.Length)
+                {
+                    m_ScrollImgV[id].sprite = sp;
+                    m_ScrollImgV[id].enabled = true;
+                }
             }
         }
     }
