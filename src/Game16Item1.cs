@@ -217,9 +217,6 @@ public class Game16Item1 : MonoBehaviour, IRoomView
                         " 当前字典的值",oddList.Count,"  ",oddList[index],
                         "当前类型为：",betType
                     }));
-                    // The return is reached before the toggles after index, so their markers are
-                    // not cleared on this path.
-                    return;
                 }
             }
             else

@@ -349,7 +349,9 @@ namespace Game.Tests
             var toggles = Field<Button[]>(items[0], "toogleType");
 
             Assert.Equal("1.900", Field<Text[]>(items[0], "oddsT")[0].text);
-            Press(toggles[0]);
+            Press(toggles[2]);
+            Press(toggles[0]);      // a later option picked before: its mark goes
+            Assert.False(toggles[2].transform.Find("Image").gameObject.activeSelf);
             int first = items[0].GetRoomId();
             Press(toggles[3]);      // option 3 (type 802) is picked, not taken as option 0 (mapped 3) clicked again
             int other = items[0].GetRoomId();
