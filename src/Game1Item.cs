@@ -145,6 +145,12 @@ public class Game1Item : MonoBehaviour
 		payBet.transform.Find ("Texth").gameObject.SetActive (true);
 
 		ResetOddsPanel ();
+
+		StopCoroutine ("LoopFlash");
+		curBtn = null;
+		index = -1;
+		curBet = string.Empty;
+		numType = 0;
 	}
 
 

@@ -455,6 +455,8 @@ namespace Game.Tests
             v1.HandleKeyInput(5);
             var bet = v1.BuildBetRequest();
             Assert.Equal(("5678", 1, 5000L, 4500L), (bet.betNumber, bet.betType, bet.betJetton, bet.betActualJetton));
+            v1.ClearAllBets();      // the row reset: no stake or type is left
+            Assert.Equal((0L, 0), (v1.GetTotalBet(), v1.GetNumType()));
 
             naga.SetMultiple(1000);
             naga.UpdateRoomDiscount(new roomDisc { disc_normal = 1000 });
