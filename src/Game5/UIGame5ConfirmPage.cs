@@ -620,16 +620,16 @@ namespace Game5
 
         private void SetConfirmValue(long value)
         {
-            // Clamps to the cap first and then to the minimum. If the minimum is above the cap,
-            // the minimum wins, so the pot buttons can give a value above the cap.
-            if (value > mMaxRaiseValue)
-            {
-                value = mMaxRaiseValue;
-            }
-
+            // Clamps to the minimum first and then to the cap. If the minimum is above the cap,
+            // the cap wins, so no button gives a value above the cap.
             if (value < mLessRaiseValue)
             {
                 value = mLessRaiseValue;
+            }
+
+            if (value > mMaxRaiseValue)
+            {
+                value = mMaxRaiseValue;
             }
             // Here the segment count comes straight from value/max with no blind snapping, unlike
             // a slider drag.

@@ -321,19 +321,19 @@ namespace PointGame
         }
 
         /// <summary>
-        /// The cap is applied first and the minimum second. If the minimum exceeds the cap, the
-        /// minimum wins.
+        /// The minimum is applied first and the cap second. If the minimum exceeds the cap, the
+        /// cap wins, so a short stack never picks more than it may bet.
         /// </summary>
         private void ChangeTotalByValue(long value)
         {
-            if (value > mMaxRaiseValue)
-            {
-                value = mMaxRaiseValue;
-            }
-
             if (value < mLessRaiseValue)
             {
                 value = mLessRaiseValue;
+            }
+
+            if (value > mMaxRaiseValue)
+            {
+                value = mMaxRaiseValue;
             }
             // Fraction of the cap drives the lit steps. An amount equal to the cap lights every
             // step.

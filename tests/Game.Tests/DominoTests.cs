@@ -195,6 +195,25 @@ namespace Game.Tests
         }
 
         [Theory, InlineData(false), InlineData(true)]
+        public void AShortStacksRaiseBelowTheLeastRaiseIsHeldToItsChipsOnTheConfirmPage(bool skin11)
+        {
+            Open(skin11);
+            StartHand();
+            foreach (bool allIn in new[] { false, true })   // the amount the page opens on, then the all-in button's
+            {
+                Game(3, Notice(allIn ? 16 : 14, check: false, call: 300, allIn: 0).Replace("\"iMyJetton\":19900", "\"iMyJetton\":500"));
+                Frames(10);
+                Tap(Part("mTurnBar/RaiseButton"));
+                Frames(10);
+                var page = Page(skin11 ? "PointGameConfirmPage" : "Game5ConfirmPage");
+                if (allIn) Tap(page, "mAllInButton");
+                Tap(page, "mConfirmButton");
+                Frames(10);
+            }
+            Assert.Equal(new[] { "8:400", "8:400" }, Bets());   // the 500 chips less the 100 in, not the least raise of 600
+        }
+
+        [Theory, InlineData(false), InlineData(true)]
         public void ARoomEnteredMidHandShowsItsPotsOnTheirChipPiles(bool skin11)
         {
             Open(skin11, pots: "35000,300");
