@@ -73,8 +73,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 		// large stakes lose precision before the cast.
 		disCountText.text = CoinFormatter.MoneyMinus((int)num);
 		subText.text = CoinFormatter.MoneyMinus(oneBetData.actualBetJetton);
-		// For rows where isIn is true, textWl is left as it was, so a reused row keeps its earlier
-		// result text and color.
+		// For rows where isIn is true, textWl is emptied, so a reused row shows no earlier result.
 		if (!isIn)
 		{
 			textWl.color = new Color(0.24f, 0.6f, 0f, 1f);
@@ -97,6 +96,10 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 				textWl.text = "LOSE";
 				textWl.color = new Color(0.87f, 0.18f, 0.18f, 1f);
 			}
+		}
+		else
+		{
+			textWl.text = string.Empty;
 		}
 		// The first odds label is always written, and the 3xx and 4xx cases below write it again.
 		WriteAllCoinData.SetOddsMultiplierLabel(oddsText[0], oneBetData.odds);
@@ -678,7 +681,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 		}
 		disCountText.text = CoinFormatter.MoneyMinus((int)num);
 		subText.text = CoinFormatter.MoneyMinus(oneBetData.actualBetJetton);
-		// textWl is only rewritten for rows where isIn is false.
+		// textWl shows the result only for rows where isIn is false.
 		if (!isIn)
 		{
 			textWl.color = new Color(0.24f, 0.6f, 0f, 1f);
@@ -696,6 +699,10 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetResultView
 				textWl.text = "LOSE";
 				textWl.color = new Color(0.87f, 0.18f, 0.18f, 1f);
 			}
+		}
+		else
+		{
+			textWl.text = string.Empty;
 		}
 		WriteAllCoinData.SetOddsMultiplierLabel(oddsText[0], oneBetData.odds);
 		if (roomType <= 2)

@@ -108,7 +108,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 		// stakes lose precision.
 		disText.text = CoinFormatter.MoneyMinus((int)num);
 		subText.text = CoinFormatter.MoneyMinus(oB.actualBetJetton);
-		// Simulated rows leave the result text and colour as they were.
+		// Simulated rows empty the result text, so a reused row shows no earlier result.
 		if (!isSim)
 		{
 			textWl.color = new Color(0.24f, 0.6f, 0f, 1f);
@@ -128,6 +128,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 				textWl.text = "LOSE";
 				textWl.color = new Color(0.87f, 0.18f, 0.18f, 1f);
 			}
+		}
+		else
+		{
+			textWl.text = string.Empty;
 		}
 		base.gameObject.SetActive(value: true);
 	}
@@ -352,6 +356,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetResultView
 				textWl.text = "LOSE";
 				textWl.color = new Color(0.87f, 0.18f, 0.18f, 1f);
 			}
+		}
+		else
+		{
+			textWl.text = string.Empty;
 		}
 		base.gameObject.SetActive(value: true);
 	}

@@ -100,10 +100,10 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetResultView {
 
 		disText.text = CoinFormatter.MoneyMinus ((int) discount);
 
-		// With showActualOnly the win/lose label is left untouched and keeps its earlier text and
-		// colour.
+		// With showActualOnly the win/lose label is emptied, so a reused row shows no earlier result.
 		if (showActualOnly) {
 			subText.text = CoinFormatter.MoneyMinus (history.actualBetJetton);
+			textWl.text = string.Empty;
 		} else {
 			textWl.color = new Color (0.24f, 0.6f, 0f, 1f);
 
@@ -166,6 +166,7 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetResultView {
 
 		if (showActualOnly) {
 			subText.text = CoinFormatter.MoneyMinus (history.actualBetJetton);
+			textWl.text = string.Empty;
 		} else {
 			textWl.color = new Color (0.24f, 0.6f, 0f, 1f);
 
