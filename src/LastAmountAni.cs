@@ -123,6 +123,13 @@ public class LastAmountAni : MonoBehaviour
         }
     }
 
+    public void ShowNumber(int number)
+    {
+        mCurText.text = number.ToString();
+        mTargetText.text = number.ToString();
+        SetVisible(true);
+    }
+
     public void SetVisible(bool visible)
     {
         mCurText.gameObject.SetActive(visible);

@@ -108,14 +108,14 @@ public class LastAmountManager : MonoBehaviour {
         }
         for (int i = 0; i < digitCount; i++)
         {
-            // Only changed digits animate; unchanged ones are just shown.
+            // Only changed digits animate; unchanged ones just show their digit.
             if (lastChar[i] != targetChar[i])
             {
                 localBouns[i].PlayFromTo(int.Parse(lastChar[i].ToString()), int.Parse(targetChar[i].ToString()));
             }
             else
             {
-                localBouns[i].SetVisible(true);
+                localBouns[i].ShowNumber(int.Parse(targetChar[i].ToString()));
             }
         }
     }
