@@ -249,6 +249,8 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
 			dataLst = new List<RoomInfo>();
 
 			CurTable24AllPlayerCount = 0;
+			CurTable24MinBlind = -1;
+			CurTable24MaxBlind = -1;
 			foreach (PRISALIXProto.oneRoom room in sc_subs_query_roomlist.roomList)
 			{
 				// Only rooms of type 5 go into the list, the totals and the blind range. Other

@@ -208,8 +208,10 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 		// The list is replaced only when roomList is present. On a null list the old entries stay,
 		// and the table roots are not shown.
 		dataLst = new List<RoomEntry>();
-		// The player total restarts on each message, but the min and max stakes do not.
+		// The player total and the min and max stakes restart on each message.
 		CurTable24AllPlayerCount = 0;
+		CurTable24MinBlind = -1L;
+		CurTable24MaxBlind = -1L;
 		foreach (oneRoom room in msg.roomList)
 		{
 			if (room.roomType == 4)
@@ -223,9 +225,8 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 				};
 				dataLst.Add(item);
 				CurTable24AllPlayerCount += room.playerCount;
-				// -1 marks "no room seen yet". These fields are not reset per message, so a second
-				// room list folds into the range already held and can only widen it. Example:
-				// 100-500 followed by 200-300 still shows 100-500.
+				// -1 marks "no room seen yet", so the first matching room of this message sets the
+				// bound. Example: 100-500 followed by 200-300 shows 200-300.
 				if (CurTable24MinBlind == -1)
 				{
 					CurTable24MinBlind = room.blindMin;

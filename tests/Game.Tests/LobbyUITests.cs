@@ -254,6 +254,8 @@ namespace Game.Tests
             Assert.Equal(new[] { "3", title }, new[] { Find<Text>(page, "mPlayerNumText").text, Find<Text>(page, "mTitleText").text });
             Tap(Find<Button>(page, "mTable1Btn"));
             Assert.Contains("\"roomid\":\"7\"", Sent(31).Single());
+            ReceiveGame(gameId, 11, "{'roomList':[{'roomType':" + roomType + ",'roomId':7,'playerCount':3,'blindMin':200,'blindMax':300}]}");
+            Assert.Equal("200-300", Find<Text>(page, "mTableIDRValueText").text);   // the new list's range, not folded into the old
         }
 
         [Fact]
