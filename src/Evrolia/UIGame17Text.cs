@@ -344,8 +344,9 @@ namespace Evrolia
         /// </summary>
         internal void SetGameRoomId(string id)
         {
-            if (this.m_GameRoomIDText != null) { this.m_GameRoomIDText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + id; }
-            if (this.m_GameRoomIDTextV != null) { this.m_GameRoomIDTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + id; }
+            string text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + id;
+            if (this.m_GameRoomIDText != null) { this.m_GameRoomIDText.text = text; }
+            if (this.m_GameRoomIDTextV != null) { this.m_GameRoomIDTextV.text = text; }
         }
 
         /// <summary>
@@ -353,8 +354,9 @@ namespace Evrolia
         /// </summary>
         internal void ShowGameRoomId(string roomId)
         {
-            if (this.m_GameRoomIDText != null) { this.m_GameRoomIDText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId; }
-            if (this.m_GameRoomIDTextV != null) { this.m_GameRoomIDTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId; }
+            string text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId;
+            if (this.m_GameRoomIDText != null) { this.m_GameRoomIDText.text = text; }
+            if (this.m_GameRoomIDTextV != null) { this.m_GameRoomIDTextV.text = text; }
         }
 
         /// <summary>

@@ -302,17 +302,18 @@ namespace Game19
                     break;
             }
 
+            bool hasVertical = m_ScrollImgV != null && index < m_ScrollImgV.Length;
             if (sprite == null)
             {
                 m_ScrollImg[index].enabled = false;
-                if (m_ScrollImgV != null && index < m_ScrollImgV.Length)
+                if (hasVertical)
                     m_ScrollImgV[index].enabled = false;
             }
             else
             {
                 m_ScrollImg[index].sprite = sprite;
                 m_ScrollImg[index].enabled = true;
-                if (m_ScrollImgV != null && index < m_ScrollImgV.Length)
+                if (hasVertical)
                 {
                     m_ScrollImgV[index].sprite = sprite;
                     m_ScrollImgV[index].enabled = true;

@@ -436,10 +436,11 @@ namespace Game20
             }
             // State 0 and any state outside 1-4 leave sp null, which hides the cell in both
             // layouts.
+            bool hasVertical = m_ScrollImgV != null && id < m_ScrollImgV.Length;
             if (sp == null)
             {
                 m_ScrollImg[id].enabled = false;
-                if (m_ScrollImgV != null && id < m_ScrollImgV.Length)
+                if (hasVertical)
                 {
                     m_ScrollImgV[id].enabled = false;
                 }
@@ -448,7 +449,7 @@ namespace Game20
             {
                 m_ScrollImg[id].sprite = sp;
                 m_ScrollImg[id].enabled = true;
-                if (m_ScrollImgV != null && id < m_ScrollImgV.Length)
+                if (hasVertical)
                 {
                     m_ScrollImgV[id].sprite = sp;
                     m_ScrollImgV[id].enabled = true;

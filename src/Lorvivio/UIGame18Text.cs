@@ -228,15 +228,16 @@ namespace Lorvivio
 
         internal void SetRoomId(string gameRoomID)
         {
+            // The label is the localised room-id prefix, a space, then the id.
+            string text = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + gameRoomID;
             if (m_GameRoomIDText != null)
             {
-                // The label is the localised room-id prefix, a space, then the id.
-                m_GameRoomIDText.text = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + gameRoomID;
+                m_GameRoomIDText.text = text;
             }
             if (m_GameRoomIDTextV != null)
             {
                 // Portrait gets the same string, so both layouts show identical text.
-                m_GameRoomIDTextV.text = LocManager.GetInstance().GetText(Game17TextKey.KEY_EVROLIA_TEXT_ROOMID) + " " + gameRoomID;
+                m_GameRoomIDTextV.text = text;
             }
         }
 
