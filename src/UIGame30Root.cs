@@ -380,20 +380,24 @@ public partial class UIGame30Root : MonoBehaviour
                     {
                         Debug.Log("我输钱了  HHHHHHHH" + mCardR);
                         animMask.SetActive(false);
+                        animMaskS.SetActive(false);
                         StartCoroutine(ShowLoseRoutine(false));
                     }
 
                     // When the last sub-message is subcmd 17, the gamble and save choices are
-                    // hidden and the winning row is cleared. Any other sub-message restores the
-                    // balance and the gamble buttons instead. cardWinType is the value from the
-                    // win branch above, or an earlier one if the hand lost.
+                    // hidden and, for a won hand, the winning row is cleared. Any other
+                    // sub-message restores the balance and the gamble buttons instead.
                     if (lastMsg.subcmd == 17)
                     {
                         animMask.SetActive(false);
+                        animMaskS.SetActive(false);
                         btnGmable.gameObject.SetActive(false);
                         saveBtn.gameObject.SetActive(false);
-                        cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-                        cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                        if (holdCard.gambleButton != null && holdCard.gambleButton.Length > 0)
+                        {
+                            cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                            cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                        }
                     }
                     else
                     {

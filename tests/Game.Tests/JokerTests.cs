@@ -10,15 +10,15 @@ namespace Game.Tests
     public class JokerTests : CardGameTest
     {
         /// <summary>The room's table as the room-enter body carries it, its nested messages as JSON text.</summary>
-        static string Table(int status, int uniqueId, object startMessage = null, object scene = null, int[] bets = null, object hold = null) => JsonConvert.SerializeObject(new
+        static string Table(int status, int uniqueId, object startMessage = null, object scene = null, int[] bets = null, object hold = null, int lastSub = 0) => JsonConvert.SerializeObject(new
         {
             gameUniqueId = uniqueId, gameStatus = status, logicSeq = 20, betCnt = 50, roomType = 1, betArry = bets ?? new[] { 10, 50, 100 },
             gameOddsList = new[] { new { cardType = 1, odds = 2 } },
-            lastSubMessage = startMessage == null ? "" : Message(startMessage),
+            lastSubMessage = startMessage == null ? "" : Message(startMessage, lastSub),
             sceneInfo = scene == null ? "" : JsonConvert.SerializeObject(scene), mLastHoldMsg = hold == null ? "" : Message(hold),
         });
 
-        static string Message(object privatedata) => JsonConvert.SerializeObject(new { body = new { privatedata = JsonConvert.SerializeObject(privatedata) } });
+        static string Message(object privatedata, int subcmd = 0) => JsonConvert.SerializeObject(new { subcmd, body = new { privatedata = JsonConvert.SerializeObject(privatedata) } });
 
         const string MeSeated = "[{\"id\":\"p1\",\"name\":\"me\",\"icon\":\"1\",\"chair\":0,\"jetton\":9000}]";
 
@@ -103,6 +103,23 @@ namespace Game.Tests
             EnterRoom("30", "3001", Table(1, 556, bets: new[] { 100 }), MeSeated);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(6, null); // as the lobby tells a change of the room's data
             Assert.False(Shown(root, "changeOdds"), "one bet: no bet changer");
+        }
+
+        [Fact]
+        public void AHandRestoredAfterItsChoicesClosedClearsOnlyAWinsPayRowAndLeavesNeitherMaskOn()
+        {
+            LogIn(5000);
+            EnterRoom("30", "3001", Table(3, 555, new { allPacketJetton = 9000 }, lastSub: 17, hold: new { iBet = 50, periode = 9, cardList = new[] { 1, 2, 3, 4, 6 } }), MeSeated);
+            var root = Find<UIGame30Root>();
+            Text payout = Field<GameObject[]>(root, "cardTypeOdds")[0].transform.Find("num").GetComponent<Text>();
+            Assert.Equal("100", payout.text); // a lost hand has no winning row
+            Assert.False(Shown(root, "animMask") || Shown(root, "animMaskS"));
+
+            EnterRoom("30", "3001", Table(3, 556, new { allPacketJetton = 9000 }, lastSub: 17,
+                hold: new { iBet = 50, periode = 10, cardList = new[] { 1, 14, 3, 4, 6 }, winCardList = new[] { 1, 14 }, gambleButton = new[] { 1 }, winCardType = 1 }), MeSeated);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SendEvent(6, null); // as the lobby tells a change of the room's data
+            Assert.Equal("0", payout.text);
+            Assert.False(Shown(root, "animMask") || Shown(root, "animMaskS"));
         }
 
         [Fact]
