@@ -1386,47 +1386,55 @@ namespace Evrolia
         /// <summary>
         /// Counts the main-game total win to the truncated value after delayTime seconds. In the
         /// common game the count starts from 0 unless isShowDirect is set. Otherwise it continues
-        /// from the amount shown on the landscape widget.
+        /// from the amount shown on the landscape widget, or the portrait one where only that is
+        /// laid out.
         /// </summary>
         internal void TweenGameTotalWin(double value, float delayTime = 0, bool isShowDirect = false)
         {
             var t = GameTiming.TruncateToLongExt(value);
 
             // Main
-            if (this.m_GameTotalWinText)
+            if (this.m_GameTotalWinText || this.m_GameTotalWinTextV)
             {
                 var curText = 0L;
 
-                long.TryParse(this.m_GameTotalWinText.text.Replace(",", string.Empty), out curText);
+                // The start is read from the landscape text, or the portrait one where the layout
+                // has only that.
+                long.TryParse((this.m_GameTotalWinText ? this.m_GameTotalWinText : this.m_GameTotalWinTextV).text.Replace(",", string.Empty), out curText);
 
                 // With isShowDirect, the common game also continues from the displayed amount
                 // instead of restarting at 0.
                 if (UIGame17Root.Instance().CurrentGameStatus() == GameState.enGameState_In_CommonGame && !isShowDirect)
                     curText = 0L;
 
-                var tw = GameTiming.AnimateTextCounterExt(this.m_GameTotalWinText, curText, t, false);
-                // SetDelay is chained after OnComplete. It returns the same tweener, so tw is
-                // still the instance that removes itself.
-                tw = tw.OnComplete(() => {
-                    this.m_GameTotalWinText.text = CoinFormatter.MoneyMinus(t);
+                if (this.m_GameTotalWinText)
+                {
+                    var tw = GameTiming.AnimateTextCounterExt(this.m_GameTotalWinText, curText, t, false);
+                    // SetDelay is chained after OnComplete. It returns the same tweener, so tw is
+                    // still the instance that removes itself.
+                    tw = tw.OnComplete(() => {
+                        this.m_GameTotalWinText.text = CoinFormatter.MoneyMinus(t);
 
-                    this._tweenerLst.Remove(tw);
-                }).SetDelay(delayTime);
+                        this._tweenerLst.Remove(tw);
+                    }).SetDelay(delayTime);
 
 
-                this._tweenerLst.Add(tw);
+                    this._tweenerLst.Add(tw);
+                }
 
-                // The portrait counter is started only inside the landscape branch, and it reuses
-                // the start value parsed from the landscape text, so both layouts count over the
-                // same range.
-                var twv = GameTiming.AnimateTextCounterExt(this.m_GameTotalWinTextV, curText, t, false);
-                twv = twv.OnComplete(() => {
-                    this.m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(t);
+                // The portrait counter reuses the same start value, so both layouts count over
+                // the same range.
+                if (this.m_GameTotalWinTextV)
+                {
+                    var twv = GameTiming.AnimateTextCounterExt(this.m_GameTotalWinTextV, curText, t, false);
+                    twv = twv.OnComplete(() => {
+                        this.m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(t);
 
-                    this._tweenerLst.Remove(twv);
-                }).SetDelay(delayTime);
+                        this._tweenerLst.Remove(twv);
+                    }).SetDelay(delayTime);
 
-                this._tweenerLst.Add(twv);
+                    this._tweenerLst.Add(twv);
+                }
             }
         }
 
@@ -1438,32 +1446,38 @@ namespace Evrolia
             var t = GameTiming.TruncateToLongExt(value);
 
             // Main
-            if (this.m_GameTotalWinText)
+            if (this.m_GameTotalWinText || this.m_GameTotalWinTextV)
             {
                 var curText = 0L;
 
-                long.TryParse(this.m_GameTotalWinText.text.Replace(",", string.Empty), out curText);
+                long.TryParse((this.m_GameTotalWinText ? this.m_GameTotalWinText : this.m_GameTotalWinTextV).text.Replace(",", string.Empty), out curText);
 
                 if (UIGame17Root.Instance().CurrentGameStatus() == GameState.enGameState_In_CommonGame && !isShowDirect)
                     curText = 0L;
 
-                var tw = GameTiming.AnimateTextCounterExt(this.m_GameTotalWinText, curText, t, false);
-                tw = tw.OnComplete(() => {
-                    this.m_GameTotalWinText.text = CoinFormatter.MoneyMinus(t);
+                if (this.m_GameTotalWinText)
+                {
+                    var tw = GameTiming.AnimateTextCounterExt(this.m_GameTotalWinText, curText, t, false);
+                    tw = tw.OnComplete(() => {
+                        this.m_GameTotalWinText.text = CoinFormatter.MoneyMinus(t);
 
-                    this._tweenerLst.Remove(tw);
-                }).SetDelay(delayTime);
+                        this._tweenerLst.Remove(tw);
+                    }).SetDelay(delayTime);
 
-                this._tweenerLst.Add(tw);
+                    this._tweenerLst.Add(tw);
+                }
 
-                var twv = GameTiming.AnimateTextCounterExt(this.m_GameTotalWinTextV, curText, t, false);
-                twv = twv.OnComplete(() => {
-                    this.m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(t);
+                if (this.m_GameTotalWinTextV)
+                {
+                    var twv = GameTiming.AnimateTextCounterExt(this.m_GameTotalWinTextV, curText, t, false);
+                    twv = twv.OnComplete(() => {
+                        this.m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(t);
 
-                    this._tweenerLst.Remove(twv);
-                }).SetDelay(delayTime);
+                        this._tweenerLst.Remove(twv);
+                    }).SetDelay(delayTime);
 
-                this._tweenerLst.Add(twv);
+                    this._tweenerLst.Add(twv);
+                }
             }
         }
     }

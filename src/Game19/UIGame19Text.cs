@@ -443,39 +443,44 @@ internal sealed class UIGame19Text : MonoBehaviour {
         // The double total is turned into a long once, so the running count and the final bdn text
         // both use the same whole number.
         var num = UiTweenHelpers.DoubleToLong(totalWin);
-        if (m_GameTotalWinText) {
+        if (m_GameTotalWinText || m_GameTotalWinTextV) {
             long result;
-            // The count starts from whatever the landscape field shows now, with the thousands
-            // commas stripped first, so "1,250" becomes 1250 and the tween runs from 1250 up to
-            // the new total. If the text does not parse, TryParse leaves result at 0 and the count
-            // starts from zero.
-            long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out result);
-            // The tweener is declared before it is assigned so the OnComplete lambda can capture
-            // it and take itself out of _tweenerLst when it finishes.
-            Tweener tweener = null;
-            tweener = UiTweenHelpers.TweenTextValue(m_GameTotalWinText,
-                                                    result,
-                                                    num,
-                                                    false).OnComplete(delegate {
-                // Once the count finishes, the text is set to the exact formatted value, so the
-                // field ends on the same text SetTotalWin would write.
-                m_GameTotalWinText.text = CoinFormatter.MoneyMinus(num);
-                _tweenerLst.Remove(tweener);
-            }).SetDelay(delay);
+            // The count starts from whatever the landscape field shows now (or the portrait one
+            // where the layout has only that), with the thousands commas stripped first, so
+            // "1,250" becomes 1250 and the tween runs from 1250 up to the new total. If the text
+            // does not parse, TryParse leaves result at 0 and the count starts from zero.
+            long.TryParse((m_GameTotalWinText ? m_GameTotalWinText : m_GameTotalWinTextV).text.Replace(",", string.Empty), out result);
+            if (m_GameTotalWinText) {
+                // The tweener is declared before it is assigned so the OnComplete lambda can
+                // capture it and take itself out of _tweenerLst when it finishes.
+                Tweener tweener = null;
+                tweener = UiTweenHelpers.TweenTextValue(m_GameTotalWinText,
+                                                        result,
+                                                        num,
+                                                        false).OnComplete(delegate {
+                    // Once the count finishes, the text is set to the exact formatted value, so
+                    // the field ends on the same text SetTotalWin would write.
+                    m_GameTotalWinText.text = CoinFormatter.MoneyMinus(num);
+                    _tweenerLst.Remove(tweener);
+                }).SetDelay(delay);
 
-            _tweenerLst.Add(tweener);
-            Tweener tweener2 = null;
-            // The portrait count reuses the start value read from the landscape field, so both
-            // layouts count over the same range and with the same delay.
-            tweener2 = UiTweenHelpers.TweenTextValue(m_GameTotalWinTextV,
-                                                     result,
-                                                     num,
-                                                     false).OnComplete(delegate {
-                m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(num);
-                _tweenerLst.Remove(tweener2);
-            }).SetDelay(delay);
+                _tweenerLst.Add(tweener);
+            }
 
-            _tweenerLst.Add(tweener2);
+            // The portrait count reuses the same start value, so both layouts count over the same
+            // range and with the same delay.
+            if (m_GameTotalWinTextV) {
+                Tweener tweener2 = null;
+                tweener2 = UiTweenHelpers.TweenTextValue(m_GameTotalWinTextV,
+                                                         result,
+                                                         num,
+                                                         false).OnComplete(delegate {
+                    m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(num);
+                    _tweenerLst.Remove(tweener2);
+                }).SetDelay(delay);
+
+                _tweenerLst.Add(tweener2);
+            }
         }
     }
 
@@ -483,29 +488,34 @@ internal sealed class UIGame19Text : MonoBehaviour {
                                        float  delay = 0f,
                                        bool   unused = false) {
         var num = UiTweenHelpers.DoubleToLong(totalWin);
-        if (m_GameTotalWinText) {
+        if (m_GameTotalWinText || m_GameTotalWinTextV) {
             long result;
-            long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out result);
-            Tweener tweener = null;
-            tweener = UiTweenHelpers.TweenTextValue(m_GameTotalWinText,
-                                                    result,
-                                                    num,
-                                                    false).OnComplete(delegate {
-                m_GameTotalWinText.text = CoinFormatter.MoneyMinus(num);
-                _tweenerLst.Remove(tweener);
-            }).SetDelay(delay);
+            long.TryParse((m_GameTotalWinText ? m_GameTotalWinText : m_GameTotalWinTextV).text.Replace(",", string.Empty), out result);
+            if (m_GameTotalWinText) {
+                Tweener tweener = null;
+                tweener = UiTweenHelpers.TweenTextValue(m_GameTotalWinText,
+                                                        result,
+                                                        num,
+                                                        false).OnComplete(delegate {
+                    m_GameTotalWinText.text = CoinFormatter.MoneyMinus(num);
+                    _tweenerLst.Remove(tweener);
+                }).SetDelay(delay);
 
-            _tweenerLst.Add(tweener);
-            Tweener tweener2 = null;
-            tweener2 = UiTweenHelpers.TweenTextValue(m_GameTotalWinTextV,
-                                                     result,
-                                                     num,
-                                                     false).OnComplete(delegate {
-                m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(num);
-                _tweenerLst.Remove(tweener2);
-            }).SetDelay(delay);
+                _tweenerLst.Add(tweener);
+            }
 
-            _tweenerLst.Add(tweener2);
+            if (m_GameTotalWinTextV) {
+                Tweener tweener2 = null;
+                tweener2 = UiTweenHelpers.TweenTextValue(m_GameTotalWinTextV,
+                                                         result,
+                                                         num,
+                                                         false).OnComplete(delegate {
+                    m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(num);
+                    _tweenerLst.Remove(tweener2);
+                }).SetDelay(delay);
+
+                _tweenerLst.Add(tweener2);
+            }
         }
     }
 

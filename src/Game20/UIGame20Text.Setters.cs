@@ -101,42 +101,49 @@ namespace Game20
             // 捨棄小數轉為整數
             long targetAmount = GameHelpers.ToLongTruncated(amount);
 
-            if (m_GameTotalWinText)
+            if (m_GameTotalWinText || m_GameTotalWinTextV)
             {
                 // 目前金額
                 long currentAmount = 0;
-                // The start value is parsed from the landscape text after its thousands commas are
-                // stripped. If that text does not parse, counting starts from 0. The portrait
-                // tween reuses this same start value, so both layouts count over the same range.
-                long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out currentAmount);
+                // The start value is parsed from the landscape text (or the portrait one where the
+                // layout has only that) after its thousands commas are stripped. If that text does
+                // not parse, counting starts from 0. The portrait tween reuses this same start
+                // value, so both layouts count over the same range.
+                long.TryParse((m_GameTotalWinText ? m_GameTotalWinText : m_GameTotalWinTextV).text.Replace(",", string.Empty), out currentAmount);
 
-                // 帶出來後當下數字及要跳動的數字
-                Tweener delayTween = null;
-                // delayTween is declared before it is assigned so the completion callback can
-                // remove this same tween from _tweenerLst.
-                delayTween = GameHelpers.TweenTextNumberAsExtension(m_GameTotalWinText, currentAmount, targetAmount, false).OnComplete(() =>
+                if (m_GameTotalWinText)
                 {
-                    // On completion the text is set to the exact formatted target, so the display
-                    // ends on that value whatever the tween last drew.
-                    m_GameTotalWinText.text = CoinFormatter.MoneyMinus(targetAmount);
-                    _tweenerLst.Remove(delayTween);
-                }).SetDelay(delay);
+                    // 帶出來後當下數字及要跳動的數字
+                    Tweener delayTween = null;
+                    // delayTween is declared before it is assigned so the completion callback
+                    // can remove this same tween from _tweenerLst.
+                    delayTween = GameHelpers.TweenTextNumberAsExtension(m_GameTotalWinText, currentAmount, targetAmount, false).OnComplete(() =>
+                    {
+                        // On completion the text is set to the exact formatted target, so the
+                        // display ends on that value whatever the tween last drew.
+                        m_GameTotalWinText.text = CoinFormatter.MoneyMinus(targetAmount);
+                        _tweenerLst.Remove(delayTween);
+                    }).SetDelay(delay);
 
-                // The tween is tracked so KillTweens or ClearTweeners can stop it before it
-                // finishes, including during its start delay.
-                _tweenerLst.Add(delayTween);
+                    // The tween is tracked so KillTweens or ClearTweeners can stop it before it
+                    // finishes, including during its start delay.
+                    _tweenerLst.Add(delayTween);
+                }
 
-                // 帶出來後當下數字及要跳動的數字
-                Tweener delayTweenV = null;
-                // Same start, target and delay as the landscape tween, so both layouts run in
-                // step.
-                delayTweenV = GameHelpers.TweenTextNumberAsExtension(m_GameTotalWinTextV, currentAmount, targetAmount, false).OnComplete(() =>
+                if (m_GameTotalWinTextV)
                 {
-                    m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(targetAmount);
-                    _tweenerLst.Remove(delayTweenV);
-                }).SetDelay(delay);
+                    // 帶出來後當下數字及要跳動的數字
+                    Tweener delayTweenV = null;
+                    // Same start, target and delay as the landscape tween, so both layouts run
+                    // in step.
+                    delayTweenV = GameHelpers.TweenTextNumberAsExtension(m_GameTotalWinTextV, currentAmount, targetAmount, false).OnComplete(() =>
+                    {
+                        m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(targetAmount);
+                        _tweenerLst.Remove(delayTweenV);
+                    }).SetDelay(delay);
 
-                _tweenerLst.Add(delayTweenV);
+                    _tweenerLst.Add(delayTweenV);
+                }
             }
         }
 
@@ -383,35 +390,41 @@ namespace Game20
             // 捨棄小數轉為整數
             long targetAmount = GameHelpers.ToLongTruncated(amount);
 
-            if (m_GameTotalWinText)
+            if (m_GameTotalWinText || m_GameTotalWinTextV)
             {
                 // 目前金額
                 long currentAmount = 0;
-                // Reads the current landscape value as the start, the same as
-                // AnimateTotalWinDelayed.
-                long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out currentAmount);
+                // Reads the current landscape value (or the portrait one) as the start, the same
+                // as AnimateTotalWinDelayed.
+                long.TryParse((m_GameTotalWinText ? m_GameTotalWinText : m_GameTotalWinTextV).text.Replace(",", string.Empty), out currentAmount);
 
-                // 帶出來後當下數字及要跳動的數字
-                Tweener delayTween = null;
-                delayTween = GameHelpers.TweenTextNumberAsExtension(m_GameTotalWinText, currentAmount, targetAmount, false).OnComplete(() =>
+                if (m_GameTotalWinText)
                 {
-                    // Snaps to the exact target on completion and removes this tween from
-                    // tracking.
-                    m_GameTotalWinText.text = CoinFormatter.MoneyMinus(targetAmount);
-                    _tweenerLst.Remove(delayTween);
-                }).SetDelay(delay);
+                    // 帶出來後當下數字及要跳動的數字
+                    Tweener delayTween = null;
+                    delayTween = GameHelpers.TweenTextNumberAsExtension(m_GameTotalWinText, currentAmount, targetAmount, false).OnComplete(() =>
+                    {
+                        // Snaps to the exact target on completion and removes this tween from
+                        // tracking.
+                        m_GameTotalWinText.text = CoinFormatter.MoneyMinus(targetAmount);
+                        _tweenerLst.Remove(delayTween);
+                    }).SetDelay(delay);
 
-                _tweenerLst.Add(delayTween);
+                    _tweenerLst.Add(delayTween);
+                }
 
-                // 帶出來後當下數字及要跳動的數字
-                Tweener delayTweenV = null;
-                delayTweenV = GameHelpers.TweenTextNumberAsExtension(m_GameTotalWinTextV, currentAmount, targetAmount, false).OnComplete(() =>
+                if (m_GameTotalWinTextV)
                 {
-                    m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(targetAmount);
-                    _tweenerLst.Remove(delayTweenV);
-                }).SetDelay(delay);
+                    // 帶出來後當下數字及要跳動的數字
+                    Tweener delayTweenV = null;
+                    delayTweenV = GameHelpers.TweenTextNumberAsExtension(m_GameTotalWinTextV, currentAmount, targetAmount, false).OnComplete(() =>
+                    {
+                        m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(targetAmount);
+                        _tweenerLst.Remove(delayTweenV);
+                    }).SetDelay(delay);
 
-                _tweenerLst.Add(delayTweenV);
+                    _tweenerLst.Add(delayTweenV);
+                }
             }
         }
 

@@ -343,37 +343,44 @@ namespace Lorvivio
             // The double amount is turned into a whole number once, and both layouts count up to
             // that same value.
             long oldV = GameUtils.ToLongTruncated(cash);
-            if (m_GameTotalWinText)
+            if (m_GameTotalWinText || m_GameTotalWinTextV)
             {
                 long temp = 0;
                 // Reads the shown total back as a number with commas removed, so "1,250" becomes
-                // 1250. If the text does not parse, temp stays 0 and the count starts from zero.
-                long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out temp);
+                // 1250, from the landscape label, or the portrait one where the layout has only
+                // that. If the text does not parse, temp stays 0 and the count starts from zero.
+                long.TryParse((m_GameTotalWinText ? m_GameTotalWinText : m_GameTotalWinTextV).text.Replace(",", string.Empty), out temp);
                 // In the common game state the count restarts from zero unless force is set.
                 // Otherwise it continues from the value already on screen.
                 if (UIGame18Root.GetInstance().CurrentGameStatus() == CommonGameState.enGameState_In_CommonGame && !force)
                 {
                     temp = 0;
                 }
-                Tweener tweener = null;
-                tweener = GameUtils.TweenTextNumberExtension(m_GameTotalWinText, temp, oldV, false).OnComplete(() =>
+                if (m_GameTotalWinText)
                 {
-                    // After the count finishes, the final formatted amount is written so the label
-                    // ends on the exact value.
-                    m_GameTotalWinText.text = CoinFormatter.MoneyMinus(oldV);
-                    _tweenerLst.Remove(tweener);
-                }).SetDelay(delay);
-                _tweenerLst.Add(tweener);
+                    Tweener tweener = null;
+                    tweener = GameUtils.TweenTextNumberExtension(m_GameTotalWinText, temp, oldV, false).OnComplete(() =>
+                    {
+                        // After the count finishes, the final formatted amount is written so the
+                        // label ends on the exact value.
+                        m_GameTotalWinText.text = CoinFormatter.MoneyMinus(oldV);
+                        _tweenerLst.Remove(tweener);
+                    }).SetDelay(delay);
+                    _tweenerLst.Add(tweener);
+                }
 
-                Tweener tweenerV = null;
-                // The portrait tween uses the start value read from the landscape label, so both
-                // layouts count over the same range.
-                tweenerV = GameUtils.TweenTextNumberExtension(m_GameTotalWinTextV, temp, oldV, false).OnComplete(() =>
+                if (m_GameTotalWinTextV)
                 {
-                    m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(oldV);
-                    _tweenerLst.Remove(tweenerV);
-                }).SetDelay(delay);
-                _tweenerLst.Add(tweenerV);
+                    Tweener tweenerV = null;
+                    // The portrait tween uses the same start value, so both layouts count over the
+                    // same range.
+                    tweenerV = GameUtils.TweenTextNumberExtension(m_GameTotalWinTextV, temp, oldV, false).OnComplete(() =>
+                    {
+                        m_GameTotalWinTextV.text = CoinFormatter.MoneyMinus(oldV);
+                        _tweenerLst.Remove(tweenerV);
+                    }).SetDelay(delay);
+                    _tweenerLst.Add(tweenerV);
+                }
             }
         }
 
