@@ -452,14 +452,14 @@ public class PageManager
     }
 
     /// <summary>
-    /// No null check here, unlike ClosePopupNamed. A destroyed entry left in the stack makes .name
-    /// throw. The match is exact and case sensitive, with no suffix rule.
+    /// A destroyed entry left in the stack is skipped, as in ClosePopupNamed. The match is exact
+    /// and case sensitive, with no suffix rule.
     /// </summary>
     public static bool HasPopupNamed(string pageName)
     {
         for (int i = 0; i < popupStack.Count; i++)
         {
-            if (popupStack[i].name.Equals(pageName))
+            if (popupStack[i] != null && popupStack[i].name.Equals(pageName))
             {
                 return true;
             }
@@ -618,7 +618,7 @@ public class PageManager
     {
         for (int i = 0; i < popupStack.Count; i++)
         {
-            if (popupStack[i].name.Equals(pageName))
+            if (popupStack[i] != null && popupStack[i].name.Equals(pageName))
             {
                 return true;
             }
