@@ -86,7 +86,7 @@ namespace PointGame
          SetPagesActive(true, false, false, false);
          if (mAnotherRulePageForVertical != null)
          {
-            mAnotherRulePageForVertical.SetPagesActive(false, true, false, false);
+            mAnotherRulePageForVertical.SetPagesActive(true, false, false, false);
          }
       }
 
@@ -96,7 +96,7 @@ namespace PointGame
          SetPagesActive(false, false, true, false);
          if (mAnotherRulePageForVertical != null)
          {
-            mAnotherRulePageForVertical.SetPagesActive(false, true, false, false);
+            mAnotherRulePageForVertical.SetPagesActive(false, false, true, false);
          }
       }
 
@@ -116,7 +116,7 @@ namespace PointGame
          SetPagesActive(false, false, false, true);
          if (mAnotherRulePageForVertical != null)
          {
-            mAnotherRulePageForVertical.SetPagesActive(false, true, false, false);
+            mAnotherRulePageForVertical.SetPagesActive(false, false, false, true);
          }
       }
 
@@ -126,7 +126,7 @@ namespace PointGame
          SetPagesActive(false, false, true, false);
          if (mAnotherRulePageForVertical != null)
          {
-            mAnotherRulePageForVertical.SetPagesActive(false, true, false, false);
+            mAnotherRulePageForVertical.SetPagesActive(false, false, true, false);
          }
       }
 
